@@ -1,0 +1,261 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+/// <summary>
+/// The player's buff icon row. Icons are cached per buff id, and in the kill-people mode a red
+/// countdown label is added above buffs that have a time-over picture.
+/// </summary>
+public class BuffPanel
+{
+	private int px;
+	private int py;
+	private int pz;
+	private GameObject content;
+	private Dictionary<int, Image> allImage;
+	private Dictionary<string, object> config;
+	private List<BuffVo> data;
+	private Dictionary<int, UILabel> allLabel;
+	private BuffPanelCountDown buffPanelCountDown;
+	public static BuffPanel Instance;
+	private bool isEnable = true;
+	public BuffPanel(GameObject parent)
+	{
+		this.content = UICreate.createGameObject(parent, 0f, 0f, 0f);
+		this.content.name = "buffPanel";
+		this.content.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		this.allImage = new Dictionary<int, Image>();
+		this.allLabel = new Dictionary<int, UILabel>();
+		this.config = (ConfigManager.getInstance().getMiniJson("buff") as Dictionary<string, object>);
+		this.buffPanelCountDown = this.content.AddComponent<BuffPanelCountDown>();
+		BuffPanel.Instance = this;
+	}
+	private Dictionary<string, object> getConfig()
+	{
+		if (this.config == null)
+		{
+			this.config = (ConfigManager.getInstance().getMiniJson("buff") as Dictionary<string, object>);
+		}
+		return this.config;
+	}
+	private Image addImage(string url)
+	{
+		Image image = UICreate.createImage(this.content, url, 58, -45, 40, 40);
+		image.setLocation(0f, 0f, 0f);
+		image.onClick = new UIEventListener.VoidDelegate(this.onHeadImageClick);
+		image.enable = true;
+		return image;
+	}
+	private UILabel AddLabel(GameObject go)
+	{
+		UILabel uILabel = UICreate.createLabel(go, string.Empty, 0, 0, 100, 30, 20);
+		uILabel.pivot = UIWidget.Pivot.Center;
+		uILabel.transform.localPosition = new Vector3(0f, 34f, 0f);
+		uILabel.color = Color.red;
+		uILabel.text = string.Empty;
+		return uILabel;
+	}
+	private Vector2 getNextPos(int index)
+	{
+		return new Vector2((float)index * 45f, 0f);
+	}
+	private void refreshPos()
+	{
+		int num = 0;
+		using (Dictionary<int, Image>.Enumerator enumerator = this.allImage.GetEnumerator())
+		{
+			while (enumerator.MoveNext())
+			{
+				KeyValuePair<int, Image> current = enumerator.Current;
+				Vector2 nextPos = this.getNextPos(num);
+				current.Value.setLocation(nextPos.x, nextPos.y, 0f);
+				num++;
+			}
+		}
+	}
+	/// <summary>
+	/// Reads "{0}", "{1}" and so on from the tip text. Each format pass fills in one value, so the
+	/// values apply in list order.
+	/// </summary>
+	private void onHeadImageClick(GameObject go)
+	{
+		using (Dictionary<int, Image>.Enumerator enumerator = this.allImage.GetEnumerator())
+		{
+			while (enumerator.MoveNext())
+			{
+				KeyValuePair<int, Image> current = enumerator.Current;
+				if (current.Value.gameObject == go)
+				{
+					string str = JsonUtil.getString(this.getConfig(), current.Key + ".tip");
+					BuffVo voById = this.getVoById(current.Key);
+					if (voById == null)
+					{
+						continue;
+					}
+					for (int i = 0; i < voById.valueList.Count; i++)
+					{
+						str = string.Format(str, voById.valueList[i]);
+					}
+					long time = -1L;
+					// Buff 5011 gets a fixed suffix and no timer. Other buffs show a countdown
+					// unless endTime is -1.
+					if (voById.buffId == 5011)
+					{
+						str += LanUtil.getValue(110965);
+					}
+					else if (voById.endTime != -1L)
+					{
+						str += LanUtil.getValue(100754);
+						time = voById.endTime;
+					}
+					IntroduceWindow.getInstance(str, time).show();
+					break;
+				}
+			}
+		}
+	}
+	private BuffVo getVoById(int id)
+	{
+		BuffVo result = null;
+		for (int i = 0; i < this.data.Count; i++)
+		{
+			if (this.data[i].buffId == id)
+			{
+				result = this.data[i];
+				break;
+			}
+		}
+		return result;
+	}
+	/// <summary>
+	/// A null list leaves the panel unchanged. An empty list hides every icon.
+	/// </summary>
+	public void setData(List<BuffVo> datalist)
+	{
+		if (datalist == null)
+		{
+			return;
+		}
+		using (Dictionary<int, Image>.Enumerator enumerator = this.allImage.GetEnumerator())
+		{
+			while (enumerator.MoveNext())
+			{
+				KeyValuePair<int, Image> current = enumerator.Current;
+				current.Value.gameObject.SetActive(false);
+			}
+		}
+		this.data = datalist;
+		for (int i = 0; i < datalist.Count; i++)
+		{
+			BuffVo buffVo = datalist[i];
+			string str = JsonUtil.getString(this.getConfig(), LanUtil.StringProfile(new string[] { buffVo.buffId.ToString(), ".pic" })) + ".png";
+			// haveTime is the remaining seconds until endTime, counted from the current tick. The
+			// (int) cast truncates endTime before the subtraction.
+			if (JsonUtil.getString(this.getConfig(), LanUtil.StringProfile(new string[] { buffVo.buffId.ToString(), ".timeOverpic" })) != null && FuBenUtil.isKillPeople())
+			{
+				buffVo.isOverPic = true;
+				buffVo.haveTime = (int)buffVo.endTime - GlobalVar.cur_tick;
+			}
+			string url = UrlManager.GetImagesPath(LanUtil.StringProfile(new string[] { "buff/", str }));
+			Image image = null;
+			if (this.allImage.TryGetValue(buffVo.buffId, out image))
+			{
+				image.Url = url;
+			}
+			else
+			{
+				image = this.addImage(url);
+				// The label is created only when the image is first made. A buff that gains
+				// isOverPic later has no label, so CountTime would throw on it.
+				if (buffVo.isOverPic && FuBenUtil.isKillPeople())
+				{
+					UILabel value = this.AddLabel(image.gameObject);
+					this.allLabel.Add(buffVo.buffId, value);
+				}
+				this.allImage.Add(buffVo.buffId, image);
+			}
+			// Positions follow the list order, 45 units apart.
+			image.setLocation(this.getNextPos(i).x, this.getNextPos(i).y, 0f);
+			image.gameObject.SetActive(true);
+		}
+		if (FuBenUtil.isKillPeople())
+		{
+			this.CountDown(datalist);
+		}
+	}
+	private void CountDown(List<BuffVo> list)
+	{
+		bool flag = false;
+		using (List<BuffVo>.Enumerator enumerator = list.GetEnumerator())
+		{
+			while (enumerator.MoveNext())
+			{
+				BuffVo current = enumerator.Current;
+				if (current.isOverPic)
+				{
+					if (current.haveTime > 0)
+					{
+						flag = true;
+					}
+				}
+			}
+		}
+		if (flag)
+		{
+			this.buffPanelCountDown.Open();
+		}
+		else
+		{
+			this.buffPanelCountDown.Close();
+		}
+	}
+	/// <summary>
+	/// Called once a second by BuffPanelCountDown. It decrements each timed buff and stops the
+	/// timer once none has time left.
+	/// </summary>
+	public void CountTime()
+	{
+		bool flag = false;
+		foreach (BuffVo current in this.data)
+		{
+			if (current.isOverPic)
+			{
+				if (current.haveTime > 0)
+				{
+					current.haveTime = current.haveTime - 1;
+					this.allLabel[current.buffId].text = TimeTransform.getInstance().transSeconds12(current.haveTime);
+					flag = true;
+				}
+			}
+		}
+		if (!flag)
+		{
+			this.buffPanelCountDown.Close();
+		}
+	}
+	private void onSec()
+	{
+		for (int i = 0; i < this.data.Count; i++)
+		{
+			BuffVo buffVo = this.data[i];
+			buffVo.endTime -= 1L;
+			if (this.data[i].endTime < 0L)
+			{
+				this.data[i].endTime = 0L;
+			}
+		}
+	}
+	public void setLocation(int x, int y, int z = 0)
+	{
+		this.px = x;
+		this.py = y;
+		this.pz = z;
+		this.content.gameObject.transform.localPosition = new Vector3((float)x, (float)y, (float)z);
+	}
+	public bool HasBuff(int id)
+	{
+		return this.getVoById(id) != null;
+	}
+}
+}
