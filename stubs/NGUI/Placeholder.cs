@@ -1,0 +1,2 @@
+// placeholder, replaced as the stand-in is written
+namespace NGUIPlaceholder { internal static class Placeholder { } }
