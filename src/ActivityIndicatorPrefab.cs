@@ -1,5 +1,4 @@
 using AssemblyCSharp;
-using NetStatus;
 using UnityEngine;
 
 /// <summary>

@@ -1,12 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Message.Public;
-using Message.Id;
 using System.Collections.Generic;
-using UI;
-using Message.Game;
-using UI.vo;
 using AssemblyCSharp;
 
 public class ActivityWindow : Window

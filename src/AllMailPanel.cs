@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using Proto;
-using Module.Log;
 using PureMVC.Patterns;
 
 /**

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Shared tutorial arrow. The task arrow and the skill arrow are tracked separately, but both come

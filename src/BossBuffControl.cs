@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Game.Module.Boss;
 
 /// <summary>
 /// boss buff 控制器

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Highlights skill icon 411001004 with an effect and a dimmed screen. Everything is torn down by

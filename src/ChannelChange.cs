@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using AssemblyCSharp;
 
 /// <summary>
 /// Drop-down for choosing the chat channel; the index of each entry is stored as its GameObject

@@ -1,7 +1,6 @@
 using Proto;
 using ProtoBuf.Meta;
 using ProtoBuf;
-using Net;
 using UnityEngine;
 using System;
 using System.Collections;

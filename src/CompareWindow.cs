@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Popup comparing a clicked item with the equipped one; the tip type depends on the item data.

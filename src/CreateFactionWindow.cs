@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Message = com.game.message;
 using AssemblyCSharp;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ResCache = Cache.manager.ResCache;
-using Cache.data;
 using AssemblyCSharp;
 using Proto;
 

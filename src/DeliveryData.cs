@@ -1,4 +1,3 @@
-using Cache.data;
 using AssemblyCSharp;
 using System.Collections.Generic;
 

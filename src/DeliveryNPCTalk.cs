@@ -1,6 +1,4 @@
 using UnityEngine;
-using ResCache = Cache.manager.ResCache;
-using Cache.data;
 using AssemblyCSharp;
 using Proto;
 

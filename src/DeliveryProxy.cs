@@ -1,9 +1,6 @@
-using Cache;
-using Cache.data;
 using AssemblyCSharp;
 using PureMVC.Patterns;
 using Proto;
-using Cache.manager;
 
 /// <summary>
 /// Sends escort-run requests and handles replies and pushes from the server.

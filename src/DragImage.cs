@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using AssemblyCSharp;
-using AdvAtlas;
 
 /// <summary>
 /// Item icon that can be dragged after a pause since the last click and reports its release through

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Window that trades surplus experience for cultivation and lists quick-buy items. It asks the

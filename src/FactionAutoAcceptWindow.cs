@@ -1,5 +1,4 @@
 using System;
-using Message = com.game.message;
 using AssemblyCSharp;
 
 /// <summary>

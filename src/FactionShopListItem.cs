@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 using System;
 using System.Collections;
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Proto;
-using Net;
 using AssemblyCSharp;
 
 /// <summary>

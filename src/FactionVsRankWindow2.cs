@@ -1,6 +1,5 @@
 using AssemblyCSharp;
 using Proto;
-using Net;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Proto;
-using Data;
-using Game.UI.UIPacker;
 using AssemblyCSharp;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Proto;
+using AssemblyCSharp;
 
 /// <summary>
 /// Singleton state for the wardrobe: the pack index to query, the window depth and the previewed

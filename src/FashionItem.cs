@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using frame;
 
 /// <summary>
 /// Tooltip body for a costume or weapon skin. Widgets are built once in initComponet; setDatas then

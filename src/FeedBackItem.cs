@@ -3,17 +3,9 @@ using System.Collections;
 using UnityEngine;
 using AssemblyCSharp;
 using com.game;
-using com.game.manager;
 using com.game.vo;
-using com.game.module.map;
-using com.game.module.test;
-using com.game.module.consts;
 using com.game.open;
 using Proto;
-using Ixlarel.Net;
-using com.net.interfaces;
-using com.net;
-using Ixlarel.Asset;
 
 /// <summary>
 /// List cell for one past ticket card; the vo it holds is what ReplyPanel reads when the card is

@@ -1,3 +1,4 @@
+using AssemblyCSharp;
 using System.Collections.Generic;
 using UnityEngine;
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Proto;
-using MuGame;
 
 public class FuBenOverMediator : PureMVC.Patterns.Mediator
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using AssemblyCSharp;
-using UnitySceneUtils;
 
 //这个是全屏黑场的LoadingScreen
 public class LoadingScreen : MonoBehaviour

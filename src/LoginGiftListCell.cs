@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// List row for one login-gift day: five reward slots, the fifth being the membership bonus, and a

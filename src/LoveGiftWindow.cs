@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Love-gift window: top-up progress toward the next target, up to five reward icons, and a

@@ -1,3 +1,4 @@
+using AssemblyCSharp;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Proto;

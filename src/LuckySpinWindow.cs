@@ -4,6 +4,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Base for both spin windows; subclasses pick their kind by overriding GetWindow.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using PureMVC.Demo;
 using Proto;
 using ProtoBuf;
 using UnityEngine;

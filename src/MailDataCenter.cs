@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Proto;
-using Module.Log;
 
 /**
  * 邮件的数据处理中心

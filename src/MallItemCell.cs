@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// List cell for one shop item: name, crossed-out base price, current price, tag icons, VIP level

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using AssemblyCSharp;
 
 /// <summary>
 /// Countdown to the next monster wave. It lives only while the player stays in one of the given

@@ -461,7 +461,7 @@ public class MountEquipItem : BasePanel {
 		EquipVO equipVO = tempVO as EquipVO;
 		string tooltip = "";
 		if (IntensifyConfig.getConfig () != null) {
-			string[] proSort = IntensifyUtil.getProString();
+			List<string> proSort = IntensifyUtil.getProString();
 			Dictionary<string, object> root = JsonUtil.getMiniObject (IntensifyConfig.getConfig (), "1") as Dictionary<string, object>;
 			int refineCount  = (JsonUtil.getMiniObject(root , "refine_result") as List<object>).Count;
 			for (int i = 0; i < refineCount; i++) {

@@ -3,6 +3,7 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Proto;
+using AssemblyCSharp;
 
 /// <summary>
 /// One card in a page of mount appearances; setData must run before Start, since Start reads data

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Popup announcing a newly gained mount with its name art and 3D model; showWindow must set id

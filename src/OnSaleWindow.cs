@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using AssemblyCSharp;
 using System.Collections;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using AssemblyCSharp;
-using Com.Game.Data;
 using UnityEngine;
 
 public class OtherIconPanel

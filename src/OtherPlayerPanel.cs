@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 using PureMVC.Interfaces;
 using Proto;
 using AssemblyCSharp;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Bag list shown next to other screens; windowType decides whether bulk selling is offered.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
-using proto_vip;
 using Proto;
 
 public class PayWindow:Window

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using GameFramework;
 using AssemblyCSharp;
 
 

@@ -3,10 +3,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using System.Collections.Generic;
 using com.game.vo;
-using com.game.manager;
-using com.game.utils;
 using com.game;
-using com.game.sound;
 using AssemblyCSharp;
 
 

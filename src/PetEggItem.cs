@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Message.Public;
 using AssemblyCSharp;
 
 /// <summary>

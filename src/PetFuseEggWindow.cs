@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
+using AssemblyCSharp;
 
 /// <summary>
 /// 使用资质蛋

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using Loader;
 using AssemblyCSharp;
-using Engine.Net;
 
 /// <summary>
 /// Shows a pet's name colored by ability tier, plus a title sprite chosen by growth level.

@@ -1,5 +1,4 @@
 using AssemblyCSharp;
-using Net16;
 using UnityEngine;
 
 public class PkTipsPopup:Popup

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
-using DeJson;
-using Model_def;
 
 public class PointsShopMediator : Mediator
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
-using dataconfig;
-using message;
 
 public class ProPanel : MonoBehaviour {
 	public UISprite proBg;

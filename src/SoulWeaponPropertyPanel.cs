@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Panel for upgrading the soul weapon: current and next-level stats, power rating, costs, progress

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Proto;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Popup for one soul weapon skill, comparing the current level with the next and offering an

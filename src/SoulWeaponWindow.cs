@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Proto;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Main soul weapon screen: property panel, weapon model, and four skill slots along the bottom

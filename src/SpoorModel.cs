@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Shows one trail model at a time; showId is the browsed trail and wearId the equipped one, and

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Single preview window, created on first use, that shows the player model wearing the chosen

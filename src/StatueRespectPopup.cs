@@ -1,5 +1,4 @@
 using UnityEngine;
-using PCustomDataType;
 using Proto;
 using AssemblyCSharp;
 

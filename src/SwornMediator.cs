@@ -1,5 +1,4 @@
 using System;
-using Cross;
 using System.Collections.Generic;
 using Proto;
 using PureMVC.Interfaces;

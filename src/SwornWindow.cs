@@ -1,4 +1,3 @@
-using Cross;
 using Proto;
 using UnityEngine;
 using AssemblyCSharp;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using Proto;
-using Games.GlobeDefine;
 using AssemblyCSharp;
 
 public class TalismanData

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Proto;
-using Net;
 using AssemblyCSharp;
 
 /// <summary>

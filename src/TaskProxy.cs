@@ -346,7 +346,7 @@ public class TaskProxy: Proxy
             Proto51400343 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400343)) as Proto51400343;
 
 
-            if (GlobalFields.Helper.isHelper)
+            if (Helper.isHelper)
             {
                 if (msg.status == 3)
                     OperateAlert.getInstance().show(LanUtil.getValue(100135));
@@ -364,7 +364,7 @@ public class TaskProxy: Proxy
                     WorldMapUtil.endPoint.sceneId = 10400;
                     WorldMapUtil.moveTo(WorldMapUtil.endPoint);
 
-                    GlobalFields.Helper.isHelper = false;
+                    Helper.isHelper = false;
                     return;
                 }
                     
@@ -456,7 +456,7 @@ public class TaskProxy: Proxy
 
             // In helper mode, trial info is only used to decide whether to walk to the trial
             // point; the info notification is sent only outside helper mode.
-            if (GlobalFields.Helper.isHelper)
+            if (Helper.isHelper)
             {
                 // Moves only when no trial attempts have been used yet (left at or above total).
                 if (msg.left_times >= msg.total_times)
@@ -480,7 +480,7 @@ public class TaskProxy: Proxy
                     OperateAlert.getInstance().show(LanUtil.getValue(100136));
 
                 // Helper mode ends after one trial info reply unless the player was dead.
-                GlobalFields.Helper.isHelper = false;
+                Helper.isHelper = false;
             }
             else
                 SendNotification("rTrialTaskInfo", msg);

@@ -1,4 +1,4 @@
-using GlobalFields;
+using AssemblyCSharp;
 using UnityEngine;
 
 /// <summary>

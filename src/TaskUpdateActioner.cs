@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Timers;
 using AssemblyCSharp;
-using GlobalFields;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Net16;
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Proto;
-using Net;
 using AssemblyCSharp;
 
 /// <summary>

@@ -18,7 +18,7 @@ public class TradeWindow : Window
     private UISprite lockFrame1;
     private List<PackImage> oppositeTradeItemList = new List<PackImage>();
     private List<PackImage> myTradeItemList = new List<PackImage>();
-    private PackListContainerClone packContainer;
+    private PackListContainer packContainer;
 
     /// <summary>
     /// The bag snapshot and flags are reset before building the UI; the mediator is registered
@@ -113,7 +113,7 @@ public class TradeWindow : Window
 		};
 
         GameObject packTemp = new GameObject();
-        packContainer = packTemp.AddComponent<PackListContainerClone>();
+        packContainer = packTemp.AddComponent<PackListContainer>();
         packTemp.name = "packContainer";
         packTemp.layer = content.layer;
         packTemp.transform.parent = content.transform;

@@ -2,14 +2,12 @@ using UnityEngine;
 using System.Collections;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using Zaltabex.message.protobuf;
 using System.Collections.Generic;
 using System;
 using Ionic.Zlib;
 using Object = UnityEngine.Object;
 
 using System.Linq;
-using utils;
 using AssemblyCSharp;
 
 public class TreasureCommand : SimpleCommand

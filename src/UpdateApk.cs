@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using Ionic.Zlib;
-using work.scripts.com.game.net;
 using menu.script.download;
 using System;
 using working.script.download;

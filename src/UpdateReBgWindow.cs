@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;
-using work.scripts.com.game.bag.vo;
 
 
 public class UpdateReBgWindow : Window

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
-using Proto = CProtocol;
 
 /// <summary>
 /// Gift panel for one VIP level: lays out that level's gift items in a three-column scroll grid and

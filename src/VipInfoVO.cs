@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Proto = CProtocol;
 using AssemblyCSharp;
 /// <summary>
 /// Snapshot of the VIP state from the last VIP info reply; rebuilt from scratch on each reply

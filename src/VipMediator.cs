@@ -3,7 +3,6 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using AssemblyCSharp;
-using Proto = CProtocol;
 
 public class VipMediator : Mediator
 {

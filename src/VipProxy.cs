@@ -3,7 +3,6 @@ using UnityEngine;
 using AssemblyCSharp;
 using ProtoBuf;
 using PureMVC.Patterns;
-using Proto = CProtocol;
 
 /// <summary>
 /// Handles VIP requests and replies. The listeners are added in the constructor, so there should be

@@ -1,4 +1,3 @@
-using Lite_FightVo;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Message = com.game.message;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 

@@ -1,4 +1,3 @@
-using Com.Garbenix.Net.Socket; 
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,6 @@ using PureMVC.Patterns;
 using UnityEngine;
 using Proto;
 using System.Collections;
-using PCustomDataType;
 
 namespace AssemblyCSharp
 {

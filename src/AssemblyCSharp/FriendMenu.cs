@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NGUI2;
 using Proto;
 
 namespace AssemblyCSharp

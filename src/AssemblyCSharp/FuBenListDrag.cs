@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using MuGame;
 using System;
 using System.Linq;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
 using Proto;
-using MuGame;
 using System.Collections;
 
 namespace AssemblyCSharp

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MuGame;
 using System;
 using Proto;
 /// <summary>

@@ -1,4 +1,3 @@
-using Lite_FightVo;
 using System;
 using UnityEngine;
 namespace AssemblyCSharp

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 
 using AssemblyCSharp;
-using AdvAtlas;
 
 namespace AssemblyCSharp
 {

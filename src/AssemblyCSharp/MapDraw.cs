@@ -637,7 +637,7 @@ namespace AssemblyCSharp
 			checkMapLoadFinish();
 			if(!SDKInfo.isWifi() && isNotWifiTips && AutoUpdateUtil.isInitServerList && !AutoUpdateUtil.isUpdatingBgOver && !AutoUpdateUtil.isUpdatingBg && !AutoUpdateUtil.isClickLoad)
 			{
-				if(TipsDialogForResource.IsOpen())
+				if(TipDialog.IsOpen())
 				{
 					return;
 				}
@@ -653,7 +653,7 @@ namespace AssemblyCSharp
 		/// </summary>
 		public void showTipsPanel()
 		{
-			if(TipsDialogForResource.IsOpen())
+			if(TipDialog.IsOpen())
 			{
 				return;
 			}

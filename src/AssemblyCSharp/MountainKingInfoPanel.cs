@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Proto;
-using Google.ProtocolBuffers.Collections;
 
 namespace AssemblyCSharp
 {

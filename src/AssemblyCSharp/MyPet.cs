@@ -1,13 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Engine.Utility;
-using Cross;
-using Engine;
-using Res;
-using Loader;
-using Engine.Net;
-using com.f1;
 
 
 namespace AssemblyCSharp

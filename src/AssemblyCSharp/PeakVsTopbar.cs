@@ -115,7 +115,7 @@ public class PeakVsTopbar : MonoBehaviour
 				// The ready-go sound and window fire on the last tick only while fight_state is 1.
 				if(data.left_tick  ==  1 && data.fight_state == 1){
 					AudioManager.play("readygo",false);
-					AreaReadyGo.getInstance().showWindow();
+					SpanLadderReadyGo.getInstance().showWindow();
 				}
 				 data.left_tick--;
 				

@@ -2,12 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Engine.Utility;
-using Cross;
-using Engine;
-using Res;
-using Loader;
-using Engine.Net;
 
 
 namespace AssemblyCSharp

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
-using Cross;
-using Engine;
-using Res;
 namespace AssemblyCSharp
 {
 	/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.module.fight.vo;
+using ty.game.events;
 
 namespace AssemblyCSharp
 {

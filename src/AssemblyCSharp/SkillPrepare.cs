@@ -1,8 +1,6 @@
 using System;
-using Net16;
 using UnityEngine;
 using AssemblyCSharp;
-using Net;
 namespace AssemblyCSharp
 {
 	public class SkillPrepare

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using work.scripts.com.game.bag.vo;
 using AssemblyCSharp;
 
 namespace AssemblyCSharp

@@ -4,11 +4,9 @@ using System.Collections;
 using System.IO;
 using Proto;
 using System.Text.RegularExpressions;
-using Engine;
 using System.Linq;
 using UnityEngine;
 
-using Engine.Utility;
 
 
 namespace AssemblyCSharp

@@ -4,19 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using AssemblyCSharp;
 using com.game;
-using com.game.manager;
 using UnityEngine;
-using com.game.module.effect;
-using com.game.module.effect.animation;
-using com.game.module;
 using com.game.vo;
-using com.net.interfaces;
-using com.net;
-using Ixlarel.Net;
-using com.game.module.fight.arpg;
-using com.game.utils;
 using Proto;
-using Ixlarel.Asset;
 
 namespace com.game.open {
 	/// <summary>

@@ -1,0 +1,7 @@
+// SHELL
+namespace AssemblyCSharp
+{
+	public class DramaExeFuben0
+	{
+	}
+}

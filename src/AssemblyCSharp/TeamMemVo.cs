@@ -1,0 +1,6 @@
+namespace AssemblyCSharp
+{
+	public class TeamMemVo
+	{
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Career ids of PlayerData.career.
+/// </summary>
+public enum CareerEnum
+{
+	QingCang = 3
+}

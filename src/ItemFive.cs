@@ -1,0 +1,4 @@
+// SHELL
+public class ItemFive
+{
+}

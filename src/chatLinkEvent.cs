@@ -1,0 +1,6 @@
+// SHELL
+using UnityEngine;
+
+public class chatLinkEvent : MonoBehaviour
+{
+}

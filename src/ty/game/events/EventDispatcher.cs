@@ -1,0 +1,7 @@
+// SHELL
+namespace ty.game.events
+{
+	public class EventDispatcher
+	{
+	}
+}

@@ -1,0 +1,183 @@
+// Stand-in of the game's server (not a game server: no rules, no state): listens on loopback, logs
+// each request and answers it from the reply files of its data folder (see Program.cs).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using System.Threading;
+using ProtoBuf.Meta;
+
+namespace GameServer
+{
+	public static class Server
+	{
+		// the data folder that the build copies next to the program
+		public static string DefaultDataDir { get { return Path.Combine (AppContext.BaseDirectory, "data"); } }
+
+		// starts listening on 127.0.0.1:port (0: a free port, see RunningServer.Port); dataDir null:
+		// DefaultDataDir; log null: standard output
+		public static RunningServer Start (int port, string dataDir, TextWriter log = null)
+		{
+			return new RunningServer (port, dataDir ?? DefaultDataDir, log ?? Console.Out);
+		}
+	}
+
+	public sealed class RunningServer : IDisposable
+	{
+		static readonly Assembly s_protoAssembly = typeof (AssemblyCSharp.ByteCode).Assembly;
+		// Populate: lists that a Proto class only reads (get-only) are filled too
+		static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true, PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate };
+
+		readonly TcpListener m_listener;
+		readonly TextWriter m_log;
+		readonly List<TcpClient> m_clients = new List<TcpClient> ();
+		bool m_stopped;
+
+		public int Port { get; }
+		public string DataDir { get; }
+
+		internal RunningServer (int port, string dataDir, TextWriter log)
+		{
+			DataDir = dataDir;
+			m_log = log;
+			m_listener = new TcpListener (IPAddress.Loopback, port);
+			m_listener.Start ();
+			Port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
+			Thread t = new Thread (AcceptLoop) { IsBackground = true, Name = "game server accept" };
+			t.Start ();
+		}
+
+		public void Stop ()
+		{
+			lock (m_clients) {
+				if (m_stopped) return;
+				m_stopped = true;
+				foreach (TcpClient c in m_clients) c.Close ();
+				m_clients.Clear ();
+			}
+			m_listener.Stop ();
+		}
+
+		public void Dispose () { Stop (); }
+
+		void AcceptLoop ()
+		{
+			try {
+				while (true) {
+					TcpClient c = m_listener.AcceptTcpClient ();
+					lock (m_clients) {
+						if (m_stopped) { c.Close (); return; }
+						m_clients.Add (c);
+					}
+					Thread t = new Thread (() => Serve (c)) { IsBackground = true, Name = "game server client" };
+					t.Start ();
+				}
+			} catch (SocketException) {
+			} catch (ObjectDisposedException) {
+			}
+		}
+
+		void Serve (TcpClient c)
+		{
+			c.NoDelay = true;
+			NetworkStream s = c.GetStream ();
+			try {
+				byte[] len = new byte[4];
+				while (ReadFull (s, len)) {
+					byte[] frame = new byte[BitConverter.ToInt32 (len, 0)];
+					if (frame.Length < 8 || !ReadFull (s, frame)) break;
+					int id = BitConverter.ToInt32 (frame, 0);
+					byte[] body = new byte[frame.Length - 8];
+					Array.Copy (frame, 8, body, 0, body.Length);
+					Log (id + " " + Describe (id, body));
+					if (id >= 10000000 && id < 20000000) Answer (s, id + 40000000);
+				}
+			} catch (IOException) {
+			} catch (ObjectDisposedException) {
+			} finally {
+				lock (m_clients) m_clients.Remove (c);
+				c.Close ();
+			}
+		}
+
+		static bool ReadFull (Stream s, byte[] buf)
+		{
+			int got = 0;
+			while (got < buf.Length) {
+				int n = s.Read (buf, got, buf.Length - got);
+				if (n <= 0) return false;
+				got += n;
+			}
+			return true;
+		}
+
+		// the request's fields as JSON, decoded with the client's Proto class of its id
+		static string Describe (int id, byte[] body)
+		{
+			Type type = s_protoAssembly.GetType ("Proto.Proto" + id);
+			if (type == null) return body.Length == 0 ? "{}" : "(no Proto class; " + body.Length + " bytes)";
+			try {
+				object msg = RuntimeTypeModel.Default.Deserialize (new MemoryStream (body), null, type);
+				return JsonSerializer.Serialize (msg, type, s_json);
+			} catch (Exception e) {
+				return "(undecodable: " + e.Message + ")";
+			}
+		}
+
+		void Answer (Stream s, int replyId)
+		{
+			JsonElement reply = default;
+			List<KeyValuePair<int, JsonElement>> pushes = new List<KeyValuePair<int, JsonElement>> ();
+			string file = Path.Combine (DataDir, replyId + ".json");
+			if (File.Exists (file)) {
+				try {
+					using (JsonDocument doc = JsonDocument.Parse (File.ReadAllText (file))) {
+						JsonElement root = doc.RootElement;
+						if (root.TryGetProperty ("reply", out JsonElement r)) reply = r.Clone ();
+						if (root.TryGetProperty ("pushes", out JsonElement p))
+							foreach (JsonElement push in p.EnumerateArray ()) {
+								JsonElement body = push.TryGetProperty ("body", out JsonElement b) ? b.Clone () : default;
+								pushes.Add (new KeyValuePair<int, JsonElement> (push.GetProperty ("id").GetInt32 (), body));
+							}
+					}
+				} catch (Exception e) {
+					Log ("error: " + file + ": " + e.Message);
+				}
+			}
+			Send (s, replyId, reply);
+			foreach (KeyValuePair<int, JsonElement> push in pushes) Send (s, push.Key, push.Value);
+		}
+
+		// one frame: int32 length of what follows, int32 id, int32 error code 0, the protobuf body
+		void Send (Stream s, int id, JsonElement fields)
+		{
+			byte[] body = new byte[0];
+			Type type = s_protoAssembly.GetType ("Proto.Proto" + id);
+			if (type != null && fields.ValueKind == JsonValueKind.Object) {
+				try {
+					object msg = JsonSerializer.Deserialize (fields.GetRawText (), type, s_json);
+					MemoryStream ms = new MemoryStream ();
+					RuntimeTypeModel.Default.Serialize (ms, msg);
+					body = ms.ToArray ();
+				} catch (Exception e) {
+					Log ("error: body of " + id + ": " + e.Message);
+				}
+			}
+			byte[] frame = new byte[12 + body.Length];
+			BitConverter.GetBytes (8 + body.Length).CopyTo (frame, 0);
+			BitConverter.GetBytes (id).CopyTo (frame, 4);
+			BitConverter.GetBytes (0).CopyTo (frame, 8);
+			body.CopyTo (frame, 12);
+			s.Write (frame, 0, frame.Length);
+		}
+
+		void Log (string line)
+		{
+			lock (m_log) { m_log.WriteLine (line); m_log.Flush (); }
+		}
+	}
+}

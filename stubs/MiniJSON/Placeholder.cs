@@ -1,2 +1,0 @@
-// placeholder, replaced as the stand-in is written
-namespace MiniJSONPlaceholder { internal static class Placeholder { } }

@@ -1,0 +1,144 @@
+// Part of the engine stand-in (UnityEngine): Input. The Player feeds it between frames with the public Set* methods below.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 rawPosition { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode> ();
+		static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode> ();
+		static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode> ();
+		static readonly HashSet<KeyCode> s_release = new HashSet<KeyCode> ();
+		static readonly Dictionary<string, float> s_axes = new Dictionary<string, float> ();
+		static List<Touch> s_touches = new List<Touch> ();
+		static bool s_touchesOneFrame;
+		static string s_inputString = "";
+
+		public static Vector3 mousePosition { get; private set; }
+		public static Vector2 mouseScrollDelta { get { return new Vector2 (0f, GetAxis ("Mouse ScrollWheel")); } }
+		public static bool mousePresent { get { return true; } }
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static bool simulateMouseWithTouches { get; set; } = true;
+		public static bool touchSupported { get { return true; } }
+		public static string inputString { get { return s_inputString; } }
+		public static string compositionString { get { return ""; } }
+		public static Vector2 compositionCursorPos { get; set; }
+		public static Vector3 acceleration { get { return Vector3.zero; } }
+		public static int touchCount { get { return s_touches.Count; } }
+		public static Touch[] touches { get { return s_touches.ToArray (); } }
+		public static Touch GetTouch (int index) { return s_touches[index]; }
+		public static bool anyKey { get { return s_held.Count > 0; } }
+		public static bool anyKeyDown { get { return s_down.Count > 0; } }
+
+		public static bool GetKey (KeyCode key) { return s_held.Contains (key); }
+		public static bool GetKeyDown (KeyCode key) { return s_down.Contains (key); }
+		public static bool GetKeyUp (KeyCode key) { return s_up.Contains (key); }
+		public static bool GetKey (string name) { return GetKey (KeyOf (name)); }
+		public static bool GetKeyDown (string name) { return GetKeyDown (KeyOf (name)); }
+		public static bool GetKeyUp (string name) { return GetKeyUp (KeyOf (name)); }
+		public static bool GetMouseButton (int button) { return GetKey (KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonDown (int button) { return GetKeyDown (KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonUp (int button) { return GetKeyUp (KeyCode.Mouse0 + button); }
+		public static float GetAxis (string axisName) { return s_axes.TryGetValue (axisName, out float v) ? v : 0f; }
+		public static float GetAxisRaw (string axisName) { return GetAxis (axisName); }
+		public static bool GetButton (string buttonName) { return GetAxis (buttonName) != 0f; }
+		public static bool GetButtonDown (string buttonName) { return GetAxis (buttonName) != 0f; }
+		public static bool GetButtonUp (string buttonName) { return false; }
+		public static void ResetInputAxes () { s_axes.Clear (); }
+
+		static KeyCode KeyOf (string name)
+		{
+			if (string.IsNullOrEmpty (name)) return KeyCode.None;
+			if (name.Length == 1 && char.IsLetter (name[0])) return (KeyCode)char.ToLowerInvariant (name[0]);
+			if (name.Length == 1 && char.IsDigit (name[0])) return KeyCode.Alpha0 + (name[0] - '0');
+			switch (name) {
+			case "escape": return KeyCode.Escape;
+			case "return": case "enter": return KeyCode.Return;
+			case "space": return KeyCode.Space;
+			case "backspace": return KeyCode.Backspace;
+			case "tab": return KeyCode.Tab;
+			case "left shift": return KeyCode.LeftShift;
+			case "left ctrl": return KeyCode.LeftControl;
+			}
+			return System.Enum.TryParse (name, true, out KeyCode k) ? k : KeyCode.None;
+		}
+
+		// ---- feeders (called by the Player or tests between frames)
+
+		// the key goes down for the next frame (GetKeyDown and GetKey true), and up the frame after (GetKeyUp)
+		public static void SetKeyDown (KeyCode key) { Press (key); s_release.Add (key); }
+		// holds (true) or releases (false) a key until changed
+		public static void SetKey (KeyCode key, bool held)
+		{
+			if (held) Press (key);
+			else if (s_held.Remove (key)) s_up.Add (key);
+		}
+		static void Press (KeyCode key) { if (s_held.Add (key)) s_down.Add (key); }
+		// a click of a mouse button for one frame (down, then up the next frame)
+		public static void SetMouseButtonDown (int button) { SetKeyDown (KeyCode.Mouse0 + button); }
+		// holds (true) or releases (false) a mouse button
+		public static void SetMouseButton (int button, bool held) { SetKey (KeyCode.Mouse0 + button, held); }
+		public static void SetMousePosition (Vector3 position) { mousePosition = position; }
+		// the value GetAxis(name) gives until changed (e.g. "Horizontal", "Mouse ScrollWheel")
+		public static void SetAxis (string axisName, float value) { s_axes[axisName] = value; }
+		// the touches of the coming frames until changed; oneFrame: cleared after the next frame
+		public static void SetTouches (Touch[] touches, bool oneFrame = false)
+		{
+			s_touches = new List<Touch> (touches ?? new Touch[0]);
+			s_touchesOneFrame = oneFrame;
+		}
+		// text typed during the next frame (Input.inputString)
+		public static void SetInputString (string text) { s_inputString = text ?? ""; }
+
+		internal static void EndFrame ()
+		{
+			s_down.Clear ();
+			s_up.Clear ();
+			foreach (KeyCode k in s_release) if (s_held.Remove (k)) s_up.Add (k);
+			s_release.Clear ();
+			s_inputString = "";
+			if (s_touchesOneFrame) { s_touches.Clear (); s_touchesOneFrame = false; }
+		}
+		internal static void Reset ()
+		{
+			s_held.Clear (); s_down.Clear (); s_up.Clear (); s_release.Clear ();
+			s_axes.Clear (); s_touches.Clear (); s_inputString = "";
+			mousePosition = Vector3.zero;
+		}
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+		Exclaim = 33, DoubleQuote = 34, Hash = 35, Dollar = 36, Ampersand = 38, Quote = 39, LeftParen = 40, RightParen = 41,
+		Asterisk = 42, Plus = 43, Comma = 44, Minus = 45, Period = 46, Slash = 47,
+		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+		Colon = 58, Semicolon = 59, Less = 60, Equals = 61, Greater = 62, Question = 63, At = 64,
+		LeftBracket = 91, Backslash = 92, RightBracket = 93, Caret = 94, Underscore = 95, BackQuote = 96,
+		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
+		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+		Delete = 127,
+		Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262, Keypad7 = 263, Keypad8 = 264, Keypad9 = 265,
+		KeypadPeriod = 266, KeypadDivide = 267, KeypadMultiply = 268, KeypadMinus = 269, KeypadPlus = 270, KeypadEnter = 271, KeypadEquals = 272,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
+		F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293, F13 = 294, F14 = 295, F15 = 296,
+		Numlock = 300, CapsLock = 301, ScrollLock = 302, RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306,
+		RightAlt = 307, LeftAlt = 308, RightCommand = 309, RightApple = 309, LeftCommand = 310, LeftApple = 310, LeftWindows = 311, RightWindows = 312,
+		AltGr = 313, Help = 315, Print = 316, SysReq = 317, Break = 318, Menu = 319,
+		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Mouse3 = 326, Mouse4 = 327, Mouse5 = 328, Mouse6 = 329,
+		JoystickButton0 = 330, JoystickButton1 = 331, JoystickButton2 = 332, JoystickButton3 = 333
+	}
+}

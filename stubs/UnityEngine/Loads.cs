@@ -1,0 +1,310 @@
+// Part of the engine stand-in (UnityEngine): loads (WWW, Resources, AssetBundle, TextAsset). Files that exist are read; missing assets are blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] m_bytes;
+		public TextAsset () { m_bytes = new byte[0]; }
+		public TextAsset (string text) { m_bytes = Encoding.UTF8.GetBytes (text ?? ""); }
+		internal TextAsset (byte[] bytes, string name) { m_bytes = bytes ?? new byte[0]; this.name = name; }
+		public string text { get { return Assets.DecodeText (m_bytes); } }
+		public byte[] bytes { get { return m_bytes; } }
+		public override string ToString () { return text; }
+	}
+
+	public class AudioClip : Object
+	{
+		public float length { get; internal set; }
+		public int samples { get; internal set; }
+		public int channels { get; internal set; } = 1;
+		public int frequency { get; internal set; } = 44100;
+		public bool isReadyToPlay { get { return true; } }
+		public bool LoadAudioData () { return true; }
+		public bool UnloadAudioData () { return true; }
+		public static AudioClip Create (string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			AudioClip c = new AudioClip ();
+			c.name = name; c.samples = lengthSamples; c.channels = channels; c.frequency = frequency;
+			c.length = frequency > 0 ? (float)lengthSamples / frequency : 0f;
+			return c;
+		}
+	}
+
+	// where the stand-in reads files: the resources folder is GAME_RESOURCES_PATH, or dataPath/Resources
+	internal static class Assets
+	{
+		internal static string ResourcesFolder {
+			get {
+				string v = Environment.GetEnvironmentVariable ("GAME_RESOURCES_PATH");
+				return string.IsNullOrEmpty (v) ? Application.dataPath + "/Resources" : v;
+			}
+		}
+		internal static string DecodeText (byte[] b)
+		{
+			if (b == null) return "";
+			if (b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF) return Encoding.UTF8.GetString (b, 3, b.Length - 3);
+			return Encoding.UTF8.GetString (b);
+		}
+		internal static string LastPart (string path)
+		{
+			if (path == null) return "";
+			int q = path.IndexOf ('?');
+			if (q >= 0) path = path.Substring (0, q);
+			path = path.TrimEnd ('/');
+			int s = path.LastIndexOfAny (new[] { '/', '\\' });
+			string n = s >= 0 ? path.Substring (s + 1) : path;
+			int d = n.LastIndexOf ('.');
+			return d > 0 ? n.Substring (0, d) : n;
+		}
+		// a blank asset of the type asked for
+		internal static Object Placeholder (Type type, string name)
+		{
+			if (type == null || type == typeof (Object) || type == typeof (GameObject)) return PlaceholderPrefab (name);
+			if (typeof (Component).IsAssignableFrom (type)) {
+				GameObject go = PlaceholderPrefab (name);
+				if (type == typeof (Transform)) return go.transform;
+				return type.IsAbstract ? null : go.GetComponent (type) ?? go.AddComponent (type);
+			}
+			if (type == typeof (Texture2D) || type == typeof (Texture)) return Texture2D.Blank (name);
+			if (type == typeof (TextAsset)) { TextAsset t = new TextAsset (); t.name = name; return t; }
+			if (type == typeof (AudioClip)) { AudioClip c = new AudioClip (); c.name = name; return c; }
+			if (type == typeof (Material)) { Material m = new Material ((Shader)null); m.name = name; return m; }
+			if (type == typeof (Shader)) return Shader.Find (name);
+			if (typeof (Object).IsAssignableFrom (type) && !type.IsAbstract) {
+				try { Object o = (Object)Activator.CreateInstance (type, true); o.name = name; return o; } catch (Exception) { }
+			}
+			return null;
+		}
+		internal static GameObject PlaceholderPrefab (string name)
+		{
+			return Scene.MakeAsset (new GameObject (name));
+		}
+		// an asset made from a file that exists, by its extension
+		internal static Object FromFile (string file, Type type)
+		{
+			byte[] bytes = File.ReadAllBytes (file);
+			string name = LastPart (file);
+			string ext = Path.GetExtension (file).ToLowerInvariant ();
+			bool image = ext == ".png" || ext == ".jpg" || ext == ".jpeg";
+			if (type == typeof (TextAsset) || (type == null || type == typeof (Object)) && !image && IsTextExt (ext)) return new TextAsset (bytes, name);
+			if (type == typeof (Texture2D) || type == typeof (Texture) || (type == null || type == typeof (Object)) && image) {
+				Texture2D t = new Texture2D (2, 2);
+				t.LoadImage (bytes);
+				t.name = name;
+				return t;
+			}
+			return Placeholder (type, name);
+		}
+		static bool IsTextExt (string ext)
+		{
+			return ext == ".txt" || ext == ".json" || ext == ".bytes" || ext == ".xml" || ext == ".csv" || ext == ".html" || ext == ".htm" || ext == ".yaml" || ext == ".fnt" || ext == ".lan";
+		}
+	}
+
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object> ();
+
+		static string FindFile (string path)
+		{
+			string folder = Assets.ResourcesFolder;
+			string full = Path.Combine (folder, path);
+			string dir = Path.GetDirectoryName (full);
+			if (!Directory.Exists (dir)) return null;
+			if (File.Exists (full)) return full;
+			string name = Path.GetFileName (full);
+			foreach (string f in Directory.GetFiles (dir, name + ".*")) if (Path.GetFileNameWithoutExtension (f) == name) return f;
+			return null;
+		}
+		// a file under the resources folder (any extension) when there is one, else a blank asset of the type
+		public static Object Load (string path) { return Load (path, typeof (Object)); }
+		public static Object Load (string path, Type systemTypeInstance)
+		{
+			if (path == null) return null;
+			string key = path + "|" + systemTypeInstance;
+			if (s_cache.TryGetValue (key, out Object cached) && cached) return cached;
+			string file = FindFile (path);
+			Object o = file != null ? Assets.FromFile (file, systemTypeInstance) : Assets.Placeholder (systemTypeInstance, Assets.LastPart (path));
+			if (file == null) Debug.LogWarning ("Resources.Load: no file for '" + path + "', a blank " + (systemTypeInstance?.Name ?? "asset"));
+			if (o != null) s_cache[key] = o;
+			return o;
+		}
+		public static T Load<T> (string path) where T : Object { return Load (path, typeof (T)) as T; }
+		public static Object[] LoadAll (string path) { return LoadAll (path, typeof (Object)); }
+		public static Object[] LoadAll (string path, Type systemTypeInstance)
+		{
+			List<Object> r = new List<Object> ();
+			string dir = Path.Combine (Assets.ResourcesFolder, path ?? "");
+			if (Directory.Exists (dir))
+				foreach (string f in Directory.GetFiles (dir)) {
+					Object o = Assets.FromFile (f, systemTypeInstance == typeof (Object) ? null : systemTypeInstance);
+					if (o != null && systemTypeInstance.IsInstanceOfType (o)) r.Add (o);
+				}
+			return r.ToArray ();
+		}
+		public static T[] LoadAll<T> (string path) where T : Object { return Array.ConvertAll (LoadAll (path, typeof (T)), o => (T)o); }
+		public static ResourceRequest LoadAsync (string path) { return LoadAsync (path, typeof (Object)); }
+		public static ResourceRequest LoadAsync (string path, Type type) { ResourceRequest r = new ResourceRequest (); r.asset = Load (path, type); return r; }
+		public static ResourceRequest LoadAsync<T> (string path) where T : Object { return LoadAsync (path, typeof (T)); }
+		public static void UnloadAsset (Object assetToUnload) { }
+		public static AsyncOperation UnloadUnusedAssets () { return new AsyncOperation (); }
+		internal static void Reset () { s_cache.Clear (); }
+	}
+
+	public class ResourceRequest : AsyncOperation
+	{
+		public Object asset { get; internal set; }
+	}
+
+	// a bundle file has no readable content here: its assets are blank placeholders named after the bundle
+	public class AssetBundle : Object
+	{
+		GameObject m_main;
+		readonly List<Object> m_all = new List<Object> ();
+		internal AssetBundle (string name)
+		{
+			this.name = name;
+			m_main = Assets.PlaceholderPrefab (name);
+			m_all.Add (m_main);
+			m_all.Add (m_main.transform);
+			AudioClip clip = new AudioClip (); clip.name = name; m_all.Add (clip);
+			m_all.Add (Texture2D.Blank (name));
+			m_all.Add (new TextAsset (new byte[0], name));
+		}
+		public Object mainAsset { get { return m_main; } }
+		public bool Contains (string name) { return true; }
+		public Object Load (string name) { return LoadAsset (name, typeof (Object)); }
+		public Object Load (string name, Type type) { return LoadAsset (name, type); }
+		public T Load<T> (string name) where T : Object { return (T)LoadAsset (name, typeof (T)); }
+		public Object LoadAsset (string name) { return LoadAsset (name, typeof (Object)); }
+		public T LoadAsset<T> (string name) where T : Object { return (T)LoadAsset (name, typeof (T)); }
+		public Object LoadAsset (string name, Type type)
+		{
+			foreach (Object o in m_all) if (o.name == name && type.IsInstanceOfType (o)) return o;
+			Object p = Assets.Placeholder (type == typeof (Object) ? null : type, name);
+			if (p != null) m_all.Add (p);
+			return p;
+		}
+		public Object[] LoadAll () { return m_all.ToArray (); }
+		public Object[] LoadAll (Type type) { return m_all.FindAll (o => type.IsInstanceOfType (o)).ToArray (); }
+		public Object[] LoadAllAssets () { return LoadAll (); }
+		public Object[] LoadAllAssets (Type type) { return LoadAll (type); }
+		public T[] LoadAllAssets<T> () where T : Object { return Array.ConvertAll (LoadAll (typeof (T)), o => (T)o); }
+		public AssetBundleRequest LoadAsync (string name, Type type) { AssetBundleRequest r = new AssetBundleRequest (); r.asset = LoadAsset (name, type); return r; }
+		public AssetBundleRequest LoadAssetAsync (string name, Type type) { return LoadAsync (name, type); }
+		public void Unload (bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects) foreach (Object o in m_all) o.m_destroyed = true; }
+		public static AssetBundle LoadFromFile (string path) { return File.Exists (path) ? new AssetBundle (Assets.LastPart (path)) : null; }
+		public static AssetBundle CreateFromMemoryImmediate (byte[] binary) { return new AssetBundle ("bundle"); }
+		public static AssetBundle CreateFromFile (string path) { return LoadFromFile (path); }
+	}
+
+	public class AssetBundleRequest : AsyncOperation
+	{
+		public Object asset { get; internal set; }
+	}
+
+	// file:// and plain paths read the file at once; jar:file://A!/B reads A/B; http(s) and missing
+	// files give an error string. It is done at once (isDone, progress 1).
+	public class WWW : IDisposable
+	{
+		byte[] m_bytes;
+		AssetBundle m_bundle;
+		Texture2D m_texture;
+
+		public WWW (string url) { this.url = url; Fetch (); }
+		public WWW (string url, WWWForm form) : this (url) { }
+		public WWW (string url, byte[] postData) : this (url) { }
+		public WWW (string url, byte[] postData, Dictionary<string, string> headers) : this (url) { }
+
+		public string url { get; private set; }
+		public string error { get; private set; }
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
+		public float uploadProgress { get { return 1f; } }
+		public int bytesDownloaded { get { return m_bytes == null ? 0 : m_bytes.Length; } }
+		public int size { get { return bytesDownloaded; } }
+		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
+		public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string> ();
+		public byte[] bytes { get { return m_bytes ?? new byte[0]; } }
+		public string text { get { return m_bytes == null ? "" : Assets.DecodeText (m_bytes); } }
+		public Texture2D texture {
+			get {
+				if (m_texture == null) {
+					m_texture = Texture2D.Blank (Assets.LastPart (url));
+					if (m_bytes != null) m_texture.LoadImage (m_bytes);
+				}
+				return m_texture;
+			}
+		}
+		public Texture2D textureNonReadable { get { return texture; } }
+		public AudioClip audioClip { get { AudioClip c = new AudioClip (); c.name = Assets.LastPart (url); return c; } }
+		public AudioClip GetAudioClip (bool threeD) { return audioClip; }
+		public AssetBundle assetBundle {
+			get {
+				if (m_bundle == null && error == null) m_bundle = new AssetBundle (Assets.LastPart (url));
+				return m_bundle;
+			}
+		}
+		public void LoadImageIntoTexture (Texture2D tex) { if (tex != null && m_bytes != null) tex.LoadImage (m_bytes); }
+		public void Dispose () { }
+
+		// the file the url names, or null (http and the like)
+		internal static string LocalPath (string url)
+		{
+			if (string.IsNullOrEmpty (url)) return null;
+			string u = url;
+			int q = u.IndexOf ('?');
+			if (q >= 0 && !u.StartsWith ("file:", StringComparison.OrdinalIgnoreCase) && !u.StartsWith ("jar:", StringComparison.OrdinalIgnoreCase)) u = u.Substring (0, q);
+			if (u.StartsWith ("jar:file://", StringComparison.OrdinalIgnoreCase)) {
+				u = u.Substring ("jar:file://".Length);
+				int bang = u.IndexOf ("!/");
+				return bang >= 0 ? u.Substring (0, bang) + "/" + u.Substring (bang + 2) : u;
+			}
+			if (u.StartsWith ("file://", StringComparison.OrdinalIgnoreCase)) {
+				u = u.Substring ("file://".Length);
+				if (u.StartsWith ("/") && u.Length > 2 && u[2] == ':') u = u.Substring (1);
+				if (q >= 0) { int q2 = u.IndexOf ('?'); if (q2 >= 0) u = u.Substring (0, q2); }
+				return Uri.UnescapeDataString (u);
+			}
+			if (u.Contains ("://")) return null;
+			return u;
+		}
+		void Fetch ()
+		{
+			string path = LocalPath (url);
+			if (path == null) {
+				error = "Couldn't resolve host: no network in the stand-in (" + url + ")";
+				Debug.LogWarning ("WWW: " + error);
+				return;
+			}
+			try {
+				if (File.Exists (path)) { m_bytes = File.ReadAllBytes (path); return; }
+				error = "404 Not Found: " + path;
+			} catch (Exception e) {
+				error = e.Message;
+			}
+			Debug.LogWarning ("WWW: " + error);
+		}
+
+		public static string EscapeURL (string s) { return Uri.EscapeDataString (s ?? ""); }
+		public static string EscapeURL (string s, Encoding e) { return EscapeURL (s); }
+		public static string UnEscapeURL (string s) { return Uri.UnescapeDataString (s ?? ""); }
+		public static string UnEscapeURL (string s, Encoding e) { return UnEscapeURL (s); }
+	}
+
+	public class WWWForm
+	{
+		readonly Dictionary<string, string> m_fields = new Dictionary<string, string> ();
+		public void AddField (string fieldName, string value) { m_fields[fieldName] = value; }
+		public void AddField (string fieldName, int i) { m_fields[fieldName] = i.ToString (); }
+		public void AddBinaryData (string fieldName, byte[] contents) { }
+		public void AddBinaryData (string fieldName, byte[] contents, string fileName) { }
+		public Dictionary<string, string> headers { get { return new Dictionary<string, string> (); } }
+		public byte[] data { get { return new byte[0]; } }
+	}
+}

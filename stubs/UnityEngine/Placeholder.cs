@@ -1,2 +1,0 @@
-// placeholder, replaced as the stand-in is written
-namespace UnityEnginePlaceholder { internal static class Placeholder { } }
