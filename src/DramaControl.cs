@@ -1,4 +1,15 @@
-// SHELL
+/// <summary>
+/// The scripted scenes' shared switch: whether the player may move while a scene plays.
+/// </summary>
 public class DramaControl
 {
+	public static DramaControl instance;
+
+	public bool canMove = true;
+
+	public static DramaControl getInstance()
+	{
+		if (instance == null) instance = new DramaControl();
+		return instance;
+	}
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
-using PMHelper;
 using PureMVC.Patterns;
 
 /// <summary>

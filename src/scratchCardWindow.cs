@@ -86,7 +86,7 @@ public class scratchCardWindow : Window {
 		UISprite boardFrame = UICreate.createUISprite(content, "boardFrame", 490f, -137f);  //边框
 		boardFrame.SetDimensions(940, 284);
 		
-		UISprite ScratchAreaBg = UICreate.createUISprite(content, "ScratchAreaBg", 490f, -145f, atlas);  //刮刮面板背景
+		UISprite ScratchAreaBg = UICreate.createUISprite(content, "ScratchAreaBg", 490f, -145f, null, atlas);  //刮刮面板背景
 		ScratchAreaBg.SetDimensions(918, 214);
 		ScratchAreaBg.depth = 1;
 
@@ -126,7 +126,7 @@ public class scratchCardWindow : Window {
 		ScratchAreaBg2Panel.clipping = UIDrawCall.Clipping.SoftClip;
 		ScratchAreaBg2Panel.depth = ScratchAreaBg.depth + 20;
 		
-		ScratchAreaBg2 = UICreate.createUISprite(ScratchAreaBg2Panel.gameObject, "ScratchAreaBg", 485, 80f, atlas);  //刮刮面板背景2
+		ScratchAreaBg2 = UICreate.createUISprite(ScratchAreaBg2Panel.gameObject, "ScratchAreaBg", 485, 80f, null, atlas);  //刮刮面板背景2
 		ScratchAreaBg2.SetDimensions(918, 214);
 		// The higher depth only makes the collider take clicks ahead of the slots underneath;
 		// visually this cover is drawn like ScratchAreaBg.
@@ -137,7 +137,7 @@ public class scratchCardWindow : Window {
 		
 		for (int i = 0; i < 12; i++)
 		{
-			UISprite scratchArea2 = UICreate.createUISprite(ScratchAreaBg2.gameObject, "ScratchArea0", 485f, -145f, atlas);  //刮刮面板
+			UISprite scratchArea2 = UICreate.createUISprite(ScratchAreaBg2.gameObject, "ScratchArea0", 485f, -145f, null, atlas);  //刮刮面板
 			scratchArea2.gameObject.layer = ScratchAreaBg2.gameObject.layer;
 			scratchArea2.transform.parent = ScratchAreaBg2.transform;
 			scratchArea2.transform.localScale = Vector3.one;
@@ -163,11 +163,11 @@ public class scratchCardWindow : Window {
 		titleBg7Left.SetDimensions(370, 34);
 		titleBg7Left.depth =2;
 
-		UISprite titleBg3Left = UICreate.createUISprite(baseBoardLeft.gameObject, "titleBg3",-65, 50f,atlas);   //↓
+		UISprite titleBg3Left = UICreate.createUISprite(baseBoardLeft.gameObject, "titleBg3",-65, 50f, null, atlas);   //↓
 		titleBg3Left.SetDimensions(10, 20);
 		titleBg3Left.depth =3;
 
-		UISprite titleBg3Right = UICreate.createUISprite(baseBoardLeft.gameObject, "titleBg3", 65, 50f,atlas);   //↓
+		UISprite titleBg3Right = UICreate.createUISprite(baseBoardLeft.gameObject, "titleBg3", 65, 50f, null, atlas);   //↓
 		titleBg3Right.SetDimensions(10, 20);
 		titleBg3Right.depth =3;
 		titleBg3Right.transform.localScale = new Vector3(-1,1,1);
@@ -210,7 +210,7 @@ public class scratchCardWindow : Window {
 		titleBg7right.SetDimensions(356, 34);
 		titleBg7right.depth =2;
 
-		UISprite winningPreviewlabelright = UICreate.createUISprite(baseBoardright.gameObject, "prizePreview",0, 51f,atlas);   //↓
+		UISprite winningPreviewlabelright = UICreate.createUISprite(baseBoardright.gameObject, "prizePreview",0, 51f, null, atlas);   //↓
 		winningPreviewlabelright.SetDimensions(100, 28);
 		winningPreviewlabelright.depth =3;
 		
@@ -226,7 +226,7 @@ public class scratchCardWindow : Window {
 		}
 		#endregion
 		
-		UISprite RightBg = UICreate.createUISprite(content, "PrizeList", 500f, -374f, atlas);   //图标背景
+		UISprite RightBg = UICreate.createUISprite(content, "PrizeList", 500f, -374f, null, atlas);   //图标背景
 		RightBg.SetDimensions(208,138);
 		RightBg.depth = 2;
 

@@ -1,0 +1,4 @@
+using Xunit;
+
+// The engine stand-in keeps one scene and one frame clock for the process.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
