@@ -53,7 +53,7 @@ public class AIFuBenRankWindow : Window
     {
         base.OnLaterStart();
 
-        this.ge.setLocation(881, - 30, - 10);
+        base.closeBtn.setLocation(881, - 30, - 10);
         setBGStyle("defaultBaseboard0");
     }
 

@@ -37,7 +37,7 @@ public class AnnouncementPanel : MonoBehaviour
             "r=notice" +
            "&channel=" + ServerConfig.channel +
            "&server=" + ServerConfig.sign +
-           "&version=" + Version.PROGRAM_VERSION,
+           "&version=" + AssemblyCSharp.Version.PROGRAM_VERSION,
             initUI
 
             );

@@ -76,7 +76,7 @@ public class AreaWindow:Window
 			isScale = false;
 			StartCoroutine(initUI ());
 
-			gc.enabled = false;
+			base.bg.enabled = false;
 			z = 16;
 		}
 
@@ -85,7 +85,7 @@ public class AreaWindow:Window
 			base.OnLaterStart ();
             setLocation (-GlobalVar.fullScreenWidth/2f,GlobalVar.fullScreenHeight/2f,-10);
             SetBGLocation(-GlobalVar.fullScreenWidth / 2f, GlobalVar.fullScreenHeight / 2f, -10);
-			ge.gameObject.transform.localPosition = new Vector3((int)GlobalVar.fullScreenWidth-35, -35, 0);
+			base.closeBtn.gameObject.transform.localPosition = new Vector3((int)GlobalVar.fullScreenWidth-35, -35, 0);
 			setCloseBtnDepth(getParentDepth()+1);
 			// Scales the 1136x640 layout to the screen. Example: a 1280x720 screen gives a scale
 			// of about 1.127 on both axes.
@@ -657,7 +657,7 @@ public class AreaWindow:Window
 		{
 
 			isWindowShow = false;
-			gc.enabled = true;
+			base.bg.enabled = true;
 			CancelInvoke("showDoubleKillInfo");
 			TimeManager.remove(onTime);
 

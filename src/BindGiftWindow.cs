@@ -34,10 +34,10 @@ public class BindGiftWindow : Window
     private void initUI()
     {
 
-        // Hides the base window's default gc and ge objects; this window uses its own close button
+        // Hides the base window's default bg and closeBtn objects; this window uses its own close button
         // instead.
-        gc.gameObject.SetActive(false);
-        ge.gameObject.SetActive(false);
+        base.bg.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
         closeBtn = UICreate.createCustomInlayButton(this.content, "closeBtn", "closeButton", "closeButton", "",855, -165, OnCloseClick, "MyUISettings");
         closeBtn.setDepth(10);
         bg = UICreate.createSimpleBg(imageContain, UrlManager.GetImagesPath("others/bindGift.png"), 507, -316, 0, 0);

@@ -41,7 +41,7 @@ public class BoxToolPanelItem : DragListCell
 			equipImage.setPackImageDepth(2);
 			equipImage.setLocation(85f, -50f);
 			equipImage.showItemCount = false;
-			equipImage.cellType = 7u;
+			equipImage.cellType = 7;
 			equipImage.can_click = false;
 			equipImage.onClick = ItemClick;
 		}
@@ -132,11 +132,11 @@ public class BoxToolPanelItem : DragListCell
 	private void BtnClick(GameObject go)
 	{
 		AppFacade.getInstance().SendNotification("sShowFashion", toolVO);
-		FashionBoxUtil.Instance.ShowLightBg(base.gameObject, isOpen: true);
+		FashionBoxUtil.Instance.ShowLightBg(base.gameObject, isShow: true);
 	}
 
 	private void ItemClick(GameObject go)
 	{
-		ItemDetailUtil.openDetail(12u, toolVO);
+		ItemDetailUtil.openDetail(12, toolVO);
 	}
 }

@@ -31,7 +31,7 @@ public class BuryGodPanel : MonoBehaviour
         UISprite down = UICreate.createUISprite(gameObject, "defaultBaseboard4", 0, -144);
         down.SetDimensions(810, 123);
 
-        SimpleBg bg = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("extraFuben", "boardFrame", "uiatlas"), 0, 60, 900, 270);
+        UIAtlasSimpleBg bg = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("extraFuben", "boardFrame", "uiatlas"), 0, 60, 900, 270);
         bg.setDepth(1);
 
         UILabel lbl = UICreate.createHyLabel(gameObject, "规则说明", -420, -274, onTips);

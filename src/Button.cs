@@ -376,7 +376,7 @@ public class Button:NewBieButton
 		this.isChange = true;
 	}
 
-	public void setLocation(int x, int y, int z = -10) {
+	public void setLocation(float x, float y, float z = -10) {
 		this.gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 

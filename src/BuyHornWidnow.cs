@@ -29,11 +29,11 @@ public class BuyHornWidnow : Window {
 	private void initUI() {
 		setSize(345, 205);
 		content.transform.localPosition = new Vector3(0, 107);
-		gf = UICreate.createYellowLabel(content, LanUtil.getValue(110238), 33, -151, 100, 30, 20);//文本内容
-		gf.name = "titleLabel";
-		gf.fontSize = 24;
-		gf.depth = 1;
-		gf.effectStyle = UILabel.Effect.None;
+		base.pTitleLable = UICreate.createYellowLabel(content, LanUtil.getValue(110238), 33, -151, 100, 30, 20);//文本内容
+		base.pTitleLable.name = "titleLabel";
+		base.pTitleLable.fontSize = 24;
+		base.pTitleLable.depth = 1;
+		base.pTitleLable.effectStyle = UILabel.Effect.None;
 		
 		add = UICreate.createCustomInlayButton(content, "add", "plus", "plus", "", 195, -200, onBtnClick, "MyUISettings", true);
 		add.setSize(35, 35);

@@ -57,7 +57,7 @@ public class ChestAwardDetail : BasePanel {
 		
 		
 		btnGetAward = UICreate.createButton(gameObject,LanUtil.getValue(102501),-7,-116,125,60,24);
-		btnGetAward.setSize(105f,50f);
+		btnGetAward.setSize(105,50);
 		btnGetAward.onClick = getAward;
 		if (gray) btnGetAward.SetBtnGray(gray);
 		

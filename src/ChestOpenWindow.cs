@@ -64,7 +64,7 @@ public class ChestOpenWindow : Window
 	protected override void OnLaterStart()
 	{
 		base.OnLaterStart();
-		ge.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 		// The close button stays hidden until setImage has finished revealing the items, so the
 		// window cannot close mid-animation.
 		closeButton = UICreate.createCustomInlayButton(content, "closeButton", "closeButton", "closeButton", "", 468, 315, onClose, "MyUISettings", true);
@@ -83,7 +83,7 @@ public class ChestOpenWindow : Window
 	{
 		                        // 暂天屏蔽
 		
-		gc.gameObject.SetActive(false);
+		base.bg.gameObject.SetActive(false);
 		dragList = new DragList(base.gameObject, new Vector4(26, -66, 480, 250), DragList.Vertical, "dragList");
 		dragList.isHorizontalPage = true;
 		// Each page is one cell of 190 by 470 holding one ChestListItem, used for the 50-item

@@ -27,6 +27,6 @@ public class ChooseFlowerWindow : Window {
         GiveFlowerCell item3 = UICreate.create<GiveFlowerCell>(content, 674, -148);
         item3.setValue(200001006);
         item3.price = 999;
-        gc.spriteName = "defaultBaseboard2";
+        base.bg.spriteName = "defaultBaseboard2";
     }
 }

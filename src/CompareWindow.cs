@@ -27,7 +27,7 @@ public class CompareWindow:Window
 			z = -600;		
 			gameObject.name = "CompareWindow";
 			// Hidden until setData fills it, so it never appears empty.
-			ge.gameObject.SetActive(false);
+			base.closeBtn.gameObject.SetActive(false);
 			initUI();
 			// Takes a new popup depth so it sits above open windows.
 			getParent().GetComponent<UIPanel>().depth = PopupUtil.getNewDepth();

@@ -107,7 +107,7 @@ public class CreateRolePanel : Popup
 				flag = (!FilterText.GetInstance().IsInvalid(this.roleName, true, 0) && !this.roleName.Contains("\\"));
 				if (!flag)
 				{
-					OperateAlert.getInstance().show(LanUtil.getValue(100686), null);
+					OperateAlert.getInstance().show(LanUtil.getValue(100686));
 				}
 				else
 				{

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Destroys the objects of a list of created widgets or objects and empties the list, so that

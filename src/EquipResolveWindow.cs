@@ -224,7 +224,7 @@ public class EquipResolveWindow : Window
                         break;
                     case 2:
                         NewBieUtil.curGuideStep = 0;
-                        NewBieUtil.ShowGuiding(ge, NewBieUtil.GuideUpgrade, 0);
+                        NewBieUtil.ShowGuiding(base.closeBtn, NewBieUtil.GuideUpgrade, 0);
                         break;
                 }
             }

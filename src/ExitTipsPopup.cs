@@ -15,7 +15,7 @@ public class ExitTipsPopup : Window
 	protected override void OnStart ()
 	{
 		base.OnStart ();
-		gc.spriteName = "defaultBaseboard0";
+		base.bg.spriteName = "defaultBaseboard0";
 		this.setSize(598, 266);
 		InitUI();
 	}

@@ -1,4 +1,6 @@
-// SHELL
+/// <summary>
+/// A faction express cart shown on the map (FactionExpressUtil.positionList).
+/// </summary>
 public class FECarInfoVO
 {
 }

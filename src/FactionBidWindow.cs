@@ -34,7 +34,7 @@ public class FactionBidWindow : Window
 
 	private void initUI(){
 		setSize (670,430);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle ("defaultBaseboard0");
 
 		UICreate.createUISprite (content, "defaultBaseboard6", 335, -131).SetDimensions(626,248);

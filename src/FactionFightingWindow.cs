@@ -143,7 +143,7 @@ public class FactionFightingWindow : Window
 		titleLabel = UICreate.createLabel(rightBg.gameObject, LanUtil.getValue(100813), -210, -25);
 		titleLabel.depth = 2;
 		titleLabel.name = "titleLabel1";
-		LanUtil.ChangeToLabel(gf, rightBg.gameObject);
+		LanUtil.ChangeToLabel(base.pTitleLable, rightBg.gameObject);
 
 		personList = new DragList(rightBg.gameObject, new Vector4(210, -166, 460, 340), DragList.Horizontal, "dragList");
 		personList.setCell<FactionFightingPersonListItem>(35, 450, 1, 1, 210, -10);

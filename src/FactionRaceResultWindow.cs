@@ -20,7 +20,7 @@ public class FactionRaceResultWindow : Window
 	private void initUI()
 	{
 		setSize (684,442);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle ("defaultBaseboard0");
 
 		UICreate.createUISprite (content, "defaultBaseboard10", 342,-161).SetDimensions(642,312);

@@ -22,7 +22,7 @@ public class FactionShopBuyWindow :Window {
 
 	protected override void OnStart()
 	{
-		gc.spriteName = "defaultBaseboard0";
+		base.bg.spriteName = "defaultBaseboard0";
 		initUI();
 	}
 

@@ -79,7 +79,7 @@ public class FactionSiegeStoreWindow : Window
         bindGoldText.name = "bindGoldText";
         bindGoldText.pivot = UIWidget.Pivot.Left;
 
-        chargeBtn = UICreate.createButton(content, "chargeBtn", 896, -492, 104, 52, 24f);
+        chargeBtn = UICreate.createButton(content, "chargeBtn", 896, -492, 104, 52, 24);
         chargeBtn.setText(LanUtil.getValue("100905"));
         chargeBtn.onClick = onChargeClick;
 
@@ -122,7 +122,7 @@ public class FactionSiegeStoreWindow : Window
         setMoney();
     }
 
-    public void setListData(Object obj)
+    public void setListData(object obj)
     {
         if (buttonList == null)
         {
@@ -146,7 +146,7 @@ public class FactionSiegeStoreWindow : Window
     /// Rebuilds one ShopItemVO from the purchase reply and refreshes every visible row with the
     /// same item id; an item not in view is skipped.
     /// </summary>
-    public void setSingleData(Object obj)
+    public void setSingleData(object obj)
     {
         Hashtable t = obj as Hashtable;
         int dragListLen = dragList.getTileList.cellList.Count;

@@ -20,7 +20,7 @@ public class FactionVsMyBidWindow:Window
 	void initUI()
 	{
 		setSize(635, 300);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle("defaultBaseboard0");
 		
 		UICreate.createUISprite(content, "defaultBaseboard10", 635 / 2, -126, null, null).SetDimensions(585, 215);

@@ -18,7 +18,7 @@ public class FactionVsRankWindow:Window
 	void initUI()
 	{
 		setSize (615, 458);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle("defaultBaseboard0");
 		
 		UICreate.createUISprite(content, "defaultBaseboard10",307, -206).SetDimensions(581, 373);

@@ -25,7 +25,7 @@ public class FactionVsRecordWindow:Window {
 	private void initUI()
 	{
 		setSize (700, 358);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle ("defaultBaseboard0");
 		content.transform.localPosition = new Vector3 (11, -50, 0);
 

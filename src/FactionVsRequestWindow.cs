@@ -32,7 +32,7 @@ public class FactionVsRequestWindow:Window
 	{
 		z = -500;
 		setSize (682, 411);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle ("cellbg1");
 		
 		

@@ -53,8 +53,8 @@ public class FactionVSWindow : Window
 	protected override void OnStart()
 	{
 		setSize(1140, 640);
-		gc.gameObject.SetActive(false);
-		ge.gameObject.SetActive(false);
+		base.bg.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 
 		// 创建背景
 		SimpleBg bg = UICreate.createSimpleBg(gameObject, UrlManager.GetImagesPath("faction/factionVS.jpg"), 570, -320, 0, 0, 0f);
@@ -76,7 +76,7 @@ public class FactionVSWindow : Window
 	protected override void OnLaterStart()
 	{
 		base.OnLaterStart();
-		ge.setLocation(1115, -35, -10);
+		base.closeBtn.setLocation(1115, -35, -10);
 	}
 
 	/// <summary>
@@ -91,7 +91,7 @@ public class FactionVSWindow : Window
 
 		if (isCreate) return;
 		isCreate = true;
-		ge.gameObject.SetActive(true);
+		base.closeBtn.gameObject.SetActive(true);
 
 		head = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("factionVS", "head"), 570f, -262f, 1, 1, 0f);
 		head.depth = 2;

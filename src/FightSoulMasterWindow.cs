@@ -28,7 +28,7 @@ public class FightSoulMasterWindow : Window
 		initUI();
 		z = -700;
 		updateReaderQ(3420);
-		ge.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 		getParent().GetComponent<UIPanel>().depth = PopupUtil.getNewDepth();
 		content.name = "itemDetail";
 		UIPanel uIPanel = content.AddComponent<UIPanel>();

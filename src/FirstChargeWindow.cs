@@ -67,14 +67,14 @@ public class FirstChargeWindow : Window
     protected override void OnLaterStart()
     {
         base.OnLaterStart();
-        this.ltitle.text = "首充活动";
-        this.ltitle.transform.localPosition = new Vector3(497, 3, 0);
+        this.pTitleLable.text = "首充活动";
+        this.pTitleLable.transform.localPosition = new Vector3(497, 3, 0);
 
 
-        SprBtn.gameObject.SetActive(true);
-        SprBtn.spriteName = "title";
-        SprBtn.MakePixelPerfect();
-        SprBtn.transform.localPosition = new Vector3(w / 2, 5);
+        closeBg.gameObject.SetActive(true);
+        closeBg.spriteName = "title";
+        closeBg.MakePixelPerfect();
+        closeBg.transform.localPosition = new Vector3(w / 2, 5);
     }
     void InitUI()
     {
@@ -83,7 +83,7 @@ public class FirstChargeWindow : Window
 
         setBGStyle("defaultBaseboard2");
 
-        this.HuaBao.gameObject.SetActive(false);
+        this.closeBtn.gameObject.SetActive(false);
         #region 内容
 
         bg = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("firstCharge", "bg", "uiatlas"), 500, -235);

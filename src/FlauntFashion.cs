@@ -1,4 +1,5 @@
 using AssemblyCSharp;
+using Proto;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

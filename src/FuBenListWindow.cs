@@ -89,7 +89,7 @@ public class FuBenListWindow : Window {
 		
 		lblLink = UICreate.createGameObject(content);
 		
-		fubenList = new DragList(gameObject,new Vector4(0,-150,928,460));
+		fubenList = new DragList(gameObject,new Vector4(0,-150,928,460), DragList.Horizontal);
 		fubenList.setCell<FuBenListCell>(164,928,1,1,0f,0);
 		fubenList.setLocation(500,-177,-1);
 		fubenList.setBarVisible(false);

@@ -20,7 +20,7 @@ public class FuBenOverPopup : Popup
 		private UISprite[] stars;
 		private UIPanel[] alphaControl;
 		private ScrollContainer toolContainer;
-		private AssemblyCSharp.Image role_bg;
+		private Image role_bg;
 
 		private FuBenOverMediator mediator;
 		private Button btnContinue;

@@ -22,7 +22,7 @@ using UnityEngine;
 		{
 			// Pushed forward so the window draws over the scene.
 			z = -500;
-			escapeBtn.gameObject.SetActive(false);
+			closeBtn.gameObject.SetActive(false);
 			setSize (1236, 740);
 			setBGStyle ("black_bg");
 			bg.SetDimensions(1236, 740);

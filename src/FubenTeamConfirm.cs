@@ -27,7 +27,7 @@ public class FubenTeamConfirm:Window
         // Closing this window destroys it, so getInstance builds a fresh one next time.
         isDispose = true;
         setBGStyle("defaultBaseboard0");
-        ge.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
     }
 
     private void initUI()

@@ -316,7 +316,7 @@ public class GetSkillWindow : Window
         else if (newBieStep == 2)
         {
             // 第四步，引导充注技能书按钮
-            NewBieUtil.ShowGuiding(ge, checkNewBie);
+            NewBieUtil.ShowGuiding(base.closeBtn, checkNewBie);
             newBieStep++;
         }
         else if (newBieStep == 3)

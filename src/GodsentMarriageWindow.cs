@@ -39,8 +39,8 @@ public class GodsentMarriageWindow : Window
     {
         setSize(978, 560);
         setBGStyle("defaultBaseboard2");
-        title.text = "天赐良缘";
-        title.transform.localPosition = new Vector2(489, 3);
+        pTitleLable.text = "天赐良缘";
+        pTitleLable.transform.localPosition = new Vector2(489, 3);
         InitUI();
     }
     /// <summary>
@@ -157,7 +157,7 @@ public class GodsentMarriageWindow : Window
             lblText.applyGradient = true;
         }
         // The default window background is hidden because debg and itemBgImage replace it.
-        _bg.gameObject.SetActive(false);
+        bg.gameObject.SetActive(false);
         // Tier 1 starts selected, so confirming right away requests tier 1.
         SetCurrentSelected(1);
     }

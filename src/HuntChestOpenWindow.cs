@@ -64,13 +64,13 @@ public class HuntChestOpenWindow : Window
 	protected override void OnLaterStart()
 	{
 		base.OnLaterStart();
-		// The ge object stays hidden until setImage reveals it together with the buttons.
-		this.ge.transform.localPosition = new Vector3(515f, 275f);
-		this.ge.gameObject.SetActive(false);
+		// The closeBtn object stays hidden until setImage reveals it together with the buttons.
+		base.closeBtn.transform.localPosition = new Vector3(515f, 275f);
+		base.closeBtn.gameObject.SetActive(false);
 	}
 	private void initUI()
 	{
-		this.gc.gameObject.SetActive(false);
+		base.bg.gameObject.SetActive(false);
 		this.dragList = new DragList(base.gameObject, new Vector4(0f, -66f, 580f, 250f), DragList.Vertical, "dragList");
 		this.dragList.isHorizontalPage = true;
 		// One cell per page, each cell taking a list of ten items, so a fifty draw pages through
@@ -346,7 +346,7 @@ public class HuntChestOpenWindow : Window
 			string @string = JsonUtil.getString(PackConfig.getConfig(), this.voList[0].id + ".name");
 			this.lblRecord.text = LanUtil.getValue(110417) + ToolUtil.QuasInt[num] + "]" + @string + "[-]";
 		}
-		this.ge.gameObject.SetActive(true);
+		base.closeBtn.gameObject.SetActive(true);
 		this.btnDrawOnce.gameObject.SetActive(true);
 		this.btnDrawTenTimes.gameObject.SetActive(true);
 		this.btnDrawFiftyTimes.gameObject.SetActive(true);

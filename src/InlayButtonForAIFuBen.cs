@@ -1,6 +1,9 @@
-// SHELL
-using UnityEngine;
+using AssemblyCSharp;
 
-public class InlayButtonForAIFuBen : MonoBehaviour
+/// <summary>
+/// The inlay button the AI dungeon windows create through UICreate.createInlayButton; it is a
+/// CustomInlayButton.
+/// </summary>
+public class InlayButtonForAIFuBen : CustomInlayButton
 {
 }

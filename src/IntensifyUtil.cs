@@ -77,8 +77,9 @@ public static class IntensifyUtil
 	/// Fighting power of an item's stats: attack, defence, crit and toughness count once, hit and
 	/// dodge twice, health 1/50 and magic 1/100; the sum is doubled.
 	/// </summary>
-	public static int GetForce(EquipVO vo)
+	public static int GetForce(ToolVO tool)
 	{
+		EquipVO vo = tool as EquipVO;
 		if (vo == null) return 0;
 		double force = vo.attack + vo.defence + vo.hp / 50f + vo.magic / 100f + vo.hit * 2 + vo.dodge * 2 + vo.crit + vo.toughness;
 		return (int)(force * 2);

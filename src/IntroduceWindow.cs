@@ -59,8 +59,8 @@ public class IntroduceWindow : Window
 		protected override void OnStart ()
 		{
 			setSize(300, 50);
-			ge.gameObject.SetActive(false);
-			gc.gameObject.SetActive(false);
+			base.closeBtn.gameObject.SetActive(false);
+			base.bg.gameObject.SetActive(false);
 			setBGStyle("defaultBaseboard0");
 			initUI();
 			updateReaderQ(3410);

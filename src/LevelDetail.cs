@@ -66,7 +66,7 @@ public class LevelDetail : BasePanel {
 		
 		
 		btnEnter = UICreate.createButton(gameObject,LanUtil.getValue(107813),100,-100,125,60,24);
-		btnEnter.setSize(105f,50f);
+		btnEnter.setSize(105,50);
 		btnEnter.onClick = enter;
 		
 		

@@ -52,8 +52,8 @@ public class LimitedSaleWindow : Window
 
     private void initUI()
     {
-        gc.gameObject.SetActive(false);
-        ge.gameObject.SetActive(false);
+        base.bg.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
 
         closeBtn = UICreate.createCustomInlayButton(content, "closeButton", "closeButton", "closeButton", "", 815, -142, OnCloseClick);
         closeBtn.setDepth(10);

@@ -29,10 +29,10 @@ public class LoveGiftWindow : Window {
     }
 
     private void initUI() {
-        gc.gameObject.SetActive(false);
-        ge.gameObject.SetActive(false);
+        base.bg.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
 
-        closeBtn = UICreate.createCustomInlayButton(content, "closeButton", "closeButton", "close_press", "", 838, -145.00f, new UIEventListener.VoidDelegate(this.OnCloseClick), "MyUISettings");
+        closeBtn = UICreate.createCustomInlayButton(content, "closeButton", "closeButton", "close_press", "", 838, -145, new UIEventListener.VoidDelegate(this.OnCloseClick), "MyUISettings");
         closeBtn.setDepth(10);
 
         bg = UICreate.createSimpleBg(imageContain, UrlManager.GetImagesPath("others/loveGift.png"), 406, -328, 0, 0);

@@ -22,7 +22,7 @@ public class LuckySpinWindow : Window {
         LuckySpinConfig.canClick = true;
 
 
-        this.gc.gameObject.SetActive(false);
+        base.bg.gameObject.SetActive(false);
 
         GameObject panel = UICreate.createGameObject(content, 0, 0, 0);
         luckSpinPanel = panel.AddComponent<LuckySpinPanel>();
@@ -61,7 +61,7 @@ public class LuckySpinWindow : Window {
         buttonList.setType((int)LuckySpinConfig.GetButtonList(), GetWindow());
         buttonList.onCreateCompletely = new VoidCallback(ButtonComplete);
 
-        this.ge.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
 
         closeBtn = UICreate.createCustomInlayButton(content, "closeBtn", "closeButton", "close_press", "", 997, -4, new UIEventListener.VoidDelegate(this.OnCloseClick), "MyUISettings");
         closeBtn.setDepth(10);

@@ -52,7 +52,7 @@ public class MallBuyWindow : Window
 	protected override void OnStart()
 	{
 		setBGStyle("defaultBaseboard2");
-		ge.transform.localPosition = new Vector3(326, -15, 0);
+		base.closeBtn.transform.localPosition = new Vector3(326, -15, 0);
 		initUI();
 	}
 
@@ -253,7 +253,7 @@ public class MallBuyWindow : Window
 			bgSprite.transform.localPosition = new Vector3(179, -200, 0);
 			bgSprite.SetDimensions(315, 380);
 			btn.setLocation(180, -400, -10);
-			gc.height = 520;
+			base.bg.height = 520;
 		}
 	}
 	

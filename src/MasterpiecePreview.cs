@@ -29,8 +29,8 @@ public class MasterpiecePreview : Window {
 	protected override void OnStart () {
 		z = -300;
 		setSize (978, 510);
-		gc.gameObject.SetActive (false);
-		ge.gameObject.SetActive (false);
+		base.bg.gameObject.SetActive (false);
+		base.closeBtn.gameObject.SetActive (false);
 
 		setBGStyle ("defaultBaseboard0");
 		bg = UICreate.createUISprite(content,"defaultBaseboard2",414,-274);

@@ -32,7 +32,7 @@ public class MasterpieceSoulWindow : Window{
 		masterpieceSoulPropPanel = UICreate.create<MasterpieceSoulPropPanel>(content,802,-24,0);
 		masterpieceSoulPropPanel.name = "MasterpieceSoulPropPanel";
 		
-		bg = UICreate.createSimpleBg(imageContain,UrlManager.GetImagesPath("others/MasterpieceSoulBg.jpg"),502,-330,0,0,0);
+		this.bg = UICreate.createSimpleBg(imageContain,UrlManager.GetImagesPath("others/MasterpieceSoulBg.jpg"),502,-330,0,0,0);
 		
 		
 		UISprite promoteBg = UICreate.createUISprite(gameObject,"promoteBg",825,-330);

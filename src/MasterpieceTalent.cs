@@ -34,8 +34,8 @@ public class MasterpieceTalent : Window {
 	}
 
 	void initUI(){
-		gc.gameObject.SetActive(false);
-		gd.gameObject.SetActive(false);
+		base.bg.gameObject.SetActive(false);
+		base.closeBg.gameObject.SetActive(false);
 		bg = UICreate.createUISprite (base.gameObject, "defaultBaseboard0", 0, 0);
 		bg.depth = -1;
 		bg.name = "Background";
@@ -81,7 +81,7 @@ public class MasterpieceTalent : Window {
 		btnUse = UICreate.createButton(base.gameObject, "使用",0, -200);
 		btnUse.setSize(125,60);
 		btnUse.onClick = useTalentDrug;
-		ge.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 
 		btnClose = UICreate.createButton(base.gameObject,"",165, 95);
 		btnClose.name = "closeButton";

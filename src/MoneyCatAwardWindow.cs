@@ -18,13 +18,13 @@ public class MoneyCatAwardWindow:Window
 	{
 		initUI();
 		setSize(978,510);
-		gc.gameObject.SetActive(false);
+		base.bg.gameObject.SetActive(false);
 	}
 	
 	private void initUI()
 	{
-		ge.gameObject.SetActive(false);
-		gc.depth = -2;
+		base.closeBtn.gameObject.SetActive(false);
+		base.bg.depth = -2;
 		
 		awardBg = UICreate.createUIAtlasSimpleBg(imageContain,UrlManager.ModuleAtlasPath("moneyCat","getBg","uiatlas"),500,-75f-230.0f,1,1);
 		awardBg.name = "awardBg";

@@ -47,7 +47,7 @@ public class MoneyCatExchangeWindow : Window
     {
         setSize(340, 350);
         setBGStyle("defaultBaseboard0");
-        gc.depth = -2;
+        base.bg.depth = -2;
 
         bgTitle = UICreate.createUISprite(imageContain.gameObject, "titleBg1", 170, -34, null, null);
         bgTitle.name = "bgTitle";

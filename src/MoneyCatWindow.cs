@@ -65,7 +65,7 @@ public class MoneyCatWindow : Window
 		config = TreasureHuntUtil.getConfig ();
 		initUI ();
 		AppFacade.getInstance ().RegisterMediator (new MoneyCatMediator (this));
-		gc.gameObject.SetActive (false);
+		base.bg.gameObject.SetActive (false);
 		moduleName = null;
 	}
 	protected override void OnLaterStart(){
@@ -73,7 +73,7 @@ public class MoneyCatWindow : Window
 	}
 	private void initUI(){
 		setSize (978, 510);
-		ge.gameObject.SetActive (false);
+		base.closeBtn.gameObject.SetActive (false);
 		closeBtn = UICreate.createCustomInlayButton(content,"closeBtn","closeBtn","closeBtn2","",985,-140,OnCloseClick,"moneyCat",true);
 		closeBtn.setDepth(10);
 		allBg = UICreate.createUIAtlasSimpleBg(imageContain,UrlManager.ModuleAtlasPath("moneyCat","bg"),500,-h/2-74,1,1);

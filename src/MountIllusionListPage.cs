@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Proto;
+using AssemblyCSharp;
 
 /// <summary>
 /// One drag-list page holding up to six mount cards in a 3-by-2 grid.

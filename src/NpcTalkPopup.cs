@@ -124,7 +124,7 @@ public class NpcTalkPopup : Popup
         lblNpcSpeak.name = "TalkContent";
         lblNpcSpeak.transform.localPosition = new Vector3(-160, 10, LAYER_2 - 1);
         lblNpcSpeak.onOver = OnOver;
-        lblNpcSpeak.setType(TypeWord.H);
+        lblNpcSpeak.setType(TypeWord.HORIZONTAL);
         yield return 0;
         
 		// time is the point the 2-second close delay in Click counts from.

@@ -29,7 +29,7 @@ public class NumberInput : Window
 	private void InitUI()
 	{
 		this.setSize(358, 319);
-		((UISprite)this.gc).spriteName = "defaultBaseboard0";
+		((UISprite)base.bg).spriteName = "defaultBaseboard0";
 		UISprite uISprite = UICreate.createUISprite(this.content, "defaultBaseboard10", 179f, -109f, null, null);
 		((UIWidget)uISprite).depth = -1;
 		((UIWidget)uISprite).SetDimensions(317, 282);

@@ -48,7 +48,7 @@ public class OnSaleWindow : Window
 		// initUI runs before the mediator is registered, so the controls exist before the price
 		// reply can reach setUI.
 		initUI ();
-		gc.spriteName = "defaultBaseboard0";
+		base.bg.spriteName = "defaultBaseboard0";
 		mediator = new AssemblyCSharp.OnSaleWindowMediator (this);
 		base.gameObject.name = "OnSaleWindow";
 		AssemblyCSharp.AppFacade.getInstance ().RegisterMediator (mediator);

@@ -116,7 +116,7 @@ public class OtherPlayerInfoWinodw : Window
 		
 		if (petsPanel == null) {
 			// Tab 1 is the companion panel, matching the order of appendTab in initUI.
-			petsPanel = (tabbed.getPanelByIndex(1) as MonoBehaviour).GetComponent<OtherCutePanel>();
+			petsPanel = tabbed.getPanelByIndex(1).GetComponent<OtherCutePanel>();
 		}
 		
 		petsPanel.setDataInfo(msg);
@@ -127,7 +127,7 @@ public class OtherPlayerInfoWinodw : Window
 		if (infoData.role_id == 0) return;
 		
 		if (playerPanel == null) {
-			playerPanel = (tabbed.getPanelByIndex(0) as MonoBehaviour).GetComponent<OtherPlayerPanel>();
+			playerPanel = tabbed.getPanelByIndex(0).GetComponent<OtherPlayerPanel>();
 		}
 		
 		playerPanel.setPlayerData(infoData);

@@ -11,6 +11,8 @@ public class PackUtil
 	public static int packBgSize = 78;
 	public static int packBgWidth = 70;
 	public static int packBgHeight = 70;
+	/// <summary>Cell type 12: a click on the icon shows the item's detail.</summary>
+	public const int PACK_CELL_TYPE_12 = 12;
 	public CoolDownImage equipCoolDownImage;
 	public GameObject equipEffect;
 	public bool isEquipeffectShow = false;
@@ -456,8 +458,8 @@ public class PackUtil
 				return true;
 			}
 			if((data as ToolVO).winIndex == 7400){
-				RenamePanel.getInstance().show();
-				RenamePanel.getInstance().data = data;
+				ChangeNamePopUp.getInstance().show();
+				ChangeNamePopUp.getInstance().data = data as ToolVO;
 				return true;
 			}
 			if((data as ToolVO).winIndex == 8100){//药品

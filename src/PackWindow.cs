@@ -167,7 +167,7 @@ public class PackWindow : Window , IToolLock,ICoolDown
 			}
 			
 			obj.Add("itemList",temp);
-			updateHDebugData(obj,Window.UpdateConfig.ADD);
+			updateHDebugData(obj,UpdateConfig.ADD);
 		}
 
 		void delData(){
@@ -185,7 +185,7 @@ public class PackWindow : Window , IToolLock,ICoolDown
 			}
 			
 			obj.Add("itemList",temp);
-			updateHDebugData(obj,Window.UpdateConfig.DEL);
+			updateHDebugData(obj,UpdateConfig.DEL);
 		}
 		private void updateHDebugData(Hashtable obj,string type){
 			UpdateVO vo = new UpdateVO(type);

@@ -23,7 +23,7 @@ public class PanicBuyingWindow : Window
 
     protected override void OnStart()
     {
-        gc.spriteName = "defaultBaseboard2";
+        base.bg.spriteName = "defaultBaseboard2";
         setSize(1000, 570);
         mediator = new PanicBuyingMediator("PanicBuyingMediator", this);
         AppFacade.getInstance().RegisterMediator(mediator);
@@ -32,7 +32,7 @@ public class PanicBuyingWindow : Window
 
     void initUI()
     {
-        ge.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
         CustomInlayButton closeButton = UICreate.createCustomInlayButton(content, "closeButton", "closeButton", "close_press", "", 985, 37, OnCloseClick);
         closeButton.setDepth(10);
 

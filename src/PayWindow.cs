@@ -85,8 +85,8 @@ public class PayWindow:Window
 
 		UISprite leftSprite = UICreate.createUISprite(WuLuSai,"decorate",70,-114);
 		titleLable.depth = 20;
-		mBg0.spriteName = "defaultBaseboard2";
-		mBg2.gameObject.SetActive(false);
+		bg.spriteName = "defaultBaseboard2";
+		closeBtn.gameObject.SetActive(false);
 
 		closeButton = UICreate.createCustomInlayButton(WuLuSai, "closeBtn", "closeButton", "closeButton", "", 992, -10, OnCloseClick, "MyUISettings");
 		closeButton.setDepth(2);

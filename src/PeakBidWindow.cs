@@ -37,7 +37,7 @@ public class PeakBidWindow:Window
 	private void initUI ()
 	{
 		setSize (901, 571);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle ("defaultBaseboard0");
 	    UISprite bg = UICreate.createUISprite(content, "defaultBaseboard10", 450f, -202f, null, null);
 	    bg.SetDimensions(858, 375); 

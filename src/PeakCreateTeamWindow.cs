@@ -21,7 +21,7 @@ public class PeakCreateTeamWindow : Window
 	private void initUI()
 	{
 		setSize(502, 331);
-        gc.depth = -1;
+        base.bg.depth = -1;
 		setBGStyle ("defaultBaseboard0");
 
 		UICreate.createUISprite(content,"defaultBaseboard6",251, -104).SetDimensions(456,198);
@@ -76,7 +76,7 @@ public class PeakCreateTeamWindow : Window
     protected override void OnLaterStart()
     {
         base.OnLaterStart();
-        ge.transform.localPosition = new Vector3(470,0,0);
+        base.closeBtn.transform.localPosition = new Vector3(470,0,0);
     }
 
     private void delay()

@@ -24,7 +24,7 @@ public class PeakJoinTeamWindow : Window
 	private void initUI()
 	{
 		setSize(700,462);
-        gc.depth = -1;
+        base.bg.depth = -1;
 
 		setBGStyle("defaultBaseboard0");
 

@@ -13,8 +13,8 @@ public class PeakVSWindow : Window {
 	protected override void OnStart ()
 	{
 		setSize (1100,621);
-		// The gc object is hidden until the background has loaded.
-		gc.gameObject.SetActive (false);
+		// The bg object is hidden until the background has loaded.
+		base.bg.gameObject.SetActive (false);
 
 		SimpleBg bg = UICreate.createSimpleBg(gameObject,UrlManager.GetImagesPath("peakVS/window_bg.png"),550,-310,0,0);
 		bg.depth = -1;
@@ -32,8 +32,8 @@ public class PeakVSWindow : Window {
 
 	void initUI(string str)
 	{
-		ge.gameObject.SetActive (true);
-		ge.transform.localPosition = new Vector3 (1080,-33);
+		base.closeBtn.gameObject.SetActive (true);
+		base.closeBtn.transform.localPosition = new Vector3 (1080,-33);
 		
 		btnSelft = UICreate.createAtlasBtn (content,UrlManager.ModuleAtlasPath("peakVS","tab_1","uiatlas"),"",104,-30,147,48);
 

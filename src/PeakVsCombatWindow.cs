@@ -14,7 +14,7 @@ public class PeakVsCombatWindow : Window {
 		z = -500;
 		setSize (908,516);
 
-		gc.depth = -1;
+		base.bg.depth = -1;
 
 		setBGStyle ("defaultBaseboard0");
 		UICreate.createUISprite (content, "defaultBaseboard10", 454, -228).SetDimensions (858, 443);

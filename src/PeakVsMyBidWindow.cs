@@ -71,7 +71,7 @@ public class PeakVsMyBidWindow : Window
     void initUI()
     {
         setSize(700, 328);
-        gc.depth = -1;
+        base.bg.depth = -1;
 
         setBGStyle("defaultBaseboard0");
         UICreate.createUISprite(content, "defaultBaseboard10", 350, -130).SetDimensions(656, 254);

@@ -63,7 +63,7 @@ public class PeakVsRankWindow : Window
     void initUI()
     {
         setSize(700, 455);
-        gc.depth = -1;
+        base.bg.depth = -1;
 
         setBGStyle("defaultBaseboard0");
         UICreate.createUISprite(content, "defaultBaseboard10", 350, -196).SetDimensions(656, 373);

@@ -66,7 +66,7 @@ public class PeakVsRecordWindow : Window
     void initUI()
     {
         setSize(700, 395);
-        gc.depth = -1;
+        base.bg.depth = -1;
 
         setBGStyle("defaultBaseboard0");
         UICreate.createUISprite(content, "defaultBaseboard10", 350, -154).SetDimensions(656, 282);

@@ -74,7 +74,7 @@ public class PeakVsRequestWindow : Window
         // A negative z moves the window toward the camera, in front of other windows.
         z = -500;
         setSize(682, 411);
-        gc.depth = -1;
+        base.bg.depth = -1;
 
         setBGStyle("defaultBaseboard0");
 

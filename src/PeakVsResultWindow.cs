@@ -25,7 +25,7 @@ public class PeakVsResultWindow : Window
     void initUI()
     {
         setSize(908, 433);
-        gc.depth = -1;
+        base.bg.depth = -1;
 
         setBGStyle("defaultBaseboard0");
         UICreate.createUISprite(content, "defaultBaseboard10", 454, -160).SetDimensions(858, 302);

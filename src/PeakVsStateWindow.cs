@@ -28,7 +28,7 @@ public class PeakVsStateWindow:Window{
 	
 	private void initUI(){
 		setSize(700,370);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle("defaultBaseboard0");
 		UICreate.createUISprite(content,"defaultBaseboard10",350f,-150f).SetDimensions(652,286);
 		UICreate.createUISprite(content,"defaultBaseboard6",350,-166).SetDimensions(635,233);

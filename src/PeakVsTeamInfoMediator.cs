@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using AssemblyCSharp;
+using Proto;
 
 
 /// <summary>

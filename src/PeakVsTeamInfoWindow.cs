@@ -21,7 +21,7 @@ public class PeakVsTeamInfoWindow : Window
 	
 	private void initUI(){
 		setSize(375,435);
-		gc.depth = -1;
+		base.bg.depth = -1;
 		setBGStyle("defaultBaseboard0");
 		UICreate.createUISprite(content,"defaultBaseboard10",187f,-168f).SetDimensions(332,372);
 		UICreate.createUISprite(content,"defaultBaseboard6",187f,-168).SetDimensions(315,357);

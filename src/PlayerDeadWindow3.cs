@@ -61,10 +61,10 @@ public class PlayerDeadWindow3 : Window
 	private void initUI(){
 		
 		// Set before the layout widgets are created.
-		gc.depth = -2;
+		base.bg.depth = -2;
 		setBGStyle("defaultBaseboard0");
 		setSize(500, 252);
-		ge.gameObject.SetActive (false);
+		base.closeBtn.gameObject.SetActive (false);
 		UICreate.createUISprite(content, "titleBg1", 261, 15).SetDimensions(315, 30);
 		UISprite di = UICreate.createUISprite(content, "defaultBaseboard10", 250, -84);
 		di.SetDimensions(446, 158);

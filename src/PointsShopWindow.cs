@@ -39,7 +39,7 @@ public class PointsShopWindow : Window
     protected void initUI()
     {
         setSize(420, 450);
-        ge.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
 
         bgImage = UICreate.createUISprite(content, "ComboBox_defaultImage",  214, -368);
         bgImage.SetDimensions(385, 30);

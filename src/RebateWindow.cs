@@ -51,12 +51,12 @@ public class RebateWindow : Window
     {
         // Two frame parts of the base window are hidden because the full-size rebate background
         // replaces them.
-        gc.gameObject.SetActive(false);
+        base.bg.gameObject.SetActive(false);
 		rebateBg = UICreate.createSimpleBg(base.gameObject, UrlManager.GetImagesPath("Rebate/bg_rebate.png"), 466, -313, 728, 422);
 
         rebateBg.depth = 0;
         rebateBg.name = "rebateBg";
-        ge.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
 		closeBtn = UICreate.createCustomInlayButton(content, "closeBtn","closeButton", "close_press", "", 830, -160, onCloseClick, "MyUISettings", true);
         closeBtn.setDepth(2);
        

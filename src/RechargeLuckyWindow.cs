@@ -49,7 +49,7 @@ public class RechargeLuckyWindow : Window
 		// The mediator is registered here and removed by name in destroy, so the two must stay
 		// paired.
 		AppFacade.getInstance().RegisterMediator(new RechargeLuckyMediator(this));
-		gc.gameObject.SetActive(false);
+		base.bg.gameObject.SetActive(false);
 		this.moduleName = null;
 	}
 	
@@ -62,7 +62,7 @@ public class RechargeLuckyWindow : Window
 	{
 		setSize (978, 510);
 		
-		ge.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 		closeBtn = UICreate.createCustomInlayButton(content, "closeBtn", 
 			"closeButton", "closeButton", "", 867, -41, 
 			new UIEventListener.VoidDelegate(OnCloseClick), "MyUISettings"); 

@@ -23,7 +23,7 @@ public class ResolveResultWindow : Window
         base.OnStart();
         // OnStart runs after showWindow, so the width, height and data set there are already in
         // place when this sizes the window and fills the list.
-        ge.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
         setBGStyle("defaultBaseboard0");
         setSize(width, height);
         updateReaderQ(3410);

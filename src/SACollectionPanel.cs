@@ -167,7 +167,7 @@ public class SACollectionPanel : BasePanel
             count.effectStyle = (UILabel.Effect)2;
             count.depth = 7;
             processList.Add(count);
-            PackVO bag = PackListUtil.getInstance().getVoInBag(vo.id);
+            IToolVO bag = PackListUtil.getInstance().getVoInBag(vo.id);
             int need = Convert.ToInt32(list[i + 2]);
             // The held count is shown green when it meets the need and red otherwise.
             string col = bag.counts >= need ? "[00ff00]" : "[ff0000]";

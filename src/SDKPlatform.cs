@@ -74,7 +74,7 @@ public class SDKPlatform
         string str = null;
 
         if (!string.IsNullOrEmpty(ServerConfig.IMEI)) str += "&imei=" + ServerConfig.IMEI;
-        str += "&package=" + ServerConfig.market + "&v=" + Version.SHOW_VERSION;
+        str += "&package=" + ServerConfig.market + "&v=" + AssemblyCSharp.Version.SHOW_VERSION;
         switch (CUR_PLATFORM)
         {
             case SDKPlatformType.nosdk:
@@ -82,7 +82,7 @@ public class SDKPlatform
                 break;
 
             case SDKPlatformType.yijie:
-                str = "&v=" + Version.SHOW_VERSION;
+                str = "&v=" + AssemblyCSharp.Version.SHOW_VERSION;
                 postfixes = "r=1sdk" + info;
                 break;
 

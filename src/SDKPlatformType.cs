@@ -8,6 +8,7 @@ using System;
 [Flags]
 public enum SDKPlatformType
 {
+	nosdk = 0,
 	/// <summary>
 	/// yijie	1
 	/// 一接
@@ -471,4 +472,5 @@ public enum SDKPlatformType
 	/// fanyou	92
 	/// </summary>
 	fanyou,
+	Test,
 }

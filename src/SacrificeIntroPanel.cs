@@ -34,7 +34,7 @@ public class SacrificeIntroPanel : Window
 		this.setSize(400, 371);
 		this.setBGStyle("defaultBaseboard0");
 		this.updateReaderQ(3400);
-		this.ge.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 		base.gameObject.name = "SacrificeIntroPanel";
 		this.desLabel = UICreate.createBlackLabel(this.content, "label", 0, 0, 100, 30, 20);
 		this.desLabel.effectStyle = UILabel.Effect.None;

@@ -489,10 +489,10 @@ public class ServerList : MonoBehaviour
 			selectCell.setValue (defaultServer);
 		
 		//上次选得服
-		string str = "flag";
+		string flagKey = "flag";
 		string lastSelect = PlayerPrefs.GetString ("selectServer");
 		for (int i = 0; i < zoneDic[index].Count; i ++) {
-			if (lastSelect == JsonUtil.getString (zoneDic [index] [i], str)) {
+			if (lastSelect == JsonUtil.getString (zoneDic [index] [i], flagKey)) {
 				selectCell.setValue (zoneDic [index] [i]);
 				break;
 			} 

@@ -33,7 +33,7 @@ public class ServingActivityBaseWindow: Window {
 
     protected override void OnStart()
     {
-        gc.spriteName = "defaultBaseboard2";
+        base.bg.spriteName = "defaultBaseboard2";
         initUI();
         // Asks the server for this category's activity list; the reply arrives in
         // setActivityButtonsInfo.
@@ -62,7 +62,7 @@ public class ServingActivityBaseWindow: Window {
         manyCollectionPanel = UICreate.create<SAManyCollectionPanel>(content, 0, 80);
         manyCollectionPanel.name = "manyCollectionPanel";
         
-        ge.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
 
         closeBtn = UICreate.createCustomInlayButton(content, "closeBtn", "closeButton", "closeButton", "",
             975, 40, onCloseClick, "MyUISettings", true);

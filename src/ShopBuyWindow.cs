@@ -39,7 +39,7 @@ public class ShopBuyWindow : Window
 	
 	protected override void OnStart()
 	{
-		gc.spriteName = "defaultBaseboard0";
+		base.bg.spriteName = "defaultBaseboard0";
 		
 		initUI();
 	}

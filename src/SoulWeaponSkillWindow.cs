@@ -188,14 +188,14 @@ public class SoulWeaponSkillWindow : Window
 		}
 		// Level descriptions are looked up zero-based, so description index level-1 belongs to the
 		// current level and index level belongs to the next one.
-		lblDesc.text = "[52360b]" + SoulWeaponSkillUtil.getSkillDesc(SoulWeaponSkillUtil.SkillIDList[index], msg.skill_level - 1, showNum: true);
+		lblDesc.text = "[52360b]" + SoulWeaponSkillUtil.getSkillDesc(SoulWeaponSkillUtil.SkillIDList[index], msg.skill_level - 1, isCurr: true);
 		if (msg.is_max_level == 0)
 		{
-			lblDesc1.text = "[52360b]" + SoulWeaponSkillUtil.getSkillDesc(SoulWeaponSkillUtil.SkillIDList[index], msg.skill_level);
+			lblDesc1.text = "[52360b]" + SoulWeaponSkillUtil.getSkillDesc(SoulWeaponSkillUtil.SkillIDList[index], msg.skill_level, false);
 		}
 		else
 		{
-			lblDesc1.text = "[52360b]" + SoulWeaponSkillUtil.getSkillDesc(SoulWeaponSkillUtil.SkillIDList[index], msg.skill_level - 1, showNum: true);
+			lblDesc1.text = "[52360b]" + SoulWeaponSkillUtil.getSkillDesc(SoulWeaponSkillUtil.SkillIDList[index], msg.skill_level - 1, isCurr: true);
 		}
 		int costItem = msg.cost_item;
 		if (msg.is_max_level == 0)

@@ -59,7 +59,7 @@ public class SpanRankWindow:Window
 
     void initUI ()
     {
-        ge.gameObject.SetActive (false);
+        base.closeBtn.gameObject.SetActive (false);
         closeBtn = UICreate.createCustomInlayButton (content, "closeButton", "closeButton", "close_press", "", 1000, 41, OnCloseClick, "MyUISettings", true);
         closeBtn.setDepth (10);
 

@@ -115,7 +115,7 @@ public class SpoorIllusionWindow : Window
         btnPageDown.name = "btnPageDown";
         btnPageDown.onClick = onBtnClick;
 
-        bar = AssemblyCSharp.UICreate.createProgressBar(content);
+        bar = UICreate.createProgressBar(content);
         bar.name = "bar";
         bar.setLocation(100, -480);
         bar.setSize(390, 25);

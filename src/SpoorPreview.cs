@@ -38,8 +38,8 @@ public class SpoorPreview : Window
         // Pushed forward on z so it draws above the trail panel's 3D model at -200.
         z = -300;
         setSize(978,510);
-        gc.gameObject.SetActive(false);
-        ge.gameObject.SetActive(false);
+        base.bg.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
 
 
         bg = UICreate.createUISprite(content, "defaultBaseboard2", 414, -274);
@@ -62,7 +62,7 @@ public class SpoorPreview : Window
 
         if (rotationPlayer == null)
         {
-            rotationPlayer = new RotationPlayer(content);
+            rotationPlayer = new RotationPlayer(content, "");
             // The QingCang career model is placed 10 units lower than the others.
             rotationPlayer.setLocation(415,
                 PlayerData.getInstance().data.career == (int)CareerEnum.QingCang ? -455 : -445, -200);

@@ -25,7 +25,7 @@ public class TWEndWindow :Window
 		InitUI ();
 	}
 	private void InitUI(){
-		ge.gameObject.SetActive (false);
+		base.closeBtn.gameObject.SetActive (false);
 
 		closeBtn = UICreate.createButton (content, "", 200, 100, 58, 58, 24);
 		closeBtn.setDepth (10);
@@ -36,7 +36,7 @@ public class TWEndWindow :Window
 			UrlManager.ModuleAtlasPath("TowardsWelkin","endWinBg","uiatlas"), 
 			0, 65, 1, 1, 0);
 		winBg.depth = 5;
-		gc.gameObject.SetActive (false);
+		base.bg.gameObject.SetActive (false);
 
 		btnRanking = UICreate.createUISprite (content, "ranking", 0, 10, OnRanking);  
 		btnRanking.depth = 8;

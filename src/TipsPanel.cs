@@ -36,7 +36,7 @@ public class TipsPanel : Window
 	}
 	protected override void OnStart(){
 		base.OnStart ();
-		ge.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 		setBGStyle ("defaultBaseboard0");
 		setSize(width, height);
 		InitUI();

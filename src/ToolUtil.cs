@@ -399,7 +399,7 @@ public class ToolUtil {
 	
 	
 	
-	public static bool isMaterialEnough(string id, int need)
+	public static bool isMaterialEnough(string id, int need = 1)
 	{
 		ToolVO vo = PackListUtil.getInstance().getVoInBag( id );
 		if( vo.counts < need)

@@ -61,7 +61,7 @@ public class TradeRespondWindow : Window
         btnNO.setSize(105, 50);
         btnNO.name = "btnNO";
         btnNO.onClick = reject;
-        ge.onClick = reject;
+        base.closeBtn.onClick = reject;
     }
 
 

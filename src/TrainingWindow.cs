@@ -310,7 +310,7 @@ public class TrainingWindow : Window
                     // customParam 2 is later used as the asset name inside the loaded bundle in
                     // the effect callbacks.
                     LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xiuXingMove", "effects/trainingEffect"), loadYungongEffect, "GUI_xiuXingMove",
-            customParam: 2);
+            priority: 2);
 
                     StartCoroutine(onChange());
                 }
@@ -324,7 +324,7 @@ public class TrainingWindow : Window
                 // plain integer, as shougong and setData set it.
                 if (PlayerData.getInstance().data.moneyData.gold >= int.Parse(lblGoldCost1.text))
                 {
-                    LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xiuXingMove", "effects/trainingEffect"), loadYungongEffect, "GUI_xiuXingMove", customParam: 2);
+                    LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xiuXingMove", "effects/trainingEffect"), loadYungongEffect, "GUI_xiuXingMove", priority: 2);
                     StartCoroutine(onChange());
                 }
 
@@ -351,7 +351,7 @@ public class TrainingWindow : Window
                 // sent.
                 if (int.Parse(lblCopperCost2.text) > coppper2) return;
                 
-                LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xiuXingMove", "effects/trainingEffect"), loadEffectComplete, "GUI_xiuXingMove", customParam: 2);
+                LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xiuXingMove", "effects/trainingEffect"), loadEffectComplete, "GUI_xiuXingMove", priority: 2);
                 break;
             case "btnImmortalDirect":
                 if (isPress) return;
@@ -361,7 +361,7 @@ public class TrainingWindow : Window
                 int gold = PlayerData.getInstance().data.moneyData.gold;
                 if (int.Parse(lblGoldCost2.text) > gold) return;
 
-                LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xiuXingMove", "effects/trainingEffect"), loadEffectComplete, "GUI_xiuXingMove", customParam: 2);
+                LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xiuXingMove", "effects/trainingEffect"), loadEffectComplete, "GUI_xiuXingMove", priority: 2);
                 break;
             case "btnXianqiExchange":
                 ExchangeWindow.getInstance().showWindow(lingqiNum, xianqiNum);

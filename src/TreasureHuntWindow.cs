@@ -43,7 +43,7 @@ public class TreasureHuntWindow:Window {
 		// The mediator gets this window as its view, so the widgets must already exist before it
 		// is registered.
 		AppFacade.getInstance().RegisterMediator( new TreasureHuntMediator( this ) );
-		gc.gameObject.SetActive( false );
+		base.bg.gameObject.SetActive( false );
 		moduleName = null;
 	}
 
@@ -54,7 +54,7 @@ public class TreasureHuntWindow:Window {
 	private void initUI() {
 
 		this.setSize( 978,510 );
-		ge.gameObject.SetActive( false );
+		base.closeBtn.gameObject.SetActive( false );
 
 		closeBtn = UICreate.createCustomInlayButton( content , "close_press" , "close_press" , "close_press" , "" , 956 , -12 , OnCloseClick , "MyUISettings" , true );
 		closeBtn.setDepth( 10 );

@@ -85,10 +85,10 @@ public class TreasurePavilionWindow : Window
 		{
 				instance = this;
 				setSize (1005, 605);
-				gc.depth = -1;	//节点深度	
+				base.bg.depth = -1;	//节点深度	
 				setBGStyle ("defaultBaseboard2");  
-				gc.gameObject.SetActive(false);
-				ge.gameObject.SetActive(false);
+				base.bg.gameObject.SetActive(false);
+				base.closeBtn.gameObject.SetActive(false);
 				AppFacade.getInstance().RegisterMediator(new TreasureGeMediator(this));
 				LoadManager.getInstance().LoadModuleResource (UrlManager.ModuleAtlasPath ("BaoGe","","uiatlas").Replace ("?", ""), InitUI, null, null, null, 2);	//加载图集	
 		}
@@ -96,12 +96,12 @@ public class TreasurePavilionWindow : Window
 		protected override void OnLaterStart ()
 		{
 				base.OnLaterStart ();
-				gf.text = "珍宝阁";
-				gf.transform.localPosition = new Vector3 (500, -3, 0);
-				gd.gameObject.SetActive(true);
-				gd.spriteName = "title";
-				gd.MakePixelPerfect();
-				gd.transform.localPosition = new Vector3 (w / 2, 0);
+				base.pTitleLable.text = "珍宝阁";
+				base.pTitleLable.transform.localPosition = new Vector3 (500, -3, 0);
+				base.closeBg.gameObject.SetActive(true);
+				base.closeBg.spriteName = "title";
+				base.closeBg.MakePixelPerfect();
+				base.closeBg.transform.localPosition = new Vector3 (w / 2, 0);
 
 		}
 		

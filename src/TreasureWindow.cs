@@ -74,7 +74,7 @@ public class TreasureWindow : Window {
 
 		moduleName = null;
 		// Hidden only after initUI has built the layout.
-		gc.gameObject.SetActive(false);
+		base.bg.gameObject.SetActive(false);
     }
 	protected override void OnLaterStart() {
 		base.OnLaterStart ();
@@ -102,7 +102,7 @@ public class TreasureWindow : Window {
     private void initUI(){
         setSize(978,510);
         winBg = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("treasure", "bb1", "uiatlas"), 489, -255f,1063,557);
-        ge.gameObject.SetActive(false);
+        base.closeBtn.gameObject.SetActive(false);
         closeBtn = UICreate.createCustomInlayButton(content,"closeButton", "closeButton", "closeButton", "", 957, -3, OnCloseClick,"MyUISettings");
         closeBtn.setDepth(10);
 

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using Ionic.Zlib;
-using menu.script.download;
 using System;
-using working.script.download;
 using AssemblyCSharp;
 
 public class UpdateApk : MonoBehaviour

@@ -40,8 +40,8 @@ public class UpdateReBgWindow : Window
     protected override void OnLaterStart()
     {
         base.OnLaterStart();
-        ge.setLocation(876, -12);
-        if (gc != null) gc.gameObject.SetActive(false);
+        base.closeBtn.setLocation(876, -12);
+        if (base.bg != null) base.bg.gameObject.SetActive(false);
     }
     protected void initUI()
     {

@@ -24,6 +24,7 @@ public class Window : Popup
     private Vector2 bgPos = Vector2.zero;
 
     private int titleSpriteHeight = 50;
+    private bool isChangeSize;
 
     void Start()
     {

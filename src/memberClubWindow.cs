@@ -48,7 +48,7 @@ public class memberClubWindow : Window{
 	}
 	/**初始化界面*/
 	private void initUI(){
-		background.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 		bg.gameObject.SetActive(false);
 		closeBtn = UICreate.createCustomInlayButton (content, "closeButton", "closeButton", "close_press", "", 829, -123, OnCloseClick ,"MyUISettings",true);
 		closeBtn.setDepth (10);  

@@ -37,7 +37,7 @@ public class scratchCardWindow : Window {
 	{
 		instance = this;
 		setSize(980,580);
-		ge.gameObject.SetActive(false);
+		base.closeBtn.gameObject.SetActive(false);
 
 		AppFacade.getInstance().RegisterMediator(new scratchCardMediator(this));
 		 
@@ -322,8 +322,8 @@ public class scratchCardWindow : Window {
 	#endregion
 	protected override void OnLaterStart(){
 		base.OnLaterStart();
-		gf.text = "全民刮刮乐";
-		gf.transform.localPosition = new Vector3(489,3,0);
+		base.pTitleLable.text = "全民刮刮乐";
+		base.pTitleLable.transform.localPosition = new Vector3(489,3,0);
 
 	}
 	private void onBtnClick(GameObject go){

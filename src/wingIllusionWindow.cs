@@ -55,8 +55,8 @@ public class wingIllusionWindow : Window {
     {
         instance = this;
 		setSize (978, 510);
-		gc.gameObject.SetActive (false);
-		ge.gameObject.SetActive (false);
+		base.bg.gameObject.SetActive (false);
+		base.closeBtn.gameObject.SetActive (false);
 
 		//加载资源
         LoadManager.getInstance().LoadModuleResource(UrlManager.ModuleAtlasPath("wingIllusion", "", "uiatlas").Replace("?", ""), this.InitUI);
@@ -70,14 +70,14 @@ public class wingIllusionWindow : Window {
     {
         base.OnLaterStart();
 			
-		gd.gameObject.SetActive (false);
+		base.closeBg.gameObject.SetActive (false);
         
 	}
 	
 	private void InitUI(LoadParam param){
 		atlas = param.uiatlas;
 
-		gf.transform.localPosition = new Vector3 (480, 15, 0);
+		base.pTitleLable.transform.localPosition = new Vector3 (480, 15, 0);
         
         config = ConfigManager.getInstance().getMiniJson("wing_illusion") as Dictionary<string, object>;
 		

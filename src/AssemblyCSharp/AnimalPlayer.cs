@@ -53,6 +53,7 @@ namespace AssemblyCSharp
 
 		public Vector2 targetTilePoint {
 			get { return _targetTilePoint; }
+			set { _targetTilePoint = value; }
 		}
 
 		protected Vector2 nextPoint {

@@ -28,7 +28,7 @@ namespace AssemblyCSharp
 		/// ready. Until then, setData only stores the data.
 		/// </summary>
 		protected override void OnStart(){
-			gc.spriteName = "defaultBaseboard0";
+			base.bg.spriteName = "defaultBaseboard0";
 			this.setSize (520, 475);
 			this.container=UICreate.createScrollContainer(this.content);
 			container.dragable=true;

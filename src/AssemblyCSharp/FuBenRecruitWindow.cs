@@ -17,7 +17,7 @@ namespace AssemblyCSharp
 		
 		protected override void OnStart ()
 		{
-			gc.spriteName = "defaultBaseboard0";
+			base.bg.spriteName = "defaultBaseboard0";
 			setSize(465, 500);
 
 			container = UICreate.createScrollContainer (content);

@@ -89,7 +89,7 @@ namespace AssemblyCSharp
 
 			setSize(980,552);
 
-			gc.spriteName = "defaultBaseboard0";
+			base.bg.spriteName = "defaultBaseboard0";
 
 			initUI();
 

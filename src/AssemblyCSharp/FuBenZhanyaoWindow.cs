@@ -588,8 +588,8 @@ namespace AssemblyCSharp
         protected override void OnLaterStart()
         {
             base.OnLaterStart();
-            gd.gameObject.SetActive(true);
-            gf.text = LanUtil.getValue(title[0]);
+            base.closeBg.gameObject.SetActive(true);
+            base.pTitleLable.text = LanUtil.getValue(title[0]);
             base.transform.localPosition = new Vector2(-488f, 340f);
         }
         private void initUI()
@@ -844,7 +844,7 @@ namespace AssemblyCSharp
                 this.route.setSize(1, 1);
                 this.rightArrow.gameObject.SetActive(this.currChapter < 7);
                 this.leftArrow.gameObject.SetActive(this.currChapter > 1);
-                gf.text = LanUtil.getValue(this.title[this.currChapter - 1]);
+                base.pTitleLable.text = LanUtil.getValue(this.title[this.currChapter - 1]);
                 // Asks for chest info; the reply arrives through awardInfo.
                 AppFacade.getInstance().SendNotification("sZhayaoAwardInfo", this.currChapter);
                 checkNewBie();

@@ -49,7 +49,7 @@ namespace AssemblyCSharp
         private void InitUI()
 		{
 			wulusai = UICreate.createGameObject(content,0,50,0);
-			title.gameObject.SetActive(false); 
+			pTitleLable.gameObject.SetActive(false); 
 			#region layout
 			
 			//右上角关闭
@@ -57,7 +57,7 @@ namespace AssemblyCSharp
 					993, -26,onClose, "MyUISettings", true);
 			closeBtn.setDepth(10);
 			
-			baseBg.spriteName = "defaultBaseboard2";
+			bg.spriteName = "defaultBaseboard2";
 			
 			winTitleBg = UICreate.createUISprite(wulusai, "title",500, -8.5f, null,null);
 			winTitleBg.SetDimensions(210,38);

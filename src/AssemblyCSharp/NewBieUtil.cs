@@ -597,7 +597,7 @@ namespace AssemblyCSharp
 						break;
 					}
 				}
-				if(!isShow) NewBieEquip.getInstance().showWindow("", curDirectUseThingID,LanUtil.getValue("106003"), directUse:true, isRemove:false);
+				if(!isShow) NewBieEquip.getInstance().showWindow("", curDirectUseThingID,LanUtil.getValue("106003"));
 			}
 			// Removes the timer explicitly, so one scheduled run cannot repeat.
 			FrameTimerManager.getInstance("default").remove(showNewTools);

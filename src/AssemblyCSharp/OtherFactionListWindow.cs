@@ -116,8 +116,8 @@ public class OtherFactionListWindow:FactionListBase
 	protected override void OnLaterStart ()
 	{
 		base.OnLaterStart ();
-		gd.gameObject.SetActive(true);
-		gf.text = "其他盟会";
+		base.closeBg.gameObject.SetActive(true);
+		base.pTitleLable.text = "其他盟会";
 	}
 	private void onMyBtnClick(GameObject btn)
 	{

@@ -1,6 +1,11 @@
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// The player a private chat opens with.
+	/// </summary>
 	public class PrivateChatVO
 	{
+		public string roleID;
+		public string roleName;
 	}
 }

@@ -1,6 +1,10 @@
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// A petrified player the others are shown how to free.
+	/// </summary>
 	public class TeachVO
 	{
+		public long ID;
 	}
 }

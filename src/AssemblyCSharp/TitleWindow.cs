@@ -41,7 +41,7 @@ namespace AssemblyCSharp
 			setSize (360,245);
 			setBGStyle ("defaultBaseboard0");
 			gameObject.name = "titleauto";
-			gc.depth = -1;
+			base.bg.depth = -1;
 			if (dataList.Count != 0) {
 					GameObject titleImage = UICreate.createGameObject (content, 0, 28);
 					titleImage.name = "title";

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	public class ExpCellItem : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using UnityEngine;
+using AssemblyCSharp;
+
+/// <summary>
+/// The boss system: a tab for each floor of bosses, each with a red point while InfoVO marks the
+/// floor, and the floor's boss page beside them. currentSelect names the floor to open on.
+/// </summary>
+public class BossMainWindow : Window
+{
+	public static BossMainWindow instance;
+
+	/// <summary>The panel depth the boss page's list is drawn at.</summary>
+	public static int depth;
+
+	/// <summary>The floor shown when the window opens; callers set it before opening.</summary>
+	public static int currentSelect = 0;
+
+	/// <summary>The red point of each floor's tab.</summary>
+	public List<UISprite> point_list = new List<UISprite>();
+
+	private List<Button> tabs = new List<Button>();
+	private BossBasePanel page;
+
+	protected override void OnStart()
+	{
+		instance = this;
+		setSize(978, 510);
+		gameObject.name = "BossMainWindow";
+		depth = getParentDepth() + 1;
+
+		for (int i = 0; i < InfoVO.floor_num; i++)
+		{
+			Button tab = UICreate.createButton(content, "", -60, -40 - i * 70, 105, 52, 22);
+			tab.name = "floor" + i;
+			tab.onClick = onTab;
+			tabs.Add(tab);
+			UISprite point = UICreate.createUISprite(tab.gameObject, "tipsIcon", 40, 18);
+			point.depth = 5;
+			point.gameObject.SetActive(InfoVO.Point[i]);
+			point_list.Add(point);
+		}
+
+		GameObject go = UICreate.createGameObject(content, 0, 0, 0);
+		go.name = "bossPage";
+		page = go.AddComponent<BossBasePanel>();
+
+		select(currentSelect < 0 || currentSelect >= InfoVO.floor_num ? 0 : currentSelect);
+	}
+
+	private void onTab(GameObject go)
+	{
+		int index = tabs.FindIndex(t => t.gameObject == go);
+		if (index >= 0)
+			select(index);
+	}
+
+	/// <summary>Shows the bosses of floor index and asks the server for the floor.</summary>
+	private void select(int index)
+	{
+		currentSelect = index;
+		InfoVO.now_floor = index;
+		page.init();
+		page.Refresh(index);
+		AppFacade.getInstance().SendNotification("sEnterBossPage", index);
+	}
+
+	public override void destroy()
+	{
+		if (page != null)
+		{
+			page.dispose();
+			page.clean();
+			page = null;
+		}
+		instance = null;
+		base.destroy();
+	}
+}

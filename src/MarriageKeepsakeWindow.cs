@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using AssemblyCSharp;
+
+/// <summary>
+/// Marriage window: the keepsake tab (MarriageKeepsakePanel), filled by the marriage info reply.
+/// </summary>
+public class MarriageKeepsakeWindow : Window
+{
+	private TabbedPane tabbedPane;
+	private KeepsakeWindowMediator mediator;
+
+	protected override void OnStart()
+	{
+		setSize(978, 510);
+		gameObject.name = "marriage";
+		mediator = new KeepsakeWindowMediator(this);
+		AppFacade.getInstance().RegisterMediator(mediator);
+
+		GameObject go = UICreate.createGameObject(content, 0, 0, 0);
+		go.name = "marriageTabbedPane";
+		tabbedPane = go.AddComponent<TabbedPane>();
+		tabbedPane.appendTab<MarriageKeepsakePanel>();
+		tabbedPane.selectedIndex = 0;
+	}
+
+	/// <summary>The marriage info reply, for the keepsake tab.</summary>
+	public void setJieYuanInfo(object body)
+	{
+		if (tabbedPane == null)
+			return;
+		GameObject go = tabbedPane.getPanelByIndex(0);
+		if (go != null)
+			go.GetComponent<MarriageKeepsakePanel>().SetData(body);
+	}
+
+	public override void destroy()
+	{
+		if (mediator != null)
+		{
+			AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
+			mediator = null;
+		}
+		base.destroy();
+	}
+
+	/// <summary>Passes the marriage info reply to the window.</summary>
+	private class KeepsakeWindowMediator : Mediator
+	{
+		public new const string NAME = "KeepsakeWindowMediator";
+
+		public KeepsakeWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
+
+		public override IList<string> ListNotificationInterests()
+		{
+			return new List<string> { "rJieYuanInfo" };
+		}
+
+		public override void HandleNotification(INotification notification)
+		{
+			(ViewComponent as MarriageKeepsakeWindow).setJieYuanInfo(notification.Body);
+		}
+	}
+}

@@ -1,0 +1,103 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using AssemblyCSharp;
+
+/// <summary>
+/// Box-opening activity activity_id: buttons to open one box or several, and the opening ranking
+/// (OpenBoxCellData rows: rank, name, score).
+/// </summary>
+public class OpenBoxWindow : Window
+{
+	/// <summary>Set by ActivityUtil.openBoxPanel before the window opens.</summary>
+	public static int activity_id;
+
+	private const int RANK_ROWS = 10;
+
+	private OpenBoxWindowMediator mediator;
+	private Button openBtn;
+	private Button multiOpenBtn;
+	private List<UILabel> rankLabels = new List<UILabel>();
+
+	protected override void OnStart()
+	{
+		setSize(978, 510);
+		gameObject.name = "OPENBOX";
+		mediator = new OpenBoxWindowMediator(this);
+		AppFacade.getInstance().RegisterMediator(mediator);
+
+		openBtn = UICreate.createButton(content, "", 0, 0, 125, 60, 24);
+		openBtn.name = "openBtn";
+		openBtn.setLocation(200, -420, -10);
+		openBtn.onClick = onOpen;
+
+		multiOpenBtn = UICreate.createButton(content, "", 0, 0, 125, 60, 24);
+		multiOpenBtn.name = "multiOpenBtn";
+		multiOpenBtn.setLocation(400, -420, -10);
+		multiOpenBtn.onClick = onMultiOpen;
+
+		for (int i = 0; i < RANK_ROWS; i++)
+		{
+			UILabel label = UICreate.createLabel(content, "", 620, -40 - i * 36, 100, 30, 20);
+			label.name = "rank" + i;
+			rankLabels.Add(label);
+		}
+
+		AppFacade.getInstance().SendNotification("S_OPENBOX_INFO", activity_id);
+		AppFacade.getInstance().SendNotification("S_OPENBOX_RANK_S", activity_id);
+	}
+
+	private void onOpen(GameObject go)
+	{
+		AppFacade.getInstance().SendNotification("S_OPENBOX_REWARD", activity_id);
+	}
+
+	private void onMultiOpen(GameObject go)
+	{
+		AppFacade.getInstance().SendNotification("S_OPENBOX_MULTIREWARD", activity_id);
+	}
+
+	/// <summary>The ranking reply: a table whose "list" holds OpenBoxCellData rows.</summary>
+	public void setRank(object body)
+	{
+		Hashtable table = body as Hashtable;
+		if (table == null || rankLabels.Count == 0)
+			return;
+		List<object> list = table["list"] as List<object>;
+		for (int i = 0; i < rankLabels.Count; i++)
+		{
+			OpenBoxCellData row = list != null && i < list.Count ? list[i] as OpenBoxCellData : null;
+			rankLabels[i].text = row == null ? "" : row.rank + "  " + row.name + "  " + row.score;
+		}
+	}
+
+	public override void destroy()
+	{
+		if (mediator != null)
+		{
+			AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
+			mediator = null;
+		}
+		base.destroy();
+	}
+
+	/// <summary>Passes the ranking reply to the window.</summary>
+	private class OpenBoxWindowMediator : Mediator
+	{
+		public new const string NAME = "OpenBoxWindowMediator";
+
+		public OpenBoxWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
+
+		public override IList<string> ListNotificationInterests()
+		{
+			return new List<string> { "R_OPENBOX_RANK" };
+		}
+
+		public override void HandleNotification(INotification notification)
+		{
+			(ViewComponent as OpenBoxWindow).setRank(notification.Body);
+		}
+	}
+}

@@ -1,0 +1,23 @@
+// The project's own command of "sceneEnter": the role's world and scene, the window registry, the main screen (MainPanel), the first requests of the scene, and the naming of a new role.
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using AssemblyCSharp;
+
+public class SceneEnterCommand : SimpleCommand
+{
+	public override void Execute (INotification notification)
+	{
+		RoleData data = PlayerData.getInstance ().data;
+		ModuleConfig.getInstance ();
+		GameWorld world = GlobalVar.gameWorld != null ? GlobalVar.gameWorld : new GameWorld ();
+		world.enterScene (data);
+		if (GlobalVar.mainPanel == null)
+			GlobalVar.mainPanel = new MainPanel ();
+		SendNotification ("sTaskList");
+		// the loading screen of the login closes
+		LoadingScreen.getInstance ().changeScene (0, 0);
+		// a role without a name is new: it is named first
+		if (string.IsNullOrEmpty (data.nickname))
+			CreateRolePanel.getInstance ().show ();
+	}
+}

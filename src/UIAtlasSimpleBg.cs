@@ -1,0 +1,111 @@
+using System;
+using UnityEngine;
+using AssemblyCSharp;
+
+/// <summary>
+/// Sprite of a module atlas given by url (UrlManager.ModuleAtlasPath: "atlas path?sprite name"):
+/// the atlas is loaded, then the sprite shown. A size of 1 by 1 means the sprite's own size.
+/// </summary>
+public class UIAtlasSimpleBg : UISprite
+{
+	private string _url = "";
+	private int sizeW = 1;
+	private int sizeH = 1;
+
+	public string Url {
+		get { return _url; }
+		set {
+			if (value == null || value == _url)
+				return;
+			_url = value;
+			load ();
+		}
+	}
+
+	/// <summary>Width given to setSize (the shown width once the sprite sets it).</summary>
+	public int w {
+		get { return sizeW == 1 && sizeH == 1 ? width : sizeW; }
+	}
+
+	private void load ()
+	{
+		if (_url == "")
+			return;
+		int q = _url.IndexOf ('?');
+		string atlasUrl = q < 0 ? _url : _url.Substring (0, q);
+		LoadManager.getInstance ().LoadModuleResource (atlasUrl, onAtlasLoaded, _url, null, null, 2);
+	}
+
+	private void onAtlasLoaded (LoadParam param)
+	{
+		// a reply for an older url is dropped
+		if (this == null || _url != (string)param.customParam)
+			return;
+		int q = _url.IndexOf ('?');
+		atlas = param.uiatlas;
+		spriteName = q < 0 ? "" : _url.Substring (q + 1);
+		applySize ();
+	}
+
+	private void applySize ()
+	{
+		if (sizeW == 1 && sizeH == 1)
+			MakePixelPerfect ();
+		else
+			SetDimensions (sizeW, sizeH);
+	}
+
+	public void setSize (int w, int h)
+	{
+		sizeW = w;
+		sizeH = h;
+		applySize ();
+	}
+
+	/// <summary>Shows a sprite of an atlas already loaded.</summary>
+	public void setUIAtlas (UIAtlas uiAtlas, string sprite)
+	{
+		_url = "";
+		atlas = uiAtlas;
+		spriteName = sprite;
+		applySize ();
+	}
+
+	public void setLocation (float x, float y, float z = 0f)
+	{
+		transform.localPosition = new Vector3 (x, y, z);
+	}
+
+	public void SetLocScale (float x, float y, float z = 1f)
+	{
+		transform.localScale = new Vector3 (x, y, z);
+	}
+
+	public void setDepth (int d)
+	{
+		depth = d;
+	}
+
+	public void setPivot (UIWidget.Pivot p)
+	{
+		pivot = p;
+	}
+
+	/// <summary>Gray is drawn by the gray shader, which reads a red of 0.</summary>
+	public void setGray (bool isGray)
+	{
+		color = isGray ? new Color (0f, 1f, 1f, 1f) : Color.white;
+	}
+
+	public void Unload ()
+	{
+		_url = "";
+		atlas = null;
+		spriteName = null;
+	}
+
+	public void Clean ()
+	{
+		Unload ();
+	}
+}

@@ -1,0 +1,136 @@
+using System.Collections.Generic;
+using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using AssemblyCSharp;
+
+/// <summary>
+/// Welfare window: tab 0 the experience restore (ExpRestorePanel), tab 1 the gift packs and
+/// activity codes (GiftPanel). show(index) opens on tab index.
+/// </summary>
+public class WelfareWindow : Window
+{
+	private TabButton[] tabs = new TabButton[2];
+	private ExpRestorePanel expRestorePanel;
+	private GiftPanel giftPanel;
+	private WelfareWindowMediator mediator;
+	private int startTab = 0;
+
+	protected override void OnStart()
+	{
+		setSize(978, 510);
+		gameObject.name = "welfare";
+		WelfareUtil.depth = getParentDepth() + 1;
+		mediator = new WelfareWindowMediator(this);
+		AppFacade.getInstance().RegisterMediator(mediator);
+
+		string[] names = { "expRestoreTab", "giftTab" };
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			tabs[i] = UICreate.createTabButton(content, "", 0, 0, 105, 52);
+			tabs[i].name = names[i];
+			tabs[i].setLocation(60 + i * 134, -17, 0);
+			tabs[i].onClick = onTabClick;
+		}
+		selectTab(startTab);
+	}
+
+	public override void show(int index)
+	{
+		base.show(index);
+		startTab = index == 1 ? 1 : 0;
+		if (tabs[0] != null)
+			selectTab(startTab);
+	}
+
+	private void onTabClick(GameObject go)
+	{
+		selectTab(go == tabs[1].gameObject ? 1 : 0);
+	}
+
+	private void selectTab(int index)
+	{
+		for (int i = 0; i < tabs.Length; i++)
+			tabs[i].Selected = i == index;
+		disposePanels();
+		GameObject go = new GameObject();
+		go.layer = content.layer;
+		go.transform.parent = content.transform;
+		go.transform.localScale = Vector3.one;
+		go.transform.localPosition = Vector3.zero;
+		if (index == 1)
+		{
+			go.name = "giftPanel";
+			giftPanel = go.AddComponent<GiftPanel>();
+		}
+		else
+		{
+			go.name = "expRestorePanel";
+			expRestorePanel = go.AddComponent<ExpRestorePanel>();
+		}
+	}
+
+	/// <summary>The experience restore list arrived (in WelfareUtil.expRestoreList).</summary>
+	public void showRestoreData()
+	{
+		if (expRestorePanel != null)
+			expRestorePanel.setdragPanelData();
+	}
+
+	/// <summary>The gift pack list arrived.</summary>
+	public void setGiftPackList(object body)
+	{
+		List<object> list = body as List<object>;
+		if (giftPanel != null && list != null)
+			giftPanel.setGiftPackList(list);
+	}
+
+	private void disposePanels()
+	{
+		if (expRestorePanel != null)
+		{
+			expRestorePanel.dispose();
+			Destroy(expRestorePanel.gameObject);
+			expRestorePanel = null;
+		}
+		if (giftPanel != null)
+		{
+			giftPanel.dispose();
+			Destroy(giftPanel.gameObject);
+			giftPanel = null;
+		}
+	}
+
+	public override void destroy()
+	{
+		if (mediator != null)
+		{
+			AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
+			mediator = null;
+		}
+		disposePanels();
+		base.destroy();
+	}
+
+	/// <summary>Passes the restore and gift pack replies to the window.</summary>
+	private class WelfareWindowMediator : Mediator
+	{
+		public new const string NAME = "WelfareWindowMediator";
+
+		public WelfareWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
+
+		public override IList<string> ListNotificationInterests()
+		{
+			return new List<string> { "showRestorePanelData", "setGiftPackList" };
+		}
+
+		public override void HandleNotification(INotification notification)
+		{
+			WelfareWindow view = ViewComponent as WelfareWindow;
+			if (notification.Name == "showRestorePanelData")
+				view.showRestoreData();
+			else
+				view.setGiftPackList(notification.Body);
+		}
+	}
+}

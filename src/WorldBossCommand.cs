@@ -1,0 +1,9 @@
+using PureMVC.Patterns;
+
+/// <summary>
+/// AppFacade maps the world boss notifications here. The project holds no proxy
+/// and names no message for these requests, so the command has nothing to forward them to.
+/// </summary>
+public class WorldBossCommand : SimpleCommand
+{
+}
