@@ -18,7 +18,8 @@ public class ChatWindow : MonoBehaviour
 	void Start()
 	{
 		miniChat = ChatUtil.initMiniChat(transform);
-		UIEventListener.Get(miniChat.transform.Find("miniPanel/NewChat").gameObject).onClick = onOpen;
+		// The mini chat's own collider takes the click that opens the full window.
+		UIEventListener.Get(miniChat).onClick = onOpen;
 
 		// The picker under the input finds this component five parents up from its button.
 		chatPanel = ChatUtil.initChatwindow(transform);

@@ -9,7 +9,7 @@ using AssemblyCSharp;
 /// </summary>
 public class DailyTaskWindow : Window
 {
-	public static string currType = "101";
+	private static string currType = "101";
 
 	private DailyTaskMediator mediator;
 	private ButtonList buttonList;

@@ -24,7 +24,7 @@ public class DayRechargeWindow : Window
 	}
 
 	/// <summary>Builds the buttons again from the states DayRechargeUtil holds now.</summary>
-	public void refresh()
+	private void refresh()
 	{
 		for (int i = 0; i < rewardButtons.Count; i++)
 			Destroy(rewardButtons[i].gameObject);

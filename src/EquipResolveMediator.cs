@@ -3,7 +3,8 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// Routes the picked equipment and the resolve reply to EquipResolveWindow. It keeps the base NAME, the name EquipResolveWindow removes it by.
+/// Routes the picked equipment and the resolve reply to EquipResolveWindow. It keeps the base NAME,
+/// the name EquipResolveWindow removes it by.
 /// </summary>
 public class EquipResolveMediator : Mediator
 {

@@ -1,8 +1,8 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using AssemblyCSharp;
 
+/// <summary>
+/// Marker of a faction escort car (and of the escort's start and end npc) on the current map.
+/// </summary>
 public class FECarMapIcon : MonoBehaviour
 {
 }

@@ -17,7 +17,7 @@ public class FactionShopWindow : Window
 		get { return FactionUtil.currentDonate; }
 	}
 
-	public static string currType = "prop";
+	private static string currType = "prop";
 
 	private FactionShopMediator mediator;
 	private DragList dragList;

@@ -51,7 +51,7 @@ public class FactionWarehouse : Window
 	}
 
 	/// <summary>Take-outs left out of the day's total, as FactionWarehouseUtil holds them.</summary>
-	public void refreshTimes()
+	private void refreshTimes()
 	{
 		if (lblTimes != null)
 			lblTimes.text = FactionWarehouseUtil.leftTimes + "/" + FactionWarehouseUtil.totleTimes;

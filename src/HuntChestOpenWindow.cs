@@ -292,7 +292,7 @@ public class HuntChestOpenWindow : Window
 				gameObject.transform.parent = this.content.transform;
 				ToolImage toolImage = gameObject.AddComponent<ToolImage>();
 				toolImage.cellType = 12;
-				toolImage.setSize((float)PackUtil.packImageWidth, (float)PackUtil.packImageHeight);
+				toolImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 				// Five columns 115 apart starting at x -230, rows 92 apart starting at y -15: item
 				// 7 lands at (0, -107).
 				toolImage.setLocation((float)(-230 + i % 5 * 115), (float)(-15 - i / 5 * 92), 0f);

@@ -1,9 +1,43 @@
+using System.Collections;
+using System.Collections.Generic;
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
+using AssemblyCSharp;
 
 /// <summary>
-/// AppFacade maps the player property and body equipment notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Keeps the worn equipment (PlayerData's equipList, by slot) in step with the lists and updates of
+/// pack type 1 that PackProxy sends. The project holds no proxy and names no message for the other
+/// player requests (property info, wearing, details, battle mode, random name, slaughter), so those
+/// go nowhere.
 /// </summary>
 public class PlayerInfoCommand : SimpleCommand
 {
+	public override void Execute (INotification notification)
+	{
+		Dictionary<int, EquipVO> equipList = PlayerData.getInstance ().data.equipList;
+
+		switch (notification.Name) {
+		case "UpdateBodyEquipList":
+			Hashtable obj = notification.Body as Hashtable;
+			equipList.Clear ();
+			foreach (PackUpdateVO item in obj ["itemList"] as List<PackUpdateVO>) {
+				EquipVO vo = PackListUtil.getInstance ().getVoByPackUpdateVO (item) as EquipVO;
+				if (vo != null)
+					equipList [item.index] = vo;
+			}
+			break;
+		case "UpdateBodyEquip":
+			UpdateVO update = notification.Body as UpdateVO;
+			foreach (PackUpdateVO item in update.uList) {
+				if (update.type == UpdateConfig.DEL) {
+					equipList.Remove (item.index);
+				} else {
+					EquipVO vo = PackListUtil.getInstance ().getVoByPackUpdateVO (item) as EquipVO;
+					if (vo != null)
+						equipList [item.index] = vo;
+				}
+			}
+			break;
+		}
+	}
 }

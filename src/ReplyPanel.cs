@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using AssemblyCSharp;
+using com.game.vo;
 /// <summary>
 /// Feedback tab: a list of records on the left, and on the right the selected record's category,
 /// text, staff reply and a 1–5 rating. The constructor stores the latest instance in the static

@@ -3,7 +3,8 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// Routes the upgrade replies, the picked equipment and the money and pack updates to UpgradeEquipWindow.
+/// Routes the upgrade replies, the picked equipment and the money and pack updates to
+/// UpgradeEquipWindow.
 /// </summary>
 public class UpgradeEquipMediator : Mediator
 {

@@ -29,7 +29,7 @@ namespace AssemblyCSharp
 		{
 			// Widgets are made only after the atlas loads, so setData before that is stored and
 			// replayed.
-			LoadManager.getInstance().LoadModuleResource(UrlManager.ModuleAtlasPath("fubenTeam", "").Replace("?", ""), initUI,movieType:2);
+			LoadManager.getInstance().LoadModuleResource(UrlManager.ModuleAtlasPath("fubenTeam", "").Replace("?", ""), initUI,priority:2);
 		}
 		
 		private void initUI(LoadParam param){

@@ -28,6 +28,7 @@ namespace AssemblyCSharp
 			list.Add ("rGetPackCellOpenInfo");
 			list.Add ("rOpenPackCell");
 			list.Add ("UpdateMoney");
+			list.Add ("UpdateBodyEquip");
 			return list;
 		}
 
@@ -52,6 +53,12 @@ namespace AssemblyCSharp
 				break;
 			case "UpdateMoney":
 				view.updateMoney ();
+				break;
+			case "UpdateBodyEquip":
+				// PlayerInfoCommand has already put the change into the worn equipment.
+				foreach (PackUpdateVO item in (body as UpdateVO).uList) {
+					view.updateEquip (item.index);
+				}
 				break;
 			}
 		}

@@ -20,7 +20,7 @@ public static class NGUITools
 	}
 
 	/// <summary>A new child object named after T, holding a new T.</summary>
-	public static T AddChild<T> (GameObject parent) where T : Component
+	public static T AddChild<T> (this GameObject parent) where T : Component
 	{
 		GameObject go = AddChild (parent);
 		go.name = typeof (T).Name;

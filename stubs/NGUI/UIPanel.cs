@@ -72,6 +72,11 @@ public class UIPanel : UIRect
 		}
 	}
 
+	/// <summary>Rebuilds the draw calls; with no drawing, nothing is kept to rebuild.</summary>
+	public void Refresh ()
+	{
+	}
+
 	/// <summary>The nearest panel at or above the transform.</summary>
 	public static UIPanel Find (Transform trans)
 	{
