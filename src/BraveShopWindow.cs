@@ -51,7 +51,7 @@ public class BraveShopWindow : Window {
         List<object> dataList = new List<object>();
         bool isBuyBack = false;
         for(int i = 0, t = data.shop_items.Count; i < t; i++) {
-            SecretTShopItem item = data.shop_items[i];
+            ProtoHunterShopItem item = data.shop_items[i];
             ShopItemVO shopItemVO = new ShopItemVO();
             // Every row is tagged BRAVE so HunterShopItem shows the bravery price and limit.
             shopItemVO.shopType = Convert.ToInt32(ShopConfig.BRAVE);

@@ -62,7 +62,7 @@ public class PetGrowUp : MonoBehaviour,ITabbed
         UILabel lblContinueClick;
         UISprite arrow_left;
         UISprite arrow_right;
-        DragList dragList;
+        DragList2 dragList;
         float barLocation = 0;
         int tempGrowUp = -1;
         string effectName = "";
@@ -188,7 +188,7 @@ public class PetGrowUp : MonoBehaviour,ITabbed
         nextGrowUp.transform.localScale = Vector3.one;
         
         // Cell width 290 matches the page stride used by the arrow and goToPage offsets.
-        dragList = new DragList(content, new Vector4(144f, 0, 575, 100f), DragList.Vertical, "dragList2");
+        dragList = new DragList2(content, new Vector4(144f, 0, 575, 100f), DragList.Vertical, "dragList2");
         dragList.setCell<PetTitle>(95, 290, 1, 1, 0);
         dragList.setLocation(198, -377, -1);
         dragList.setBarVisible(false);

@@ -25,6 +25,7 @@ public class ToolImage : UIAtlasImage, IToolImage
 	private bool _showBind = false;
 	private bool _isGray = false;
 	private bool _isLock = false;
+	private bool _isSpecialGrid = false;
 	private string needCountText = null;
 	private UISprite gridBg;
 	private UISprite bindSprite;
@@ -128,7 +129,7 @@ public class ToolImage : UIAtlasImage, IToolImage
 		else
 			countLabel.text = _value != null && _value.counts > 1 ? _value.counts.ToString () : "";
 		countLabel.gameObject.SetActive (_showItemCount && isCountLabelShow && _value != null);
-		gridBg.gameObject.SetActive (_showSingleGrid && isBgImageShow);
+		gridBg.gameObject.SetActive (_showSingleGrid && isBgImageShow && !_isSpecialGrid);
 		bindSprite.gameObject.SetActive (_showBind && _value != null && _value.bind == 1);
 		lockSprite.gameObject.SetActive (_isLock);
 	}
@@ -163,6 +164,13 @@ public class ToolImage : UIAtlasImage, IToolImage
 			boxCollider.center = center;
 			boxCollider.size = size;
 		}
+	}
+
+	/// <summary>A special slot shows its own background instead of the plain grid.</summary>
+	public void ResetGrid (bool special)
+	{
+		_isSpecialGrid = special;
+		UpdateImage ();
 	}
 
 	public void setToGray (bool gray)

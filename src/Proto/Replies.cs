@@ -1842,7 +1842,7 @@ namespace Proto
 	public class Proto51403508
 	{
 		[ProtoMember(1)] public int brave;
-		[ProtoMember(2)] public List<int> shop_items = new List<int> ();
+		[ProtoMember(2)] public List<ProtoHunterShopItem> shop_items = new List<ProtoHunterShopItem> ();
 	}
 
 	[ProtoContract]

@@ -1,15 +1,214 @@
-// Plays the engine's part as host: starts the game server stand-in, creates what the scenes hold,
-// runs frames and reads typed commands. Written out under issue 10.
+// Plays the engine's part as host: starts the game server stand-in, sets the platform and the data
+// paths, creates what each scene the game loads holds (Scenes.cs), runs frames and reads typed
+// commands; the center server's session check is answered from the game server's data folder
+// (CenterServer.cs).
+//
+//   dotnet run --project stubs/Player [-- --script FILE]
+//
+// Commands (one a line, from standard input or from the script; end of input quits):
+//   click PATH        a click on the object (NGUI: UICamera.Click)
+//   type PATH TEXT    clicks the input field and types the text into it (UICamera.Type)
+//   key NAME          a key press (a KeyCode name: Return, Escape, Backspace, ...)
+//   wait SECONDS      runs the frames of that game time
+//   show [PATH]       the active UI tree under the path (all roots without): paths, label texts,
+//                     sprite names, input values; [click] marks what takes clicks
+//   quit
+// After click, type and key one frame runs. Settings: GAME_SERVER_PORT (default 7100),
+// UNITY_PLATFORM (default Android), GAME_DATA_PATH / GAME_PERSISTENT_PATH (default: the data
+// folder of the checkout, found from the current directory or the program's folder).
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
 
 namespace Player
 {
 	public static class Program
 	{
+		// real time given to each frame of a wait, so that the server's answers come in between frames
+		const int FrameSleepMs = 2;
+
+		static bool quit;
+
 		public static int Main (string[] args)
 		{
-			Console.WriteLine ("player: the game's start is not in the build yet");
+			Console.OutputEncoding = Encoding.UTF8;
+			string script = null;
+			for (int i = 0; i < args.Length; i++)
+				if (args [i] == "--script" && i + 1 < args.Length)
+					script = args [++i];
+
+			int port = ServerConfig.gamePort;
+			using (GameServer.RunningServer server = GameServer.Server.Start (port, GameServer.Server.DefaultDataDir)) {
+				Console.WriteLine ("player: game server stand-in on 127.0.0.1:" + server.Port);
+				SetPaths ();
+				Application.levelLoader = Scenes.Load;
+				Application.quitHandler = () => quit = true;
+				CenterServer.Init (server.DataDir);
+
+				// the first scene, as the engine loads it at launch
+				Application.LoadLevel ("SDKLogo");
+				EngineLoop.Frame ();
+
+				TextReader input = script != null ? new StreamReader (script, Encoding.UTF8) : Console.In;
+				string line;
+				while (!quit && (line = input.ReadLine ()) != null) {
+					line = line.Trim ();
+					if (line.Length == 0 || line.StartsWith ("#"))
+						continue;
+					Console.WriteLine ("> " + line);
+					Run (line);
+				}
+			}
+			Console.WriteLine ("player: quit");
 			return 0;
+		}
+
+		// the data folder of the checkout (data/shushanResources) for the package and the phone's storage
+		static void SetPaths ()
+		{
+			if (!string.IsNullOrEmpty (Environment.GetEnvironmentVariable ("GAME_DATA_PATH")))
+				return;
+			foreach (string start in new string[] { Directory.GetCurrentDirectory (), AppContext.BaseDirectory }) {
+				for (DirectoryInfo dir = new DirectoryInfo (start); dir != null; dir = dir.Parent) {
+					string data = Path.Combine (dir.FullName, "data");
+					if (Directory.Exists (Path.Combine (data, "shushanResources"))) {
+						string persistent = Environment.GetEnvironmentVariable ("GAME_PERSISTENT_PATH");
+						Application.SetPaths (data, string.IsNullOrEmpty (persistent) ? data : persistent);
+						return;
+					}
+				}
+			}
+		}
+
+		static void Run (string line)
+		{
+			string[] parts = line.Split (new char[] { ' ' }, 2);
+			string cmd = parts [0];
+			string rest = parts.Length > 1 ? parts [1].Trim () : "";
+			switch (cmd) {
+			case "click": {
+					GameObject go = Find (rest);
+					if (go != null && !UICamera.Click (go))
+						Console.WriteLine ("player: " + rest + " takes no click");
+					Frames (1);
+					break;
+				}
+			case "type": {
+					// the path ends where the text begins: the longest leading part that names an object
+					string[] words = rest.Split (' ');
+					GameObject go = null;
+					int n = words.Length;
+					for (; n > 0 && go == null; n--)
+						go = GameObject.Find (string.Join (" ", words, 0, n));
+					if (go == null) {
+						Console.WriteLine ("player: no object for " + rest);
+						break;
+					}
+					string text = string.Join (" ", words, n + 1, words.Length - n - 1);
+					if (!UICamera.Type (go, text))
+						Console.WriteLine ("player: " + go.name + " takes no text");
+					Frames (1);
+					break;
+				}
+			case "key": {
+					KeyCode key;
+					if (!Enum.TryParse (rest, true, out key)) {
+						Console.WriteLine ("player: no key " + rest);
+						break;
+					}
+					Input.SetKeyDown (key);
+					UICamera.Key (key);
+					Frames (1);
+					break;
+				}
+			case "wait": {
+					float seconds;
+					if (!float.TryParse (rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+						seconds = 1f;
+					Frames (Math.Max (1, (int)Math.Ceiling (seconds / EngineLoop.FrameStep - 1e-4)));
+					break;
+				}
+			case "show":
+				Show (rest);
+				break;
+			case "quit":
+				quit = true;
+				break;
+			default:
+				Console.WriteLine ("player: commands are click PATH, type PATH TEXT, key NAME, wait SECONDS, show [PATH], quit");
+				break;
+			}
+		}
+
+		static GameObject Find (string path)
+		{
+			GameObject go = GameObject.Find (path);
+			if (go == null)
+				Console.WriteLine ("player: no object " + path);
+			return go;
+		}
+
+		static void Frames (int n)
+		{
+			for (int i = 0; i < n && !quit; i++) {
+				EngineLoop.Frame ();
+				CenterServer.Tick ();
+				Thread.Sleep (FrameSleepMs);
+			}
+		}
+
+		static void Show (string path)
+		{
+			List<GameObject> roots = new List<GameObject> ();
+			if (path.Length > 0) {
+				GameObject go = Find (path);
+				if (go == null)
+					return;
+				roots.Add (go);
+			} else {
+				foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject> ())
+					if (go.transform.parent == null)
+						roots.Add (go);
+			}
+			StringBuilder sb = new StringBuilder ();
+			foreach (GameObject go in roots)
+				Show (go, PathOf (go), sb);
+			Console.Write (sb.ToString ());
+		}
+
+		static string PathOf (GameObject go)
+		{
+			string path = go.name;
+			for (Transform t = go.transform.parent; t != null; t = t.parent)
+				path = t.name + "/" + path;
+			return path;
+		}
+
+		static void Show (GameObject go, string path, StringBuilder sb)
+		{
+			if (!go.activeInHierarchy)
+				return;
+			StringBuilder line = new StringBuilder (path);
+			UILabel label = go.GetComponent<UILabel> ();
+			if (label != null)
+				line.Append ("  label \"" + (label.text ?? "").Replace ("\n", "\\n") + "\"");
+			UISprite sprite = go.GetComponent<UISprite> ();
+			if (sprite != null)
+				line.Append ("  sprite " + sprite.spriteName);
+			UIInput input = go.GetComponent<UIInput> ();
+			if (input != null)
+				line.Append ("  input \"" + input.value + "\"");
+			UIEventListener listener = go.GetComponent<UIEventListener> ();
+			if ((listener != null && listener.onClick != null) || go.GetComponent<Collider> () != null)
+				line.Append ("  [click]");
+			sb.AppendLine (line.ToString ());
+			for (int i = 0; i < go.transform.childCount; i++) {
+				Transform child = go.transform.GetChild (i);
+				Show (child.gameObject, path + "/" + child.name, sb);
+			}
 		}
 	}
 }
