@@ -1,9 +1,21 @@
-// The project's own component of the update scene: with the program's version settled, it checks the resources, reads the config tables and goes on to the login scene.
+// The project's own component of the update scene: with the program's version settled, it checks the resources, reads the config tables and the icons' atlas list, loads the UI's shared atlases and goes on to the login scene.
 using UnityEngine;
 using AssemblyCSharp;
 
 public class AutoUpdate : MonoBehaviour
 {
+	/// <summary>
+	/// The list of the icons' atlases (ToolIconUtil), beside the config tables.
+	/// </summary>
+	private const string TOOL_ICON_FILE = "toolIcon.txt";
+
+	/// <summary>
+	/// Atlases of MyUISettings, by the name of their bundle (uiatlas/NAME).
+	/// </summary>
+	private static readonly string[] ATLASES = new string[] { "common", "common2", "common3", "number" };
+
+	private int leftAtlases;
+
 	void Start ()
 	{
 		SDKPlatform.Init ();
@@ -29,6 +41,70 @@ public class AutoUpdate : MonoBehaviour
 	private void onConfigsLoaded ()
 	{
 		AutoUpdateUtil.Log (string.Format (Lang.getValue ("107487"), 0, 100));
-		AutoUpdateUtil.gotoLogin ();
+		LoadManager.getInstance ().LoadTxt (UrlManager.GetConfigPath (TOOL_ICON_FILE), onToolIconLoaded, null, onToolIconError);
+	}
+
+	private void onToolIconLoaded (LoadParam param)
+	{
+		ToolIconUtil.setData (param.text);
+		loadAtlases ();
+	}
+
+	/// <summary>
+	/// Without the list every icon is looked up in its own atlas.
+	/// </summary>
+	private void onToolIconError (LoadRequest request)
+	{
+		ToolIconUtil.setData ("");
+		loadAtlases ();
+	}
+
+	private void loadAtlases ()
+	{
+		leftAtlases = ATLASES.Length;
+		foreach (string name in ATLASES)
+			LoadManager.getInstance ().LoadModuleResource (UrlManager.ModelPath (name, "uiatlas"), onAtlasLoaded, name, onAtlasError);
+	}
+
+	private void onAtlasLoaded (LoadParam param)
+	{
+		setAtlas ((string)param.customParam, param.uiatlas);
+	}
+
+	private void onAtlasError (LoadRequest request)
+	{
+		foreach (string name in ATLASES)
+			if (request.requestURl == UrlManager.ModelPath (name, "uiatlas"))
+				setAtlas (name, null);
+	}
+
+	/// <summary>
+	/// An atlas whose art is missing is one without sprites, which answers every sprite's name
+	/// with a blank one.
+	/// </summary>
+	private void setAtlas (string name, UIAtlas atlas)
+	{
+		if (atlas == null) {
+			GameObject go = new GameObject (name);
+			DontDestroyOnLoad (go);
+			atlas = go.AddComponent<UIAtlas> ();
+		}
+		switch (name) {
+		case "common":
+			MyUISettings.atlas = atlas;
+			break;
+		case "common2":
+			MyUISettings.atlas2 = atlas;
+			break;
+		case "common3":
+			MyUISettings.atlas3 = atlas;
+			break;
+		case "number":
+			MyUISettings.number = atlas;
+			break;
+		}
+		leftAtlases--;
+		if (leftAtlases == 0)
+			AutoUpdateUtil.gotoLogin ();
 	}
 }

@@ -88,6 +88,8 @@ public class GameWorld
 	private void setMapData (MapData data)
 	{
 		MapUtil.mapData = data;
+		MapConfig.cellWidth = data.cellWidth;
+		MapConfig.cellHeight = data.cellHeight;
 		Model.getInstance ().cellV = data.gridData;
 		MoveUtil.init ();
 	}

@@ -43,7 +43,7 @@ public class MapUtil
 
 	public static Vector2 getCellPoint (double x, double y)
 	{
-		return new Vector2 ((int)(x / mapData.cellWidth), (int)(y / mapData.cellHeight));
+		return new Vector2 ((int)(x / MapConfig.cellWidth), (int)(y / MapConfig.cellHeight));
 	}
 
 	/// <summary>
@@ -51,7 +51,7 @@ public class MapUtil
 	/// </summary>
 	public static Vector2 getPixelPoint (float cellX, float cellY)
 	{
-		return new Vector2 (cellX * mapData.cellWidth + mapData.cellWidth / 2, cellY * mapData.cellHeight + mapData.cellHeight / 2);
+		return new Vector2 (cellX * MapConfig.cellWidth + MapConfig.cellWidth / 2, cellY * MapConfig.cellHeight + MapConfig.cellHeight / 2);
 	}
 
 	/// <summary>

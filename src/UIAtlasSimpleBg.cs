@@ -33,7 +33,7 @@ public class UIAtlasSimpleBg : UISprite
 			return;
 		int q = _url.IndexOf ('?');
 		string atlasUrl = q < 0 ? _url : _url.Substring (0, q);
-		LoadManager.getInstance ().LoadModuleResource (atlasUrl, onAtlasLoaded, _url, null, null, 2);
+		LoadManager.getInstance ().LoadModuleResource (atlasUrl, onAtlasLoaded, _url, onAtlasError, null, 2);
 	}
 
 	private void onAtlasLoaded (LoadParam param)
@@ -45,6 +45,15 @@ public class UIAtlasSimpleBg : UISprite
 		atlas = param.uiatlas;
 		spriteName = q < 0 ? "" : _url.Substring (q + 1);
 		applySize ();
+	}
+
+	/// <summary>Without its atlas the sprite is still named, as a blank one.</summary>
+	private void onAtlasError (LoadRequest request)
+	{
+		if (this == null || _url == "")
+			return;
+		int q = _url.IndexOf ('?');
+		spriteName = q < 0 ? "" : _url.Substring (q + 1);
 	}
 
 	private void applySize ()
