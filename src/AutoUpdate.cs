@@ -51,7 +51,7 @@ public class AutoUpdate : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Without the list every icon is looked up in its own atlas.
+	/// Without the list every icon shows the placeholder icon.
 	/// </summary>
 	private void onToolIconError (LoadRequest request)
 	{

@@ -34,13 +34,10 @@ public class ServerLIstCell : ListCell
 	}
 
 	/// <summary>
-	/// A server of the server list: its name, status and load. The global selectCell is made with
-	/// new and has no widgets, so only its data changes.
+	/// A server of the server list: its name, status and load.
 	/// </summary>
 	protected override void setData (object obj)
 	{
-		if (lblName == null)
-			return;
 		lblName.text = JsonUtil.getString (obj, "name");
 		lblState.text = getState ();
 	}
