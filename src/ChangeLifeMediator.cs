@@ -4,7 +4,8 @@ using PureMVC.Patterns;
 using Proto;
 
 /// <summary>
-/// Routes the change-life replies to ChangeLifeWindow.
+/// Routes the change-life replies to ChangeLifeWindow, and the exchange replies to the exchange
+/// window that ChangeLifeWindow opens (it has no mediator of its own).
 /// </summary>
 public class ChangeLifeMediator : Mediator
 {
@@ -23,6 +24,9 @@ public class ChangeLifeMediator : Mediator
 		List<string> list = new List<string> ();
 		list.Add ("rEnterChangeLife");
 		list.Add ("rDoChangeLife");
+		list.Add ("rEnterExchange");
+		list.Add ("rDoExchange");
+		list.Add ("rQuickBuy");
 		return list;
 	}
 
@@ -35,6 +39,15 @@ public class ChangeLifeMediator : Mediator
 			break;
 		case "rDoChangeLife":
 			view.ShowResult (body as Proto51402702);
+			break;
+		case "rEnterExchange":
+			ExchangeBehaviourWindow.Instance.setData (body as Proto51402704);
+			break;
+		case "rDoExchange":
+			ExchangeBehaviourWindow.Instance.ShowResult (body as Proto51402703);
+			break;
+		case "rQuickBuy":
+			ExchangeBehaviourWindow.Instance.ShowBuyResult (body as Proto51402705);
 			break;
 		}
 	}

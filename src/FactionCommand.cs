@@ -1,9 +1,24 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the faction notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// AppFacade maps the faction notifications here. Only "sCrystal_FactionList" (the page number as a
+/// boxed int) has a message named in the project; the other names reach no request.
 /// </summary>
 public class FactionCommand : SimpleCommand
 {
+	private FactionProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (FactionProxy.NAME) as FactionProxy;
+		}
+
+		switch (notification.Name) {
+		case "sCrystal_FactionList":
+			proxy.sCrystalFactionList ((int)notification.Body);
+			break;
+		}
+	}
 }

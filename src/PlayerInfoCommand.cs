@@ -6,9 +6,9 @@ using AssemblyCSharp;
 
 /// <summary>
 /// Keeps the worn equipment (PlayerData's equipList, by slot) in step with the lists and updates of
-/// pack type 1 that PackProxy sends. The project holds no proxy and names no message for the other
-/// player requests (property info, wearing, details, battle mode, random name, slaughter), so those
-/// go nowhere.
+/// pack type 1 that PackProxy sends, and asks PlayerProxy for a random role name. The project holds
+/// no proxy and names no message for the other player requests (property info, wearing, details,
+/// battle mode, slaughter), so those go nowhere.
 /// </summary>
 public class PlayerInfoCommand : SimpleCommand
 {
@@ -37,6 +37,9 @@ public class PlayerInfoCommand : SimpleCommand
 						equipList [item.index] = vo;
 				}
 			}
+			break;
+		case "sGetPlayerRandomName":
+			(Facade.RetrieveProxy (PlayerProxy.NAME) as PlayerProxy).getRandomName ();
 			break;
 		}
 	}

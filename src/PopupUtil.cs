@@ -132,12 +132,13 @@ public class PopupUtil
 			GameObject root = DataUtils.getWindowUIGo;
 			if (root == null)
 				return;
-			GameObject go = new GameObject ("transparentBg");
+			GameObject go = new GameObject ("transparentBgPanel");
 			go.layer = root.layer;
 			go.transform.parent = root.transform;
 			go.transform.localScale = Vector3.one;
 			transparentPanel = go.AddComponent<UIPanel> ();
 			transparentBg = UICreate.createUISprite (go, "black_bg", 0f, 0f, null, MyUISettings.atlas);
+			transparentBg.name = "transparentBg";
 			transparentBg.type = UIBasicSprite.Type.Sliced;
 			transparentBg.pivot = UIWidget.Pivot.Center;
 			transparentBg.depth = 0;

@@ -1,9 +1,34 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the training notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Routes the training notifications to TrainingProxy. The project names no reply for "sDirect",
+/// so that name has no case.
 /// </summary>
 public class TrainingCommand : SimpleCommand
 {
+	private TrainingProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		object body = notification.Body;
+		if (proxy == null)
+			proxy = Facade.RetrieveProxy (TrainingProxy.NAME) as TrainingProxy;
+
+		switch (notification.Name) {
+		case "sTrainingInfo":
+			proxy.sTrainingInfo ();
+			break;
+		case "sYungong":
+			// The bodies below must be boxed ints, or the unboxing throws.
+			proxy.sYungong ((int)body);
+			break;
+		case "sShougong":
+			proxy.sShougong ();
+			break;
+		case "sXianqiExchange":
+			proxy.sXianqiExchange ((int)body);
+			break;
+		}
+	}
 }

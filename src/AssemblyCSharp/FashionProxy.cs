@@ -1,10 +1,12 @@
+using Proto;
 using PureMVC.Patterns;
 
 namespace AssemblyCSharp
 {
 	/// <summary>
 	/// Fashion and title requests. The project names none of their request or reply messages, so
-	/// these requests send nothing.
+	/// these requests send nothing; of the module's pushes it names the fashion level
+	/// (Proto81400606), which is kept in FashionUtil and sent on to the fashion window.
 	/// </summary>
 	public class FashionProxy : Proxy
 	{
@@ -12,6 +14,16 @@ namespace AssemblyCSharp
 
 		public FashionProxy () : base (NAME)
 		{
+			MsgUtil.addEventListener ("81400606", onFashionLevel);//时装等级
+		}
+
+		private void onFashionLevel (object bc)
+		{
+			if (((ByteCode)bc).getErrorCode () == 0) {
+				Proto81400606 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto81400606)) as Proto81400606;
+				FashionUtil.msg = msg;
+				SendNotification ("updateFashionLevel", msg);
+			}
 		}
 
 		public void sGetFashionInfo (int type)

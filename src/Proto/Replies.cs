@@ -268,7 +268,7 @@ namespace Proto
 	[ProtoContract]
 	public class Proto50100633
 	{
-		[ProtoMember(1)] public List<int> league_set = new List<int> ();
+		[ProtoMember(1)] public List<ProtoLeagueItem> league_set = new List<ProtoLeagueItem> ();
 		[ProtoMember(2)] public int page_index;
 		[ProtoMember(3)] public int total_page;
 	}

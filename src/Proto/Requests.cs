@@ -240,6 +240,12 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto10100633
+	{
+		[ProtoMember(1)] public int page_index;
+	}
+
+	[ProtoContract]
 	public class Proto10100701
 	{
 		[ProtoMember(1)] public int data_type;
@@ -443,6 +449,19 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int type1;
 		[ProtoMember(2)] public int type2;
+	}
+
+	[ProtoContract]
+	public class Proto10102001
+	{
+		[ProtoMember(1)] public int page;
+		[ProtoMember(2)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto10102003
+	{
+		[ProtoMember(1)] public int index;
 	}
 
 	[ProtoContract]
@@ -750,6 +769,15 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11400015
+	{
+		[ProtoMember(1)] public int buy_amount;
+		[ProtoMember(2)] public int item_id;
+		[ProtoMember(3)] public int pay_type;
+		[ProtoMember(4)] public int shop_type;
+	}
+
+	[ProtoContract]
 	public class Proto11400016
 	{
 		[ProtoMember(1)] public int count;
@@ -861,6 +889,20 @@ namespace Proto
 	public class Proto11400153
 	{
 		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11400155
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11400156
+	{
+		[ProtoMember(1)] public int index;
+		[ProtoMember(2)] public int item_id;
+		[ProtoMember(3)] public int type;
 	}
 
 	[ProtoContract]
@@ -1278,6 +1320,18 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11402201
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11402204
+	{
+		[ProtoMember(1)] public int num;
+	}
+
+	[ProtoContract]
 	public class Proto11402303
 	{
 		[ProtoMember(1)] public int amount;
@@ -1311,6 +1365,12 @@ namespace Proto
 		[ProtoMember(1)] public int item_amount;
 		[ProtoMember(2)] public int item_id;
 		[ProtoMember(3)] public int pack_index;
+	}
+
+	[ProtoContract]
+	public class Proto11402705
+	{
+		[ProtoMember(1)] public int item_id;
 	}
 
 	[ProtoContract]

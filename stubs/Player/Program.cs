@@ -31,6 +31,7 @@ namespace Player
 		const int FrameSleepMs = 2;
 
 		static bool quit;
+		static TextWriter output = Console.Out;
 
 		public static int Main (string[] args)
 		{
@@ -39,10 +40,18 @@ namespace Player
 			for (int i = 0; i < args.Length; i++)
 				if (args [i] == "--script" && i + 1 < args.Length)
 					script = args [++i];
+			return Run (script != null ? new StreamReader (script, Encoding.UTF8) : Console.In, Console.Out);
+		}
 
+		// the game server stand-in and the first scene, then the commands, one a line, until quit or
+		// their end; the Player's lines and the stand-in's log go to output
+		public static int Run (TextReader input, TextWriter output)
+		{
+			Program.output = output;
+			quit = false;
 			int port = ServerConfig.gamePort;
-			using (GameServer.RunningServer server = GameServer.Server.Start (port, GameServer.Server.DefaultDataDir)) {
-				Console.WriteLine ("player: game server stand-in on 127.0.0.1:" + server.Port);
+			using (GameServer.RunningServer server = GameServer.Server.Start (port, GameServer.Server.DefaultDataDir, output)) {
+				output.WriteLine ("player: game server stand-in on 127.0.0.1:" + server.Port);
 				SetPaths ();
 				Application.levelLoader = Scenes.Load;
 				Application.quitHandler = () => quit = true;
@@ -52,17 +61,16 @@ namespace Player
 				Application.LoadLevel ("SDKLogo");
 				EngineLoop.Frame ();
 
-				TextReader input = script != null ? new StreamReader (script, Encoding.UTF8) : Console.In;
 				string line;
 				while (!quit && (line = input.ReadLine ()) != null) {
 					line = line.Trim ();
 					if (line.Length == 0 || line.StartsWith ("#"))
 						continue;
-					Console.WriteLine ("> " + line);
+					output.WriteLine ("> " + line);
 					Run (line);
 				}
 			}
-			Console.WriteLine ("player: quit");
+			output.WriteLine ("player: quit");
 			return 0;
 		}
 
@@ -92,7 +100,7 @@ namespace Player
 			case "click": {
 					GameObject go = Find (rest);
 					if (go != null && !UICamera.Click (go))
-						Console.WriteLine ("player: " + rest + " takes no click");
+						output.WriteLine ("player: " + rest + " takes no click");
 					Frames (1);
 					break;
 				}
@@ -104,19 +112,19 @@ namespace Player
 					for (; n > 0 && go == null; n--)
 						go = GameObject.Find (string.Join (" ", words, 0, n));
 					if (go == null) {
-						Console.WriteLine ("player: no object for " + rest);
+						output.WriteLine ("player: no object for " + rest);
 						break;
 					}
 					string text = string.Join (" ", words, n + 1, words.Length - n - 1);
 					if (!UICamera.Type (go, text))
-						Console.WriteLine ("player: " + go.name + " takes no text");
+						output.WriteLine ("player: " + go.name + " takes no text");
 					Frames (1);
 					break;
 				}
 			case "key": {
 					KeyCode key;
 					if (!Enum.TryParse (rest, true, out key)) {
-						Console.WriteLine ("player: no key " + rest);
+						output.WriteLine ("player: no key " + rest);
 						break;
 					}
 					Input.SetKeyDown (key);
@@ -138,7 +146,7 @@ namespace Player
 				quit = true;
 				break;
 			default:
-				Console.WriteLine ("player: commands are click PATH, type PATH TEXT, key NAME, wait SECONDS, show [PATH], quit");
+				output.WriteLine ("player: commands are click PATH, type PATH TEXT, key NAME, wait SECONDS, show [PATH], quit");
 				break;
 			}
 		}
@@ -147,7 +155,7 @@ namespace Player
 		{
 			GameObject go = GameObject.Find (path);
 			if (go == null)
-				Console.WriteLine ("player: no object " + path);
+				output.WriteLine ("player: no object " + path);
 			return go;
 		}
 
@@ -176,7 +184,7 @@ namespace Player
 			StringBuilder sb = new StringBuilder ();
 			foreach (GameObject go in roots)
 				Show (go, PathOf (go), sb);
-			Console.Write (sb.ToString ());
+			output.Write (sb.ToString ());
 		}
 
 		static string PathOf (GameObject go)

@@ -10,6 +10,8 @@ namespace UnityEngine
 		internal readonly List<Component> m_components = new List<Component> ();
 		internal bool m_activeSelf = true;
 		internal bool m_isAsset;
+		// a blank model of a bundle (missing art) and its copies: Transform.Find answers any path with blank parts
+		internal bool m_blank;
 		Transform m_transform;
 		string m_tag = "Untagged";
 

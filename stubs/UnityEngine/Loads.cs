@@ -100,6 +100,10 @@ namespace UnityEngine
 			}
 			return Placeholder (type, name);
 		}
+		internal static bool IsArtExt (string ext)
+		{
+			return ext == ".ab" || ext == ".unity3d" || ext == ".assetbundle" || ext == ".png" || ext == ".jpg" || ext == ".jpeg" || ext == ".mp3" || ext == ".ogg" || ext == ".wav";
+		}
 		static bool IsTextExt (string ext)
 		{
 			return ext == ".txt" || ext == ".json" || ext == ".bytes" || ext == ".xml" || ext == ".csv" || ext == ".html" || ext == ".htm" || ext == ".yaml" || ext == ".fnt" || ext == ".lan";
@@ -161,7 +165,9 @@ namespace UnityEngine
 		public Object asset { get; internal set; }
 	}
 
-	// a bundle file has no readable content here: its assets are blank placeholders named after the bundle
+	// a bundle file has no readable content here: its assets are blank placeholders named after the
+	// bundle; its main object holds a blank atlas and font of the toolkit, and its blank models have
+	// every part the code finds in them
 	public class AssetBundle : Object
 	{
 		GameObject m_main;
@@ -170,6 +176,11 @@ namespace UnityEngine
 		{
 			this.name = name;
 			m_main = Assets.PlaceholderPrefab (name);
+			m_main.m_blank = true;
+			// NGUI's (loaded by then) blank atlas, which answers every sprite, and font
+			foreach (string part in new[] { "UIAtlas", "UIFont" })
+				foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies ())
+					if (a.GetType (part) is Type t && typeof (Component).IsAssignableFrom (t)) { m_main.AddComponent (t); break; }
 			m_all.Add (m_main);
 			m_all.Add (m_main.transform);
 			AudioClip clip = new AudioClip (); clip.name = name; m_all.Add (clip);
@@ -187,6 +198,7 @@ namespace UnityEngine
 		{
 			foreach (Object o in m_all) if (o.name == name && type.IsInstanceOfType (o)) return o;
 			Object p = Assets.Placeholder (type == typeof (Object) ? null : type, name);
+			if (p is GameObject model) model.m_blank = true;
 			if (p != null) m_all.Add (p);
 			return p;
 		}
@@ -209,12 +221,15 @@ namespace UnityEngine
 	}
 
 	// file:// and plain paths read the file at once; jar:file://A!/B reads A/B; http(s) and missing
-	// files give an error string. It is done at once (isDone, progress 1).
+	// data files give an error string, missing art files a blank one. It is done at once (isDone, progress 1).
 	public class WWW : IDisposable
 	{
 		byte[] m_bytes;
 		AssetBundle m_bundle;
 		Texture2D m_texture;
+
+		// the bytes of a blank art file: a transparent 2x2 PNG
+		static readonly byte[] BlankImage = Convert.FromBase64String ("iVBORw0KGgoAAAANSUhEUgAAAAIAAAACCAYAAABytg0kAAAAC0lEQVR4nGNgQAcAABIAAXfx+gAAAAAASUVORK5CYII=");
 
 		public WWW (string url) { this.url = url; Fetch (); }
 		public WWW (string url, WWWForm form) : this (url) { }
@@ -284,6 +299,8 @@ namespace UnityEngine
 			}
 			try {
 				if (File.Exists (path)) { m_bytes = File.ReadAllBytes (path); return; }
+				// missing art (a picture, a bundle, a sound) loads as a blank placeholder; missing data is an error
+				if (Assets.IsArtExt (Path.GetExtension (path).ToLowerInvariant ())) { m_bytes = BlankImage; return; }
 				error = "404 Not Found: " + path;
 			} catch (Exception e) {
 				error = e.Message;

@@ -107,7 +107,7 @@ namespace UnityEngine
 			if (s_methods.TryGetValue (key, out MethodInfo found)) return found;
 			MethodInfo best = null;
 			for (Type t = type; t != null && t != typeof (object) && best == null; t = t.BaseType) {
-				foreach (MethodInfo m in t.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+				foreach (MethodInfo m in t.GetMethods (BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (m.Name != name || m.IsGenericMethodDefinition) continue;
 					if (m.GetParameters ().Length == argCount) { best = m; break; }
 				}
@@ -307,6 +307,7 @@ namespace UnityEngine
 			go.layer = src.layer;
 			go.tag = src.tag;
 			go.m_activeSelf = src.m_activeSelf;
+			go.m_blank = src.m_blank;
 			map[src] = go;
 			foreach (Component c in src.m_components) {
 				if (c.m_destroyed) continue;

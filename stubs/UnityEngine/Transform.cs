@@ -143,6 +143,14 @@ namespace UnityEngine
 				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform c in cur.m_children) if (!c.m_destroyed && c.m_gameObject.name == part) { next = c; break; }
+				if (next == null && cur.m_gameObject.m_blank) {
+					// a blank model has every part the code looks for, as a blank child
+					GameObject blank = new GameObject (part);
+					blank.m_blank = true;
+					blank.layer = cur.m_gameObject.layer;
+					blank.transform.SetParent (cur, false);
+					next = blank.transform;
+				}
 				if (next == null) return null;
 				cur = next;
 			}

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using AssemblyCSharp;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using UnityEngine;
+
+namespace Tests
+{
+	/// <summary>
+	/// What the Player and the main scene give the game, for tests: a clean scene and framework, the
+	/// UI root the windows look up, the data folder, and frames that drive loads and frame timers as
+	/// GameLoader.Update does.
+	/// </summary>
+	static class Stage
+	{
+		/// <summary>The checkout's data folder (found from this file's place at build time).</summary>
+		public static readonly string DataDir = Path.GetFullPath (Path.Combine (Path.GetDirectoryName (SourceFile ()), "../data"));
+
+		static string SourceFile ([CallerFilePath] string path = "") { return path; }
+
+		public static void Reset ()
+		{
+			ConnectionManager.getManager ().getMainConnection ().close ();
+			MsgUtil.removeAllEventListener ();
+			EngineLoop.Reset ();
+			FrameTimerManager.clear ();
+			ModuleConfig.getInstance ().reset ();
+			AppFacade.reset ();
+		}
+
+		/// <summary>
+		/// UI Root (2D)/Camera/Anchor with mainUI and windowUI, as the main scene holds them, and the
+		/// shared atlases as the update scene leaves them when their art is missing (no sprites).
+		/// </summary>
+		public static GameObject UIRoot ()
+		{
+			MyUISettings.atlas = new GameObject ("common").AddComponent<UIAtlas> ();
+			MyUISettings.atlas2 = new GameObject ("common2").AddComponent<UIAtlas> ();
+			MyUISettings.atlas3 = new GameObject ("common3").AddComponent<UIAtlas> ();
+			MyUISettings.number = new GameObject ("number").AddComponent<UIAtlas> ();
+			GameObject root = new GameObject ("UI Root (2D)");
+			root.layer = 8;
+			GameObject camera = Child (root, "Camera");
+			camera.AddComponent<Camera> ();
+			camera.AddComponent<UICamera> ();
+			GameObject anchor = Child (camera, "Anchor");
+			Child (anchor, "mainUI");
+			Child (anchor, "windowUI");
+			return anchor;
+		}
+
+		static GameObject Child (GameObject parent, string name)
+		{
+			GameObject go = new GameObject (name);
+			go.transform.parent = parent.transform;
+			go.layer = parent.layer;
+			return go;
+		}
+
+		/// <summary>The main connection, pointed by its setting (GAME_SERVER_PORT) at the port, as the login connects it.</summary>
+		public static IMainConnection Connect (int port)
+		{
+			Environment.SetEnvironmentVariable ("GAME_SERVER_PORT", port.ToString ());
+			ServerConfig.initLocalTest ();
+			IMainConnection con = ConnectionManager.getManager ().getMainConnection ();
+			if (!con.connect ("", 0))
+				throw new InvalidOperationException ("no connection to port " + port);
+			return con;
+		}
+
+		public static void Frames (int n)
+		{
+			for (int i = 0; i < n; i++) {
+				EngineLoop.Frame ();
+				LoadManager.getInstance ().OnFrame ();
+				FrameTimerManager.frameHandle ();
+			}
+		}
+
+		/// <summary>Frames until the condition holds (the server's answers come on other threads), at most 5 s.</summary>
+		public static bool FramesUntil (Func<bool> done)
+		{
+			DateTime end = DateTime.UtcNow.AddSeconds (5);
+			while (!done () && DateTime.UtcNow < end) {
+				Frames (1);
+				System.Threading.Thread.Sleep (2);
+			}
+			return done ();
+		}
+	}
+
+	/// <summary>A mediator that keeps the last body of each notification it lists, as a window would take it.</summary>
+	class Recorder : Mediator
+	{
+		readonly string[] names;
+		public readonly Dictionary<string, object> Bodies = new Dictionary<string, object> ();
+
+		public Recorder (params string[] names) : base ("TestRecorder")
+		{
+			this.names = names;
+		}
+
+		public override IList<string> ListNotificationInterests ()
+		{
+			return names;
+		}
+
+		public override void HandleNotification (INotification notification)
+		{
+			Bodies [notification.Name] = notification.Body;
+		}
+	}
+}
