@@ -61,9 +61,23 @@ public class AutoUpdate : MonoBehaviour
 
 	private void loadAtlases ()
 	{
+		setFonts ();
 		leftAtlases = ATLASES.Length;
 		foreach (string name in ATLASES)
 			LoadManager.getInstance ().LoadModuleResource (UrlManager.ModelPath (name, "uiatlas"), onAtlasLoaded, name, onAtlasError);
+	}
+
+	/// <summary>
+	/// The fonts' art is not in the package: a blank font (no glyphs) stands in for each, as the
+	/// widgets that take a font need one.
+	/// </summary>
+	private void setFonts ()
+	{
+		GameObject go = new GameObject ("fonts");
+		DontDestroyOnLoad (go);
+		MyUISettings.font = go.AddComponent<UIFont> ();
+		MyUISettings.HeitiFont = go.AddComponent<UIFont> ();
+		MyUISettings.assetFont = go.AddComponent<UIFont> ();
 	}
 
 	private void onAtlasLoaded (LoadParam param)

@@ -42,6 +42,7 @@ public class MainWinMediaor : Mediator
 		result.Add ("hideFightingInfoPanel");
 		result.Add ("showSpanLadderFightPanel");
 		result.Add ("hideSpanLadderFightPanel");
+		result.Add ("updateSpanLadderFightInfo");
 		result.Add ("hookIconState");
 		result.Add ("showMiniMap");
 		result.Add ("playWinMainIconEffects");
@@ -145,6 +146,9 @@ public class MainWinMediaor : Mediator
 			break;
 		case "hideSpanLadderFightPanel":
 			view.removeSpanLadderFightPanel ();
+			break;
+		case "updateSpanLadderFightInfo":
+			view.updateSpanLadderFightInfo ();
 			break;
 		case "hookIconState":
 			view.hideHookIcon (Convert.ToInt32 (body));

@@ -1,8 +1,8 @@
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the marriage notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// AppFacade maps the marriage notifications here. The project names no reply for these
+/// requests, so the command forwards none of them; MarryProxy only takes the wedding push.
 /// </summary>
 public class MarryCommand : SimpleCommand
 {

@@ -24,6 +24,7 @@ public class TreasureGeMediator : Mediator
 		list.Add ("rGetTreasureInfo");
 		list.Add ("rRefurbishTreasure");
 		list.Add ("rBuyTreasure");
+		list.Add ("rTreasureBuy");
 		return list;
 	}
 
@@ -39,6 +40,9 @@ public class TreasureGeMediator : Mediator
 			break;
 		case "rBuyTreasure":
 			view.updateBuyInfo (body as Proto51400156);
+			break;
+		case "rTreasureBuy":
+			view.setRefurbishInfo (body as Proto80100120);
 			break;
 		}
 	}

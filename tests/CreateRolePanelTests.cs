@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +13,8 @@ namespace Tests
 		const string Panel = "UI Root (2D)/Camera/Anchor/windowUI/CreateRolePanelPanel/CreateRolePanel";
 
 		// The Player (with its game server stand-in, whose new role has no name) plays the start up
-		// to the naming of the role; the typed names go through the panel's input and its button.
-		// The Player runs once a process.
+		// to the naming of the role, whose panel shows the stand-in's random name; the typed names go
+		// through the panel's input and its button.
 		[Fact]
 		public void BackslashIsRefusedWithTheAlertAndAPlainNameIsSent ()
 		{
@@ -45,10 +46,10 @@ namespace Tests
 			}
 			// what each command printed, by its place in the script (the server's log lines come from
 			// its own thread, at most a command late)
-			File.WriteAllText ("/tmp/pl/crp.txt", output.ToString ());
 			string[] shown = output.ToString ().Split ("\n> ");
 
-			Assert.Contains (Panel + "/roleNameInput/label  label \"Yunfei\"", shown [4]);
+			string randomName = JsonDocument.Parse (File.ReadAllText (Path.Combine (GameServer.Server.DefaultDataDir, "50100003.json"))).RootElement.GetProperty ("reply").GetProperty ("name").GetString ();
+			Assert.Contains (Panel + "/roleNameInput/label  label \"" + randomName + "\"", shown [4]);
 			Assert.Contains ("OperateAlert/gameObject  label \"[ffee02]所输名字包含空格或非法字符，请重新输入[-]\"", shown [8]);
 			Assert.DoesNotContain ("11400332", string.Join ("", shown, 0, 9));
 			Assert.Contains ("11400332 {\"role_name\":\"hero1\"}", shown [10] + shown [11]);

@@ -43,6 +43,7 @@ namespace Tests
 				Assert.Equal ((200001004, 2), (mail.goods_list [0].id, mail.goods_list [0].amount));
 				Assert.Contains ("11400302 {\"mail_id\":7}", log.ToString ());
 			}
+			Directory.Delete (data, true);
 		}
 
 		// No server at the port: the login's connect shows the program's dialog with the failure's

@@ -2,6 +2,7 @@
 using UnityEngine;
 
 /// <summary>Moves the panel on its object by drags, keeping the clip area in place (transform and clipOffset move together).</summary>
+[RequireComponent (typeof (UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
 	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
