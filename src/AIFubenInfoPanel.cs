@@ -6,19 +6,14 @@ using AssemblyCSharp;
 /// Side panel of the timed challenge dungeon: scene name, time left, the wave and the monsters
 /// killed. FuBenProxy pushes the dungeon info, wave, monster and blood updates into it.
 /// </summary>
-public class AIFubenInfoPanel : MonoBehaviour
+public class AIFubenInfoPanel : FubenSidePanel
 {
 	public static AIFubenInfoPanel instance;
 
-	private UISprite bg;
-	private UISprite titleBg;
-	private UILabel lblName;
-	private UILabel lblLeftTime;
 	private UILabel lblWave;
 	private UILabel lblKill;
 
 	private Proto50400903 data;
-	private int leftCount;
 
 	public AIFubenInfoPanel()
 	{
@@ -27,21 +22,7 @@ public class AIFubenInfoPanel : MonoBehaviour
 
 	void Start()
 	{
-		bg = UICreate.createUISprite(gameObject, "defaultBaseboard8", -10, 46);
-		bg.SetDimensions(230, 257);
-		bg.depth = -1;
-		titleBg = UICreate.createUISprite(gameObject, "titleBg5", -1, 158);
-		titleBg.SetDimensions(220, 31);
-
-		lblName = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
-		lblName.pivot = UIWidget.Pivot.Center;
-		lblName.name = "lblName";
-		lblName.transform.localPosition = new Vector3(0, 156, 0);
-		lblName.text = JsonUtil.getString(ConfigManager.getInstance().getMiniJson("scene"), PlayerData.getInstance().data.sceneId + ".name");
-
-		lblLeftTime = UICreate.createLabel(gameObject, "", -81, 110, 100, 30, 20);
-		lblLeftTime.name = "lblLeftTime";
-		lblLeftTime.color = Color.red;
+		createFrame(110);
 		lblWave = UICreate.createLabel(gameObject, "", -81, 78, 100, 30, 20);
 		lblWave.name = "lblWave";
 		lblWave.color = new Color(1, 0.8745098f, 0.1764706f);
@@ -62,8 +43,7 @@ public class AIFubenInfoPanel : MonoBehaviour
 		showTime();
 		lblWave.text = data.current_wave + "/" + data.total_wave;
 		lblKill.text = LanUtil.getValue("102632") + data.killed_monster + "/" + data.total_monster;
-		if (leftCount > 0)
-			TimeManager.add(onFresh);
+		startTimer();
 	}
 
 	public void updateBo(Proto80400904 data)
@@ -85,36 +65,9 @@ public class AIFubenInfoPanel : MonoBehaviour
 	{
 	}
 
-	public void stopTimer()
+	protected override void OnDestroy()
 	{
-		TimeManager.remove(onFresh);
-	}
-
-	public void startTimer()
-	{
-		if (leftCount > 0)
-			TimeManager.add(onFresh);
-	}
-
-	private void onFresh()
-	{
-		if (FubenCountDownPanel2.instance != null)
-			return;
-		leftCount--;
-		showTime();
-		if (leftCount <= 0)
-			TimeManager.remove(onFresh);
-	}
-
-	private void showTime()
-	{
-		int count = leftCount < 0 ? 0 : leftCount;
-		lblLeftTime.text = string.Format(LanUtil.getValue("105302"), count / 60, count % 60 < 10 ? "0" + count % 60 : (count % 60).ToString());
-	}
-
-	void OnDestroy()
-	{
-		TimeManager.remove(onFresh);
+		base.OnDestroy();
 		if (instance == this)
 			instance = null;
 	}

@@ -40,6 +40,7 @@ public class AutoUpdate : MonoBehaviour
 
 	private void onConfigsLoaded ()
 	{
+		TipsIconVo.InitStatues ();
 		AutoUpdateUtil.Log (string.Format (Lang.getValue ("107487"), 0, 100));
 		LoadManager.getInstance ().LoadTxt (UrlManager.GetConfigPath (TOOL_ICON_FILE), onToolIconLoaded, null, onToolIconError);
 	}

@@ -6,23 +6,18 @@ using AssemblyCSharp;
 /// Side panel of the north-peak wave dungeon: scene name, time left, wave, monsters of the wave
 /// and revives left. FuBenProxy pushes the server's updates into the live instance.
 /// </summary>
-public class BeiJiInfoPanel : MonoBehaviour
+public class BeiJiInfoPanel : FubenSidePanel
 {
 	public static BeiJiInfoPanel instance;
 
 	/// <summary>The highest wave seen; FuBenProxy sets it to -1 after the last wave.</summary>
 	public int lastBo = -1;
 
-	private UISprite bg;
-	private UISprite titleBg;
-	private UILabel lblName;
-	private UILabel lblLeftTime;
 	private UILabel lblWave;
 	private UILabel lblKillInfo;
 	private UILabel lblRevive;
 
 	private Proto50400903 data;
-	private int leftCount;
 
 	public BeiJiInfoPanel()
 	{
@@ -36,21 +31,7 @@ public class BeiJiInfoPanel : MonoBehaviour
 
 	private void initUI()
 	{
-		bg = UICreate.createUISprite(gameObject, "defaultBaseboard8", -10, 46);
-		bg.SetDimensions(230, 257);
-		bg.depth = -1;
-		titleBg = UICreate.createUISprite(gameObject, "titleBg5", -1, 158);
-		titleBg.SetDimensions(220, 31);
-
-		lblName = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
-		lblName.pivot = UIWidget.Pivot.Center;
-		lblName.name = "lblName";
-		lblName.transform.localPosition = new Vector3(0, 156, 0);
-		lblName.text = JsonUtil.getString(ConfigManager.getInstance().getMiniJson("scene"), PlayerData.getInstance().data.sceneId + ".name");
-
-		lblLeftTime = UICreate.createLabel(gameObject, "", -81, 110, 100, 30, 20);
-		lblLeftTime.name = "lblLeftTime";
-		lblLeftTime.color = Color.red;
+		createFrame(110);
 		lblWave = UICreate.createLabel(gameObject, "", -81, 78, 100, 30, 20);
 		lblWave.name = "lblWave";
 		lblWave.color = new Color(1, 0.8745098f, 0.1764706f);
@@ -81,8 +62,7 @@ public class BeiJiInfoPanel : MonoBehaviour
 		lblWave.text = data.current_wave + "/" + data.total_wave;
 		lblRevive.text = data.left_relive + "/" + data.total_relive;
 		lblKillInfo.text = monsterText(data.monster_rec);
-		if (leftCount > 0)
-			TimeManager.add(onFresh);
+		startTimer();
 	}
 
 	public void updateBo(Proto80400904 data)
@@ -106,52 +86,9 @@ public class BeiJiInfoPanel : MonoBehaviour
 			lblRevive.text = data.left_relive + "/" + data.total_relive;
 	}
 
-	/// <summary>One line per monster kind: its name, the killed and the total count.</summary>
-	private string monsterText(System.Collections.Generic.List<ProtoMonster> list)
+	protected override void OnDestroy()
 	{
-		string info = "";
-		for (int i = 0; i < list.Count; i++)
-		{
-			ProtoMonster monster = list[i];
-			string name = JsonUtil.getString(ConfigManager.getInstance().getMiniJson("robot"), monster.sort + ".name");
-			info += string.Format(LanUtil.getValue("102631"), name, monster.total_amount - monster.left_amount, monster.total_amount) + "\n";
-		}
-		return info;
-	}
-
-	public void stopTimer()
-	{
-		TimeManager.remove(onFresh);
-	}
-
-	public void startTimer()
-	{
-		if (leftCount > 0)
-			TimeManager.add(onFresh);
-	}
-
-	/// <summary>Called each second by TimeManager; paused while the start countdown is up.</summary>
-	private void onFresh()
-	{
-		if (FubenCountDownPanel2.instance != null)
-			return;
-		leftCount--;
-		showTime();
-		if (leftCount <= 0)
-			TimeManager.remove(onFresh);
-	}
-
-	private void showTime()
-	{
-		if (lblLeftTime == null)
-			return;
-		int count = leftCount < 0 ? 0 : leftCount;
-		lblLeftTime.text = string.Format(LanUtil.getValue("105302"), count / 60, count % 60 < 10 ? "0" + count % 60 : (count % 60).ToString());
-	}
-
-	void OnDestroy()
-	{
-		TimeManager.remove(onFresh);
+		base.OnDestroy();
 		if (instance == this)
 			instance = null;
 	}

@@ -261,7 +261,7 @@ public class NpcTalkPopup : Popup
             switch (curTask.state)
             {
                 case TaskState.UNACCEPT:
-                    AppFacade.getInstance().SendNotification(NoticeConst.C_ACCEPT_TASK, curTask.id);
+                    AppFacade.getInstance().SendNotification(NotiConst.S_ACCEPT_TASK, curTask.id);
 			
                      //修改音效
                     AudioUtil.playFinishTask(false);
@@ -281,7 +281,7 @@ public class NpcTalkPopup : Popup
                         // double click after delivery does not close it at once.
                         speakList = null;
 				
-                        AppFacade.getInstance().SendNotification(NoticeConst.C_DELIVER_TASK, curTask.id);
+                        AppFacade.getInstance().SendNotification(NotiConst.S_DELIVER_TASK, curTask.id);
 				
 				
                         ShowQuartetAwardAlert(false);
@@ -315,7 +315,7 @@ public class NpcTalkPopup : Popup
                     if (DramaPopup.instance.dramaID == "10015" && curTask.subType != TaskSubType.GUIDE)
                         break;
 				}
-                AppFacade.getInstance().SendNotification(NoticeConst.DRAMA_TASK_FINISH, curTask.id);
+                AppFacade.getInstance().SendNotification(NotiConst.DRAMA_TASK_FINISH, curTask.id);
                 break;
             }
         }
@@ -327,7 +327,7 @@ public class NpcTalkPopup : Popup
             // clears TaskUtil.quartetTask, so this delivery fires once.
             if (TaskUtil.quartetTask.state == 6)
             {
-                AppFacade.getInstance().SendNotification(NoticeConst.C_DELIVER_TASK, TaskUtil.quartetTask.id);
+                AppFacade.getInstance().SendNotification(NotiConst.S_DELIVER_TASK, TaskUtil.quartetTask.id);
 				
 				ShowQuartetAwardAlert(true);
 
@@ -584,14 +584,14 @@ public class NpcTalkPopup : Popup
             //执行脚本时，要显示的对白
             speakList = DramaPopup.instance.getData();
             if (DramaPopup.instance.dramaID == "10015")
-                AppFacade.getInstance().SendNotification(NoticeConst.NPC_GET_NPC_TASK_LIST, NpcTalkConfig.selectNpcId);
+                AppFacade.getInstance().SendNotification(NotiConst.S_NPC_TASK_LIST, NpcTalkConfig.selectNpcId);
         }
         else if (NpcTalkConfig.selectNpcId == 0)
         {
             destroy();
         }
         else
-        AppFacade.getInstance().SendNotification(NoticeConst.NPC_GET_NPC_TASK_LIST, NpcTalkConfig.selectNpcId);
+        AppFacade.getInstance().SendNotification(NotiConst.S_NPC_TASK_LIST, NpcTalkConfig.selectNpcId);
     }
     
     

@@ -73,10 +73,19 @@ public class PlayerPanel
 		return label;
 	}
 
-	// a click on the portrait opens the role's window
+	// a click on the portrait opens or closes the bottom bar (ExpPanel: role, pack, equipment, ...),
+	// as the guides that point at the portrait and then at the bar's icons expect
 	private void onHeadClick (GameObject go)
 	{
-		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam (ModuleParam.PLAYER_INFO));
+		if (!MainPanel.isShowIconState)
+			return;
+		if (ExpPanel.isShow) {
+			AppFacade.getInstance ().SendNotification ("hideExpPanel");
+			AppFacade.getInstance ().SendNotification ("hideOrShowBottom", true);
+		} else {
+			AppFacade.getInstance ().SendNotification ("showExpPanel", 10);
+			AppFacade.getInstance ().SendNotification ("hideOrShowBottom", false);
+		}
 	}
 
 	public void setLocation (int x, int y, int z = 0)

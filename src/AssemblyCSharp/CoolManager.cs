@@ -51,7 +51,7 @@ namespace AssemblyCSharp
 					vo.elapsedTime = vo.totalTime;
 					cools.Remove(vo.id);
 				}
-				vo.percent = vo.elapsedTime * 100 / vo.totalTime;
+				vo.percent = vo.totalTime > 0 ? vo.elapsedTime * 100 / vo.totalTime : 100;
 				notify(vo);
 			}
 			if (cools.Count == 0) {

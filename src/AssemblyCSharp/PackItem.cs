@@ -8,7 +8,7 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class PackItem : DragListCell
 	{
-		private ToolImage image;
+		protected ToolImage image;
 
 		protected override void createChildren ()
 		{

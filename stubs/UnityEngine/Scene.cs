@@ -520,13 +520,19 @@ namespace UnityEngine
 			}
 		}
 		static bool Live (MonoBehaviour mb) { return !mb.m_destroyed && mb.m_enabled && mb.m_gameObject != null && mb.m_gameObject.activeInHierarchy; }
+		// a behaviour added during another's Start is started in the same pass, before the Updates
 		static void RunStarts ()
 		{
-			foreach (MonoBehaviour mb in s_behaviours.ToArray ()) {
-				if (mb.m_started || !mb.m_awoken || !Live (mb)) continue;
-				mb.m_started = true;
-				object r = CallLife (mb, "Start");
-				if (r is IEnumerator e) mb.StartCoroutine (e);
+			bool started = true;
+			while (started) {
+				started = false;
+				foreach (MonoBehaviour mb in s_behaviours.ToArray ()) {
+					if (mb.m_started || !mb.m_awoken || !Live (mb)) continue;
+					mb.m_started = true;
+					started = true;
+					object r = CallLife (mb, "Start");
+					if (r is IEnumerator e) mb.StartCoroutine (e);
+				}
 			}
 		}
 		static void LoadLevelNow ()
