@@ -19,6 +19,10 @@ public class FactionCommand : SimpleCommand
 		case "sCrystal_FactionList":
 			proxy.sCrystalFactionList ((int)notification.Body);
 			break;
+		case "sHasFaction":
+			// The membership is the role data's league id (Proto80400101); no message asks it again.
+			AssemblyCSharp.FactionUtil.rHasFaction ();
+			break;
 		}
 	}
 }

@@ -86,14 +86,20 @@ public class FlauntWindow : Window
 				detail.AddComponent<FlauntFashion>().setDatas(data, this);
 				break;
 			case 70001:
-				PetSkillItem skill = detail.AddComponent<PetSkillItem>();
+				detail.AddComponent<PetSkillItem>();
 				detail.transform.localPosition = new Vector3(WIDTH / 2, -60, -0.1f);
-				if (data.petskillvo != null)
-					skill.setNameAndLvl(data.petskillvo.petskillInfo);
+				// The skill item makes its labels in Start, so the name is set a moment later.
+				Invoke("showSkill", 0.1f);
 				setBGsize(120);
 				break;
 		}
 		detail.name = "detail" + data.type;
+	}
+
+	private void showSkill()
+	{
+		if (detail != null && data.petskillvo != null)
+			detail.GetComponent<PetSkillItem>().setNameAndLvl(data.petskillvo.petskillInfo);
 	}
 
 	/// <summary>Fits the window to the tooltip's height, keeping the top edge in place.</summary>
@@ -106,6 +112,7 @@ public class FlauntWindow : Window
 	public override void destroy()
 	{
 		CancelInvoke("createDetail");
+		CancelInvoke("showSkill");
 		if (detail != null)
 		{
 			Destroy(detail);

@@ -28,6 +28,7 @@ public class FriendMediator : Mediator
 		list.Add ("rDelPushFriend");
 		list.Add ("rFindFriendInfo");
 		list.Add ("sGetPowerInfo");
+		list.Add ("sClickMainFriendItem");
 		return list;
 	}
 
@@ -58,6 +59,9 @@ public class FriendMediator : Mediator
 			break;
 		case "sGetPowerInfo":
 			view.rPower (body);
+			break;
+		case "sClickMainFriendItem":
+			view.showFriendMenu (body);
 			break;
 		}
 	}

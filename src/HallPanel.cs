@@ -106,14 +106,16 @@ public class HallPanel : FactionBasePanel
 			AppFacade.getInstance().SendNotification("sSalaryFaction");
 	}
 
+	/// <summary>The button follows the guild fight's open flag, so it enters that fight.</summary>
 	private void onFight(GameObject go)
 	{
-		AppFacade.getInstance().SendNotification("sJoinFightFaction");
+		AppFacade.getInstance().SendNotification("sEnterFactionFighting");
 	}
 
 	public override void init()
 	{
 		initUI();
+		AppFacade.getInstance().SendNotification("sGetFactionFightingState");
 		AppFacade.getInstance().SendNotification("rHideFactionMenu");
 	}
 

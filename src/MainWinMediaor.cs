@@ -44,6 +44,7 @@ public class MainWinMediaor : Mediator
 		result.Add ("hideSpanLadderFightPanel");
 		result.Add ("updateSpanLadderFightInfo");
 		result.Add ("hookIconState");
+		result.Add ("changeHookStates");
 		result.Add ("showMiniMap");
 		result.Add ("playWinMainIconEffects");
 		result.Add ("hideAllMainPanel");
@@ -152,6 +153,9 @@ public class MainWinMediaor : Mediator
 			break;
 		case "hookIconState":
 			view.hideHookIcon (Convert.ToInt32 (body));
+			break;
+		case "changeHookStates":
+			view.changeHookStates (body);
 			break;
 		case "showMiniMap":
 			view.showMap ((bool)body);

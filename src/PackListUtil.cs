@@ -121,14 +121,14 @@ public class PackListUtil
 	}
 
 	/// <summary>
-	/// A copy of the bag by cell: 0 every item, 1 the equipment, 2 everything else. Null before
+	/// A copy of the bag by cell: 0 every item, 1 the equipment, 2 everything else. Empty before
 	/// the bag has arrived.
 	/// </summary>
 	public Hashtable getDataProvides (int type)
 	{
-		if (bag == null)
-			return null;
 		Hashtable result = new Hashtable ();
+		if (bag == null)
+			return result;
 		foreach (DictionaryEntry e in bag) {
 			if (e.Value == null)
 				continue;

@@ -41,6 +41,8 @@ public class PopupUtil
 			panelGo.transform.localScale = Vector3.one;
 			panelGo.transform.localPosition = Vector3.zero;
 			panelGo.AddComponent<UIPanel> ();
+			// the window's panel takes the presses around the window (callers size or turn off this collider)
+			panelGo.AddComponent<BoxCollider> ();
 			go.layer = panelGo.layer;
 			go.transform.parent = panelGo.transform;
 			go.transform.localScale = Vector3.one;

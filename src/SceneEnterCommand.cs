@@ -11,8 +11,10 @@ public class SceneEnterCommand : SimpleCommand
 		ModuleConfig.getInstance ();
 		GameWorld world = GlobalVar.gameWorld != null ? GlobalVar.gameWorld : new GameWorld ();
 		world.enterScene (data);
-		if (GlobalVar.mainPanel == null)
+		if (GlobalVar.mainPanel == null) {
+			NewBieUtil.InitNewBie ();
 			GlobalVar.mainPanel = new MainPanel ();
+		}
 		SendNotification ("sTaskList");
 		// the loading screen of the login closes
 		LoadingScreen.getInstance ().changeScene (0, 0);

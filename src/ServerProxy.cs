@@ -1,4 +1,4 @@
-// The project's own component of the login scene's panel: after the sign-in it shows the server list; it connects to the chosen server, logs the role in and goes on to the main scene with the role's data.
+// The project's own component of the login scene's panel: after the sign-in it shows the server list; it connects to the chosen server, logs the role in and goes on to the main scene with the role's data; a later role push changes the scene.
 using UnityEngine;
 using AssemblyCSharp;
 using Proto;
@@ -64,9 +64,15 @@ public class ServerProxy : MonoBehaviour
 	/// </summary>
 	private void onRoleData (object evt)
 	{
-		// the listener stays after the login; once the login scene is gone its panel takes no more
-		if (this == null)
+		// the listener stays after the login; once the login scene is gone a role push is a change
+		// of scene: the role enters the scene it names
+		if (this == null) {
+			PlayerData.getInstance ().parsePlayerData (((ByteCode)evt).getBody ());
+			AppFacade.getInstance ().SendNotification ("sceneEnter");
+			// the scene's kind: dungeon panels, exit button, parts of the main screen
+			FuBenUtil.getInstance ().updateScene (PlayerData.getInstance ().data.sceneId);
 			return;
+		}
 		PlayerData.getInstance ().parsePlayerData (((ByteCode)evt).getBody ());
 		SDKInterface.ServerLogin ();
 		LoadingScreen.getInstance ().changeScene (3, 1);

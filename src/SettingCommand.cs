@@ -1,9 +1,33 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
+using AssemblyCSharp;
 
 /// <summary>
 /// AppFacade maps the setting, announcement and hooking notifications here. The project holds no
-/// proxy and names no message for these requests, so the command has nothing to forward them to.
+/// proxy and names no message for these requests: the settings are kept on the phone
+/// (SettingData), so their request is answered from there, a frame later as a reply would come
+/// (the setting panel builds its shield boxes on its next frame); the hooking state goes to the
+/// main screen's hook icon.
 /// </summary>
 public class SettingCommand : SimpleCommand
 {
+	public override void Execute (INotification notification)
+	{
+		switch (notification.Name) {
+		case "sSettingInfo":
+			FrameTimerManager.getInstance ("default").add (2, 1, onSettingInfo);
+			break;
+		case "sStartHooking":
+			SendNotification ("changeHookStates", true);
+			break;
+		case "sStopHooking":
+			SendNotification ("changeHookStates", false);
+			break;
+		}
+	}
+
+	private static void onSettingInfo ()
+	{
+		AppFacade.getInstance ().SendNotification ("rSettingInfo", SettingData.getInstance ().VoData);
+	}
 }

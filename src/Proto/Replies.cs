@@ -931,7 +931,7 @@ namespace Proto
 	[ProtoContract]
 	public class Proto51400009
 	{
-		[ProtoMember(1)] public List<PActTypeItem> act_list = new List<PActTypeItem> ();
+		[ProtoMember(1)] public List<PActPanelInfo> act_list = new List<PActPanelInfo> ();
 	}
 
 	[ProtoContract]

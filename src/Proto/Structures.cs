@@ -19,6 +19,7 @@ namespace Proto
 		[ProtoMember(2)] public int first_type;
 		[ProtoMember(3)] public int reward_count;
 		[ProtoMember(4)] public string title;
+		[ProtoMember(5)] public int priority;
 	}
 
 	[ProtoContract]

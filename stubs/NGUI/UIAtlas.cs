@@ -31,7 +31,8 @@ public class UIAtlas : MonoBehaviour
 	Dictionary<string, UISpriteData> mBlank;
 
 	public Material spriteMaterial { get { return mMaterial; } set { mMaterial = value; } }
-	public Texture texture { get { return mTexture != null ? mTexture : (mMaterial != null ? mMaterial.mainTexture : null); } set { mTexture = value; } }
+	// an atlas without sprite data (missing art) holds a blank texture
+	public Texture texture { get { return mTexture != null ? mTexture : (mMaterial != null ? mMaterial.mainTexture : (mSprites.Count == 0 ? (mTexture = new Texture2D (2, 2)) : null)); } set { mTexture = value; } }
 	public List<UISpriteData> spriteList { get { return mSprites; } set { mSprites = value ?? new List<UISpriteData> (); } }
 
 	/// <summary>The sprite of that name; an atlas that holds no sprite data (its art is missing) answers every name with a blank sprite.</summary>

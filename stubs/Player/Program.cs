@@ -6,7 +6,8 @@
 //   dotnet run --project stubs/Player [-- --script FILE]
 //
 // Commands (one a line, from standard input or from the script; end of input quits):
-//   click PATH        a click on the object (NGUI: UICamera.Click)
+//   click PATH        a click on the object (NGUI: UICamera.Click); in a PATH, "name#N" is the
+//                     N-th child of that name (from 1)
 //   type PATH TEXT    clicks the input field and types the text into it (UICamera.Type)
 //   key NAME          a key press (a KeyCode name: Return, Escape, Backspace, ...)
 //   wait SECONDS      runs the frames of that game time
@@ -153,9 +154,29 @@ namespace Player
 
 		static GameObject Find (string path)
 		{
-			GameObject go = GameObject.Find (path);
+			GameObject go = path.IndexOf ('#') < 0 ? GameObject.Find (path) : FindNth (path);
 			if (go == null)
 				output.WriteLine ("player: no object " + path);
+			return go;
+		}
+
+		// a part "name#N" of a path is the N-th active child of that name (from 1), for siblings
+		// that share a name
+		static GameObject FindNth (string path)
+		{
+			string[] parts = path.Split ('/');
+			GameObject go = GameObject.Find (parts [0]);
+			for (int i = 1; i < parts.Length && go != null; i++) {
+				string[] nameAt = parts [i].Split ('#');
+				int n = nameAt.Length > 1 ? int.Parse (nameAt [1]) : 1;
+				GameObject next = null;
+				for (int c = 0; c < go.transform.childCount && next == null; c++) {
+					GameObject child = go.transform.GetChild (c).gameObject;
+					if (child.name == nameAt [0] && child.activeInHierarchy && --n == 0)
+						next = child;
+				}
+				go = next;
+			}
 			return go;
 		}
 

@@ -166,7 +166,7 @@ namespace UnityEngine
 	}
 
 	// a bundle file has no readable content here: its assets are blank placeholders named after the
-	// bundle; its main object holds a blank atlas and font of the toolkit, and its blank models have
+	// bundle; its main object holds a blank atlas and font of the toolkit and an Animator, and its blank models have
 	// every part the code finds in them
 	public class AssetBundle : Object
 	{
@@ -181,6 +181,8 @@ namespace UnityEngine
 			foreach (string part in new[] { "UIAtlas", "UIFont" })
 				foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies ())
 					if (a.GetType (part) is Type t && typeof (Component).IsAssignableFrom (t)) { m_main.AddComponent (t); break; }
+			// a model's animation controller, as the models of the game's bundles have
+			m_main.AddComponent<Animator> ();
 			m_all.Add (m_main);
 			m_all.Add (m_main.transform);
 			AudioClip clip = new AudioClip (); clip.name = name; m_all.Add (clip);
