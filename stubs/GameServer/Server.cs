@@ -93,8 +93,9 @@ namespace GameServer
 					int id = BitConverter.ToInt32 (frame, 0);
 					byte[] body = new byte[frame.Length - 8];
 					Array.Copy (frame, 8, body, 0, body.Length);
-					Log (id + " " + Describe (id, body));
-					if (id >= 10000000 && id < 20000000) Answer (s, id + 40000000);
+					string fields = Describe (id, body);
+					Log (id + " " + fields);
+					if (id >= 10000000 && id < 20000000) Answer (s, id + 40000000, fields);
 				}
 			} catch (IOException) {
 			} catch (ObjectDisposedException) {
@@ -128,11 +129,28 @@ namespace GameServer
 			}
 		}
 
-		void Answer (Stream s, int replyId)
+		// the reply file of the request's value: <reply id>.<field>=<value>.json for one of the
+		// request's plain fields, else <reply id>.json
+		string ReplyFile (int replyId, string fields)
+		{
+			if (fields.StartsWith ("{"))
+				try {
+					using (JsonDocument doc = JsonDocument.Parse (fields))
+						foreach (JsonProperty f in doc.RootElement.EnumerateObject ())
+							if (f.Value.ValueKind == JsonValueKind.Number || f.Value.ValueKind == JsonValueKind.String) {
+								string file = Path.Combine (DataDir, replyId + "." + f.Name + "=" + f.Value.ToString () + ".json");
+								if (File.Exists (file)) return file;
+							}
+				} catch (JsonException) {
+				}
+			return Path.Combine (DataDir, replyId + ".json");
+		}
+
+		void Answer (Stream s, int replyId, string fields)
 		{
 			JsonElement reply = default;
 			List<KeyValuePair<int, JsonElement>> pushes = new List<KeyValuePair<int, JsonElement>> ();
-			string file = Path.Combine (DataDir, replyId + ".json");
+			string file = ReplyFile (replyId, fields);
 			if (File.Exists (file)) {
 				try {
 					using (JsonDocument doc = JsonDocument.Parse (File.ReadAllText (file))) {
