@@ -90,6 +90,45 @@ namespace Tests
 			}
 			return done ();
 		}
+
+		const string Anchor = "UI Root (2D)/Camera/Anchor/";
+
+		// the game's own assemblies (the Player, src, the stand-ins, the packages) loaded anew, so a
+		// play begins on fresh static state as in a new process; the framework's are shared
+		class FreshLoad : System.Runtime.Loader.AssemblyLoadContext
+		{
+			protected override System.Reflection.Assembly Load (System.Reflection.AssemblyName name)
+			{
+				string file = Path.Combine (AppContext.BaseDirectory, name.Name + ".dll");
+				return File.Exists (file) && !name.Name.StartsWith ("System.") ? LoadFromAssemblyPath (file) : null;
+			}
+		}
+
+		/// <summary>
+		/// The Player (with its game server stand-in on a free port), in a fresh load, logs in and names
+		/// the role, then plays the commands ("@" stands for UI Root (2D)/Camera/Anchor/); what each
+		/// command printed, by its place in the commands (the server's log lines come at most a command
+		/// late).
+		/// </summary>
+		public static string[] Play (params string[] commands)
+		{
+			System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener (System.Net.IPAddress.Loopback, 0);
+			free.Start ();
+			Environment.SetEnvironmentVariable ("GAME_SERVER_PORT", ((System.Net.IPEndPoint)free.LocalEndpoint).Port.ToString ());
+			free.Stop ();
+			Environment.SetEnvironmentVariable ("GAME_DATA_PATH", DataDir);
+			Environment.SetEnvironmentVariable ("GAME_PERSISTENT_PATH", DataDir);
+			List<string> lines = new List<string> { "wait 10", "click @Panel/ServerList/gameObject/gameObject/start", "wait 5",
+				"type @windowUI/CreateRolePanelPanel/CreateRolePanel/roleNameInput Hero",
+				"click @windowUI/CreateRolePanelPanel/CreateRolePanel/Button/ConfirmButton", "wait 2" };
+			lines.AddRange (commands);
+			lines.Add ("quit");
+			StringWriter output = new StringWriter ();
+			System.Reflection.MethodInfo run = new FreshLoad ().LoadFromAssemblyName (new System.Reflection.AssemblyName ("Player")).GetType ("Player.Program").GetMethod ("Run");
+			run.Invoke (null, new object[] { new StringReader (string.Join ("\n", lines).Replace ("@", Anchor)), TextWriter.Synchronized (output) });
+			string[] shown = output.ToString ().Split ("\n> ");
+			return shown [(shown.Length - commands.Length - 1)..];
+		}
 	}
 
 	/// <summary>A mediator that keeps the last body of each notification it lists, as a window would take it.</summary>
