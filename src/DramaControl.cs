@@ -3,7 +3,7 @@
 /// </summary>
 public class DramaControl
 {
-	public static DramaControl instance;
+	public static DramaControl instance = new DramaControl();
 
 	public bool canMove = true;
 

@@ -6,6 +6,8 @@ using AssemblyCSharp;
 
 /// <summary>
 /// Marriage window: the keepsake tab (MarriageKeepsakePanel), filled by the marriage info reply.
+/// The window asks for the info first and adds the tab on the reply, so that MarryUtil.isMarried
+/// (set from the reply's partner) picks the couple layout or the unmarried one.
 /// </summary>
 public class MarriageKeepsakeWindow : Window
 {
@@ -18,19 +20,20 @@ public class MarriageKeepsakeWindow : Window
 		gameObject.name = "marriage";
 		mediator = new KeepsakeWindowMediator(this);
 		AppFacade.getInstance().RegisterMediator(mediator);
-
-		GameObject go = UICreate.createGameObject(content, 0, 0, 0);
-		go.name = "marriageTabbedPane";
-		tabbedPane = go.AddComponent<TabbedPane>();
-		tabbedPane.appendTab<MarriageKeepsakePanel>();
-		tabbedPane.selectedIndex = 0;
+		AppFacade.getInstance().SendNotification("sJieYuanInfo");
 	}
 
 	/// <summary>The marriage info reply, for the keepsake tab.</summary>
 	public void setJieYuanInfo(object body)
 	{
 		if (tabbedPane == null)
-			return;
+		{
+			GameObject pane = UICreate.createGameObject(content, 0, 0, 0);
+			pane.name = "marriageTabbedPane";
+			tabbedPane = pane.AddComponent<TabbedPane>();
+			tabbedPane.appendTab<MarriageKeepsakePanel>();
+			tabbedPane.selectedIndex = 0;
+		}
 		GameObject go = tabbedPane.getPanelByIndex(0);
 		if (go != null)
 			go.GetComponent<MarriageKeepsakePanel>().SetData(body);

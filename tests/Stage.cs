@@ -38,6 +38,8 @@ namespace Tests
 		public static GameObject UIRoot ()
 		{
 			MyUISettings.atlas = new GameObject ("common").AddComponent<UIAtlas> ();
+			// the item icons' table, as the update scene leaves it when its file is missing
+			ToolIconUtil.setData ("");
 			MyUISettings.atlas2 = new GameObject ("common2").AddComponent<UIAtlas> ();
 			MyUISettings.atlas3 = new GameObject ("common3").AddComponent<UIAtlas> ();
 			MyUISettings.number = new GameObject ("number").AddComponent<UIAtlas> ();

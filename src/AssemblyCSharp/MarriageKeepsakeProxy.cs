@@ -34,6 +34,8 @@ namespace AssemblyCSharp
             if (((ByteCode)msg).getErrorCode() == 0)
             {
                 Proto.Proto50101407 proto = MsgUtil.unSerialize(((ByteCode)msg).getBody(), typeof(Proto.Proto50101407)) as Proto.Proto50101407;
+                MarryUtil.isMarried = proto.partner_id != 0;
+                MarryUtil.partnerName = proto.partner_name;
                 // Passes the decoded reply on as "rJieYuanInfo".
                 AppFacade.getInstance().SendNotification("rJieYuanInfo", proto);
             }
