@@ -30,5 +30,24 @@ namespace Tests
 			Assert.Contains ("sprite hookingOn", shown [1]);
 			Assert.Contains ("sprite hookingOff", shown [3]);
 		}
+
+		// The field window's go button is answered with a role push naming scene 50101: a role push
+		// after the login changes the scene, whose kind puts up its side panel; the exit's confirm
+		// is answered with scene 10400, where the dungeon panels go.
+		[Fact]
+		public void RolePushAfterLoginChangesTheSceneAndItsPanels ()
+		{
+			const string Fuben = "@mainUI/mainPanel/taskAndTeam/gameObject/fubenPanel";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/xianzhong", "wait 1",
+				"click @windowUI/greenFieldWindowPanel/greenFieldWindow/mybutton", "wait 3",
+				"show " + Fuben,
+				"click " + Fun + "pauseAndExit/btnExit", "wait 1",
+				"click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 2",
+				"show " + Fuben, "show @mainUI/miniMap/lblName");
+			Assert.Contains ("XianZhongInfoPanel/lblName  label \"Scene 50101\"", shown [4]);
+			Assert.Contains ("10400902 {}", shown [7] + shown [8] + shown [9]);
+			Assert.Contains ("player: no object", shown [9]);
+			Assert.Contains ("lblName  label \"Scene 10400\"", shown [10]);
+		}
 	}
 }
