@@ -1,4 +1,4 @@
-// The project's own component of the main scene: it sets the main UI's anchors, starts the framework (startUp) and enters the role's scene; it drives the loads and frame timers each frame, sends the heartbeat and takes the game down before a new login.
+// The project's own component of the main scene: it sets the main UI's anchors, starts the framework (startUp) and enters the role's scene; it drives the loads, the frame timers and the things' view refresh each frame, sends the heartbeat and takes the game down before a new login.
 using UnityEngine;
 using AssemblyCSharp;
 
@@ -46,6 +46,7 @@ public class GameLoader : MonoBehaviour
 	{
 		LoadManager.getInstance ().OnFrame ();
 		FrameTimerManager.frameHandle ();
+		ThingUtil.eachThing ();
 	}
 
 	public void onHeart ()

@@ -167,7 +167,7 @@ namespace UnityEngine
 
 	// a bundle file has no readable content here: its assets are blank placeholders named after the
 	// bundle; its main object holds a blank atlas and font of the toolkit and an Animator, and its blank models have
-	// every part the code finds in them
+	// an Animator and every part the code finds in them
 	public class AssetBundle : Object
 	{
 		GameObject m_main;
@@ -200,7 +200,7 @@ namespace UnityEngine
 		{
 			foreach (Object o in m_all) if (o.name == name && type.IsInstanceOfType (o)) return o;
 			Object p = Assets.Placeholder (type == typeof (Object) ? null : type, name);
-			if (p is GameObject model) model.m_blank = true;
+			if (p is GameObject model) { model.m_blank = true; model.AddComponent<Animator> (); }
 			if (p != null) m_all.Add (p);
 			return p;
 		}
