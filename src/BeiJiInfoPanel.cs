@@ -14,8 +14,6 @@ public class BeiJiInfoPanel : FubenSidePanel
 	public int lastBo = -1;
 
 	private UILabel lblWave;
-	private UILabel lblKillInfo;
-	private UILabel lblRevive;
 
 	private Proto50400903 data;
 
@@ -71,19 +69,6 @@ public class BeiJiInfoPanel : FubenSidePanel
 			lastBo = data.current_wave;
 		if (lblWave != null)
 			lblWave.text = data.current_wave + "/" + data.total_wave;
-	}
-
-	public void updateMonster(Proto80400902 data)
-	{
-		if (lblKillInfo != null)
-			lblKillInfo.text = monsterText(data.monster_rec);
-	}
-
-	public void updateReveive(Proto80400903 data)
-	{
-		FuBenUtil.left_relive = data.left_relive;
-		if (lblRevive != null)
-			lblRevive.text = data.left_relive + "/" + data.total_relive;
 	}
 
 	protected override void OnDestroy()

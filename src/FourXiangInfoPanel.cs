@@ -10,8 +10,6 @@ public class FourXiangInfoPanel : FubenSidePanel
 {
 	public static FourXiangInfoPanel instance;
 
-	private UILabel lblKillInfo;
-	private UILabel lblRevive;
 	private UISprite[] puppets = new UISprite[4];
 
 	private Proto50400903 data;
@@ -72,19 +70,6 @@ public class FourXiangInfoPanel : FubenSidePanel
 			if (puppets[i] != null)
 				puppets[i].alpha = i == index ? 1f : 0.3f;
 		}
-	}
-
-	public void updateMonster(Proto80400902 data)
-	{
-		if (lblKillInfo != null)
-			lblKillInfo.text = monsterText(data.monster_rec);
-	}
-
-	public void updateReveive(Proto80400903 data)
-	{
-		FuBenUtil.left_relive = data.left_relive;
-		if (lblRevive != null)
-			lblRevive.text = data.left_relive + "/" + data.total_relive;
 	}
 
 	protected override void OnDestroy()

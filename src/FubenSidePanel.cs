@@ -5,7 +5,8 @@ using AssemblyCSharp;
 
 /// <summary>
 /// What the dungeon side panels share: the board with the scene name, the red time left that
-/// counts down once a second (paused while the start countdown is up) and the monster lines.
+/// counts down once a second (paused while the start countdown is up), the monster lines and the
+/// revives left (the panels that show them create lblKillInfo and lblRevive).
 /// </summary>
 public class FubenSidePanel : MonoBehaviour
 {
@@ -14,6 +15,8 @@ public class FubenSidePanel : MonoBehaviour
 	protected UILabel lblName;
 	protected UILabel lblLeftTime;
 	protected int leftCount;
+	protected UILabel lblKillInfo;
+	protected UILabel lblRevive;
 
 	/// <summary>The board, the scene name on its title and the time label at height timeY.</summary>
 	protected void createFrame(int timeY)
@@ -46,6 +49,19 @@ public class FubenSidePanel : MonoBehaviour
 			info += string.Format(LanUtil.getValue("102631"), name, monster.total_amount - monster.left_amount, monster.total_amount) + "\n";
 		}
 		return info;
+	}
+
+	public void updateMonster(Proto80400902 data)
+	{
+		if (lblKillInfo != null)
+			lblKillInfo.text = monsterText(data.monster_rec);
+	}
+
+	public void updateReveive(Proto80400903 data)
+	{
+		FuBenUtil.left_relive = data.left_relive;
+		if (lblRevive != null)
+			lblRevive.text = data.left_relive + "/" + data.total_relive;
 	}
 
 	public void stopTimer()
