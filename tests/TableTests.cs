@@ -1,0 +1,80 @@
+using Xunit;
+
+namespace Tests
+{
+	// Windows that run on the tables' plain entries, played by the Player from the start.
+	public class TableTests
+	{
+		const string Inlay = "@windowUI/EquipInlayPanel/EquipInlay/content/";
+		const string Mount = "@windowUI/mountPanel/mount/content/clickDescPanel/gameObject/";
+		const string Activity = "@windowUI/activityPanel/activity/content/";
+
+		// The pack's gem in the inlay window's bag list (equipProperty's sockets): a socket's add
+		// button, then the gem, sends the inlay of the worn Blade; the reply takes the gem away.
+		[Fact]
+		public void InlaySendsTheGemAndItLeavesTheBag ()
+		{
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
+				"click @windowUI/ExpPanel/ExpEquip", "wait 2",
+				"click @windowUI/equipintensifyPanel/equipintensify/content/ButtonList/content/EquipInlay", "wait 2",
+				"show " + Inlay + "dragList/content/myDragScrollList/UIGrid/cell000/nameLabel",
+				"click " + Inlay + "topPanel/inlayCell_0/addBtn",
+				"click " + Inlay + "dragList/content/myDragScrollList/UIGrid/cell000/image", "wait 1",
+				"show " + Inlay + "dragList/content/myDragScrollList/UIGrid/cell000");
+			Assert.Contains ("label \"[96613c]Ruby[-]\"", shown [10]);
+			Assert.Contains ("11400617 {\"des_bind_status\":0,\"equip_id\":101000002,\"equip_index\":1,\"equip_type\":1,\"is_special_hole\":0,\"jewel_des_id\":201101001", string.Join ("", shown [12..]));
+			Assert.Contains ("no object", shown [14]);
+		}
+
+		// The mount tab shows the mount reply's shape and grade from the mount table; the evolve
+		// button's reply (grade 2) shows the next grade and its cost.
+		[Fact]
+		public void MountIsShownAndEvolved ()
+		{
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPet", "wait 2",
+				"click @windowUI/cutePetPanel/cutePet/content/ButtonList/content/mount", "wait 2",
+				"show " + Mount + "mountNameLab", "show " + Mount + "mountLvlLab",
+				"click " + Mount + "mountEvolutionBtn", "wait 5",
+				"show " + Mount + "mountLvlLab", "show " + Mount + "copperLab/label");
+			Assert.Contains ("label \"Horse\"", shown [6]);
+			Assert.Contains ("label \"Grade 1\"", shown [7]);
+			Assert.Contains ("11400402 {\"auto_buy\":0}", shown [8] + shown [9]);
+			Assert.Contains ("label \"Grade 2\"", shown [10]);
+			Assert.Contains ("label \"[563311]200[-]\"", shown [11]);
+		}
+
+		// The pay window lists the payRate table's tiers; a tier asks the server flag.
+		[Fact]
+		public void PayWindowListsTheTiers ()
+		{
+			const string Grid = "@windowUI/PayWindowPanel/PayWindow/dragList/content/myDragScrollList/UIGrid/";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/reward", "wait 1",
+				"click @mainUI/mainPanel/topRightPanel/AwardPanel/welfare", "wait 2",
+				"click @windowUI/welfarePanel/welfare/content/expRestoreTab", "wait 1",
+				"click @windowUI/welfarePanel/welfare/content/expRestorePanel/goldBtn", "wait 1",
+				"click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 2",
+				"show " + Grid + "cell001/PayIngotItem/gameObject", "click " + Grid + "cell001", "wait 2");
+			Assert.Contains ("num2  sprite pay0", shown [10]);
+			Assert.Contains ("10100101 {}", shown [11] + shown [12]);
+		}
+
+		// The activity table's 100000049 and 100000050 give the activity window its honour and
+		// medal buttons, which open their shops.
+		[Fact]
+		public void HonourAndMedalShopsOpenFromTheirActivities ()
+		{
+			const string Grid = Activity + "dragList/content/myDragScrollList/UIGrid/";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
+				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/activity", "wait 2",
+				"click " + Grid + "cell003", "wait 1", "click " + Activity + "mybutton#2", "wait 2",
+				"click @windowUI/HonorShopPanel/frameGo/closeButton", "wait 1",
+				"click " + Grid + "cell004", "wait 1", "click " + Activity + "mybutton#2", "wait 2",
+				"show @windowUI/MedalShopPanel/MedalShop/content/dragList/content/myDragScrollList/UIGrid/cell000/itemName");
+			Assert.Contains ("11401601 {\"shop_type\":116}", shown [6] + shown [7]);
+			Assert.Contains ("11401601 {\"shop_type\":118}", shown [12] + shown [13]);
+			Assert.Contains ("label \"Herb\"", shown [14]);
+		}
+	}
+}
