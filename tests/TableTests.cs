@@ -76,5 +76,22 @@ namespace Tests
 			Assert.Contains ("11401601 {\"shop_type\":118}", shown [12] + shown [13]);
 			Assert.Contains ("label \"Herb\"", shown [14]);
 		}
+
+		// The god ring's reply and table show its cost and progress; the upgrade panel's button
+		// sends the upgrade, whose reply moves the progress.
+		[Fact]
+		public void GodRingIsUpgraded ()
+		{
+			const string Ring = "@windowUI/GodRingPanel/GodRing/content/";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
+				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/godRing", "wait 2",
+				"show " + Ring + "godRingPanel#2/myprogressbar/UILabel",
+				"click " + Ring + "godRingPanel/btnUpgrade", "wait 1",
+				"click " + Ring + "godRingPanel#1/btnUpgrade", "wait 1",
+				"show " + Ring + "godRingPanel#1/myprogressbar/UILabel");
+			Assert.Contains ("label \"0/1000\"", shown [4]);
+			Assert.Contains ("11403303 {\"auto_buy\":0,\"ring_id\":205000001,\"select_type\":0}", shown [7] + shown [8]);
+			Assert.Contains ("label \"100/1000\"", shown [9]);
+		}
 	}
 }
