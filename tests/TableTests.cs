@@ -93,5 +93,15 @@ namespace Tests
 			Assert.Contains ("11403303 {\"auto_buy\":0,\"ring_id\":205000001,\"select_type\":0}", shown [7] + shown [8]);
 			Assert.Contains ("label \"100/1000\"", shown [9]);
 		}
+
+		// A division above 0 is named from the language file's division list.
+		[Fact]
+		public void SpanLadderShowsADivisionAboveZero ()
+		{
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
+				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/spanLadder", "wait 3",
+				"show @windowUI/SpanLadderPanel/SpanLadder/content/tabbed/contents/Match/gameObject#1/gameObject/lblDivision");
+			Assert.Contains ("lblDivision  label \"Silver 108431 100\"", shown [4]);
+		}
 	}
 }
