@@ -103,5 +103,17 @@ namespace Tests
 				"show @windowUI/SpanLadderPanel/SpanLadder/content/tabbed/contents/Match/gameObject#1/gameObject/lblDivision");
 			Assert.Contains ("lblDivision  label \"Silver 108431 100\"", shown [4]);
 		}
+
+		// The spoor's level below the table's top level shows its progress and cost.
+		[Fact]
+		public void SpoorShowsItsProgressBelowTheTop ()
+		{
+			const string Spoor = "@windowUI/SpoorPanel/Spoor/content/spoorPanel/";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
+				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/spoor", "wait 2",
+				"show " + Spoor + "myprogressbar/UILabel", "click " + Spoor + "btnUpgrade", "wait 1");
+			Assert.Contains ("label \"30/100\"", shown [4]);
+			Assert.Contains ("11403201", shown [5] + shown [6]);
+		}
 	}
 }
