@@ -115,5 +115,23 @@ namespace Tests
 			Assert.Contains ("label \"30/100\"", shown [4]);
 			Assert.Contains ("11403201", shown [5] + shown [6]);
 		}
+
+		// The to-orange tab chooses the pack's purple sword and shows its cost from equipProperty
+		// "13"; the button sends the turn and the reply names the orange sword.
+		[Fact]
+		public void PurpleEquipmentIsTurnedOrange ()
+		{
+			const string Orange = "@windowUI/EquipToOrangePanel/EquipToOrange/content/gameObject";
+			const string Cell = Orange + "/PlayerequipPanel/equipTabbedPane/contents/EquipOnPack/dragList/content/myDragScrollList/UIGrid/cell000";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
+				"click @windowUI/ExpPanel/ExpEquip", "wait 2",
+				"click @windowUI/equipintensifyPanel/equipintensify/content/ButtonList/content/EquipToOrange", "wait 2",
+				"click " + Cell, "wait 1", "show " + Orange + "#1/201300013",
+				"click " + Orange + "#1/oneBtn", "wait 1", "show @OperateAlert#1");
+			Assert.Contains ("label \"100505[000000]Stone[-] x [FF0000]1[-]\"", shown [12]);
+			Assert.Contains ("11400622 {\"is_force_buy\":0,\"item_id\":101000003,\"pkg_index\":6,\"pkg_type\":2}", shown [13] + shown [14]);
+			Assert.Contains ("Orange Sword", shown [15]);
+		}
 	}
 }
