@@ -133,5 +133,41 @@ namespace Tests
 			Assert.Contains ("11400622 {\"is_force_buy\":0,\"item_id\":101000003,\"pkg_index\":6,\"pkg_type\":2}", shown [13] + shown [14]);
 			Assert.Contains ("Orange Sword", shown [15]);
 		}
+
+		// Items whose window index opens a window from the pack (item table): the ranking note opens
+		// the ranking window (rankHang's types), the rename card the rename popup; the drug ticket
+		// gives the code's own alert below level 20.
+		[Fact]
+		public void PackItemsOpenTheirWindows ()
+		{
+			const string Image = "@windowUI/packPanel/pack/content/listContainer/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image#";
+			const string Use = "@windowUI/itemDetailPanel/itemDetail/itemDetail/onUseBtn";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click " + Image + "7", "wait 1", "click " + Use, "wait 1",
+				"show @OperateAlert#1", "click " + Image + "9", "wait 1", "click " + Use, "wait 2",
+				"show @windowUI/rankingPanel/frameGo/closeButton", "click @windowUI/rankingPanel/frameGo/closeButton", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click " + Image + "11", "wait 1", "click " + Use, "wait 2",
+				"show @windowUI/New Game ObjectPanel/New Game Object/mybutton");
+			Assert.Contains ("label \"[ffee02]102116[-]\"", shown [8]);
+			Assert.Contains ("10100701 {\"data_type\":0,\"rank_type\":1}", shown [11] + shown [12]);
+			Assert.Contains ("closeButton  [click]", shown [13]);
+			Assert.Contains ("label \"102438\"", shown [22]);
+		}
+
+		// The auction's sell button opens the pack view; the Jade (auction flag) goes to the sale
+		// window at the last price, whose OK puts it up; the reply takes it from the pack.
+		[Fact]
+		public void ItemIsPutUpForAuction ()
+		{
+			const string Image = "@windowUI/packViewPanel/packView/content/listContainer/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image#12";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
+				"click @windowUI/ExpPanel/ExpAuction", "wait 2",
+				"click @windowUI/auctionPanel/auction/tabbed/contents/AuctionPanel/sellBtn", "wait 2",
+				"click " + Image, "wait 1", "click @windowUI/itemDetailPanel/itemDetail/itemDetail/onAuctionSaleBtn", "wait 1",
+				"click @windowUI/OnSaleWindowPanel/OnSaleWindow/content/mybutton", "wait 2", "show " + Image);
+			Assert.Contains ("10100502 {\"item_amount\":1,\"item_index\":12,\"money_amount\":100,\"money_type\":1", shown [14] + shown [15]);
+			Assert.Contains ("no object", shown [16]);
+		}
 	}
 }
