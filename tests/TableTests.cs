@@ -10,9 +10,10 @@ namespace Tests
 		const string Activity = "@windowUI/activityPanel/activity/content/";
 
 		// The pack's gem in the inlay window's bag list (equipProperty's sockets): a socket's add
-		// button, then the gem, sends the inlay of the worn Blade; the reply takes the gem away.
+		// button, then the gem, sends the inlay of the worn Blade; the answer moves the gem from the bag
+		// to the socket.
 		[Fact]
-		public void InlaySendsTheGemAndItLeavesTheBag ()
+		public void InlayMovesTheGemFromTheBagToTheSocket ()
 		{
 			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
@@ -21,10 +22,12 @@ namespace Tests
 				"show " + Inlay + "dragList/content/myDragScrollList/UIGrid/cell000/nameLabel",
 				"click " + Inlay + "topPanel/inlayCell_0/addBtn",
 				"click " + Inlay + "dragList/content/myDragScrollList/UIGrid/cell000/image", "wait 1",
-				"show " + Inlay + "dragList/content/myDragScrollList/UIGrid/cell000");
+				"show " + Inlay + "dragList/content/myDragScrollList/UIGrid/cell000",
+				"show " + Inlay + "topPanel/inlayCell_0/nameLabel");
 			Assert.Contains ("label \"[96613c]Ruby[-]\"", shown [10]);
 			Assert.Contains ("11400617 {\"des_bind_status\":0,\"equip_id\":101000002,\"equip_index\":1,\"equip_type\":1,\"is_special_hole\":0,\"jewel_des_id\":201101001", string.Join ("", shown [12..]));
 			Assert.Contains ("no object", shown [14]);
+			Assert.Contains ("label \"[96613c]Ruby[-]\"", shown [15]);
 		}
 
 		// The mount tab shows the mount reply's shape and grade from the mount table; the evolve
