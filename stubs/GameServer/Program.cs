@@ -1,6 +1,6 @@
 // Stand-in of the game's server, run alone: dotnet run --project stubs/GameServer -- [dataDir] [port]
-// (dataDir defaults to the data folder copied next to the program, port to the GAME_SERVER_PORT
-// setting, 7100 when unset). The Player starts the same server in its own process with
+// (dataDir defaults to the folder of the GAME_SERVER_DATA setting, else the data folder copied next
+// to the program; port to the GAME_SERVER_PORT setting, 7100 when unset). The Player starts the same server in its own process with
 // GameServer.Server.Start (port, dataDir).
 //
 // Not a game server: no rules, no state. It listens on 127.0.0.1, reads the client's frames (int32

@@ -15,8 +15,14 @@ namespace GameServer
 {
 	public static class Server
 	{
-		// the data folder that the build copies next to the program
-		public static string DefaultDataDir { get { return Path.Combine (AppContext.BaseDirectory, "data"); } }
+		// the reply folder of the setting GAME_SERVER_DATA, else the data folder that the build copies
+		// next to the program
+		public static string DefaultDataDir {
+			get {
+				string dir = Environment.GetEnvironmentVariable ("GAME_SERVER_DATA");
+				return string.IsNullOrEmpty (dir) ? Path.Combine (AppContext.BaseDirectory, "data") : Path.GetFullPath (dir);
+			}
+		}
 
 		// starts listening on 127.0.0.1:port (0: a free port, see RunningServer.Port); dataDir null:
 		// DefaultDataDir; log null: standard output

@@ -9,7 +9,8 @@
 //   click PATH        a click on the object (NGUI: UICamera.Click); in a PATH, "name#N" is the
 //                     N-th child of that name (from 1)
 //   type PATH TEXT    clicks the input field and types the text into it (UICamera.Type)
-//   key NAME          a key press (a KeyCode name: Return, Escape, Backspace, ...)
+//   key NAME          a key press (a KeyCode name: Return, Escape, Backspace, ...); modifiers held
+//                     with it go before it with "+": key LeftShift+T
 //   wait SECONDS      runs the frames of that game time
 //   show [PATH]       the active UI tree under the path (all roots without): paths, label texts,
 //                     sprite names, input values; [click] marks what takes clicks
@@ -123,14 +124,26 @@ namespace Player
 					break;
 				}
 			case "key": {
-					KeyCode key;
-					if (!Enum.TryParse (rest, true, out key)) {
-						output.WriteLine ("player: no key " + rest);
+					// NAME, or modifiers held with it: LeftShift+T
+					string[] names = rest.Split ('+');
+					KeyCode[] keys = new KeyCode [names.Length];
+					int bad = -1;
+					for (int i = 0; i < names.Length && bad < 0; i++)
+						if (!Enum.TryParse (names [i], true, out keys [i]))
+							bad = i;
+					if (bad >= 0) {
+						output.WriteLine ("player: no key " + names [bad]);
 						break;
 					}
+					KeyCode key = keys [keys.Length - 1];
+					for (int i = 0; i < keys.Length - 1; i++)
+						Input.SetKey (keys [i], true);
 					Input.SetKeyDown (key);
 					UICamera.Key (key);
-					Frames (1);
+					// held, the modifiers are still down in the frame where the key comes up
+					Frames (keys.Length > 1 ? 2 : 1);
+					for (int i = 0; i < keys.Length - 1; i++)
+						Input.SetKey (keys [i], false);
 					break;
 				}
 			case "wait": {

@@ -130,7 +130,7 @@ namespace Player
 		}
 
 		// the main scene: the UI's main and window layers, the scene camera, the map and things
-		// layers, and GameLoader
+		// layers, and GameLoader with the debug keys (KeyBorad) beside it
 		static void MainScene ()
 		{
 			GameObject anchor = UIRoot ("UI Root (2D)");
@@ -139,7 +139,9 @@ namespace Player
 			Child (null, "Main Camera").AddComponent<Camera> ();
 			Child (null, "map");
 			Child (null, "Thing");
-			Add (Child (null, "GameLoader"), "GameLoader");
+			GameObject loader = Child (null, "GameLoader");
+			Add (loader, "GameLoader");
+			Add (loader, "KeyBorad");
 		}
 	}
 }
