@@ -6,13 +6,16 @@ using AssemblyCSharp;
 
 /// <summary>
 /// Welfare window: tab 0 the experience restore (ExpRestorePanel), tab 1 the gift packs and
-/// activity codes (GiftPanel). show(index) opens on tab index.
+/// activity codes (GiftPanel), tab 2 the daily sign-in (a SignItem a day). show(index) opens on tab
+/// index.
 /// </summary>
 public class WelfareWindow : Window
 {
-	private TabButton[] tabs = new TabButton[2];
+	private TabButton[] tabs = new TabButton[3];
 	private ExpRestorePanel expRestorePanel;
 	private GiftPanel giftPanel;
+	private GameObject signPanel;
+	private List<SignItem> signItems = new List<SignItem>();
 	private WelfareWindowMediator mediator;
 	private int startTab = 0;
 
@@ -24,7 +27,7 @@ public class WelfareWindow : Window
 		mediator = new WelfareWindowMediator(this);
 		AppFacade.getInstance().RegisterMediator(mediator);
 
-		string[] names = { "expRestoreTab", "giftTab" };
+		string[] names = { "expRestoreTab", "giftTab", "signTab" };
 		for (int i = 0; i < tabs.Length; i++)
 		{
 			tabs[i] = UICreate.createTabButton(content, "", 0, 0, 105, 52);
@@ -45,7 +48,7 @@ public class WelfareWindow : Window
 
 	private void onTabClick(GameObject go)
 	{
-		selectTab(go == tabs[1].gameObject ? 1 : 0);
+		selectTab(System.Array.FindIndex(tabs, t => t.gameObject == go));
 	}
 
 	private void selectTab(int index)
@@ -58,7 +61,14 @@ public class WelfareWindow : Window
 		go.transform.parent = content.transform;
 		go.transform.localScale = Vector3.one;
 		go.transform.localPosition = Vector3.zero;
-		if (index == 1)
+		if (index == 2)
+		{
+			go.name = "signPanel";
+			signPanel = go;
+			AppFacade.getInstance().SendNotification("sGetWelfareItems");
+			AppFacade.getInstance().SendNotification("sGetWelfare");
+		}
+		else if (index == 1)
 		{
 			go.name = "giftPanel";
 			giftPanel = go.AddComponent<GiftPanel>();
@@ -85,6 +95,33 @@ public class WelfareWindow : Window
 			giftPanel.setGiftPackList(list);
 	}
 
+	/// <summary>The sign-in awards arrived: a cell a day.</summary>
+	public void setDailySignPanelData(object body)
+	{
+		List<SignVo> list = body as List<SignVo>;
+		if (signPanel == null || list == null)
+			return;
+		for (int i = 0; i < signItems.Count; i++)
+			Destroy(signItems[i].gameObject);
+		signItems.Clear();
+		for (int i = 0; i < list.Count; i++)
+		{
+			GameObject go = UICreate.createGameObject(signPanel, 150 + i * 120, -250, 0);
+			go.name = "sign" + i;
+			SignItem item = go.AddComponent<SignItem>();
+			item._data = list[i];
+			signItems.Add(item);
+		}
+	}
+
+	/// <summary>Today's slot or its award changed (WelfareUtil): the built cells show it again.</summary>
+	public void refreshSign()
+	{
+		for (int i = 0; i < signItems.Count; i++)
+			if (signItems[i].checkInImage != null)
+				signItems[i].setData();
+	}
+
 	private void disposePanels()
 	{
 		if (expRestorePanel != null)
@@ -99,6 +136,12 @@ public class WelfareWindow : Window
 			Destroy(giftPanel.gameObject);
 			giftPanel = null;
 		}
+		if (signPanel != null)
+		{
+			Destroy(signPanel);
+			signPanel = null;
+			signItems.Clear();
+		}
 	}
 
 	public override void destroy()
@@ -112,7 +155,7 @@ public class WelfareWindow : Window
 		base.destroy();
 	}
 
-	/// <summary>Passes the restore and gift pack replies to the window.</summary>
+	/// <summary>Passes the restore, gift pack and sign-in replies to the window.</summary>
 	private class WelfareWindowMediator : Mediator
 	{
 		public new const string NAME = "WelfareWindowMediator";
@@ -121,16 +164,27 @@ public class WelfareWindow : Window
 
 		public override IList<string> ListNotificationInterests()
 		{
-			return new List<string> { "showRestorePanelData", "setGiftPackList" };
+			return new List<string> { "showRestorePanelData", "setGiftPackList", "setDailySignPanelData", "rGetWelfare", "rGetWelfareIndex" };
 		}
 
 		public override void HandleNotification(INotification notification)
 		{
 			WelfareWindow view = ViewComponent as WelfareWindow;
-			if (notification.Name == "showRestorePanelData")
+			switch (notification.Name)
+			{
+			case "showRestorePanelData":
 				view.showRestoreData();
-			else
+				break;
+			case "setGiftPackList":
 				view.setGiftPackList(notification.Body);
+				break;
+			case "setDailySignPanelData":
+				view.setDailySignPanelData(notification.Body);
+				break;
+			default:
+				view.refreshSign();
+				break;
+			}
 		}
 	}
 }

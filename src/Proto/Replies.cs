@@ -1936,4 +1936,132 @@ namespace Proto
 	public class Proto51403905
 	{
 	}
+
+	[ProtoContract]
+	public class Proto51406501
+	{
+		[ProtoMember(1)] public List<ProtoWelfareSign> sign_list = new List<ProtoWelfareSign> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406502
+	{
+		[ProtoMember(1)] public int award;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int notice_num;
+	}
+
+	[ProtoContract]
+	public class Proto51406503
+	{
+		[ProtoMember(1)] public int award;
+		[ProtoMember(2)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto51406506
+	{
+		[ProtoMember(1)] public List<ProtoExpRestore> exp_restore = new List<ProtoExpRestore> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406507
+	{
+		[ProtoMember(1)] public List<ProtoExpRestore> exp_restore = new List<ProtoExpRestore> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406508
+	{
+		[ProtoMember(1)] public List<ProtoExpRestore> exp_restore = new List<ProtoExpRestore> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406509
+	{
+		[ProtoMember(1)] public List<ProtoGiftPack> gift_pack = new List<ProtoGiftPack> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406510
+	{
+		[ProtoMember(1)] public List<ProtoGiftPack> gift_pack = new List<ProtoGiftPack> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406601
+	{
+		[ProtoMember(1)] public int award_num;
+		[ProtoMember(2)] public int left_time;
+	}
+
+	[ProtoContract]
+	public class Proto51406602
+	{
+		[ProtoMember(1)] public int award_num;
+		[ProtoMember(2)] public int left_time;
+	}
+
+	[ProtoContract]
+	public class Proto51406701
+	{
+		[ProtoMember(1)] public List<int> reward_states = new List<int> ();
+		[ProtoMember(2)] public int show_icon;
+	}
+
+	[ProtoContract]
+	public class Proto51406702
+	{
+		[ProtoMember(1)] public List<int> reward_states = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406704
+	{
+		[ProtoMember(1)] public int num;
+	}
+
+	[ProtoContract]
+	public class Proto51406901
+	{
+		[ProtoMember(1)] public List<int> award_states = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406902
+	{
+		[ProtoMember(1)] public List<int> award_states = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407001
+	{
+		[ProtoMember(1)] public int active_award_num;
+	}
+
+	[ProtoContract]
+	public class Proto51407002
+	{
+		[ProtoMember(1)] public int active_award_num;
+	}
+
+	[ProtoContract]
+	public class Proto51407003
+	{
+		[ProtoMember(1)] public int active_award_num;
+	}
+
+	[ProtoContract]
+	public class Proto51407101
+	{
+		[ProtoMember(1)] public List<ProtoAchievement> ach_list = new List<ProtoAchievement> ();
+		[ProtoMember(2)] public int pro_value;
+	}
+
+	[ProtoContract]
+	public class Proto51407102
+	{
+		[ProtoMember(1)] public List<ProtoAchievement> ach_list = new List<ProtoAchievement> ();
+		[ProtoMember(2)] public int pro_value;
+	}
 }

@@ -1549,4 +1549,52 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int raffle_id;
 	}
+
+	[ProtoContract]
+	public class Proto11406507
+	{
+		[ProtoMember(1)] public ProtoExpRestore exp_restore;
+	}
+
+	[ProtoContract]
+	public class Proto11406508
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11406510
+	{
+		[ProtoMember(1)] public string code;
+	}
+
+	[ProtoContract]
+	public class Proto11406702
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11406902
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11407001
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11407002
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11407102
+	{
+		[ProtoMember(1)] public int id;
+	}
 }

@@ -116,6 +116,15 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoAchievement
+	{
+		[ProtoMember(1)] public int award_status;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int is_done;
+		[ProtoMember(4)] public int type;
+	}
+
+	[ProtoContract]
 	public class ProtoActNotify
 	{
 		[ProtoMember(1)] public List<int> act_index = new List<int> ();
@@ -401,6 +410,16 @@ namespace Proto
 		[ProtoMember(15)] public int sex;
 		[ProtoMember(16)] public int team_status;
 		[ProtoMember(17)] public int vip_status;
+	}
+
+	[ProtoContract]
+	public class ProtoGiftPack
+	{
+		[ProtoMember(1)] public string desc;
+		[ProtoMember(2)] public int icon_id;
+		[ProtoMember(3)] public int id;
+		[ProtoMember(4)] public int left_times;
+		[ProtoMember(5)] public string name;
 	}
 
 	[ProtoContract]
@@ -1031,6 +1050,17 @@ namespace Proto
 	{
 		[ProtoMember(1)] public string wedding_partner_name;
 		[ProtoMember(2)] public string wedding_req_name;
+	}
+
+	[ProtoContract]
+	public class ProtoWelfareSign
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int count_num;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int item_id;
+		[ProtoMember(5)] public int need_show_lvl;
+		[ProtoMember(6)] public int vip_lvl;
 	}
 
 	[ProtoContract]
