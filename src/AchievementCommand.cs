@@ -1,9 +1,26 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the achievement info and award notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the achievement info and award requests to AchievementProxy.
 /// </summary>
 public class AchievementCommand : SimpleCommand
 {
+	private AchievementProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (AchievementProxy.NAME) as AchievementProxy;
+		}
+
+		switch (notification.Name) {
+		case "sGetAchievementInfo":
+			proxy.sGetAchievementInfo ();
+			break;
+		case "sGetAchievementAward":
+			proxy.sGetAchievementAward (notification.Body);
+			break;
+		}
+	}
 }

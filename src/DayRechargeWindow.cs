@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
@@ -10,6 +12,7 @@ public class DayRechargeWindow : Window
 {
 	private List<Button> rewardButtons = new List<Button>();
 	private UISprite selectBg;
+	private DayRechargeWindowMediator mediator;
 
 	protected override void OnStart()
 	{
@@ -19,12 +22,14 @@ public class DayRechargeWindow : Window
 		selectBg.name = "selectBg";
 		selectBg.depth = 4;
 		selectBg.gameObject.SetActive(false);
+		mediator = new DayRechargeWindowMediator(this);
+		AppFacade.getInstance().RegisterMediator(mediator);
 		refresh();
 		AppFacade.getInstance().SendNotification("DRSGetRewardInfo");
 	}
 
 	/// <summary>Builds the buttons again from the states DayRechargeUtil holds now.</summary>
-	private void refresh()
+	public void refresh()
 	{
 		for (int i = 0; i < rewardButtons.Count; i++)
 			Destroy(rewardButtons[i].gameObject);
@@ -51,5 +56,33 @@ public class DayRechargeWindow : Window
 		int index = rewardButtons.FindIndex(b => b.gameObject == go);
 		if (index >= 0)
 			AppFacade.getInstance().SendNotification("DRSGetReward", index);
+	}
+
+	public override void destroy()
+	{
+		if (mediator != null)
+		{
+			AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
+			mediator = null;
+		}
+		base.destroy();
+	}
+
+	/// <summary>Shows the rewards' states again when they come ("DRRGetReward").</summary>
+	private class DayRechargeWindowMediator : Mediator
+	{
+		public new const string NAME = "DayRechargeWindowMediator";
+
+		public DayRechargeWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
+
+		public override IList<string> ListNotificationInterests()
+		{
+			return new List<string> { "DRRGetReward" };
+		}
+
+		public override void HandleNotification(INotification notification)
+		{
+			(ViewComponent as DayRechargeWindow).refresh();
+		}
 	}
 }

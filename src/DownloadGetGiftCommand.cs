@@ -1,9 +1,23 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the game box gift notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the game box gift request to DownloadGetGiftProxy.
 /// </summary>
 public class DownloadGetGiftCommand : SimpleCommand
 {
+	private DownloadGetGiftProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (DownloadGetGiftProxy.NAME) as DownloadGetGiftProxy;
+		}
+
+		switch (notification.Name) {
+		case "sGetGameBox":
+			proxy.sGetGameBox ();
+			break;
+		}
+	}
 }

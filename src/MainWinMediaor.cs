@@ -80,6 +80,12 @@ public class MainWinMediaor : Mediator
 		result.Add ("rSacrificeIconEffect");
 		result.Add ("rUpdateSingleIconTips");
 		result.Add ("hide_VipIcon");
+		result.Add ("ChargeStatue");
+		result.Add ("HasChargeAward");
+		result.Add ("L_FundShowIconEffect");
+		result.Add ("onlineAwardNoti");
+		result.Add ("DRRGetReward");
+		result.Add ("updateRechargeState");
 		return result;
 	}
 
@@ -261,6 +267,24 @@ public class MainWinMediaor : Mediator
 			break;
 		case "hide_VipIcon":
 			view.showVip (!(bool)body);
+			break;
+		case "ChargeStatue":
+			view.UpdateFirstCharge (Convert.ToInt32 (body));
+			break;
+		case "HasChargeAward":
+			view.ShowFirstChargeEffect ();
+			break;
+		case "L_FundShowIconEffect":
+			view.UpdataFundIconEffect ((bool)body);
+			break;
+		case "onlineAwardNoti":
+			view.onlineAwardNoti (body);
+			break;
+		case "DRRGetReward":
+			view.UpdateDayRechargeIcon ();
+			break;
+		case "updateRechargeState":
+			view.UpdateRechargeState (Convert.ToInt32 (body));
 			break;
 		}
 	}

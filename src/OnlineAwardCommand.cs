@@ -1,9 +1,26 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the online award notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the online award requests to OnlineAwardProxy.
 /// </summary>
 public class OnlineAwardCommand : SimpleCommand
 {
+	private OnlineAwardProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (OnlineAwardProxy.NAME) as OnlineAwardProxy;
+		}
+
+		switch (notification.Name) {
+		case "sGetOnlineAwardInfo":
+			proxy.sGetOnlineAwardInfo ();
+			break;
+		case "sGetOnlineAward":
+			proxy.sGetOnlineAward ();
+			break;
+		}
+	}
 }

@@ -1,9 +1,26 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the wonder activity notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the wonder activity requests to WonderActivityProxy.
 /// </summary>
 public class WonderActivityCommand : SimpleCommand
 {
+	private WonderActivityProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (WonderActivityProxy.NAME) as WonderActivityProxy;
+		}
+
+		switch (notification.Name) {
+		case "S_GetWonderActivityInfo":
+			proxy.sGetWonderActivityInfo ();
+			break;
+		case "S_GetWonderAcitvityAward":
+			proxy.sGetWonderActivityAward ((int)notification.Body);
+			break;
+		}
+	}
 }
