@@ -1,9 +1,11 @@
+using System.Collections;
+using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the faction notifications here. Only "sCrystal_FactionList" (the page number as a
-/// boxed int) has a message named in the project; the other names reach no request.
+/// AppFacade maps the faction notifications here; each one the guild's windows send goes to
+/// FactionProxy.
 /// </summary>
 public class FactionCommand : SimpleCommand
 {
@@ -15,9 +17,55 @@ public class FactionCommand : SimpleCommand
 			proxy = Facade.RetrieveProxy (FactionProxy.NAME) as FactionProxy;
 		}
 
+		object body = notification.Body;
 		switch (notification.Name) {
+		case "sFactionList":
+			proxy.sFactionList (body as List<int>);
+			break;
+		case "sJoinInFaction":
+			proxy.sJoinInFaction (body as IList);
+			break;
+		case "sCancelJoinInFaction":
+			proxy.sCancelJoinInFaction ((long)body);
+			break;
+		case "sCreateFaction":
+			proxy.sCreateFaction (body as Hashtable);
+			break;
+		case "sMemberManager":
+			proxy.sMemberManager ((int)body);
+			break;
+		case "sMyFactionInfo":
+			proxy.sMyFactionInfo ();
+			break;
+		case "sLeaveFaction":
+			proxy.sLeaveFaction ((long)body);
+			break;
+		case "sFactionLog":
+			proxy.sFactionLog ((int)body);
+			break;
+		case "sEnterFactionBorFire":
+			proxy.sEnterFactionBorFire ();
+			break;
+		case "sEnterFactionGuard":
+			proxy.sEnterFactionGuard ();
+			break;
+		case "sSalaryFaction":
+			proxy.sSalaryFaction ();
+			break;
+		case "sFactionProtectWinInfo":
+			proxy.sFactionProtectWinInfo ();
+			break;
+		case "sOpenFactionProtect":
+			proxy.sOpenFactionProtect ((int)body);
+			break;
+		case "sEnterFactionProtect":
+			proxy.sEnterFactionProtect ();
+			break;
+		case "sFactionProtectRank":
+			proxy.sFactionProtectRank ();
+			break;
 		case "sCrystal_FactionList":
-			proxy.sCrystalFactionList ((int)notification.Body);
+			proxy.sCrystalFactionList ((int)body);
 			break;
 		case "sHasFaction":
 			// The membership is the role data's league id (Proto80400101); no message asks it again.

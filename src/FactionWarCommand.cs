@@ -1,9 +1,35 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the faction war notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// AppFacade maps the faction war notifications here; each goes to FactionWarProxy.
 /// </summary>
 public class FactionWarCommand : SimpleCommand
 {
+	private FactionWarProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (FactionWarProxy.NAME) as FactionWarProxy;
+		}
+
+		switch (notification.Name) {
+		case "sJoinFactionWar":
+			proxy.sJoinFactionWar ();
+			break;
+		case "sExitFactionWar":
+			proxy.sExitFactionWar ();
+			break;
+		case "sGetFactionWarRank":
+			proxy.sGetFactionWarRank ();
+			break;
+		case "sGetInstanceRankingData":
+			proxy.sGetInstanceRankingData ();
+			break;
+		case "sRequestInfoFirstTime":
+			proxy.sRequestInfoFirstTime ();
+			break;
+		}
+	}
 }

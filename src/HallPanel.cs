@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
 /// The guild window's hall page: the guild's name, level, leader, members, power and rank, the
-/// salary button while a salary waits, and the join button of the guild fight while it is open.
+/// salary button while a salary waits, the join button of the guild fight while it is open, and the
+/// icons of the guild's features (FactionIconItem, from the faction table's factionIcon list).
 /// </summary>
 public class HallPanel : FactionBasePanel
 {
@@ -18,6 +20,7 @@ public class HallPanel : FactionBasePanel
 	private UILabel lblRank;
 	private Button salaryBtn;
 	private Button fightBtn;
+	private DragList iconList;
 
 	private bool hasSalary = false;
 	private bool salaryShown = true;
@@ -52,6 +55,10 @@ public class HallPanel : FactionBasePanel
 		fightBtn.onClick = onFight;
 		fightBtn.gameObject.SetActive(false);
 
+		iconList = new DragList(gameObject, new Vector4(335, -360, 640, 130), DragList.Horizontal, "iconList");
+		iconList.setCell<FactionIconItem>(130, 120, 5, 1, 50, -37);
+		iconList.setListData(FactionUtil.config["factionIcon"] as List<object>);
+
 		setData(PlayerData.getInstance().data.factionVo);
 		ShowSalary(salaryShown);
 	}
@@ -81,6 +88,14 @@ public class HallPanel : FactionBasePanel
 	{
 		this.hasSalary = hasSalary == 0;
 		ShowSalary(salaryShown);
+		if (iconList == null)
+			return;
+		foreach (ListCell cell in iconList.list.cellList)
+		{
+			Dictionary<string, object> icon = cell.data as Dictionary<string, object>;
+			if (icon != null && icon["res"].ToString() == "factionSalary")
+				(cell as FactionIconItem).showSalaryTip(hasSalary);
+		}
 	}
 
 	/// <summary>

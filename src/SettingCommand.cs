@@ -3,17 +3,22 @@ using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
-/// AppFacade maps the setting, announcement and hooking notifications here. The project holds no
-/// proxy and names no message for these requests: the settings are kept on the phone
-/// (SettingData), so their request is answered from there, a frame later as a reply would come
-/// (the setting panel builds its shield boxes on its next frame); the hooking state goes to the
-/// main screen's hook icon.
+/// AppFacade maps the setting, announcement and hooking notifications here. The settings are kept
+/// on the phone (SettingData), so their request is answered from there, a frame later as a reply
+/// would come (the setting panel builds its shield boxes on its next frame); the hook settings are
+/// kept by the server (SettingProxy); the hooking state goes to the main screen's hook icon.
 /// </summary>
 public class SettingCommand : SimpleCommand
 {
 	public override void Execute (INotification notification)
 	{
 		switch (notification.Name) {
+		case "sHookingInfo":
+			(Facade.RetrieveProxy (SettingProxy.NAME) as SettingProxy).sHookingInfo ();
+			break;
+		case "sEditHookingInfo":
+			(Facade.RetrieveProxy (SettingProxy.NAME) as SettingProxy).sEditHookingInfo ();
+			break;
 		case "sSettingInfo":
 			FrameTimerManager.getInstance ("default").add (2, 1, onSettingInfo);
 			break;

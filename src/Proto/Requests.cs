@@ -1549,4 +1549,86 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int raffle_id;
 	}
+
+	[ProtoContract]
+	public class Proto11405901
+	{
+		[ProtoMember(1)] public int checkbox;
+		[ProtoMember(2)] public int pageId;
+	}
+
+	[ProtoContract]
+	public class Proto11405902
+	{
+		[ProtoMember(1)] public List<long> list = new List<long> ();
+	}
+
+	[ProtoContract]
+	public class Proto11405903
+	{
+		[ProtoMember(1)] public long index;
+	}
+
+	[ProtoContract]
+	public class Proto11405904
+	{
+		[ProtoMember(1)] public string intro;
+		[ProtoMember(2)] public string name;
+		[ProtoMember(3)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405912
+	{
+		[ProtoMember(1)] public int currentPage;
+	}
+
+	[ProtoContract]
+	public class Proto11405916
+	{
+		[ProtoMember(1)] public long id;
+	}
+
+	[ProtoContract]
+	public class Proto11405917
+	{
+		[ProtoMember(1)] public int currentPage;
+	}
+
+	[ProtoContract]
+	public class Proto11405936
+	{
+		[ProtoMember(1)] public int mode;
+	}
+
+	[ProtoContract]
+	public class Proto11405938
+	{
+		[ProtoMember(1)] public int page;
+	}
+
+	[ProtoContract]
+	public class Proto11406202
+	{
+		[ProtoMember(1)] public int i;
+	}
+
+	[ProtoContract]
+	public class Proto11406303
+	{
+		[ProtoMember(1)] public int page;
+	}
+
+	[ProtoContract]
+	public class Proto11406406
+	{
+		[ProtoMember(1)] public bool autoAvoidBoss;
+		[ProtoMember(2)] public bool autoBuyDrug;
+		[ProtoMember(3)] public int autoPickUp;
+		[ProtoMember(4)] public bool autoRevive;
+		[ProtoMember(5)] public int autoUseDrug;
+		[ProtoMember(6)] public List<bool> autoUseScroll = new List<bool> ();
+		[ProtoMember(7)] public List<int> lifeAndMagic = new List<int> ();
+		[ProtoMember(8)] public List<int> transferHp = new List<int> ();
+	}
 }

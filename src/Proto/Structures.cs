@@ -358,6 +358,48 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoFaction
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int fighting;
+		[ProtoMember(3)] public long index;
+		[ProtoMember(4)] public int isApply;
+		[ProtoMember(5)] public string leaderName;
+		[ProtoMember(6)] public int lvl;
+		[ProtoMember(7)] public string name;
+		[ProtoMember(8)] public int rank;
+	}
+
+	[ProtoContract]
+	public class ProtoFactionLog
+	{
+		[ProtoMember(1)] public string content;
+		[ProtoMember(2)] public long time;
+	}
+
+	[ProtoContract]
+	public class ProtoFactionMember
+	{
+		[ProtoMember(1)] public int currentDonate;
+		[ProtoMember(2)] public int fighting;
+		[ProtoMember(3)] public int gender;
+		[ProtoMember(4)] public long id;
+		[ProtoMember(5)] public int leftTime;
+		[ProtoMember(6)] public int lv;
+		[ProtoMember(7)] public string name;
+		[ProtoMember(8)] public int post;
+		[ProtoMember(9)] public int totalDonate;
+	}
+
+	[ProtoContract]
+	public class ProtoFactionProtectRank
+	{
+		[ProtoMember(1)] public int lastRankHang;
+		[ProtoMember(2)] public int rankFighting;
+		[ProtoMember(3)] public string rankName;
+	}
+
+	[ProtoContract]
 	public class ProtoFairyAct
 	{
 		[ProtoMember(1)] public int id;

@@ -1,8 +1,10 @@
 // Part of the Player: stand-in of the center server's session check (check_session), whose answer
 // is the account and the server list. The engine stand-in has no network, so the host hands the
 // answer over the way a hosting page does: SendMessage to the server list's SetServerListData,
-// frame by frame while the login scene's server list is up and takes it (it sets the user id).
+// frame by frame while the login scene's server list is up and takes it (it sets the user id). The
+// account is the one the sign-in stand-in signed in (GAME_USER_ID).
 using System.IO;
+using System.Text.Json.Nodes;
 using UnityEngine;
 
 namespace Player
@@ -14,7 +16,13 @@ namespace Player
 		public static void Init (string dataDir)
 		{
 			string file = Path.Combine (dataDir, "check_session.json");
-			s_answer = File.Exists (file) ? File.ReadAllText (file) : null;
+			if (!File.Exists (file)) {
+				s_answer = null;
+				return;
+			}
+			JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
+			answer ["user"] ["openId"] = PlatformSdk.UserId;
+			s_answer = answer.ToJsonString ();
 		}
 
 		public static void Tick ()

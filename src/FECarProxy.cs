@@ -1,0 +1,42 @@
+using AssemblyCSharp;
+using Proto;
+using PureMVC.Patterns;
+
+/// <summary>
+/// Faction express car requests. The server answers the entry with the role's new scene (the
+/// role push 80400101): the express's scene 30401 puts up its tip panel.
+/// </summary>
+public class FECarProxy : PureMVC.Patterns.Proxy
+{
+	public new const string NAME = "FECarProxy";
+
+	IConnection con;
+
+	public FECarProxy () : base (NAME)
+	{
+		con = ConnectionManager.getConnection ("default");
+	}
+
+	public void sFECarInfo ()
+	{
+		con.sendMsg<BaseCmd> (new BaseCmd (11406201));
+	}
+
+	/// <param name="i">the car chosen in FECarChooseView</param>
+	public void sFEChooseCar (int i)
+	{
+		Proto11406202 msg = new Proto11406202 ();
+		msg.i = i;
+		con.sendMsg<Proto11406202> (msg);
+	}
+
+	public void sFECarPositionInfo ()
+	{
+		con.sendMsg<BaseCmd> (new BaseCmd (11406203));
+	}
+
+	public void sFactionExpressEnter ()
+	{
+		con.sendMsg<BaseCmd> (new BaseCmd (11406204));
+	}
+}
