@@ -1,0 +1,109 @@
+using System;
+using Xunit;
+
+namespace Tests
+{
+	// The guild's modules through the Player from the start: each request reaches the game server
+	// stand-in with the values given, and its reply changes the window or the scene.
+	public class FactionModuleTests
+	{
+		const string Fun = "@mainUI/mainPanel/topRightPanel/";
+		const string Exit = "@mainUI/mainPanel/topRightPanel/pauseAndExit/btnExit";
+
+		// A role without a guild (user 10002) gets the guild list; an empty name gets the code's
+		// alert and sends nothing; "Dawn" is created and the guild window shows its hall and members.
+		[Fact]
+		public void GuildIsListedCreatedAndShowsItsHallAndMembers ()
+		{
+			const string Create = "@windowUI/factionCreatePanel/factionCreate/content/";
+			const string Tabs = "@windowUI/factionPanel/faction/content/mainPanel/tabbed/";
+			Environment.SetEnvironmentVariable ("GAME_USER_ID", "10002");
+			try {
+				string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+					"click @windowUI/ExpPanel/ExpFaction", "wait 2",
+					"show @windowUI/factionListWindowPanel/factionListWindow/dragList",
+					"click @windowUI/factionListWindowPanel/factionListWindow/createBtn", "wait 2",
+					"click " + Create + "noOneBtn", "wait 1", "show @OperateAlert",
+					"type " + Create + "input Dawn", "click " + Create + "noOneBtn", "wait 3",
+					"show " + Tabs + "contents/HallPanel/lblName",
+					"click " + Tabs + "tabContent/myTabbutton#2", "wait 1", "show " + Tabs + "contents/MemberManagerPanel");
+				Assert.Contains ("11405901 {\"checkbox\":0,\"pageId\":1}", string.Join ("", shown [..5]));
+				Assert.Contains ("nameLabel  label \"Harbor\"", shown [4]);
+				Assert.Contains ("所输名字包含空格或非法字符", shown [9]);
+				Assert.DoesNotContain ("11405904", string.Join ("", shown [..10]));
+				Assert.Contains ("11405904 {\"intro\":\"\",\"name\":\"Dawn\",\"type\":1}", string.Join ("", shown [10..13]));
+				Assert.Contains ("lblName  label \"Dawn\"", shown [13]);
+				Assert.Contains ("nameLabel  label \"Elder\"", shown [16]);
+			} finally {
+				Environment.SetEnvironmentVariable ("GAME_USER_ID", null);
+			}
+		}
+
+		// The guild war's join is answered with scene 40003 and its side panel; the exit leaves it.
+		[Fact]
+		public void GuildWarJoinEntersItsSceneAndExitLeavesIt ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/activity", "wait 2",
+				"click @windowUI/activityPanel/activity/content/dragList/content/myDragScrollList/UIGrid/cell002", "wait 1",
+				"click @windowUI/activityPanel/activity/content/mybutton#2", "wait 2",
+				"click @windowUI/factionWarWindowPanel/factionWarWindow/content/sJoinFactionWar", "wait 3",
+				"show @mainUI/mainPanel/FactionWarInfoPanel/lblName",
+				"click " + Exit, "wait 1", "click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 3");
+			Assert.Contains ("11406001 {}", shown [8] + shown [9]);
+			Assert.Contains ("label \"Scene 40003\"", shown [10]);
+			Assert.Contains ("11406002 {}", string.Join ("", shown [13..]));
+		}
+
+		// The siege window's enter is answered with scene 30501 and the siege panel's push, which
+		// shows the exit.
+		[Fact]
+		public void SiegeEntryEntersTheSiegeScene ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000034", "wait 2",
+				"click @windowUI/factionsiegeactionPanel/factionsiegeaction/content/sEnterFactionSiege", "wait 3",
+				"show @mainUI/miniMap/lblName", "show " + Exit);
+			Assert.Contains ("11406101 {}", shown [2] + shown [3]);
+			Assert.Contains ("label \"Scene 30501\"", shown [4]);
+			Assert.DoesNotContain ("no object", shown [5]);
+		}
+
+		// The express car window asks where the carts are; its enter is answered with scene 30401,
+		// which puts up the express tip panel.
+		[Fact]
+		public void ExpressCarEntryEntersTheExpressScene ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000020", "wait 2",
+				"click @windowUI/FECarInfoWindowPanel/FECarInfoWindow/content/enterBtn", "wait 3",
+				"show @mainUI/miniMap/lblName", "show @mainUI/FactionExpressTipPanel");
+			Assert.Contains ("11406203 {}", shown [0] + shown [1]);
+			Assert.Contains ("11406204 {}", shown [2] + shown [3]);
+			Assert.Contains ("label \"Scene 30401\"", shown [4]);
+			Assert.DoesNotContain ("no object", shown [5]);
+		}
+
+		// The hegemony ranking asks the rank; its enter is answered with the brawl's scene 30201.
+		[Fact]
+		public void HegemonyEntryEntersTheBrawl ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000007", "wait 2",
+				"click @windowUI/FactionHegemontRankWindowPanel/FactionHegemontRankWindow/content/enterBtn", "wait 3",
+				"show @mainUI/miniMap/lblName", "show @mainUI/mainPanel/FubenRankPanel");
+			Assert.Contains ("11406301 {}", shown [0] + shown [1]);
+			Assert.Contains ("11406302 {}", shown [2] + shown [3]);
+			Assert.Contains ("label \"Scene 30201\"", shown [4]);
+			Assert.DoesNotContain ("no object", shown [5]);
+		}
+
+		// The hook settings kept by the server are asked at the start, and closing the hook tab
+		// sends them back as read (70 and 40, not the defaults).
+		[Fact]
+		public void HookSettingsAreReadAtTheStartAndSentOnClosing ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "setting", "wait 1",
+				"click @windowUI/SettingWindowPanel/SettingWindow/content/hookTab", "wait 1",
+				"click @windowUI/SettingWindowPanel/frameGo/closeButton", "wait 1");
+			Assert.Contains ("11406406 {\"autoAvoidBoss\":false,\"autoBuyDrug\":true,\"autoPickUp\":2,\"autoRevive\":false,\"autoUseDrug\":2,\"autoUseScroll\":[true,false],\"lifeAndMagic\":[70,40],\"transferHp\":[20,25]}", shown [4] + shown [5]);
+		}
+	}
+}
