@@ -31,11 +31,32 @@ public class FactionCommand : SimpleCommand
 		case "sCreateFaction":
 			proxy.sCreateFaction (body as Hashtable);
 			break;
+		case "sFactionDonate":
+			proxy.sFactionDonate (body as Hashtable);
+			break;
+		case "sGetFactionShopInfo":
+			proxy.sGetFactionShopInfo ((string)body);
+			break;
+		case "sExchangeFactionShop":
+			proxy.sExchangeFactionShop (body as Hashtable);
+			break;
+		case "sFactionSkill":
+			proxy.sFactionSkill ();
+			break;
+		case "sLearnFactionSkill":
+			proxy.sLearnFactionSkill ((int)body);
+			break;
 		case "sMemberManager":
 			proxy.sMemberManager ((int)body);
 			break;
 		case "sMyFactionInfo":
 			proxy.sMyFactionInfo ();
+			break;
+		case "sfactionPostMan":
+			proxy.sfactionPostMan ((long)body);
+			break;
+		case "sfactionChangeToLeager":
+			proxy.sfactionChangeToLeager ((long)body);
 			break;
 		case "sLeaveFaction":
 			proxy.sLeaveFaction ((long)body);
@@ -43,14 +64,35 @@ public class FactionCommand : SimpleCommand
 		case "sFactionLog":
 			proxy.sFactionLog ((int)body);
 			break;
+		case "sFactionAudit":
+			proxy.sFactionAudit ((int)body);
+			break;
 		case "sEnterFactionBorFire":
 			proxy.sEnterFactionBorFire ();
+			break;
+		case "sJoinFightFaction":
+			proxy.sJoinFightFaction ();
+			break;
+		case "sUseTreasureMapGood":
+			proxy.sUseTreasureMapGood ((int)body);
+			break;
+		case "sFinishTreasureMap":
+			proxy.sFinishTreasureMap ();
 			break;
 		case "sEnterFactionGuard":
 			proxy.sEnterFactionGuard ();
 			break;
 		case "sSalaryFaction":
 			proxy.sSalaryFaction ();
+			break;
+		case "sDonateLeft":
+			proxy.sDonateLeft ();
+			break;
+		case "sFactionAccept":
+			proxy.sFactionAccept ();
+			break;
+		case "sJoinFightFactionQuan":
+			proxy.sJoinFightFactionQuan ();
 			break;
 		case "sFactionProtectWinInfo":
 			proxy.sFactionProtectWinInfo ();
@@ -64,8 +106,14 @@ public class FactionCommand : SimpleCommand
 		case "sFactionProtectRank":
 			proxy.sFactionProtectRank ();
 			break;
+		case "sRenameFaction":
+			proxy.sRenameFaction (body as List<string>);
+			break;
 		case "sCrystal_FactionList":
 			proxy.sCrystalFactionList ((int)body);
+			break;
+		case "sEnterOtherFaction":
+			proxy.sEnterOtherFaction ((long)body);
 			break;
 		case "sHasFaction":
 			// The membership is the role data's league id (Proto80400101); no message asks it again.

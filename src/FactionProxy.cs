@@ -6,7 +6,8 @@ using PureMVC.Patterns;
 
 /// <summary>
 /// Faction requests and their replies: the guild list, joining and creating, the own guild's
-/// hall, members and log, the salary, the guild guard and the entries of the guild's scenes.
+/// hall, members, log, donation, shop, skills, posts and renaming, the salary, the guild guard
+/// and the entries of the guild's scenes.
 /// The paged faction ranking's reply is named in the project (FactionListPopup reads
 /// Proto50100633).
 /// </summary>
@@ -23,13 +24,19 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 		MsgUtil.addEventListener ("51405901", rFactionList);
 		MsgUtil.addEventListener ("51405902", rJoinInFaction);
 		MsgUtil.addEventListener ("51405904", rCreateFaction);
+		MsgUtil.addEventListener ("51405907", rFactionDonate);
+		MsgUtil.addEventListener ("51405908", rGetFactionShopInfo);
+		MsgUtil.addEventListener ("51405910", rFactionSkill);
+		MsgUtil.addEventListener ("51405911", rLearnFactionSkill);
 		MsgUtil.addEventListener ("51405912", rMemberManager);
 		MsgUtil.addEventListener ("51405913", rMyFactionInfo);
 		MsgUtil.addEventListener ("51405917", rFactionLog);
 		MsgUtil.addEventListener ("51405931", rSalaryFaction);
+		MsgUtil.addEventListener ("51405932", rDonateLeft);
 		MsgUtil.addEventListener ("51405935", rFactionProtectWinInfo);
 		MsgUtil.addEventListener ("51405936", rFactionProtectWinInfo);
 		MsgUtil.addEventListener ("51405938", rFactionProtectRank);
+		MsgUtil.addEventListener ("51405941", rRenameFaction);
 	}
 
 	/// <param name="pageIndex">the page asked for, from 1</param>
@@ -76,11 +83,68 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 		con.sendMsg<Proto11405904> (msg);
 	}
 
+	/// <param name="ht">count, isBroadcast (1 announces it) and type (0 copper, 1 gold)</param>
+	public void sFactionDonate (Hashtable ht)
+	{
+		Proto11405907 msg = new Proto11405907 ();
+		msg.count = (int)ht ["count"];
+		msg.isBroadcast = (int)ht ["isBroadcast"];
+		msg.type = (int)ht ["type"];
+		con.sendMsg<Proto11405907> (msg);
+	}
+
+	/// <param name="type">the shop page shown</param>
+	public void sGetFactionShopInfo (string type)
+	{
+		Proto11405908 msg = new Proto11405908 ();
+		msg.type = type;
+		con.sendMsg<Proto11405908> (msg);
+	}
+
+	/// <param name="tableS">type (the shop), id (the goods) and count</param>
+	public void sExchangeFactionShop (Hashtable tableS)
+	{
+		Proto11405909 msg = new Proto11405909 ();
+		msg.type = (int)tableS ["type"];
+		msg.id = (int)tableS ["id"];
+		msg.count = (int)tableS ["count"];
+		con.sendMsg<Proto11405909> (msg);
+	}
+
+	/// <summary>The guild's skills and their levels.</summary>
+	public void sFactionSkill ()
+	{
+		con.sendMsg<BaseCmd> (new BaseCmd (11405910));
+	}
+
+	public void sLearnFactionSkill (int id)
+	{
+		Proto11405911 msg = new Proto11405911 ();
+		msg.id = id;
+		con.sendMsg<Proto11405911> (msg);
+	}
+
 	public void sMemberManager (int currentPage)
 	{
 		Proto11405912 msg = new Proto11405912 ();
 		msg.currentPage = currentPage;
 		con.sendMsg<Proto11405912> (msg);
+	}
+
+	/// <param name="id">the member whose post is changed</param>
+	public void sfactionPostMan (long id)
+	{
+		Proto11405914 msg = new Proto11405914 ();
+		msg.id = id;
+		con.sendMsg<Proto11405914> (msg);
+	}
+
+	/// <param name="id">the member who becomes the leader</param>
+	public void sfactionChangeToLeager (long id)
+	{
+		Proto11405915 msg = new Proto11405915 ();
+		msg.id = id;
+		con.sendMsg<Proto11405915> (msg);
 	}
 
 	/// <param name="id">the role of the member who leaves</param>
@@ -98,6 +162,31 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 		con.sendMsg<Proto11405917> (msg);
 	}
 
+	/// <param name="page">the page of applicants</param>
+	public void sFactionAudit (int page)
+	{
+		Proto11405918 msg = new Proto11405918 ();
+		msg.page = page;
+		con.sendMsg<Proto11405918> (msg);
+	}
+
+	/// <param name="index">the treasure map's place in the pack</param>
+	public void sUseTreasureMapGood (int index)
+	{
+		Proto11405926 msg = new Proto11405926 ();
+		msg.index = index;
+		con.sendMsg<Proto11405926> (msg);
+	}
+
+	/// <summary>The automatic acceptance of applicants as FactionUtil keeps it.</summary>
+	public void sFactionAccept ()
+	{
+		Proto11405933 msg = new Proto11405933 ();
+		msg.isAutoAccept = FactionUtil.isAutoAccept;
+		msg.autoAcceptFighting = FactionUtil.autoAcceptFighting;
+		con.sendMsg<Proto11405933> (msg);
+	}
+
 	public void sOpenFactionProtect (int mode)
 	{
 		Proto11405936 msg = new Proto11405936 ();
@@ -111,6 +200,23 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 		Proto11405938 msg = new Proto11405938 ();
 		msg.page = FactionWarUtil.page;
 		con.sendMsg<Proto11405938> (msg);
+	}
+
+	/// <param name="param">the rename card's place in the pack and the new name</param>
+	public void sRenameFaction (List<string> param)
+	{
+		Proto11405941 msg = new Proto11405941 ();
+		msg.index = int.Parse (param [0]);
+		msg.name = param [1];
+		con.sendMsg<Proto11405941> (msg);
+	}
+
+	/// <summary>Enters another guild's manor; the server answers with the role's new scene.</summary>
+	public void sEnterOtherFaction (long league_index)
+	{
+		Proto11405943 msg = new Proto11405943 ();
+		msg.league_index = league_index;
+		con.sendMsg<Proto11405943> (msg);
 	}
 
 	/// <summary>The role's guild, for its hall.</summary>
@@ -131,10 +237,34 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 		con.sendMsg<BaseCmd> (new BaseCmd (11405930));
 	}
 
+	/// <summary>Joins the guild fight; the server answers with the role's new scene.</summary>
+	public void sJoinFightFaction ()
+	{
+		con.sendMsg<BaseCmd> (new BaseCmd (11405923));
+	}
+
+	/// <summary>The treasure map's digging is done.</summary>
+	public void sFinishTreasureMap ()
+	{
+		con.sendMsg<BaseCmd> (new BaseCmd (11405927));
+	}
+
 	/// <summary>Takes the salary; the reply says whether one still waits.</summary>
 	public void sSalaryFaction ()
 	{
 		con.sendMsg<BaseCmd> (new BaseCmd (11405931));
+	}
+
+	/// <summary>What is left to donate today.</summary>
+	public void sDonateLeft ()
+	{
+		con.sendMsg<BaseCmd> (new BaseCmd (11405932));
+	}
+
+	/// <summary>Enters the guild fight's second round; the server answers with the role's new scene.</summary>
+	public void sJoinFightFactionQuan ()
+	{
+		con.sendMsg<BaseCmd> (new BaseCmd (11405934));
 	}
 
 	/// <summary>The guild guard's state and mode.</summary>
@@ -193,6 +323,56 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 		vo.index = msg.index;
 		vo.name = msg.name;
 		FactionUtil.rCreateFaction ();
+	}
+
+	private void rFactionDonate (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0) return;
+		SendNotification ("rFactionDonate");
+	}
+
+	private void rGetFactionShopInfo (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0) return;
+		Proto51405908 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405908)) as Proto51405908;
+		List<object> list = new List<object> ();
+		foreach (ProtoFactionShopItem item in msg.list) {
+			FactionShopListVO vo = new FactionShopListVO ();
+			vo.id = item.id;
+			vo.materialType = item.materialType;
+			vo.times = item.times;
+			vo.shopType = item.shopType;
+			vo.bind = item.bind;
+			vo.lvl = item.lvl;
+			vo.donateCost = item.donateCost;
+			vo.price = item.price;
+			list.Add (vo);
+		}
+		Hashtable ht = new Hashtable ();
+		ht ["list"] = list;
+		SendNotification ("rGetFactionShopInfo", ht);
+	}
+
+	/// <summary>The skills' levels as (skill id, level) pairs; the donation left to spend.</summary>
+	private void rFactionSkill (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0) return;
+		Proto51405910 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405910)) as Proto51405910;
+		FactionUtil.currentDonate = msg.currentDonate;
+		Hashtable ht = new Hashtable ();
+		ht ["list"] = msg.list;
+		SendNotification ("rFactionSkill", ht);
+	}
+
+	private void rLearnFactionSkill (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0) return;
+		Proto51405911 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405911)) as Proto51405911;
+		FactionUtil.currentDonate = msg.currentDonate;
+		Hashtable ht = new Hashtable ();
+		ht ["id"] = msg.id;
+		ht ["lv"] = msg.lv;
+		SendNotification ("rLearnFactionSkill", ht);
 	}
 
 	private void rMemberManager (object bc)
@@ -257,6 +437,18 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 		SendNotification ("rSalaryFaction", msg.hasSalary);
 	}
 
+	/// <summary>What is left to donate today of each money, and the day's limits.</summary>
+	private void rDonateLeft (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0) return;
+		Proto51405932 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405932)) as Proto51405932;
+		FactionUtil.donateCopperLeft = msg.donateCopperLeft;
+		FactionUtil.donateGlodLeft = msg.donateGlodLeft;
+		FactionUtil.toalCopper = msg.toalCopper;
+		FactionUtil.toalGlod = msg.toalGlod;
+		SendNotification ("rDonateLeft");
+	}
+
 	/// <summary>The guard's state and mode, asked for or after it is opened.</summary>
 	private void rFactionProtectWinInfo (object bc)
 	{
@@ -282,6 +474,13 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 			list.Add (vo);
 		}
 		SendNotification ("rFactionProtectRank", list);
+	}
+
+	/// <summary>The guild is renamed: the rename window closes.</summary>
+	private void rRenameFaction (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0) return;
+		ChangeNamePopUp.getInstance ().destroy ();
 	}
 
 	/// <summary>A page of a list as the windows read it: pageNow, totalPages and list.</summary>

@@ -1953,6 +1953,27 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto51405908
+	{
+		[ProtoMember(1)] public List<ProtoFactionShopItem> list = new List<ProtoFactionShopItem> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405910
+	{
+		[ProtoMember(1)] public int currentDonate;
+		[ProtoMember(2)] public List<ProtoPairObj> list = new List<ProtoPairObj> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405911
+	{
+		[ProtoMember(1)] public int currentDonate;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int lv;
+	}
+
+	[ProtoContract]
 	public class Proto51405912
 	{
 		[ProtoMember(1)] public List<ProtoFactionMember> list = new List<ProtoFactionMember> ();
@@ -1988,6 +2009,15 @@ namespace Proto
 	public class Proto51405931
 	{
 		[ProtoMember(1)] public int hasSalary;
+	}
+
+	[ProtoContract]
+	public class Proto51405932
+	{
+		[ProtoMember(1)] public int donateCopperLeft;
+		[ProtoMember(2)] public int donateGlodLeft;
+		[ProtoMember(3)] public int toalCopper;
+		[ProtoMember(4)] public int toalGlod;
 	}
 
 	[ProtoContract]

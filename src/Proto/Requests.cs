@@ -1578,9 +1578,49 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405907
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int isBroadcast;
+		[ProtoMember(3)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405908
+	{
+		[ProtoMember(1)] public string type;
+	}
+
+	[ProtoContract]
+	public class Proto11405909
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405911
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
 	public class Proto11405912
 	{
 		[ProtoMember(1)] public int currentPage;
+	}
+
+	[ProtoContract]
+	public class Proto11405914
+	{
+		[ProtoMember(1)] public long id;
+	}
+
+	[ProtoContract]
+	public class Proto11405915
+	{
+		[ProtoMember(1)] public long id;
 	}
 
 	[ProtoContract]
@@ -1596,6 +1636,25 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405918
+	{
+		[ProtoMember(1)] public int page;
+	}
+
+	[ProtoContract]
+	public class Proto11405926
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11405933
+	{
+		[ProtoMember(1)] public int autoAcceptFighting;
+		[ProtoMember(2)] public bool isAutoAccept;
+	}
+
+	[ProtoContract]
 	public class Proto11405936
 	{
 		[ProtoMember(1)] public int mode;
@@ -1605,6 +1664,19 @@ namespace Proto
 	public class Proto11405938
 	{
 		[ProtoMember(1)] public int page;
+	}
+
+	[ProtoContract]
+	public class Proto11405941
+	{
+		[ProtoMember(1)] public int index;
+		[ProtoMember(2)] public string name;
+	}
+
+	[ProtoContract]
+	public class Proto11405943
+	{
+		[ProtoMember(1)] public long league_index;
 	}
 
 	[ProtoContract]

@@ -400,6 +400,19 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoFactionShopItem
+	{
+		[ProtoMember(1)] public int bind;
+		[ProtoMember(2)] public int donateCost;
+		[ProtoMember(3)] public string id;
+		[ProtoMember(4)] public int lvl;
+		[ProtoMember(5)] public int materialType;
+		[ProtoMember(6)] public int price;
+		[ProtoMember(7)] public int shopType;
+		[ProtoMember(8)] public int times;
+	}
+
+	[ProtoContract]
 	public class ProtoFairyAct
 	{
 		[ProtoMember(1)] public int id;
