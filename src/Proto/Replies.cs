@@ -1938,6 +1938,123 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto51405901
+	{
+		[ProtoMember(1)] public List<ProtoFaction> list = new List<ProtoFaction> ();
+		[ProtoMember(2)] public int pageNow;
+		[ProtoMember(3)] public int totalPages;
+	}
+
+	[ProtoContract]
+	public class Proto51405904
+	{
+		[ProtoMember(1)] public long index;
+		[ProtoMember(2)] public string name;
+	}
+
+	[ProtoContract]
+	public class Proto51405908
+	{
+		[ProtoMember(1)] public List<ProtoFactionShopItem> list = new List<ProtoFactionShopItem> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405910
+	{
+		[ProtoMember(1)] public int currentDonate;
+		[ProtoMember(2)] public List<ProtoPairObj> list = new List<ProtoPairObj> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405911
+	{
+		[ProtoMember(1)] public int currentDonate;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int lv;
+	}
+
+	[ProtoContract]
+	public class Proto51405912
+	{
+		[ProtoMember(1)] public List<ProtoFactionMember> list = new List<ProtoFactionMember> ();
+		[ProtoMember(2)] public int pageNow;
+		[ProtoMember(3)] public int totalPages;
+	}
+
+	[ProtoContract]
+	public class Proto51405913
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int currentExp;
+		[ProtoMember(3)] public int fighting;
+		[ProtoMember(4)] public long index;
+		[ProtoMember(5)] public string intro;
+		[ProtoMember(6)] public string leaderName;
+		[ProtoMember(7)] public int lvl;
+		[ProtoMember(8)] public string name;
+		[ProtoMember(9)] public int position;
+		[ProtoMember(10)] public int rank;
+		[ProtoMember(11)] public int totalExp;
+	}
+
+	[ProtoContract]
+	public class Proto51405917
+	{
+		[ProtoMember(1)] public List<ProtoFactionLog> list = new List<ProtoFactionLog> ();
+		[ProtoMember(2)] public int pageNow;
+		[ProtoMember(3)] public int totalPages;
+	}
+
+	[ProtoContract]
+	public class Proto51405931
+	{
+		[ProtoMember(1)] public int hasSalary;
+	}
+
+	[ProtoContract]
+	public class Proto51405932
+	{
+		[ProtoMember(1)] public int donateCopperLeft;
+		[ProtoMember(2)] public int donateGlodLeft;
+		[ProtoMember(3)] public int toalCopper;
+		[ProtoMember(4)] public int toalGlod;
+	}
+
+	[ProtoContract]
+	public class Proto51405935
+	{
+		[ProtoMember(1)] public int mode;
+		[ProtoMember(2)] public int state;
+	}
+
+	[ProtoContract]
+	public class Proto51405936
+	{
+		[ProtoMember(1)] public int mode;
+		[ProtoMember(2)] public int state;
+	}
+
+	[ProtoContract]
+	public class Proto51405938
+	{
+		[ProtoMember(1)] public List<ProtoFactionProtectRank> list = new List<ProtoFactionProtectRank> ();
+		[ProtoMember(2)] public int totalPage;
+	}
+
+	[ProtoContract]
+	public class Proto51406405
+	{
+		[ProtoMember(1)] public bool autoAvoidBoss;
+		[ProtoMember(2)] public bool autoBuyDrug;
+		[ProtoMember(3)] public int autoPickUp;
+		[ProtoMember(4)] public bool autoRevive;
+		[ProtoMember(5)] public int autoUseDrug;
+		[ProtoMember(6)] public List<bool> autoUseScroll = new List<bool> ();
+		[ProtoMember(7)] public List<int> lifeAndMagic = new List<int> ();
+		[ProtoMember(8)] public List<int> transferHp = new List<int> ();
+	}
+
+	[ProtoContract]
 	public class Proto51406501
 	{
 		[ProtoMember(1)] public List<ProtoWelfareSign> sign_list = new List<ProtoWelfareSign> ();
@@ -2063,119 +2180,5 @@ namespace Proto
 	{
 		[ProtoMember(1)] public List<ProtoAchievement> ach_list = new List<ProtoAchievement> ();
 		[ProtoMember(2)] public int pro_value;
-	public class Proto51405901
-	{
-		[ProtoMember(1)] public List<ProtoFaction> list = new List<ProtoFaction> ();
-		[ProtoMember(2)] public int pageNow;
-		[ProtoMember(3)] public int totalPages;
-	}
-
-	[ProtoContract]
-	public class Proto51405904
-	{
-		[ProtoMember(1)] public long index;
-		[ProtoMember(2)] public string name;
-	}
-
-	[ProtoContract]
-	public class Proto51405908
-	{
-		[ProtoMember(1)] public List<ProtoFactionShopItem> list = new List<ProtoFactionShopItem> ();
-	}
-
-	[ProtoContract]
-	public class Proto51405910
-	{
-		[ProtoMember(1)] public int currentDonate;
-		[ProtoMember(2)] public List<ProtoPairObj> list = new List<ProtoPairObj> ();
-	}
-
-	[ProtoContract]
-	public class Proto51405911
-	{
-		[ProtoMember(1)] public int currentDonate;
-		[ProtoMember(2)] public int id;
-		[ProtoMember(3)] public int lv;
-	}
-
-	[ProtoContract]
-	public class Proto51405912
-	{
-		[ProtoMember(1)] public List<ProtoFactionMember> list = new List<ProtoFactionMember> ();
-		[ProtoMember(2)] public int pageNow;
-		[ProtoMember(3)] public int totalPages;
-	}
-
-	[ProtoContract]
-	public class Proto51405913
-	{
-		[ProtoMember(1)] public int count;
-		[ProtoMember(2)] public int currentExp;
-		[ProtoMember(3)] public int fighting;
-		[ProtoMember(4)] public long index;
-		[ProtoMember(5)] public string intro;
-		[ProtoMember(6)] public string leaderName;
-		[ProtoMember(7)] public int lvl;
-		[ProtoMember(8)] public string name;
-		[ProtoMember(9)] public int position;
-		[ProtoMember(10)] public int rank;
-		[ProtoMember(11)] public int totalExp;
-	}
-
-	[ProtoContract]
-	public class Proto51405917
-	{
-		[ProtoMember(1)] public List<ProtoFactionLog> list = new List<ProtoFactionLog> ();
-		[ProtoMember(2)] public int pageNow;
-		[ProtoMember(3)] public int totalPages;
-	}
-
-	[ProtoContract]
-	public class Proto51405931
-	{
-		[ProtoMember(1)] public int hasSalary;
-	}
-
-	[ProtoContract]
-	public class Proto51405932
-	{
-		[ProtoMember(1)] public int donateCopperLeft;
-		[ProtoMember(2)] public int donateGlodLeft;
-		[ProtoMember(3)] public int toalCopper;
-		[ProtoMember(4)] public int toalGlod;
-	}
-
-	[ProtoContract]
-	public class Proto51405935
-	{
-		[ProtoMember(1)] public int mode;
-		[ProtoMember(2)] public int state;
-	}
-
-	[ProtoContract]
-	public class Proto51405936
-	{
-		[ProtoMember(1)] public int mode;
-		[ProtoMember(2)] public int state;
-	}
-
-	[ProtoContract]
-	public class Proto51405938
-	{
-		[ProtoMember(1)] public List<ProtoFactionProtectRank> list = new List<ProtoFactionProtectRank> ();
-		[ProtoMember(2)] public int totalPage;
-	}
-
-	[ProtoContract]
-	public class Proto51406405
-	{
-		[ProtoMember(1)] public bool autoAvoidBoss;
-		[ProtoMember(2)] public bool autoBuyDrug;
-		[ProtoMember(3)] public int autoPickUp;
-		[ProtoMember(4)] public bool autoRevive;
-		[ProtoMember(5)] public int autoUseDrug;
-		[ProtoMember(6)] public List<bool> autoUseScroll = new List<bool> ();
-		[ProtoMember(7)] public List<int> lifeAndMagic = new List<int> ();
-		[ProtoMember(8)] public List<int> transferHp = new List<int> ();
 	}
 }

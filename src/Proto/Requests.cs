@@ -1551,52 +1551,6 @@ namespace Proto
 	}
 
 	[ProtoContract]
-	public class Proto11406507
-	{
-		[ProtoMember(1)] public ProtoExpRestore exp_restore;
-	}
-
-	[ProtoContract]
-	public class Proto11406508
-	{
-		[ProtoMember(1)] public int type;
-	}
-
-	[ProtoContract]
-	public class Proto11406510
-	{
-		[ProtoMember(1)] public string code;
-	}
-
-	[ProtoContract]
-	public class Proto11406702
-	{
-		[ProtoMember(1)] public int index;
-	}
-
-	[ProtoContract]
-	public class Proto11406902
-	{
-		[ProtoMember(1)] public int index;
-	}
-
-	[ProtoContract]
-	public class Proto11407001
-	{
-		[ProtoMember(1)] public int type;
-	}
-
-	[ProtoContract]
-	public class Proto11407002
-	{
-		[ProtoMember(1)] public int index;
-	}
-
-	[ProtoContract]
-	public class Proto11407102
-	{
-		[ProtoMember(1)] public int id;
-	}
 	public class Proto11405901
 	{
 		[ProtoMember(1)] public int checkbox;
@@ -1748,5 +1702,53 @@ namespace Proto
 		[ProtoMember(6)] public List<bool> autoUseScroll = new List<bool> ();
 		[ProtoMember(7)] public List<int> lifeAndMagic = new List<int> ();
 		[ProtoMember(8)] public List<int> transferHp = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto11406507
+	{
+		[ProtoMember(1)] public ProtoExpRestore exp_restore;
+	}
+
+	[ProtoContract]
+	public class Proto11406508
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11406510
+	{
+		[ProtoMember(1)] public string code;
+	}
+
+	[ProtoContract]
+	public class Proto11406702
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11406902
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11407001
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11407002
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11407102
+	{
+		[ProtoMember(1)] public int id;
 	}
 }
