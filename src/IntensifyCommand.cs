@@ -1,9 +1,29 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the equipment intensify notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the equipment intensify requests to IntensifyProxy.
 /// </summary>
 public class IntensifyCommand : SimpleCommand
 {
+	private IntensifyProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		string name = notification.Name;
+		object body = notification.Body;
+
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (IntensifyProxy.NAME) as IntensifyProxy;
+		}
+
+		switch (name) {
+		case "sGetIntensifyEquipInfo":
+			proxy.sGetIntensifyEquipInfo (body);
+			break;
+		case "sIntensifyEquip":
+			proxy.sIntensifyEquip (body);
+			break;
+		}
+	}
 }

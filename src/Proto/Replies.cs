@@ -1936,4 +1936,24 @@ namespace Proto
 	public class Proto51403905
 	{
 	}
+
+	[ProtoContract]
+	public class Proto51404001
+	{
+		[ProtoMember(1)] public int allGold;
+		[ProtoMember(2)] public long costCopper;
+		[ProtoMember(3)] public int costCopperToGold;
+		[ProtoMember(4)] public int costGold;
+		[ProtoMember(5)] public List<ProtoPairObj> costItem = new List<ProtoPairObj> ();
+		[ProtoMember(6)] public int intensifyValue;
+	}
+
+	[ProtoContract]
+	public class Proto51404002
+	{
+		[ProtoMember(1)] public int index;
+		[ProtoMember(2)] public int intensifyValue;
+		[ProtoMember(3)] public int isUpgrade;
+		[ProtoMember(4)] public int packType;
+	}
 }

@@ -1549,4 +1549,23 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int raffle_id;
 	}
+
+	[ProtoContract]
+	public class Proto11404001
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11404002
+	{
+		[ProtoMember(1)] public int autoUse;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int onekey;
+		[ProtoMember(5)] public int packType;
+		[ProtoMember(6)] public int usePerfect;
+	}
 }
