@@ -1,9 +1,26 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the equipment inherit notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the equipment inherit request to EquipInheritProxy.
 /// </summary>
 public class EquipInheritCommand : SimpleCommand
 {
+	private EquipInheritProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		string name = notification.Name;
+		object body = notification.Body;
+
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (EquipInheritProxy.NAME) as EquipInheritProxy;
+		}
+
+		switch (name) {
+		case "sEquipInherit":
+			proxy.sEquipInherit (body);
+			break;
+		}
+	}
 }

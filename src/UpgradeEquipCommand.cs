@@ -1,9 +1,29 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the equipment upgrade notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the equipment upgrade requests to UpgradeEquipProxy.
 /// </summary>
 public class UpgradeEquipCommand : SimpleCommand
 {
+	private UpgradeEquipProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		string name = notification.Name;
+		object body = notification.Body;
+
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (UpgradeEquipProxy.NAME) as UpgradeEquipProxy;
+		}
+
+		switch (name) {
+		case "sGetUpgradeEquipInfo":
+			proxy.sGetUpgradeEquipInfo ();
+			break;
+		case "sUpgradeEquip":
+			proxy.sUpgradeEquip (body);
+			break;
+		}
+	}
 }

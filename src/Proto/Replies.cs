@@ -1956,4 +1956,22 @@ namespace Proto
 		[ProtoMember(3)] public int isUpgrade;
 		[ProtoMember(4)] public int packType;
 	}
+
+	[ProtoContract]
+	public class Proto51404102
+	{
+		[ProtoMember(1)] public int newId;
+	}
+
+	[ProtoContract]
+	public class Proto51404201
+	{
+		[ProtoMember(1)] public int itemId;
+	}
+
+	[ProtoContract]
+	public class Proto51404301
+	{
+		[ProtoMember(1)] public List<ProtoItem> item_list = new List<ProtoItem> ();
+	}
 }

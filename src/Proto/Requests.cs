@@ -1568,4 +1568,37 @@ namespace Proto
 		[ProtoMember(5)] public int packType;
 		[ProtoMember(6)] public int usePerfect;
 	}
+
+	[ProtoContract]
+	public class Proto11404102
+	{
+		[ProtoMember(1)] public int autoBuy;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11404201
+	{
+		[ProtoMember(1)] public int autoBuy;
+		[ProtoMember(2)] public ProtoPackageItem des_item;
+		[ProtoMember(3)] public int operate;
+		[ProtoMember(4)] public ProtoPackageItem src_item;
+	}
+
+	[ProtoContract]
+	public class Proto11404301
+	{
+		[ProtoMember(1)] public List<ProtoPackageItem> bodyEquip = new List<ProtoPackageItem> ();
+		[ProtoMember(2)] public List<ProtoPackageItem> packEquip = new List<ProtoPackageItem> ();
+	}
+
+	[ProtoContract]
+	public class Proto11404302
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
 }
