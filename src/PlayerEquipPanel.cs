@@ -106,7 +106,9 @@ public class PlayerEquipPanel : MonoBehaviour
 	{
 		if (mediator != null)
 		{
-			AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
+			// The next forge window's panel may already hold the name: the old window closes after it opens.
+			if (AppFacade.getInstance().RetrieveMediator(mediator.MediatorName) == mediator)
+				AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
 			mediator = null;
 		}
 		findPanels();
