@@ -68,7 +68,7 @@ public class MountEquipWindow : Window
 		image.Value = vo;
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.size = new Vector3(PackUtil.packBgSize, PackUtil.packBgSize, 0);
-		UIEventListener.Get(go).onClick = onClick;
+		image.onClick = onClick;
 		return image;
 	}
 
@@ -86,14 +86,14 @@ public class MountEquipWindow : Window
 	{
 		EquipImage image = go.GetComponent<EquipImage>();
 		if (image != null && image.Value != null)
-			AppFacade.getInstance().SendNotification("sGetOffEquip", image.Value);
+			AppFacade.getInstance().SendNotification("sGetOffEquip", image.Value.index);
 	}
 
 	private void onPackClick(GameObject go)
 	{
 		EquipImage image = go.GetComponent<EquipImage>();
 		if (image != null && image.Value != null)
-			AppFacade.getInstance().SendNotification("sPutUpEquip", image.Value);
+			AppFacade.getInstance().SendNotification("sPutUpEquip", image.Value.index);
 	}
 
 	private void onCompound(GameObject go)

@@ -1974,4 +1974,34 @@ namespace Proto
 	{
 		[ProtoMember(1)] public List<ProtoItem> item_list = new List<ProtoItem> ();
 	}
+
+	[ProtoContract]
+	public class Proto51404401
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public List<ProtoEquipPolishStruct> info = new List<ProtoEquipPolishStruct> ();
+		[ProtoMember(3)] public int is_batch;
+		[ProtoMember(4)] public int luckValue;
+	}
+
+	[ProtoContract]
+	public class Proto51404402
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int luck_num;
+		[ProtoMember(3)] public List<ProtoEquipPolishStruct> washResult = new List<ProtoEquipPolishStruct> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404403
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public ProtoEquipPolishStruct info;
+	}
+
+	[ProtoContract]
+	public class Proto51404504
+	{
+		[ProtoMember(1)] public int id;
+	}
 }

@@ -1601,4 +1601,52 @@ namespace Proto
 		[ProtoMember(2)] public int index;
 		[ProtoMember(3)] public int packType;
 	}
+
+	[ProtoContract]
+	public class Proto11404401
+	{
+		[ProtoMember(1)] public int is_batch;
+		[ProtoMember(2)] public ProtoPackageItem item;
+	}
+
+	[ProtoContract]
+	public class Proto11404402
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int is_auto_buy;
+		[ProtoMember(4)] public int is_batch;
+		[ProtoMember(5)] public int is_special;
+		[ProtoMember(6)] public List<int> lockList = new List<int> ();
+		[ProtoMember(7)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404403
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int is_batch;
+		[ProtoMember(4)] public List<int> lockList = new List<int> ();
+		[ProtoMember(5)] public int packIndex;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404502
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11404503
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11404504
+	{
+		[ProtoMember(1)] public List<int> compoundIndexList = new List<int> ();
+	}
 }
