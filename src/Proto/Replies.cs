@@ -1938,6 +1938,74 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto51404001
+	{
+		[ProtoMember(1)] public int allGold;
+		[ProtoMember(2)] public long costCopper;
+		[ProtoMember(3)] public int costCopperToGold;
+		[ProtoMember(4)] public int costGold;
+		[ProtoMember(5)] public List<ProtoPairObj> costItem = new List<ProtoPairObj> ();
+		[ProtoMember(6)] public int intensifyValue;
+	}
+
+	[ProtoContract]
+	public class Proto51404002
+	{
+		[ProtoMember(1)] public int index;
+		[ProtoMember(2)] public int intensifyValue;
+		[ProtoMember(3)] public int isUpgrade;
+		[ProtoMember(4)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto51404102
+	{
+		[ProtoMember(1)] public int newId;
+	}
+
+	[ProtoContract]
+	public class Proto51404201
+	{
+		[ProtoMember(1)] public int itemId;
+	}
+
+	[ProtoContract]
+	public class Proto51404301
+	{
+		[ProtoMember(1)] public List<ProtoItem> item_list = new List<ProtoItem> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404401
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public List<ProtoEquipPolishStruct> info = new List<ProtoEquipPolishStruct> ();
+		[ProtoMember(3)] public int is_batch;
+		[ProtoMember(4)] public int luckValue;
+	}
+
+	[ProtoContract]
+	public class Proto51404402
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int luck_num;
+		[ProtoMember(3)] public List<ProtoEquipPolishStruct> washResult = new List<ProtoEquipPolishStruct> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404403
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public ProtoEquipPolishStruct info;
+	}
+
+	[ProtoContract]
+	public class Proto51404504
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
 	public class Proto51405901
 	{
 		[ProtoMember(1)] public List<ProtoFaction> list = new List<ProtoFaction> ();

@@ -1551,6 +1551,106 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11404001
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11404002
+	{
+		[ProtoMember(1)] public int autoUse;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int onekey;
+		[ProtoMember(5)] public int packType;
+		[ProtoMember(6)] public int usePerfect;
+	}
+
+	[ProtoContract]
+	public class Proto11404102
+	{
+		[ProtoMember(1)] public int autoBuy;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11404201
+	{
+		[ProtoMember(1)] public int autoBuy;
+		[ProtoMember(2)] public ProtoPackageItem des_item;
+		[ProtoMember(3)] public int operate;
+		[ProtoMember(4)] public ProtoPackageItem src_item;
+	}
+
+	[ProtoContract]
+	public class Proto11404301
+	{
+		[ProtoMember(1)] public List<ProtoPackageItem> bodyEquip = new List<ProtoPackageItem> ();
+		[ProtoMember(2)] public List<ProtoPackageItem> packEquip = new List<ProtoPackageItem> ();
+	}
+
+	[ProtoContract]
+	public class Proto11404302
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11404401
+	{
+		[ProtoMember(1)] public int is_batch;
+		[ProtoMember(2)] public ProtoPackageItem item;
+	}
+
+	[ProtoContract]
+	public class Proto11404402
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int is_auto_buy;
+		[ProtoMember(4)] public int is_batch;
+		[ProtoMember(5)] public int is_special;
+		[ProtoMember(6)] public List<int> lockList = new List<int> ();
+		[ProtoMember(7)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404403
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int is_batch;
+		[ProtoMember(4)] public List<int> lockList = new List<int> ();
+		[ProtoMember(5)] public int packIndex;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404502
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11404503
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11404504
+	{
+		[ProtoMember(1)] public List<int> compoundIndexList = new List<int> ();
+	}
+
+	[ProtoContract]
 	public class Proto11405901
 	{
 		[ProtoMember(1)] public int checkbox;
