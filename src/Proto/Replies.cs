@@ -1936,4 +1936,35 @@ namespace Proto
 	public class Proto51403905
 	{
 	}
+
+	[ProtoContract]
+	public class Proto51405301
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405302
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405305
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405306
+	{
+		[ProtoMember(1)] public byte[] msg;
+		[ProtoMember(2)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto51405307
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
 }

@@ -1549,4 +1549,52 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int raffle_id;
 	}
+
+	[ProtoContract]
+	public class Proto11405301
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405302
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string roleID;
+		[ProtoMember(4)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405305
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int goods_id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int pack_type;
+		[ProtoMember(5)] public string roleID;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405306
+	{
+		[ProtoMember(1)] public int flaunt_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405307
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405308
+	{
+		[ProtoMember(1)] public int num;
+	}
 }
