@@ -1,9 +1,35 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the mall notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the mall's requests to MallProxy.
 /// </summary>
 public class MallCommand : SimpleCommand
 {
+	private MallProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		string name = notification.Name;
+		object body = notification.Body;
+
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (MallProxy.NAME) as MallProxy;
+		}
+
+		switch (name) {
+		case "sGetMallInfo":
+			proxy.sGetMallInfo (body);
+			break;
+		case "sMallPresent":
+			proxy.sMallPresent (body);
+			break;
+		case "sMallBuy":
+			proxy.sMallBuy (body);
+			break;
+		case "sBuyFashionDirectly":
+			proxy.sBuyFashionDirectly (body);
+			break;
+		}
+	}
 }

@@ -1967,4 +1967,13 @@ namespace Proto
 	{
 		[ProtoMember(1)] public ProtoChatInfo chat_info;
 	}
+
+	[ProtoContract]
+	public class Proto51405401
+	{
+		[ProtoMember(1)] public int activity_active;
+		[ProtoMember(2)] public int activity_time;
+		[ProtoMember(3)] public List<ProtoMallItem> mall_list = new List<ProtoMallItem> ();
+		[ProtoMember(4)] public int shop_type;
+	}
 }

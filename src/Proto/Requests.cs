@@ -1597,4 +1597,33 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int num;
 	}
+
+	[ProtoContract]
+	public class Proto11405401
+	{
+		[ProtoMember(1)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405402
+	{
+		[ProtoMember(1)] public int item_amount;
+		[ProtoMember(2)] public int item_id;
+		[ProtoMember(3)] public string player_name;
+		[ProtoMember(4)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405403
+	{
+		[ProtoMember(1)] public int item_amount;
+		[ProtoMember(2)] public int item_id;
+		[ProtoMember(3)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405404
+	{
+		[ProtoMember(1)] public int item_id;
+	}
 }
