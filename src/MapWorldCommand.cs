@@ -1,9 +1,35 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the scene change and transfer notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the scene change and transfer requests to MapWorldProxy.
 /// </summary>
 public class MapWorldCommand : SimpleCommand
 {
+	private MapWorldProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		string name = notification.Name;
+		object body = notification.Body;
+
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (MapWorldProxy.NAME) as MapWorldProxy;
+		}
+
+		switch (name) {
+		case "sSceneChange":
+			proxy.sSceneChange (body);
+			break;
+		case "sTransferToSpecialPosition":
+			proxy.sTransferToSpecialPosition (body);
+			break;
+		case "sTransferNewBie":
+			proxy.sTransferNewBie (body);
+			break;
+		case "sEnterMainCity":
+			proxy.sEnterMainCity ();
+			break;
+		}
+	}
 }

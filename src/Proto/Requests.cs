@@ -1626,4 +1626,26 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int item_id;
 	}
+
+	[ProtoContract]
+	public class Proto11405801
+	{
+		[ProtoMember(1)] public int sceneId;
+	}
+
+	[ProtoContract]
+	public class Proto11405803
+	{
+		[ProtoMember(1)] public int posX;
+		[ProtoMember(2)] public int posY;
+		[ProtoMember(3)] public int sceneId;
+	}
+
+	[ProtoContract]
+	public class Proto11405804
+	{
+		[ProtoMember(1)] public int posX;
+		[ProtoMember(2)] public int posY;
+		[ProtoMember(3)] public int sceneId;
+	}
 }
