@@ -1,9 +1,41 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the team notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the team requests to TeamProxy.
 /// </summary>
 public class TeamCommand : SimpleCommand
 {
+	private TeamProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		string name = notification.Name;
+		object body = notification.Body;
+
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (TeamProxy.NAME) as TeamProxy;
+		}
+
+		switch (name) {
+		case "sTeamInfo":
+			proxy.sTeamInfo ();
+			break;
+		case "sCreateTeam":
+			proxy.sCreateTeam (body);
+			break;
+		case "sTeamOut":
+			proxy.sTeamOut (body);
+			break;
+		case "sExitTeam":
+			proxy.sExitTeam ();
+			break;
+		case "sInviteToTeam":
+			proxy.sInviteToTeam (body);
+			break;
+		case "sApplyToTeam":
+			proxy.sApplyToTeam (body);
+			break;
+		}
+	}
 }

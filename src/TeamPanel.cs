@@ -4,7 +4,8 @@ using AssemblyCSharp;
 
 /// <summary>
 /// Team tab of the side panel: one line per member (name and level) and a button to create a team
-/// or to leave it. content is shared, so other panels can borrow it.
+/// or to leave it, shown again when the team changes. content is shared, so other panels can borrow
+/// it.
 /// </summary>
 public class TeamPanel
 {
@@ -31,6 +32,7 @@ public class TeamPanel
 		exitBtn.onClick = onExit;
 
 		content.SetActive(false);
+		AppFacade.getInstance().RegisterMediator(new TeamPanelMediator(this));
 	}
 
 	public void setLocation(int x, int y, int z = 0)
@@ -61,6 +63,9 @@ public class TeamPanel
 		{
 			for (int i = 0; i < mems.Count; i++)
 			{
+				// the dungeon team window pads the list with empty places
+				if (mems[i] == null)
+					continue;
 				UILabel label = UICreate.createLabel(content, mems[i].name + "  " + mems[i].lv, -60, -20 - i * 40, 100, 30, 20);
 				label.name = "member" + i;
 				memLabels.Add(label);

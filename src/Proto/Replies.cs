@@ -227,6 +227,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto50100301
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto50100401
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
 	public class Proto50100403
 	{
 		[ProtoMember(1)] public List<ProtoTeamer> role_list = new List<ProtoTeamer> ();
@@ -1975,5 +1991,45 @@ namespace Proto
 		[ProtoMember(2)] public int activity_time;
 		[ProtoMember(3)] public List<ProtoMallItem> mall_list = new List<ProtoMallItem> ();
 		[ProtoMember(4)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto51405602
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405604
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405605
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405606
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405607
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
 	}
 }

@@ -1628,6 +1628,32 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405602
+	{
+		[ProtoMember(1)] public long roleId;
+	}
+
+	[ProtoContract]
+	public class Proto11405604
+	{
+		[ProtoMember(1)] public long id;
+	}
+
+	[ProtoContract]
+	public class Proto11405606
+	{
+		[ProtoMember(1)] public long id;
+		[ProtoMember(2)] public string type;
+	}
+
+	[ProtoContract]
+	public class Proto11405607
+	{
+		[ProtoMember(1)] public long id;
+		[ProtoMember(2)] public string type;
+	}
+
+	[ProtoContract]
 	public class Proto11405801
 	{
 		[ProtoMember(1)] public int sceneId;
