@@ -2032,4 +2032,38 @@ namespace Proto
 		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
 		[ProtoMember(3)] public int team_state;
 	}
+
+	[ProtoContract]
+	public class Proto51405701
+	{
+		[ProtoMember(1)] public string contact;
+		[ProtoMember(2)] public string content;
+		[ProtoMember(3)] public string title;
+		[ProtoMember(4)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto51405702
+	{
+		[ProtoMember(1)] public List<ProtoCustomerSVCRecord> record_list = new List<ProtoCustomerSVCRecord> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405703
+	{
+		[ProtoMember(1)] public int code;
+	}
+
+	[ProtoContract]
+	public class Proto51405704
+	{
+		[ProtoMember(1)] public List<ProtoCustomerSVCRecord> record_list = new List<ProtoCustomerSVCRecord> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405706
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int score;
+	}
 }

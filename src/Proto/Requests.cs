@@ -1654,6 +1654,34 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405703
+	{
+		[ProtoMember(1)] public string content;
+		[ProtoMember(2)] public int isSubmit;
+		[ProtoMember(3)] public string title;
+		[ProtoMember(4)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405704
+	{
+		[ProtoMember(1)] public int record_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405705
+	{
+		[ProtoMember(1)] public int record_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405706
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int score;
+	}
+
+	[ProtoContract]
 	public class Proto11405801
 	{
 		[ProtoMember(1)] public int sceneId;
