@@ -1,9 +1,29 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the marriage notifications here. The project names no reply for these
-/// requests, so the command forwards none of them; MarryProxy only takes the wedding push.
+/// Forwards the proposal and the wedding tier to MarryProxy.
 /// </summary>
 public class MarryCommand : SimpleCommand
 {
+	private MarryProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		string name = notification.Name;
+		object body = notification.Body;
+
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (MarryProxy.NAME) as MarryProxy;
+		}
+
+		switch (name) {
+		case "sRequestMarry":
+			proxy.sRequestMarry ();
+			break;
+		case "sRequestMarryType":
+			proxy.sRequestMarryType (body);
+			break;
+		}
+	}
 }

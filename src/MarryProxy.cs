@@ -3,16 +3,42 @@ using Proto;
 using AssemblyCSharp;
 
 /// <summary>
-/// The wedding push: it plays the wedding cutscene. The project names no reply for the marriage
-/// requests (flowers, proposal, answer, wedding type), so MarryCommand sends none of them.
+/// The marriage requests: the proposal at the matchmaker (its reply opens the wedding window) and
+/// the wedding tier chosen there; the wedding push plays the wedding cutscene.
 /// </summary>
 public class MarryProxy : Proxy
 {
 	public new const string NAME = "MarryProxy";
 
+	private IConnection con;
+
 	public MarryProxy () : base (NAME)
 	{
+		con = ConnectionManager.getConnection ("default");
+		MsgUtil.addEventListener ("51405502", rRequestMarry);
 		MsgUtil.addEventListener ("80101401", aMarry);
+	}
+
+	//求婚
+	internal void sRequestMarry ()
+	{
+		BaseCmd bcmd = new BaseCmd (11405502);
+		con.sendMsg<BaseCmd> (bcmd);
+	}
+
+	//婚礼档次
+	internal void sRequestMarryType (object body)
+	{
+		Proto11405504 req = new Proto11405504 ();
+		req.type = (int)body;
+		con.sendMsg<Proto11405504> (req);
+	}
+
+	private void rRequestMarry (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		SendNotification ("menuOpen", new ModuleParam ("GodsentMarriageWindow", 0, 1));
 	}
 
 	private void aMarry (object bc)

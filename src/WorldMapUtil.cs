@@ -68,6 +68,11 @@ public class WorldMapUtil
 		endPoint.sceneId = vo.sceneId;
 		endPoint.absolute = new Vector2 (vo.posX, vo.posY);
 		endPoint.action = RolePlayer.SCENE;
+		// an NPC's marker (ids 8...): the role talks to the NPC on arrival
+		if (vo.srcId != null && vo.srcId.StartsWith ("8")) {
+			endPoint.thingId = int.Parse (vo.srcId);
+			endPoint.action = RolePlayer.NPC_TALK;
+		}
 		moveTo (endPoint);
 	}
 

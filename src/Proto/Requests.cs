@@ -1628,6 +1628,12 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405504
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
 	public class Proto11405602
 	{
 		[ProtoMember(1)] public long roleId;
