@@ -23,7 +23,6 @@ public class MallProxy : Proxy
 		MsgUtil.addEventListener ("51405401", rGetMallInfo);
 		MsgUtil.addEventListener ("51405402", rMallPresent);
 		MsgUtil.addEventListener ("51405403", rMallBuy);
-		MsgUtil.addEventListener ("51405404", rBuyFashionDirectly);
 	}
 
 	//商城分类物品
@@ -104,12 +103,6 @@ public class MallProxy : Proxy
 	}
 
 	void rMallBuy (object bc)
-	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
-		SendNotification ("rMallBuy");
-	}
-
-	void rBuyFashionDirectly (object bc)
 	{
 		if (((ByteCode)bc).getErrorCode () != 0) return;
 		SendNotification ("rMallBuy");
