@@ -227,6 +227,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto50100301
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto50100401
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
 	public class Proto50100403
 	{
 		[ProtoMember(1)] public List<ProtoTeamer> role_list = new List<ProtoTeamer> ();
@@ -2003,6 +2019,120 @@ namespace Proto
 	public class Proto51404504
 	{
 		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto51405301
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405302
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405305
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405306
+	{
+		[ProtoMember(1)] public byte[] msg;
+		[ProtoMember(2)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto51405307
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405401
+	{
+		[ProtoMember(1)] public int activity_active;
+		[ProtoMember(2)] public int activity_time;
+		[ProtoMember(3)] public List<ProtoMallItem> mall_list = new List<ProtoMallItem> ();
+		[ProtoMember(4)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto51405602
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405604
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405605
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405606
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405607
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405701
+	{
+		[ProtoMember(1)] public string contact;
+		[ProtoMember(2)] public string content;
+		[ProtoMember(3)] public string title;
+		[ProtoMember(4)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto51405702
+	{
+		[ProtoMember(1)] public List<ProtoCustomerSVCRecord> record_list = new List<ProtoCustomerSVCRecord> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405703
+	{
+		[ProtoMember(1)] public int code;
+	}
+
+	[ProtoContract]
+	public class Proto51405704
+	{
+		[ProtoMember(1)] public List<ProtoCustomerSVCRecord> record_list = new List<ProtoCustomerSVCRecord> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405706
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int score;
 	}
 
 	[ProtoContract]

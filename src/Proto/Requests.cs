@@ -1651,6 +1651,165 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405301
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405302
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string roleID;
+		[ProtoMember(4)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405305
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int goods_id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int pack_type;
+		[ProtoMember(5)] public string roleID;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405306
+	{
+		[ProtoMember(1)] public int flaunt_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405307
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405308
+	{
+		[ProtoMember(1)] public int num;
+	}
+
+	[ProtoContract]
+	public class Proto11405401
+	{
+		[ProtoMember(1)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405402
+	{
+		[ProtoMember(1)] public int item_amount;
+		[ProtoMember(2)] public int item_id;
+		[ProtoMember(3)] public string player_name;
+		[ProtoMember(4)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405403
+	{
+		[ProtoMember(1)] public int item_amount;
+		[ProtoMember(2)] public int item_id;
+		[ProtoMember(3)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405404
+	{
+		[ProtoMember(1)] public int item_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405504
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405602
+	{
+		[ProtoMember(1)] public long roleId;
+	}
+
+	[ProtoContract]
+	public class Proto11405604
+	{
+		[ProtoMember(1)] public long id;
+	}
+
+	[ProtoContract]
+	public class Proto11405606
+	{
+		[ProtoMember(1)] public long id;
+		[ProtoMember(2)] public string type;
+	}
+
+	[ProtoContract]
+	public class Proto11405607
+	{
+		[ProtoMember(1)] public long id;
+		[ProtoMember(2)] public string type;
+	}
+
+	[ProtoContract]
+	public class Proto11405703
+	{
+		[ProtoMember(1)] public string content;
+		[ProtoMember(2)] public int isSubmit;
+		[ProtoMember(3)] public string title;
+		[ProtoMember(4)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405704
+	{
+		[ProtoMember(1)] public int record_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405705
+	{
+		[ProtoMember(1)] public int record_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405706
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto11405801
+	{
+		[ProtoMember(1)] public int sceneId;
+	}
+
+	[ProtoContract]
+	public class Proto11405803
+	{
+		[ProtoMember(1)] public int posX;
+		[ProtoMember(2)] public int posY;
+		[ProtoMember(3)] public int sceneId;
+	}
+
+	[ProtoContract]
+	public class Proto11405804
+	{
+		[ProtoMember(1)] public int posX;
+		[ProtoMember(2)] public int posY;
+		[ProtoMember(3)] public int sceneId;
+	}
+
+	[ProtoContract]
 	public class Proto11405901
 	{
 		[ProtoMember(1)] public int checkbox;
