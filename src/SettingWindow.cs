@@ -6,7 +6,7 @@ using AssemblyCSharp;
 
 /// <summary>
 /// System settings: tab 0 the sound and display settings (PerformancePanel), tab 1 the auto-play
-/// settings (HookPanel). tabIndex picks the tab the next opening starts on, then goes back to 0.
+/// settings (HookPanel); a button opens the customer service. tabIndex picks the tab the next opening starts on, then goes back to 0.
 /// </summary>
 public class SettingWindow : Window
 {
@@ -32,8 +32,17 @@ public class SettingWindow : Window
 			tabs[i].setLocation(60 + i * 134, -17, 0);
 			tabs[i].onClick = onTabClick;
 		}
+		// the online customer service (ModuleParam.CUSTOMSERVICE) opens from the settings
+		Button service = UICreate.createButton(content, "", 800, -17, 125, 52);
+		service.name = "customServiceBtn";
+		service.onClick = onCustomService;
 		selectTab(tabIndex);
 		tabIndex = 0;
+	}
+
+	private void onCustomService(GameObject go)
+	{
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleParam.CUSTOMSERVICE, 0, 0, null));
 	}
 
 	private void onTabClick(GameObject go)

@@ -108,5 +108,26 @@ namespace Tests
 			Assert.Contains ("lblText  label \"107901\"", shown [8]);
 			Assert.Contains ("label \"[ffee02]110291[-]\"", shown [11]);
 		}
+
+		// The settings' customer service button opens the feedback tab: a submit with no title gets
+		// the code's alert and sends nothing; a typed feedback is sent and the reply's code gives
+		// the sent alert; the replies tab lists the staff's answer.
+		[Fact]
+		public void FeedbackIsSentAndItsReplyListed ()
+		{
+			const string Tabbed = "@windowUI/customServicePanel/customService/content/tabbed/";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/setting", "wait 1",
+				"click @windowUI/SettingWindowPanel/SettingWindow/content/customServiceBtn", "wait 2",
+				"click " + Tabbed + "contents/FeedBackPanel/submitBtn", "show @OperateAlert", "wait 2",
+				"type " + Tabbed + "contents/FeedBackPanel/titleInput Lost sword",
+				"type " + Tabbed + "contents/FeedBackPanel/contentInput My sword is gone",
+				"click " + Tabbed + "contents/FeedBackPanel/submitBtn", "wait 1", "show @OperateAlert",
+				"click " + Tabbed + "tabContent/myTabbutton#2", "wait 2", "show " + Tabbed + "contents/ReplyPanel/replyLabel");
+			Assert.Contains ("label \"[ffee02]106671[-]\"", shown [5]);
+			Assert.DoesNotContain ("11405703", string.Join ("", shown [4..9]));
+			Assert.Contains ("11405703 {\"content\":\"My sword is gone\",\"isSubmit\":1,\"title\":\"Lost sword\",\"type\":1}", string.Join ("", shown [9..13]));
+			Assert.Contains ("label \"[ffee02]106673[-]\"", shown [11]);
+			Assert.Contains ("replyLabel  label \"It is back in your pack\"", shown [14]);
+		}
 	}
 }
