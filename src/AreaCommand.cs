@@ -1,9 +1,41 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the arena notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the arena requests to AreaProxy.
 /// </summary>
 public class AreaCommand : SimpleCommand
 {
+	private AreaProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (AreaProxy.NAME) as AreaProxy;
+		}
+
+		switch (notification.Name) {
+		case "sGetAreaInfo":
+			proxy.sGetAreaInfo ();
+			break;
+		case "sGetAreaTimeMoney":
+			proxy.sGetAreaTimeMoney ();
+			break;
+		case "sGetAreaTime":
+			proxy.sGetAreaTime ();
+			break;
+		case "sFightArea":
+			proxy.sFightArea (notification.Body);
+			break;
+		case "sAreaReward":
+			proxy.sAreaReward ();
+			break;
+		case "sCloseArea":
+			proxy.sCloseArea ();
+			break;
+		case "sGetAreaCoolTime":
+			proxy.sGetAreaCoolTime ();
+			break;
+		}
+	}
 }

@@ -1936,4 +1936,37 @@ namespace Proto
 	public class Proto51403905
 	{
 	}
+
+	[ProtoContract]
+	public class Proto51407301
+	{
+		[ProtoMember(1)] public int anima;
+		[ProtoMember(2)] public int bind_copper;
+		[ProtoMember(3)] public List<ProtoAreaReport> bottomData = new List<ProtoAreaReport> ();
+		[ProtoMember(4)] public int fighting;
+		[ProtoMember(5)] public bool have_reward;
+		[ProtoMember(6)] public int left_coolTime;
+		[ProtoMember(7)] public int left_times;
+		[ProtoMember(8)] public List<ProtoAreaRole> listData = new List<ProtoAreaRole> ();
+		[ProtoMember(9)] public int next_time;
+		[ProtoMember(10)] public int rank;
+	}
+
+	[ProtoContract]
+	public class Proto51407302
+	{
+		[ProtoMember(1)] public int gold;
+	}
+
+	[ProtoContract]
+	public class Proto51407303
+	{
+		[ProtoMember(1)] public int left_times;
+	}
+
+	[ProtoContract]
+	public class Proto51407307
+	{
+		[ProtoMember(1)] public int left_coolTime;
+	}
 }

@@ -1549,4 +1549,10 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int raffle_id;
 	}
+
+	[ProtoContract]
+	public class Proto11407304
+	{
+		[ProtoMember(1)] public long roleId;
+	}
 }

@@ -138,6 +138,27 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoAreaReport
+	{
+		[ProtoMember(1)] public bool isWin;
+		[ProtoMember(2)] public string name;
+		[ProtoMember(3)] public int passTime;
+		[ProtoMember(4)] public int rank;
+		[ProtoMember(5)] public bool rankChange;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class ProtoAreaRole
+	{
+		[ProtoMember(1)] public int fighting;
+		[ProtoMember(2)] public int lvl;
+		[ProtoMember(3)] public string nickname;
+		[ProtoMember(4)] public int rank;
+		[ProtoMember(5)] public long roleId;
+	}
+
+	[ProtoContract]
 	public class ProtoAttacker
 	{
 		[ProtoMember(1)] public int order;

@@ -1,0 +1,30 @@
+using Xunit;
+
+namespace Tests
+{
+	// The dungeon and activity modules that reach the game server (arena, open box, boss, world
+	// boss, cornucopia, dragon road, AI dungeon ranking), played by the Player from the start with
+	// the game server stand-in's reply files.
+	public class DungeonModuleTests
+	{
+		const string Fun = "@mainUI/mainPanel/topRightPanel/";
+
+		// The arena window asks its data (11407301) and lists the opponents; fighting one sends its
+		// role id, and the reply's role push moves the role into the arena scene (50001), where the
+		// fight's panel shows.
+		[Fact]
+		public void ArenaShowsItsOpponentsAndAFightEntersTheArenaScene ()
+		{
+			const string Grid = "@windowUI/areaPanel/area/content/dragList/content/myDragScrollList/UIGrid/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/challenge", "wait 2",
+				"show " + Grid + "cell003/name",
+				"click " + Grid + "cell003/fightBtn", "wait 3",
+				"show @mainUI/mainPanel/FightingInfoPanel/gameObject/persent1");
+			Assert.Contains ("11407301 {}", shown [2] + shown [3]);
+			Assert.Contains ("label \"Rival\"", shown [4]);
+			Assert.Contains ("11407304 {\"roleId\":2001}", shown [5] + shown [6]);
+			Assert.Contains ("label \"100%\"", shown [7]);
+		}
+	}
+}
