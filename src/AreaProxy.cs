@@ -26,6 +26,8 @@ public class AreaProxy : Proxy
 		MsgUtil.addEventListener ("51407304", rFightArea);
 		MsgUtil.addEventListener ("51407305", rAreaReward);
 		MsgUtil.addEventListener ("51407307", rGetAreaCoolTime);
+		// A streak in the arena is told by the server with no request.
+		MsgUtil.addEventListener ("81407301", aAreaDoubleKill);
 	}
 
 	internal void sGetAreaInfo ()
@@ -139,5 +141,21 @@ public class AreaProxy : Proxy
 		Proto51407307 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407307)) as Proto51407307;
 		AreaUtil.left_coolTime = rep.left_coolTime;
 		SendNotification ("rGetAreaCoolTime");
+	}
+
+	/// <summary>A streak is kept in AreaUtil while the arena window is closed; the window shows it
+	/// when it opens.</summary>
+	void aAreaDoubleKill (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0) return;
+		Proto81407301 push = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto81407301)) as Proto81407301;
+		DoubleKillVo vo = new DoubleKillVo ();
+		vo.winNmae = push.winNmae;
+		vo.loseName = push.loseName;
+		vo.count = push.count;
+		if (AreaWindow.isWindowShow)
+			SendNotification ("rAreaDoubleKillInfo", vo);
+		else
+			AreaUtil.doubleSkillVo = vo;
 	}
 }

@@ -6,8 +6,9 @@ using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
-/// Box-opening activity activity_id: buttons to open one box or several, and the opening ranking
-/// (OpenBoxCellData rows: rank, name, score).
+/// Box-opening activity activity_id: buttons to open one box or several, the player's box score
+/// (from the info and each opening) and the opening ranking (OpenBoxCellData rows: rank, name,
+/// score).
 /// </summary>
 public class OpenBoxWindow : Window
 {
@@ -19,6 +20,7 @@ public class OpenBoxWindow : Window
 	private OpenBoxWindowMediator mediator;
 	private Button openBtn;
 	private Button multiOpenBtn;
+	private UILabel scoreLabel;
 	private List<UILabel> rankLabels = new List<UILabel>();
 
 	protected override void OnStart()
@@ -37,6 +39,9 @@ public class OpenBoxWindow : Window
 		multiOpenBtn.name = "multiOpenBtn";
 		multiOpenBtn.setLocation(400, -420, -10);
 		multiOpenBtn.onClick = onMultiOpen;
+
+		scoreLabel = UICreate.createLabel(content, "", 200, -360, 200, 30, 22);
+		scoreLabel.name = "score";
 
 		for (int i = 0; i < RANK_ROWS; i++)
 		{
@@ -57,6 +62,12 @@ public class OpenBoxWindow : Window
 	private void onMultiOpen(GameObject go)
 	{
 		AppFacade.getInstance().SendNotification("S_OPENBOX_MULTIREWARD", activity_id);
+	}
+
+	/// <summary>The player's box score, from the info and each opening's reply.</summary>
+	public void setScore(int score)
+	{
+		scoreLabel.text = score.ToString();
 	}
 
 	/// <summary>The ranking reply: a table whose "list" holds OpenBoxCellData rows.</summary>
@@ -83,7 +94,7 @@ public class OpenBoxWindow : Window
 		base.destroy();
 	}
 
-	/// <summary>Passes the ranking reply to the window.</summary>
+	/// <summary>Passes the score and ranking replies to the window.</summary>
 	private class OpenBoxWindowMediator : Mediator
 	{
 		public new const string NAME = "OpenBoxWindowMediator";
@@ -92,12 +103,15 @@ public class OpenBoxWindow : Window
 
 		public override IList<string> ListNotificationInterests()
 		{
-			return new List<string> { "R_OPENBOX_RANK" };
+			return new List<string> { "R_OPENBOX_RANK", "R_OPENBOX_INFO", "R_OPENBOX_REWARD", "R_OPENBOX_REWARD2", "R_OPENBOX_MULTIREWARD" };
 		}
 
 		public override void HandleNotification(INotification notification)
 		{
-			(ViewComponent as OpenBoxWindow).setRank(notification.Body);
+			if (notification.Name == "R_OPENBOX_RANK")
+				(ViewComponent as OpenBoxWindow).setRank(notification.Body);
+			else
+				(ViewComponent as OpenBoxWindow).setScore((int)notification.Body);
 		}
 	}
 }

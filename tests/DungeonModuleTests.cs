@@ -26,5 +26,19 @@ namespace Tests
 			Assert.Contains ("11407304 {\"roleId\":2001}", shown [5] + shown [6]);
 			Assert.Contains ("label \"100%\"", shown [7]);
 		}
+
+		// The activity push of the daily task's reply opens the box window of activity 100000022,
+		// which asks its info with that id; opening a box sends the id and shows the reply's score.
+		[Fact]
+		public void OpenBoxSendsItsActivityAndShowsTheScore ()
+		{
+			const string Box = "@windowUI/OPENBOXPanel/OPENBOX/content/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/dailyTask",
+				"click @windowUI/DailyTaskWindowPanel/DailyTaskWindow/content/ButtonList/content/102", "wait 2",
+				"click " + Box + "openBtn", "wait 1", "show " + Box + "score");
+			Assert.Contains ("11407201 {\"activity_id\":100000022}", shown [0] + shown [1]);
+			Assert.Contains ("11407202 {\"activity_id\":100000022}", shown [3]);
+			Assert.Contains ("score  label \"50\"", shown [5]);
+		}
 	}
 }

@@ -271,6 +271,7 @@ namespace AssemblyCSharp
 							MainWinUtil.OpenFunction("OPENBOX");
 						if (activityListVo.state == 3)
 						{
+							OpenBoxWindow.activity_id = activityListVo.index;
 							AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("OPENBOX", 0, ModuleType.WINDOW));
 						}
 					}

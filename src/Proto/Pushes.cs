@@ -1510,4 +1510,12 @@ namespace Proto
 		[ProtoMember(3)] public int task_id;
 		[ProtoMember(4)] public int total_progress;
 	}
+
+	[ProtoContract]
+	public class Proto81407301
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public string loseName;
+		[ProtoMember(3)] public string winNmae;
+	}
 }

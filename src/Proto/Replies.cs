@@ -1938,6 +1938,30 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto51407201
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407202
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407203
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407206
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
 	public class Proto51407301
 	{
 		[ProtoMember(1)] public int anima;

@@ -1551,6 +1551,30 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11407201
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407202
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407203
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407206
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
 	public class Proto11407304
 	{
 		[ProtoMember(1)] public long roleId;
