@@ -40,5 +40,18 @@ namespace Tests
 			Assert.Contains ("11407202 {\"activity_id\":100000022}", shown [3]);
 			Assert.Contains ("score  label \"50\"", shown [5]);
 		}
+
+		// The timed challenge's rank button asks the single runs' ranking (flag 0) and the list
+		// shows the reply's rows.
+		[Fact]
+		public void AIDungeonRankingSendsItsFlagAndListsTheRows ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/aiFuben", "wait 2",
+				"click @windowUI/aiFuBenPanel/aiFuBen/content/rankButton", "wait 2",
+				"show @windowUI/aiFuBenRankPanel/aiFuBenRank/content/dragList/content/myDragScrollList/UIGrid/cell000/info");
+			Assert.Contains ("11407801 {\"flag\":0}", shown [4] + shown [5]);
+			Assert.Contains ("label \"Rival  105305  01:35\"", shown [6]);
+		}
 	}
 }

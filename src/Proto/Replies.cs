@@ -1993,4 +1993,10 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int left_coolTime;
 	}
+
+	[ProtoContract]
+	public class Proto51407801
+	{
+		[ProtoMember(1)] public List<ProtoAIFuBenRank> rankData = new List<ProtoAIFuBenRank> ();
+	}
 }

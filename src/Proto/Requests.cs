@@ -1579,4 +1579,16 @@ namespace Proto
 	{
 		[ProtoMember(1)] public long roleId;
 	}
+
+	[ProtoContract]
+	public class Proto11407801
+	{
+		[ProtoMember(1)] public int flag;
+	}
+
+	[ProtoContract]
+	public class Proto11407802
+	{
+		[ProtoMember(1)] public int flag;
+	}
 }

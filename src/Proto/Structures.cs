@@ -105,6 +105,14 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoAIFuBenRank
+	{
+		[ProtoMember(1)] public int difficuty;
+		[ProtoMember(2)] public int pass_time;
+		[ProtoMember(3)] public string role_name;
+	}
+
+	[ProtoContract]
 	public class ProtoAIllusion
 	{
 		[ProtoMember(1)] public int id;
