@@ -1,10 +1,14 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
 /// The boss system: a tab for each floor of bosses, each with a red point while InfoVO marks the
-/// floor, and the floor's boss page beside them. currentSelect names the floor to open on.
+/// floor, and the floor's boss page beside them, which the boss replies redraw. currentSelect names
+/// the floor to open on.
 /// </summary>
 public class BossMainWindow : Window
 {
@@ -21,6 +25,7 @@ public class BossMainWindow : Window
 
 	private List<Button> tabs = new List<Button>();
 	private BossBasePanel page;
+	private BossMainWindowMediator mediator;
 
 	protected override void OnStart()
 	{
@@ -45,6 +50,9 @@ public class BossMainWindow : Window
 		go.name = "bossPage";
 		page = go.AddComponent<BossBasePanel>();
 
+		mediator = new BossMainWindowMediator(this);
+		AppFacade.getInstance().RegisterMediator(mediator);
+
 		select(currentSelect < 0 || currentSelect >= InfoVO.floor_num ? 0 : currentSelect);
 	}
 
@@ -67,6 +75,11 @@ public class BossMainWindow : Window
 
 	public override void destroy()
 	{
+		if (mediator != null)
+		{
+			AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
+			mediator = null;
+		}
 		if (page != null)
 		{
 			page.dispose();
@@ -75,5 +88,25 @@ public class BossMainWindow : Window
 		}
 		instance = null;
 		base.destroy();
+	}
+
+	/// <summary>Passes the floor of a boss reply ({floor}) to the boss page.</summary>
+	private class BossMainWindowMediator : Mediator
+	{
+		public new const string NAME = "BossMainWindowMediator";
+
+		public BossMainWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
+
+		public override IList<string> ListNotificationInterests()
+		{
+			return new List<string> { "rEnterBossPage", "rRefreshPage" };
+		}
+
+		public override void HandleNotification(INotification notification)
+		{
+			BossBasePanel page = (ViewComponent as BossMainWindow).page;
+			if (page != null)
+				page.rEnterBossPage(notification.Body as Hashtable);
+		}
 	}
 }

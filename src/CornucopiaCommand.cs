@@ -1,9 +1,38 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the cornucopia game notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the cornucopia dungeon's requests to CornucopiaProxy.
 /// </summary>
 public class CornucopiaCommand : SimpleCommand
 {
+	private CornucopiaProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (CornucopiaProxy.NAME) as CornucopiaProxy;
+		}
+
+		switch (notification.Name) {
+		case "sChooseCor":
+			proxy.sChooseCor ();
+			break;
+		case "sBeginGameCor":
+			proxy.sBeginGameCor ();
+			break;
+		case "sCorResult":
+			proxy.sCorResult ();
+			break;
+		case "sEnterGameCor":
+			proxy.sEnterGameCor ();
+			break;
+		case "sRewardCor":
+			proxy.sRewardCor ();
+			break;
+		case "sCorRank":
+			proxy.sCorRank ();
+			break;
+		}
+	}
 }

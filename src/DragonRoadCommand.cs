@@ -1,9 +1,35 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the dragon road notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the dragon road dungeon's requests to DragonRoadProxy.
 /// </summary>
 public class DragonRoadCommand : SimpleCommand
 {
+	private DragonRoadProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (DragonRoadProxy.NAME) as DragonRoadProxy;
+		}
+
+		switch (notification.Name) {
+		case "sBeginDragonRoad":
+			proxy.sBeginDragonRoad ();
+			break;
+		case "sEnterDragonRoad":
+			proxy.sEnterDragonRoad ();
+			break;
+		case "sDragonBoatDice":
+			proxy.sDragonBoatDice ();
+			break;
+		case "sGetWardDragonroad":
+			proxy.sGetWardDragonroad ();
+			break;
+		case "sClearCoolTimeRoad":
+			proxy.sClearCoolTimeRoad ();
+			break;
+		}
+	}
 }

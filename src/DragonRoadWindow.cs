@@ -2,8 +2,8 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// The dragon road dungeon: buttons to begin a round, throw the dice, take the reward and clear the
-/// cool down; opening enters the road.
+/// The dragon road dungeon, opened by the entry's reply: buttons to begin a round, throw the dice,
+/// take the reward and clear the cool down.
 /// </summary>
 public class DragonRoadWindow : Window
 {
@@ -21,7 +21,6 @@ public class DragonRoadWindow : Window
 			buttons[i].name = REQUESTS[i];
 			buttons[i].onClick = onButton;
 		}
-		AppFacade.getInstance().SendNotification("sEnterDragonRoad");
 	}
 
 	/// <summary>Each button sends the request it is named after.</summary>

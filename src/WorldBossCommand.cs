@@ -1,9 +1,23 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the world boss notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the world boss entry to WorldBossProxy.
 /// </summary>
 public class WorldBossCommand : SimpleCommand
 {
+	private WorldBossProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (WorldBossProxy.NAME) as WorldBossProxy;
+		}
+
+		switch (notification.Name) {
+		case "sEnterWorldBoss":
+			proxy.sEnterWorldBoss ();
+			break;
+		}
+	}
 }

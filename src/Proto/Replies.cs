@@ -1995,6 +1995,37 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto51407401
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407402
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+		[ProtoMember(2)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto51407403
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407404
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407405
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
 	public class Proto51407801
 	{
 		[ProtoMember(1)] public List<ProtoAIFuBenRank> rankData = new List<ProtoAIFuBenRank> ();

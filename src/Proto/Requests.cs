@@ -1581,6 +1581,25 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11407402
+	{
+		[ProtoMember(1)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto11407404
+	{
+		[ProtoMember(1)] public int boss_sort;
+		[ProtoMember(2)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto11407405
+	{
+		[ProtoMember(1)] public bool create;
+	}
+
+	[ProtoContract]
 	public class Proto11407801
 	{
 		[ProtoMember(1)] public int flag;
