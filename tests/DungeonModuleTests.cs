@@ -53,5 +53,54 @@ namespace Tests
 			Assert.Contains ("11407801 {\"flag\":0}", shown [4] + shown [5]);
 			Assert.Contains ("label \"Rival  105305  01:35\"", shown [6]);
 		}
+
+		// The boss window asks floor 0 and lists its boss from the reply (through InfoVO); the
+		// challenge sends the boss and its floor, and the reply's bosses show in the boss scene's
+		// panel after its role push.
+		[Fact]
+		public void BossFloorListsItsBossesAndTheChallengeEntersTheBossScene ()
+		{
+			const string Page = "@windowUI/BossMainWindowPanel/BossMainWindow/content/bossPage/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/bosssystem", "wait 2",
+				"show " + Page + "dragList/content/myDragScrollList/UIGrid/cell000/name",
+				"click " + Page + "m_button", "wait 3",
+				"show @mainUI/bottomLeft/bossinfoPanel/content/dragList/content/myDragScrollList/UIGrid/cell000/name");
+			Assert.Contains ("11407402 {\"floor\":0}", shown [0] + shown [1]);
+			Assert.Contains ("label \"Ox King\"", shown [2]);
+			Assert.Contains ("11407404 {\"boss_sort\":1001,\"floor\":3}", shown [3] + shown [4]);
+			Assert.Contains ("label \"Ox King Lv.30\"", shown [5]);
+		}
+
+		// The world boss activity icon's reply sends the world boss entry, whose role push moves
+		// the role into the world boss scene with its damage ranking panel.
+		[Fact]
+		public void WorldBossEntryMovesIntoItsScene ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000001", "wait 3",
+				"show @mainUI/mainPanel/FubenRankPanel");
+			Assert.Contains ("11407501 {}", shown [0] + shown [1]);
+			Assert.Contains ("FubenRankPanel/titleBg5", shown [2]);
+		}
+
+		// The dungeon list's cornucopia and dragon road challenges send their entries, whose
+		// replies open the dungeons' windows.
+		[Fact]
+		public void CornucopiaAndDragonRoadEntriesOpenTheirWindows ()
+		{
+			const string List = "@windowUI/fuBenListPanel/fuBenList/dragList/content/myDragScrollList/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/duplicate", "wait 3",
+				"click " + List + "UIGrid/cell000", "wait 1", "click " + List + "gameObject/mybutton#1", "wait 2",
+				"show @windowUI/fubenCornucopiaPanel/fubenCornucopia/content",
+				"click @windowUI/fubenCornucopiaPanel/frameGo/closeButton", "wait 1",
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/duplicate", "wait 3",
+				"click " + List + "UIGrid/cell003", "wait 1", "click " + List + "gameObject/mybutton#1", "wait 2",
+				"show @windowUI/fubenDragonRoadPanel/fubenDragonRoad/content");
+			Assert.Contains ("11407604 {}", shown [6] + shown [7]);
+			Assert.Contains ("content/sBeginGameCor", shown [8]);
+			Assert.Contains ("11407702 {}", shown [17] + shown [18]);
+			Assert.Contains ("content/sBeginDragonRoad", shown [19]);
+		}
 	}
 }
