@@ -63,13 +63,12 @@ public class BossMainWindow : Window
 			select(index);
 	}
 
-	/// <summary>Shows the bosses of floor index and asks the server for the floor.</summary>
+	/// <summary>Asks the server for the bosses of floor index; the reply redraws the page.</summary>
 	private void select(int index)
 	{
 		currentSelect = index;
 		InfoVO.now_floor = index;
 		page.init();
-		page.Refresh(index);
 		AppFacade.getInstance().SendNotification("sEnterBossPage", index);
 	}
 
@@ -90,7 +89,7 @@ public class BossMainWindow : Window
 		base.destroy();
 	}
 
-	/// <summary>Passes the floor of a boss reply ({floor}) to the boss page.</summary>
+	/// <summary>Redraws the boss page with the floor of a boss reply ({floor}).</summary>
 	private class BossMainWindowMediator : Mediator
 	{
 		public new const string NAME = "BossMainWindowMediator";
@@ -106,7 +105,7 @@ public class BossMainWindow : Window
 		{
 			BossBasePanel page = (ViewComponent as BossMainWindow).page;
 			if (page != null)
-				page.rEnterBossPage(notification.Body as Hashtable);
+				page.Refresh((int)(notification.Body as Hashtable)["floor"]);
 		}
 	}
 }
