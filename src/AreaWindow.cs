@@ -282,7 +282,7 @@ public class AreaWindow:Window
 					clearCoolTimeBtn.effectStyle (UILabel.Effect.None, new Color (0x60 / 255f, 0x24 / 255f, 0, 1));
 					clearCoolTimeBtn.setDepth (4);
 					clearCoolTimeBtn.FontSize = 24;
-					clearCoolTimeBtn.enabled = false;
+					clearCoolTimeBtn.enable = false;
 				}
 
 				if (rewardBtn == null)
