@@ -2379,4 +2379,98 @@ namespace Proto
 		[ProtoMember(1)] public List<ProtoAchievement> ach_list = new List<ProtoAchievement> ();
 		[ProtoMember(2)] public int pro_value;
 	}
+
+	[ProtoContract]
+	public class Proto51407201
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407202
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407203
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407206
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407301
+	{
+		[ProtoMember(1)] public int anima;
+		[ProtoMember(2)] public int bind_copper;
+		[ProtoMember(3)] public List<ProtoAreaReport> bottomData = new List<ProtoAreaReport> ();
+		[ProtoMember(4)] public int fighting;
+		[ProtoMember(5)] public bool have_reward;
+		[ProtoMember(6)] public int left_coolTime;
+		[ProtoMember(7)] public int left_times;
+		[ProtoMember(8)] public List<ProtoAreaRole> listData = new List<ProtoAreaRole> ();
+		[ProtoMember(9)] public int next_time;
+		[ProtoMember(10)] public int rank;
+	}
+
+	[ProtoContract]
+	public class Proto51407302
+	{
+		[ProtoMember(1)] public int gold;
+	}
+
+	[ProtoContract]
+	public class Proto51407303
+	{
+		[ProtoMember(1)] public int left_times;
+	}
+
+	[ProtoContract]
+	public class Proto51407307
+	{
+		[ProtoMember(1)] public int left_coolTime;
+	}
+
+	[ProtoContract]
+	public class Proto51407401
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407402
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+		[ProtoMember(2)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto51407403
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407404
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407405
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407801
+	{
+		[ProtoMember(1)] public List<ProtoAIFuBenRank> rankData = new List<ProtoAIFuBenRank> ();
+	}
 }

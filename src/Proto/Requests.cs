@@ -2010,4 +2010,65 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int id;
 	}
+
+	[ProtoContract]
+	public class Proto11407201
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407202
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407203
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407206
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407304
+	{
+		[ProtoMember(1)] public long roleId;
+	}
+
+	[ProtoContract]
+	public class Proto11407402
+	{
+		[ProtoMember(1)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto11407404
+	{
+		[ProtoMember(1)] public int boss_sort;
+		[ProtoMember(2)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto11407405
+	{
+		[ProtoMember(1)] public bool create;
+	}
+
+	[ProtoContract]
+	public class Proto11407801
+	{
+		[ProtoMember(1)] public int flag;
+	}
+
+	[ProtoContract]
+	public class Proto11407802
+	{
+		[ProtoMember(1)] public int flag;
+	}
 }

@@ -105,6 +105,14 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoAIFuBenRank
+	{
+		[ProtoMember(1)] public int difficuty;
+		[ProtoMember(2)] public int pass_time;
+		[ProtoMember(3)] public string role_name;
+	}
+
+	[ProtoContract]
 	public class ProtoAIllusion
 	{
 		[ProtoMember(1)] public int id;
@@ -144,6 +152,27 @@ namespace Proto
 		[ProtoMember(8)] public int rand_scene1;
 		[ProtoMember(9)] public int rand_scene2;
 		[ProtoMember(10)] public int vip_times;
+	}
+
+	[ProtoContract]
+	public class ProtoAreaReport
+	{
+		[ProtoMember(1)] public bool isWin;
+		[ProtoMember(2)] public string name;
+		[ProtoMember(3)] public int passTime;
+		[ProtoMember(4)] public int rank;
+		[ProtoMember(5)] public bool rankChange;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class ProtoAreaRole
+	{
+		[ProtoMember(1)] public int fighting;
+		[ProtoMember(2)] public int lvl;
+		[ProtoMember(3)] public string nickname;
+		[ProtoMember(4)] public int rank;
+		[ProtoMember(5)] public long roleId;
 	}
 
 	[ProtoContract]
