@@ -132,4 +132,26 @@ public class TalismanData
         // Casting to int drops the fractional part.
         return (int)force;
     }
+
+    /// <summary>
+    /// A talisman of a server reply as the windows read it; isUpgrade tells which window's track it
+    /// belongs to.
+    /// </summary>
+    public static TalismanVo ToVo(ProtoTalisman info, bool isUpgrade)
+    {
+        TalismanVo vo = new TalismanVo();
+        vo.id = info.id;
+        vo.activityState = info.activityState;
+        vo.rankLvl = info.rankLvl;
+        vo.rankGrade = info.rankGrade;
+        vo.rankStar = info.rankStar;
+        vo.rankValue = info.rankValue;
+        vo.qualityLvl = info.qualityLvl;
+        vo.qualityGrade = info.qualityGrade;
+        vo.qualityStar = info.qualityStar;
+        vo.qualityValue = info.qualityValue;
+        vo.skillLvl = info.skillLvl;
+        vo.isUpgrade = isUpgrade;
+        return vo;
+    }
 }

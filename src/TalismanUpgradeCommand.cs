@@ -1,9 +1,30 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the talisman upgrade notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the talisman upgrade requests to TalismanUpgradeProxy; wearing a talisman is the soul
+/// proxy's request, which both talisman windows share.
 /// </summary>
 public class TalismanUpgradeCommand : SimpleCommand
 {
+	public override void Execute (INotification notification)
+	{
+		object body = notification.Body;
+		TalismanUpgradeProxy proxy = Facade.RetrieveProxy (TalismanUpgradeProxy.NAME) as TalismanUpgradeProxy;
+
+		switch (notification.Name) {
+		case "sGetTalismanUpgradeInfo":
+			proxy.sGetTalismanUpgradeInfo ();
+			break;
+		case "sActivityTalismanUpgrade":
+			proxy.sActivityTalismanUpgrade ((int)body);
+			break;
+		case "sUpgradeTalisman":
+			proxy.sUpgradeTalisman (body);
+			break;
+		case "sChangeTalisman":
+			(Facade.RetrieveProxy (TalismanSoulProxy.NAME) as TalismanSoulProxy).sChangeTalisman (body);
+			break;
+		}
+	}
 }

@@ -1936,4 +1936,56 @@ namespace Proto
 	public class Proto51403905
 	{
 	}
+
+	[ProtoContract]
+	public class Proto51404601
+	{
+		[ProtoMember(1)] public List<ProtoTalisman> list = new List<ProtoTalisman> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404602
+	{
+		[ProtoMember(1)] public ProtoTalisman talisman;
+	}
+
+	[ProtoContract]
+	public class Proto51404603
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int rankGrade;
+		[ProtoMember(3)] public int rankLvl;
+		[ProtoMember(4)] public int rankStar;
+		[ProtoMember(5)] public int rankValue;
+	}
+
+	[ProtoContract]
+	public class Proto51404701
+	{
+		[ProtoMember(1)] public List<ProtoTalisman> list = new List<ProtoTalisman> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404702
+	{
+		[ProtoMember(1)] public ProtoTalisman talisman;
+	}
+
+	[ProtoContract]
+	public class Proto51404703
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int qualityGrade;
+		[ProtoMember(3)] public int qualityLvl;
+		[ProtoMember(4)] public int qualityStar;
+		[ProtoMember(5)] public int qualityValue;
+		[ProtoMember(6)] public int skillId;
+		[ProtoMember(7)] public int skillLvl;
+	}
+
+	[ProtoContract]
+	public class Proto51404704
+	{
+		[ProtoMember(1)] public bool isPut;
+	}
 }

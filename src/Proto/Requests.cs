@@ -1549,4 +1549,37 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int raffle_id;
 	}
+
+	[ProtoContract]
+	public class Proto11404602
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404603
+	{
+		[ProtoMember(1)] public bool autoUse;
+		[ProtoMember(2)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404702
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404703
+	{
+		[ProtoMember(1)] public bool autoUse;
+		[ProtoMember(2)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404704
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public bool isPut;
+	}
 }

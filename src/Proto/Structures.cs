@@ -900,6 +900,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoTalisman
+	{
+		[ProtoMember(1)] public int activityState;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int qualityGrade;
+		[ProtoMember(4)] public int qualityLvl;
+		[ProtoMember(5)] public int qualityStar;
+		[ProtoMember(6)] public int qualityValue;
+		[ProtoMember(7)] public int rankGrade;
+		[ProtoMember(8)] public int rankLvl;
+		[ProtoMember(9)] public int rankStar;
+		[ProtoMember(10)] public int rankValue;
+		[ProtoMember(11)] public int skillLvl;
+	}
+
+	[ProtoContract]
 	public class ProtoTarget
 	{
 		[ProtoMember(1)] public long target_id;
