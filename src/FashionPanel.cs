@@ -83,6 +83,8 @@ public class FashionPanel:MonoBehaviour
 		bar.setSize(270,30);
 		bar.setDepth(2);
 		bar.styleName = "ProgressBarGreen";
+		if (FashionUtil.msg != null)
+			updataeFashionLevel(FashionUtil.msg);
 		if(containFashion == null)
 		{
 			containFashion = gameObject.AddChild<UIPanel>();

@@ -1,9 +1,22 @@
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// AppFacade maps the fly up notifications here. The project holds no proxy
-/// and names no message for these requests, so the command has nothing to forward them to.
+/// Forwards the fly up requests to FlyUpProxy.
 /// </summary>
 public class FlyUpCommand : SimpleCommand
 {
+	public override void Execute (INotification notification)
+	{
+		FlyUpProxy proxy = Facade.RetrieveProxy (FlyUpProxy.NAME) as FlyUpProxy;
+
+		switch (notification.Name) {
+		case "sFlyUpInfo":
+			proxy.sFlyUpInfo ();
+			break;
+		case "sFlyUp":
+			proxy.sFlyUp ();
+			break;
+		}
+	}
 }

@@ -1988,4 +1988,61 @@ namespace Proto
 	{
 		[ProtoMember(1)] public bool isPut;
 	}
+
+	[ProtoContract]
+	public class Proto51404801
+	{
+		[ProtoMember(1)] public List<ProtoFashion> list = new List<ProtoFashion> ();
+		[ProtoMember(2)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto51404802
+	{
+		[ProtoMember(1)] public ProtoFashion fashion;
+	}
+
+	[ProtoContract]
+	public class Proto51404804
+	{
+		[ProtoMember(1)] public ProtoFashion fashion;
+	}
+
+	[ProtoContract]
+	public class Proto51404805
+	{
+		[ProtoMember(1)] public List<ProtoTitle> list = new List<ProtoTitle> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404806
+	{
+		[ProtoMember(1)] public ProtoTitle title;
+	}
+
+	[ProtoContract]
+	public class Proto51404807
+	{
+		[ProtoMember(1)] public ProtoTitle title;
+	}
+
+	[ProtoContract]
+	public class Proto51404808
+	{
+		[ProtoMember(1)] public ProtoTitle title;
+	}
+
+	[ProtoContract]
+	public class Proto51404809
+	{
+		[ProtoMember(1)] public ProtoFashion fashion;
+	}
+
+	[ProtoContract]
+	public class Proto51404810
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int price;
+		[ProtoMember(3)] public int shop_type;
+	}
 }

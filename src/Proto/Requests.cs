@@ -1582,4 +1582,52 @@ namespace Proto
 		[ProtoMember(1)] public int id;
 		[ProtoMember(2)] public bool isPut;
 	}
+
+	[ProtoContract]
+	public class Proto11404801
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404802
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404804
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404806
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404807
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404808
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404809
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404810
+	{
+		[ProtoMember(1)] public int id;
+	}
 }

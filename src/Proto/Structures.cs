@@ -366,6 +366,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoFashion
+	{
+		[ProtoMember(1)] public int can_convert;
+		[ProtoMember(2)] public int configTime;
+		[ProtoMember(3)] public int exipre_exist;
+		[ProtoMember(4)] public int id;
+		[ProtoMember(5)] public int part;
+		[ProtoMember(6)] public int permant;
+		[ProtoMember(7)] public int price;
+		[ProtoMember(8)] public int serverLeftTime;
+		[ProtoMember(9)] public int shop_type;
+		[ProtoMember(10)] public bool show;
+		[ProtoMember(11)] public int type;
+	}
+
+	[ProtoContract]
 	public class ProtoFightInfo
 	{
 		[ProtoMember(1)] public int skill_id;
@@ -953,6 +969,18 @@ namespace Proto
 		[ProtoMember(5)] public string role_name;
 		[ProtoMember(6)] public int role_sex;
 		[ProtoMember(7)] public int vip_type;
+	}
+
+	[ProtoContract]
+	public class ProtoTitle
+	{
+		[ProtoMember(1)] public int act;
+		[ProtoMember(2)] public string desc;
+		[ProtoMember(3)] public int id;
+		[ProtoMember(4)] public int is_current;
+		[ProtoMember(5)] public string output;
+		[ProtoMember(6)] public int serverLeftTime;
+		[ProtoMember(7)] public int type;
 	}
 
 	[ProtoContract]
