@@ -6,9 +6,9 @@ using AssemblyCSharp;
 
 /// <summary>
 /// Keeps the worn equipment (PlayerData's equipList, by slot) in step with the lists and updates of
-/// pack type 1 that PackProxy sends, and asks PlayerProxy for a random role name. The project holds
-/// no proxy and names no message for the other player requests (property info, wearing, details,
-/// battle mode, slaughter), so those go nowhere.
+/// pack type 1 that PackProxy sends, asks PlayerInfoProxy for the role's properties and to wear or
+/// take off equipment, and PlayerProxy for a random role name. Nothing sends the details, battle
+/// mode and slaughter requests.
 /// </summary>
 public class PlayerInfoCommand : SimpleCommand
 {
@@ -37,6 +37,15 @@ public class PlayerInfoCommand : SimpleCommand
 						equipList [item.index] = vo;
 				}
 			}
+			break;
+		case "sGetPlayerPropertyInfo":
+			(Facade.RetrieveProxy (PlayerInfoProxy.NAME) as PlayerInfoProxy).sGetPlayerPropertyInfo ();
+			break;
+		case "sGetonEquip":
+			(Facade.RetrieveProxy (PlayerInfoProxy.NAME) as PlayerInfoProxy).sGetonEquip (notification.Body);
+			break;
+		case "sGetoffEquip":
+			(Facade.RetrieveProxy (PlayerInfoProxy.NAME) as PlayerInfoProxy).sGetoffEquip (notification.Body);
 			break;
 		case "sGetPlayerRandomName":
 			(Facade.RetrieveProxy (PlayerProxy.NAME) as PlayerProxy).getRandomName ();

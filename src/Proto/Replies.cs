@@ -2045,4 +2045,10 @@ namespace Proto
 		[ProtoMember(2)] public int price;
 		[ProtoMember(3)] public int shop_type;
 	}
+
+	[ProtoContract]
+	public class Proto51405101
+	{
+		[ProtoMember(1)] public int force;
+	}
 }

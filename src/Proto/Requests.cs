@@ -1630,4 +1630,20 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int id;
 	}
+
+	[ProtoContract]
+	public class Proto11405102
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11405103
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
 }
