@@ -1,13 +1,15 @@
 using System.Collections;
+using System.Collections.Generic;
 using PureMVC.Patterns;
 using Proto;
 using AssemblyCSharp;
 
 /// <summary>
 /// Pet requests and replies. The requests whose message the caller builds are sent unchanged, and
-/// the luck request goes as a bare command. The project names no message for the other pet
-/// requests (pet list and details, growth, soul, skill list, skill moves and fusion data), so those
-/// send nothing.
+/// the luck request goes as a bare command; the pet list, details, rename, release, fight or rest,
+/// growth, soul and fusion requests are sent with what their windows give, and their replies go to
+/// the pet window. Nothing sends the skill list, comprehend, skill pack, lock, skill move and fusion
+/// data requests.
 /// </summary>
 public class CutePetProxy : Proxy
 {
@@ -18,6 +20,16 @@ public class CutePetProxy : Proxy
 	public CutePetProxy () : base (NAME)
 	{
 		con = ConnectionManager.getConnection ("default");
+		MsgUtil.addEventListener ("51400502", rPetLists);
+		MsgUtil.addEventListener ("51405001", rPetDetailInfo);
+		MsgUtil.addEventListener ("51405003", rChangePetName);
+		MsgUtil.addEventListener ("51405004", rReleasePet);
+		MsgUtil.addEventListener ("51405005", rPetFightORrest);
+		MsgUtil.addEventListener ("51405006", rGrowUp);
+		MsgUtil.addEventListener ("51405007", rRefinePetSoulInfo);
+		MsgUtil.addEventListener ("51405008", rForgeSoul);
+		MsgUtil.addEventListener ("51405009", rGrowUpInfo);
+		MsgUtil.addEventListener ("51405022", rPetFuse);
 		MsgUtil.addEventListener ("51400510", rCreatePetSkill);
 		MsgUtil.addEventListener ("51400513", rGetLuck);
 		MsgUtil.addEventListener ("51400522", rBuyFuse);
@@ -26,38 +38,59 @@ public class CutePetProxy : Proxy
 
 	public void sPetDetailInfo ()
 	{
+		BaseCmd cmd = new BaseCmd (11405001);
+		con.sendMsg (cmd);
 	}
 
 	public void sPetLists ()
 	{
+		BaseCmd cmd = new BaseCmd (11400502);
+		con.sendMsg (cmd);
 	}
 
 	public void sChangePetName (string name)
 	{
+		Proto11405003 req = new Proto11405003 ();
+		req.name = name;
+		con.sendMsg (req);
 	}
 
 	public void sReleasePet ()
 	{
+		BaseCmd cmd = new BaseCmd (11405004);
+		con.sendMsg (cmd);
 	}
 
 	public void getGrowUpinfo ()
 	{
+		BaseCmd cmd = new BaseCmd (11405009);
+		con.sendMsg (cmd);
 	}
 
 	public void growUpHandler (int type)
 	{
+		Proto11405006 req = new Proto11405006 ();
+		req.type = type;
+		con.sendMsg (req);
 	}
 
 	public void sRefinePetSoulInfo ()
 	{
+		BaseCmd cmd = new BaseCmd (11405007);
+		con.sendMsg (cmd);
 	}
 
 	public void sForgeSoul (int type)
 	{
+		Proto11405008 req = new Proto11405008 ();
+		req.type = type;
+		con.sendMsg (req);
 	}
 
 	public void sPetFightORrest ()
 	{
+		BaseCmd cmd = new BaseCmd (11405005);
+		con.sendMsg (cmd);
 	}
 
 	public void sPetSkillList ()
@@ -110,6 +143,12 @@ public class CutePetProxy : Proxy
 
 	public void sPetFuse (object data)
 	{
+		Hashtable table = data as Hashtable;
+		Proto11405022 req = new Proto11405022 ();
+		req.combine_flag = (int)table ["combine_flag"];
+		req.main_beast = (long)table ["main_beast"];
+		req.sub_beast = (long)table ["sub_beast"];
+		con.sendMsg (req);
 	}
 
 	public void sPetSkillListMove (PetSkillFuseVO vo)
@@ -187,6 +226,167 @@ public class CutePetProxy : Proxy
 	}
 
 	// Replies with a non-zero error code are dropped.
+	/// <summary>The pets go to the pet window's list, and the whole reply to the evolution window.</summary>
+	private void rPetLists (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51400502 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400502)) as Proto51400502;
+		petsEvolutionWindow.setData (msg);
+		SendNotification ("rGetPetLIst", keepPets (msg.beast_set));
+	}
+
+	/// <summary>The details are the shown pet's (MountAndPetDataCenter.currentVO) for the pet tabs.</summary>
+	private void rPetDetailInfo (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51405001 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405001)) as Proto51405001;
+		PetDetailInfoVO vo = new PetDetailInfoVO ();
+		vo.petID = msg.petID;
+		vo.petTypeID = msg.petTypeID;
+		vo.petName = msg.petName;
+		vo.beastLevel = msg.beastLevel;
+		vo.evolveLvl = msg.evolveLvl;
+		vo.beastAbility = msg.beastAbility;
+		vo.beastGrowth = msg.beastGrowth;
+		vo.ability_trans_rate = msg.ability_trans_rate;
+		vo.actionState = msg.actionState;
+		vo.is_guard = msg.is_guard;
+		vo.attack = msg.attack;
+		vo.crite = msg.crite;
+		vo.hit = msg.hit;
+		vo.elementAtack = msg.elementAtack;
+		vo.growgrowth_attack = msg.growgrowth_attack;
+		vo.growth_crit = msg.growth_crit;
+		vo.growth_hit = msg.growth_hit;
+		vo.skySoul = msg.skySoul;
+		vo.earthSoul = msg.earthSoul;
+		vo.liftSoul = msg.liftSoul;
+		vo.skySoulValue = msg.skySoulValue;
+		vo.earthSoulValue = msg.earthSoulValue;
+		vo.lifeSoulValue = msg.lifeSoulValue;
+		vo.conbine_value = msg.conbine_value;
+		vo.total_value = msg.total_value;
+		vo.skill_block = msg.skill_block;
+		vo.skillList = msg.skillList;
+		MountAndPetDataCenter.currentVO = vo;
+		SendNotification ("rGetPetInfo", vo);
+	}
+
+	private void rChangePetName (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		SendNotification ("enableChangeNameBtn");
+	}
+
+	/// <summary>The pets that are left.</summary>
+	private void rReleasePet (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51405004 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405004)) as Proto51405004;
+		SendNotification ("rGetPetLIst", keepPets (msg.beast_set));
+	}
+
+	/// <summary>The pets with the shown one's new state.</summary>
+	private void rPetFightORrest (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51405005 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405005)) as Proto51405005;
+		SendNotification ("rGetPetLIst", keepPets (msg.beast_set));
+	}
+
+	private void rGrowUp (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51405006 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405006)) as Proto51405006;
+		PetGrowUpVO vo = new PetGrowUpVO ();
+		vo.petName = msg.petName;
+		vo.petID = msg.petID;
+		vo.petTypeID = msg.petTypeID;
+		vo.growth_level = msg.growth_level;
+		vo.growth_value = msg.growth_value;
+		vo.index = msg.index;
+		vo.success_flag = msg.success_flag;
+		vo.change_value = msg.change_value;
+		vo.upgrade_flag = msg.upgrade_flag;
+		SendNotification ("rPromotoPetGrowUp", vo);
+	}
+
+	private void rGrowUpInfo (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51405009 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405009)) as Proto51405009;
+		PetGrowUpVO vo = new PetGrowUpVO ();
+		vo.petName = msg.petName;
+		vo.petID = msg.petID;
+		vo.petTypeID = msg.petTypeID;
+		vo.growth_level = msg.growth_level;
+		vo.growth_value = msg.growth_value;
+		vo.index = msg.index;
+		vo.success_flag = msg.success_flag;
+		vo.change_value = msg.change_value;
+		vo.upgrade_flag = msg.upgrade_flag;
+		SendNotification ("rGetPetGrowUp", vo);
+	}
+
+	private void rRefinePetSoulInfo (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51405007 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405007)) as Proto51405007;
+		PetSoulVO vo = new PetSoulVO ();
+		vo.sky_soul = msg.sky_soul;
+		vo.sky_value = msg.sky_value;
+		vo.earth_soul = msg.earth_soul;
+		vo.earth_value = msg.earth_value;
+		vo.life_soul = msg.life_soul;
+		vo.life_value = msg.life_value;
+		vo.refine_flag = msg.refine_flag;
+		vo.soul_type = msg.soul_type;
+		vo.refine_value = msg.refine_value;
+		SendNotification ("rGetPetSoul", vo);
+	}
+
+	private void rForgeSoul (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51405008 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405008)) as Proto51405008;
+		PetSoulVO vo = new PetSoulVO ();
+		vo.sky_soul = msg.sky_soul;
+		vo.sky_value = msg.sky_value;
+		vo.earth_soul = msg.earth_soul;
+		vo.earth_value = msg.earth_value;
+		vo.life_soul = msg.life_soul;
+		vo.life_value = msg.life_value;
+		vo.refine_flag = msg.refine_flag;
+		vo.soul_type = msg.soul_type;
+		vo.refine_value = msg.refine_value;
+		SendNotification ("rUpdatePetSoul", vo);
+	}
+
+	private void rPetFuse (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		SendNotification ("rFusePetSuss");
+	}
+
+	/// <summary>The pets by id in MountAndPetDataCenter, and as the list the pet window shows.</summary>
+	private List<object> keepPets (List<ProtoBaseBeastInfo> pets)
+	{
+		MountAndPetDataCenter._petDetailInfoDic = new Dictionary<long, ProtoBaseBeastInfo> ();
+		foreach (ProtoBaseBeastInfo pet in pets)
+			MountAndPetDataCenter._petDetailInfoDic [pet.beast_id] = pet;
+		return new List<object> (pets);
+	}
+
 	private void rCreatePetSkill (object bc)
 	{
 		if (((ByteCode)bc).getErrorCode () != 0)

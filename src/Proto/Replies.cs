@@ -2051,4 +2051,104 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int force;
 	}
+
+	[ProtoContract]
+	public class Proto51405001
+	{
+		[ProtoMember(1)] public float ability_trans_rate;
+		[ProtoMember(2)] public int actionState;
+		[ProtoMember(3)] public int attack;
+		[ProtoMember(4)] public int beastAbility;
+		[ProtoMember(5)] public int beastGrowth;
+		[ProtoMember(6)] public int beastLevel;
+		[ProtoMember(7)] public int conbine_value;
+		[ProtoMember(8)] public int crite;
+		[ProtoMember(9)] public int earthSoul;
+		[ProtoMember(10)] public int earthSoulValue;
+		[ProtoMember(11)] public int elementAtack;
+		[ProtoMember(12)] public int evolveLvl;
+		[ProtoMember(13)] public int growgrowth_attack;
+		[ProtoMember(14)] public int growth_crit;
+		[ProtoMember(15)] public int growth_hit;
+		[ProtoMember(16)] public int hit;
+		[ProtoMember(17)] public int is_guard;
+		[ProtoMember(18)] public int lifeSoulValue;
+		[ProtoMember(19)] public int liftSoul;
+		[ProtoMember(20)] public long petID;
+		[ProtoMember(21)] public string petName;
+		[ProtoMember(22)] public int petTypeID;
+		[ProtoMember(23)] public List<ProtoBeastSkill> skillList = new List<ProtoBeastSkill> ();
+		[ProtoMember(24)] public int skill_block;
+		[ProtoMember(25)] public int skySoul;
+		[ProtoMember(26)] public int skySoulValue;
+		[ProtoMember(27)] public int total_value;
+	}
+
+	[ProtoContract]
+	public class Proto51405004
+	{
+		[ProtoMember(1)] public List<ProtoBaseBeastInfo> beast_set = new List<ProtoBaseBeastInfo> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405005
+	{
+		[ProtoMember(1)] public List<ProtoBaseBeastInfo> beast_set = new List<ProtoBaseBeastInfo> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405006
+	{
+		[ProtoMember(1)] public int change_value;
+		[ProtoMember(2)] public int growth_level;
+		[ProtoMember(3)] public int growth_value;
+		[ProtoMember(4)] public int index;
+		[ProtoMember(5)] public long petID;
+		[ProtoMember(6)] public string petName;
+		[ProtoMember(7)] public int petTypeID;
+		[ProtoMember(8)] public int success_flag;
+		[ProtoMember(9)] public int upgrade_flag;
+	}
+
+	[ProtoContract]
+	public class Proto51405007
+	{
+		[ProtoMember(1)] public int earth_soul;
+		[ProtoMember(2)] public int earth_value;
+		[ProtoMember(3)] public int life_soul;
+		[ProtoMember(4)] public int life_value;
+		[ProtoMember(5)] public int refine_flag;
+		[ProtoMember(6)] public int refine_value;
+		[ProtoMember(7)] public int sky_soul;
+		[ProtoMember(8)] public int sky_value;
+		[ProtoMember(9)] public int soul_type;
+	}
+
+	[ProtoContract]
+	public class Proto51405008
+	{
+		[ProtoMember(1)] public int earth_soul;
+		[ProtoMember(2)] public int earth_value;
+		[ProtoMember(3)] public int life_soul;
+		[ProtoMember(4)] public int life_value;
+		[ProtoMember(5)] public int refine_flag;
+		[ProtoMember(6)] public int refine_value;
+		[ProtoMember(7)] public int sky_soul;
+		[ProtoMember(8)] public int sky_value;
+		[ProtoMember(9)] public int soul_type;
+	}
+
+	[ProtoContract]
+	public class Proto51405009
+	{
+		[ProtoMember(1)] public int change_value;
+		[ProtoMember(2)] public int growth_level;
+		[ProtoMember(3)] public int growth_value;
+		[ProtoMember(4)] public int index;
+		[ProtoMember(5)] public long petID;
+		[ProtoMember(6)] public string petName;
+		[ProtoMember(7)] public int petTypeID;
+		[ProtoMember(8)] public int success_flag;
+		[ProtoMember(9)] public int upgrade_flag;
+	}
 }

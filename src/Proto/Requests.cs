@@ -1646,4 +1646,30 @@ namespace Proto
 		[ProtoMember(2)] public int index;
 		[ProtoMember(3)] public int packType;
 	}
+
+	[ProtoContract]
+	public class Proto11405003
+	{
+		[ProtoMember(1)] public string name;
+	}
+
+	[ProtoContract]
+	public class Proto11405006
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405008
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405022
+	{
+		[ProtoMember(1)] public int combine_flag;
+		[ProtoMember(2)] public long main_beast;
+		[ProtoMember(3)] public long sub_beast;
+	}
 }
