@@ -7,9 +7,9 @@ using AssemblyCSharp;
 /// <summary>
 /// Pet requests and replies. The requests whose message the caller builds are sent unchanged, and
 /// the luck request goes as a bare command; the pet list, details, rename, release, fight or rest,
-/// growth, soul and fusion requests are sent with what their windows give, and their replies go to
-/// the pet window. Nothing sends the skill list, comprehend, skill pack, lock, skill move and fusion
-/// data requests.
+/// growth, soul, skill lock, fusion and feeding requests are sent with what their windows give, and
+/// their replies go to the pet window. Nothing sends the skill list, comprehend, skill pack, fuse
+/// all and skill move requests.
 /// </summary>
 public class CutePetProxy : Proxy
 {
@@ -30,6 +30,7 @@ public class CutePetProxy : Proxy
 		MsgUtil.addEventListener ("51405008", rForgeSoul);
 		MsgUtil.addEventListener ("51405009", rGrowUpInfo);
 		MsgUtil.addEventListener ("51405022", rPetFuse);
+		MsgUtil.addEventListener ("51405027", rFuseWindowData);
 		MsgUtil.addEventListener ("51400510", rCreatePetSkill);
 		MsgUtil.addEventListener ("51400513", rGetLuck);
 		MsgUtil.addEventListener ("51400522", rBuyFuse);
@@ -105,8 +106,12 @@ public class CutePetProxy : Proxy
 	{
 	}
 
+	/// <summary>The skill pack cell has already flipped its own copy of the lock.</summary>
 	public void sLockPetSkill (int index)
 	{
+		Proto11405013 req = new Proto11405013 ();
+		req.index = index;
+		con.sendMsg (req);
 	}
 
 	public void sFuseAllPetSkill (int type)
@@ -165,6 +170,9 @@ public class CutePetProxy : Proxy
 
 	public void sGetFuseWindowData (long petId)
 	{
+		Proto11405027 req = new Proto11405027 ();
+		req.petId = petId;
+		con.sendMsg (req);
 	}
 
 	/// <summary>
@@ -376,6 +384,19 @@ public class CutePetProxy : Proxy
 		if (((ByteCode)bc).getErrorCode () != 0)
 			return;
 		SendNotification ("rFusePetSuss");
+	}
+
+	/// <summary>The feeding window's slots and progress, as a bought pill's reply gives them.</summary>
+	private void rFuseWindowData (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51405027 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405027)) as Proto51405027;
+		Proto51400522 data = new Proto51400522 ();
+		data.combine_value = msg.combine_value;
+		data.total_value = msg.total_value;
+		if (PetFuseAddWindow.instance != null)
+			PetFuseAddWindow.instance.SetData (data);
 	}
 
 	/// <summary>The pets by id in MountAndPetDataCenter, and as the list the pet window shows.</summary>

@@ -2151,4 +2151,11 @@ namespace Proto
 		[ProtoMember(8)] public int success_flag;
 		[ProtoMember(9)] public int upgrade_flag;
 	}
+
+	[ProtoContract]
+	public class Proto51405027
+	{
+		[ProtoMember(1)] public int combine_value;
+		[ProtoMember(2)] public int total_value;
+	}
 }

@@ -1666,10 +1666,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405013
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
 	public class Proto11405022
 	{
 		[ProtoMember(1)] public int combine_flag;
 		[ProtoMember(2)] public long main_beast;
 		[ProtoMember(3)] public long sub_beast;
+	}
+
+	[ProtoContract]
+	public class Proto11405027
+	{
+		[ProtoMember(1)] public long petId;
 	}
 }
