@@ -2047,12 +2047,6 @@ namespace Proto
 	}
 
 	[ProtoContract]
-	public class Proto51405101
-	{
-		[ProtoMember(1)] public int force;
-	}
-
-	[ProtoContract]
 	public class Proto51405001
 	{
 		[ProtoMember(1)] public float ability_trans_rate;
@@ -2157,5 +2151,11 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int combine_value;
 		[ProtoMember(2)] public int total_value;
+	}
+
+	[ProtoContract]
+	public class Proto51405101
+	{
+		[ProtoMember(1)] public int force;
 	}
 }

@@ -1632,22 +1632,6 @@ namespace Proto
 	}
 
 	[ProtoContract]
-	public class Proto11405102
-	{
-		[ProtoMember(1)] public int id;
-		[ProtoMember(2)] public int index;
-		[ProtoMember(3)] public int packType;
-	}
-
-	[ProtoContract]
-	public class Proto11405103
-	{
-		[ProtoMember(1)] public int id;
-		[ProtoMember(2)] public int index;
-		[ProtoMember(3)] public int packType;
-	}
-
-	[ProtoContract]
 	public class Proto11405003
 	{
 		[ProtoMember(1)] public string name;
@@ -1683,5 +1667,21 @@ namespace Proto
 	public class Proto11405027
 	{
 		[ProtoMember(1)] public long petId;
+	}
+
+	[ProtoContract]
+	public class Proto11405102
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11405103
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
 	}
 }
