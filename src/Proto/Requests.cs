@@ -1651,6 +1651,141 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11404602
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404603
+	{
+		[ProtoMember(1)] public bool autoUse;
+		[ProtoMember(2)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404702
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404703
+	{
+		[ProtoMember(1)] public bool autoUse;
+		[ProtoMember(2)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404704
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public bool isPut;
+	}
+
+	[ProtoContract]
+	public class Proto11404801
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404802
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404804
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404806
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404807
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404808
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404809
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404810
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11405003
+	{
+		[ProtoMember(1)] public string name;
+	}
+
+	[ProtoContract]
+	public class Proto11405006
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405008
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405013
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11405022
+	{
+		[ProtoMember(1)] public int combine_flag;
+		[ProtoMember(2)] public long main_beast;
+		[ProtoMember(3)] public long sub_beast;
+	}
+
+	[ProtoContract]
+	public class Proto11405027
+	{
+		[ProtoMember(1)] public long petId;
+	}
+
+	[ProtoContract]
+	public class Proto11405102
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11405103
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
 	public class Proto11405301
 	{
 		[ProtoMember(1)] public int channel;

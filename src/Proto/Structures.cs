@@ -459,6 +459,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoFashion
+	{
+		[ProtoMember(1)] public int can_convert;
+		[ProtoMember(2)] public int configTime;
+		[ProtoMember(3)] public int exipre_exist;
+		[ProtoMember(4)] public int id;
+		[ProtoMember(5)] public int part;
+		[ProtoMember(6)] public int permant;
+		[ProtoMember(7)] public int price;
+		[ProtoMember(8)] public int serverLeftTime;
+		[ProtoMember(9)] public int shop_type;
+		[ProtoMember(10)] public bool show;
+		[ProtoMember(11)] public int type;
+	}
+
+	[ProtoContract]
 	public class ProtoFightInfo
 	{
 		[ProtoMember(1)] public int skill_id;
@@ -1003,6 +1019,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoTalisman
+	{
+		[ProtoMember(1)] public int activityState;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int qualityGrade;
+		[ProtoMember(4)] public int qualityLvl;
+		[ProtoMember(5)] public int qualityStar;
+		[ProtoMember(6)] public int qualityValue;
+		[ProtoMember(7)] public int rankGrade;
+		[ProtoMember(8)] public int rankLvl;
+		[ProtoMember(9)] public int rankStar;
+		[ProtoMember(10)] public int rankValue;
+		[ProtoMember(11)] public int skillLvl;
+	}
+
+	[ProtoContract]
 	public class ProtoTarget
 	{
 		[ProtoMember(1)] public long target_id;
@@ -1040,6 +1072,18 @@ namespace Proto
 		[ProtoMember(5)] public string role_name;
 		[ProtoMember(6)] public int role_sex;
 		[ProtoMember(7)] public int vip_type;
+	}
+
+	[ProtoContract]
+	public class ProtoTitle
+	{
+		[ProtoMember(1)] public int act;
+		[ProtoMember(2)] public string desc;
+		[ProtoMember(3)] public int id;
+		[ProtoMember(4)] public int is_current;
+		[ProtoMember(5)] public string output;
+		[ProtoMember(6)] public int serverLeftTime;
+		[ProtoMember(7)] public int type;
 	}
 
 	[ProtoContract]
