@@ -10,13 +10,14 @@ public class HeartProxy : PureMVC.Patterns.Proxy
 	private IConnection con;
 
 	/// <summary>
-	/// The three reply listeners are registered once, when the proxy is constructed.
+	/// The reply listeners are registered once, when the proxy is constructed.
 	/// </summary>
 	public HeartProxy() : base(NAME)
 	{
 		con = ConnectionManager.getConnection("default");
         MsgUtil.addEventListener("51403101", rHeartInfo);
-        MsgUtil.addEventListener("51403102", rHeartSkillInfo);
+        MsgUtil.addEventListener("51403102", rHeartInfo);
+        MsgUtil.addEventListener("51403104", rHeartSkillInfo);
         MsgUtil.addEventListener("51403103", rHeartSkillUpdate);
 
 	}

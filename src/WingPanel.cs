@@ -666,8 +666,7 @@ public class WingPanel :MonoBehaviour ,ITabbed
 						// activeSkill[0] is the skill id. Entries from 1 onward are ascending wing
 						// levels where the skill steps up. Below activeSkill[1], label 106509
 						// (first unlock) is used. At exactly a listed level, the next entry is
-						// shown. Note that i + 1 goes past the end when the level equals the last
-						// entry before the fourth branch is reached.
+						// shown; at the last entry, label 106511.
 						for (int i = 1; i < count; i++) {
 								if(data.wingLvl < Convert.ToInt32(activeSkill[1])){
 										skillName.text = string.Format(LanUtil.getValue(106509),activeSkill[i],skillNameStr);
@@ -676,12 +675,12 @@ public class WingPanel :MonoBehaviour ,ITabbed
 										string lvl = activeSkill [i].ToString ();
 										skillName.text = string.Format (LanUtil.getValue(106510), lvl,skillNameStr);
 										break;
+								} else if(data.wingLvl == Convert.ToInt32(activeSkill[count - 1])) {
+										skillName.text = string.Format(LanUtil.getValue(106511), skillNameStr);
+										break;
 								} else if(data.wingLvl == Convert.ToInt32(activeSkill[i])) {
 										string lvl = activeSkill [i + 1].ToString ();
 										skillName.text = string.Format (LanUtil.getValue(106510), lvl,skillNameStr);
-										break;
-								} else if(data.wingLvl == Convert.ToInt32(activeSkill[count - 1])) {
-										skillName.text = string.Format(LanUtil.getValue(106511), skillNameStr);
 										break;
 								}
 						}

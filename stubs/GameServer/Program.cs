@@ -18,6 +18,8 @@
 // "reply" holds the reply's fields by name (case-sensitive, the names of the Proto class's fields or
 // properties; a list is a JSON array, a structure a JSON object). "pushes" lists messages (8xxxxxxx)
 // sent right after the reply, in order, each with its id and its fields ("body", may be left out).
+// "class" (may be left out) names the Proto class the reply's body is built with, for a reply that the
+// client reads with the class of another id, e.g. "class": "Proto51403101".
 // A file <reply id>.<field>=<value>.json, e.g. data/50400901.script_sort=20500.json, answers instead
 // the requests whose field of that name holds that value (a number or a text of the request).
 // The file is read at each request, so it can be changed while the server runs.

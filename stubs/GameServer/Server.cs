@@ -149,6 +149,7 @@ namespace GameServer
 		void Answer (Stream s, int replyId, string fields)
 		{
 			JsonElement reply = default;
+			string replyClass = "Proto" + replyId;
 			List<KeyValuePair<int, JsonElement>> pushes = new List<KeyValuePair<int, JsonElement>> ();
 			string file = ReplyFile (replyId, fields);
 			if (File.Exists (file)) {
@@ -156,6 +157,7 @@ namespace GameServer
 					using (JsonDocument doc = JsonDocument.Parse (File.ReadAllText (file))) {
 						JsonElement root = doc.RootElement;
 						if (root.TryGetProperty ("reply", out JsonElement r)) reply = r.Clone ();
+						if (root.TryGetProperty ("class", out JsonElement k)) replyClass = k.GetString ();
 						if (root.TryGetProperty ("pushes", out JsonElement p))
 							foreach (JsonElement push in p.EnumerateArray ()) {
 								JsonElement body = push.TryGetProperty ("body", out JsonElement b) ? b.Clone () : default;
@@ -166,15 +168,16 @@ namespace GameServer
 					Log ("error: " + file + ": " + e.Message);
 				}
 			}
-			Send (s, replyId, reply);
-			foreach (KeyValuePair<int, JsonElement> push in pushes) Send (s, push.Key, push.Value);
+			Send (s, replyId, reply, replyClass);
+			foreach (KeyValuePair<int, JsonElement> push in pushes) Send (s, push.Key, push.Value, "Proto" + push.Key);
 		}
 
 		// one frame: int32 length of what follows, int32 id, int32 error code 0, the protobuf body
-		void Send (Stream s, int id, JsonElement fields)
+		// built with the Proto class of that name
+		void Send (Stream s, int id, JsonElement fields, string protoClass)
 		{
 			byte[] body = new byte[0];
-			Type type = s_protoAssembly.GetType ("Proto.Proto" + id);
+			Type type = s_protoAssembly.GetType ("Proto." + protoClass);
 			if (type != null && fields.ValueKind == JsonValueKind.Object) {
 				try {
 					object msg = JsonSerializer.Deserialize (fields.GetRawText (), type, s_json);

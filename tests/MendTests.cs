@@ -1,0 +1,51 @@
+using Xunit;
+
+namespace Tests
+{
+	// Jobs of issue 26 that stopped on a fault, played by the Player from the start with the shipped
+	// tables and the game server stand-in's reply files.
+	public class MendTests
+	{
+		const string Fun = "@mainUI/mainPanel/topRightPanel/";
+		const string Tips = "@windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/";
+
+		// The heart's upgrade is answered by 51403102 with level 2 and progress 0, which the panel
+		// shows; a skill's window asks 11403104 and shows its reply's level 2.
+		[Fact]
+		public void HeartUpgradeAndSkillInfoShowTheirReplies ()
+		{
+			const string Heart = "@windowUI/HeartPanel/Heart/content/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/heart", "wait 2",
+				"click " + Heart + "heartPropertyPanel/btnUpgrade", "wait 1",
+				"click " + Tips + "okBtn", "wait 1",
+				"show " + Heart + "heartPropertyPanel/myprogressbar",
+				"click " + Heart + "bg#2/bg", "wait 1",
+				"show @windowUI/HeartSkillWindowPanel/HeartSkillWindow/content/lblCurrLvl");
+			Assert.Contains ("11403102 {\"auto_buy\":1}", shown [6] + shown [7]);
+			Assert.Contains ("UILabel  label \"0/1000\"", shown [8]);
+			Assert.Contains ("11403104 {\"skill_id\":420000021}", shown [9] + shown [10]);
+			Assert.Contains ("lblCurrLvl  label \"Lv.2\"", shown [11]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+
+		// The wing's level-up, confirmed, is answered with level 2, the last step of its skill: the
+		// skill line takes text 106511 and the level-up button no longer takes a click.
+		[Fact]
+		public void WingAtItsLastStepShowsTheLastStepText ()
+		{
+			const string Wing = "@windowUI/wingWindowPanel/wingWindow/content/wingTabbedPane/contents/BaiShouWing/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/training", "wait 2",
+				"click @windowUI/TrainingPanel/Training/content/lblGotoFeisheng", "wait 2",
+				"click @windowUI/flyUpWindowPanel/flyUpWindow/content/ButtonList/content/wingWindow", "wait 2",
+				"click " + Wing + "activityObj/lvlUpBtn", "wait 1",
+				"click " + Tips + "okBtn", "wait 1",
+				"show " + Wing + "skillName", "click " + Wing + "activityObj/lvlUpBtn");
+			Assert.Contains ("11401902 {\"auto_buy\":1,\"wing_id\":1}", shown [10] + shown [11]);
+			Assert.Contains ("skillName  label \": last step\"", shown [12]);
+			Assert.Contains ("takes no click", shown [13]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+	}
+}
