@@ -146,12 +146,12 @@ public class InstrumentProxy : Proxy
 			InstrumentList.Add(hash);
 		}
 
-		// Value 0 opens the pack and main artifact panels and pushes the list; 1 and 2 open the
-		// refine or seal panel directly and push nothing.
+		// Value 0 closes the pack, opens the main artifact panel (left open when it is already) and
+		// pushes the list; 1 and 2 open the refine or seal panel directly and push nothing.
 		if(InstrumentUtil.jump==0)
 		{
 			SendNotification("menuOpen", new ModuleParam ("pack", 0, 2));
-			SendNotification("menuOpen", new ModuleParam ("MagicAppliances"));
+			SendNotification("menuOpen", new ModuleParam ("MagicAppliances", 0, 1));
 			SendNotification("rInstrumentInfo",InstrumentList);
 		}
 		else if(InstrumentUtil.jump == 1)
