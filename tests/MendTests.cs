@@ -47,5 +47,37 @@ namespace Tests
 			Assert.Contains ("takes no click", shown [13]);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
+
+		// The instrument icon asks 11403801; its reply's two instruments head the five cards, the
+		// first with its quality, and the window stays open.
+		[Fact]
+		public void InstrumentWindowListsTheRepliedInstruments ()
+		{
+			const string Grid = "@windowUI/MagicAppliancesPanel/MagicAppliances/dragList/content/myDragScrollList/UIGrid/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/instrument", "wait 2",
+				"show " + Grid + "cell000", "show " + Grid + "cell004");
+			Assert.Contains ("11403801 {}", shown [2] + shown [3]);
+			Assert.Contains ("cell000/gameObject  label \"[00deff]112001[-]\"", shown [4]);
+			Assert.Contains ("cell004  [click]", shown [5]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+
+		// The login gift's second day is not reached: its button takes no click; the first day's
+		// claim (11400118) is answered, and its button then takes no click.
+		[Fact]
+		public void LoginGiftClaimsOnlyAReachedDayOnce ()
+		{
+			const string Grid = "@windowUI/LoginGiftWindowPanel/LoginGiftWindow/content/gameObject/dragList/content/myDragScrollList/UIGrid/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/logingift", "wait 2",
+				"click " + Grid + "cell001/getBtn", "wait 1",
+				"click " + Grid + "cell000/getBtn", "wait 1",
+				"click " + Grid + "cell000/getBtn", "wait 1");
+			Assert.Contains ("takes no click", shown [2]);
+			Assert.DoesNotContain ("11400118", shown [2] + shown [3]);
+			Assert.Contains ("11400118 {\"draw_day\":1}", shown [4] + shown [5]);
+			Assert.Contains ("takes no click", shown [6]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
 	}
 }

@@ -61,8 +61,9 @@ namespace AssemblyCSharp
 
 		void Start ()
 		{
-			bg = UICreate.createUIAtlasSimpleBg (gameObject, "", 0f, 0f, _width, _height, 0f);
-			bg.name = "bg";
+			// the sprite is the button's own, as its callers find it (GetComponent<UISprite>)
+			bg = gameObject.AddComponent<UIAtlasSimpleBg> ();
+			bg.setSize (_width, _height);
 			label = UICreate.createLabel (gameObject, "", 0, 0, 100, 30, fontSize);
 			label.name = "label";
 			label.pivot = UIWidget.Pivot.Center;
