@@ -17,7 +17,9 @@ namespace AssemblyCSharp
 			instance = go.AddComponent<MsgDispatcher> ();
 		}
 
-		void Update ()
+		// after the frame's Updates: a reply that came in while the frame ran (the stand-in answers
+		// at once) reaches a component made in this frame after its Start and first Update
+		void LateUpdate ()
 		{
 			ByteCode bc;
 			while (MsgUtil.received.TryDequeue (out bc))
