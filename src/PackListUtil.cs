@@ -87,32 +87,38 @@ public class PackListUtil
 		DragUpdatePool.getInstance ().doUpdate ();
 	}
 
-	/// <summary>
-	/// An add puts the item in its cell, or adds to the stack of the same item there; a remove
-	/// takes its amount off the cell and empties it at 0.
-	/// </summary>
 	public void update (UpdateVO vo)
+	{
+		if (bag == null)
+			bag = new Hashtable ();
+		update (vo, bag);
+	}
+
+	/// <summary>
+	/// On the cells of a store (the bag, the warehouse): an add puts the item in its cell, or adds
+	/// to the stack of the same item there; a remove takes its amount off the cell and empties it
+	/// at 0.
+	/// </summary>
+	public void update (UpdateVO vo, Hashtable store)
 	{
 		if (vo == null || vo.uList == null)
 			return;
-		if (bag == null)
-			bag = new Hashtable ();
 		for (int i = 0; i < vo.uList.Count; i++) {
 			PackUpdateVO item = vo.uList [i];
-			ToolVO old = bag [item.index] as ToolVO;
+			ToolVO old = store [item.index] as ToolVO;
 			if (vo.type == UpdateConfig.DEL) {
 				if (old == null)
 					continue;
 				old.counts -= item.count;
 				if (old.counts <= 0)
-					bag [item.index] = null;
+					store [item.index] = null;
 				DragUpdatePool.getInstance ().addUpdateList (old.id);
 			} else {
 				if (old != null && old.id == item.id) {
 					old.counts += item.count;
 					old.bind = item.bind;
 				} else {
-					bag [item.index] = getVoByPackUpdateVO (item);
+					store [item.index] = getVoByPackUpdateVO (item);
 				}
 				DragUpdatePool.getInstance ().addUpdateList (item.id);
 			}

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -92,6 +93,35 @@ namespace Tests
 			Assert.Contains ("lblJoin  label \"Matches: 9\"", shown [4]);
 			Assert.Contains ("lblWinRate  label \"Win rate 77%\"", shown [4]);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+
+		// From the pack's warehouse tab: the listing push fills the warehouse (a Sword, 2 Horns);
+		// the put-in of the bag's Herbs and the take-out of the Sword are answered by pushes, and
+		// both grids show the moved items.
+		[Fact]
+		public void WarehousePutInAndTakeOutMoveTheItems ()
+		{
+			const string W = "@windowUI/WarehousePanel/Warehouse/content/";
+			const string Cells = "/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1";
+			const string Detail = "@windowUI/itemDetailPanel/itemDetail/itemDetail/";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2",
+				"click @windowUI/packPanel/pack/content/ButtonList/content/Warehouse", "wait 2",
+				"click " + W + "packContainer" + Cells + "/image", "wait 1",
+				"click " + Detail + "onPutIn", "wait 1",
+				"click " + W + "warehouse" + Cells + "/image", "wait 1",
+				"click " + Detail + "onTakeOut", "wait 1",
+				"show " + W + "warehouse" + Cells, "show " + W + "packContainer" + Cells);
+			Assert.Contains ("11402902 {\"index\":0}", shown [8] + shown [9]);
+			Assert.Contains ("11402906 {\"index\":0}", shown [12] + shown [13]);
+			Assert.Equal (new[] { "\"2\"", "\"5\"" }, CountLabels (shown [14]));
+			Assert.Equal (4, CountLabels (shown [15]).Length);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+
+		static string[] CountLabels (string shown)
+		{
+			return System.Array.FindAll (shown.Split ('\n'), line => line.Contains ("/count  label")).Select (line => line.Substring (line.IndexOf ("label ") + 6)).ToArray ();
 		}
 	}
 }

@@ -911,6 +911,7 @@ namespace AssemblyCSharp
                     notiName = "UpdateFashionItem";
                     break;
                 case 5:
+                    PackListUtil.getInstance().update(upAo, WarehouseUtil.warehouse);
                     notiName = "UpdateWarehoueItem";
                     break;
                 case 6:
