@@ -119,6 +119,20 @@ namespace Tests
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 
+		// The role named "Novice" enters the newbie dungeon: its boss scene plays on blank art, the
+		// hook's attack on the boss walks it out, its last-hit scene reports the last hit
+		// (10400935), and the answer puts the role back in scene 10400.
+		[Fact]
+		public void NewbieDungeonPlaysToItsEnd ()
+		{
+			string[] shown = Stage.PlayAs ("Novice", "wait 12", "click " + Fun + "hookingOff", "wait 5",
+				"show @mainUI/miniMap/lblName");
+			Assert.Contains ("10400906 {\"novice_step\":4}", shown [0]);
+			Assert.Contains ("10400935 {}", shown [1] + shown [2]);
+			Assert.Contains ("lblName  label \"Scene 10400\"", shown [3]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+
 		static string[] CountLabels (string shown)
 		{
 			return System.Array.FindAll (shown.Split ('\n'), line => line.Contains ("/count  label")).Select (line => line.Substring (line.IndexOf ("label ") + 6)).ToArray ();

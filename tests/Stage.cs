@@ -114,6 +114,12 @@ namespace Tests
 		/// </summary>
 		public static string[] Play (params string[] commands)
 		{
+			return PlayAs ("Hero", commands);
+		}
+
+		/// <summary>The same, with the role named roleName (the stand-in answers some names in their own way).</summary>
+		public static string[] PlayAs (string roleName, params string[] commands)
+		{
 			System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener (System.Net.IPAddress.Loopback, 0);
 			free.Start ();
 			Environment.SetEnvironmentVariable ("GAME_SERVER_PORT", ((System.Net.IPEndPoint)free.LocalEndpoint).Port.ToString ());
@@ -121,7 +127,7 @@ namespace Tests
 			Environment.SetEnvironmentVariable ("GAME_DATA_PATH", DataDir);
 			Environment.SetEnvironmentVariable ("GAME_PERSISTENT_PATH", DataDir);
 			List<string> lines = new List<string> { "wait 10", "click @Panel/ServerList/gameObject/gameObject/start", "wait 5",
-				"type @windowUI/CreateRolePanelPanel/CreateRolePanel/roleNameInput Hero",
+				"type @windowUI/CreateRolePanelPanel/CreateRolePanel/roleNameInput " + roleName,
 				"click @windowUI/CreateRolePanelPanel/CreateRolePanel/Button/ConfirmButton", "wait 2" };
 			lines.AddRange (commands);
 			lines.Add ("quit");

@@ -122,7 +122,18 @@ namespace UnityEngine
 		}
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
 		public int childCount { get { return m_children.Count; } }
-		public Transform GetChild (int index) { return m_children[index]; }
+		public Transform GetChild (int index)
+		{
+			// a blank model has the children the code takes by their place too, as blank drawn parts
+			while (index >= m_children.Count && m_gameObject.m_blank) {
+				GameObject blank = new GameObject (m_children.Count.ToString ());
+				blank.m_blank = true;
+				blank.layer = m_gameObject.layer;
+				blank.AddComponent<Renderer> ();
+				blank.transform.SetParent (this, false);
+			}
+			return m_children[index];
+		}
 		public void DetachChildren () { foreach (Transform c in m_children.ToArray ()) c.SetParent (null, true); }
 		public int GetSiblingIndex () { return m_parent == null ? Scene.RootIndex (this) : m_parent.m_children.IndexOf (this); }
 		public void SetSiblingIndex (int index)
