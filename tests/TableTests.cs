@@ -133,7 +133,7 @@ namespace Tests
 				"click " + Cell, "wait 1", "show " + Orange + "#1/201300013",
 				"click " + Orange + "#1/oneBtn", "wait 1", "show @OperateAlert#1");
 			Assert.Contains ("label \"100505[000000]Stone[-] x [FF0000]1[-]\"", shown [12]);
-			Assert.Contains ("11400622 {\"is_force_buy\":0,\"item_id\":101000003,\"pkg_index\":6,\"pkg_type\":2}", shown [13] + shown [14]);
+			Assert.Contains ("11400622 {\"is_force_buy\":0,\"item_id\":101000005,\"pkg_index\":7,\"pkg_type\":2}", shown [13] + shown [14]);
 			Assert.Contains ("Orange Sword", shown [15]);
 		}
 
@@ -146,10 +146,10 @@ namespace Tests
 			const string Image = "@windowUI/packPanel/pack/content/listContainer/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image#";
 			const string Use = "@windowUI/itemDetailPanel/itemDetail/itemDetail/onUseBtn";
 			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
-				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click " + Image + "7", "wait 1", "click " + Use, "wait 1",
-				"show @OperateAlert#1", "click " + Image + "9", "wait 1", "click " + Use, "wait 2",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click " + Image + "8", "wait 1", "click " + Use, "wait 1",
+				"show @OperateAlert#1", "click " + Image + "10", "wait 1", "click " + Use, "wait 2",
 				"show @windowUI/rankingPanel/frameGo/closeButton", "click @windowUI/rankingPanel/frameGo/closeButton", "wait 1",
-				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click " + Image + "11", "wait 1", "click " + Use, "wait 2",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click " + Image + "12", "wait 1", "click " + Use, "wait 2",
 				"show @windowUI/New Game ObjectPanel/New Game Object/mybutton");
 			Assert.Contains ("label \"[ffee02]102116[-]\"", shown [8]);
 			Assert.Contains ("10100701 {\"data_type\":0,\"rank_type\":1}", shown [11] + shown [12]);
@@ -162,14 +162,14 @@ namespace Tests
 		[Fact]
 		public void ItemIsPutUpForAuction ()
 		{
-			const string Image = "@windowUI/packViewPanel/packView/content/listContainer/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image#12";
+			const string Image = "@windowUI/packViewPanel/packView/content/listContainer/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image#13";
 			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
 				"click @windowUI/ExpPanel/ExpAuction", "wait 2",
 				"click @windowUI/auctionPanel/auction/tabbed/contents/AuctionPanel/sellBtn", "wait 2",
 				"click " + Image, "wait 1", "click @windowUI/itemDetailPanel/itemDetail/itemDetail/onAuctionSaleBtn", "wait 1",
 				"click @windowUI/OnSaleWindowPanel/OnSaleWindow/content/mybutton", "wait 2", "show " + Image);
-			Assert.Contains ("10100502 {\"item_amount\":1,\"item_index\":12,\"money_amount\":100,\"money_type\":1", shown [14] + shown [15]);
+			Assert.Contains ("10100502 {\"item_amount\":1,\"item_index\":13,\"money_amount\":100,\"money_type\":1", shown [14] + shown [15]);
 			Assert.Contains ("no object", shown [16]);
 		}
 

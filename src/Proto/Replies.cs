@@ -227,6 +227,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto50100301
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto50100401
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
 	public class Proto50100403
 	{
 		[ProtoMember(1)] public List<ProtoTeamer> role_list = new List<ProtoTeamer> ();
@@ -1935,5 +1951,748 @@ namespace Proto
 	[ProtoContract]
 	public class Proto51403905
 	{
+	}
+
+	[ProtoContract]
+	public class Proto51404001
+	{
+		[ProtoMember(1)] public int allGold;
+		[ProtoMember(2)] public long costCopper;
+		[ProtoMember(3)] public int costCopperToGold;
+		[ProtoMember(4)] public int costGold;
+		[ProtoMember(5)] public List<ProtoPairObj> costItem = new List<ProtoPairObj> ();
+		[ProtoMember(6)] public int intensifyValue;
+	}
+
+	[ProtoContract]
+	public class Proto51404002
+	{
+		[ProtoMember(1)] public int index;
+		[ProtoMember(2)] public int intensifyValue;
+		[ProtoMember(3)] public int isUpgrade;
+		[ProtoMember(4)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto51404102
+	{
+		[ProtoMember(1)] public int newId;
+	}
+
+	[ProtoContract]
+	public class Proto51404201
+	{
+		[ProtoMember(1)] public int itemId;
+	}
+
+	[ProtoContract]
+	public class Proto51404301
+	{
+		[ProtoMember(1)] public List<ProtoItem> item_list = new List<ProtoItem> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404401
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public List<ProtoEquipPolishStruct> info = new List<ProtoEquipPolishStruct> ();
+		[ProtoMember(3)] public int is_batch;
+		[ProtoMember(4)] public int luckValue;
+	}
+
+	[ProtoContract]
+	public class Proto51404402
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int luck_num;
+		[ProtoMember(3)] public List<ProtoEquipPolishStruct> washResult = new List<ProtoEquipPolishStruct> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404403
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public ProtoEquipPolishStruct info;
+	}
+
+	[ProtoContract]
+	public class Proto51404504
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto51404601
+	{
+		[ProtoMember(1)] public List<ProtoTalisman> list = new List<ProtoTalisman> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404602
+	{
+		[ProtoMember(1)] public ProtoTalisman talisman;
+	}
+
+	[ProtoContract]
+	public class Proto51404603
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int rankGrade;
+		[ProtoMember(3)] public int rankLvl;
+		[ProtoMember(4)] public int rankStar;
+		[ProtoMember(5)] public int rankValue;
+	}
+
+	[ProtoContract]
+	public class Proto51404701
+	{
+		[ProtoMember(1)] public List<ProtoTalisman> list = new List<ProtoTalisman> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404702
+	{
+		[ProtoMember(1)] public ProtoTalisman talisman;
+	}
+
+	[ProtoContract]
+	public class Proto51404703
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int qualityGrade;
+		[ProtoMember(3)] public int qualityLvl;
+		[ProtoMember(4)] public int qualityStar;
+		[ProtoMember(5)] public int qualityValue;
+		[ProtoMember(6)] public int skillId;
+		[ProtoMember(7)] public int skillLvl;
+	}
+
+	[ProtoContract]
+	public class Proto51404704
+	{
+		[ProtoMember(1)] public bool isPut;
+	}
+
+	[ProtoContract]
+	public class Proto51404801
+	{
+		[ProtoMember(1)] public List<ProtoFashion> list = new List<ProtoFashion> ();
+		[ProtoMember(2)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto51404802
+	{
+		[ProtoMember(1)] public ProtoFashion fashion;
+	}
+
+	[ProtoContract]
+	public class Proto51404804
+	{
+		[ProtoMember(1)] public ProtoFashion fashion;
+	}
+
+	[ProtoContract]
+	public class Proto51404805
+	{
+		[ProtoMember(1)] public List<ProtoTitle> list = new List<ProtoTitle> ();
+	}
+
+	[ProtoContract]
+	public class Proto51404806
+	{
+		[ProtoMember(1)] public ProtoTitle title;
+	}
+
+	[ProtoContract]
+	public class Proto51404807
+	{
+		[ProtoMember(1)] public ProtoTitle title;
+	}
+
+	[ProtoContract]
+	public class Proto51404808
+	{
+		[ProtoMember(1)] public ProtoTitle title;
+	}
+
+	[ProtoContract]
+	public class Proto51404809
+	{
+		[ProtoMember(1)] public ProtoFashion fashion;
+	}
+
+	[ProtoContract]
+	public class Proto51404810
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int price;
+		[ProtoMember(3)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto51405001
+	{
+		[ProtoMember(1)] public float ability_trans_rate;
+		[ProtoMember(2)] public int actionState;
+		[ProtoMember(3)] public int attack;
+		[ProtoMember(4)] public int beastAbility;
+		[ProtoMember(5)] public int beastGrowth;
+		[ProtoMember(6)] public int beastLevel;
+		[ProtoMember(7)] public int conbine_value;
+		[ProtoMember(8)] public int crite;
+		[ProtoMember(9)] public int earthSoul;
+		[ProtoMember(10)] public int earthSoulValue;
+		[ProtoMember(11)] public int elementAtack;
+		[ProtoMember(12)] public int evolveLvl;
+		[ProtoMember(13)] public int growgrowth_attack;
+		[ProtoMember(14)] public int growth_crit;
+		[ProtoMember(15)] public int growth_hit;
+		[ProtoMember(16)] public int hit;
+		[ProtoMember(17)] public int is_guard;
+		[ProtoMember(18)] public int lifeSoulValue;
+		[ProtoMember(19)] public int liftSoul;
+		[ProtoMember(20)] public long petID;
+		[ProtoMember(21)] public string petName;
+		[ProtoMember(22)] public int petTypeID;
+		[ProtoMember(23)] public List<ProtoBeastSkill> skillList = new List<ProtoBeastSkill> ();
+		[ProtoMember(24)] public int skill_block;
+		[ProtoMember(25)] public int skySoul;
+		[ProtoMember(26)] public int skySoulValue;
+		[ProtoMember(27)] public int total_value;
+	}
+
+	[ProtoContract]
+	public class Proto51405004
+	{
+		[ProtoMember(1)] public List<ProtoBaseBeastInfo> beast_set = new List<ProtoBaseBeastInfo> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405005
+	{
+		[ProtoMember(1)] public List<ProtoBaseBeastInfo> beast_set = new List<ProtoBaseBeastInfo> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405006
+	{
+		[ProtoMember(1)] public int change_value;
+		[ProtoMember(2)] public int growth_level;
+		[ProtoMember(3)] public int growth_value;
+		[ProtoMember(4)] public int index;
+		[ProtoMember(5)] public long petID;
+		[ProtoMember(6)] public string petName;
+		[ProtoMember(7)] public int petTypeID;
+		[ProtoMember(8)] public int success_flag;
+		[ProtoMember(9)] public int upgrade_flag;
+	}
+
+	[ProtoContract]
+	public class Proto51405007
+	{
+		[ProtoMember(1)] public int earth_soul;
+		[ProtoMember(2)] public int earth_value;
+		[ProtoMember(3)] public int life_soul;
+		[ProtoMember(4)] public int life_value;
+		[ProtoMember(5)] public int refine_flag;
+		[ProtoMember(6)] public int refine_value;
+		[ProtoMember(7)] public int sky_soul;
+		[ProtoMember(8)] public int sky_value;
+		[ProtoMember(9)] public int soul_type;
+	}
+
+	[ProtoContract]
+	public class Proto51405008
+	{
+		[ProtoMember(1)] public int earth_soul;
+		[ProtoMember(2)] public int earth_value;
+		[ProtoMember(3)] public int life_soul;
+		[ProtoMember(4)] public int life_value;
+		[ProtoMember(5)] public int refine_flag;
+		[ProtoMember(6)] public int refine_value;
+		[ProtoMember(7)] public int sky_soul;
+		[ProtoMember(8)] public int sky_value;
+		[ProtoMember(9)] public int soul_type;
+	}
+
+	[ProtoContract]
+	public class Proto51405009
+	{
+		[ProtoMember(1)] public int change_value;
+		[ProtoMember(2)] public int growth_level;
+		[ProtoMember(3)] public int growth_value;
+		[ProtoMember(4)] public int index;
+		[ProtoMember(5)] public long petID;
+		[ProtoMember(6)] public string petName;
+		[ProtoMember(7)] public int petTypeID;
+		[ProtoMember(8)] public int success_flag;
+		[ProtoMember(9)] public int upgrade_flag;
+	}
+
+	[ProtoContract]
+	public class Proto51405027
+	{
+		[ProtoMember(1)] public int combine_value;
+		[ProtoMember(2)] public int total_value;
+	}
+
+	[ProtoContract]
+	public class Proto51405101
+	{
+		[ProtoMember(1)] public int force;
+	}
+
+	[ProtoContract]
+	public class Proto51405301
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405302
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405305
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405306
+	{
+		[ProtoMember(1)] public byte[] msg;
+		[ProtoMember(2)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto51405307
+	{
+		[ProtoMember(1)] public ProtoChatInfo chat_info;
+	}
+
+	[ProtoContract]
+	public class Proto51405401
+	{
+		[ProtoMember(1)] public int activity_active;
+		[ProtoMember(2)] public int activity_time;
+		[ProtoMember(3)] public List<ProtoMallItem> mall_list = new List<ProtoMallItem> ();
+		[ProtoMember(4)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto51405602
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405604
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405605
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405606
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405607
+	{
+		[ProtoMember(1)] public long leader_id;
+		[ProtoMember(2)] public List<ProtoTeamer> mem_list = new List<ProtoTeamer> ();
+		[ProtoMember(3)] public int team_state;
+	}
+
+	[ProtoContract]
+	public class Proto51405701
+	{
+		[ProtoMember(1)] public string contact;
+		[ProtoMember(2)] public string content;
+		[ProtoMember(3)] public string title;
+		[ProtoMember(4)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto51405702
+	{
+		[ProtoMember(1)] public List<ProtoCustomerSVCRecord> record_list = new List<ProtoCustomerSVCRecord> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405703
+	{
+		[ProtoMember(1)] public int code;
+	}
+
+	[ProtoContract]
+	public class Proto51405704
+	{
+		[ProtoMember(1)] public List<ProtoCustomerSVCRecord> record_list = new List<ProtoCustomerSVCRecord> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405706
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51405901
+	{
+		[ProtoMember(1)] public List<ProtoFaction> list = new List<ProtoFaction> ();
+		[ProtoMember(2)] public int pageNow;
+		[ProtoMember(3)] public int totalPages;
+	}
+
+	[ProtoContract]
+	public class Proto51405904
+	{
+		[ProtoMember(1)] public long index;
+		[ProtoMember(2)] public string name;
+	}
+
+	[ProtoContract]
+	public class Proto51405908
+	{
+		[ProtoMember(1)] public List<ProtoFactionShopItem> list = new List<ProtoFactionShopItem> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405910
+	{
+		[ProtoMember(1)] public int currentDonate;
+		[ProtoMember(2)] public List<ProtoPairObj> list = new List<ProtoPairObj> ();
+	}
+
+	[ProtoContract]
+	public class Proto51405911
+	{
+		[ProtoMember(1)] public int currentDonate;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int lv;
+	}
+
+	[ProtoContract]
+	public class Proto51405912
+	{
+		[ProtoMember(1)] public List<ProtoFactionMember> list = new List<ProtoFactionMember> ();
+		[ProtoMember(2)] public int pageNow;
+		[ProtoMember(3)] public int totalPages;
+	}
+
+	[ProtoContract]
+	public class Proto51405913
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int currentExp;
+		[ProtoMember(3)] public int fighting;
+		[ProtoMember(4)] public long index;
+		[ProtoMember(5)] public string intro;
+		[ProtoMember(6)] public string leaderName;
+		[ProtoMember(7)] public int lvl;
+		[ProtoMember(8)] public string name;
+		[ProtoMember(9)] public int position;
+		[ProtoMember(10)] public int rank;
+		[ProtoMember(11)] public int totalExp;
+	}
+
+	[ProtoContract]
+	public class Proto51405917
+	{
+		[ProtoMember(1)] public List<ProtoFactionLog> list = new List<ProtoFactionLog> ();
+		[ProtoMember(2)] public int pageNow;
+		[ProtoMember(3)] public int totalPages;
+	}
+
+	[ProtoContract]
+	public class Proto51405931
+	{
+		[ProtoMember(1)] public int hasSalary;
+	}
+
+	[ProtoContract]
+	public class Proto51405932
+	{
+		[ProtoMember(1)] public int donateCopperLeft;
+		[ProtoMember(2)] public int donateGlodLeft;
+		[ProtoMember(3)] public int toalCopper;
+		[ProtoMember(4)] public int toalGlod;
+	}
+
+	[ProtoContract]
+	public class Proto51405935
+	{
+		[ProtoMember(1)] public int mode;
+		[ProtoMember(2)] public int state;
+	}
+
+	[ProtoContract]
+	public class Proto51405936
+	{
+		[ProtoMember(1)] public int mode;
+		[ProtoMember(2)] public int state;
+	}
+
+	[ProtoContract]
+	public class Proto51405938
+	{
+		[ProtoMember(1)] public List<ProtoFactionProtectRank> list = new List<ProtoFactionProtectRank> ();
+		[ProtoMember(2)] public int totalPage;
+	}
+
+	[ProtoContract]
+	public class Proto51406405
+	{
+		[ProtoMember(1)] public bool autoAvoidBoss;
+		[ProtoMember(2)] public bool autoBuyDrug;
+		[ProtoMember(3)] public int autoPickUp;
+		[ProtoMember(4)] public bool autoRevive;
+		[ProtoMember(5)] public int autoUseDrug;
+		[ProtoMember(6)] public List<bool> autoUseScroll = new List<bool> ();
+		[ProtoMember(7)] public List<int> lifeAndMagic = new List<int> ();
+		[ProtoMember(8)] public List<int> transferHp = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406501
+	{
+		[ProtoMember(1)] public List<ProtoWelfareSign> sign_list = new List<ProtoWelfareSign> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406502
+	{
+		[ProtoMember(1)] public int award;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int notice_num;
+	}
+
+	[ProtoContract]
+	public class Proto51406503
+	{
+		[ProtoMember(1)] public int award;
+		[ProtoMember(2)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto51406506
+	{
+		[ProtoMember(1)] public List<ProtoExpRestore> exp_restore = new List<ProtoExpRestore> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406507
+	{
+		[ProtoMember(1)] public List<ProtoExpRestore> exp_restore = new List<ProtoExpRestore> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406508
+	{
+		[ProtoMember(1)] public List<ProtoExpRestore> exp_restore = new List<ProtoExpRestore> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406509
+	{
+		[ProtoMember(1)] public List<ProtoGiftPack> gift_pack = new List<ProtoGiftPack> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406510
+	{
+		[ProtoMember(1)] public List<ProtoGiftPack> gift_pack = new List<ProtoGiftPack> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406601
+	{
+		[ProtoMember(1)] public int award_num;
+		[ProtoMember(2)] public int left_time;
+	}
+
+	[ProtoContract]
+	public class Proto51406602
+	{
+		[ProtoMember(1)] public int award_num;
+		[ProtoMember(2)] public int left_time;
+	}
+
+	[ProtoContract]
+	public class Proto51406701
+	{
+		[ProtoMember(1)] public List<int> reward_states = new List<int> ();
+		[ProtoMember(2)] public int show_icon;
+	}
+
+	[ProtoContract]
+	public class Proto51406702
+	{
+		[ProtoMember(1)] public List<int> reward_states = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406704
+	{
+		[ProtoMember(1)] public int num;
+	}
+
+	[ProtoContract]
+	public class Proto51406901
+	{
+		[ProtoMember(1)] public List<int> award_states = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto51406902
+	{
+		[ProtoMember(1)] public List<int> award_states = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407001
+	{
+		[ProtoMember(1)] public int active_award_num;
+	}
+
+	[ProtoContract]
+	public class Proto51407002
+	{
+		[ProtoMember(1)] public int active_award_num;
+	}
+
+	[ProtoContract]
+	public class Proto51407003
+	{
+		[ProtoMember(1)] public int active_award_num;
+	}
+
+	[ProtoContract]
+	public class Proto51407101
+	{
+		[ProtoMember(1)] public List<ProtoAchievement> ach_list = new List<ProtoAchievement> ();
+		[ProtoMember(2)] public int pro_value;
+	}
+
+	[ProtoContract]
+	public class Proto51407102
+	{
+		[ProtoMember(1)] public List<ProtoAchievement> ach_list = new List<ProtoAchievement> ();
+		[ProtoMember(2)] public int pro_value;
+	}
+
+	[ProtoContract]
+	public class Proto51407201
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407202
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407203
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407206
+	{
+		[ProtoMember(1)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto51407301
+	{
+		[ProtoMember(1)] public int anima;
+		[ProtoMember(2)] public int bind_copper;
+		[ProtoMember(3)] public List<ProtoAreaReport> bottomData = new List<ProtoAreaReport> ();
+		[ProtoMember(4)] public int fighting;
+		[ProtoMember(5)] public bool have_reward;
+		[ProtoMember(6)] public int left_coolTime;
+		[ProtoMember(7)] public int left_times;
+		[ProtoMember(8)] public List<ProtoAreaRole> listData = new List<ProtoAreaRole> ();
+		[ProtoMember(9)] public int next_time;
+		[ProtoMember(10)] public int rank;
+	}
+
+	[ProtoContract]
+	public class Proto51407302
+	{
+		[ProtoMember(1)] public int gold;
+	}
+
+	[ProtoContract]
+	public class Proto51407303
+	{
+		[ProtoMember(1)] public int left_times;
+	}
+
+	[ProtoContract]
+	public class Proto51407307
+	{
+		[ProtoMember(1)] public int left_coolTime;
+	}
+
+	[ProtoContract]
+	public class Proto51407401
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407402
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+		[ProtoMember(2)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto51407403
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407404
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407405
+	{
+		[ProtoMember(1)] public List<ProtoBossVO> boss_list = new List<ProtoBossVO> ();
+	}
+
+	[ProtoContract]
+	public class Proto51407801
+	{
+		[ProtoMember(1)] public List<ProtoAIFuBenRank> rankData = new List<ProtoAIFuBenRank> ();
 	}
 }

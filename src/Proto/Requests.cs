@@ -1549,4 +1549,661 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int raffle_id;
 	}
+
+	[ProtoContract]
+	public class Proto11404001
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11404002
+	{
+		[ProtoMember(1)] public int autoUse;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int onekey;
+		[ProtoMember(5)] public int packType;
+		[ProtoMember(6)] public int usePerfect;
+	}
+
+	[ProtoContract]
+	public class Proto11404102
+	{
+		[ProtoMember(1)] public int autoBuy;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11404201
+	{
+		[ProtoMember(1)] public int autoBuy;
+		[ProtoMember(2)] public ProtoPackageItem des_item;
+		[ProtoMember(3)] public int operate;
+		[ProtoMember(4)] public ProtoPackageItem src_item;
+	}
+
+	[ProtoContract]
+	public class Proto11404301
+	{
+		[ProtoMember(1)] public List<ProtoPackageItem> bodyEquip = new List<ProtoPackageItem> ();
+		[ProtoMember(2)] public List<ProtoPackageItem> packEquip = new List<ProtoPackageItem> ();
+	}
+
+	[ProtoContract]
+	public class Proto11404302
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11404401
+	{
+		[ProtoMember(1)] public int is_batch;
+		[ProtoMember(2)] public ProtoPackageItem item;
+	}
+
+	[ProtoContract]
+	public class Proto11404402
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int is_auto_buy;
+		[ProtoMember(4)] public int is_batch;
+		[ProtoMember(5)] public int is_special;
+		[ProtoMember(6)] public List<int> lockList = new List<int> ();
+		[ProtoMember(7)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404403
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int is_batch;
+		[ProtoMember(4)] public List<int> lockList = new List<int> ();
+		[ProtoMember(5)] public int packIndex;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404502
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11404503
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11404504
+	{
+		[ProtoMember(1)] public List<int> compoundIndexList = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto11404602
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404603
+	{
+		[ProtoMember(1)] public bool autoUse;
+		[ProtoMember(2)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404702
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404703
+	{
+		[ProtoMember(1)] public bool autoUse;
+		[ProtoMember(2)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404704
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public bool isPut;
+	}
+
+	[ProtoContract]
+	public class Proto11404801
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11404802
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404804
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404806
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404807
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404808
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404809
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11404810
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11405003
+	{
+		[ProtoMember(1)] public string name;
+	}
+
+	[ProtoContract]
+	public class Proto11405006
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405008
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405013
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11405022
+	{
+		[ProtoMember(1)] public int combine_flag;
+		[ProtoMember(2)] public long main_beast;
+		[ProtoMember(3)] public long sub_beast;
+	}
+
+	[ProtoContract]
+	public class Proto11405027
+	{
+		[ProtoMember(1)] public long petId;
+	}
+
+	[ProtoContract]
+	public class Proto11405102
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11405103
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int index;
+		[ProtoMember(3)] public int packType;
+	}
+
+	[ProtoContract]
+	public class Proto11405301
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405302
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string roleID;
+		[ProtoMember(4)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405305
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int goods_id;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int pack_type;
+		[ProtoMember(5)] public string roleID;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405306
+	{
+		[ProtoMember(1)] public int flaunt_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405307
+	{
+		[ProtoMember(1)] public int channel;
+		[ProtoMember(2)] public int chatType;
+		[ProtoMember(3)] public string wcontent;
+	}
+
+	[ProtoContract]
+	public class Proto11405308
+	{
+		[ProtoMember(1)] public int num;
+	}
+
+	[ProtoContract]
+	public class Proto11405401
+	{
+		[ProtoMember(1)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405402
+	{
+		[ProtoMember(1)] public int item_amount;
+		[ProtoMember(2)] public int item_id;
+		[ProtoMember(3)] public string player_name;
+		[ProtoMember(4)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405403
+	{
+		[ProtoMember(1)] public int item_amount;
+		[ProtoMember(2)] public int item_id;
+		[ProtoMember(3)] public int shop_type;
+	}
+
+	[ProtoContract]
+	public class Proto11405404
+	{
+		[ProtoMember(1)] public int item_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405504
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405602
+	{
+		[ProtoMember(1)] public long roleId;
+	}
+
+	[ProtoContract]
+	public class Proto11405604
+	{
+		[ProtoMember(1)] public long id;
+	}
+
+	[ProtoContract]
+	public class Proto11405606
+	{
+		[ProtoMember(1)] public long id;
+		[ProtoMember(2)] public string type;
+	}
+
+	[ProtoContract]
+	public class Proto11405607
+	{
+		[ProtoMember(1)] public long id;
+		[ProtoMember(2)] public string type;
+	}
+
+	[ProtoContract]
+	public class Proto11405703
+	{
+		[ProtoMember(1)] public string content;
+		[ProtoMember(2)] public int isSubmit;
+		[ProtoMember(3)] public string title;
+		[ProtoMember(4)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405704
+	{
+		[ProtoMember(1)] public int record_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405705
+	{
+		[ProtoMember(1)] public int record_id;
+	}
+
+	[ProtoContract]
+	public class Proto11405706
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public int score;
+	}
+
+	[ProtoContract]
+	public class Proto11405801
+	{
+		[ProtoMember(1)] public int sceneId;
+	}
+
+	[ProtoContract]
+	public class Proto11405803
+	{
+		[ProtoMember(1)] public int posX;
+		[ProtoMember(2)] public int posY;
+		[ProtoMember(3)] public int sceneId;
+	}
+
+	[ProtoContract]
+	public class Proto11405804
+	{
+		[ProtoMember(1)] public int posX;
+		[ProtoMember(2)] public int posY;
+		[ProtoMember(3)] public int sceneId;
+	}
+
+	[ProtoContract]
+	public class Proto11405901
+	{
+		[ProtoMember(1)] public int checkbox;
+		[ProtoMember(2)] public int pageId;
+	}
+
+	[ProtoContract]
+	public class Proto11405902
+	{
+		[ProtoMember(1)] public List<long> list = new List<long> ();
+	}
+
+	[ProtoContract]
+	public class Proto11405903
+	{
+		[ProtoMember(1)] public long index;
+	}
+
+	[ProtoContract]
+	public class Proto11405904
+	{
+		[ProtoMember(1)] public string intro;
+		[ProtoMember(2)] public string name;
+		[ProtoMember(3)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405907
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int isBroadcast;
+		[ProtoMember(3)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405908
+	{
+		[ProtoMember(1)] public string type;
+	}
+
+	[ProtoContract]
+	public class Proto11405909
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11405911
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11405912
+	{
+		[ProtoMember(1)] public int currentPage;
+	}
+
+	[ProtoContract]
+	public class Proto11405914
+	{
+		[ProtoMember(1)] public long id;
+	}
+
+	[ProtoContract]
+	public class Proto11405915
+	{
+		[ProtoMember(1)] public long id;
+	}
+
+	[ProtoContract]
+	public class Proto11405916
+	{
+		[ProtoMember(1)] public long id;
+	}
+
+	[ProtoContract]
+	public class Proto11405917
+	{
+		[ProtoMember(1)] public int currentPage;
+	}
+
+	[ProtoContract]
+	public class Proto11405918
+	{
+		[ProtoMember(1)] public int page;
+	}
+
+	[ProtoContract]
+	public class Proto11405926
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11405933
+	{
+		[ProtoMember(1)] public int autoAcceptFighting;
+		[ProtoMember(2)] public bool isAutoAccept;
+	}
+
+	[ProtoContract]
+	public class Proto11405936
+	{
+		[ProtoMember(1)] public int mode;
+	}
+
+	[ProtoContract]
+	public class Proto11405938
+	{
+		[ProtoMember(1)] public int page;
+	}
+
+	[ProtoContract]
+	public class Proto11405941
+	{
+		[ProtoMember(1)] public int index;
+		[ProtoMember(2)] public string name;
+	}
+
+	[ProtoContract]
+	public class Proto11405943
+	{
+		[ProtoMember(1)] public long league_index;
+	}
+
+	[ProtoContract]
+	public class Proto11406202
+	{
+		[ProtoMember(1)] public int i;
+	}
+
+	[ProtoContract]
+	public class Proto11406303
+	{
+		[ProtoMember(1)] public int page;
+	}
+
+	[ProtoContract]
+	public class Proto11406406
+	{
+		[ProtoMember(1)] public bool autoAvoidBoss;
+		[ProtoMember(2)] public bool autoBuyDrug;
+		[ProtoMember(3)] public int autoPickUp;
+		[ProtoMember(4)] public bool autoRevive;
+		[ProtoMember(5)] public int autoUseDrug;
+		[ProtoMember(6)] public List<bool> autoUseScroll = new List<bool> ();
+		[ProtoMember(7)] public List<int> lifeAndMagic = new List<int> ();
+		[ProtoMember(8)] public List<int> transferHp = new List<int> ();
+	}
+
+	[ProtoContract]
+	public class Proto11406507
+	{
+		[ProtoMember(1)] public ProtoExpRestore exp_restore;
+	}
+
+	[ProtoContract]
+	public class Proto11406508
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11406510
+	{
+		[ProtoMember(1)] public string code;
+	}
+
+	[ProtoContract]
+	public class Proto11406702
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11406902
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11407001
+	{
+		[ProtoMember(1)] public int type;
+	}
+
+	[ProtoContract]
+	public class Proto11407002
+	{
+		[ProtoMember(1)] public int index;
+	}
+
+	[ProtoContract]
+	public class Proto11407102
+	{
+		[ProtoMember(1)] public int id;
+	}
+
+	[ProtoContract]
+	public class Proto11407201
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407202
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407203
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407206
+	{
+		[ProtoMember(1)] public int activity_id;
+	}
+
+	[ProtoContract]
+	public class Proto11407304
+	{
+		[ProtoMember(1)] public long roleId;
+	}
+
+	[ProtoContract]
+	public class Proto11407402
+	{
+		[ProtoMember(1)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto11407404
+	{
+		[ProtoMember(1)] public int boss_sort;
+		[ProtoMember(2)] public int floor;
+	}
+
+	[ProtoContract]
+	public class Proto11407405
+	{
+		[ProtoMember(1)] public bool create;
+	}
+
+	[ProtoContract]
+	public class Proto11407801
+	{
+		[ProtoMember(1)] public int flag;
+	}
+
+	[ProtoContract]
+	public class Proto11407802
+	{
+		[ProtoMember(1)] public int flag;
+	}
 }

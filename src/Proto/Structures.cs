@@ -105,6 +105,14 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoAIFuBenRank
+	{
+		[ProtoMember(1)] public int difficuty;
+		[ProtoMember(2)] public int pass_time;
+		[ProtoMember(3)] public string role_name;
+	}
+
+	[ProtoContract]
 	public class ProtoAIllusion
 	{
 		[ProtoMember(1)] public int id;
@@ -113,6 +121,15 @@ namespace Proto
 		[ProtoMember(4)] public int type;
 		[ProtoMember(5)] public bool unlock;
 		[ProtoMember(6)] public int unlock_type;
+	}
+
+	[ProtoContract]
+	public class ProtoAchievement
+	{
+		[ProtoMember(1)] public int award_status;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int is_done;
+		[ProtoMember(4)] public int type;
 	}
 
 	[ProtoContract]
@@ -135,6 +152,27 @@ namespace Proto
 		[ProtoMember(8)] public int rand_scene1;
 		[ProtoMember(9)] public int rand_scene2;
 		[ProtoMember(10)] public int vip_times;
+	}
+
+	[ProtoContract]
+	public class ProtoAreaReport
+	{
+		[ProtoMember(1)] public bool isWin;
+		[ProtoMember(2)] public string name;
+		[ProtoMember(3)] public int passTime;
+		[ProtoMember(4)] public int rank;
+		[ProtoMember(5)] public bool rankChange;
+		[ProtoMember(6)] public int type;
+	}
+
+	[ProtoContract]
+	public class ProtoAreaRole
+	{
+		[ProtoMember(1)] public int fighting;
+		[ProtoMember(2)] public int lvl;
+		[ProtoMember(3)] public string nickname;
+		[ProtoMember(4)] public int rank;
+		[ProtoMember(5)] public long roleId;
 	}
 
 	[ProtoContract]
@@ -358,11 +396,82 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoFaction
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int fighting;
+		[ProtoMember(3)] public long index;
+		[ProtoMember(4)] public int isApply;
+		[ProtoMember(5)] public string leaderName;
+		[ProtoMember(6)] public int lvl;
+		[ProtoMember(7)] public string name;
+		[ProtoMember(8)] public int rank;
+	}
+
+	[ProtoContract]
+	public class ProtoFactionLog
+	{
+		[ProtoMember(1)] public string content;
+		[ProtoMember(2)] public long time;
+	}
+
+	[ProtoContract]
+	public class ProtoFactionMember
+	{
+		[ProtoMember(1)] public int currentDonate;
+		[ProtoMember(2)] public int fighting;
+		[ProtoMember(3)] public int gender;
+		[ProtoMember(4)] public long id;
+		[ProtoMember(5)] public int leftTime;
+		[ProtoMember(6)] public int lv;
+		[ProtoMember(7)] public string name;
+		[ProtoMember(8)] public int post;
+		[ProtoMember(9)] public int totalDonate;
+	}
+
+	[ProtoContract]
+	public class ProtoFactionProtectRank
+	{
+		[ProtoMember(1)] public int lastRankHang;
+		[ProtoMember(2)] public int rankFighting;
+		[ProtoMember(3)] public string rankName;
+	}
+
+	[ProtoContract]
+	public class ProtoFactionShopItem
+	{
+		[ProtoMember(1)] public int bind;
+		[ProtoMember(2)] public int donateCost;
+		[ProtoMember(3)] public string id;
+		[ProtoMember(4)] public int lvl;
+		[ProtoMember(5)] public int materialType;
+		[ProtoMember(6)] public int price;
+		[ProtoMember(7)] public int shopType;
+		[ProtoMember(8)] public int times;
+	}
+
+	[ProtoContract]
 	public class ProtoFairyAct
 	{
 		[ProtoMember(1)] public int id;
 		[ProtoMember(2)] public int lvl;
 		[ProtoMember(3)] public int process;
+	}
+
+	[ProtoContract]
+	public class ProtoFashion
+	{
+		[ProtoMember(1)] public int can_convert;
+		[ProtoMember(2)] public int configTime;
+		[ProtoMember(3)] public int exipre_exist;
+		[ProtoMember(4)] public int id;
+		[ProtoMember(5)] public int part;
+		[ProtoMember(6)] public int permant;
+		[ProtoMember(7)] public int price;
+		[ProtoMember(8)] public int serverLeftTime;
+		[ProtoMember(9)] public int shop_type;
+		[ProtoMember(10)] public bool show;
+		[ProtoMember(11)] public int type;
 	}
 
 	[ProtoContract]
@@ -401,6 +510,16 @@ namespace Proto
 		[ProtoMember(15)] public int sex;
 		[ProtoMember(16)] public int team_status;
 		[ProtoMember(17)] public int vip_status;
+	}
+
+	[ProtoContract]
+	public class ProtoGiftPack
+	{
+		[ProtoMember(1)] public string desc;
+		[ProtoMember(2)] public int icon_id;
+		[ProtoMember(3)] public int id;
+		[ProtoMember(4)] public int left_times;
+		[ProtoMember(5)] public string name;
 	}
 
 	[ProtoContract]
@@ -900,6 +1019,22 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class ProtoTalisman
+	{
+		[ProtoMember(1)] public int activityState;
+		[ProtoMember(2)] public int id;
+		[ProtoMember(3)] public int qualityGrade;
+		[ProtoMember(4)] public int qualityLvl;
+		[ProtoMember(5)] public int qualityStar;
+		[ProtoMember(6)] public int qualityValue;
+		[ProtoMember(7)] public int rankGrade;
+		[ProtoMember(8)] public int rankLvl;
+		[ProtoMember(9)] public int rankStar;
+		[ProtoMember(10)] public int rankValue;
+		[ProtoMember(11)] public int skillLvl;
+	}
+
+	[ProtoContract]
 	public class ProtoTarget
 	{
 		[ProtoMember(1)] public long target_id;
@@ -937,6 +1072,18 @@ namespace Proto
 		[ProtoMember(5)] public string role_name;
 		[ProtoMember(6)] public int role_sex;
 		[ProtoMember(7)] public int vip_type;
+	}
+
+	[ProtoContract]
+	public class ProtoTitle
+	{
+		[ProtoMember(1)] public int act;
+		[ProtoMember(2)] public string desc;
+		[ProtoMember(3)] public int id;
+		[ProtoMember(4)] public int is_current;
+		[ProtoMember(5)] public string output;
+		[ProtoMember(6)] public int serverLeftTime;
+		[ProtoMember(7)] public int type;
 	}
 
 	[ProtoContract]
@@ -1031,6 +1178,17 @@ namespace Proto
 	{
 		[ProtoMember(1)] public string wedding_partner_name;
 		[ProtoMember(2)] public string wedding_req_name;
+	}
+
+	[ProtoContract]
+	public class ProtoWelfareSign
+	{
+		[ProtoMember(1)] public int count;
+		[ProtoMember(2)] public int count_num;
+		[ProtoMember(3)] public int index;
+		[ProtoMember(4)] public int item_id;
+		[ProtoMember(5)] public int need_show_lvl;
+		[ProtoMember(6)] public int vip_lvl;
 	}
 
 	[ProtoContract]
