@@ -92,7 +92,7 @@ namespace Tests
 			string[] shown = Stage.Play (c.ToArray ());
 			string all = string.Join ("", shown);
 			Assert.Contains ("label \"[ffee02]107554[-]\"", At (shown, c, Alert));
-			Assert.Contains ("11404301 {\"bodyEquip\":[],\"packEquip\":[{\"item_id\":101000001,\"item_index\":3,\"item_type\":2}]}", all);
+			Assert.Contains ("11404301 {\"bodyEquip\":[],\"packEquip\":[{\"item_id\":101000001,\"item_index\":3,\"item_type\":2},{\"item_id\":101000005,\"item_index\":7,\"item_type\":2}]}", all);
 			Assert.Contains ("nameLabel  label \"Stone\"", all);
 			Assert.Contains ("icon  sprite loaded_icon", At (shown, c, "show " + Bind + "image/icon"));
 			Assert.Contains ("11404302 {\"id\":101000002,\"index\":1,\"packType\":1}", all);

@@ -115,7 +115,7 @@ namespace Tests
 			Assert.Contains ("11402902 {\"index\":0}", shown [8] + shown [9]);
 			Assert.Contains ("11402906 {\"index\":0}", shown [12] + shown [13]);
 			Assert.Equal (new[] { "\"2\"", "\"5\"" }, CountLabels (shown [14]));
-			Assert.Equal (5, CountLabels (shown [15]).Length);
+			Assert.Equal (13, CountLabels (shown [15]).Length);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 
