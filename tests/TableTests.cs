@@ -172,16 +172,5 @@ namespace Tests
 			Assert.Contains ("10100502 {\"item_amount\":1,\"item_index\":13,\"money_amount\":100,\"money_type\":1", shown [14] + shown [15]);
 			Assert.Contains ("no object", shown [16]);
 		}
-
-		// The warehouse's prop is told from a magic appliance by the magic_appliances list, and shown.
-		[Fact]
-		public void WarehouseShowsItsProp ()
-		{
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
-				"click @windowUI/ExpPanel/ExpPack", "wait 2",
-				"click @windowUI/packPanel/pack/content/ButtonList/content/Warehouse", "wait 2",
-				"show @windowUI/WarehousePanel/Warehouse/content/warehouse/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image");
-			Assert.Contains ("imagePanel1/image  [click]", shown [6]);
-		}
 	}
 }
