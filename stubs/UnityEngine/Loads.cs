@@ -166,8 +166,8 @@ namespace UnityEngine
 	}
 
 	// a bundle file has no readable content here: its assets are blank placeholders named after the
-	// bundle; its main object holds a blank atlas and font of the toolkit and an Animator, and its blank models have
-	// an Animator and every part the code finds in them
+	// bundle; its main object holds a blank atlas and font of the toolkit, an Animator and an Animation, and its blank
+	// models have them and every part the code finds in them
 	public class AssetBundle : Object
 	{
 		GameObject m_main;
@@ -181,8 +181,9 @@ namespace UnityEngine
 			foreach (string part in new[] { "UIAtlas", "UIFont" })
 				foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies ())
 					if (a.GetType (part) is Type t && typeof (Component).IsAssignableFrom (t)) { m_main.AddComponent (t); break; }
-			// a model's animation controller, as the models of the game's bundles have
+			// a model's animation controller and its legacy animation, as the models of the game's bundles have
 			m_main.AddComponent<Animator> ();
+			m_main.AddComponent<Animation> ();
 			m_all.Add (m_main);
 			m_all.Add (m_main.transform);
 			AudioClip clip = new AudioClip (); clip.name = name; m_all.Add (clip);
