@@ -4,7 +4,8 @@ using PureMVC.Patterns;
 
 /// <summary>
 /// Faction express car requests. The server answers the entry with the role's new scene (the
-/// role push 80400101): the express's scene 30401 puts up its tip panel.
+/// role push 80400101): the express's scene 30401 puts up its tip panel. A car's place goes to the
+/// map's cart icon (CurrentMapPanel.dartMove, through the map window).
 /// </summary>
 public class FECarProxy : PureMVC.Patterns.Proxy
 {
@@ -15,6 +16,7 @@ public class FECarProxy : PureMVC.Patterns.Proxy
 	public FECarProxy () : base (NAME)
 	{
 		con = ConnectionManager.getConnection ("default");
+		MsgUtil.addEventListener ("51406203", rFECarPositionInfo);
 	}
 
 	public void sFECarInfo ()
@@ -33,6 +35,19 @@ public class FECarProxy : PureMVC.Patterns.Proxy
 	public void sFECarPositionInfo ()
 	{
 		con.sendMsg<BaseCmd> (new BaseCmd (11406203));
+	}
+
+	void rFECarPositionInfo (object bc)
+	{
+		if (((ByteCode)bc).getErrorCode () != 0)
+			return;
+		Proto51406203 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406203)) as Proto51406203;
+		UsData vo = new UsData ();
+		vo.roleId = msg.roleId;
+		vo.kind = msg.kind;
+		vo.px = msg.px;
+		vo.py = msg.py;
+		SendNotification ("r_FECarPositionInfo", vo);
 	}
 
 	public void sFactionExpressEnter ()

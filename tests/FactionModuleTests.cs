@@ -82,6 +82,17 @@ namespace Tests
 			Assert.DoesNotContain ("no object", shown [5]);
 		}
 
+		// In scene 10500, where the carts run, the map asks the carts' places; a cart's place from the
+		// server puts its icon on the map.
+		[Fact]
+		public void CartPlaceShowsOnTheMap ()
+		{
+			string[] shown = Stage.PlayAs ("Escort", "wait 1", "click @mainUI/miniMap/miniMapBg", "wait 2",
+				"show @windowUI/mapWorldPanel/mapWorld/content/currentMapPanel/gameObject/gameObject/gameObject/5001");
+			Assert.Contains ("11406203 {}", shown [1] + shown [2]);
+			Assert.Contains ("5001  sprite dart_1", shown [3]);
+		}
+
 		// The hegemony ranking asks the rank; its enter is answered with the brawl's scene 30201.
 		[Fact]
 		public void HegemonyEntryEntersTheBrawl ()

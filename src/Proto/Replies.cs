@@ -2462,6 +2462,15 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto51406203
+	{
+		[ProtoMember(1)] public int kind;
+		[ProtoMember(2)] public int px;
+		[ProtoMember(3)] public int py;
+		[ProtoMember(4)] public long roleId;
+	}
+
+	[ProtoContract]
 	public class Proto51406405
 	{
 		[ProtoMember(1)] public bool autoAvoidBoss;
