@@ -309,6 +309,17 @@ public class CutePetProxy : Proxy
 
 	private void rGrowUp (object bc)
 	{
+		sendGrowUp (bc, "rPromotoPetGrowUp");
+	}
+
+	private void rGrowUpInfo (object bc)
+	{
+		sendGrowUp (bc, "rGetPetGrowUp");
+	}
+
+	/// <summary>The growth's info and its promotion are answered alike (Proto51405006).</summary>
+	private void sendGrowUp (object bc, string name)
+	{
 		if (((ByteCode)bc).getErrorCode () != 0)
 			return;
 		Proto51405006 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405006)) as Proto51405006;
@@ -322,28 +333,21 @@ public class CutePetProxy : Proxy
 		vo.success_flag = msg.success_flag;
 		vo.change_value = msg.change_value;
 		vo.upgrade_flag = msg.upgrade_flag;
-		SendNotification ("rPromotoPetGrowUp", vo);
-	}
-
-	private void rGrowUpInfo (object bc)
-	{
-		if (((ByteCode)bc).getErrorCode () != 0)
-			return;
-		Proto51405009 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405009)) as Proto51405009;
-		PetGrowUpVO vo = new PetGrowUpVO ();
-		vo.petName = msg.petName;
-		vo.petID = msg.petID;
-		vo.petTypeID = msg.petTypeID;
-		vo.growth_level = msg.growth_level;
-		vo.growth_value = msg.growth_value;
-		vo.index = msg.index;
-		vo.success_flag = msg.success_flag;
-		vo.change_value = msg.change_value;
-		vo.upgrade_flag = msg.upgrade_flag;
-		SendNotification ("rGetPetGrowUp", vo);
+		SendNotification (name, vo);
 	}
 
 	private void rRefinePetSoulInfo (object bc)
+	{
+		sendSoul (bc, "rGetPetSoul");
+	}
+
+	private void rForgeSoul (object bc)
+	{
+		sendSoul (bc, "rUpdatePetSoul");
+	}
+
+	/// <summary>The soul's info and its refining are answered alike (Proto51405007).</summary>
+	private void sendSoul (object bc, string name)
 	{
 		if (((ByteCode)bc).getErrorCode () != 0)
 			return;
@@ -358,25 +362,7 @@ public class CutePetProxy : Proxy
 		vo.refine_flag = msg.refine_flag;
 		vo.soul_type = msg.soul_type;
 		vo.refine_value = msg.refine_value;
-		SendNotification ("rGetPetSoul", vo);
-	}
-
-	private void rForgeSoul (object bc)
-	{
-		if (((ByteCode)bc).getErrorCode () != 0)
-			return;
-		Proto51405008 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405008)) as Proto51405008;
-		PetSoulVO vo = new PetSoulVO ();
-		vo.sky_soul = msg.sky_soul;
-		vo.sky_value = msg.sky_value;
-		vo.earth_soul = msg.earth_soul;
-		vo.earth_value = msg.earth_value;
-		vo.life_soul = msg.life_soul;
-		vo.life_value = msg.life_value;
-		vo.refine_flag = msg.refine_flag;
-		vo.soul_type = msg.soul_type;
-		vo.refine_value = msg.refine_value;
-		SendNotification ("rUpdatePetSoul", vo);
+		SendNotification (name, vo);
 	}
 
 	private void rPetFuse (object bc)

@@ -2203,34 +2203,6 @@ namespace Proto
 	}
 
 	[ProtoContract]
-	public class Proto51405008
-	{
-		[ProtoMember(1)] public int earth_soul;
-		[ProtoMember(2)] public int earth_value;
-		[ProtoMember(3)] public int life_soul;
-		[ProtoMember(4)] public int life_value;
-		[ProtoMember(5)] public int refine_flag;
-		[ProtoMember(6)] public int refine_value;
-		[ProtoMember(7)] public int sky_soul;
-		[ProtoMember(8)] public int sky_value;
-		[ProtoMember(9)] public int soul_type;
-	}
-
-	[ProtoContract]
-	public class Proto51405009
-	{
-		[ProtoMember(1)] public int change_value;
-		[ProtoMember(2)] public int growth_level;
-		[ProtoMember(3)] public int growth_value;
-		[ProtoMember(4)] public int index;
-		[ProtoMember(5)] public long petID;
-		[ProtoMember(6)] public string petName;
-		[ProtoMember(7)] public int petTypeID;
-		[ProtoMember(8)] public int success_flag;
-		[ProtoMember(9)] public int upgrade_flag;
-	}
-
-	[ProtoContract]
 	public class Proto51405027
 	{
 		[ProtoMember(1)] public int combine_value;
