@@ -9,15 +9,16 @@ namespace Tests
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
 
 		// The play drop-down's artifact icon opens the artifact window: the reply (level 1, degree
-		// 180) against the table's cumulative thresholds [100, 250] shows 80 of the level's 150.
+		// 170) against the table's cumulative thresholds [100, 250] shows 70 of the level's 150.
 		[Fact]
 		public void ArtifactWindowShowsTheProgressWithinItsLevel ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51401701.json", "{ \"reply\": { \"magic_info\": [ { \"magic_id\": 1000, \"active\": 1, \"level\": 1, \"degree\": 170, \"part\": [1, 2] } ] } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/artifact", "wait 2",
 				"show @windowUI/ArtifactPanel/Artifact/content/propertyPanel/myprogressbar");
 			Assert.Contains ("11401701 {}", string.Join ("", shown [2..]));
-			Assert.Contains ("myprogressbar/UILabel  label \"80/150\"", shown [4]);
+			Assert.Contains ("myprogressbar/UILabel  label \"70/150\"", shown [4]);
 		}
 
 		// The hook icon starts auto-play and stops it again: the setting command hands the hooking

@@ -120,6 +120,37 @@ namespace Tests
 		/// <summary>The same, with the role named roleName (the stand-in answers some names in their own way).</summary>
 		public static string[] PlayAs (string roleName, params string[] commands)
 		{
+			return PlayAs (roleName, new (string, string)[0], commands);
+		}
+
+		/// <summary>
+		/// The same, the game server stand-in answering from the reply files that the test writes
+		/// (file name, its JSON) over its own: the values a test looks for are the test's own.
+		/// </summary>
+		public static string[] PlayWith ((string file, string json)[] replies, params string[] commands)
+		{
+			return PlayAs ("Hero", replies, commands);
+		}
+
+		public static string[] PlayAs (string roleName, (string file, string json)[] replies, params string[] commands)
+		{
+			Environment.SetEnvironmentVariable ("GAME_SERVER_DATA", null);
+			string folder = Directory.CreateTempSubdirectory ("replies").FullName;
+			foreach (string file in Directory.GetFiles (GameServer.Server.DefaultDataDir))
+				File.Copy (file, Path.Combine (folder, Path.GetFileName (file)));
+			foreach ((string file, string json) in replies)
+				File.WriteAllText (Path.Combine (folder, file), json);
+			Environment.SetEnvironmentVariable ("GAME_SERVER_DATA", folder);
+			try {
+				return Run (roleName, commands);
+			} finally {
+				Environment.SetEnvironmentVariable ("GAME_SERVER_DATA", null);
+				Directory.Delete (folder, true);
+			}
+		}
+
+		static string[] Run (string roleName, string[] commands)
+		{
 			System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener (System.Net.IPAddress.Loopback, 0);
 			free.Start ();
 			Environment.SetEnvironmentVariable ("GAME_SERVER_PORT", ((System.Net.IPEndPoint)free.LocalEndpoint).Port.ToString ());
