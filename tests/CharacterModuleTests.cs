@@ -3,7 +3,7 @@ using Xunit;
 namespace Tests
 {
 	// The character modules (talismans, fly up, fashion and titles, the role window and equipment,
-	// pets) through the Player from the start, answered by the game server stand-in's reply files.
+	// pets) through the Player from the start; the replies whose values are shown are the test's own.
 	public class CharacterModuleTests
 	{
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
@@ -19,11 +19,12 @@ namespace Tests
 			"click @windowUI/TrainingPanel/Training/content/lblGotoFeisheng", "wait 2" };
 
 		// The promote panel's button, short of Stone and copper, gives the code's own alert; its OK
-		// sends the upgrade with autoUse and the reply raises the stat from +10 to +20.
+		// sends the upgrade with autoUse and the reply's level 2 raises the stat to the table's +30.
 		[Fact]
 		public void TalismanUpgradeAsksFirstWhenShortThenShowsTheReply ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1", "click " + Fun + "PlayFunPanel/talisman", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { ("51404603.json", "{ \"reply\": { \"id\": 1, \"rankLvl\": 2, \"rankGrade\": 1, \"rankStar\": 2, \"rankValue\": 0 } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1", "click " + Fun + "PlayFunPanel/talisman", "wait 2",
 				"click " + Upgrade + "proObj/promoteBtn", "wait 1", "click " + Upgrade + "TalismanPromotePanel/content/handleBtn", "wait 1",
 				"show @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/contentLabel",
 				"click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 1",
@@ -31,7 +32,7 @@ namespace Tests
 			Assert.Contains ("11404601 {}", string.Join ("", shown [2..5]));
 			Assert.Contains ("contentLabel  label \"100521\"", shown [8]);
 			Assert.Contains ("11404603 {\"autoUse\":true,\"id\":1}", shown [9] + shown [10]);
-			Assert.Contains ("+20", shown [11]);
+			Assert.Contains ("+30", shown [11]);
 		}
 
 		// The soul tab asks for its list; with auto use ticked its button sends at once and the bar
@@ -39,59 +40,65 @@ namespace Tests
 		[Fact]
 		public void TalismanSoulSendsItsRequestAndShowsTheReply ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1", "click " + Fun + "PlayFunPanel/talisman", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { ("51404703.json", "{ \"reply\": { \"id\": 1, \"qualityLvl\": 1, \"qualityGrade\": 1, \"qualityStar\": 1, \"qualityValue\": 20, \"skillId\": 101, \"skillLvl\": 1 } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1", "click " + Fun + "PlayFunPanel/talisman", "wait 2",
 				"click " + Upgrade + "ButtonList/content/TalismanSoul", "wait 2", "click " + Soul + "proObj/promoteBtn", "wait 1",
 				"click " + Soul + "TalismanPromotePanel/content/autoUseBox", "click " + Soul + "TalismanPromotePanel/content/handleBtn", "wait 1",
 				"show " + Soul + "TalismanPromotePanel/content/expBar/UILabel");
 			Assert.Contains ("11404701 {}", shown [4] + shown [5]);
 			Assert.Contains ("11404703 {\"autoUse\":true,\"id\":1}", shown [9] + shown [10]);
-			Assert.Contains ("label \"0/50\"", shown [11]);
+			Assert.Contains ("label \"20/50\"", shown [11]);
 		}
 
 		// Fly up asks for its state on opening and sends its button; the wing's reply pushes the
 		// fashion level, which the fashion window opened later shows; its cloth list comes from the
-		// reply and a click wears the Robe.
+		// reply and a click wears the Robe. The title tab's list comes from the reply; choosing the
+		// wearable title shows it, a title that cannot be worn gives the code's own alert, and
+		// dropping it hides the image again.
 		[Fact]
-		public void FlyUpAndFashionReachTheServer ()
+		public void FlyUpFashionAndTitlesReachTheServer ()
 		{
-			string[] shown = Stage.Play ([.. ToFlyUp,
+			string[] shown = Stage.PlayWith (new[] {
+				("51401901.json", "{ \"reply\": { \"curr_wing_id\": 1, \"wing_list\": [ { \"wing_id\": 1, \"wing_level\": 1, \"wing_process\": 10 } ] },"
+					+ " \"pushes\": [ { \"id\": 81400606, \"body\": { \"fashion_exp\": 40, \"fashion_level\": 1 } } ] }"),
+				("51404801.json", "{ \"reply\": { \"type\": 2, \"list\": [ { \"id\": 103021001, \"type\": 4, \"part\": 2, \"price\": 0 } ] } }"),
+				("51404805.json", "{ \"reply\": { \"list\": [ { \"id\": 1000001, \"type\": 1, \"desc\": \"One\", \"output\": \"Level 10\" },"
+					+ " { \"id\": 1000002, \"type\": 0, \"desc\": \"Two\", \"output\": \"Level 20\" } ] } }") },
+				[.. ToFlyUp,
 				"click @windowUI/flyUpWindowPanel/flyUpWindow/content/flyUpBtn", "wait 1",
 				"click @windowUI/flyUpWindowPanel/flyUpWindow/content/ButtonList/content/wingWindow", "wait 2",
 				"click @windowUI/wingWindowPanel/frameGo/closeButton", "wait 1", "click @windowUI/flyUpWindowPanel/frameGo/closeButton", "wait 1",
 				.. ToFlyUp, "click @windowUI/flyUpWindowPanel/flyUpWindow/content/ButtonList/content/fashion", "wait 2",
 				"show " + Fashion + "bar/UILabel",
-				"click " + Fashion + "tabbed/contents/cloth/dragList/content/myDragScrollList/UIGrid/cell000", "wait 1"]);
-			Assert.Contains ("11404901 {}", shown [4] + shown [5]);
-			Assert.Contains ("11404902 {}", shown [6] + shown [7]);
-			Assert.Contains ("11404801 {\"type\":2}", shown [20] + shown [21]);
-			Assert.Contains ("label \"10/100\"", shown [22]);
-			Assert.Contains ("11404802 {\"id\":103021001}", shown [23] + shown [24]);
-		}
-
-		// The title tab's list comes from the reply; choosing the wearable title shows it, a title
-		// that cannot be worn gives the code's own alert, and dropping it hides the image again.
-		[Fact]
-		public void TitlesAreChosenAndDropped ()
-		{
-			string[] shown = Stage.Play ([.. ToFlyUp, "click @windowUI/flyUpWindowPanel/flyUpWindow/content/ButtonList/content/fashion", "wait 2",
+				"click " + Fashion + "tabbed/contents/cloth/dragList/content/myDragScrollList/UIGrid/cell000", "wait 1",
 				"click " + Fashion + "tabbed/tabContent/myTabbutton#3", "wait 1",
 				"click " + Titles + "cell000/mycheckbox", "wait 1", "show " + Fashion + "titleImage",
 				"click " + Titles + "cell001/mycheckbox", "show @OperateAlert",
 				"click " + Titles + "cell000/mycheckbox", "wait 1", "show " + Fashion + "titleImage"]);
-			Assert.Contains ("11404805 {}", shown [8] + shown [9]);
-			Assert.Contains ("11404806 {\"id\":1000001}", shown [10] + shown [11]);
-			Assert.Contains ("titleImage  sprite 1000001", shown [12]);
-			Assert.Contains ("label \"[ffee02]101015[-]\"", shown [14]);
-			Assert.Contains ("11404807 {\"id\":1000001}", shown [15] + shown [16]);
-			Assert.Contains ("player: no object", shown [17]);
+			Assert.Contains ("11404901 {}", shown [4] + shown [5]);
+			Assert.Contains ("11404902 {}", shown [6] + shown [7]);
+			Assert.Contains ("11404801 {\"type\":2}", shown [20] + shown [21]);
+			Assert.Contains ("label \"40/100\"", shown [22]);
+			Assert.Contains ("11404802 {\"id\":103021001}", shown [23] + shown [24]);
+			Assert.Contains ("11404805 {}", shown [25] + shown [26]);
+			Assert.Contains ("11404806 {\"id\":1000001}", shown [27] + shown [28]);
+			Assert.Contains ("titleImage  sprite 1000001", shown [29]);
+			Assert.Contains ("label \"[ffee02]101015[-]\"", shown [31]);
+			Assert.Contains ("11404807 {\"id\":1000001}", shown [32] + shown [33]);
+			Assert.Contains ("player: no object", shown [34]);
 		}
 
-		// The role window's properties give its power; in the pack the Sword's wear button sends its
+		// The role window's properties give the reply's power; in the pack the Sword's wear button sends its
 		// place and the reply's pushes put it in the first worn slot; taking it off empties the slot.
 		[Fact]
 		public void RoleWindowAndEquipmentReachTheServer ()
 		{
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpRole", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { ("51405101.json", "{ \"reply\": { \"force\": 4321 } }"),
+				("51405102.json", "{ \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 2, \"del_item_list\": [ { \"del_index\": 3, \"del_amount\": 1 } ] } },"
+					+ " { \"id\": 81400101, \"body\": { \"pack_type\": 1, \"pack_item_list\": [ { \"id\": 101000001, \"index\": 1, \"amount\": 1 } ] } } ] }"),
+				("51405103.json", "{ \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 1, \"del_item_list\": [ { \"del_index\": 1, \"del_amount\": 1 } ] } },"
+					+ " { \"id\": 81400101, \"body\": { \"pack_type\": 2, \"pack_item_list\": [ { \"id\": 101000001, \"index\": 5, \"amount\": 1 } ] } } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpRole", "wait 2",
 				"show @windowUI/playerInfoPanel/playerInfo/content/PlayerInfoPanel/forceLabel",
 				"click @windowUI/playerInfoPanel/frameGo/closeButton", "wait 1",
 				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
@@ -100,7 +107,7 @@ namespace Tests
 				"click " + Pack + "PlayerInfoPanel/image#1", "wait 1",
 				"click @windowUI/itemDetailPanel/itemDetail/itemDetail/onEquipOffBtn", "wait 1", "show " + Pack + "PlayerInfoPanel/image#1/icon");
 			Assert.Contains ("11405101 {}", shown [2] + shown [3]);
-			Assert.Contains ("forceLabel  label \"1234\"", shown [4]);
+			Assert.Contains ("forceLabel  label \"4321\"", shown [4]);
 			Assert.Contains ("11405102 {\"id\":101000001,\"index\":3,\"packType\":2}", shown [13] + shown [14]);
 			Assert.Contains ("icon  sprite loaded_icon", shown [15]);
 			Assert.Contains ("11405103 {\"id\":101000001,\"index\":1,\"packType\":1}", shown [18] + shown [19]);
@@ -112,19 +119,25 @@ namespace Tests
 		[Fact]
 		public void PetsReachTheServer ()
 		{
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpPet", "wait 2",
+			string[] shown = Stage.PlayWith (new[] {
+				("51400502.json", "{ \"reply\": { \"beast_evolve\": [ { \"bind_beast\": 1, \"lvl\": 1, \"type\": 1 } ], \"beast_set\": ["
+					+ " { \"beast_id\": 1, \"beast_name\": \"Kit\", \"beast_sort\": 10001, \"beast_force\": 100, \"ability\": 1 },"
+					+ " { \"beast_id\": 2, \"beast_name\": \"Fawn\", \"beast_sort\": 10001, \"beast_force\": 80, \"ability\": 1 } ] } }"),
+				("51405001.json", "{ \"reply\": { \"petID\": 1, \"petTypeID\": 10001, \"petName\": \"Kit\", \"beastLevel\": 5, \"beastAbility\": 1, \"beastGrowth\": 10, \"attack\": 65, \"crite\": 5, \"hit\": 7 } }"),
+				("51405004.json", "{ \"reply\": { \"beast_set\": [ { \"beast_id\": 2, \"beast_name\": \"Fawn\", \"beast_sort\": 10001, \"beast_force\": 80, \"ability\": 1 } ] } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpPet", "wait 2",
 				"show " + PetList + "cell000/petNameLabel",
 				"click " + Pets + "PetTabPanel/contents/PetInfomations/gameObject/changeNameBtn", "show @OperateAlert",
 				"click " + PetList + "cell000", "wait 1", "show " + Pets + "PetTabPanel/contents/PetInfomations/container/content/gongjiLab",
 				"click " + Pets + "PetTabPanel/contents/PetInfomations/gameObject/freelifeBtn", "wait 1",
 				"click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 1", "show " + PetList + "cell000/petNameLabel");
 			Assert.Contains ("11400502 {}", shown [2] + shown [3]);
-			Assert.Contains ("label \"[ffffff]Cub[-]\"", shown [4]);
+			Assert.Contains ("label \"[ffffff]Kit[-]\"", shown [4]);
 			Assert.Contains ("label \"[ffee02]105462[-]\"", shown [6]);
 			Assert.Contains ("11405001 {}", shown [7] + shown [8]);
-			Assert.Contains ("gongjiLab  label \"50\"", shown [9]);
+			Assert.Contains ("gongjiLab  label \"65\"", shown [9]);
 			Assert.Contains ("11405004 {}", shown [12] + shown [13]);
-			Assert.Contains ("label \"[ffffff]Pup[-]\"", shown [14]);
+			Assert.Contains ("label \"[ffffff]Fawn[-]\"", shown [14]);
 		}
 	}
 }

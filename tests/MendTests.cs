@@ -10,13 +10,16 @@ namespace Tests
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
 		const string Tips = "@windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/";
 
-		// The heart's upgrade is answered by 51403102 with level 2 and progress 0, which the panel
-		// shows; a skill's window asks 11403104 and shows its reply's level 2.
+		// The heart's upgrade is answered by 51403102 with level 2 and progress 150, which the panel
+		// shows; a skill's window asks 11403104 and shows its reply's level 3.
 		[Fact]
 		public void HeartUpgradeAndSkillInfoShowTheirReplies ()
 		{
 			const string Heart = "@windowUI/HeartPanel/Heart/content/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] {
+				("51403102.json", "{ \"class\": \"Proto51403101\", \"reply\": { \"is_max_level\": 0, \"level\": 2, \"progress\": 150, \"skill_level_list\": [ 2 ], \"skill_list\": [ 420000021 ] } }"),
+				("51403104.json", "{ \"class\": \"Proto51403102\", \"reply\": { \"cost_item\": 3, \"is_max_level\": 0, \"skill_level\": 3 } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/heart", "wait 2",
 				"click " + Heart + "heartPropertyPanel/btnUpgrade", "wait 1",
 				"click " + Tips + "okBtn", "wait 1",
@@ -24,9 +27,9 @@ namespace Tests
 				"click " + Heart + "bg#2/bg", "wait 1",
 				"show @windowUI/HeartSkillWindowPanel/HeartSkillWindow/content/lblCurrLvl");
 			Assert.Contains ("11403102 {\"auto_buy\":1}", shown [6] + shown [7]);
-			Assert.Contains ("UILabel  label \"0/1000\"", shown [8]);
+			Assert.Contains ("UILabel  label \"150/1000\"", shown [8]);
 			Assert.Contains ("11403104 {\"skill_id\":420000021}", shown [9] + shown [10]);
-			Assert.Contains ("lblCurrLvl  label \"Lv.2\"", shown [11]);
+			Assert.Contains ("lblCurrLvl  label \"Lv.3\"", shown [11]);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 
@@ -36,7 +39,10 @@ namespace Tests
 		public void WingAtItsLastStepShowsTheLastStepText ()
 		{
 			const string Wing = "@windowUI/wingWindowPanel/wingWindow/content/wingTabbedPane/contents/BaiShouWing/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] {
+				("51401901.json", "{ \"reply\": { \"curr_wing_id\": 1, \"wing_list\": [ { \"wing_id\": 1, \"wing_level\": 1, \"wing_process\": 10 } ] } }"),
+				("51401902.json", "{ \"reply\": { \"wing_id\": 1, \"wing_level\": 2, \"wing_process\": 0 } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/training", "wait 2",
 				"click @windowUI/TrainingPanel/Training/content/lblGotoFeisheng", "wait 2",
 				"click @windowUI/flyUpWindowPanel/flyUpWindow/content/ButtonList/content/wingWindow", "wait 2",
@@ -50,16 +56,19 @@ namespace Tests
 		}
 
 		// The instrument icon asks 11403801; its reply's two instruments head the five cards, the
-		// first with its quality, and the window stays open.
+		// first with the name of its quality (3), and the window stays open.
 		[Fact]
 		public void InstrumentWindowListsTheRepliedInstruments ()
 		{
 			const string Grid = "@windowUI/MagicAppliancesPanel/MagicAppliances/dragList/content/myDragScrollList/UIGrid/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51403801.json", "{ \"reply\": { \"all_info\": ["
+				+ " { \"type\": 1, \"quality\": 3, \"smelting_lvl\": 3, \"smelting_process\": 40, \"seal_soul_lvl\": 1, \"additionals\": [ 10 ] },"
+				+ " { \"type\": 3, \"quality\": 1, \"smelting_lvl\": 1, \"smelting_process\": 0, \"seal_soul_lvl\": 0, \"additionals\": [ 5 ] } ] } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/instrument", "wait 2",
 				"show " + Grid + "cell000", "show " + Grid + "cell004");
 			Assert.Contains ("11403801 {}", shown [2] + shown [3]);
-			Assert.Contains ("cell000/gameObject  label \"[00deff]112001[-]\"", shown [4]);
+			Assert.Matches ("cell000/gameObject  label \"\\[\\w+\\]112002\\[-\\]\"", shown [4]);
 			Assert.Contains ("cell004  [click]", shown [5]);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}

@@ -35,7 +35,9 @@ namespace Tests
 		[Fact]
 		public void MountIsShownAndEvolved ()
 		{
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51400401.json", "{ \"reply\": { \"mount_grade\": 1, \"mount_shape\": 600000001 } }"),
+				("51400402.json", "{ \"reply\": { \"eva_flag\": 1, \"mount_grade\": 2 } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpPet", "wait 2",
 				"click @windowUI/cutePetPanel/cutePet/content/ButtonList/content/mount", "wait 2",
 				"show " + Mount + "mountNameLab", "show " + Mount + "mountLvlLab",
@@ -98,15 +100,18 @@ namespace Tests
 		public void GodRingIsUpgraded ()
 		{
 			const string Ring = "@windowUI/GodRingPanel/GodRing/content/";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] {
+				("51403301.json", "{ \"reply\": { \"ring_id\": [ 205000001 ], \"ring_level\": [ 1 ], \"ring_process\": [ 200 ], \"selected\": [ 0 ], \"is_full\": [ 0 ] } }"),
+				("51403303.json", "{ \"reply\": { \"ring_id\": 205000001, \"ring_level\": 1, \"ring_process\": 350, \"is_full\": 0 } }") },
+				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/godRing", "wait 2",
 				"show " + Ring + "godRingPanel#2/myprogressbar/UILabel",
 				"click " + Ring + "godRingPanel/btnUpgrade", "wait 1",
 				"click " + Ring + "godRingPanel#1/btnUpgrade", "wait 1",
 				"show " + Ring + "godRingPanel#1/myprogressbar/UILabel");
-			Assert.Contains ("label \"0/1000\"", shown [4]);
+			Assert.Contains ("label \"200/1000\"", shown [4]);
 			Assert.Contains ("11403303 {\"auto_buy\":0,\"ring_id\":205000001,\"select_type\":0}", shown [7] + shown [8]);
-			Assert.Contains ("label \"100/1000\"", shown [9]);
+			Assert.Contains ("label \"350/1000\"", shown [9]);
 		}
 
 		// A division above 0 is named from the language file's division list.
@@ -124,10 +129,11 @@ namespace Tests
 		public void SpoorShowsItsProgressBelowTheTop ()
 		{
 			const string Spoor = "@windowUI/SpoorPanel/Spoor/content/spoorPanel/";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51403204.json", "{ \"reply\": { \"spoor_id\": 32000001, \"spoor_lv\": 1, \"spoor_progress\": 45, \"progress_upper\": 100 } }") },
+				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/spoor", "wait 2",
 				"show " + Spoor + "myprogressbar/UILabel", "click " + Spoor + "btnUpgrade", "wait 1");
-			Assert.Contains ("label \"30/100\"", shown [4]);
+			Assert.Contains ("label \"45/100\"", shown [4]);
 			Assert.Contains ("11403201", shown [5] + shown [6]);
 		}
 
