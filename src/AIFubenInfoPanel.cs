@@ -10,11 +10,6 @@ public class AIFubenInfoPanel : FubenSidePanel
 {
 	public static AIFubenInfoPanel instance;
 
-	private UILabel lblWave;
-	private UILabel lblKill;
-
-	private Proto50400903 data;
-
 	public AIFubenInfoPanel()
 	{
 		instance = this;
@@ -26,36 +21,25 @@ public class AIFubenInfoPanel : FubenSidePanel
 		lblWave = UICreate.createLabel(gameObject, "", -81, 78, 100, 30, 20);
 		lblWave.name = "lblWave";
 		lblWave.color = new Color(1, 0.8745098f, 0.1764706f);
-		lblKill = UICreate.createLabel(gameObject, "", -81, 46, 100, 30, 20);
-		lblKill.name = "lblKill";
-		lblKill.color = new Color(1, 223f / 255, 45f / 255);
+		createKill(46);
 
-		if (data != null)
-			setData(data);
+		if (info != null)
+			setData(info);
 	}
 
 	public void setData(Proto50400903 data)
 	{
-		this.data = data;
-		leftCount = data.left_sec;
-		if (lblLeftTime == null)
-			return;
-		showTime();
-		lblWave.text = data.current_wave + "/" + data.total_wave;
-		lblKill.text = LanUtil.getValue("102632") + data.killed_monster + "/" + data.total_monster;
-		startTimer();
+		showInfo(data);
 	}
 
 	public void updateBo(Proto80400904 data)
 	{
-		if (lblWave != null)
-			lblWave.text = data.current_wave + "/" + data.total_wave;
+		showWave(data.current_wave, data.total_wave);
 	}
 
 	public void updateMonster(Proto80400902 data)
 	{
-		if (lblKill != null)
-			lblKill.text = LanUtil.getValue("102632") + data.killed_monster + "/" + data.total_monster;
+		showKill(data.killed_monster, data.total_monster);
 	}
 
 	/// <summary>

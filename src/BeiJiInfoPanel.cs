@@ -13,8 +13,6 @@ public class BeiJiInfoPanel : FubenSidePanel
 	/// <summary>The highest wave seen; FuBenProxy sets it to -1 after the last wave.</summary>
 	public int lastBo = -1;
 
-	private UILabel lblWave;
-
 	private Proto50400903 data;
 
 	public BeiJiInfoPanel()

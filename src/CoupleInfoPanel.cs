@@ -10,10 +10,6 @@ public class CoupleInfoPanel : FubenSidePanel
 {
 	public static CoupleInfoPanel instance;
 
-	private UILabel lblKill;
-
-	private Proto50400903 data;
-
 	public CoupleInfoPanel()
 	{
 		instance = this;
@@ -22,23 +18,15 @@ public class CoupleInfoPanel : FubenSidePanel
 	void Start()
 	{
 		createFrame(80);
-		lblKill = UICreate.createLabel(gameObject, "", -81, 42, 100, 30, 20);
-		lblKill.name = "lblKill";
-		lblKill.color = new Color(1, 223f / 255, 45f / 255);
+		createKill(42);
 
-		if (data != null)
-			setData(data);
+		if (info != null)
+			setData(info);
 	}
 
 	public void setData(Proto50400903 data)
 	{
-		this.data = data;
-		leftCount = data.left_sec;
-		if (lblLeftTime == null)
-			return;
-		showTime();
-		lblKill.text = LanUtil.getValue("102632") + data.killed_monster + "/" + data.total_monster;
-		startTimer();
+		showInfo(data);
 	}
 
 	protected override void OnDestroy()

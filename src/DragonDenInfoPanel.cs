@@ -10,10 +10,8 @@ public class DragonDenInfoPanel : FubenSidePanel
 {
 	public static DragonDenInfoPanel instance;
 
-	private UILabel lblKill;
 	private UILabel lblSkill;
 
-	private Proto50400903 data;
 	private int skillId;
 
 	public DragonDenInfoPanel()
@@ -24,28 +22,20 @@ public class DragonDenInfoPanel : FubenSidePanel
 	void Start()
 	{
 		createFrame(110);
-		lblKill = UICreate.createLabel(gameObject, "", -81, 78, 100, 30, 20);
-		lblKill.name = "lblKill";
-		lblKill.color = new Color(1, 223f / 255, 45f / 255);
+		createKill(78);
 		lblSkill = UICreate.createLabel(gameObject, "", -81, 46, 100, 30, 20);
 		lblSkill.name = "lblSkill";
 		lblSkill.color = new Color(0.38039216f, 0.8745098f, 0.16078432f);
 
-		if (data != null)
-			setData(data);
+		if (info != null)
+			setData(info);
 		if (skillId != 0)
 			showSkill(skillId);
 	}
 
 	public void setData(Proto50400903 data)
 	{
-		this.data = data;
-		leftCount = data.left_sec;
-		if (lblLeftTime == null)
-			return;
-		showTime();
-		lblKill.text = LanUtil.getValue("102632") + data.killed_monster + "/" + data.total_monster;
-		startTimer();
+		showInfo(data);
 	}
 
 	/// <summary>

@@ -6,13 +6,9 @@ using AssemblyCSharp;
 /// board. FubenRankUtil shows it while the scene's dungeon panel index asks for it and disposes it
 /// after.
 /// </summary>
-public class FactionWarInfoPanel : MonoBehaviour
+public class FactionWarInfoPanel : FubenSidePanel
 {
 	public static FactionWarInfoPanel thisInstance;
-
-	private UISprite bg;
-	private UISprite titleBg;
-	private UILabel lblName;
 
 	public FactionWarInfoPanel()
 	{
@@ -33,17 +29,7 @@ public class FactionWarInfoPanel : MonoBehaviour
 
 	void Start()
 	{
-		bg = UICreate.createUISprite(gameObject, "defaultBaseboard8", 0, 0);
-		bg.pivot = UIWidget.Pivot.TopLeft;
-		bg.SetDimensions(253, 275);
-		bg.transform.localPosition = new Vector3(-2, -50);
-		titleBg = UICreate.createUISprite(gameObject, "titleBg5", 125, -65);
-		titleBg.SetDimensions(250, 31);
-		lblName = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
-		lblName.pivot = UIWidget.Pivot.Center;
-		lblName.name = "lblName";
-		lblName.transform.localPosition = new Vector3(125, -65, 0);
-		lblName.text = JsonUtil.getString(ConfigManager.getInstance().getMiniJson("scene"), PlayerData.getInstance().data.sceneId + ".name");
+		createRankBoard();
 	}
 
 	/// <summary>False disposes the panel; true keeps the one getInstance made.</summary>

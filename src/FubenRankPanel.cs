@@ -5,13 +5,9 @@ using AssemblyCSharp;
 /// Ranking board of the rank dungeons (the brawl and the two beast fields): the scene name over a
 /// board. fubenPanel builds it in the dungeon panel; FubenRankUtil shows and hides it.
 /// </summary>
-public class FubenRankPanel : MonoBehaviour
+public class FubenRankPanel : FubenSidePanel
 {
 	public static FubenRankPanel instance;
-
-	private UISprite bg;
-	private UISprite titleBg;
-	private UILabel lblName;
 
 	public FubenRankPanel()
 	{
@@ -30,17 +26,7 @@ public class FubenRankPanel : MonoBehaviour
 
 	void Start()
 	{
-		bg = UICreate.createUISprite(gameObject, "defaultBaseboard8", 0, 0);
-		bg.pivot = UIWidget.Pivot.TopLeft;
-		bg.SetDimensions(253, 275);
-		bg.transform.localPosition = new Vector3(-2, -50);
-		titleBg = UICreate.createUISprite(gameObject, "titleBg5", 125, -65);
-		titleBg.SetDimensions(250, 31);
-		lblName = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
-		lblName.pivot = UIWidget.Pivot.Center;
-		lblName.name = "lblName";
-		lblName.transform.localPosition = new Vector3(125, -65, 0);
-		lblName.text = JsonUtil.getString(ConfigManager.getInstance().getMiniJson("scene"), PlayerData.getInstance().data.sceneId + ".name");
+		createRankBoard();
 	}
 
 	public void show(bool isShow)
@@ -54,8 +40,9 @@ public class FubenRankPanel : MonoBehaviour
 			instance = null;
 	}
 
-	void OnDestroy()
+	protected override void OnDestroy()
 	{
+		base.OnDestroy();
 		if (instance == this)
 			instance = null;
 	}

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
@@ -47,23 +45,5 @@ public class MarriageKeepsakeWindow : Window
 			mediator = null;
 		}
 		base.destroy();
-	}
-
-	/// <summary>Passes the marriage info reply to the window.</summary>
-	private class KeepsakeWindowMediator : Mediator
-	{
-		public new const string NAME = "KeepsakeWindowMediator";
-
-		public KeepsakeWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
-
-		public override IList<string> ListNotificationInterests()
-		{
-			return new List<string> { "rJieYuanInfo" };
-		}
-
-		public override void HandleNotification(INotification notification)
-		{
-			(ViewComponent as MarriageKeepsakeWindow).setJieYuanInfo(notification.Body);
-		}
 	}
 }

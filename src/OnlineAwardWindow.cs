@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
@@ -89,23 +87,5 @@ public class OnlineAwardWindow : Window
 			mediator = null;
 		}
 		base.destroy();
-	}
-
-	/// <summary>Passes the online award state to the window.</summary>
-	private class OnlineAwardWindowMediator : Mediator
-	{
-		public new const string NAME = "OnlineAwardWindowMediator";
-
-		public OnlineAwardWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
-
-		public override IList<string> ListNotificationInterests()
-		{
-			return new List<string> { "onlineAwardNoti" };
-		}
-
-		public override void HandleNotification(INotification notification)
-		{
-			(ViewComponent as OnlineAwardWindow).setAwardInfo(notification.Body);
-		}
 	}
 }

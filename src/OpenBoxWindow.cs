@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
@@ -92,26 +90,5 @@ public class OpenBoxWindow : Window
 			mediator = null;
 		}
 		base.destroy();
-	}
-
-	/// <summary>Passes the score and ranking replies to the window.</summary>
-	private class OpenBoxWindowMediator : Mediator
-	{
-		public new const string NAME = "OpenBoxWindowMediator";
-
-		public OpenBoxWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
-
-		public override IList<string> ListNotificationInterests()
-		{
-			return new List<string> { "R_OPENBOX_RANK", "R_OPENBOX_INFO", "R_OPENBOX_REWARD", "R_OPENBOX_REWARD2", "R_OPENBOX_MULTIREWARD" };
-		}
-
-		public override void HandleNotification(INotification notification)
-		{
-			if (notification.Name == "R_OPENBOX_RANK")
-				(ViewComponent as OpenBoxWindow).setRank(notification.Body);
-			else
-				(ViewComponent as OpenBoxWindow).setScore((int)notification.Body);
-		}
 	}
 }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
@@ -104,23 +102,5 @@ public class SettingWindow : Window
 		}
 		disposePanels();
 		base.destroy();
-	}
-
-	/// <summary>Passes the settings reply to the window.</summary>
-	private class SettingWindowMediator : Mediator
-	{
-		public new const string NAME = "SettingWindowMediator";
-
-		public SettingWindowMediator(object viewComponent) : base(NAME, viewComponent) { }
-
-		public override IList<string> ListNotificationInterests()
-		{
-			return new List<string> { "rSettingInfo" };
-		}
-
-		public override void HandleNotification(INotification notification)
-		{
-			(ViewComponent as SettingWindow).setSettingInfo(notification.Body);
-		}
 	}
 }

@@ -13,16 +13,13 @@ public class SimpleBg : UITexture
 	public loadCompleteCallback loadOverFun;
 
 	private string _url = "";
-	private int sizeW = 0;
-	private int sizeH = 0;
+	private int sizeW;
+	private int sizeH;
 
 	public string Url {
 		get { return _url; }
 		set {
-			if (value == null || value == _url)
-				return;
-			_url = value;
-			if (_url != "")
+			if (SimpleBgUtil.takeUrl (ref _url, value) && _url != "")
 				LoadManager.getInstance ().LoadImg (_url, onLoaded, _url, null, null, 2);
 		}
 	}
@@ -33,40 +30,17 @@ public class SimpleBg : UITexture
 		if (this == null || _url != (string)param.customParam)
 			return;
 		mainTexture = param.texture2d;
-		applySize ();
+		SimpleBgUtil.applySize (this, sizeW, sizeH, 0);
 		if (loadOverFun != null)
 			loadOverFun (_url);
 	}
 
-	private void applySize ()
-	{
-		if (sizeW == 0 && sizeH == 0)
-			MakePixelPerfect ();
-		else
-			SetDimensions (sizeW, sizeH);
-	}
-
+	/// <summary>0 by 0 is the picture's own size; setLocation, setDepth and setGray are in SimpleBgUtil.</summary>
 	public void setSize (int w, int h)
 	{
 		sizeW = w;
 		sizeH = h;
-		applySize ();
-	}
-
-	public void setLocation (float x, float y, float z = 0f)
-	{
-		transform.localPosition = new Vector3 (x, y, z);
-	}
-
-	public void setDepth (int d)
-	{
-		depth = d;
-	}
-
-	/// <summary>Gray is drawn by the gray shader, which reads a red of 0.</summary>
-	public void setGray (bool isGray)
-	{
-		color = isGray ? new Color (0f, 1f, 1f, 1f) : Color.white;
+		SimpleBgUtil.applySize (this, w, h, 0);
 	}
 
 	public void Unload ()

@@ -307,8 +307,8 @@ public class TrainingWindow : Window
                 // copper against a cost of 1000 passes.
                 if (nCopperTimes < 10 && coppper >= nCopperCost)
                 {
-                    // customParam 2 is later used as the asset name inside the loaded bundle in
-                    // the effect callbacks.
+                    // The customParam "GUI_xiuXingMove" is later used as the asset name inside the
+                    // loaded bundle in the effect callbacks; 2 is the load priority.
                     LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xiuXingMove", "effects/trainingEffect"), loadYungongEffect, "GUI_xiuXingMove",
             priority: 2);
 

@@ -15,10 +15,8 @@ public class UIAtlasSimpleBg : UISprite
 	public string Url {
 		get { return _url; }
 		set {
-			if (value == null || value == _url)
-				return;
-			_url = value;
-			load ();
+			if (SimpleBgUtil.takeUrl (ref _url, value))
+				load ();
 		}
 	}
 
@@ -44,7 +42,7 @@ public class UIAtlasSimpleBg : UISprite
 		int q = _url.IndexOf ('?');
 		atlas = param.uiatlas;
 		spriteName = q < 0 ? "" : _url.Substring (q + 1);
-		applySize ();
+		SimpleBgUtil.applySize (this, sizeW, sizeH, 1);
 	}
 
 	/// <summary>Without its atlas the sprite is still named, as a blank one.</summary>
@@ -56,19 +54,12 @@ public class UIAtlasSimpleBg : UISprite
 		spriteName = q < 0 ? "" : _url.Substring (q + 1);
 	}
 
-	private void applySize ()
-	{
-		if (sizeW == 1 && sizeH == 1)
-			MakePixelPerfect ();
-		else
-			SetDimensions (sizeW, sizeH);
-	}
-
+	/// <summary>1 by 1 is the sprite's own size; setLocation, setDepth and setGray are in SimpleBgUtil.</summary>
 	public void setSize (int w, int h)
 	{
 		sizeW = w;
 		sizeH = h;
-		applySize ();
+		SimpleBgUtil.applySize (this, w, h, 1);
 	}
 
 	/// <summary>Shows a sprite of an atlas already loaded.</summary>
@@ -77,12 +68,7 @@ public class UIAtlasSimpleBg : UISprite
 		_url = "";
 		atlas = uiAtlas;
 		spriteName = sprite;
-		applySize ();
-	}
-
-	public void setLocation (float x, float y, float z = 0f)
-	{
-		transform.localPosition = new Vector3 (x, y, z);
+		SimpleBgUtil.applySize (this, sizeW, sizeH, 1);
 	}
 
 	public void SetLocScale (float x, float y, float z = 1f)
@@ -90,20 +76,9 @@ public class UIAtlasSimpleBg : UISprite
 		transform.localScale = new Vector3 (x, y, z);
 	}
 
-	public void setDepth (int d)
-	{
-		depth = d;
-	}
-
 	public void setPivot (UIWidget.Pivot p)
 	{
 		pivot = p;
-	}
-
-	/// <summary>Gray is drawn by the gray shader, which reads a red of 0.</summary>
-	public void setGray (bool isGray)
-	{
-		color = isGray ? new Color (0f, 1f, 1f, 1f) : Color.white;
 	}
 
 	public void Unload ()

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using AssemblyCSharp;
 using Proto;
 
@@ -95,23 +93,5 @@ public class VendettaRecordWindow : Window
 			dragList = null;
 		}
 		base.destroy();
-	}
-
-	/// <summary>Passes the record reply to the window.</summary>
-	private class VendettaRecordMediator : Mediator
-	{
-		public new const string NAME = "VendettaRecordWindowMediator";
-
-		public VendettaRecordMediator(object viewComponent) : base(NAME, viewComponent) { }
-
-		public override IList<string> ListNotificationInterests()
-		{
-			return new List<string> { "rGetVendettaRecordInfo" };
-		}
-
-		public override void HandleNotification(INotification notification)
-		{
-			(ViewComponent as VendettaRecordWindow).setRecord(notification.Body);
-		}
 	}
 }

@@ -6,12 +6,10 @@ using Proto;
 /// Info panel of the XianZhong dungeon: scene name, and the reward popup of each mission done.
 /// data keeps the latest state push, so a panel opened later starts from it.
 /// </summary>
-public class XianZhongInfoPanel : MonoBehaviour
+public class XianZhongInfoPanel : FubenSidePanel
 {
 	public static XianZhongInfoPanel instance;
 	public static Proto80400370 data;
-
-	private UILabel lblName;
 
 	public XianZhongInfoPanel()
 	{
@@ -21,15 +19,7 @@ public class XianZhongInfoPanel : MonoBehaviour
 	void Start()
 	{
 		gameObject.name = "XianZhongInfoPanel";
-		UISprite bg = UICreate.createUISprite(gameObject, "fuben_titile_bg", -4, 28, null, null);
-		bg.SetDimensions(216, 300);
-		bg.depth = -1;
-
-		lblName = UICreate.createLabel(gameObject, "", 0, 0, 100, 30);
-		lblName.name = "lblName";
-		lblName.pivot = UIWidget.Pivot.Center;
-		lblName.transform.localPosition = new Vector3(0, 158, 0);
-		lblName.text = JsonUtil.getString(ConfigManager.getInstance().getMiniJson("scene"), PlayerData.getInstance().data.sceneId + ".name");
+		createTitleBoard();
 
 		if (data != null) setData(data);
 	}
@@ -46,8 +36,9 @@ public class XianZhongInfoPanel : MonoBehaviour
 		panel.SetRewardsInfo("", "", 0, 0, msg);
 	}
 
-	void OnDestroy()
+	protected override void OnDestroy()
 	{
+		base.OnDestroy();
 		if (instance == this)
 			instance = null;
 	}
