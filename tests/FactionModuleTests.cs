@@ -4,11 +4,19 @@ using Xunit;
 namespace Tests
 {
 	// The guild's modules through the Player from the start: each request reaches the game server
-	// stand-in with the values given, and its reply changes the window or the scene.
+	// stand-in with the values given, and its reply (the test's own) changes the window or the scene.
 	public class FactionModuleTests
 	{
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
 		const string Exit = "@mainUI/mainPanel/topRightPanel/pauseAndExit/btnExit";
+
+		// A reply file whose role push puts the role in the scene, then the further pushes.
+		static (string, string) Enters (string file, int scene, string pushes = "")
+		{
+			return (file, "{ \"pushes\": [ { \"id\": 80400101, \"body\": { \"role_id\": 1001, \"name\": \"Hero\", \"level\": 1, \"sex\": 1, \"career\": 1, "
+				+ "\"weapon_id\": 101000001, \"scene_id\": " + scene + ", \"server_id\": 1, \"pixel_x\": 1600, \"pixel_y\": 1200, \"toward\": 90, \"blood\": 500, "
+				+ "\"max_blood\": 500, \"magic\": 200, \"max_magic\": 200, \"speed\": 250, \"league_id\": 7, \"league_name\": \"Dawn\" } }" + pushes + " ] }");
+		}
 
 		// A role without a guild (user 10002) gets the guild list; an empty name gets the code's
 		// alert and sends nothing; "Dawn" is created and the guild window shows its hall and members.
@@ -19,7 +27,12 @@ namespace Tests
 			const string Tabs = "@windowUI/factionPanel/faction/content/mainPanel/tabbed/";
 			Environment.SetEnvironmentVariable ("GAME_USER_ID", "10002");
 			try {
-				string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				string[] shown = Stage.PlayWith (new[] {
+						("51405901.json", "{ \"reply\": { \"pageNow\": 1, \"totalPages\": 1, \"list\": [ { \"index\": 2, \"name\": \"Harbor\", \"rank\": 2, \"lvl\": 2, \"leaderName\": \"Sailor\", \"count\": 8 } ] } }"),
+						("51405904.json", "{ \"reply\": { \"index\": 7, \"name\": \"Dawn\" } }"),
+						("51405913.json", "{ \"reply\": { \"index\": 7, \"name\": \"Dawn\", \"count\": 2, \"rank\": 5, \"leaderName\": \"Hero\", \"lvl\": 1, \"position\": 40 } }"),
+						("51405912.json", "{ \"reply\": { \"pageNow\": 1, \"totalPages\": 1, \"list\": [ { \"id\": 1002, \"name\": \"Elder\", \"post\": 30, \"lv\": 30 } ] } }") },
+					"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 					"click @windowUI/ExpPanel/ExpFaction", "wait 2",
 					"show @windowUI/factionListWindowPanel/factionListWindow/dragList",
 					"click @windowUI/factionListWindowPanel/factionListWindow/createBtn", "wait 2",
@@ -43,7 +56,8 @@ namespace Tests
 		[Fact]
 		public void GuildWarJoinEntersItsSceneAndExitLeavesIt ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { Enters ("51406001.json", 40003), Enters ("51406002.json", 10400) },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/activity", "wait 2",
 				"click @windowUI/activityPanel/activity/content/dragList/content/myDragScrollList/UIGrid/cell002", "wait 1",
 				"click @windowUI/activityPanel/activity/content/mybutton#2", "wait 2",
@@ -60,7 +74,8 @@ namespace Tests
 		[Fact]
 		public void SiegeEntryEntersTheSiegeScene ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000034", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { Enters ("51406101.json", 30501, ", { \"id\": 80401401, \"body\": { \"show_transfer\": 1 } }") },
+				"click " + Fun + "funcIconPanel/100000034", "wait 2",
 				"click @windowUI/factionsiegeactionPanel/factionsiegeaction/content/sEnterFactionSiege", "wait 3",
 				"show @mainUI/miniMap/lblName", "show " + Exit);
 			Assert.Contains ("11406101 {}", shown [2] + shown [3]);
@@ -73,7 +88,8 @@ namespace Tests
 		[Fact]
 		public void ExpressCarEntryEntersTheExpressScene ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000020", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { Enters ("51406204.json", 30401) },
+				"click " + Fun + "funcIconPanel/100000020", "wait 2",
 				"click @windowUI/FECarInfoWindowPanel/FECarInfoWindow/content/enterBtn", "wait 3",
 				"show @mainUI/miniMap/lblName", "show @mainUI/FactionExpressTipPanel");
 			Assert.Contains ("11406203 {}", shown [0] + shown [1]);
@@ -87,7 +103,8 @@ namespace Tests
 		[Fact]
 		public void CartPlaceShowsOnTheMap ()
 		{
-			string[] shown = Stage.PlayAs ("Escort", "wait 1", "click @mainUI/miniMap/miniMapBg", "wait 2",
+			string[] shown = Stage.PlayAs ("Escort", new[] { ("51406203.json", "{ \"reply\": { \"roleId\": 5001, \"kind\": 1, \"px\": 1700, \"py\": 1250 } }") },
+				"wait 1", "click @mainUI/miniMap/miniMapBg", "wait 2",
 				"show @windowUI/mapWorldPanel/mapWorld/content/currentMapPanel/gameObject/gameObject/gameObject/5001");
 			Assert.Contains ("11406203 {}", shown [1] + shown [2]);
 			Assert.Contains ("5001  sprite dart_1", shown [3]);
@@ -97,7 +114,8 @@ namespace Tests
 		[Fact]
 		public void HegemonyEntryEntersTheBrawl ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000007", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { Enters ("51406302.json", 30201) },
+				"click " + Fun + "funcIconPanel/100000007", "wait 2",
 				"click @windowUI/FactionHegemontRankWindowPanel/FactionHegemontRankWindow/content/enterBtn", "wait 3",
 				"show @mainUI/miniMap/lblName", "show @mainUI/mainPanel/FubenRankPanel");
 			Assert.Contains ("11406301 {}", shown [0] + shown [1]);

@@ -2,10 +2,15 @@ using Xunit;
 
 namespace Tests
 {
-	// The chat, mall, team, map transfer and marriage requests, played by the Player from the start
-	// with the shipped tables and the game server stand-in's reply files.
+	// The chat, friends, mail, mall, team, map transfer, marriage and customer service, played by
+	// the Player from the start with the shipped tables; the replies whose values are shown are the
+	// test's own.
 	public class SocialModuleTests
 	{
+		const string Friends = "@windowUI/friendPanel/friend/tabbed/";
+		const string FriendList = Friends + "contents/FriendPanel/dragList/content/myDragScrollList/UIGrid";
+		static readonly (string, string) Lin = ("50100150.json", "{ \"reply\": { \"friend_type\": 1, \"friend_list\": [ { \"role_id\": 1002, \"name\": \"Lin\", \"level\": 12, \"career\": 1, \"sex\": 1, \"is_online\": 1, \"friend_type\": 1 } ] } }");
+
 		const string Chat = "@mainUI/topMiddle/chatwindow/chatwindow2/";
 		const string Map = "@windowUI/mapWorldPanel/mapWorld/content/currentMapPanel/gameObject/";
 		const string Team = "@mainUI/mainPanel/taskAndTeam/teamPanel";
@@ -15,7 +20,8 @@ namespace Tests
 		[Fact]
 		public void ChatLineSentIsShownInTheList ()
 		{
-			string[] shown = Stage.Play ("click @mainUI/topMiddle/chatwindow/miniChatWindow2", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51405301.json", "{ \"reply\": { \"chat_info\": { \"channel\": 1, \"type\": 1, \"name\": \"Hero\", \"role_id\": 1001, \"content\": \"hello\" } } }") },
+				"click @mainUI/topMiddle/chatwindow/miniChatWindow2", "wait 1",
 				"click " + Chat + "inputPanel2/wordChatInput/sendBtn", "wait 2",
 				"type " + Chat + "inputPanel2/wordChatInput/Input hello",
 				"click " + Chat + "inputPanel2/wordChatInput/sendBtn", "wait 2",
@@ -30,10 +36,11 @@ namespace Tests
 		[Fact]
 		public void FriendMenuOpensThePrivateChat ()
 		{
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { Lin, ("51405302.json", "{ \"reply\": { \"chat_info\": { \"channel\": 6, \"type\": 1, \"name\": \"Hero\", \"role_id\": 1001, \"time\": 1700000000, \"content\": \"hi Lin\" } } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
 				"click @windowUI/ExpPanel/gameObject/friend", "wait 2",
-				"click @windowUI/friendPanel/friend/tabbed/contents/FriendPanel/dragList/content/myDragScrollList/UIGrid/cell000", "wait 1",
+				"click " + FriendList + "/cell000", "wait 1",
 				"click @windowUI/friendPanel/friend/content/FriendMenu/chatPrivateBtn", "wait 1",
 				"show " + Chat + "btnPanel2/privateChat/Label",
 				"type " + Chat + "inputPanel2/wordChatInput/Input hi Lin",
@@ -44,13 +51,69 @@ namespace Tests
 			Assert.Contains ("105103[-]♈hi Lin\"", shown [14]);
 		}
 
+		// The friend list's menu deletes Lin, who leaves the list. The find tab: an empty name gets
+		// the code's alert and sends nothing; "Mo" is asked and shown; his add is sent, and its reply
+		// asks Mo's details and gives the added alert.
+		[Fact]
+		public void FriendIsDeletedFoundAndAdded ()
+		{
+			const string Find = Friends + "contents/FindFriend/";
+			string[] shown = Stage.PlayWith (new[] { Lin,
+					("50100153.json", "{ \"reply\": { \"friend_info\": { \"role_id\": 1003, \"name\": \"Mo\", \"level\": 8, \"career\": 1, \"is_online\": 1 } } }"),
+					("50100151.json", "{ \"reply\": { \"des_friend_type\": 1, \"role_id\": [ 1003 ] } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
+				"click @windowUI/ExpPanel/gameObject/friend", "wait 2", "show " + FriendList,
+				"click " + FriendList + "/cell000", "wait 1",
+				"click @windowUI/friendPanel/friend/content/FriendMenu/delFriendBtn", "wait 1", "show " + FriendList,
+				"click " + Friends + "tabContent/myTabbutton#5", "wait 1",
+				"click " + Find + "findBtn", "show @OperateAlert", "wait 1",
+				"type " + Find + "nameInput Mo", "click " + Find + "findBtn", "wait 1", "show " + Find + "find_playerNameLabel",
+				"click " + Find + "findAddBtn", "wait 1", "show @OperateAlert");
+			Assert.Contains ("playerNameLabel  label \"Lin\"", shown [6]);
+			Assert.Contains ("10100152 {\"role_id\":[1002],\"src_friend_type\":1}", shown [9] + shown [10]);
+			Assert.DoesNotContain ("cell000", shown [11]);
+			Assert.Contains ("label \"[ffee02]100010[-]\"", shown [15]);
+			Assert.DoesNotContain ("10100153", string.Join ("", shown [14..18]));
+			Assert.Contains ("10100153 {\"name\":\"Mo\"}", shown [18] + shown [19]);
+			Assert.Contains ("find_playerNameLabel  label \"Mo\"", shown [20]);
+			Assert.Contains ("10100151 {\"friend_type\":1,\"role_id\":[1003]}", shown [21] + shown [22]);
+			Assert.Contains ("10100155 {\"role_id\":1003}", shown [22] + shown [23]);
+			Assert.Contains ("label \"[ffee02]100073[-]\"", shown [23]);
+		}
+
+		// The top right mail icon lists the reply's mails, the unread first; a mail clicked is asked
+		// by its id and the read window shows its sender, text and gold.
+		[Fact]
+		public void MailIsListedAndRead ()
+		{
+			const string Read = "@windowUI/readMailPanel/readMail/content";
+			string[] shown = Stage.PlayWith (new[] {
+					("51400301.json", "{ \"reply\": { \"mail_list\": [ { \"mail_id\": 8, \"mail_title\": \"Old news\", \"role_name\": \"Mo\", \"mail_type\": 1, \"has_read\": 1, \"left_minute\": 1440 }, "
+						+ "{ \"mail_id\": 7, \"mail_title\": \"Harvest\", \"role_name\": \"Lin\", \"mail_type\": 1, \"left_minute\": 1440 } ] } }"),
+					("51400302.json", "{ \"reply\": { \"mail_id\": 7, \"mail_title\": \"Harvest\", \"mail_content\": \"See you at the gate\", \"gold\": 3, \"role_name\": \"Lin\" } }") },
+				"click @mainUI/mainPanel/topRightPanel/mail", "wait 2",
+				"show @windowUI/mailPanel/mail/content/mailPanel/mailGrid/itemPanels1/mail0/titleLab",
+				"click @windowUI/mailPanel/mail/content/mailPanel/mailGrid/itemPanels1/mail0", "wait 2",
+				"show " + Read + "/sendName", "show " + Read + "/contentArea", "show " + Read + "/yblab");
+			Assert.Contains ("11400301 {}", shown [0] + shown [1]);
+			Assert.Contains ("titleLab  label \"100062Harvest\"", shown [2]);
+			Assert.Contains ("11400302 {\"mail_id\":7}", shown [3] + shown [4]);
+			Assert.Contains ("sendName  label \"Lin\"", shown [5]);
+			Assert.Contains ("MailContent  label \"See you at the gate\"", shown [6]);
+			Assert.Contains ("yblab  label \"3\"", shown [7]);
+		}
+
 		// The mall lists the goods of its first category; a purchase is sent with the item and its
 		// reply's money push shows the gold left.
 		[Fact]
 		public void MallPurchaseShowsTheGoldLeft ()
 		{
 			const string Mall = "@windowUI/MallPanel/Mall/content/";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+			string[] shown = Stage.PlayWith (new[] {
+					("51405401.json", "{ \"reply\": { \"shop_type\": 1, \"mall_list\": [ { \"item_id\": 200000003, \"item_type_list\": [ 1001 ], \"money_type\": 3, \"prime_price\": 20, \"cur_price\": 10 } ] } }"),
+					("51405403.json", "{ \"pushes\": [ { \"id\": 81400103, \"body\": { \"gold\": 975, \"copper\": 1000 } } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpMall", "wait 3",
 				"show " + Mall + "dragList/content/myDragScrollList/UIGrid/cell000/itemNameText",
 				"click " + Mall + "dragList/content/myDragScrollList/UIGrid/cell000/buyBtn", "wait 1",
@@ -60,7 +123,7 @@ namespace Tests
 			Assert.Contains ("11405401 {\"shop_type\":1}", shown [2] + shown [3] + shown [4]);
 			Assert.Contains ("itemNameText  label \"[000000]Herb[-]\"", shown [4]);
 			Assert.Contains ("11405403 {\"item_amount\":1,\"item_id\":200000003,\"shop_type\":1}", shown [9] + shown [10] + shown [11]);
-			Assert.Contains ("goldText  label \"990\"", shown [11]);
+			Assert.Contains ("goldText  label \"975\"", shown [11]);
 		}
 
 		// A team created lists its members in the team tab with the leave button; leaving it brings
@@ -116,7 +179,9 @@ namespace Tests
 		public void FeedbackIsSentAndItsReplyListed ()
 		{
 			const string Tabbed = "@windowUI/customServicePanel/customService/content/tabbed/";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/setting", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51405703.json", "{ \"reply\": { \"code\": 1 } }"),
+					("51405704.json", "{ \"reply\": { \"record_list\": [ { \"record_id\": 1, \"record_type\": 1, \"record_status\": 1, \"title\": \"Lost sword\", \"content\": \"My sword is gone\", \"replay_content\": \"It is back in your pack\", \"send_tick\": 1700000000 } ] } }") },
+				"click @mainUI/mainPanel/topRightPanel/setting", "wait 1",
 				"click @windowUI/SettingWindowPanel/SettingWindow/content/customServiceBtn", "wait 2",
 				"click " + Tabbed + "contents/FeedBackPanel/submitBtn", "show @OperateAlert", "wait 2",
 				"type " + Tabbed + "contents/FeedBackPanel/titleInput Lost sword",

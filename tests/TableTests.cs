@@ -76,12 +76,13 @@ namespace Tests
 		}
 
 		// The activity table's 100000049 and 100000050 give the activity window its honour and
-		// medal buttons, which open their shops.
+		// medal buttons, which open their shops; the medal shop lists the reply's Ruby.
 		[Fact]
 		public void HonourAndMedalShopsOpenFromTheirActivities ()
 		{
 			const string Grid = Activity + "dragList/content/myDragScrollList/UIGrid/";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51401601.shop_type=118.json", "{ \"reply\": { \"shop_type\": 118, \"item_list\": [ { \"item_id\": 201101001, \"morale\": 50 } ] } }") },
+				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/activity", "wait 2",
 				"click " + Grid + "cell003", "wait 1", "click " + Activity + "mybutton#2", "wait 2",
 				"click @windowUI/HonorShopPanel/frameGo/closeButton", "wait 1",
@@ -89,7 +90,7 @@ namespace Tests
 				"show @windowUI/MedalShopPanel/MedalShop/content/dragList/content/myDragScrollList/UIGrid/cell000/itemName");
 			Assert.Contains ("11401601 {\"shop_type\":116}", shown [6] + shown [7]);
 			Assert.Contains ("11401601 {\"shop_type\":118}", shown [12] + shown [13]);
-			Assert.Contains ("label \"Herb\"", shown [14]);
+			Assert.Contains ("itemName  label \"Ruby\"", shown [14]);
 		}
 
 		// The god ring's reply and table show its cost and progress; the upgrade panel's button
@@ -175,13 +176,15 @@ namespace Tests
 		public void ItemIsPutUpForAuction ()
 		{
 			const string Image = "@windowUI/packViewPanel/packView/content/listContainer/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image#13";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("50100507.json", "{ \"reply\": { \"last_copper\": 120, \"fee_per\": 5 } }"),
+					("50100502.json", "{ \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 2, \"del_item_list\": [ { \"del_index\": 13, \"del_amount\": 1 } ] } } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
 				"click @windowUI/ExpPanel/ExpAuction", "wait 2",
 				"click @windowUI/auctionPanel/auction/tabbed/contents/AuctionPanel/sellBtn", "wait 2",
 				"click " + Image, "wait 1", "click @windowUI/itemDetailPanel/itemDetail/itemDetail/onAuctionSaleBtn", "wait 1",
 				"click @windowUI/OnSaleWindowPanel/OnSaleWindow/content/mybutton", "wait 2", "show " + Image);
-			Assert.Contains ("10100502 {\"item_amount\":1,\"item_index\":13,\"money_amount\":100,\"money_type\":1", shown [14] + shown [15]);
+			Assert.Contains ("10100502 {\"item_amount\":1,\"item_index\":13,\"money_amount\":120,\"money_type\":1", shown [14] + shown [15]);
 			Assert.Contains ("no object", shown [16]);
 		}
 	}
