@@ -51,35 +51,46 @@ namespace Tests
 			Assert.Contains ("105103[-]♈hi Lin\"", shown [14]);
 		}
 
-		// The friend list's menu deletes Lin, who leaves the list. The find tab: an empty name gets
-		// the code's alert and sends nothing; "Mo" is asked and shown; his add is sent, and its reply
-		// asks Mo's details and gives the added alert.
+		// The find tab recommends Mo. An empty name gets the code's alert and sends nothing; Lin,
+		// found, is already a friend: his add gets the code's alert and sends nothing. Mo's add is
+		// sent, and its reply asks Mo's details, gives the added alert and takes Mo from the
+		// recommended. The friend list's menu deletes Lin, who leaves the list.
 		[Fact]
-		public void FriendIsDeletedFoundAndAdded ()
+		public void FriendIsFoundAddedAndDeleted ()
 		{
 			const string Find = Friends + "contents/FindFriend/";
+			const string Recommended = Find + "dragList/content/myDragScrollList/UIGrid";
 			string[] shown = Stage.PlayWith (new[] { Lin,
-					("50100153.json", "{ \"reply\": { \"friend_info\": { \"role_id\": 1003, \"name\": \"Mo\", \"level\": 8, \"career\": 1, \"is_online\": 1 } } }"),
-					("50100151.json", "{ \"reply\": { \"des_friend_type\": 1, \"role_id\": [ 1003 ] } }") },
+					("50100154.json", "{ \"reply\": { \"friend_list\": [ { \"role_id\": 1003, \"name\": \"Mo\", \"level\": 8, \"career\": 1, \"is_online\": 1 } ] } }"),
+					("50100153.json", "{ \"reply\": { \"friend_info\": { \"role_id\": 1002, \"name\": \"Lin\", \"level\": 12, \"career\": 1, \"is_online\": 1 } } }"),
+					("50100151.json", "{ \"reply\": { \"des_friend_type\": 1, \"role_id\": [ 1003 ] } }"),
+					("50100155.json", "{ \"reply\": { \"friend_info\": { \"role_id\": 1003, \"name\": \"Mo\", \"level\": 8, \"career\": 1, \"is_online\": 1 } } }") },
 				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
-				"click @windowUI/ExpPanel/gameObject/friend", "wait 2", "show " + FriendList,
-				"click " + FriendList + "/cell000", "wait 1",
-				"click @windowUI/friendPanel/friend/content/FriendMenu/delFriendBtn", "wait 1", "show " + FriendList,
-				"click " + Friends + "tabContent/myTabbutton#5", "wait 1",
+				"click @windowUI/ExpPanel/gameObject/friend", "wait 2",
+				"click " + Friends + "tabContent/myTabbutton#5", "wait 1", "show " + Recommended,
 				"click " + Find + "findBtn", "show @OperateAlert", "wait 1",
-				"type " + Find + "nameInput Mo", "click " + Find + "findBtn", "wait 1", "show " + Find + "find_playerNameLabel",
-				"click " + Find + "findAddBtn", "wait 1", "show @OperateAlert");
-			Assert.Contains ("playerNameLabel  label \"Lin\"", shown [6]);
-			Assert.Contains ("10100152 {\"role_id\":[1002],\"src_friend_type\":1}", shown [9] + shown [10]);
-			Assert.DoesNotContain ("cell000", shown [11]);
-			Assert.Contains ("label \"[ffee02]100010[-]\"", shown [15]);
-			Assert.DoesNotContain ("10100153", string.Join ("", shown [14..18]));
-			Assert.Contains ("10100153 {\"name\":\"Mo\"}", shown [18] + shown [19]);
-			Assert.Contains ("find_playerNameLabel  label \"Mo\"", shown [20]);
-			Assert.Contains ("10100151 {\"friend_type\":1,\"role_id\":[1003]}", shown [21] + shown [22]);
-			Assert.Contains ("10100155 {\"role_id\":1003}", shown [22] + shown [23]);
-			Assert.Contains ("label \"[ffee02]100073[-]\"", shown [23]);
+				"type " + Find + "nameInput Lin", "click " + Find + "findBtn", "wait 1", "show " + Find + "find_playerNameLabel",
+				"click " + Find + "findAddBtn", "show @OperateAlert", "wait 1",
+				"click " + Recommended + "/cell000", "click " + Find + "addBtn", "wait 1", "show @OperateAlert", "show " + Recommended,
+				"click " + Friends + "tabContent/myTabbutton", "wait 2",
+				"click " + FriendList + "/cell000", "wait 1", "show " + FriendList,
+				"click @windowUI/friendPanel/friend/content/FriendMenu/delFriendBtn", "wait 1", "show " + FriendList);
+			Assert.Contains ("10100154 {}", shown [6] + shown [7]);
+			Assert.Contains ("playerNameLabel  label \"Mo\"", shown [8]);
+			Assert.Contains ("label \"[ffee02]100010[-]\"", shown [10]);
+			Assert.DoesNotContain ("10100153", string.Join ("", shown [9..13]));
+			Assert.Contains ("10100153 {\"name\":\"Lin\"}", shown [13] + shown [14]);
+			Assert.Contains ("find_playerNameLabel  label \"Lin\"", shown [15]);
+			Assert.Contains ("label \"[ffee02]107499[-]\"", shown [17]);
+			Assert.DoesNotContain ("10100151", string.Join ("", shown [16..20]));
+			Assert.Contains ("10100151 {\"friend_type\":1,\"role_id\":[1003]}", shown [20] + shown [21]);
+			Assert.Contains ("10100155 {\"role_id\":1003}", shown [21]);
+			Assert.Contains ("label \"[ffee02]100073[-]\"", shown [22]);
+			Assert.DoesNotContain ("cell000", shown [23]);
+			Assert.Contains ("playerNameLabel  label \"Lin\"", shown [28]);
+			Assert.Contains ("10100152 {\"role_id\":[1002],\"src_friend_type\":1}", shown [29] + shown [30]);
+			Assert.DoesNotContain ("cell000", shown [31]);
 		}
 
 		// The top right mail icon lists the reply's mails, the unread first; a mail clicked is asked
