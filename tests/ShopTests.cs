@@ -44,7 +44,7 @@ namespace Tests
 			Assert.Contains ("11405909 {\"count\":1,\"id\":201101001,\"type\":4}", string.Join ("", shown [11..]));
 		}
 
-		// A nearby player asks for a trade (pushed with the nearby list): the trade icon opens the
+		// A nearby player asks for a trade (pushed in answer to the nearby tab): the trade icon opens the
 		// answer window, whose OK accepts it; the reply opens the trade window, where the horn from
 		// the pack is put in (the reply's offer fills the first cell) and the lock marks the offer.
 		[Fact]
@@ -66,6 +66,7 @@ namespace Tests
 				"click @windowUI/itemDetailPanel/itemDetail/itemDetail/onPutIn", "wait 2", "show " + Trade + "gridGroup2/image",
 				"click " + Trade + "mybutton", "wait 2", "show @windowUI/TradePanel/Trade/content");
 			Assert.Contains ("11402402 {\"respone_type\":1,\"role_id\":1003}", shown [12] + shown [13]);
+			Assert.Contains ("gridGroup2/image/icon  sprite ", shown [14]);
 			Assert.DoesNotContain ("loaded_icon", shown [14]);
 			Assert.Contains ("11402403 {\"item_amount\":1,\"item_id\":204000010,\"pack_index\":2}", shown [17] + shown [18]);
 			Assert.Contains ("image/icon  sprite loaded_icon", shown [19]);
