@@ -2,12 +2,89 @@ using Xunit;
 
 namespace Tests
 {
-	// The dungeon and activity modules that reach the game server (arena, open box, boss, world
-	// boss, cornucopia, dragon road, AI dungeon ranking), played by the Player from the start with
-	// the game server stand-in's reply files.
+	// The dungeons from the start (the list, the mop-up, the team dungeon, the magic tower, the
+	// arena, the open box, the AI dungeon's ranking, the boss floors, the world boss, cornucopia and
+	// dragon road), each answered by the reply files the test writes where it looks for a value.
 	public class DungeonModuleTests
 	{
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
+		const string List = "@windowUI/fuBenListPanel/fuBenList/";
+
+		/// <summary>A reply whose role push moves the role into the scene.</summary>
+		internal static string EnterScene (int scene, string reply = "{}")
+		{
+			return "{ \"reply\": " + reply + ", \"pushes\": [ { \"id\": 80400101, \"body\": { \"role_id\": 1001, \"name\": \"Hero\", \"level\": 1, \"sex\": 1, \"career\": 1, \"scene_id\": " + scene
+				+ ", \"server_id\": 1, \"pixel_x\": 1600, \"pixel_y\": 1200, \"toward\": 90, \"blood\": 500, \"max_blood\": 500, \"magic\": 200, \"max_magic\": 200, \"speed\": 250 } } ] }";
+		}
+
+		/// <summary>The login's reply with the role's VIP type.</summary>
+		static string LoginWithVip (int vip)
+		{
+			return System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50100001.json")).Replace ("\"vip_type\": 0", "\"vip_type\": " + vip);
+		}
+
+		// The dungeon list (10400918) shows each dungeon's tries left from the reply.
+		[Fact]
+		public void DungeonListShowsTheTriesLeft ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("50400918.json", "{ \"reply\": { \"curr_strength\": 10, \"script_list\": [ { \"is_open\": 1, \"left_times\": 4, \"script_sort\": 20001 }, { \"is_open\": 1, \"left_times\": 7, \"script_sort\": 20200 } ] } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/duplicate", "wait 3",
+				"show " + List + "dragList/content/myDragScrollList/UIGrid");
+			Assert.Contains ("10400918 {}", shown [2] + shown [3]);
+			Assert.Contains ("cell000/left  label \"4\"", shown [4]);
+			Assert.Contains ("cell001/name  label \"North\"", shown [4]);
+			Assert.Contains ("cell001/left  label \"7\"", shown [4]);
+		}
+
+		// The demon tower's mop-up (a VIP role) asks the mop-ups left for dungeon 20300; the reply
+		// (two left) opens the mop-up window, which sends the mop-up.
+		[Fact]
+		public void MopUpAsksTheTimesLeftAndSweeps ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("50100001.json", LoginWithVip (101)), ("50400912.json", "{ \"reply\": { \"left_times\": 2 } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/zhanyaofengmo", "wait 2",
+				"click @windowUI/fuBenZhanYaoPanel/fuBenZhanYao/content/mybutton", "wait 2",
+				"show @windowUI/fuBenMopupPanel/fuBenMopup/content");
+			Assert.Contains ("10400912 {\"script_sort\":20300}", shown [4] + shown [5]);
+			Assert.Contains ("11401202 {\"script_sort\":20300}", shown [5] + shown [6]);
+			Assert.Contains ("mybutton/label  label \"102315\"", shown [6]);
+		}
+
+		// The dragon den's team button asks its team (10100401, dungeon 22000); the window lists
+		// the reply's members, and its leader's start sends the entry of its grade (22001).
+		[Fact]
+		public void TeamDungeonListsTheTeamAndItsLeaderStarts ()
+		{
+			const string Team = "@windowUI/fuBenTeamPanel/fuBenTeam/content/";
+			string[] shown = Stage.PlayWith (new[] { ("50100401.json", "{ \"reply\": { \"leader_id\": 1001, \"team_state\": 1, \"mem_list\": [ "
+				+ "{ \"role_id\": 1001, \"role_name\": \"Hero\", \"role_level\": 1, \"role_career\": 1, \"role_force\": 100 }, "
+				+ "{ \"role_id\": 1002, \"role_name\": \"Ally\", \"role_level\": 3, \"role_career\": 2, \"role_force\": 250 } ] } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/duplicate", "wait 2",
+				"click " + List + "content/ButtonList/content/22000", "wait 1",
+				"click " + List + "gameObject/mybutton#1", "wait 2", "show " + Team,
+				"click " + Team + "mybutton#2", "wait 1");
+			Assert.Contains ("10100401 {\"fb_id\":22000}", shown [6] + shown [7]);
+			Assert.Contains ("lblName  label \"Ally\"", shown [8]);
+			Assert.Contains ("lblBattle  label \"102607250\"", shown [8]);
+			Assert.Contains ("10100414 {\"script_sort\":22001}", shown [9] + shown [10]);
+		}
+
+		// The magic tower shows the level its first floor needs (fuben table) and its challenge
+		// asks the tower's team (10100401, dungeon 28110).
+		[Fact]
+		public void MagicTowerShowsTheFloorsLevelAndItsChallengeAsksTheTeam ()
+		{
+			const string Tower = "@windowUI/MagicTowerPanel/MagicTower/content/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/ZhenMo", "wait 2", "show " + Tower + "levelLabel",
+				"click " + Tower + "challengeBtn", "wait 2", "show @windowUI/fuBenTeamPanel/fuBenTeam/content/gameObject/gameObject/list");
+			Assert.Contains ("levelLabel  label \"1级\"", shown [4]);
+			Assert.Contains ("10100401 {\"fb_id\":28110}", shown [5] + shown [6]);
+			Assert.Contains ("cell000/name  label", shown [7]);
+		}
 
 		// The arena window asks its data (11407301) and lists the opponents; with no reward yet
 		// its reward button takes no click, and clearing the cool time with too little gold gives
@@ -18,17 +95,20 @@ namespace Tests
 		{
 			const string Area = "@windowUI/areaPanel/area/content/";
 			const string Grid = Area + "dragList/content/myDragScrollList/UIGrid/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51407301.json", "{ \"reply\": { \"rank\": 12, \"fighting\": 3400, \"left_times\": 5, \"left_coolTime\": 30, \"have_reward\": false, \"listData\": [ "
+				+ "{ \"rank\": 9, \"roleId\": 2007, \"nickname\": \"Tiger\", \"lvl\": 30, \"fighting\": 4100 }, { \"rank\": 10, \"roleId\": 2002, \"nickname\": \"Guard\", \"lvl\": 28, \"fighting\": 3900 }, "
+				+ "{ \"rank\": 11, \"roleId\": 2003, \"nickname\": \"Monk\", \"lvl\": 27, \"fighting\": 3600 }, { \"rank\": 12, \"roleId\": 1001, \"nickname\": \"Hero\", \"lvl\": 1, \"fighting\": 3400 } ] } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/challenge", "wait 2",
 				"show " + Grid + "cell003/name",
 				"click " + Area + "rewardBtn", "click " + Area + "clearCoolTimeBtn", "show @OperateAlert",
 				"click " + Grid + "cell003/fightBtn", "wait 3",
 				"show @mainUI/mainPanel/FightingInfoPanel/gameObject/persent1");
 			Assert.Contains ("11407301 {}", shown [2] + shown [3]);
-			Assert.Contains ("label \"Rival\"", shown [4]);
+			Assert.Contains ("label \"Tiger\"", shown [4]);
 			Assert.Contains ("rewardBtn takes no click", shown [5]);
 			Assert.Contains ("label \"[ffee02]101619[-]\"", shown [7]);
-			Assert.Contains ("11407304 {\"roleId\":2001}", shown [8] + shown [9]);
+			Assert.Contains ("11407304 {\"roleId\":2007}", shown [8] + shown [9]);
 			Assert.Contains ("label \"100%\"", shown [10]);
 		}
 
@@ -38,12 +118,13 @@ namespace Tests
 		public void OpenBoxSendsItsActivityAndShowsTheScore ()
 		{
 			const string Box = "@windowUI/OPENBOXPanel/OPENBOX/content/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/dailyTask",
+			string[] shown = Stage.PlayWith (new[] { ("51407202.json", "{ \"reply\": { \"score\": 75 } }") },
+				"click " + Fun + "funcIconPanel/dailyTask",
 				"click @windowUI/DailyTaskWindowPanel/DailyTaskWindow/content/ButtonList/content/102", "wait 2",
 				"click " + Box + "openBtn", "wait 1", "show " + Box + "score");
 			Assert.Contains ("11407201 {\"activity_id\":100000022}", shown [0] + shown [1]);
 			Assert.Contains ("11407202 {\"activity_id\":100000022}", shown [3]);
-			Assert.Contains ("score  label \"50\"", shown [5]);
+			Assert.Contains ("score  label \"75\"", shown [5]);
 		}
 
 		// The timed challenge's rank button asks the single runs' ranking (flag 0) and the list
@@ -51,23 +132,29 @@ namespace Tests
 		[Fact]
 		public void AIDungeonRankingSendsItsFlagAndListsTheRows ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51407801.json", "{ \"reply\": { \"rankData\": [ { \"role_name\": \"Sage\", \"difficuty\": 2, \"pass_time\": 61 } ] } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/aiFuben", "wait 2",
 				"click @windowUI/aiFuBenPanel/aiFuBen/content/rankButton", "wait 2",
 				"show @windowUI/aiFuBenRankPanel/aiFuBenRank/content/dragList/content/myDragScrollList/UIGrid/cell000/info");
 			Assert.Contains ("11407801 {\"flag\":0}", shown [4] + shown [5]);
-			Assert.Contains ("label \"Rival  105305  01:35\"", shown [6]);
+			Assert.Contains ("label \"Sage  105305  01:01\"", shown [6]);
 		}
 
-		// The boss window asks floor 0 and lists its boss from the reply (through InfoVO); floor
-		// 1's boss has no tries left, so its challenge gives the code's alert and sends nothing;
-		// floor 0's challenge sends the boss and its floor, and the reply's bosses show in the
-		// boss scene's panel after its role push.
+		// The boss window asks floor 0 and lists its boss from the reply (boss table's name);
+		// floor 1's boss has no tries left, so its challenge gives the code's alert and sends
+		// nothing; floor 0's challenge sends the boss and its floor, and the reply's bosses show in
+		// the boss scene's panel after its role push.
 		[Fact]
 		public void BossFloorListsItsBossesAndTheChallengeEntersTheBossScene ()
 		{
 			const string Window = "@windowUI/BossMainWindowPanel/BossMainWindow/content/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/bosssystem", "wait 2",
+			const string Boss = "\"BossId\": 5001, \"born_time\": 0, \"scene_id\": 40104, \"vec2pos\": { \"pixel_x\": 800, \"pixel_y\": 600 }";
+			string[] shown = Stage.PlayWith (new[] {
+				("51407402.json", "{ \"reply\": { \"floor\": 0, \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 0, \"lefttime\": 2, " + Boss + " } ] } }"),
+				("51407402.floor=1.json", "{ \"reply\": { \"floor\": 1, \"boss_list\": [ { \"BossSort\": 1002, \"floor\": 1, \"lefttime\": 0, " + Boss + " } ] } }"),
+				("51407404.json", EnterScene (40104, "{ \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 5, \"lefttime\": 2, " + Boss + " } ] }")) },
+				"click " + Fun + "funcIconPanel/bosssystem", "wait 2",
 				"show " + Window + "bossPage/dragList/content/myDragScrollList/UIGrid/cell000/name",
 				"click " + Window + "floor1", "wait 2", "click " + Window + "bossPage/m_button",
 				"show @OperateAlert",
@@ -87,7 +174,8 @@ namespace Tests
 		[Fact]
 		public void WorldBossEntryMovesIntoItsScene ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000001", "wait 3",
+			string[] shown = Stage.PlayWith (new[] { ("51407501.json", EnterScene (40001)) },
+				"click " + Fun + "funcIconPanel/100000001", "wait 3",
 				"show @mainUI/mainPanel/FubenRankPanel");
 			Assert.Contains ("11407501 {}", shown [0] + shown [1]);
 			Assert.Contains ("FubenRankPanel/titleBg5", shown [2]);
@@ -98,15 +186,15 @@ namespace Tests
 		[Fact]
 		public void CornucopiaAndDragonRoadEntriesOpenTheirWindows ()
 		{
-			const string List = "@windowUI/fuBenListPanel/fuBenList/dragList/content/myDragScrollList/";
+			const string Cells = List + "dragList/content/myDragScrollList/";
 			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/duplicate", "wait 3",
-				"click " + List + "UIGrid/cell000", "wait 1", "click " + List + "gameObject/mybutton#1", "wait 2",
+				"click " + Cells + "UIGrid/cell000", "wait 1", "click " + Cells + "gameObject/mybutton#1", "wait 2",
 				"show @windowUI/fubenCornucopiaPanel/fubenCornucopia/content",
 				"click @windowUI/fubenCornucopiaPanel/frameGo/closeButton", "wait 1",
 				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/duplicate", "wait 3",
-				"click " + List + "UIGrid/cell003", "wait 1", "click " + List + "gameObject/mybutton#1", "wait 2",
+				"click " + Cells + "UIGrid/cell003", "wait 1", "click " + Cells + "gameObject/mybutton#1", "wait 2",
 				"show @windowUI/fubenDragonRoadPanel/fubenDragonRoad/content");
 			Assert.Contains ("11407604 {}", shown [6] + shown [7]);
 			Assert.Contains ("content/sBeginGameCor", shown [8]);

@@ -81,20 +81,6 @@ namespace Tests
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 
-		// The span ladder window asks its info as it opens; the reply, handed on after the tab's
-		// first Update has built the match panel, shows 9 matches and 7 of 9 won.
-		[Fact]
-		public void SpanLadderFirstReplyShowsInTheMatchTab ()
-		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
-				"click " + Fun + "PlayFunPanel/spanLadder", "wait 2",
-				"show @windowUI/SpanLadderPanel/SpanLadder/content/tabbed/contents/Match");
-			Assert.Contains ("10102000 {}", shown [2] + shown [3]);
-			Assert.Contains ("lblJoin  label \"Matches: 9\"", shown [4]);
-			Assert.Contains ("lblWinRate  label \"Win rate 77%\"", shown [4]);
-			Assert.DoesNotContain ("exception", string.Join ("", shown));
-		}
-
 		// From the pack's warehouse tab: the listing push fills the warehouse (a Sword, 2 Horns);
 		// the put-in of the bag's Herbs and the take-out of the Sword are answered by pushes, and
 		// both grids show the moved items.

@@ -109,16 +109,6 @@ namespace Tests
 			Assert.Contains ("label \"100/1000\"", shown [9]);
 		}
 
-		// A division above 0 is named from the language file's division list.
-		[Fact]
-		public void SpanLadderShowsADivisionAboveZero ()
-		{
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
-				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/spanLadder", "wait 3",
-				"show @windowUI/SpanLadderPanel/SpanLadder/content/tabbed/contents/Match/gameObject#1/gameObject/lblDivision");
-			Assert.Contains ("lblDivision  label \"Silver 108431 100\"", shown [4]);
-		}
-
 		// The spoor's level below the table's top level shows its progress and cost.
 		[Fact]
 		public void SpoorShowsItsProgressBelowTheTop ()

@@ -1,0 +1,50 @@
+using Xunit;
+
+namespace Tests
+{
+	// Player against player from the start: the span ladder's own standing and its match, and the
+	// ranking window, answered by the reply files the tests write.
+	public class PvpTests
+	{
+		const string Fun = "@mainUI/mainPanel/topRightPanel/";
+
+		// The span ladder asks the own standing as it opens (10102000); the reply, handed on after
+		// the tab's first Update has built the match panel, shows the division named from the
+		// language file's list (division 1), the matches and the share won. The match button asks
+		// an opponent (10102004), whose reply shows beside the own standing.
+		[Fact]
+		public void SpanLadderShowsTheStandingAndTheMatchedOpponent ()
+		{
+			const string Match = "@windowUI/SpanLadderPanel/SpanLadder/content/tabbed/contents/Match/";
+			string[] shown = Stage.PlayWith (new[] {
+				("50102000.json", "{ \"reply\": { \"join\": 12, \"win\": 3, \"left_tick\": 3600, \"lvl\": 1, \"sub_lvl\": 2, \"score\": 250 } }"),
+				("50102004.json", "{ \"reply\": { \"role_info\": { \"role_name\": \"Foe\", \"lvl\": 1, \"sub_lvl\": 1, \"score\": 77, \"win_rate\": 60 } } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/spanLadder", "wait 2", "show " + Match + "gameObject#1",
+				"click " + Match + "btnMatch", "wait 2", "show " + Match + "gameObject#2");
+			Assert.Contains ("10102000 {}", shown [2] + shown [3]);
+			Assert.Contains ("lblDivision  label \"Silver 108432 250\"", shown [4]);
+			Assert.Contains ("lblJoin  label \"Matches: 12\"", shown [4]);
+			Assert.Contains ("lblWinRate  label \"Win rate 25%\"", shown [4]);
+			Assert.Contains ("10102004 {}", shown [5] + shown [6]);
+			Assert.Contains ("lblWinRate  label \"112349Foe\"", shown [7]);
+			Assert.Contains ("lblJoin  label \"Win rate 60%\"", shown [7]);
+		}
+
+		// The pack's ranking note opens the ranking window, which asks the first ranking (10100701,
+		// type 1) and lists the reply's rows; the first row's role is asked for its model.
+		[Fact]
+		public void RankingWindowListsTheRowsOfTheFirstRanking ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("50100701.json", "{ \"reply\": { \"rank_type\": 1, \"rank_record_list\": [ { \"cur_rank\": 1, \"display_content\": \"Champion\", \"rank_value\": 4321, \"role_id\": 7 } ] } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2",
+				"click @windowUI/packPanel/pack/content/listContainer/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image#10", "wait 1",
+				"click @windowUI/itemDetailPanel/itemDetail/itemDetail/onUseBtn", "wait 2", "show @windowUI/rankingPanel");
+			Assert.Contains ("10100701 {\"data_type\":0,\"rank_type\":1}", shown [6] + shown [7]);
+			Assert.Contains ("cell000/nameLabel  label \"[663819]Champion[-]\"", shown [8]);
+			Assert.Contains ("cell000/fightingLabel  label \"[663819]4321[-]\"", shown [8]);
+			Assert.Contains ("10100702 {\"rank_type\":1,\"role_id\":7}", shown [7] + shown [8]);
+		}
+	}
+}
