@@ -39,7 +39,8 @@ namespace Tests
 		public void RolePushAfterLoginChangesTheSceneAndItsPanels ()
 		{
 			const string Fuben = "@mainUI/mainPanel/taskAndTeam/gameObject/fubenPanel";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/xianzhong", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("50401511.json", DungeonModuleTests.EnterScene (50101)), ("50400902.json", DungeonModuleTests.EnterScene (10400)) },
+				"click " + Fun + "funcIconPanel/xianzhong", "wait 1",
 				"click @windowUI/greenFieldWindowPanel/greenFieldWindow/mybutton", "wait 3",
 				"show " + Fuben,
 				"click " + Fun + "pauseAndExit/btnExit", "wait 1",

@@ -70,7 +70,13 @@ namespace Tests
 		public void LoginGiftClaimsOnlyAReachedDayOnce ()
 		{
 			const string Grid = "@windowUI/LoginGiftWindowPanel/LoginGiftWindow/content/gameObject/dragList/content/myDragScrollList/UIGrid/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/logingift", "wait 2",
+			string rewards = "";
+			for (int day = 1; day <= 2; day++)
+				rewards += (day > 1 ? ", " : "") + "{ \"id\": 1, \"amount\": " + day * 100 + ", \"type\": 1 }, { \"id\": 2, \"amount\": 10, \"type\": 1 }, { \"id\": 3, \"amount\": 1000, \"type\": 1 }, "
+					+ "{ \"id\": 200000003, \"amount\": 1, \"type\": 2 }, { \"id\": 200000003, \"amount\": 2, \"type\": 2, \"vip_type\": 101 }";
+			string[] shown = Stage.PlayWith (new[] { ("51400117.json", "{ \"reply\": { \"login_days\": 1, \"login_reward\": [ " + rewards + " ] } }"),
+				("51400118.draw_day=1.json", "{ \"reply\": { \"draw_day\": 1 } }") },
+				"click " + Fun + "funcIconPanel/logingift", "wait 2",
 				"click " + Grid + "cell001/getBtn", "wait 1",
 				"click " + Grid + "cell000/getBtn", "wait 1",
 				"click " + Grid + "cell000/getBtn", "wait 1");
@@ -111,7 +117,7 @@ namespace Tests
 		[Fact]
 		public void NewbieDungeonPlaysToItsEnd ()
 		{
-			string[] shown = Stage.PlayAs ("Novice", "wait 12", "click " + Fun + "hookingOff", "wait 5",
+			string[] shown = Stage.PlayAs ("Novice", new[] { ("50400935.json", DungeonModuleTests.EnterScene (10400)) }, "wait 12", "click " + Fun + "hookingOff", "wait 5",
 				"show @mainUI/miniMap/lblName");
 			Assert.Contains ("10400906 {\"novice_step\":4}", shown [0]);
 			Assert.Contains ("10400935 {}", shown [1] + shown [2]);

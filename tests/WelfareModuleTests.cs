@@ -4,13 +4,25 @@ namespace Tests
 {
 	// Modules 065-071 (welfare, online award, daily and accrual recharge, game box gift, wonder
 	// activity, fund, achievement) played by the Player from the start: each request reaches the game
-	// server stand-in and its reply file changes the window or the main screen.
+	// server stand-in and the reply that the test writes changes the window or the main screen.
 	public class WelfareModuleTests
 	{
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
 		const string Welfare = "@windowUI/welfarePanel/welfare/content/";
 
-		static string[] OpenWelfare (params string[] commands)
+		/// <summary>The reply file of the id with the reply's fields.</summary>
+		static (string, string) Reply (int id, string fields)
+		{
+			return (id + ".json", "{ \"reply\": " + fields + " }");
+		}
+
+		/// <summary>A sign-in day of the sign-in list: its item, one of it, for the VIP level.</summary>
+		static string Day (int index, int item, int vip)
+		{
+			return "{ \"index\": " + index + ", \"item_id\": " + item + ", \"count\": 1, \"vip_lvl\": " + vip + ", \"count_num\": -1, \"need_show_lvl\": -1 }";
+		}
+
+		static string[] OpenWelfare ((string, string)[] replies, params string[] commands)
 		{
 			string[] all = new string[commands.Length + 4];
 			all [0] = "click " + Fun + "funcIconPanel/reward";
@@ -18,7 +30,7 @@ namespace Tests
 			all [2] = "click " + Fun + "AwardPanel/welfare";
 			all [3] = "wait 2";
 			commands.CopyTo (all, 4);
-			return Stage.Play (all) [4..];
+			return Stage.PlayWith (replies, all) [4..];
 		}
 
 		// Today's slot is day 2 (51406502, award 1): taking it (11406503) gives the day its stamp;
@@ -26,7 +38,10 @@ namespace Tests
 		[Fact]
 		public void SignInStampsTheDayTakenAndADayNotReachedShowsItsItem ()
 		{
-			string[] shown = OpenWelfare ("click " + Welfare + "signTab", "wait 2",
+			string[] shown = OpenWelfare (new[] {
+				Reply (51406501, "{ \"sign_list\": [ " + Day (0, 200000003, -1) + ", " + Day (1, 201300013, -1) + ", " + Day (2, 201300014, 2) + " ] }"),
+				Reply (51406502, "{ \"index\": 1, \"award\": 1 }"), Reply (51406503, "{ \"index\": 2, \"award\": 0 }") },
+				"click " + Welfare + "signTab", "wait 2",
 				"show " + Welfare + "signPanel/sign1",
 				"click " + Welfare + "signPanel/sign1", "wait 1",
 				"show " + Welfare + "signPanel/sign1",
@@ -44,11 +59,13 @@ namespace Tests
 		public void ExpRestoreSendsTheEntryAndShowsWhatIsLeft ()
 		{
 			const string Grid = Welfare + "expRestorePanel/loopPanel/expGrid/New Game Object/";
-			string[] shown = OpenWelfare ("show " + Grid + "cell1/cost",
+			string[] shown = OpenWelfare (new[] { Reply (51406506, "{ \"exp_restore\": [ { \"need_money\": 150 }, { \"need_money\": 300 } ] }"),
+				Reply (51406507, "{ \"exp_restore\": [ { \"need_money\": 150 } ] }") },
+				"show " + Grid + "cell1/cost",
 				"click " + Grid + "cell1/restoreBtn", "wait 1", "show " + Grid);
-			Assert.Contains ("label \"[ff0000]200[-]\"", shown [0]);
-			Assert.Contains ("11406507 {\"exp_restore\":{\"need_money\":200}}", shown [1] + shown [2]);
-			Assert.Contains ("cell0/cost  label \"[ff0000]200[-]\"", shown [3]);
+			Assert.Contains ("label \"[ff0000]300[-]\"", shown [0]);
+			Assert.Contains ("11406507 {\"exp_restore\":{\"need_money\":300}}", shown [1] + shown [2]);
+			Assert.Contains ("cell0/cost  label \"[ff0000]150[-]\"", shown [3]);
 			Assert.DoesNotContain ("cell1", shown [3]);
 		}
 
@@ -58,27 +75,29 @@ namespace Tests
 		public void GiftCodeNeedsACodeAndItsReplyListsThePack ()
 		{
 			const string Gift = Welfare + "giftPanel/";
-			string[] shown = OpenWelfare ("click " + Welfare + "giftTab", "wait 1",
+			string[] shown = OpenWelfare (new[] { Reply (51406510, "{ \"gift_pack\": [ { \"id\": 200000003, \"name\": \"Newcomer pack\", \"icon_id\": 200000003, \"left_times\": 1 }, { \"id\": 204000010, \"name\": \"Lucky pack\", \"icon_id\": 204000010 } ] }") },
+				"click " + Welfare + "giftTab", "wait 1",
 				"click " + Gift + "activityBtn", "show @OperateAlert",
 				"type " + Gift + "activityInput GIFT-1", "click " + Gift + "activityBtn", "wait 1",
 				"show " + Gift + "dragList/content/myDragScrollList/UIGrid");
 			Assert.Contains ("101334", shown [3]);
 			Assert.DoesNotContain ("11406510", shown [2] + shown [3] + shown [4]);
 			Assert.Contains ("11406510 {\"code\":\"GIFT-1\"}", shown [5] + shown [6]);
-			Assert.Contains ("cell001/name  label \"Code pack\"", shown [7]);
+			Assert.Contains ("cell001/name  label \"Lucky pack\"", shown [7]);
 		}
 
-		// The online award's claim (11406602) is answered with no award and ten minutes to the next.
+		// The online award's claim (11406602) is answered with no award and five minutes to the next.
 		[Fact]
 		public void OnlineAwardClaimStartsTheCountdown ()
 		{
 			const string Online = "@windowUI/OnlineAwardWindowPanel/OnlineAwardWindow/content/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/reward", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { Reply (51406601, "{ \"left_time\": 0, \"award_num\": 3 }"), Reply (51406602, "{ \"left_time\": 300, \"award_num\": 0 }") },
+				"click " + Fun + "funcIconPanel/reward", "wait 1",
 				"click " + Fun + "AwardPanel/onLineRewards", "wait 2", "show " + Online + "numLabel",
 				"click " + Online + "getBtn", "wait 1", "show " + Online);
-			Assert.Contains ("label \"2\"", shown [4]);
+			Assert.Contains ("label \"3\"", shown [4]);
 			Assert.Contains ("11406602 {}", shown [5] + shown [6]);
-			Assert.Contains ("timeLabel  label \"10:00\"", shown [7]);
+			Assert.Contains ("timeLabel  label \"05:00\"", shown [7]);
 			Assert.Contains ("numLabel  label \"0\"", shown [7]);
 		}
 
@@ -89,7 +108,10 @@ namespace Tests
 		public void DayRechargeClaimAndTheFirstChargePushShowTheFund ()
 		{
 			const string Day = "@windowUI/DayRechargeWindowPanel/DayRechargeWindow/content/";
-			string[] shown = Stage.Play ("show " + Fun + "funcIconPanel/theFirstCharge",
+			string[] shown = Stage.PlayWith (new[] {
+				("51406701.json", "{ \"reply\": { \"show_icon\": 1, \"reward_states\": [2, 1, 0] }, \"pushes\": [ { \"id\": 81401801, \"body\": { \"is_start\": 0 } } ] }"),
+				Reply (51406702, "{ \"reward_states\": [2, 2, 0] }"), Reply (51407003, "{ \"active_award_num\": 1 }") },
+				"show " + Fun + "funcIconPanel/theFirstCharge",
 				"click " + Fun + "funcIconPanel/dayRecharge", "wait 2",
 				"click " + Day + "reward2", "click " + Day + "reward1", "wait 1", "click " + Day + "reward1",
 				"click @windowUI/DayRechargeWindowPanel/frameGo/closeButton", "wait 1",
@@ -109,10 +131,11 @@ namespace Tests
 		[Fact]
 		public void AccrualRechargeNumberShowsOnItsIcon ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/accrualRecharge", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { Reply (51406704, "{ \"num\": 5 }") },
+				"click " + Fun + "funcIconPanel/accrualRecharge", "wait 2",
 				"show " + Fun + "funcIconPanel/accrualRecharge/num");
 			Assert.Contains ("11406704 {}", shown [0] + shown [1]);
-			Assert.Contains ("label \"2\"", shown [2]);
+			Assert.Contains ("label \"5\"", shown [2]);
 		}
 
 		// The wonder activity's first award is taken (11406902) and then takes no click; the game box
@@ -121,7 +144,8 @@ namespace Tests
 		public void WonderActivityAwardIsTakenOnceAndTheGameBoxGiftIsAsked ()
 		{
 			const string Wonder = "@windowUI/WonderActivityWindowPanel/WonderActivityWindow/content/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/100000024", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { Reply (51406901, "{ \"award_states\": [1, 0] }"), Reply (51406902, "{ \"award_states\": [2, 0] }") },
+				"click " + Fun + "funcIconPanel/100000024", "wait 2",
 				"click " + Wonder + "award0", "wait 1", "click " + Wonder + "award0",
 				"click @windowUI/WonderActivityWindowPanel/frameGo/closeButton", "wait 1",
 				"click " + Fun + "funcIconPanel/reward", "wait 1", "click " + Fun + "AwardPanel/gameBox", "wait 2",
@@ -133,13 +157,16 @@ namespace Tests
 		}
 
 		// The first achievement's award is claimed with its id (11407102): its button goes and the
-		// value reached shows 40.
+		// value reached shows the reply's 55.
 		[Fact]
 		public void AchievementAwardClaimUpdatesTheList ()
 		{
 			const string Ach = "@windowUI/achievementPanel/achievement/content/";
 			const string Cell = Ach + "achieveList/content/myDragScrollList/UIGrid/cell000";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+			string[] shown = Stage.PlayWith (new[] {
+				Reply (51407101, "{ \"pro_value\": 30, \"ach_list\": [ { \"id\": 1, \"type\": 1, \"is_done\": 1, \"award_status\": 1 }, { \"id\": 2, \"type\": 1 } ] }"),
+				Reply (51407102, "{ \"pro_value\": 55, \"ach_list\": [ { \"id\": 1, \"type\": 1, \"is_done\": 1, \"award_status\": 2 }, { \"id\": 2, \"type\": 1 } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
 				"click @windowUI/ExpPanel/gameObject/achievement", "wait 2", "show " + Cell,
 				"click " + Cell + "/awardBtn", "wait 1", "show " + Cell, "show " + Ach + "currproText");
@@ -147,7 +174,7 @@ namespace Tests
 			Assert.Contains ("awardBtn", shown [6]);
 			Assert.Contains ("11407102 {\"id\":1}", shown [7] + shown [8]);
 			Assert.DoesNotContain ("awardBtn", shown [9]);
-			Assert.Contains ("\\n40", shown [10]);
+			Assert.Contains ("\\n55", shown [10]);
 		}
 	}
 }
