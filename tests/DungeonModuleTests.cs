@@ -128,17 +128,30 @@ namespace Tests
 		}
 
 		// The timed challenge's rank button asks the single runs' ranking (flag 0) and the list
-		// shows the reply's rows.
+		// shows the reply's rows; closing it closes both windows. Its second difficulty enters
+		// (10101204): the reply's role push moves the role into the dungeon, whose side panel shows
+		// the wave and the kills of the dungeon's info (10400903).
 		[Fact]
-		public void AIDungeonRankingSendsItsFlagAndListsTheRows ()
+		public void AIDungeonRankingListsTheRowsAndItsDifficultyEnters ()
 		{
-			string[] shown = Stage.PlayWith (new[] { ("51407801.json", "{ \"reply\": { \"rankData\": [ { \"role_name\": \"Sage\", \"difficuty\": 2, \"pass_time\": 61 } ] } }") },
+			string[] shown = Stage.PlayWith (new[] { ("51407801.json", "{ \"reply\": { \"rankData\": [ { \"role_name\": \"Sage\", \"difficuty\": 2, \"pass_time\": 61 } ] } }"),
+				("50101204.json", EnterScene (29150)),
+				("50400903.json", "{ \"reply\": { \"current_wave\": 2, \"total_wave\": 4, \"killed_monster\": 5, \"total_monster\": 12, \"left_sec\": 300 } }") },
 				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/aiFuben", "wait 2",
 				"click @windowUI/aiFuBenPanel/aiFuBen/content/rankButton", "wait 2",
-				"show @windowUI/aiFuBenRankPanel/aiFuBenRank/content/dragList/content/myDragScrollList/UIGrid/cell000/info");
+				"show @windowUI/aiFuBenRankPanel/aiFuBenRank/content/dragList/content/myDragScrollList/UIGrid/cell000/info",
+				"click @windowUI/aiFuBenRankPanel/frameGo/closeButton", "wait 1",
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/aiFuben", "wait 2",
+				"click @windowUI/aiFuBenPanel/aiFuBen/content/model1", "wait 3",
+				"show @mainUI/mainPanel/taskAndTeam/gameObject/fubenPanel");
 			Assert.Contains ("11407801 {\"flag\":0}", shown [4] + shown [5]);
 			Assert.Contains ("label \"Sage  105305  01:01\"", shown [6]);
+			Assert.Contains ("10101204 {\"script_sort\":2}", shown [13] + shown [14]);
+			Assert.Contains ("lblName  label \"Scene 29150\"", shown [15]);
+			Assert.Contains ("lblWave  label \"2/4\"", shown [15]);
+			Assert.Contains ("lblKill  label \"Kills 5/12\"", shown [15]);
 		}
 
 		// The boss window asks floor 0 and lists its boss from the reply (boss table's name);

@@ -1,0 +1,37 @@
+using Xunit;
+
+namespace Tests
+{
+	// The activity windows of the HUD's top-right icons from the start, answered by the reply files
+	// the tests write.
+	public class ActivityTests
+	{
+		const string Fun = "@mainUI/mainPanel/topRightPanel/";
+
+		// The cross-server activity lists the reply's activity (11400009) and asks its rewards by its
+		// index (11400007): each reward's condition and amount show; the reached one is claimed by
+		// its index (11400008), the one not reached goes to the activity's guide.
+		[Fact]
+		public void SpanServerActivityListsItsRewardsAndClaimsTheReachedOne ()
+		{
+			const string Lines = "@windowUI/spanServerActivityPanel/spanServerActivity/content/manyLinePanel/dragList/content/myDragScrollList/UIGrid/";
+			string[] shown = Stage.PlayWith (new[] {
+				("51400009.json", "{ \"reply\": { \"act_list\": [ { \"act_index\": 1, \"first_type\": 1001, \"reward_count\": 1, \"title\": \"Feast\", \"priority\": 3 } ] } }"),
+				("51400007.json", "{ \"reply\": { \"act_detail\": { \"act_index\": 1, \"first_type\": 1001, \"priority\": 3, \"content\": \"Feast\", \"start_tick\": 1797100000, \"stop_tick\": 1797700000, \"times\": 1797175530, \"reward_count\": 1, \"reward_info\": [ "
+					+ "{ \"index\": 1, \"content\": \"Lv 1\", \"draw_flag\": 0, \"cond\": [1], \"reward_set\": [ { \"id\": 200000003, \"amount\": 1 } ] }, "
+					+ "{ \"index\": 2, \"content\": \"Lv 10\", \"draw_flag\": 2, \"cond\": [10], \"reward_set\": [ { \"id\": 200000003, \"amount\": 4 } ] } ] } } }") },
+				"click " + Fun + "funcIconPanel/spanServerActivity", "wait 2",
+				"show @windowUI/spanServerActivityPanel",
+				"click " + Lines + "cell000/mybutton", "wait 1",
+				"click " + Lines + "cell001/mybutton", "wait 1",
+				"show @windowUI/SAGuideWindowPanel/SAGuideWindow/content");
+			Assert.Contains ("11400007 {\"act_index\":1,", shown [0] + shown [1]);
+			Assert.Contains ("cell000/gameObject  label \"Feast\"", shown [2]);
+			Assert.Contains ("cell001/lblGeAwardCondition  label \"Lv 10\"", shown [2]);
+			Assert.Contains ("cell001/dragList/content/myDragScrollList/UIGrid/cell000/image/count  label \"4\"", shown [2]);
+			Assert.Contains ("11400008 {\"act_index\":1,\"reward_index\":1,", shown [3] + shown [4]);
+			Assert.DoesNotContain ("11400008", shown [5] + shown [6]);
+			Assert.Contains ("contentLabel  label \"Feast\"", shown [7]);
+		}
+	}
+}
