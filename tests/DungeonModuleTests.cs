@@ -97,7 +97,8 @@ namespace Tests
 			const string Grid = Area + "dragList/content/myDragScrollList/UIGrid/";
 			string[] shown = Stage.PlayWith (new[] { ("51407301.json", "{ \"reply\": { \"rank\": 12, \"fighting\": 3400, \"left_times\": 5, \"left_coolTime\": 30, \"have_reward\": false, \"listData\": [ "
 				+ "{ \"rank\": 9, \"roleId\": 2007, \"nickname\": \"Tiger\", \"lvl\": 30, \"fighting\": 4100 }, { \"rank\": 10, \"roleId\": 2002, \"nickname\": \"Guard\", \"lvl\": 28, \"fighting\": 3900 }, "
-				+ "{ \"rank\": 11, \"roleId\": 2003, \"nickname\": \"Monk\", \"lvl\": 27, \"fighting\": 3600 }, { \"rank\": 12, \"roleId\": 1001, \"nickname\": \"Hero\", \"lvl\": 1, \"fighting\": 3400 } ] } }") },
+				+ "{ \"rank\": 11, \"roleId\": 2003, \"nickname\": \"Monk\", \"lvl\": 27, \"fighting\": 3600 }, { \"rank\": 12, \"roleId\": 1001, \"nickname\": \"Hero\", \"lvl\": 1, \"fighting\": 3400 } ] } }"),
+				("51407304.json", EnterScene (50001)) },
 				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/challenge", "wait 2",
 				"show " + Grid + "cell003/name",
@@ -118,7 +119,8 @@ namespace Tests
 		public void OpenBoxSendsItsActivityAndShowsTheScore ()
 		{
 			const string Box = "@windowUI/OPENBOXPanel/OPENBOX/content/";
-			string[] shown = Stage.PlayWith (new[] { ("51407202.json", "{ \"reply\": { \"score\": 75 } }") },
+			string[] shown = Stage.PlayWith (new[] { ("51401460.json", "{ \"pushes\": [ { \"id\": 81401201, \"body\": { \"activity_info\": [ { \"activity_id\": 100000022, \"activity_state\": 3 } ] } } ] }"),
+				("51407202.json", "{ \"reply\": { \"score\": 75 } }") },
 				"click " + Fun + "funcIconPanel/dailyTask",
 				"click @windowUI/DailyTaskWindowPanel/DailyTaskWindow/content/ButtonList/content/102", "wait 2",
 				"click " + Box + "openBtn", "wait 1", "show " + Box + "score");
