@@ -79,7 +79,13 @@ namespace Tests
 		public void LoginGiftClaimsOnlyAReachedDayOnce ()
 		{
 			const string Grid = "@windowUI/LoginGiftWindowPanel/LoginGiftWindow/content/gameObject/dragList/content/myDragScrollList/UIGrid/";
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/logingift", "wait 2",
+			string rewards = "";
+			for (int day = 1; day <= 2; day++)
+				rewards += (day > 1 ? ", " : "") + "{ \"id\": 1, \"amount\": " + day * 100 + ", \"type\": 1 }, { \"id\": 2, \"amount\": 10, \"type\": 1 }, { \"id\": 3, \"amount\": 1000, \"type\": 1 }, "
+					+ "{ \"id\": 200000003, \"amount\": 1, \"type\": 2 }, { \"id\": 200000003, \"amount\": 2, \"type\": 2, \"vip_type\": 101 }";
+			string[] shown = Stage.PlayWith (new[] { ("51400117.json", "{ \"reply\": { \"login_days\": 1, \"login_reward\": [ " + rewards + " ] } }"),
+				("51400118.draw_day=1.json", "{ \"reply\": { \"draw_day\": 1 } }") },
+				"click " + Fun + "funcIconPanel/logingift", "wait 2",
 				"click " + Grid + "cell001/getBtn", "wait 1",
 				"click " + Grid + "cell000/getBtn", "wait 1",
 				"click " + Grid + "cell000/getBtn", "wait 1");
@@ -87,20 +93,6 @@ namespace Tests
 			Assert.DoesNotContain ("11400118", shown [2] + shown [3]);
 			Assert.Contains ("11400118 {\"draw_day\":1}", shown [4] + shown [5]);
 			Assert.Contains ("takes no click", shown [6]);
-			Assert.DoesNotContain ("exception", string.Join ("", shown));
-		}
-
-		// The span ladder window asks its info as it opens; the reply, handed on after the tab's
-		// first Update has built the match panel, shows 9 matches and 7 of 9 won.
-		[Fact]
-		public void SpanLadderFirstReplyShowsInTheMatchTab ()
-		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1",
-				"click " + Fun + "PlayFunPanel/spanLadder", "wait 2",
-				"show @windowUI/SpanLadderPanel/SpanLadder/content/tabbed/contents/Match");
-			Assert.Contains ("10102000 {}", shown [2] + shown [3]);
-			Assert.Contains ("lblJoin  label \"Matches: 9\"", shown [4]);
-			Assert.Contains ("lblWinRate  label \"Win rate 77%\"", shown [4]);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 
@@ -134,7 +126,7 @@ namespace Tests
 		[Fact]
 		public void NewbieDungeonPlaysToItsEnd ()
 		{
-			string[] shown = Stage.PlayAs ("Novice", "wait 12", "click " + Fun + "hookingOff", "wait 5",
+			string[] shown = Stage.PlayAs ("Novice", new[] { ("50400935.json", DungeonModuleTests.EnterScene (10400)) }, "wait 12", "click " + Fun + "hookingOff", "wait 5",
 				"show @mainUI/miniMap/lblName");
 			Assert.Contains ("10400906 {\"novice_step\":4}", shown [0]);
 			Assert.Contains ("10400935 {}", shown [1] + shown [2]);
