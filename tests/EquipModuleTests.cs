@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Tests
 {
-	// The forge's and the mount equipment's requests, played by the Player from the start with the
-	// game server stand-in's reply files (forge.txt plays the same).
+	// The forge's and the mount equipment's requests, played by the Player from the start; the
+	// replies whose values are shown are the test's own (forge.txt plays the same on the stand-in's).
 	public class EquipModuleTests
 	{
 		const string Win = "@windowUI/";
@@ -53,7 +54,8 @@ namespace Tests
 				"click " + Tabs + "tabContent/myTabbutton", "wait 1", "click " + Tabs + "contents/EquipOnBody" + Cell, "wait 1",
 				"click " + Tabs + "tabContent/myTabbutton#2", "wait 1", "click " + Tabs + "contents/EquipOnPack" + Cell, "wait 1",
 				"click " + Inherit + "inheritBtn", "wait 2", "show " + Inherit + "GUI_jiCheng_chenggongZITI");
-			string[] shown = Stage.Play (c.ToArray ());
+			string[] shown = Stage.PlayWith (new[] { ("51404002.json", "{ \"reply\": { \"packType\": 1, \"index\": 1, \"intensifyValue\": 100, \"isUpgrade\": 1 } }"),
+				("51404102.json", "{ \"reply\": { \"newId\": 101000003 } }"), ("51404201.json", "{ \"reply\": { \"itemId\": 101000001 } }") }, c.ToArray ());
 			string all = string.Join ("", shown);
 			Assert.Contains ("contentLabel  label \"100521\"", At (shown, c, "show " + Popup + "contentLabel"));
 			Assert.Contains ("11404002 {\"autoUse\":1,\"id\":101000002,\"index\":1,\"onekey\":0,\"packType\":1,\"usePerfect\":0}", all);
@@ -89,7 +91,8 @@ namespace Tests
 				"show " + Bind + "image/icon",
 				"click " + Bind + "gameObject#3/equipTabbedPane/contents/EquipOnBody" + Cell, "wait 1",
 				"click " + Bind + "mybutton", Alert);
-			string[] shown = Stage.Play (c.ToArray ());
+			string[] shown = Stage.PlayWith (new[] { ("51404301.json", "{ \"reply\": { \"item_list\": [ { \"id\": 201300013, \"amount\": 2, \"bind\": 0, \"index\": 5 } ] } }"),
+				("51404302.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 101000001, \"index\": 3, \"amount\": 1 } ] } } ] }") }, c.ToArray ());
 			string all = string.Join ("", shown);
 			Assert.Contains ("label \"[ffee02]107554[-]\"", At (shown, c, Alert));
 			Assert.Contains ("11404301 {\"bodyEquip\":[],\"packEquip\":[{\"item_id\":101000001,\"item_index\":3,\"item_type\":2},{\"item_id\":101000005,\"item_index\":7,\"item_type\":2}]}", all);
@@ -113,7 +116,10 @@ namespace Tests
 				"click " + Wash + "washBtn", "wait 1", "show " + Popup + "contentLabel",
 				"click " + Popup + "okBtn", "wait 1", "show " + Wash + "washProObj/washProText1",
 				"click " + Wash + "saveBtn", "wait 1", "show " + Wash + "currProObj/currProText1");
-			string[] shown = Stage.Play (c.ToArray ());
+			const string Blade = "\"id\": 101000002, ";
+			string[] shown = Stage.PlayWith (new[] { ("51404401.json", "{ \"reply\": { " + Blade + "\"luckValue\": 40, \"is_batch\": 0, \"info\": [ { \"equip_polish_info\": [ " + Stat (15) + " ] } ] } }"),
+				("51404402.json", "{ \"reply\": { " + Blade + "\"luck_num\": 50, \"washResult\": [ { \"equip_polish_info\": [ " + Stat (30) + " ] } ] } }"),
+				("51404403.json", "{ \"reply\": { " + Blade + "\"info\": { \"equip_polish_info\": [ " + Stat (30) + " ] } } }") }, c.ToArray ());
 			string all = string.Join ("", shown);
 			Assert.Contains ("11404401 {\"is_batch\":0,\"item\":{\"item_id\":101000002,\"item_index\":1,\"item_type\":1}}", all);
 			Assert.Contains ("label \"40/100\"", At (shown, c, "show " + Wash + "expBar/UILabel"));
@@ -123,6 +129,18 @@ namespace Tests
 			Assert.Contains ("label \"104903: +30\"", At (shown, c, "show " + Wash + "washProObj/washProText1"));
 			Assert.Contains ("11404403 {\"id\":101000002,\"index\":0,\"is_batch\":0,\"lockList\":[],\"packIndex\":1,\"type\":1}", all);
 			Assert.Contains ("label \"104903: +30\"", At (shown, c, "show " + Wash + "currProObj/currProText1", 1));
+		}
+
+		// a wash stat: the attack (104903) at the value
+		static string Stat (int value)
+		{
+			return "{ \"attr_type\": 2, \"color\": 3, \"cur_value\": " + value + ", \"lock_index\": 1, \"max_value\": 50 }";
+		}
+
+		// a Saddle in the cell of the index
+		static string Saddle (int index)
+		{
+			return "{ \"id\": 104000001, \"index\": " + index + ", \"amount\": 1, \"equipment\": { \"base_polish\": { \"cur_polish_info\": {}, \"single_polish_info\": {} }, \"extras_attr\": {} } }";
 		}
 
 		// Mount equipment: the panel's request is answered with a worn Saddle and five in the bag
@@ -143,7 +161,9 @@ namespace Tests
 				"click " + Compound + "btnCompound", Alert,
 				"click " + Compound + "btnEasyPutIn", "click " + Compound + "btnCompound", "wait 3",
 				"show " + Compound + "image#6/icon" };
-			string[] shown = Stage.Play (c.ToArray ());
+			string[] shown = Stage.PlayWith (new[] { ("51404501.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 7, \"pack_size\": 6, \"item_list\": [ " + Saddle (1) + " ] } },"
+				+ " { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ " + string.Join (", ", Enumerable.Range (10, 5).Select (Saddle)) + " ] } } ] }"),
+				("51404504.json", "{ \"reply\": { \"id\": 104000002 } }") }, c.ToArray ());
 			string all = string.Join ("", shown);
 			Assert.Contains ("11404501 {}", all);
 			Assert.Matches ("11404502 {\"index\":1[0-4]}", all);

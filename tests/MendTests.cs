@@ -95,16 +95,25 @@ namespace Tests
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 
-		// From the pack's warehouse tab: the listing push fills the warehouse (a Sword, 2 Horns);
-		// the put-in of the bag's Herbs and the take-out of the Sword are answered by pushes, and
-		// both grids show the moved items.
+		// From the pack's warehouse tab: the pack's listing push fills the warehouse (a Sword, 2
+		// Horns); the put-in of the bag's Herbs and the take-out of the Sword are answered by pushes,
+		// and both grids show the moved items (the bag then holds the Sword and the Horn).
 		[Fact]
 		public void WarehousePutInAndTakeOutMoveTheItems ()
 		{
 			const string W = "@windowUI/WarehousePanel/Warehouse/content/";
 			const string Cells = "/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1";
 			const string Detail = "@windowUI/itemDetailPanel/itemDetail/itemDetail/";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+			const string Sword = "{ \"id\": 101000001, \"index\": 0, \"amount\": 1, \"equipment\": { \"refine_level\": 3, \"base_polish\": { \"cur_polish_info\": {}, \"single_polish_info\": {} }, \"extras_attr\": {} } }";
+			// the pack's answer lists the bag (5 Herbs, a Horn) and the warehouse (a Sword, 2 Horns)
+			string[] shown = Stage.PlayWith (new[] {
+				("51400102.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 5 }, { \"id\": 204000010, \"index\": 2, \"amount\": 1 } ] } },"
+					+ " { \"id\": 51400101, \"body\": { \"pack_type\": 5, \"pack_size\": 25, \"item_list\": [ " + Sword + ", { \"id\": 204000010, \"index\": 1, \"amount\": 2 } ] } } ] }"),
+				("51402902.index=0.json", "{ \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 2, \"del_item_list\": [ { \"del_index\": 0, \"del_amount\": 5 } ] } },"
+					+ " { \"id\": 81400101, \"body\": { \"pack_type\": 5, \"pack_item_list\": [ { \"id\": 200000003, \"index\": 2, \"amount\": 5 } ] } } ] }"),
+				("51402906.index=0.json", "{ \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 5, \"del_item_list\": [ { \"del_index\": 0, \"del_amount\": 1 } ] } },"
+					+ " { \"id\": 81400101, \"body\": { \"pack_type\": 2, \"pack_item_list\": [ " + Sword.Replace ("\"index\": 0", "\"index\": 1") + " ] } } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpPack", "wait 2",
 				"click @windowUI/packPanel/pack/content/ButtonList/content/Warehouse", "wait 2",
 				"click " + W + "packContainer" + Cells + "/image", "wait 1",
@@ -115,7 +124,7 @@ namespace Tests
 			Assert.Contains ("11402902 {\"index\":0}", shown [8] + shown [9]);
 			Assert.Contains ("11402906 {\"index\":0}", shown [12] + shown [13]);
 			Assert.Equal (new[] { "\"2\"", "\"5\"" }, CountLabels (shown [14]));
-			Assert.Equal (13, CountLabels (shown [15]).Length);
+			Assert.Equal (2, CountLabels (shown [15]).Length);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 

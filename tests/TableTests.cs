@@ -15,7 +15,11 @@ namespace Tests
 		[Fact]
 		public void InlayMovesTheGemFromTheBagToTheSocket ()
 		{
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+			// the answer: the gem out of the bag, the Blade with the gem, then the inlay's result
+			string[] shown = Stage.PlayWith (new[] { ("51400617.json", "{ \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 2, \"del_item_list\": [ { \"del_index\": 6, \"del_amount\": 1 } ] } },"
+				+ " { \"id\": 81400101, \"body\": { \"pack_type\": 1, \"pack_item_list\": [ { \"id\": 101000002, \"index\": 1, \"amount\": 1, \"equipment\": { \"base_polish\": { \"cur_polish_info\": {}, \"single_polish_info\": {} }, \"extras_attr\": {}, \"jewel_lists\": [ { \"obj_id\": 201101001 } ] } } ] } },"
+				+ " { \"id\": 51400617, \"body\": { \"result\": 0, \"equip_id\": 101000002 } } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
 				"click @windowUI/ExpPanel/ExpEquip", "wait 2",
 				"click @windowUI/equipintensifyPanel/equipintensify/content/ButtonList/content/EquipInlay", "wait 2",
@@ -138,7 +142,8 @@ namespace Tests
 		{
 			const string Orange = "@windowUI/EquipToOrangePanel/EquipToOrange/content/gameObject";
 			const string Cell = Orange + "/PlayerequipPanel/equipTabbedPane/contents/EquipOnPack/dragList/content/myDragScrollList/UIGrid/cell000";
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51400622.json", "{ \"reply\": { \"aim_item_id\": 101000004 } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
 				"click @windowUI/ExpPanel/ExpEquip", "wait 2",
 				"click @windowUI/equipintensifyPanel/equipintensify/content/ButtonList/content/EquipToOrange", "wait 2",
