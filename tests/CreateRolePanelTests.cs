@@ -6,8 +6,9 @@ namespace Tests
 	{
 		const string Panel = "@windowUI/CreateRolePanelPanel/CreateRolePanel/";
 
-		// A name with a backslash is refused with the code's alert and nothing is sent; the panel
-		// stays, and its random button asks the server for a name, which the input shows.
+		// A typed backslash is dropped by the input's check, and the name left (none) is refused by
+		// the filter with the code's alert; nothing is sent. The panel stays, and its random button
+		// asks the server for a name, which the input shows.
 		[Fact]
 		public void BackslashIsRefusedWithTheAlert ()
 		{
