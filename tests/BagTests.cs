@@ -25,7 +25,8 @@ namespace Tests
 			Assert.Contains ("11400106 {\"amount\":5,\"index\":0,\"pack_type\":2}", shown [10] + shown [11]);
 		}
 
-		// In the shop (play drop-down's npc shop) the bag's Herbs get the sell button, which sends
+		// In the shop (play drop-down's npc shop; the pack opened once has asked its list) the bag's
+		// Herbs get the sell button, which sends
 		// the sale of the stack; the reply's push takes them from the shop's bag list and the reply
 		// asks the buyback list again.
 		[Fact]
