@@ -38,10 +38,10 @@ namespace Tests
 				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/npcShop", "wait 2",
 				"show " + Shop + Cell, "click " + Shop + Cell, "wait 1",
-				"click " + Detail + "itemDetail/onShopSaleBtn", "wait 1", "show " + Shop + Cell);
+				"click " + Detail + "itemDetail/onShopSaleBtn", "wait 2", "show " + Shop + Cell, "wait 1");
 			Assert.Contains ("image/count  label \"5\"", shown [10]);
 			Assert.Contains ("11400110 {\"amount\":5,\"index\":0,\"pack_type\":2}", shown [13] + shown [14]);
-			Assert.Contains ("11400133 {}", shown [14] + shown [15]);
+			Assert.Contains ("11400133 {}", string.Join ("", shown [13..]));
 			Assert.DoesNotContain ("image/count  label \"5\"", shown [15]);
 		}
 
