@@ -149,6 +149,9 @@ namespace Tests
 			}
 		}
 
+		/// <summary>All that the last play printed, the login and the naming included.</summary>
+		public static string Output;
+
 		static string[] Run (string roleName, string[] commands)
 		{
 			System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener (System.Net.IPAddress.Loopback, 0);
@@ -165,7 +168,8 @@ namespace Tests
 			StringWriter output = new StringWriter ();
 			System.Reflection.MethodInfo run = new FreshLoad ().LoadFromAssemblyName (new System.Reflection.AssemblyName ("Player")).GetType ("Player.Program").GetMethod ("Run");
 			run.Invoke (null, new object[] { new StringReader (string.Join ("\n", lines).Replace ("@", Anchor)), TextWriter.Synchronized (output) });
-			string[] shown = output.ToString ().Split ("\n> ");
+			Output = output.ToString ();
+			string[] shown = Output.Split ("\n> ");
 			return shown [(shown.Length - commands.Length - 1)..];
 		}
 	}

@@ -6,7 +6,7 @@ namespace Tests
 	{
 		/// <summary>
 		/// The Player's own start (Stage): login, server list, start, the main scene with its HUD,
-		/// and the name typed into the naming window, whose reply closes the window, shown on the HUD.
+		/// and the name typed into the naming window sent to the server, whose reply closes the window, shown on the HUD.
 		/// </summary>
 		[Fact]
 		public void StartReachesMainScreenWithTheTypedName ()
@@ -16,6 +16,7 @@ namespace Tests
 				Assert.Matches ("(?m)^" + System.Text.RegularExpressions.Regex.Escape ("UI Root (2D)/Camera/Anchor/" + hud) + "(  |$)", shown [0]);
 			Assert.Contains ("mainUI/mainPanel/playerPanel/nameLabel  label \"Hero\"", shown [0]);
 			Assert.Contains ("no object", shown [1]);
+			Assert.Contains ("11400332 {\"role_name\":\"Hero\"}", Stage.Output);
 		}
 	}
 }
