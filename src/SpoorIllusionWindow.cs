@@ -1,7 +1,6 @@
 using UnityEngine;
 using AssemblyCSharp;
 using System.Collections.Generic;
-using Spine;
 using System.Linq;
 using Proto;
 using System;

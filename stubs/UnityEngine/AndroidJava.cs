@@ -8,22 +8,12 @@ namespace UnityEngine
 		internal readonly string m_className;
 		public AndroidJavaObject (string className, params object[] args) { m_className = className ?? ""; }
 		public void Call (string methodName, params object[] args) { PlatformSdk.Call (m_className, methodName, args ?? new object[0]); }
-		public T Call<T> (string methodName, params object[] args)
-		{
-			object r = PlatformSdk.Call (m_className, methodName, args ?? new object[0]);
-			return r is T t ? t : default (T);
-		}
-		public void CallStatic (string methodName, params object[] args) { Call (methodName, args); }
-		public T CallStatic<T> (string methodName, params object[] args) { return Call<T> (methodName, args); }
-		public T Get<T> (string fieldName) { return GetStatic<T> (fieldName); }
 		public T GetStatic<T> (string fieldName)
 		{
 			// UnityPlayer.currentActivity: the activity whose methods are the SDK's
 			if (typeof (T) == typeof (AndroidJavaObject)) return (T)(object)new AndroidJavaObject (fieldName);
 			return default (T);
 		}
-		public void Set<T> (string fieldName, T val) { }
-		public void SetStatic<T> (string fieldName, T val) { }
 		public void Dispose () { }
 	}
 

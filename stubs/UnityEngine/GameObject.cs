@@ -33,7 +33,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get { return m_tag; } set { m_tag = value; } }
-		public bool isStatic { get; set; }
 		public bool CompareTag (string tag) { return m_tag == tag; }
 		public bool activeSelf { get { return m_activeSelf; } }
 		public bool activeInHierarchy {
@@ -59,11 +58,7 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 		public Collider collider { get { return GetComponent<Collider> (); } }
-		public Camera camera { get { return GetComponent<Camera> (); } }
 		public Animation animation { get { return GetComponent<Animation> (); } }
-		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem> (); } }
 
 		public static GameObject CreatePrimitive (PrimitiveType type)
 		{
@@ -93,11 +88,6 @@ namespace UnityEngine
 			Scene.ComponentAdded (c);
 			return c;
 		}
-		public Component AddComponent (string className)
-		{
-			Type t = Scene.FindType (className);
-			return t == null ? null : AddComponent (t);
-		}
 
 		public Component GetComponent (Type type)
 		{
@@ -109,17 +99,6 @@ namespace UnityEngine
 		{
 			foreach (Component c in m_components) if (!c.m_destroyed && c is T t) return t;
 			return default (T);
-		}
-		public Component GetComponent (string type)
-		{
-			foreach (Component c in m_components) if (!c.m_destroyed && c.GetType ().Name == type) return c;
-			return null;
-		}
-		public Component[] GetComponents (Type type)
-		{
-			List<Component> r = new List<Component> ();
-			foreach (Component c in m_components) if (!c.m_destroyed && type.IsInstanceOfType (c)) r.Add (c);
-			return r.ToArray ();
 		}
 		public T[] GetComponents<T> () { List<T> r = new List<T> (); GetComponents (r); return r.ToArray (); }
 		public void GetComponents<T> (List<T> results)
@@ -134,51 +113,10 @@ namespace UnityEngine
 			foreach (Component c in m_components) if (!c.m_destroyed && (type == null ? c is T : type.IsInstanceOfType (c))) r.Add ((T)(object)c);
 			foreach (Transform ch in m_transform.m_children.ToArray ()) ch.m_gameObject.Collect (includeInactive, r, type);
 		}
-		public Component GetComponentInChildren (Type type) { Component[] a = GetComponentsInChildren (type, false); return a.Length > 0 ? a[0] : null; }
-		public Component GetComponentInChildren (Type type, bool includeInactive) { Component[] a = GetComponentsInChildren (type, includeInactive); return a.Length > 0 ? a[0] : null; }
 		public T GetComponentInChildren<T> () { return GetComponentInChildren<T> (false); }
 		public T GetComponentInChildren<T> (bool includeInactive) { T[] a = GetComponentsInChildren<T> (includeInactive); return a.Length > 0 ? a[0] : default (T); }
-		public Component[] GetComponentsInChildren (Type type) { return GetComponentsInChildren (type, false); }
-		public Component[] GetComponentsInChildren (Type type, bool includeInactive) { List<Component> r = new List<Component> (); Collect (includeInactive, r, type); return r.ToArray (); }
 		public T[] GetComponentsInChildren<T> () { return GetComponentsInChildren<T> (false); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) { List<T> r = new List<T> (); Collect (includeInactive, r, null); return r.ToArray (); }
-		public void GetComponentsInChildren<T> (bool includeInactive, List<T> results) { results.Clear (); Collect (includeInactive, results, null); }
-		public void GetComponentsInChildren<T> (List<T> results) { GetComponentsInChildren (false, results); }
-
-		public Component GetComponentInParent (Type type)
-		{
-			for (Transform t = m_transform; t != null; t = t.parent) {
-				if (!t.m_gameObject.activeInHierarchy) continue;
-				Component c = t.m_gameObject.GetComponent (type);
-				if (c != null) return c;
-			}
-			return null;
-		}
-		public T GetComponentInParent<T> ()
-		{
-			for (Transform t = m_transform; t != null; t = t.parent) {
-				if (!t.m_gameObject.activeInHierarchy) continue;
-				T c = t.m_gameObject.GetComponent<T> ();
-				if (c != null) return c;
-			}
-			return default (T);
-		}
-		public Component[] GetComponentsInParent (Type type) { return GetComponentsInParent (type, false); }
-		public Component[] GetComponentsInParent (Type type, bool includeInactive)
-		{
-			List<Component> r = new List<Component> ();
-			for (Transform t = m_transform; t != null; t = t.parent)
-				if (includeInactive || t.m_gameObject.activeInHierarchy) r.AddRange (t.m_gameObject.GetComponents (type));
-			return r.ToArray ();
-		}
-		public T[] GetComponentsInParent<T> () { return GetComponentsInParent<T> (false); }
-		public T[] GetComponentsInParent<T> (bool includeInactive)
-		{
-			List<T> r = new List<T> ();
-			for (Transform t = m_transform; t != null; t = t.parent)
-				if (includeInactive || t.m_gameObject.activeInHierarchy) r.AddRange (t.m_gameObject.GetComponents<T> ());
-			return r.ToArray ();
-		}
 
 		// messages: every component of the object that has a method of that name (private too)
 		internal bool Deliver (string methodName, object value, bool hasValue)
@@ -202,7 +140,6 @@ namespace UnityEngine
 			if (!Deliver (methodName, value, hasValue) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError ("SendMessage " + methodName + " has no receiver!");
 		}
-		public void SendMessage (string methodName) { Send (methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessage (string methodName, object value) { Send (methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage (string methodName, SendMessageOptions options) { Send (methodName, null, false, options); }
 		public void SendMessage (string methodName, object value, SendMessageOptions options) { Send (methodName, value, true, options); }
@@ -213,9 +150,6 @@ namespace UnityEngine
 				if (t.m_gameObject.Deliver (methodName, value, hasValue)) found = true;
 			if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError ("SendMessage " + methodName + " has no receiver!");
 		}
-		public void SendMessageUpwards (string methodName) { Upwards (methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards (string methodName, object value) { Upwards (methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards (string methodName, SendMessageOptions options) { Upwards (methodName, null, false, options); }
 		public void SendMessageUpwards (string methodName, object value, SendMessageOptions options) { Upwards (methodName, value, true, options); }
 		bool Broadcast (string methodName, object value, bool hasValue)
 		{
@@ -229,9 +163,6 @@ namespace UnityEngine
 			if (!Broadcast (methodName, value, hasValue) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError ("BroadcastMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage (string methodName) { BroadcastTop (methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage (string methodName, object parameter) { BroadcastTop (methodName, parameter, true, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage (string methodName, SendMessageOptions options) { BroadcastTop (methodName, null, false, options); }
 		public void BroadcastMessage (string methodName, object parameter, SendMessageOptions options) { BroadcastTop (methodName, parameter, true, options); }
 
 		// Find: a name, or a path "a/b/c" (a leading '/' means from a root); active objects only
@@ -255,18 +186,6 @@ namespace UnityEngine
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
 			return null;
-		}
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
-		public static GameObject FindGameObjectWithTag (string tag)
-		{
-			foreach (GameObject go in Scene.AllObjects ()) if (go.m_tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag (string tag)
-		{
-			List<GameObject> r = new List<GameObject> ();
-			foreach (GameObject go in Scene.AllObjects ()) if (go.m_tag == tag && go.activeInHierarchy) r.Add (go);
-			return r.ToArray ();
 		}
 	}
 }

@@ -9,10 +9,7 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -24,57 +21,17 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> s_release = new HashSet<KeyCode> ();
 		static readonly Dictionary<string, float> s_axes = new Dictionary<string, float> ();
 		static List<Touch> s_touches = new List<Touch> ();
-		static bool s_touchesOneFrame;
-		static string s_inputString = "";
 
 		public static Vector3 mousePosition { get; private set; }
-		public static Vector2 mouseScrollDelta { get { return new Vector2 (0f, GetAxis ("Mouse ScrollWheel")); } }
-		public static bool mousePresent { get { return true; } }
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool simulateMouseWithTouches { get; set; } = true;
-		public static bool touchSupported { get { return true; } }
-		public static string inputString { get { return s_inputString; } }
-		public static string compositionString { get { return ""; } }
-		public static Vector2 compositionCursorPos { get; set; }
-		public static Vector3 acceleration { get { return Vector3.zero; } }
 		public static int touchCount { get { return s_touches.Count; } }
-		public static Touch[] touches { get { return s_touches.ToArray (); } }
 		public static Touch GetTouch (int index) { return s_touches[index]; }
-		public static bool anyKey { get { return s_held.Count > 0; } }
-		public static bool anyKeyDown { get { return s_down.Count > 0; } }
 
 		public static bool GetKey (KeyCode key) { return s_held.Contains (key); }
 		public static bool GetKeyDown (KeyCode key) { return s_down.Contains (key); }
 		public static bool GetKeyUp (KeyCode key) { return s_up.Contains (key); }
-		public static bool GetKey (string name) { return GetKey (KeyOf (name)); }
-		public static bool GetKeyDown (string name) { return GetKeyDown (KeyOf (name)); }
-		public static bool GetKeyUp (string name) { return GetKeyUp (KeyOf (name)); }
 		public static bool GetMouseButton (int button) { return GetKey (KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown (int button) { return GetKeyDown (KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp (int button) { return GetKeyUp (KeyCode.Mouse0 + button); }
 		public static float GetAxis (string axisName) { return s_axes.TryGetValue (axisName, out float v) ? v : 0f; }
-		public static float GetAxisRaw (string axisName) { return GetAxis (axisName); }
-		public static bool GetButton (string buttonName) { return GetAxis (buttonName) != 0f; }
-		public static bool GetButtonDown (string buttonName) { return GetAxis (buttonName) != 0f; }
-		public static bool GetButtonUp (string buttonName) { return false; }
-		public static void ResetInputAxes () { s_axes.Clear (); }
-
-		static KeyCode KeyOf (string name)
-		{
-			if (string.IsNullOrEmpty (name)) return KeyCode.None;
-			if (name.Length == 1 && char.IsLetter (name[0])) return (KeyCode)char.ToLowerInvariant (name[0]);
-			if (name.Length == 1 && char.IsDigit (name[0])) return KeyCode.Alpha0 + (name[0] - '0');
-			switch (name) {
-			case "escape": return KeyCode.Escape;
-			case "return": case "enter": return KeyCode.Return;
-			case "space": return KeyCode.Space;
-			case "backspace": return KeyCode.Backspace;
-			case "tab": return KeyCode.Tab;
-			case "left shift": return KeyCode.LeftShift;
-			case "left ctrl": return KeyCode.LeftControl;
-			}
-			return System.Enum.TryParse (name, true, out KeyCode k) ? k : KeyCode.None;
-		}
 
 		// ---- feeders (called by the Player or tests between frames)
 
@@ -87,21 +44,6 @@ namespace UnityEngine
 			else if (s_held.Remove (key)) s_up.Add (key);
 		}
 		static void Press (KeyCode key) { if (s_held.Add (key)) s_down.Add (key); }
-		// a click of a mouse button for one frame (down, then up the next frame)
-		public static void SetMouseButtonDown (int button) { SetKeyDown (KeyCode.Mouse0 + button); }
-		// holds (true) or releases (false) a mouse button
-		public static void SetMouseButton (int button, bool held) { SetKey (KeyCode.Mouse0 + button, held); }
-		public static void SetMousePosition (Vector3 position) { mousePosition = position; }
-		// the value GetAxis(name) gives until changed (e.g. "Horizontal", "Mouse ScrollWheel")
-		public static void SetAxis (string axisName, float value) { s_axes[axisName] = value; }
-		// the touches of the coming frames until changed; oneFrame: cleared after the next frame
-		public static void SetTouches (Touch[] touches, bool oneFrame = false)
-		{
-			s_touches = new List<Touch> (touches ?? new Touch[0]);
-			s_touchesOneFrame = oneFrame;
-		}
-		// text typed during the next frame (Input.inputString)
-		public static void SetInputString (string text) { s_inputString = text ?? ""; }
 
 		internal static void EndFrame ()
 		{
@@ -109,13 +51,11 @@ namespace UnityEngine
 			s_up.Clear ();
 			foreach (KeyCode k in s_release) if (s_held.Remove (k)) s_up.Add (k);
 			s_release.Clear ();
-			s_inputString = "";
-			if (s_touchesOneFrame) { s_touches.Clear (); s_touchesOneFrame = false; }
 		}
 		internal static void Reset ()
 		{
 			s_held.Clear (); s_down.Clear (); s_up.Clear (); s_release.Clear ();
-			s_axes.Clear (); s_touches.Clear (); s_inputString = "";
+			s_axes.Clear (); s_touches.Clear ();
 			mousePosition = Vector3.zero;
 		}
 	}

@@ -10,29 +10,14 @@ namespace UnityEngine
 	{
 		byte[] m_bytes;
 		public TextAsset () { m_bytes = new byte[0]; }
-		public TextAsset (string text) { m_bytes = Encoding.UTF8.GetBytes (text ?? ""); }
 		internal TextAsset (byte[] bytes, string name) { m_bytes = bytes ?? new byte[0]; this.name = name; }
 		public string text { get { return Assets.DecodeText (m_bytes); } }
-		public byte[] bytes { get { return m_bytes; } }
 		public override string ToString () { return text; }
 	}
 
 	public class AudioClip : Object
 	{
 		public float length { get; internal set; }
-		public int samples { get; internal set; }
-		public int channels { get; internal set; } = 1;
-		public int frequency { get; internal set; } = 44100;
-		public bool isReadyToPlay { get { return true; } }
-		public bool LoadAudioData () { return true; }
-		public bool UnloadAudioData () { return true; }
-		public static AudioClip Create (string name, int lengthSamples, int channels, int frequency, bool stream)
-		{
-			AudioClip c = new AudioClip ();
-			c.name = name; c.samples = lengthSamples; c.channels = channels; c.frequency = frequency;
-			c.length = frequency > 0 ? (float)lengthSamples / frequency : 0f;
-			return c;
-		}
 	}
 
 	// where the stand-in reads files: the resources folder is GAME_RESOURCES_PATH, or dataPath/Resources
@@ -139,30 +124,9 @@ namespace UnityEngine
 			return o;
 		}
 		public static T Load<T> (string path) where T : Object { return Load (path, typeof (T)) as T; }
-		public static Object[] LoadAll (string path) { return LoadAll (path, typeof (Object)); }
-		public static Object[] LoadAll (string path, Type systemTypeInstance)
-		{
-			List<Object> r = new List<Object> ();
-			string dir = Path.Combine (Assets.ResourcesFolder, path ?? "");
-			if (Directory.Exists (dir))
-				foreach (string f in Directory.GetFiles (dir)) {
-					Object o = Assets.FromFile (f, systemTypeInstance == typeof (Object) ? null : systemTypeInstance);
-					if (o != null && systemTypeInstance.IsInstanceOfType (o)) r.Add (o);
-				}
-			return r.ToArray ();
-		}
-		public static T[] LoadAll<T> (string path) where T : Object { return Array.ConvertAll (LoadAll (path, typeof (T)), o => (T)o); }
-		public static ResourceRequest LoadAsync (string path) { return LoadAsync (path, typeof (Object)); }
-		public static ResourceRequest LoadAsync (string path, Type type) { ResourceRequest r = new ResourceRequest (); r.asset = Load (path, type); return r; }
-		public static ResourceRequest LoadAsync<T> (string path) where T : Object { return LoadAsync (path, typeof (T)); }
 		public static void UnloadAsset (Object assetToUnload) { }
 		public static AsyncOperation UnloadUnusedAssets () { return new AsyncOperation (); }
 		internal static void Reset () { s_cache.Clear (); }
-	}
-
-	public class ResourceRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
 	}
 
 	// a bundle file has no readable content here: its assets are blank placeholders named after the
@@ -194,9 +158,6 @@ namespace UnityEngine
 		public bool Contains (string name) { return true; }
 		public Object Load (string name) { return LoadAsset (name, typeof (Object)); }
 		public Object Load (string name, Type type) { return LoadAsset (name, type); }
-		public T Load<T> (string name) where T : Object { return (T)LoadAsset (name, typeof (T)); }
-		public Object LoadAsset (string name) { return LoadAsset (name, typeof (Object)); }
-		public T LoadAsset<T> (string name) where T : Object { return (T)LoadAsset (name, typeof (T)); }
 		public Object LoadAsset (string name, Type type)
 		{
 			foreach (Object o in m_all) if (o.name == name && type.IsInstanceOfType (o)) return o;
@@ -206,21 +167,7 @@ namespace UnityEngine
 			return p;
 		}
 		public Object[] LoadAll () { return m_all.ToArray (); }
-		public Object[] LoadAll (Type type) { return m_all.FindAll (o => type.IsInstanceOfType (o)).ToArray (); }
-		public Object[] LoadAllAssets () { return LoadAll (); }
-		public Object[] LoadAllAssets (Type type) { return LoadAll (type); }
-		public T[] LoadAllAssets<T> () where T : Object { return Array.ConvertAll (LoadAll (typeof (T)), o => (T)o); }
-		public AssetBundleRequest LoadAsync (string name, Type type) { AssetBundleRequest r = new AssetBundleRequest (); r.asset = LoadAsset (name, type); return r; }
-		public AssetBundleRequest LoadAssetAsync (string name, Type type) { return LoadAsync (name, type); }
 		public void Unload (bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects) foreach (Object o in m_all) o.m_destroyed = true; }
-		public static AssetBundle LoadFromFile (string path) { return File.Exists (path) ? new AssetBundle (Assets.LastPart (path)) : null; }
-		public static AssetBundle CreateFromMemoryImmediate (byte[] binary) { return new AssetBundle ("bundle"); }
-		public static AssetBundle CreateFromFile (string path) { return LoadFromFile (path); }
-	}
-
-	public class AssetBundleRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
 	}
 
 	// file:// and plain paths read the file at once; jar:file://A!/B reads A/B; http(s) and missing
@@ -235,19 +182,14 @@ namespace UnityEngine
 		static readonly byte[] BlankImage = Convert.FromBase64String ("iVBORw0KGgoAAAANSUhEUgAAAAIAAAACCAYAAABytg0kAAAAC0lEQVR4nGNgQAcAABIAAXfx+gAAAAAASUVORK5CYII=");
 
 		public WWW (string url) { this.url = url; Fetch (); }
-		public WWW (string url, WWWForm form) : this (url) { }
-		public WWW (string url, byte[] postData) : this (url) { }
-		public WWW (string url, byte[] postData, Dictionary<string, string> headers) : this (url) { }
 
 		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
-		public float uploadProgress { get { return 1f; } }
 		public int bytesDownloaded { get { return m_bytes == null ? 0 : m_bytes.Length; } }
 		public int size { get { return bytesDownloaded; } }
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
-		public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string> ();
 		public byte[] bytes { get { return m_bytes ?? new byte[0]; } }
 		public string text { get { return m_bytes == null ? "" : Assets.DecodeText (m_bytes); } }
 		public Texture2D texture {
@@ -259,16 +201,12 @@ namespace UnityEngine
 				return m_texture;
 			}
 		}
-		public Texture2D textureNonReadable { get { return texture; } }
-		public AudioClip audioClip { get { AudioClip c = new AudioClip (); c.name = Assets.LastPart (url); return c; } }
-		public AudioClip GetAudioClip (bool threeD) { return audioClip; }
 		public AssetBundle assetBundle {
 			get {
 				if (m_bundle == null && error == null) m_bundle = new AssetBundle (Assets.LastPart (url));
 				return m_bundle;
 			}
 		}
-		public void LoadImageIntoTexture (Texture2D tex) { if (tex != null && m_bytes != null) tex.LoadImage (m_bytes); }
 		public void Dispose () { }
 
 		// the file the url names, or null (http and the like)
@@ -310,21 +248,5 @@ namespace UnityEngine
 			}
 			Debug.LogWarning ("WWW: " + error);
 		}
-
-		public static string EscapeURL (string s) { return Uri.EscapeDataString (s ?? ""); }
-		public static string EscapeURL (string s, Encoding e) { return EscapeURL (s); }
-		public static string UnEscapeURL (string s) { return Uri.UnescapeDataString (s ?? ""); }
-		public static string UnEscapeURL (string s, Encoding e) { return UnEscapeURL (s); }
-	}
-
-	public class WWWForm
-	{
-		readonly Dictionary<string, string> m_fields = new Dictionary<string, string> ();
-		public void AddField (string fieldName, string value) { m_fields[fieldName] = value; }
-		public void AddField (string fieldName, int i) { m_fields[fieldName] = i.ToString (); }
-		public void AddBinaryData (string fieldName, byte[] contents) { }
-		public void AddBinaryData (string fieldName, byte[] contents, string fileName) { }
-		public Dictionary<string, string> headers { get { return new Dictionary<string, string> (); } }
-		public byte[] data { get { return new byte[0]; } }
 	}
 }

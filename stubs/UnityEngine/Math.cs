@@ -6,8 +6,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public const float Epsilon = float.Epsilon;
@@ -25,16 +23,8 @@ namespace UnityEngine
 		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static float Min (params float[] values) { if (values.Length == 0) return 0; float m = values[0]; for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i]; return m; }
 		public static int Min (int a, int b) { return a < b ? a : b; }
-		public static int Min (params int[] values) { if (values.Length == 0) return 0; int m = values[0]; for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i]; return m; }
 		public static float Max (float a, float b) { return a > b ? a : b; }
-		public static float Max (params float[] values) { if (values.Length == 0) return 0; float m = values[0]; for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i]; return m; }
 		public static int Max (int a, int b) { return a > b ? a : b; }
-		public static int Max (params int[] values) { if (values.Length == 0) return 0; int m = values[0]; for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i]; return m; }
-		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
-		public static float Exp (float power) { return (float)Math.Exp (power); }
-		public static float Log (float f, float p) { return (float)Math.Log (f, p); }
-		public static float Log (float f) { return (float)Math.Log (f); }
-		public static float Log10 (float f) { return (float)Math.Log10 (f); }
 		public static float Ceil (float f) { return (float)Math.Ceiling (f); }
 		public static float Floor (float f) { return (float)Math.Floor (f); }
 		public static float Round (float f) { return (float)Math.Round (f, MidpointRounding.ToEven); }
@@ -46,37 +36,6 @@ namespace UnityEngine
 		public static int Clamp (int value, int min, int max) { if (value < min) value = min; else if (value > max) value = max; return value; }
 		public static float Clamp01 (float value) { return Clamp (value, 0f, 1f); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
-		public static float LerpUnclamped (float a, float b, float t) { return a + (b - a) * t; }
-		public static float InverseLerp (float a, float b, float value) { return a != b ? Clamp01 ((value - a) / (b - a)) : 0f; }
-		public static float LerpAngle (float a, float b, float t) { float d = Repeat (b - a, 360f); if (d > 180f) d -= 360f; return a + d * Clamp01 (t); }
-		public static float MoveTowards (float current, float target, float maxDelta) { if (Abs (target - current) <= maxDelta) return target; return current + Sign (target - current) * maxDelta; }
-		public static float MoveTowardsAngle (float current, float target, float maxDelta) { float d = DeltaAngle (current, target); if (-maxDelta < d && d < maxDelta) return target; return MoveTowards (current, current + d, maxDelta); }
-		public static float SmoothStep (float from, float to, float t) { t = Clamp01 (t); t = -2f * t * t * t + 3f * t * t; return to * t + from * (1f - t); }
-		public static float Repeat (float t, float length) { return Clamp (t - Floor (t / length) * length, 0f, length); }
-		public static float PingPong (float t, float length) { t = Repeat (t, length * 2f); return length - Abs (t - length); }
-		public static float DeltaAngle (float current, float target) { float d = Repeat (target - current, 360f); if (d > 180f) d -= 360f; return d; }
-		public static bool Approximately (float a, float b) { return Abs (b - a) < Max (1E-06f * Max (Abs (a), Abs (b)), 1.1754944E-38f * 8f); }
-		public static bool IsPowerOfTwo (int value) { return value > 0 && (value & (value - 1)) == 0; }
-		public static int NextPowerOfTwo (int value) { int v = 1; while (v < value) v <<= 1; return v; }
-		public static int ClosestPowerOfTwo (int value) { int n = NextPowerOfTwo (value); int p = n >> 1; return (n - value) <= (value - p) ? n : p; }
-		public static float SmoothDamp (float current, float target, ref float currentVelocity, float smoothTime) { return SmoothDamp (current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime); }
-		public static float SmoothDamp (float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			smoothTime = Max (0.0001f, smoothTime);
-			float num = 2f / smoothTime;
-			float num2 = num * deltaTime;
-			float num3 = 1f / (1f + num2 + 0.48f * num2 * num2 + 0.235f * num2 * num2 * num2);
-			float num4 = current - target;
-			float num5 = target;
-			float num6 = maxSpeed * smoothTime;
-			num4 = Clamp (num4, -num6, num6);
-			target = current - num4;
-			float num7 = (currentVelocity + num * num4) * deltaTime;
-			currentVelocity = (currentVelocity - num * num7) * num3;
-			float num8 = target + (num4 + num7) * num3;
-			if (num5 - current > 0f == num8 > num5) { num8 = num5; currentVelocity = (num8 - num5) / deltaTime; }
-			return num8;
-		}
 	}
 
 	public struct Vector2
@@ -84,37 +43,15 @@ namespace UnityEngine
 		public float x;
 		public float y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public float this [int index] {
-			get { return index == 0 ? x : y; }
-			set { if (index == 0) x = value; else y = value; }
-		}
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
 		public static Vector2 one { get { return new Vector2 (1, 1); } }
-		public static Vector2 up { get { return new Vector2 (0, 1); } }
-		public static Vector2 down { get { return new Vector2 (0, -1); } }
-		public static Vector2 left { get { return new Vector2 (-1, 0); } }
-		public static Vector2 right { get { return new Vector2 (1, 0); } }
 		public float magnitude { get { return Mathf.Sqrt (x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
-		public Vector2 normalized { get { Vector2 v = this; v.Normalize (); return v; } }
-		public void Normalize () { float m = magnitude; if (m > 1E-05f) this = this / m; else this = zero; }
-		public void Set (float x, float y) { this.x = x; this.y = y; }
-		public void Scale (Vector2 s) { x *= s.x; y *= s.y; }
-		public static Vector2 Scale (Vector2 a, Vector2 b) { return new Vector2 (a.x * b.x, a.y * b.y); }
-		public static float Dot (Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 		public static float Distance (Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static float Angle (Vector2 from, Vector2 to) { float d = Mathf.Sqrt (from.sqrMagnitude * to.sqrMagnitude); if (d < 1E-15f) return 0f; return Mathf.Acos (Mathf.Clamp (Dot (from, to) / d, -1f, 1f)) * Mathf.Rad2Deg; }
 		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01 (t); return new Vector2 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
-		public static Vector2 MoveTowards (Vector2 current, Vector2 target, float maxDistanceDelta) { Vector2 d = target - current; float m = d.magnitude; if (m <= maxDistanceDelta || m == 0f) return target; return current + d / m * maxDistanceDelta; }
-		public static Vector2 ClampMagnitude (Vector2 v, float maxLength) { if (v.sqrMagnitude > maxLength * maxLength) return v.normalized * maxLength; return v; }
-		public static Vector2 Min (Vector2 a, Vector2 b) { return new Vector2 (Mathf.Min (a.x, b.x), Mathf.Min (a.y, b.y)); }
-		public static Vector2 Max (Vector2 a, Vector2 b) { return new Vector2 (Mathf.Max (a.x, b.x), Mathf.Max (a.y, b.y)); }
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
-		public static Vector2 operator - (Vector2 a) { return new Vector2 (-a.x, -a.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
-		public static Vector2 operator * (float d, Vector2 a) { return new Vector2 (a.x * d, a.y * d); }
-		public static Vector2 operator * (Vector2 a, Vector2 b) { return new Vector2 (a.x * b.x, a.y * b.y); }
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
 		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
@@ -123,7 +60,6 @@ namespace UnityEngine
 		public override bool Equals (object other) { return other is Vector2 v && x.Equals (v.x) && y.Equals (v.y); }
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2); }
 		public override string ToString () { return string.Format ("({0:F1}, {1:F1})", x, y); }
-		public string ToString (string format) { return string.Format ("({0}, {1})", x.ToString (format), y.ToString (format)); }
 	}
 
 	public struct Vector3
@@ -134,48 +70,25 @@ namespace UnityEngine
 		public float z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3 (float x, float y) { this.x = x; this.y = y; this.z = 0f; }
-		public float this [int index] {
-			get { return index == 0 ? x : (index == 1 ? y : z); }
-			set { if (index == 0) x = value; else if (index == 1) y = value; else z = value; }
-		}
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3 (0, -1, 0); } }
-		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
 		public float magnitude { get { return Mathf.Sqrt (x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { return Normalize (this); } }
 		public static Vector3 Normalize (Vector3 v) { float m = v.magnitude; return m > kEpsilon ? v / m : zero; }
-		public void Normalize () { this = Normalize (this); }
 		public void Set (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public void Scale (Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Magnitude (Vector3 v) { return v.magnitude; }
-		public static float SqrMagnitude (Vector3 v) { return v.sqrMagnitude; }
 		public static float Angle (Vector3 from, Vector3 to) { float d = Mathf.Sqrt (from.sqrMagnitude * to.sqrMagnitude); if (d < 1E-15f) return 0f; return Mathf.Acos (Mathf.Clamp (Dot (from, to) / d, -1f, 1f)) * Mathf.Rad2Deg; }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return new Vector3 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t); }
 		public static Vector3 LerpUnclamped (Vector3 a, Vector3 b, float t) { return new Vector3 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t); }
-		public static Vector3 Slerp (Vector3 a, Vector3 b, float t) { return Lerp (a, b, t); }
-		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta) { Vector3 d = target - current; float m = d.magnitude; if (m <= maxDistanceDelta || m == 0f) return target; return current + d / m * maxDistanceDelta; }
-		public static Vector3 ClampMagnitude (Vector3 v, float maxLength) { if (v.sqrMagnitude > maxLength * maxLength) return v.normalized * maxLength; return v; }
-		public static Vector3 Project (Vector3 v, Vector3 n) { float d = Dot (n, n); if (d < Mathf.Epsilon) return zero; return n * Dot (v, n) / d; }
-		public static Vector3 Reflect (Vector3 d, Vector3 n) { return -2f * Dot (n, d) * n + d; }
 		public static Vector3 Min (Vector3 a, Vector3 b) { return new Vector3 (Mathf.Min (a.x, b.x), Mathf.Min (a.y, b.y), Mathf.Min (a.z, b.z)); }
 		public static Vector3 Max (Vector3 a, Vector3 b) { return new Vector3 (Mathf.Max (a.x, b.x), Mathf.Max (a.y, b.y), Mathf.Max (a.z, b.z)); }
-		public static Vector3 SmoothDamp (Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
-		{
-			float vx = currentVelocity.x, vy = currentVelocity.y, vz = currentVelocity.z;
-			Vector3 r = new Vector3 (Mathf.SmoothDamp (current.x, target.x, ref vx, smoothTime), Mathf.SmoothDamp (current.y, target.y, ref vy, smoothTime), Mathf.SmoothDamp (current.z, target.z, ref vz, smoothTime));
-			currentVelocity = new Vector3 (vx, vy, vz);
-			return r;
-		}
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
@@ -187,7 +100,6 @@ namespace UnityEngine
 		public override bool Equals (object other) { return other is Vector3 v && x.Equals (v.x) && y.Equals (v.y) && z.Equals (v.z); }
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2); }
 		public override string ToString () { return string.Format ("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
-		public string ToString (string format) { return string.Format ("({0}, {1}, {2})", x.ToString (format), y.ToString (format), z.ToString (format)); }
 	}
 
 	public struct Vector4
@@ -197,34 +109,11 @@ namespace UnityEngine
 		public float z;
 		public float w;
 		public Vector4 (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public Vector4 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; this.w = 0f; }
-		public Vector4 (float x, float y) { this.x = x; this.y = y; this.z = 0f; this.w = 0f; }
-		public float this [int index] {
-			get { switch (index) { case 0: return x; case 1: return y; case 2: return z; default: return w; } }
-			set { switch (index) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; default: w = value; break; } }
-		}
-		public static Vector4 zero { get { return new Vector4 (0, 0, 0, 0); } }
-		public static Vector4 one { get { return new Vector4 (1, 1, 1, 1); } }
-		public float magnitude { get { return Mathf.Sqrt (x * x + y * y + z * z + w * w); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z + w * w; } }
-		public Vector4 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
-		public void Set (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static float Dot (Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-		public static float Distance (Vector4 a, Vector4 b) { return (a - b).magnitude; }
-		public static Vector4 Lerp (Vector4 a, Vector4 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
-		public static Vector4 Scale (Vector4 a, Vector4 b) { return new Vector4 (a.x * b.x, a.y * b.y, a.z * b.z, a.w * b.w); }
-		public static Vector4 operator + (Vector4 a, Vector4 b) { return new Vector4 (a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w); }
 		public static Vector4 operator - (Vector4 a, Vector4 b) { return new Vector4 (a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
-		public static Vector4 operator - (Vector4 a) { return new Vector4 (-a.x, -a.y, -a.z, -a.w); }
-		public static Vector4 operator * (Vector4 a, float d) { return new Vector4 (a.x * d, a.y * d, a.z * d, a.w * d); }
-		public static Vector4 operator * (float d, Vector4 a) { return new Vector4 (a.x * d, a.y * d, a.z * d, a.w * d); }
-		public static Vector4 operator / (Vector4 a, float d) { return new Vector4 (a.x / d, a.y / d, a.z / d, a.w / d); }
 		public static bool operator == (Vector4 a, Vector4 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator != (Vector4 a, Vector4 b) { return !(a == b); }
-		public static implicit operator Vector4 (Vector3 v) { return new Vector4 (v.x, v.y, v.z, 0f); }
 		public static implicit operator Vector3 (Vector4 v) { return new Vector3 (v.x, v.y, v.z); }
-		public static implicit operator Vector4 (Vector2 v) { return new Vector4 (v.x, v.y, 0f, 0f); }
-		public static implicit operator Vector2 (Vector4 v) { return new Vector2 (v.x, v.y); }
 		public override bool Equals (object other) { return other is Vector4 v && x.Equals (v.x) && y.Equals (v.y) && z.Equals (v.z) && w.Equals (v.w); }
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2) ^ (w.GetHashCode () >> 1); }
 		public override string ToString () { return string.Format ("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
@@ -238,11 +127,6 @@ namespace UnityEngine
 		public float w;
 		public Quaternion (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity { get { return new Quaternion (0, 0, 0, 1); } }
-		public float this [int index] {
-			get { switch (index) { case 0: return x; case 1: return y; case 2: return z; default: return w; } }
-			set { switch (index) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; default: w = value; break; } }
-		}
-		public void Set (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		// the engine's order: rotate about z, then x, then y
 		public static Quaternion Euler (float x, float y, float z)
@@ -259,14 +143,6 @@ namespace UnityEngine
 			float h = angle * Mathf.Deg2Rad * 0.5f;
 			float s = Mathf.Sin (h);
 			return new Quaternion (axis.x * s, axis.y * s, axis.z * s, Mathf.Cos (h));
-		}
-		public void ToAngleAxis (out float angle, out Vector3 axis)
-		{
-			Quaternion q = this;
-			float w = Mathf.Clamp (q.w, -1f, 1f);
-			angle = 2f * Mathf.Acos (w) * Mathf.Rad2Deg;
-			float s = Mathf.Sqrt (1f - w * w);
-			axis = s < 0.0001f ? Vector3.right : new Vector3 (q.x / s, q.y / s, q.z / s);
 		}
 		public Vector3 eulerAngles {
 			get {
@@ -289,31 +165,7 @@ namespace UnityEngine
 		static float Norm (float a) { a = a % 360f; if (a < 0f) a += 360f; if (a >= 359.9999f || a == 0f) a = 0f; return a; }
 		public static Quaternion Inverse (Quaternion q) { float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w; if (n == 0f) return identity; return new Quaternion (-q.x / n, -q.y / n, -q.z / n, q.w / n); }
 		public static float Dot (Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-		public static float Angle (Quaternion a, Quaternion b) { float d = Mathf.Min (Mathf.Abs (Dot (a, b)), 1f); return d > 0.999999f ? 0f : Mathf.Acos (d) * 2f * Mathf.Rad2Deg; }
 		static Quaternion Normalize (Quaternion q) { float m = Mathf.Sqrt (Dot (q, q)); if (m < Mathf.Epsilon) return identity; return new Quaternion (q.x / m, q.y / m, q.z / m, q.w / m); }
-		public static Quaternion Lerp (Quaternion a, Quaternion b, float t) { return LerpUnclamped (a, b, Mathf.Clamp01 (t)); }
-		public static Quaternion LerpUnclamped (Quaternion a, Quaternion b, float t)
-		{
-			if (Dot (a, b) < 0f) b = new Quaternion (-b.x, -b.y, -b.z, -b.w);
-			return Normalize (new Quaternion (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			float d = Dot (a, b);
-			if (d < 0f) { b = new Quaternion (-b.x, -b.y, -b.z, -b.w); d = -d; }
-			if (d > 0.9995f) return LerpUnclamped (a, b, t);
-			float th = Mathf.Acos (d);
-			float s = Mathf.Sin (th);
-			float wa = Mathf.Sin ((1f - t) * th) / s, wb = Mathf.Sin (t * th) / s;
-			return new Quaternion (a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-		}
-		public static Quaternion RotateTowards (Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float a = Angle (from, to);
-			if (a == 0f) return to;
-			return Slerp (from, to, Mathf.Min (1f, maxDegreesDelta / a));
-		}
 		public static Quaternion FromToRotation (Vector3 from, Vector3 to)
 		{
 			Vector3 axis = Vector3.Cross (from, to);
@@ -372,8 +224,6 @@ namespace UnityEngine
 				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
 				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
 		}
-		public static bool operator == (Quaternion a, Quaternion b) { return Dot (a, b) > 0.999999f; }
-		public static bool operator != (Quaternion a, Quaternion b) { return !(a == b); }
 		public override bool Equals (object other) { return other is Quaternion q && x.Equals (q.x) && y.Equals (q.y) && z.Equals (q.z) && w.Equals (q.w); }
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2) ^ (w.GetHashCode () >> 1); }
 		public override string ToString () { return string.Format ("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
@@ -387,33 +237,18 @@ namespace UnityEngine
 		public float a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color (float r, float g, float b) { this.r = r; this.g = g; this.b = b; this.a = 1f; }
-		public float this [int index] {
-			get { switch (index) { case 0: return r; case 1: return g; case 2: return b; default: return a; } }
-			set { switch (index) { case 0: r = value; break; case 1: g = value; break; case 2: b = value; break; default: a = value; break; } }
-		}
 		public static Color red { get { return new Color (1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color (0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color (0f, 0f, 1f, 1f); } }
 		public static Color white { get { return new Color (1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color (0f, 0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color (1f, 0.921568632f, 0.0156862754f, 1f); } }
-		public static Color cyan { get { return new Color (0f, 1f, 1f, 1f); } }
-		public static Color magenta { get { return new Color (1f, 0f, 1f, 1f); } }
 		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color grey { get { return new Color (0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color clear { get { return new Color (0f, 0f, 0f, 0f); } }
-		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
-		public static Color Lerp (Color a, Color b, float t) { t = Mathf.Clamp01 (t); return new Color (a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t); }
-		public static Color operator + (Color a, Color b) { return new Color (a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-		public static Color operator - (Color a, Color b) { return new Color (a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
-		public static Color operator * (Color a, Color b) { return new Color (a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
 		public static Color operator * (Color a, float b) { return new Color (a.r * b, a.g * b, a.b * b, a.a * b); }
-		public static Color operator * (float b, Color a) { return new Color (a.r * b, a.g * b, a.b * b, a.a * b); }
-		public static Color operator / (Color a, float b) { return new Color (a.r / b, a.g / b, a.b / b, a.a / b); }
 		public static bool operator == (Color lhs, Color rhs) { return (Vector4)lhs == (Vector4)rhs; }
 		public static bool operator != (Color lhs, Color rhs) { return !(lhs == rhs); }
 		public static implicit operator Vector4 (Color c) { return new Vector4 (c.r, c.g, c.b, c.a); }
-		public static implicit operator Color (Vector4 v) { return new Color (v.x, v.y, v.z, v.w); }
 		public override bool Equals (object other) { return other is Color c && r.Equals (c.r) && g.Equals (c.g) && b.Equals (c.b) && a.Equals (c.a); }
 		public override int GetHashCode () { return ((Vector4)this).GetHashCode (); }
 		public override string ToString () { return string.Format ("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
@@ -431,11 +266,6 @@ namespace UnityEngine
 			return new Color32 ((byte)Mathf.Round (Mathf.Clamp01 (c.r) * 255f), (byte)Mathf.Round (Mathf.Clamp01 (c.g) * 255f), (byte)Mathf.Round (Mathf.Clamp01 (c.b) * 255f), (byte)Mathf.Round (Mathf.Clamp01 (c.a) * 255f));
 		}
 		public static implicit operator Color (Color32 c) { return new Color (c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-		public static Color32 Lerp (Color32 a, Color32 b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			return new Color32 ((byte)(a.r + (b.r - a.r) * t), (byte)(a.g + (b.g - a.g) * t), (byte)(a.b + (b.b - a.b) * t), (byte)(a.a + (b.a - a.a) * t));
-		}
 		public override string ToString () { return string.Format ("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
 	}
 
@@ -443,24 +273,15 @@ namespace UnityEngine
 	{
 		float m_x, m_y, m_w, m_h;
 		public Rect (float x, float y, float width, float height) { m_x = x; m_y = y; m_w = width; m_h = height; }
-		public Rect (Vector2 position, Vector2 size) { m_x = position.x; m_y = position.y; m_w = size.x; m_h = size.y; }
-		public static Rect MinMaxRect (float xmin, float ymin, float xmax, float ymax) { return new Rect (xmin, ymin, xmax - xmin, ymax - ymin); }
 		public float x { get { return m_x; } set { m_x = value; } }
 		public float y { get { return m_y; } set { m_y = value; } }
 		public float width { get { return m_w; } set { m_w = value; } }
 		public float height { get { return m_h; } set { m_h = value; } }
-		public Vector2 position { get { return new Vector2 (m_x, m_y); } set { m_x = value.x; m_y = value.y; } }
-		public Vector2 size { get { return new Vector2 (m_w, m_h); } set { m_w = value.x; m_h = value.y; } }
-		public Vector2 center { get { return new Vector2 (m_x + m_w / 2f, m_y + m_h / 2f); } set { m_x = value.x - m_w / 2f; m_y = value.y - m_h / 2f; } }
-		public Vector2 min { get { return new Vector2 (xMin, yMin); } }
-		public Vector2 max { get { return new Vector2 (xMax, yMax); } }
 		public float xMin { get { return m_x; } set { float o = xMax; m_x = value; m_w = o - m_x; } }
 		public float yMin { get { return m_y; } set { float o = yMax; m_y = value; m_h = o - m_y; } }
 		public float xMax { get { return m_x + m_w; } set { m_w = value - m_x; } }
 		public float yMax { get { return m_y + m_h; } set { m_h = value - m_y; } }
 		public bool Contains (Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
-		public bool Contains (Vector3 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
-		public bool Overlaps (Rect o) { return o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax; }
 		public static bool operator == (Rect a, Rect b) { return a.m_x == b.m_x && a.m_y == b.m_y && a.m_w == b.m_w && a.m_h == b.m_h; }
 		public static bool operator != (Rect a, Rect b) { return !(a == b); }
 		public override bool Equals (object other) { return other is Rect r && this == r; }

@@ -50,16 +50,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_objects.ToArray ()) if (!go.m_destroyed) yield return go;
 		}
-		internal static int RootIndex (Transform t)
-		{
-			int i = 0;
-			foreach (GameObject go in s_objects) {
-				if (go.m_destroyed || go.transform.parent != null) continue;
-				if (go.transform == t) return i;
-				i++;
-			}
-			return 0;
-		}
 		internal static void RegisterAsset (Object o) { s_assets.Add (o); }
 		// a GameObject that is an asset (a prefab): not in the scene, never active, its components get no calls
 		internal static GameObject MakeAsset (GameObject go)
@@ -78,25 +68,6 @@ namespace UnityEngine
 			}
 			foreach (Object o in s_assets) if (!o.m_destroyed && type.IsInstanceOfType (o)) r.Add (o);
 			return r;
-		}
-		static Dictionary<string, Type> s_typeCache = new Dictionary<string, Type> ();
-		internal static Type FindType (string name)
-		{
-			if (s_typeCache.TryGetValue (name, out Type t)) return t;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies ()) {
-				t = a.GetType (name, false);
-				if (t != null) break;
-			}
-			if (t == null) {
-				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies ()) {
-					Type[] types;
-					try { types = a.GetTypes (); } catch (ReflectionTypeLoadException e) { types = e.Types; }
-					foreach (Type x in types) if (x != null && x.Name == name) { t = x; break; }
-					if (t != null) break;
-				}
-			}
-			s_typeCache[name] = t;
-			return t;
 		}
 
 		// ---- reflection

@@ -1,5 +1,4 @@
 // Part of the engine stand-in (UnityEngine): Transform, the object tree with local and world placement.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -37,32 +36,19 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation (Vector3.up, value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation (value); } }
 
-		public Matrix4x4 localToWorldMatrix {
-			get {
-				Matrix4x4 m = Matrix4x4.TRS (m_localPosition, m_localRotation, m_localScale);
-				return m_parent == null ? m : m_parent.localToWorldMatrix * m;
-			}
-		}
-		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
-
 		public Vector3 TransformPoint (Vector3 p)
 		{
 			Vector3 v = m_localPosition + m_localRotation * Vector3.Scale (m_localScale, p);
 			return m_parent == null ? v : m_parent.TransformPoint (v);
 		}
-		public Vector3 TransformPoint (float x, float y, float z) { return TransformPoint (new Vector3 (x, y, z)); }
 		public Vector3 InverseTransformPoint (Vector3 p)
 		{
 			Vector3 q = m_parent == null ? p : m_parent.InverseTransformPoint (p);
 			q = Quaternion.Inverse (m_localRotation) * (q - m_localPosition);
 			return new Vector3 (Div (q.x, m_localScale.x), Div (q.y, m_localScale.y), Div (q.z, m_localScale.z));
 		}
-		public Vector3 InverseTransformPoint (float x, float y, float z) { return InverseTransformPoint (new Vector3 (x, y, z)); }
 		static float Div (float a, float b) { return b == 0f ? 0f : a / b; }
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse (rotation) * d; }
-		public Vector3 TransformVector (Vector3 v) { return TransformPoint (v) - TransformPoint (Vector3.zero); }
-		public Vector3 InverseTransformVector (Vector3 v) { return InverseTransformPoint (v) - InverseTransformPoint (Vector3.zero); }
 
 		public void Translate (Vector3 translation) { Translate (translation, Space.Self); }
 		public void Translate (Vector3 translation, Space relativeTo)
@@ -70,9 +56,6 @@ namespace UnityEngine
 			if (relativeTo == Space.World) position += translation;
 			else position += TransformDirection (translation);
 		}
-		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z), Space.Self); }
-		public void Translate (float x, float y, float z, Space relativeTo) { Translate (new Vector3 (x, y, z), relativeTo); }
-		public void Translate (Vector3 translation, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection (translation) : translation; }
 		public void Rotate (Vector3 eulers) { Rotate (eulers, Space.Self); }
 		public void Rotate (Vector3 eulers, Space relativeTo)
 		{
@@ -81,27 +64,14 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z), Space.Self); }
-		public void Rotate (float x, float y, float z, Space relativeTo) { Rotate (new Vector3 (x, y, z), relativeTo); }
-		public void Rotate (Vector3 axis, float angle) { Rotate (axis, angle, Space.Self); }
 		public void Rotate (Vector3 axis, float angle, Space relativeTo)
 		{
 			if (relativeTo == Space.Self) localRotation = m_localRotation * Quaternion.AngleAxis (angle, axis);
 			else rotation = Quaternion.AngleAxis (angle, axis) * rotation;
 		}
-		public void RotateAround (Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis (angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt (Transform target) { if (target != null) LookAt (target.position, Vector3.up); }
-		public void LookAt (Transform target, Vector3 worldUp) { if (target != null) LookAt (target.position, worldUp); }
-		public void LookAt (Vector3 worldPosition) { LookAt (worldPosition, Vector3.up); }
-		public void LookAt (Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation (d, worldUp); }
 
 		// tree
 		public Transform parent { get { return m_parent; } set { SetParent (value, true); } }
-		public void SetParent (Transform p) { SetParent (p, true); }
 		public void SetParent (Transform p, bool worldPositionStays)
 		{
 			if (p == m_parent) return;
@@ -134,18 +104,6 @@ namespace UnityEngine
 			}
 			return m_children[index];
 		}
-		public void DetachChildren () { foreach (Transform c in m_children.ToArray ()) c.SetParent (null, true); }
-		public int GetSiblingIndex () { return m_parent == null ? Scene.RootIndex (this) : m_parent.m_children.IndexOf (this); }
-		public void SetSiblingIndex (int index)
-		{
-			if (m_parent == null) return;
-			List<Transform> l = m_parent.m_children;
-			l.Remove (this);
-			l.Insert (Mathf.Clamp (index, 0, l.Count), this);
-		}
-		public void SetAsFirstSibling () { SetSiblingIndex (0); }
-		public void SetAsLastSibling () { SetSiblingIndex (int.MaxValue); }
-		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 		public Transform Find (string name)
 		{
 			if (name == null) return null;
