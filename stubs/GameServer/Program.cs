@@ -7,8 +7,9 @@
 // length of what follows, int32 type id, int32 error code, protobuf body; numbers little-endian as
 // BitConverter writes them) and logs each request on one line: its id and its fields as JSON, decoded
 // with the client's class Proto.Proto<id>. A request 1xxxxxxx is answered with the reply 5xxxxxxx (the
-// request's id + 40000000), error code 0, and the body built from the reply file <reply id>.json of
-// the data folder; with no file, no "reply" in it, or no Proto class of that id, the body is empty.
+// request's id + 40000000), error code 0 (or the file's "error"), and the body built from the reply
+// file <reply id>.json of the data folder; with no file, no "reply" in it, or no Proto class of that
+// id, the body is empty.
 //
 // A reply file, e.g. data/50100101.json (both members may be left out):
 //   {
@@ -20,6 +21,7 @@
 // sent right after the reply, in order, each with its id and its fields ("body", may be left out).
 // "class" (may be left out) names the Proto class the reply's body is built with, for a reply that the
 // client reads with the class of another id, e.g. "class": "Proto51403101".
+// "error" (may be left out, 0) is the reply's error code, e.g. "error": 1 for a refused request.
 // A file <reply id>.<field>=<value>.json, e.g. data/50400901.script_sort=20500.json, answers instead
 // the requests whose field of that name holds that value (a number or a text of the request).
 // The file is read at each request, so it can be changed while the server runs.

@@ -156,6 +156,7 @@ namespace GameServer
 		{
 			JsonElement reply = default;
 			string replyClass = "Proto" + replyId;
+			int error = 0;
 			List<KeyValuePair<int, JsonElement>> pushes = new List<KeyValuePair<int, JsonElement>> ();
 			string file = ReplyFile (replyId, fields);
 			if (File.Exists (file)) {
@@ -164,6 +165,7 @@ namespace GameServer
 						JsonElement root = doc.RootElement;
 						if (root.TryGetProperty ("reply", out JsonElement r)) reply = r.Clone ();
 						if (root.TryGetProperty ("class", out JsonElement k)) replyClass = k.GetString ();
+						if (root.TryGetProperty ("error", out JsonElement c)) error = c.GetInt32 ();
 						if (root.TryGetProperty ("pushes", out JsonElement p))
 							foreach (JsonElement push in p.EnumerateArray ()) {
 								JsonElement body = push.TryGetProperty ("body", out JsonElement b) ? b.Clone () : default;
@@ -174,13 +176,13 @@ namespace GameServer
 					Log ("error: " + file + ": " + e.Message);
 				}
 			}
-			Send (s, replyId, reply, replyClass);
-			foreach (KeyValuePair<int, JsonElement> push in pushes) Send (s, push.Key, push.Value, "Proto" + push.Key);
+			Send (s, replyId, reply, replyClass, error);
+			foreach (KeyValuePair<int, JsonElement> push in pushes) Send (s, push.Key, push.Value, "Proto" + push.Key, 0);
 		}
 
-		// one frame: int32 length of what follows, int32 id, int32 error code 0, the protobuf body
+		// one frame: int32 length of what follows, int32 id, int32 error code, the protobuf body
 		// built with the Proto class of that name
-		void Send (Stream s, int id, JsonElement fields, string protoClass)
+		void Send (Stream s, int id, JsonElement fields, string protoClass, int error)
 		{
 			byte[] body = new byte[0];
 			Type type = s_protoAssembly.GetType ("Proto." + protoClass);
@@ -197,7 +199,7 @@ namespace GameServer
 			byte[] frame = new byte[12 + body.Length];
 			BitConverter.GetBytes (8 + body.Length).CopyTo (frame, 0);
 			BitConverter.GetBytes (id).CopyTo (frame, 4);
-			BitConverter.GetBytes (0).CopyTo (frame, 8);
+			BitConverter.GetBytes (error).CopyTo (frame, 8);
 			body.CopyTo (frame, 12);
 			s.Write (frame, 0, frame.Length);
 		}

@@ -1,0 +1,86 @@
+using Xunit;
+
+namespace Tests
+{
+	// Tasks, the NPC talk, the world map and a fight, played by the Player from the start with the
+	// shipped tables and the game server stand-in's reply files.
+	public class WorldTests
+	{
+		const string Tasks = "@mainUI/mainPanel/taskAndTeam/gameObject/gameObject/gameObject/content/";
+
+		// A click on the task row of "Task 19" walks to its NPC, whose talk asks for the NPC's tasks
+		// and says the task's line; at its end it accepts the task, and the reply's update push
+		// turns the row to the accepted task's text.
+		[Fact]
+		public void TaskRowWalksToItsNpcWhoseTalkAcceptsTheTask ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51400326.json", "{ \"pushes\": [ { \"id\": 81400104, \"body\": { \"cmd\": 3, \"task_info\": "
+				+ "{ \"task_id\": 100100019, \"status\": 3, \"type\": 1, \"cond_list\": [ { \"index\": 0, \"value\": 0 } ] } } } ] }") },
+				"show " + Tasks + "100100019",
+				"click " + Tasks + "100100019/cutoffRule3", "wait 2",
+				"show @windowUI/npcTalkPanel/npcTalk/TalkContent", "wait 4",
+				"show " + Tasks + "100100019");
+			Assert.Contains ("gameObject  label \"[url=route,10400,1400,1200,801040001]NPC[/url]\"", shown [0]);
+			Assert.Contains ("11400329 {\"npc_id\":801040001}", shown [2] + shown [3]);
+			Assert.Contains ("TalkContent/gameObject  label \"Hello\"", shown [3]);
+			Assert.Contains ("11400326 {\"task_id\":100100019}", shown [4] + shown [5]);
+			Assert.Contains ("gameObject  label \"Task 19\"", shown [5]);
+			Assert.DoesNotContain ("[url=route", shown [5]);
+		}
+
+		// The mini map opens the world map on the current scene with its NPCs; a click on the map
+		// walks the player there (steps sent, the mini map's point moves).
+		[Fact]
+		public void WorldMapShowsTheSceneAndAClickOnItWalks ()
+		{
+			const string Map = "@windowUI/mapWorldPanel/mapWorld/content/currentMapPanel/gameObject/";
+			string[] shown = Stage.Play ("show @mainUI/miniMap/lblPoint",
+				"click @mainUI/miniMap/miniMapBg", "wait 1",
+				"show " + Map + "TitleLabel", "show " + Map + "dragList",
+				"click " + Map + "gameObject/image", "wait 3",
+				"show @mainUI/miniMap/lblPoint");
+			Assert.Contains ("lblPoint  label \"50,37\"", shown [0]);
+			Assert.Contains ("TitleLabel  label \"Scene 10400\"", shown [3]);
+			Assert.Contains ("cell000/name  label \"Matchmaker\"", shown [4]);
+			Assert.Contains ("10400101 {\"step_list\":[{\"pixel_x\":1572,\"pixel_y\":1215}", shown [5] + shown [6] + shown [7]);
+			Assert.DoesNotContain ("\"50,37\"", shown [7]);
+		}
+
+		// A monster in view (pushed with the task list): auto-play attacks it with the base skill;
+		// the stand-in's attack push and life update kill it, so no second attack goes out.
+		[Fact]
+		public void AutoPlayAttacksTheMonsterInViewUntilItDies ()
+		{
+			string[] shown = Stage.PlayWith (new[] {
+					("51400325.json", "{ \"pushes\": [ { \"id\": 80400111, \"body\": { \"ai_id\": 900001, \"ai_sort\": 501000001, \"ai_blood\": 100, \"max_blood\": 100, "
+						+ "\"pixel_x\": 1900, \"pixel_y\": 1200, \"speed\": 100, \"scene_id\": 10400 } } ] }"),
+					("50400201.json", "{ \"pushes\": [ { \"id\": 80400201, \"body\": { \"fighter_id\": 1001, \"skill_id\": 101, \"skill_level\": 1, \"skill_step\": 1, "
+						+ "\"skill_pixel_x\": 1900, \"skill_pixel_y\": 1200, \"target_id\": 900001, \"target_list\": [ { \"target_id\": 900001 } ] } }, "
+						+ "{ \"id\": 80400202, \"body\": { \"fighter_id\": 900001, \"fight_info\": { \"type\": 1, \"value\": 0 } } } ] }") },
+				"click @mainUI/mainPanel/topRightPanel/hookingOff", "wait 8", "show Thing/900001");
+			string log = string.Join ("", shown);
+			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":1900,\"pixel_y\":1200,\"skill_id\":101,\"target_list\":[900001]}", log);
+			Assert.Single (System.Text.RegularExpressions.Regex.Matches (log, "10400201 "));
+		}
+
+		// A setting's box changed in the setting window is kept: the window, closed and opened again
+		// (built anew), shows it as it was left (then it is set back, as the settings are saved).
+		[Fact]
+		public void SettingIsKeptWhenTheWindowOpensAgain ()
+		{
+			const string Box = "@windowUI/SettingWindowPanel/SettingWindow/content/performancePanel/Items/container/content/isShieldPet";
+			const string Close = "@windowUI/SettingWindowPanel/frameGo/closeButton";
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/setting", "wait 1", "show " + Box + "/bg",
+				"click " + Box, "wait 1", "show " + Box + "/bg",
+				"click " + Close, "wait 1", "show @windowUI/SettingWindowPanel",
+				"click @mainUI/mainPanel/topRightPanel/setting", "wait 1", "show " + Box + "/bg",
+				"click " + Box, "wait 1", "click " + Close, "wait 1");
+			string before = System.Text.RegularExpressions.Regex.Match (shown [2], "sprite CheckBox_\\w+").Value;
+			string changed = System.Text.RegularExpressions.Regex.Match (shown [5], "sprite CheckBox_\\w+").Value;
+			Assert.NotEqual ("", before);
+			Assert.NotEqual (before, changed);
+			Assert.Contains ("player: no object", shown [8]);
+			Assert.Contains (changed, shown [11]);
+		}
+	}
+}
