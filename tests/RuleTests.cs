@@ -39,13 +39,13 @@ namespace Tests
 				+ "[ { \"id\": 200000003, \"index\": 0, \"amount\": 1 }, { \"id\": 200000003, \"index\": 1, \"amount\": 5 } ] } } ] }") },
 				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpPack", "wait 2",
-				"click " + Cells + "cell001/imagePanel1/image", "wait 1",
+				"click " + Cells + "cell000/imagePanel1/image#2", "wait 1",
 				"click @windowUI/itemDetailPanel/itemDetail/itemDetail/onUseBtn", "wait 1",
 				"show @windowUI/ToolUseWindowPanel/ToolUseWindow/content/numInput",
 				"click @windowUI/ToolUseWindowPanel/frameGo/closeButton", "wait 1",
 				"click " + Cells + "cell000/imagePanel1/image", "wait 1",
 				"click @windowUI/itemDetailPanel/itemDetail/itemDetail/onUseBtn", "wait 1");
-			Assert.Contains ("numInput", shown [8]);
+			Assert.Contains ("numInput  ", shown [8]);
 			Assert.DoesNotContain ("114001", shown [6] + shown [7] + shown [8]);
 			Assert.Contains ("11400106 {\"amount\":1,\"index\":0,\"pack_type\":2}", shown [13] + shown [14]);
 		}
