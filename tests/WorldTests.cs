@@ -82,5 +82,18 @@ namespace Tests
 			Assert.Contains ("player: no object", shown [8]);
 			Assert.Contains (changed, shown [11]);
 		}
+
+		// The guide tasks that come with the new role: a finished one (task 11, deliverable) offers
+		// the career's second skill, an accepted one gets its row.
+		[Fact]
+		public void GuideTasksOfTheNewRoleOfferTheSkillAndListTheRow ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51400332.json", "{ \"pushes\": ["
+				+ "{ \"id\": 81400104, \"body\": { \"cmd\": 1, \"task_info\": { \"task_id\": 100100011, \"status\": 4, \"type\": 1, \"cond_list\": [ { \"index\": 0, \"value\": 0 } ] } } },"
+				+ "{ \"id\": 81400104, \"body\": { \"cmd\": 1, \"task_info\": { \"task_id\": 100100053, \"status\": 3, \"type\": 1, \"cond_list\": [ { \"index\": 0, \"value\": 0 } ] } } } ] }") },
+				"show @windowUI/NewBieSkillPanel/NewBieSkill/Titlelabel", "show " + Tasks + "100100053");
+			Assert.Contains ("Titlelabel  label \"Skill 2\"", shown [0]);
+			Assert.Contains ("100100053/gameObject  label \"Task 53[ff0000]0/1[-]\"", shown [1]);
+		}
 	}
 }
