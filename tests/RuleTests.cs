@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using AssemblyCSharp;
-using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -10,14 +7,14 @@ namespace Tests
 	public class RuleTests
 	{
 		// A reply whose error code is not 0 is dropped: a refused login shows the session's failure
-		// and goes no further (no task list asked), and a refused artifact reply leaves the window's
+		// and goes no further (no main screen), and a refused artifact reply leaves the window's
 		// progress unfilled.
 		[Fact]
 		public void RepliesWithAnErrorCodeAreDropped ()
 		{
-			string[] login = Stage.PlayWith (new[] { ("50100001.json", "{ \"error\": 1 }") }, "show @TipDialog");
+			string[] login = Stage.PlayWith (new[] { ("50100001.json", "{ \"error\": 1 }") }, "show @TipDialog", "show @mainUI/mainPanel/playerPanel/nameLabel");
 			Assert.Contains ("label \"会话验证非法\"", login [0]);
-			Assert.DoesNotContain ("11400325", string.Join ("", login));
+			Assert.Contains ("player: no object", login [1]);
 
 			const string Fun = "@mainUI/mainPanel/topRightPanel/";
 			string[] artifact = Stage.PlayWith (new[] { ("51401701.json", "{ \"error\": 1, \"reply\": { \"magic_info\": [ { \"magic_id\": 1000, \"active\": 1, \"level\": 1, \"degree\": 170, \"part\": [1, 2] } ] } }") },
