@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using AssemblyCSharp;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using UnityEngine;
 
 namespace Tests
@@ -171,28 +169,6 @@ namespace Tests
 			Output = output.ToString ();
 			string[] shown = Output.Split ("\n> ");
 			return shown [(shown.Length - commands.Length - 1)..];
-		}
-	}
-
-	/// <summary>A mediator that keeps the last body of each notification it lists, as a window would take it.</summary>
-	class Recorder : Mediator
-	{
-		readonly string[] names;
-		public readonly Dictionary<string, object> Bodies = new Dictionary<string, object> ();
-
-		public Recorder (params string[] names) : base ("TestRecorder")
-		{
-			this.names = names;
-		}
-
-		public override IList<string> ListNotificationInterests ()
-		{
-			return names;
-		}
-
-		public override void HandleNotification (INotification notification)
-		{
-			Bodies [notification.Name] = notification.Body;
 		}
 	}
 }
