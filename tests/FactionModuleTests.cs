@@ -129,10 +129,12 @@ namespace Tests
 		[Fact]
 		public void HookSettingsAreReadAtTheStartAndSentOnClosing ()
 		{
-			string[] shown = Stage.Play ("click " + Fun + "setting", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51406405.json", "{ \"reply\": { \"lifeAndMagic\": [60, 30], \"transferHp\": [10, 15], \"autoUseScroll\": [false, true],"
+				+ " \"autoUseDrug\": 0, \"autoBuyDrug\": false, \"autoRevive\": true, \"autoAvoidBoss\": true, \"autoPickUp\": 1 } }") },
+				"click " + Fun + "setting", "wait 1",
 				"click @windowUI/SettingWindowPanel/SettingWindow/content/hookTab", "wait 1",
 				"click @windowUI/SettingWindowPanel/frameGo/closeButton", "wait 1");
-			Assert.Contains ("11406406 {\"autoAvoidBoss\":false,\"autoBuyDrug\":true,\"autoPickUp\":2,\"autoRevive\":false,\"autoUseDrug\":2,\"autoUseScroll\":[true,false],\"lifeAndMagic\":[70,40],\"transferHp\":[20,25]}", shown [4] + shown [5]);
+			Assert.Contains ("11406406 {\"autoAvoidBoss\":true,\"autoBuyDrug\":false,\"autoPickUp\":1,\"autoRevive\":true,\"autoUseDrug\":0,\"autoUseScroll\":[false,true],\"lifeAndMagic\":[60,30],\"transferHp\":[10,15]}", shown [4] + shown [5]);
 		}
 	}
 }

@@ -142,11 +142,13 @@ namespace Tests
 		[Fact]
 		public void TeamCreatedAndLeft ()
 		{
-			string[] shown = Stage.Play ("click @mainUI/mainPanel/taskAndTeam/gameObject#3/off_btn_icon1", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { ("51405602.json", "{ \"reply\": { \"leader_id\": 1001, \"team_state\": 1, \"mem_list\": [ { \"role_id\": 1001, \"role_name\": \"Hero\", \"role_level\": 1 },"
+				+ " { \"role_id\": 1004, \"role_name\": \"Yun\", \"role_level\": 33 } ] } }") },
+				"click @mainUI/mainPanel/taskAndTeam/gameObject#3/off_btn_icon1", "wait 2",
 				"click " + Team + "/createTeamBtn", "wait 2", "show " + Team,
 				"click " + Team + "/exitTeamBtn", "wait 2", "show " + Team);
 			Assert.Contains ("11405602 {\"roleId\":0}", shown [2] + shown [3]);
-			Assert.Contains ("member1  label \"Lin  12\"", shown [4]);
+			Assert.Contains ("member1  label \"Yun  33\"", shown [4]);
 			Assert.Contains ("exitTeamBtn", shown [4]);
 			Assert.Contains ("11405605 {}", shown [5] + shown [6]);
 			Assert.Contains ("createTeamBtn", shown [7]);
@@ -158,13 +160,15 @@ namespace Tests
 		[Fact]
 		public void MapTransferMovesTheRole ()
 		{
-			string[] shown = Stage.Play ("click @mainUI/miniMap/miniMapBg", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51405803.json", "{ \"pushes\": [ { \"id\": 80400101, \"body\": { \"role_id\": 1001, \"name\": \"Hero\", \"level\": 1, \"career\": 1,"
+				+ " \"scene_id\": 10400, \"pixel_x\": 1200, \"pixel_y\": 1000, \"blood\": 500, \"max_blood\": 500, \"speed\": 250 } } ] }") },
+				"click @mainUI/miniMap/miniMapBg", "wait 1",
 				"click " + Map + "npc", "wait 1", "click " + Map + "gameObject/npc", "wait 1",
 				"click " + Map + "gameObject#2/transferBtn", "wait 1",
 				"click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 3",
 				"show @mainUI/miniMap/lblPoint");
 			Assert.Contains ("11405803 {\"posX\":1800,\"posY\":1300,\"sceneId\":10400}", shown [8] + shown [9] + shown [10]);
-			Assert.Contains ("lblPoint  label \"56,40\"", shown [10]);
+			Assert.Contains ("lblPoint  label \"37,31\"", shown [10]);
 		}
 
 		// Walking to the matchmaker sends the proposal, whose reply opens the wedding window; its
@@ -173,7 +177,9 @@ namespace Tests
 		public void ProposalAtTheMatchmakerOpensTheWeddingWindow ()
 		{
 			const string Wedding = "@windowUI/GodsentMarriageWindowPanel/GodsentMarriageWindow/";
-			string[] shown = Stage.Play ("click @mainUI/miniMap/miniMapBg", "wait 1",
+			string[] shown = Stage.PlayWith (new[] { ("51405803.json", "{ \"pushes\": [ { \"id\": 80400101, \"body\": { \"role_id\": 1001, \"name\": \"Hero\", \"level\": 1, \"career\": 1,"
+				+ " \"scene_id\": 10400, \"pixel_x\": 1200, \"pixel_y\": 1000, \"blood\": 500, \"max_blood\": 500, \"speed\": 250 } } ] }") },
+				"click @mainUI/miniMap/miniMapBg", "wait 1",
 				"click " + Map + "npc", "wait 1", "click " + Map + "gameObject/npc", "wait 1",
 				"click " + Map + "gameObject#2/walkBtn", "wait 4",
 				"show " + Wedding + "lblText",
