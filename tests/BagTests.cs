@@ -2,8 +2,8 @@ using Xunit;
 
 namespace Tests
 {
-	// The bag's jobs, played by the Player from the start: the pack's list (the stand-in's pack
-	// reply: 5 Herbs first), an item's detail window and its use and sell buttons, the compound tab.
+	// The bag's jobs, played by the Player from the start: the pack's list (Herbs first), an item's
+	// detail window and its use and sell buttons, the compound tab.
 	public class BagTests
 	{
 		const string Head = "click @mainUI/mainPanel/playerPanel/headImage";
@@ -11,18 +11,25 @@ namespace Tests
 		const string Cell = "listContainer/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1/image";
 		const string Detail = "@windowUI/itemDetailPanel/itemDetail/";
 
-		// The Herbs' detail window shows their name; its use button brings the use window (a batch
-		// item held 5 times), whose MAX and OK send the use of all 5.
+		// The Herbs' detail window shows their name; its use button brings the use window for a
+		// batch item held 4 times (nothing sent yet), whose MAX and OK send the use of all 4; held
+		// once, the use button sends its use at once.
 		[Fact]
 		public void HerbsAreDetailedAndUsedInABatch ()
 		{
 			const string Use = "@windowUI/ToolUseWindowPanel/ToolUseWindow/content/";
-			string[] shown = Stage.Play (Head, "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
+			string[] shown = Stage.PlayWith (new[] { ("51400102.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": "
+				+ "[ { \"id\": 200000003, \"index\": 0, \"amount\": 4 }, { \"id\": 200000003, \"index\": 1, \"amount\": 1 } ] } } ] }") },
+				Head, "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
 				"click " + Pack + Cell, "wait 1", "show " + Detail + "NormalItem/itemNameText",
 				"click " + Detail + "itemDetail/onUseBtn", "wait 1",
-				"click " + Use + "batchAdd", "click " + Use + "mybutton", "wait 1");
+				"click " + Use + "batchAdd", "click " + Use + "mybutton", "wait 1",
+				"click " + Pack + Cell + "#2", "wait 1",
+				"click " + Detail + "itemDetail/onUseBtn", "wait 1");
 			Assert.Contains ("itemNameText  label \"[000000]Herb[-]\"", shown [6]);
-			Assert.Contains ("11400106 {\"amount\":5,\"index\":0,\"pack_type\":2}", shown [10] + shown [11]);
+			Assert.DoesNotContain ("11400106", shown [7] + shown [8]);
+			Assert.Contains ("11400106 {\"amount\":4,\"index\":0,\"pack_type\":2}", shown [10] + shown [11] + shown [12]);
+			Assert.Contains ("11400106 {\"amount\":1,\"index\":1,\"pack_type\":2}", shown [14] + shown [15]);
 		}
 
 		// In the shop (play drop-down's npc shop; the pack opened once has asked its list) the bag's
@@ -33,16 +40,17 @@ namespace Tests
 		public void HerbsAreSoldInTheShop ()
 		{
 			const string Shop = "@windowUI/shopPanel/shop/content/";
-			string[] shown = Stage.PlayWith (new[] { ("51400110.json", "{ \"reply\": {}, \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 2, \"del_item_list\": [ { \"del_index\": 0, \"del_amount\": 5 } ] } } ] }") },
+			string[] shown = Stage.PlayWith (new[] { ("51400102.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 3 } ] } } ] }"),
+				("51400110.json", "{ \"reply\": {}, \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 2, \"del_item_list\": [ { \"del_index\": 0, \"del_amount\": 3 } ] } } ] }") },
 				Head, "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/npcShop", "wait 2",
 				"show " + Shop + Cell, "click " + Shop + Cell, "wait 1",
 				"click " + Detail + "itemDetail/onShopSaleBtn", "wait 2", "show " + Shop + Cell, "wait 1");
-			Assert.Contains ("image/count  label \"5\"", shown [10]);
-			Assert.Contains ("11400110 {\"amount\":5,\"index\":0,\"pack_type\":2}", shown [13] + shown [14]);
+			Assert.Contains ("image/count  label \"3\"", shown [10]);
+			Assert.Contains ("11400110 {\"amount\":3,\"index\":0,\"pack_type\":2}", shown [13] + shown [14]);
 			Assert.Contains ("11400133 {}", string.Join ("", shown [13..]));
-			Assert.DoesNotContain ("image/count  label \"5\"", shown [15]);
+			Assert.DoesNotContain ("image/count  label \"3\"", shown [15]);
 		}
 
 		// The pack's compound tab asks the recipes of its first type; the reply's one recipe (a

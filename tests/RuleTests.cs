@@ -2,8 +2,8 @@ using Xunit;
 
 namespace Tests
 {
-	// The rules and error paths that the jobs rest on: replies refused by the server, the pack's
-	// use of an item, the task lists.
+	// The rules and error paths that the jobs rest on: replies refused by the server, the task
+	// lists.
 	public class RuleTests
 	{
 		// A reply whose error code is not 0 is dropped: a refused login shows the session's failure
@@ -24,27 +24,6 @@ namespace Tests
 			Assert.Contains ("11401701 {}", string.Join ("", artifact [2..]));
 			Assert.Contains ("myprogressbar", artifact [4]);
 			Assert.DoesNotContain ("70/150", artifact [4]);
-		}
-
-		// The pack's use button: a batch item held once is used at once (one sent); held five
-		// times, it opens the use window to choose the count and sends nothing yet.
-		[Fact]
-		public void PackUsesASingleItemAtOnceAndAsksTheCountOfSeveral ()
-		{
-			const string Cells = "@windowUI/packPanel/pack/content/listContainer/dragList/content/myDragScrollList/UIGrid/";
-			string[] shown = Stage.PlayWith (new[] { ("51400102.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": "
-				+ "[ { \"id\": 200000003, \"index\": 0, \"amount\": 1 }, { \"id\": 200000003, \"index\": 1, \"amount\": 5 } ] } } ] }") },
-				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
-				"click @windowUI/ExpPanel/ExpPack", "wait 2",
-				"click " + Cells + "cell000/imagePanel1/image#2", "wait 1",
-				"click @windowUI/itemDetailPanel/itemDetail/itemDetail/onUseBtn", "wait 1",
-				"show @windowUI/ToolUseWindowPanel/ToolUseWindow/content/numInput",
-				"click @windowUI/ToolUseWindowPanel/frameGo/closeButton", "wait 1",
-				"click " + Cells + "cell000/imagePanel1/image", "wait 1",
-				"click @windowUI/itemDetailPanel/itemDetail/itemDetail/onUseBtn", "wait 1");
-			Assert.Contains ("numInput  ", shown [8]);
-			Assert.DoesNotContain ("114001", shown [6] + shown [7] + shown [8]);
-			Assert.Contains ("11400106 {\"amount\":1,\"index\":0,\"pack_type\":2}", shown [13] + shown [14]);
 		}
 
 		// The task list's updates, as TaskControl keeps them for the task panel: an update of a task
