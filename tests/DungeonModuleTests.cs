@@ -48,7 +48,7 @@ namespace Tests
 				"click @windowUI/fuBenZhanYaoPanel/fuBenZhanYao/content/mybutton", "wait 2",
 				"show @windowUI/fuBenMopupPanel/fuBenMopup/content");
 			Assert.Contains ("10400912 {\"script_sort\":20300}", shown [4] + shown [5]);
-			Assert.Contains ("11401202 {\"script_sort\":20300}", shown [5] + shown [6]);
+			Assert.Contains ("11401202 {\"script_sort\":20300}", shown [4] + shown [5]);
 			Assert.Contains ("mybutton/label  label \"102315\"", shown [6]);
 		}
 

@@ -85,7 +85,7 @@ namespace Tests
 			Assert.Contains ("label \"[ffee02]107499[-]\"", shown [17]);
 			Assert.DoesNotContain ("10100151", string.Join ("", shown [16..20]));
 			Assert.Contains ("10100151 {\"friend_type\":1,\"role_id\":[1003]}", shown [20] + shown [21]);
-			Assert.Contains ("10100155 {\"role_id\":1003}", shown [21]);
+			Assert.Contains ("10100155 {\"role_id\":1003}", shown [20] + shown [21]);
 			Assert.Contains ("label \"[ffee02]100073[-]\"", shown [22]);
 			Assert.DoesNotContain ("cell000", shown [23]);
 			Assert.Contains ("playerNameLabel  label \"Lin\"", shown [28]);

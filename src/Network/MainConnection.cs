@@ -17,6 +17,9 @@ namespace AssemblyCSharp
 		private TcpClient client;
 		private NetworkStream stream;
 		private long roleId;
+		// the bytes of the process's connections written and read, for a host that waits for the
+		// server's answers before its next frame
+		public static long bytesSent, bytesReceived;
 
 		// the ip and port that the game has from its server list give way to the setting
 		// (ServerConfig.gameHost, ServerConfig.gamePort)
@@ -83,6 +86,7 @@ namespace AssemblyCSharp
 			}
 			try {
 				s.Write (frame, 0, frame.Length);
+				Interlocked.Add (ref bytesSent, frame.Length);
 			} catch (Exception e) {
 				Debug.LogError ("request " + typeId + " not sent: " + e.Message);
 				close ();
@@ -114,6 +118,7 @@ namespace AssemblyCSharp
 						Array.Copy (pack, 8, bc.getBody (), 0, pack.Length - 8);
 						MsgUtil.received.Enqueue (bc);
 					}
+					Interlocked.Add (ref bytesReceived, n);
 				}
 			} catch (IOException) {
 			} catch (ObjectDisposedException) {

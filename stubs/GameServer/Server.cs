@@ -45,6 +45,10 @@ namespace GameServer
 
 		public int Port { get; }
 		public string DataDir { get; }
+		// the bytes of the requests read and answered, and of the frames written, on all connections
+		public long BytesHandled => Interlocked.Read (ref m_handled);
+		public long BytesSent => Interlocked.Read (ref m_sent);
+		long m_handled, m_sent;
 
 		internal RunningServer (int port, string dataDir, TextWriter log)
 		{
@@ -102,6 +106,7 @@ namespace GameServer
 					string fields = Describe (id, body);
 					Log (id + " " + fields);
 					if (id >= 10000000 && id < 20000000) Answer (s, id + 40000000, fields);
+					Interlocked.Add (ref m_handled, 4 + frame.Length);
 				}
 			} catch (IOException) {
 			} catch (ObjectDisposedException) {
@@ -201,6 +206,7 @@ namespace GameServer
 			BitConverter.GetBytes (id).CopyTo (frame, 4);
 			BitConverter.GetBytes (error).CopyTo (frame, 8);
 			body.CopyTo (frame, 12);
+			Interlocked.Add (ref m_sent, frame.Length);
 			s.Write (frame, 0, frame.Length);
 		}
 

@@ -33,6 +33,9 @@ namespace Player
 		const int FrameSleepMs = 2;
 
 		static bool quit;
+		static GameServer.RunningServer server;
+		// false once the answers stopped coming (a connection closed with a request unanswered)
+		static bool settling;
 		static TextWriter output = Console.Out;
 
 		public static int Main (string[] args)
@@ -52,7 +55,8 @@ namespace Player
 			Program.output = output;
 			quit = false;
 			int port = ServerConfig.gamePort;
-			using (GameServer.RunningServer server = GameServer.Server.Start (port, GameServer.Server.DefaultDataDir, output)) {
+			using (server = GameServer.Server.Start (port, GameServer.Server.DefaultDataDir, output)) {
+				settling = true;
 				output.WriteLine ("player: game server stand-in on 127.0.0.1:" + server.Port);
 				SetPaths ();
 				Application.levelLoader = Scenes.Load;
@@ -196,9 +200,24 @@ namespace Player
 		static void Frames (int n)
 		{
 			for (int i = 0; i < n && !quit; i++) {
+				Settle ();
 				EngineLoop.Frame ();
 				CenterServer.Tick ();
 				Thread.Sleep (FrameSleepMs);
+			}
+			Settle ();
+		}
+
+		// until the stand-in has answered all that the game sent and the game has read all that it
+		// answered, so that the replies to what was sent before a frame come in that frame, however
+		// busy the machine
+		static void Settle ()
+		{
+			DateTime end = DateTime.UtcNow.AddSeconds (1);
+			while (settling && (server.BytesHandled != Interlocked.Read (ref AssemblyCSharp.MainConnection.bytesSent) || server.BytesSent != Interlocked.Read (ref AssemblyCSharp.MainConnection.bytesReceived))) {
+				if (DateTime.UtcNow > end)
+					settling = false;
+				Thread.Sleep (1);
 			}
 		}
 
