@@ -83,6 +83,23 @@ namespace Tests
 			Assert.Contains (changed, shown [11]);
 		}
 
+		// A finished task's row walks to the NPC of its finish line, whose talk shows the reward; a
+		// click hands the task in, and the reply's push takes the row away.
+		[Fact]
+		public void FinishedTaskIsHandedInAtItsNpc ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51400332.json", "{ \"pushes\": [ { \"id\": 81400104, \"body\": { \"cmd\": 1, \"task_info\": "
+				+ "{ \"task_id\": 100100011, \"status\": 4, \"type\": 1, \"cond_list\": [ { \"index\": 0, \"value\": 1 } ] } } } ] }"),
+				("51400328.json", "{ \"pushes\": [ { \"id\": 81400104, \"body\": { \"cmd\": 2, \"task_info\": { \"task_id\": 100100011, \"status\": 4, \"type\": 1 } } } ] }") },
+				"click " + Tasks + "100100011/cutoffRule3", "wait 4",
+				"show @windowUI/npcTalkPanel/npcTalk/award",
+				"click @windowUI/npcTalkPanel", "wait 1", "show " + Tasks + "100100011");
+			Assert.Contains ("11400329 {\"npc_id\":801040002}", shown [0] + shown [1]);
+			Assert.Contains ("award/image/count  label \"2\"", shown [2]);
+			Assert.Contains ("11400328 {\"is_double\":0,\"task_id\":100100011}", shown [3]);
+			Assert.Contains ("player: no object", shown [5]);
+		}
+
 		// The guide tasks that come with the new role: a finished one (task 11, deliverable) offers
 		// the career's second skill, an accepted one gets its row.
 		[Fact]
