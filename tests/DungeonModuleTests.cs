@@ -10,13 +10,6 @@ namespace Tests
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
 		const string List = "@windowUI/fuBenListPanel/fuBenList/";
 
-		/// <summary>A reply whose role push moves the role into the scene.</summary>
-		internal static string EnterScene (int scene, string reply = "{}")
-		{
-			return "{ \"reply\": " + reply + ", \"pushes\": [ { \"id\": 80400101, \"body\": { \"role_id\": 1001, \"name\": \"Hero\", \"level\": 1, \"sex\": 1, \"career\": 1, \"scene_id\": " + scene
-				+ ", \"server_id\": 1, \"pixel_x\": 1600, \"pixel_y\": 1200, \"toward\": 90, \"blood\": 500, \"max_blood\": 500, \"magic\": 200, \"max_magic\": 200, \"speed\": 250 } } ] }";
-		}
-
 		/// <summary>The login's reply with the role's VIP type.</summary>
 		static string LoginWithVip (int vip)
 		{
@@ -98,7 +91,7 @@ namespace Tests
 			string[] shown = Stage.PlayWith (new[] { ("51407301.json", "{ \"reply\": { \"rank\": 12, \"fighting\": 3400, \"left_times\": 5, \"left_coolTime\": 30, \"have_reward\": false, \"listData\": [ "
 				+ "{ \"rank\": 9, \"roleId\": 2007, \"nickname\": \"Tiger\", \"lvl\": 30, \"fighting\": 4100 }, { \"rank\": 10, \"roleId\": 2002, \"nickname\": \"Guard\", \"lvl\": 28, \"fighting\": 3900 }, "
 				+ "{ \"rank\": 11, \"roleId\": 2003, \"nickname\": \"Monk\", \"lvl\": 27, \"fighting\": 3600 }, { \"rank\": 12, \"roleId\": 1001, \"nickname\": \"Hero\", \"lvl\": 1, \"fighting\": 3400 } ] } }"),
-				("51407304.json", EnterScene (50001)) },
+				("51407304.json", Stage.EnterScene (50001)) },
 				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/challenge", "wait 2",
 				"show " + Grid + "cell003/name",
@@ -137,7 +130,7 @@ namespace Tests
 		public void AIDungeonRankingListsTheRowsAndItsDifficultyEnters ()
 		{
 			string[] shown = Stage.PlayWith (new[] { ("51407801.json", "{ \"reply\": { \"rankData\": [ { \"role_name\": \"Sage\", \"difficuty\": 2, \"pass_time\": 61 } ] } }"),
-				("50101204.json", EnterScene (29150)),
+				("50101204.json", Stage.EnterScene (29150)),
 				("50400903.json", "{ \"reply\": { \"current_wave\": 2, \"total_wave\": 4, \"killed_monster\": 5, \"total_monster\": 12, \"left_sec\": 300 } }") },
 				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/aiFuben", "wait 2",
@@ -168,7 +161,7 @@ namespace Tests
 			string[] shown = Stage.PlayWith (new[] {
 				("51407402.json", "{ \"reply\": { \"floor\": 0, \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 0, \"lefttime\": 2, " + Boss + " } ] } }"),
 				("51407402.floor=1.json", "{ \"reply\": { \"floor\": 1, \"boss_list\": [ { \"BossSort\": 1002, \"floor\": 1, \"lefttime\": 0, " + Boss + " } ] } }"),
-				("51407404.json", EnterScene (40104, "{ \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 5, \"lefttime\": 2, " + Boss + " } ] }")) },
+				("51407404.json", Stage.EnterScene (40104, "{ \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 5, \"lefttime\": 2, " + Boss + " } ] }")) },
 				"click " + Fun + "funcIconPanel/bosssystem", "wait 2",
 				"show " + Window + "bossPage/dragList/content/myDragScrollList/UIGrid/cell000/name",
 				"click " + Window + "floor1", "wait 2", "click " + Window + "bossPage/m_button",
@@ -189,7 +182,7 @@ namespace Tests
 		[Fact]
 		public void WorldBossEntryMovesIntoItsScene ()
 		{
-			string[] shown = Stage.PlayWith (new[] { ("51407501.json", EnterScene (40001)) },
+			string[] shown = Stage.PlayWith (new[] { ("51407501.json", Stage.EnterScene (40001)) },
 				"click " + Fun + "funcIconPanel/100000001", "wait 3",
 				"show @mainUI/mainPanel/FubenRankPanel");
 			Assert.Contains ("11407501 {}", shown [0] + shown [1]);

@@ -10,12 +10,11 @@ namespace Tests
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
 		const string Exit = "@mainUI/mainPanel/topRightPanel/pauseAndExit/btnExit";
 
-		// A reply file whose role push puts the role in the scene, then the further pushes.
+		// A reply file whose role push puts the role, a member of guild 7 "Dawn", in the scene, then
+		// the further pushes.
 		static (string, string) Enters (string file, int scene, string pushes = "")
 		{
-			return (file, "{ \"pushes\": [ { \"id\": 80400101, \"body\": { \"role_id\": 1001, \"name\": \"Hero\", \"level\": 1, \"sex\": 1, \"career\": 1, "
-				+ "\"weapon_id\": 101000001, \"scene_id\": " + scene + ", \"server_id\": 1, \"pixel_x\": 1600, \"pixel_y\": 1200, \"toward\": 90, \"blood\": 500, "
-				+ "\"max_blood\": 500, \"magic\": 200, \"max_magic\": 200, \"speed\": 250, \"league_id\": 7, \"league_name\": \"Dawn\" } }" + pushes + " ] }");
+			return (file, Stage.EnterScene (scene, "{}", ", \"weapon_id\": 101000001, \"league_id\": 7, \"league_name\": \"Dawn\"", pushes));
 		}
 
 		// A role without a guild (user 10002) gets the guild list; an empty name gets the code's

@@ -39,7 +39,7 @@ namespace Tests
 		public void RolePushAfterLoginChangesTheSceneAndItsPanels ()
 		{
 			const string Fuben = "@mainUI/mainPanel/taskAndTeam/gameObject/fubenPanel";
-			string[] shown = Stage.PlayWith (new[] { ("50401511.json", DungeonModuleTests.EnterScene (50101)), ("50400902.json", DungeonModuleTests.EnterScene (10400)) },
+			string[] shown = Stage.PlayWith (new[] { ("50401511.json", Stage.EnterScene (50101)), ("50400902.json", Stage.EnterScene (10400)) },
 				"click " + Fun + "funcIconPanel/xianzhong", "wait 1",
 				"click @windowUI/greenFieldWindowPanel/greenFieldWindow/mybutton", "wait 3",
 				"show " + Fuben,

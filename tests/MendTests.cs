@@ -135,7 +135,7 @@ namespace Tests
 		[Fact]
 		public void NewbieDungeonPlaysToItsEnd ()
 		{
-			string[] shown = Stage.PlayAs ("Novice", new[] { ("50400935.json", DungeonModuleTests.EnterScene (10400)) }, "wait 12", "click " + Fun + "hookingOff", "wait 5",
+			string[] shown = Stage.PlayAs ("Novice", new[] { ("50400935.json", Stage.EnterScene (10400)) }, "wait 12", "click " + Fun + "hookingOff", "wait 5",
 				"show @mainUI/miniMap/lblName");
 			Assert.Contains ("10400906 {\"novice_step\":4}", shown [0]);
 			Assert.Contains ("10400935 {}", shown [1] + shown [2]);

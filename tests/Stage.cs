@@ -147,6 +147,16 @@ namespace Tests
 			}
 		}
 
+		/// <summary>
+		/// A reply file's JSON with the reply's fields and a role push that moves the role into the
+		/// scene; role adds fields to the role push, pushes adds pushes after it.
+		/// </summary>
+		public static string EnterScene (int scene, string reply = "{}", string role = "", string pushes = "")
+		{
+			return "{ \"reply\": " + reply + ", \"pushes\": [ { \"id\": 80400101, \"body\": { \"role_id\": 1001, \"name\": \"Hero\", \"level\": 1, \"sex\": 1, \"career\": 1, \"scene_id\": " + scene
+				+ ", \"server_id\": 1, \"pixel_x\": 1600, \"pixel_y\": 1200, \"toward\": 90, \"blood\": 500, \"max_blood\": 500, \"magic\": 200, \"max_magic\": 200, \"speed\": 250" + role + " } }" + pushes + " ] }";
+		}
+
 		/// <summary>All that the last play printed, the login and the naming included.</summary>
 		public static string Output;
 
