@@ -6,9 +6,10 @@ using Proto;
 public class ServerProxy : MonoBehaviour
 {
 	/// <summary>
-	/// Name of the child that holds the server list (ServerList and GameServerDll).
+	/// Name of the child that holds the server list (ServerList and GameServerDll), the name
+	/// AnnouncementPanel finds its sibling by.
 	/// </summary>
-	private const string SERVER_LIST = "ServerList";
+	private const string SERVER_LIST = "serverListpanel2";
 
 	/// <summary>
 	/// The platform's sign-in is through: the login panel gives way to the server list.

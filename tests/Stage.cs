@@ -130,6 +130,14 @@ namespace Tests
 			return PlayAs ("Hero", replies, commands);
 		}
 
+		/// <summary>
+		/// The same, the commands played on the login's server list, before "start" (no role logs in).
+		/// </summary>
+		public static string[] PlayAtServerList ((string file, string json)[] replies, params string[] commands)
+		{
+			return PlayAs (null, replies, commands);
+		}
+
 		public static string[] PlayAs (string roleName, (string file, string json)[] replies, params string[] commands)
 		{
 			Environment.SetEnvironmentVariable ("GAME_SERVER_DATA", null);
@@ -160,15 +168,26 @@ namespace Tests
 		/// <summary>All that the last play printed, the login and the naming included.</summary>
 		public static string Output;
 
+		// free ports of this machine, one apart from the other, for the settings of those names
+		static void FreePorts (params string[] settings)
+		{
+			List<System.Net.Sockets.TcpListener> free = new List<System.Net.Sockets.TcpListener> ();
+			foreach (string setting in settings) {
+				free.Add (new System.Net.Sockets.TcpListener (System.Net.IPAddress.Loopback, 0));
+				free [free.Count - 1].Start ();
+				Environment.SetEnvironmentVariable (setting, ((System.Net.IPEndPoint)free [free.Count - 1].LocalEndpoint).Port.ToString ());
+			}
+			foreach (System.Net.Sockets.TcpListener l in free)
+				l.Stop ();
+		}
+
+		// roleName null: the commands come on the server list
 		static string[] Run (string roleName, string[] commands)
 		{
-			System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener (System.Net.IPAddress.Loopback, 0);
-			free.Start ();
-			Environment.SetEnvironmentVariable ("GAME_SERVER_PORT", ((System.Net.IPEndPoint)free.LocalEndpoint).Port.ToString ());
-			free.Stop ();
+			FreePorts ("GAME_SERVER_PORT", "GAME_CENTER_PORT");
 			Environment.SetEnvironmentVariable ("GAME_DATA_PATH", DataDir);
 			Environment.SetEnvironmentVariable ("GAME_PERSISTENT_PATH", DataDir);
-			List<string> lines = new List<string> { "wait 10", "click @Panel/ServerList/gameObject/gameObject/start", "wait 5",
+			List<string> lines = roleName == null ? new List<string> { "wait 10" } : new List<string> { "wait 10", "click @Panel/serverListpanel2/gameObject/gameObject/start", "wait 5",
 				"type @windowUI/CreateRolePanelPanel/CreateRolePanel/roleNameInput " + roleName,
 				"click @windowUI/CreateRolePanelPanel/CreateRolePanel/Button/ConfirmButton", "wait 2" };
 			lines.AddRange (commands);

@@ -18,5 +18,18 @@ namespace Tests
 			Assert.Contains ("no object", shown [1]);
 			Assert.Contains ("11400332 {\"role_name\":\"Hero\"}", Stage.Output);
 		}
+
+		/// <summary>
+		/// The server list's announcement button: the window asks the center server stand-in over
+		/// HTTP for the notice and shows its reply file's text.
+		/// </summary>
+		[Fact]
+		public void AnnouncementShowsTheCenterServersNotice ()
+		{
+			string[] shown = Stage.PlayAtServerList (new[] { ("notice.json", "{ \"content\": \"Servers rest at dawn\" }") },
+				"click @Panel/serverListpanel2/gameObject/announcement", "wait 1", "show @Panel/gameObject");
+			Assert.Contains ("center GET /hhsy/center/api.php?r=notice", Stage.Output);
+			Assert.Contains ("gameObject/container/content/gameObject  label \"Servers rest at dawn\"", shown [2]);
+		}
 	}
 }

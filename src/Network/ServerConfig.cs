@@ -1,12 +1,14 @@
 // The client's server and sign-in settings. The game server's address is a setting:
 // GAME_SERVER_HOST (default 127.0.0.1) and GAME_SERVER_PORT (default 7100); the center and cdn
-// servers point at the same host.
+// servers point at the same host, the center server (center_server, host:port) at the port
+// GAME_CENTER_PORT (default 7101).
 using System;
 
 public class ServerConfig
 {
 	public static string gameHost;
 	public static int gamePort;
+	public static int centerPort;
 	public static string center_server;
 	public static string cdn_server;
 	public static string serverURL = "";
@@ -38,7 +40,9 @@ public class ServerConfig
 			gameHost = "127.0.0.1";
 		if (!int.TryParse (Environment.GetEnvironmentVariable ("GAME_SERVER_PORT"), out gamePort))
 			gamePort = 7100;
-		center_server = gameHost;
+		if (!int.TryParse (Environment.GetEnvironmentVariable ("GAME_CENTER_PORT"), out centerPort))
+			centerPort = 7101;
+		center_server = gameHost + ":" + centerPort;
 		cdn_server = gameHost;
 	}
 }

@@ -1,7 +1,6 @@
-// Plays the engine's part as host: starts the game server stand-in, sets the platform and the data
-// paths, creates what each scene the game loads holds (Scenes.cs), runs frames and reads typed
-// commands; the center server's session check is answered from the game server's data folder
-// (CenterServer.cs).
+// Plays the engine's part as host: starts the game server stand-in and the center server stand-in
+// (its replies from the same data folder), sets the platform and the data paths, creates what each
+// scene the game loads holds (Scenes.cs), runs frames and reads typed commands.
 //
 //   dotnet run --project stubs/Player [-- --script FILE]
 //
@@ -16,8 +15,9 @@
 //                     sprite names, input values; [click] marks what takes clicks
 //   quit
 // After click, type and key one frame runs. Settings: GAME_SERVER_PORT (default 7100),
-// UNITY_PLATFORM (default Android), GAME_DATA_PATH / GAME_PERSISTENT_PATH (default: the data
-// folder of the checkout, found from the current directory or the program's folder).
+// GAME_CENTER_PORT (the center server stand-in's, default 7101), UNITY_PLATFORM (default
+// Android), GAME_DATA_PATH / GAME_PERSISTENT_PATH (default: the data folder of the checkout, found
+// from the current directory or the program's folder).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,13 +55,13 @@ namespace Player
 			Program.output = output;
 			quit = false;
 			int port = ServerConfig.gamePort;
-			using (server = GameServer.Server.Start (port, GameServer.Server.DefaultDataDir, output)) {
+			using (server = GameServer.Server.Start (port, GameServer.Server.DefaultDataDir, output))
+			using (new GameServer.CenterServer (ServerConfig.centerPort, server.DataDir, output)) {
 				settling = true;
-				output.WriteLine ("player: game server stand-in on 127.0.0.1:" + server.Port);
+				output.WriteLine ("player: game server stand-in on 127.0.0.1:" + server.Port + ", center server stand-in on " + ServerConfig.center_server);
 				SetPaths ();
 				Application.levelLoader = Scenes.Load;
 				Application.quitHandler = () => quit = true;
-				CenterServer.Init (server.DataDir);
 
 				// the first scene, as the engine loads it at launch
 				Application.LoadLevel ("SDKLogo");
@@ -202,19 +202,18 @@ namespace Player
 			for (int i = 0; i < n && !quit; i++) {
 				Settle ();
 				EngineLoop.Frame ();
-				CenterServer.Tick ();
 				Thread.Sleep (FrameSleepMs);
 			}
 			Settle ();
 		}
 
 		// until the stand-in has answered all that the game sent and the game has read all that it
-		// answered, so that the replies to what was sent before a frame come in that frame, however
-		// busy the machine
+		// answered, and the http loads (the center server's) are answered, so that the replies to
+		// what was sent before a frame come in that frame, however busy the machine
 		static void Settle ()
 		{
 			DateTime end = DateTime.UtcNow.AddSeconds (1);
-			while (settling && (server.BytesHandled != Interlocked.Read (ref AssemblyCSharp.MainConnection.bytesSent) || server.BytesSent != Interlocked.Read (ref AssemblyCSharp.MainConnection.bytesReceived))) {
+			while (settling && (server.BytesHandled != Interlocked.Read (ref AssemblyCSharp.MainConnection.bytesSent) || server.BytesSent != Interlocked.Read (ref AssemblyCSharp.MainConnection.bytesReceived) || EngineLoop.WebLoads > 0)) {
 				if (DateTime.UtcNow > end)
 					settling = false;
 				Thread.Sleep (1);

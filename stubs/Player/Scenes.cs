@@ -111,7 +111,7 @@ namespace Player
 			GameObject rolePanel = Child (panel, "rolePanel");
 			rolePanel.SetActive (false);
 
-			GameObject list = Child (panel, "ServerList");
+			GameObject list = Child (panel, "serverListpanel2");
 			list.SetActive (false);
 			GameObject serverList = Child (list, "serverList");
 			GameObject btnStart = Child (serverList, "btnStart");

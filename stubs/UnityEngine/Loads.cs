@@ -2,7 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -170,11 +172,19 @@ namespace UnityEngine
 		public void Unload (bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects) foreach (Object o in m_all) o.m_destroyed = true; }
 	}
 
-	// file:// and plain paths read the file at once; jar:file://A!/B reads A/B; http(s) and missing
-	// data files give an error string, missing art files a blank one. It is done at once (isDone, progress 1).
+	// file:// and plain paths read the file at once; jar:file://A!/B reads A/B; missing data files
+	// give an error string, missing art files a blank one; these are done at once (isDone, progress 1).
+	// http(s) addresses are fetched with a GET in the background, as the engine does: isDone turns
+	// true when the answer is in; a failed one (no answer, or a status other than 2xx) sets error.
 	public class WWW : IDisposable
 	{
+		static readonly HttpClient s_http = new HttpClient ();
+		// http fetches not yet answered (EngineLoop.WebLoads)
+		internal static int s_inFlight;
+
 		byte[] m_bytes;
+		string m_error;
+		volatile bool m_done = true;
 		AssetBundle m_bundle;
 		Texture2D m_texture;
 
@@ -184,9 +194,10 @@ namespace UnityEngine
 		public WWW (string url) { this.url = url; Fetch (); }
 
 		public string url { get; private set; }
-		public string error { get; private set; }
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
+		// null until done: set with the bytes before isDone turns true
+		public string error { get { return m_done ? m_error : null; } private set { m_error = value; } }
+		public bool isDone { get { return m_done; } }
+		public float progress { get { return m_done ? 1f : 0f; } }
 		public int bytesDownloaded { get { return m_bytes == null ? 0 : m_bytes.Length; } }
 		public int size { get { return bytesDownloaded; } }
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
@@ -234,8 +245,9 @@ namespace UnityEngine
 		{
 			string path = LocalPath (url);
 			if (path == null) {
-				error = "Couldn't resolve host: no network in the stand-in (" + url + ")";
-				Debug.LogWarning ("WWW: " + error);
+				m_done = false;
+				System.Threading.Interlocked.Increment (ref s_inFlight);
+				Task.Run (Get);
 				return;
 			}
 			try {
@@ -247,6 +259,21 @@ namespace UnityEngine
 				error = e.Message;
 			}
 			Debug.LogWarning ("WWW: " + error);
+		}
+		async Task Get ()
+		{
+			try {
+				using (HttpResponseMessage answer = await s_http.GetAsync (url)) {
+					byte[] body = await answer.Content.ReadAsByteArrayAsync ();
+					if (answer.IsSuccessStatusCode) m_bytes = body;
+					else m_error = (int)answer.StatusCode + " " + answer.ReasonPhrase;
+				}
+			} catch (Exception e) {
+				m_error = e.Message;
+			}
+			if (m_error != null) Debug.LogWarning ("WWW: " + m_error + " (" + url + ")");
+			m_done = true;
+			System.Threading.Interlocked.Decrement (ref s_inFlight);
 		}
 	}
 }

@@ -22,6 +22,9 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Frame ();
 		}
 
+		// http fetches of WWW not yet answered, for the host to wait for between frames
+		public static int WebLoads { get { return WWW.s_inFlight; } }
+
 		// clears all objects, invokes, coroutines, input and time (for tests)
 		public static void Reset () { Scene.Reset (); }
 	}
