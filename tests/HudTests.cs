@@ -51,5 +51,30 @@ namespace Tests
 			Assert.Contains ("player: no object", shown [9]);
 			Assert.Contains ("lblName  label \"Scene 10400\"", shown [10]);
 		}
+
+		// The reward panel's download icon shows for the state reply's reward to take (state 1),
+		// its window's reward button sends 11407905 and the reply (state 2) takes the tip away.
+		[Fact]
+		public void DownloadRewardWindowTakesTheReward ()
+		{
+			const string Window = "@windowUI/updateResourceBgPanel/updateResourceBg/";
+			string[] shown = Stage.PlayWith (new[] { ("51407904.json", "{ \"reply\": { \"state\": 1 } }"), ("51407905.json", "{ \"reply\": { \"state\": 2 } }") },
+				"click " + Fun + "funcIconPanel/reward", "wait 1", "click " + Fun + "AwardPanel/download", "wait 2",
+				"show " + Window + "tipText", "click " + Window + "content/rewardBtn", "wait 2", "show " + Window + "tipText");
+			Assert.Contains ("tipText  label", shown [4]);
+			Assert.Contains ("11407905 {}", shown [5] + shown [6]);
+			Assert.Contains ("no object", shown [7]);
+		}
+
+		// A tip state pushed by the server (81407901, after the HUD's first reply) lights the boss
+		// icon's red dot (tip 1090 of the tips table); its click tells the server the tip was seen.
+		[Fact]
+		public void PushedTipLightsItsRedDotAndItsClickIsSent ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51407904.json", "{ \"pushes\": [ { \"id\": 81407901, \"body\": { \"tips\": [ { \"obj_id\": 1090, \"obj_value\": 1 } ] } } ] }") },
+				"show " + Fun + "funcIconPanel/bosssystem", "click " + Fun + "funcIconPanel/bosssystem", "wait 1");
+			Assert.Contains ("bosssystem/tipsSprite  sprite tipsIcon", shown [0]);
+			Assert.Contains ("11407902 {\"tip_id\":1090}", shown [1] + shown [2]);
+		}
 	}
 }

@@ -1518,4 +1518,10 @@ namespace Proto
 		[ProtoMember(2)] public string loseName;
 		[ProtoMember(3)] public string winNmae;
 	}
+
+	[ProtoContract]
+	public class Proto81407901
+	{
+		[ProtoMember(1)] public List<ProtoPairObj> tips = new List<ProtoPairObj> ();
+	}
 }

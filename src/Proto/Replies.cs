@@ -2676,4 +2676,16 @@ namespace Proto
 	{
 		[ProtoMember(1)] public List<ProtoAIFuBenRank> rankData = new List<ProtoAIFuBenRank> ();
 	}
+
+	[ProtoContract]
+	public class Proto51407904
+	{
+		[ProtoMember(1)] public int state;
+	}
+
+	[ProtoContract]
+	public class Proto51407905
+	{
+		[ProtoMember(1)] public int state;
+	}
 }

@@ -2206,4 +2206,10 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int flag;
 	}
+
+	[ProtoContract]
+	public class Proto11407902
+	{
+		[ProtoMember(1)] public int tip_id;
+	}
 }
