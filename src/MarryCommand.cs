@@ -2,7 +2,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// Forwards the proposal and the wedding tier to MarryProxy.
+/// Forwards the flower gift, the proposal and the wedding tier to MarryProxy.
 /// </summary>
 public class MarryCommand : SimpleCommand
 {
@@ -18,6 +18,9 @@ public class MarryCommand : SimpleCommand
 		}
 
 		switch (name) {
+		case "sGiveFlower":
+			proxy.sGiveFlower (body);
+			break;
 		case "sRequestMarry":
 			proxy.sRequestMarry ();
 			break;

@@ -1,10 +1,12 @@
+using System.Collections;
 using PureMVC.Patterns;
 using Proto;
 using AssemblyCSharp;
 
 /// <summary>
-/// The marriage requests: the proposal at the matchmaker (its reply opens the wedding window) and
-/// the wedding tier chosen there; the wedding push plays the wedding cutscene.
+/// The marriage requests: a flower given to the player picked, the proposal at the matchmaker (its
+/// reply opens the wedding window) and the wedding tier chosen there; the wedding push plays the
+/// wedding cutscene.
 /// </summary>
 public class MarryProxy : Proxy
 {
@@ -17,6 +19,16 @@ public class MarryProxy : Proxy
 		con = ConnectionManager.getConnection ("default");
 		MsgUtil.addEventListener ("51405502", rRequestMarry);
 		MsgUtil.addEventListener ("80101401", aMarry);
+	}
+
+	//送花: to the player picked in the friend list or the ranking
+	internal void sGiveFlower (object body)
+	{
+		Hashtable data = body as Hashtable;
+		Proto11405501 req = new Proto11405501 ();
+		req.role_id = (long)data ["role_id"];
+		req.item_id = (int)data ["item_id"];
+		con.sendMsg<Proto11405501> (req);
 	}
 
 	//求婚

@@ -5,14 +5,18 @@ using AssemblyCSharp;
 /// <summary>
 /// AppFacade maps the setting, announcement and hooking notifications here. The settings are kept
 /// on the phone (SettingData), so their request is answered from there, a frame later as a reply
-/// would come (the setting panel builds its shield boxes on its next frame); the hook settings are
-/// kept by the server (SettingProxy); the hooking state goes to the main screen's hook icon.
+/// would come (the setting panel builds its shield boxes on its next frame), and a change is sent to
+/// the server too; the hook settings are kept by the server (SettingProxy); the hooking state goes
+/// to the main screen's hook icon.
 /// </summary>
 public class SettingCommand : SimpleCommand
 {
 	public override void Execute (INotification notification)
 	{
 		switch (notification.Name) {
+		case "sEditSetting":
+			(Facade.RetrieveProxy (SettingProxy.NAME) as SettingProxy).sEditSetting (notification.Body);
+			break;
 		case "sHookingInfo":
 			(Facade.RetrieveProxy (SettingProxy.NAME) as SettingProxy).sHookingInfo ();
 			break;

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using System.Reflection;
 using AssemblyCSharp;
 using Proto;
 using PureMVC.Patterns;
 
 /// <summary>
 /// The hook (auto-play) settings kept by the server: sent when the hook panel closes, asked for
-/// at the start and put back into HookUtil.
+/// at the start and put back into HookUtil. The system settings (SettingData) are sent after each
+/// change.
 /// </summary>
 public class SettingProxy : PureMVC.Patterns.Proxy
 {
@@ -22,6 +24,15 @@ public class SettingProxy : PureMVC.Patterns.Proxy
 	public void sHookingInfo ()
 	{
 		con.sendMsg<BaseCmd> (new BaseCmd (11406405));
+	}
+
+	/// <summary>Each of the settings under its own name.</summary>
+	public void sEditSetting (object body)
+	{
+		Proto11406402 msg = new Proto11406402 ();
+		foreach (FieldInfo f in typeof(Proto11406402).GetFields ())
+			f.SetValue (msg, typeof(SettingVO).GetField (f.Name).GetValue (body));
+		con.sendMsg<Proto11406402> (msg);
 	}
 
 	public void sEditHookingInfo ()

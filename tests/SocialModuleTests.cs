@@ -2,9 +2,9 @@ using Xunit;
 
 namespace Tests
 {
-	// The chat, friends, mail, mall, team, map transfer, marriage and customer service, played by
-	// the Player from the start with the shipped tables; the replies whose values are shown are the
-	// test's own.
+	// The chat, friends, mail, mall, team, map transfer, flowers, marriage and customer service,
+	// played by the Player from the start with the shipped tables; the replies whose values are
+	// shown are the test's own.
 	public class SocialModuleTests
 	{
 		const string Friends = "@windowUI/friendPanel/friend/tabbed/";
@@ -187,6 +187,20 @@ namespace Tests
 			Assert.Contains ("11405502 {}", shown [6] + shown [7] + shown [8]);
 			Assert.Contains ("lblText  label \"107901\"", shown [8]);
 			Assert.Contains ("label \"[ffee02]110291[-]\"", shown [11]);
+		}
+
+		// A friend's flower button opens the flower picker; the second flower's give button sends
+		// that flower to the friend.
+		[Fact]
+		public void FlowerIsGivenToTheFriend ()
+		{
+			string[] shown = Stage.PlayWith (new[] { Lin },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
+				"click @windowUI/ExpPanel/gameObject/friend", "wait 2",
+				"click " + FriendList + "/cell000/flowerBnt", "wait 1",
+				"click @windowUI/chooseFlowerWindowPanel/chooseFlowerWindow/content/gameObject#3/giveBtn", "wait 1");
+			Assert.Contains ("11405501 {\"item_id\":200001005,\"role_id\":1002}", shown [8] + shown [9]);
 		}
 
 		// The settings' customer service button opens the feedback tab: a submit with no title gets

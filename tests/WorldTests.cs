@@ -83,6 +83,16 @@ namespace Tests
 			Assert.Contains (changed, shown [11]);
 		}
 
+		// A changed setting is sent with all the settings: the ten players' box goes out ticked and
+		// the twenty players' unticked (this group is not saved, so it is not set back).
+		[Fact]
+		public void ChangedSettingIsSent ()
+		{
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/setting", "wait 1",
+				"click @windowUI/SettingWindowPanel/SettingWindow/content/performancePanel/Items/container/content/isShowTenPlayer", "wait 1");
+			Assert.Matches ("11406402 \\{.*\"isShowTenPlayer\":true,\"isShowTwentyPlayer\":false\\}", shown [2] + shown [3]);
+		}
+
 		// A finished task's row walks to the NPC of its finish line, whose talk shows the reward; a
 		// click hands the task in, and the reply's push takes the row away.
 		[Fact]

@@ -1863,6 +1863,13 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405501
+	{
+		[ProtoMember(1)] public int item_id;
+		[ProtoMember(2)] public long role_id;
+	}
+
+	[ProtoContract]
 	public class Proto11405504
 	{
 		[ProtoMember(1)] public int type;
@@ -2083,6 +2090,38 @@ namespace Proto
 	public class Proto11406303
 	{
 		[ProtoMember(1)] public int page;
+	}
+
+	[ProtoContract]
+	public class Proto11406402
+	{
+		[ProtoMember(1)] public float Effect_Volume;
+		[ProtoMember(2)] public bool IsAutoAdjustExpress;
+		[ProtoMember(3)] public bool IsMusic;
+		[ProtoMember(4)] public bool IsOpenAnnouncement;
+		[ProtoMember(5)] public bool IsSound_Effect;
+		[ProtoMember(6)] public bool ShowAttack;
+		[ProtoMember(7)] public float Volume;
+		[ProtoMember(8)] public bool isAnnounceFlash;
+		[ProtoMember(9)] public bool isFluency;
+		[ProtoMember(10)] public bool isShieldAllPlayer;
+		[ProtoMember(11)] public bool isShieldEffect;
+		[ProtoMember(12)] public bool isShieldIntensifyRing;
+		[ProtoMember(13)] public bool isShieldMap;
+		[ProtoMember(14)] public bool isShieldMasterpiece;
+		[ProtoMember(15)] public bool isShieldMonsterName;
+		[ProtoMember(16)] public bool isShieldPet;
+		[ProtoMember(17)] public bool isShieldPiFeng;
+		[ProtoMember(18)] public bool isShieldRoleTitle;
+		[ProtoMember(19)] public bool isShieldSelfEffect;
+		[ProtoMember(20)] public bool isShieldSoulWeapon;
+		[ProtoMember(21)] public bool isShieldSpoor;
+		[ProtoMember(22)] public bool isShieldTalisman;
+		[ProtoMember(23)] public bool isShieldToolName;
+		[ProtoMember(24)] public bool isShieldWing;
+		[ProtoMember(25)] public bool isShowFivePlayer;
+		[ProtoMember(26)] public bool isShowTenPlayer;
+		[ProtoMember(27)] public bool isShowTwentyPlayer;
 	}
 
 	[ProtoContract]
