@@ -7,7 +7,8 @@ using AssemblyCSharp;
 /// <summary>
 /// Pet requests and replies. The requests whose message the caller builds are sent unchanged, and
 /// the luck request goes as a bare command; the pet list, details, rename, release, fight or rest,
-/// growth, soul, skill lock, fusion and feeding requests are sent with what their windows give, and
+/// growth, soul, skill lock, fusion and feeding requests are sent with what their windows give (a
+/// pet's own requests with the chosen pet's id, MountAndPetDataCenter.currentSelectPet), and
 /// their replies go to the pet window. Nothing sends the skill list, comprehend, skill pack, fuse
 /// all and skill move requests.
 /// </summary>
@@ -39,8 +40,9 @@ public class CutePetProxy : Proxy
 
 	public void sPetDetailInfo ()
 	{
-		BaseCmd cmd = new BaseCmd (11405001);
-		con.sendMsg (cmd);
+		Proto11405001 req = new Proto11405001 ();
+		req.petId = MountAndPetDataCenter.currentSelectPet;
+		con.sendMsg (req);
 	}
 
 	public void sPetLists ()
@@ -53,45 +55,52 @@ public class CutePetProxy : Proxy
 	{
 		Proto11405003 req = new Proto11405003 ();
 		req.name = name;
+		req.petId = MountAndPetDataCenter.currentSelectPet;
 		con.sendMsg (req);
 	}
 
 	public void sReleasePet ()
 	{
-		BaseCmd cmd = new BaseCmd (11405004);
-		con.sendMsg (cmd);
+		Proto11405004 req = new Proto11405004 ();
+		req.petId = MountAndPetDataCenter.currentSelectPet;
+		con.sendMsg (req);
 	}
 
 	public void getGrowUpinfo ()
 	{
-		BaseCmd cmd = new BaseCmd (11405009);
-		con.sendMsg (cmd);
+		Proto11405009 req = new Proto11405009 ();
+		req.petId = MountAndPetDataCenter.currentSelectPet;
+		con.sendMsg (req);
 	}
 
 	public void growUpHandler (int type)
 	{
 		Proto11405006 req = new Proto11405006 ();
 		req.type = type;
+		req.petId = MountAndPetDataCenter.currentSelectPet;
 		con.sendMsg (req);
 	}
 
 	public void sRefinePetSoulInfo ()
 	{
-		BaseCmd cmd = new BaseCmd (11405007);
-		con.sendMsg (cmd);
+		Proto11405007 req = new Proto11405007 ();
+		req.petId = MountAndPetDataCenter.currentSelectPet;
+		con.sendMsg (req);
 	}
 
 	public void sForgeSoul (int type)
 	{
 		Proto11405008 req = new Proto11405008 ();
 		req.type = type;
+		req.petId = MountAndPetDataCenter.currentSelectPet;
 		con.sendMsg (req);
 	}
 
 	public void sPetFightORrest ()
 	{
-		BaseCmd cmd = new BaseCmd (11405005);
-		con.sendMsg (cmd);
+		Proto11405005 req = new Proto11405005 ();
+		req.petId = MountAndPetDataCenter.currentSelectPet;
+		con.sendMsg (req);
 	}
 
 	public void sPetSkillList ()

@@ -307,9 +307,19 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 		FactionUtil.rFactionList (page (msg.pageNow, msg.totalPages, list));
 	}
 
+	/// <summary>
+	/// Index 0: the applications wait for the guilds' answers and the rows stay applied. Else the
+	/// role has joined that guild, its other applications are void and the rows are reset.
+	/// </summary>
 	private void rJoinInFaction (object bc)
 	{
 		if (((ByteCode)bc).getErrorCode () != 0) return;
+		Proto51405902 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405902)) as Proto51405902;
+		if (msg.index == 0) return;
+		FactionVo vo = PlayerData.getInstance ().data.factionVo;
+		vo.hasFaction = true;
+		vo.index = msg.index;
+		vo.name = msg.name;
 		SendNotification ("rJoinInFaction");
 	}
 

@@ -679,7 +679,7 @@ public class ItemDetailWindow : Window
 
 	private void createUse()
 	{
-		this.onUse = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onUse = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onUse.name = "onUseBtn";
 		this.onUse.setText(LanUtil.getValue("100218"));
 		this.onUse.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -693,7 +693,7 @@ public class ItemDetailWindow : Window
 
 	private void createForge()
 	{
-		this.onForge = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onForge = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onForge.name = "onForgeBtn";
 		this.onForge.setText(LanUtil.getValue("100224"));
 		this.onForge.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -704,7 +704,7 @@ public class ItemDetailWindow : Window
 
 	private void createEquip()
 	{
-		this.onEquip = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onEquip = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onEquip.name = "onEquipBtn";
 		this.onEquip.setText(LanUtil.getValue("100217"));
 		if (ToolUtil.isMountEquip(this._data.id))
@@ -722,7 +722,7 @@ public class ItemDetailWindow : Window
 
 	private void CreatePutIn()
 	{
-		this.onPutIn = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onPutIn = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onPutIn.name = "onPutIn";
 		this.onPutIn.setText(LanUtil.getValue("108033"));
 		this.onPutIn.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -733,7 +733,7 @@ public class ItemDetailWindow : Window
 	
 	private void CreateTakeOut()
 	{
-		this.onTakeOut = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onTakeOut = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onTakeOut.name = "onTakeOut";
 		this.onTakeOut.setText(LanUtil.getValue("108034"));
 		this.onTakeOut.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -744,7 +744,7 @@ public class ItemDetailWindow : Window
 
 	private void createAskForGain()
 	{
-		this.onAskForGain = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onAskForGain = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onAskForGain.name = "onTakeOut";
 		string text=FactionWarehouseUtil.leaderType!=0 ? LanUtil.getValue(108034) : LanUtil.getValue("110031");
 		this.onAskForGain.setText(text);
@@ -756,7 +756,7 @@ public class ItemDetailWindow : Window
 
 	private void createonEquipOff()
 	{
-		this.onEquipOff = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onEquipOff = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onEquipOff.name = "onEquipOffBtn";
 		this.onEquipOff.setText(LanUtil.getValue("100219"));
 		this.onEquipOff.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -767,7 +767,7 @@ public class ItemDetailWindow : Window
 
 	private void createMountEquipOff()
 	{
-		this.onEquipOff = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onEquipOff = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onEquipOff.name = "onEquipOffBtn";
 		this.onEquipOff.setText(LanUtil.getValue("100219"));
 		this.onEquipOff.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -778,7 +778,7 @@ public class ItemDetailWindow : Window
 
 	private void createDrop()
 	{
-		this.onDrop = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onDrop = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onDrop.name = "onDropBtn";
 		this.onDrop.setText(LanUtil.getValue("100216"));
 		this.onDrop.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -789,7 +789,7 @@ public class ItemDetailWindow : Window
 
 	private void createWriteMail()
 	{
-		this.onWriteMail = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onWriteMail = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onWriteMail.name = "onWriteMail";
 		this.onWriteMail.setText(LanUtil.getValue(110457));
 		this.onWriteMail.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -800,7 +800,7 @@ public class ItemDetailWindow : Window
 
 	private void createFlaunt()
 	{
-		this.onFlaunt = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onFlaunt = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onFlaunt.name = "onFlauntBtn";
 		this.onFlaunt.setText(LanUtil.getValue("100215"));
 		// The flaunt button is widened to 120 whenever onCompound has ever been set, including by
@@ -822,7 +822,7 @@ public class ItemDetailWindow : Window
 
 	private void createShopSale()
 	{
-		this.onShopSale = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onShopSale = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onShopSale.name = "onShopSaleBtn";
 		this.onShopSale.setText(LanUtil.getValue("100213"));
 		this.onShopSale.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -833,7 +833,7 @@ public class ItemDetailWindow : Window
 
 	private void createShopBuy()
 	{
-		this.onShopBuy = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onShopBuy = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onShopBuy.name = "onShopBuyBtn";
 		this.onShopBuy.setText(LanUtil.getValue("100212"));
 		this.onShopBuy.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -843,7 +843,7 @@ public class ItemDetailWindow : Window
 	}
 	private void createTreasureBuy()
 	{
-		this.onTreasureBuy = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onTreasureBuy = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onTreasureBuy.name = "onTreasureBuy";
 		this.onTreasureBuy.setText(LanUtil.getValue("100212"));
 		this.onTreasureBuy.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -854,7 +854,7 @@ public class ItemDetailWindow : Window
 
 	private void createSkillChoose()
 	{
-		this.onChooseSkill = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onChooseSkill = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onChooseSkill.name = "onChooseSkill";
 		this.onChooseSkill.setText(LanUtil.getValue("选择"));
 		this.onChooseSkill.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -864,7 +864,7 @@ public class ItemDetailWindow : Window
 	}
 	private void createEggFuse()
 	{
-		this.onPetFuseEgg = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onPetFuseEgg = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onPetFuseEgg.name = "onFuse";
 		this.onPetFuseEgg.setText(LanUtil.getValue("融合"));
 		this.onPetFuseEgg.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -875,7 +875,7 @@ public class ItemDetailWindow : Window
 
 	private void createChengShopBuy()
 	{
-		this.onChengBug = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onChengBug = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onChengBug.name = "onChengBug";
 		this.onChengBug.setText(LanUtil.getValue("100212"));
 		this.onChengBug.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -886,7 +886,7 @@ public class ItemDetailWindow : Window
 	
 	private void createShopBuyback()
 	{
-		this.onShopBuyback = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onShopBuyback = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onShopBuyback.name = "oonShopBuybackBtn";
 		this.onShopBuyback.setText(LanUtil.getValue("100214"));
 		this.onShopBuyback.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -897,7 +897,7 @@ public class ItemDetailWindow : Window
 
 	private void createShopFaction()
     {
-        this.onShopFaction = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+        this.onShopFaction = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
         this.onShopFaction.name = "onShopFaction";
         this.onShopFaction.setText(LanUtil.getValue(LanUtil.getValue(100654)));
         this.onShopFaction.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -908,7 +908,7 @@ public class ItemDetailWindow : Window
 
 	private void createAuctionSale()
 	{
-		this.onAuctionSale = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onAuctionSale = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onAuctionSale.name = "onAuctionSaleBtn";
 		this.onAuctionSale.setText(LanUtil.getValue("100301"));
 		this.onAuctionSale.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -919,7 +919,7 @@ public class ItemDetailWindow : Window
 
 	private void createAuctionBuy()
 	{
-		this.onAuctionBuy = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onAuctionBuy = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onAuctionBuy.name = "onAuctionBuyBtn";
 		this.onAuctionBuy.setText(LanUtil.getValue("100306"));
 		this.onAuctionBuy.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -930,7 +930,7 @@ public class ItemDetailWindow : Window
 
 	private void createAuctionGetBack()
 	{
-		this.onAuctionGetBack = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onAuctionGetBack = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onAuctionGetBack.name = "onAuctionGetBackBtn";
 		this.onAuctionGetBack.setText(LanUtil.getValue("100314"));
 		this.onAuctionGetBack.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -941,7 +941,7 @@ public class ItemDetailWindow : Window
 
 	private void createAuctionContinue()
 	{
-		this.onAuctionContinue = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onAuctionContinue = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onAuctionContinue.name = "onAuctionContinueBtn";
 		this.onAuctionContinue.setText(LanUtil.getValue("100315"));
 		this.onAuctionContinue.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -958,7 +958,7 @@ public class ItemDetailWindow : Window
 		{
 			return;
 		}
-		this.onMallBuy = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onMallBuy = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onMallBuy.name = "onMallBuyBtn";
 		this.onMallBuy.setText(LanUtil.getValue("100906"));
 		this.onMallBuy.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -969,7 +969,7 @@ public class ItemDetailWindow : Window
 
 	private void createMallGift()
 	{
-		this.onMallGift = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onMallGift = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onMallGift.name = "onMallGiftBtn";
 		this.onMallGift.setText(LanUtil.getValue("100907"));
 		this.onMallGift.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -980,7 +980,7 @@ public class ItemDetailWindow : Window
 
 	private void createFashionBuy()
 	{
-		this.onFashion = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onFashion = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onFashion.name = "onFashionBtn";
 		this.onFashion.setText(LanUtil.getValue(100919));
 		this.onFashion.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -991,7 +991,7 @@ public class ItemDetailWindow : Window
 
 	private void createFashionVIPShow()
 	{
-		this.onFashionVIPShowBtn = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onFashionVIPShowBtn = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onFashionVIPShowBtn.name = "onFashionVIPShowBtn";
 		this.onFashionVIPShowBtn.setText(LanUtil.getValue(100922));
 		this.onFashionVIPShowBtn.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -1002,7 +1002,7 @@ public class ItemDetailWindow : Window
 
 	private void CreateBuyVIP()
 	{
-		this.buyVIPBtn = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.buyVIPBtn = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.buyVIPBtn.name = "onBuyVip";
 		this.buyVIPBtn.setText(LanUtil.getValue("100306"));
 		this.buyVIPBtn.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -1013,7 +1013,7 @@ public class ItemDetailWindow : Window
 
 	private void CreateBuyDiscount()
 	{
-		this.onDiscountBuy = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onDiscountBuy = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onDiscountBuy.name = "onDiscountBuy";
 		this.onDiscountBuy.setText(LanUtil.getValue("100306"));
 		this.onDiscountBuy.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -1024,7 +1024,7 @@ public class ItemDetailWindow : Window
 
 	private void CreateZhaoCaiJinBao()
 	{
-		this.onZhaoCaiJinBaoBtn = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onZhaoCaiJinBaoBtn = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onZhaoCaiJinBaoBtn.name = "onZhaoCaiJinBao";
 		this.onZhaoCaiJinBaoBtn.setText(LanUtil.getValue("100319"));
 		this.onZhaoCaiJinBaoBtn.setSize(this.buttonSize[0] + 15, this.buttonSize[1]);
@@ -1035,7 +1035,7 @@ public class ItemDetailWindow : Window
 
 	private void CreateTopWar()
 	{
-		this.onTopWar = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onTopWar = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onTopWar.name = "onTopWar";
 		this.onTopWar.setText(LanUtil.getValue("107250"));
 		this.onTopWar.setSize(this.buttonSize[0] + 15, this.buttonSize[1]);
@@ -1046,7 +1046,7 @@ public class ItemDetailWindow : Window
 
 	private void CreateInlay()
 	{
-		this.onInlayBtn = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onInlayBtn = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		
 		// Only pack types 1 and 2 set a text and name. Any other type leaves the button with the
 		// default name and no label, and onInlayBtnClick then sends nothing for it.
@@ -1068,7 +1068,7 @@ public class ItemDetailWindow : Window
 
 	private void CreateCorving()
 	{
-		this.onCorving = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onCorving = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		onCorving.setText(LanUtil.getValue("107654"));
 		// Reuses the "unInlayBtn" name and the same text as the un-inlay button, but its click
 		// goes to onCorvingBtnClick, so the name has no effect on routing here.
@@ -1081,7 +1081,7 @@ public class ItemDetailWindow : Window
 
 	private void CreateResolve()
 	{
-		this.onResolve = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onResolve = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onResolve.name = "onResolve";
 		string @string = LanUtil.getValue("107550").Replace(" ", "");
 		this.onResolve.setText(@string);
@@ -1093,7 +1093,7 @@ public class ItemDetailWindow : Window
 
 	private void createMECompound()
 	{
-		this.onCompound = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onCompound = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onCompound.name = "onCompound";
 		this.onCompound.setText(LanUtil.getValue("110902"));
 		this.onCompound.setSize(120, this.buttonSize[1]);
@@ -1104,7 +1104,7 @@ public class ItemDetailWindow : Window
 
 	private void CreateCompound()
 	{
-		this.onCompound = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onCompound = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onCompound.name = "onCompound";
 		this.onCompound.setText(LanUtil.getValue("107400"));
 		this.onCompound.setSize(120, this.buttonSize[1]);
@@ -1115,7 +1115,7 @@ public class ItemDetailWindow : Window
 
 	private void createInstrument()
 	{
-		this.onWear = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onWear = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onWear.name = "onWearBtn";
 		this.onWear.setText(LanUtil.getValue("112028"));
 		this.onWear.setSize(this.buttonSize[0], this.buttonSize[1]);
@@ -1127,7 +1127,7 @@ public class ItemDetailWindow : Window
 
 	private void createSmelt()
 	{
-		this.onSmelt = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
+		this.onSmelt = UICreate.createButton(this.content, "button", 0, 0, 125f, 60f, 24, 0, 0, 0f, 0f, 0f, 0f);
 		this.onSmelt.name = "onSmeltBtn";
 		this.onSmelt.setText(LanUtil.getValue("112006"));
 		this.onSmelt.setSize(this.buttonSize[0], this.buttonSize[1]);

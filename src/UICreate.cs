@@ -337,6 +337,15 @@ public class UICreate
         button.FontSize = fontSize;
         return button;
     }
+
+    /// <summary>
+    /// The form ItemDetailWindow calls: the size as floats and six further values, 0 in every call,
+    /// that the button does not use.
+    /// </summary>
+    public static Button createButton(GameObject p, string lab, int x, int y, float w, float h, int fontSize, int a, int b, float c, float d, float e, float f)
+    {
+        return createButton(p, lab, x, y, (int)w, (int)h, fontSize);
+    }
     
     public static TabButton createTabButton(GameObject p, string lab = "button", int x = 0, int y = 0, int w = 105, int h = 52)
     {

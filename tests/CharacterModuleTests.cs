@@ -114,8 +114,9 @@ namespace Tests
 			Assert.Contains ("icon  sprite \n", shown [20] + "\n");
 		}
 
-		// The pet list comes from the reply; renaming with no name gives the code's own alert; a pet's
-		// details fill the window; release, after the code's confirm, leaves the other pet.
+		// The pet list comes from the reply; renaming with no name gives the code's own alert; the two
+		// pets chosen in turn ask for their own details, each with its id; release, after the code's
+		// confirm, sends the chosen pet's id and leaves the other pet.
 		[Fact]
 		public void PetsReachTheServer ()
 		{
@@ -124,20 +125,24 @@ namespace Tests
 					+ " { \"beast_id\": 1, \"beast_name\": \"Kit\", \"beast_sort\": 10001, \"beast_force\": 100, \"ability\": 1 },"
 					+ " { \"beast_id\": 2, \"beast_name\": \"Fawn\", \"beast_sort\": 10001, \"beast_force\": 80, \"ability\": 1 } ] } }"),
 				("51405001.json", "{ \"reply\": { \"petID\": 1, \"petTypeID\": 10001, \"petName\": \"Kit\", \"beastLevel\": 5, \"beastAbility\": 1, \"beastGrowth\": 10, \"attack\": 65, \"crite\": 5, \"hit\": 7 } }"),
-				("51405004.json", "{ \"reply\": { \"beast_set\": [ { \"beast_id\": 2, \"beast_name\": \"Fawn\", \"beast_sort\": 10001, \"beast_force\": 80, \"ability\": 1 } ] } }") },
+				("51405001.petId=2.json", "{ \"reply\": { \"petID\": 2, \"petTypeID\": 10001, \"petName\": \"Fawn\", \"beastLevel\": 3, \"beastAbility\": 1, \"beastGrowth\": 8, \"attack\": 45, \"crite\": 4, \"hit\": 6 } }"),
+				("51405004.petId=2.json", "{ \"reply\": { \"beast_set\": [ { \"beast_id\": 1, \"beast_name\": \"Kit\", \"beast_sort\": 10001, \"beast_force\": 100, \"ability\": 1 } ] } }") },
 				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpPet", "wait 2",
 				"show " + PetList + "cell000/petNameLabel",
 				"click " + Pets + "PetTabPanel/contents/PetInfomations/gameObject/changeNameBtn", "show @OperateAlert",
 				"click " + PetList + "cell000", "wait 1", "show " + Pets + "PetTabPanel/contents/PetInfomations/container/content/gongjiLab",
+				"click " + PetList + "cell001", "wait 1", "show " + Pets + "PetTabPanel/contents/PetInfomations/container/content/gongjiLab",
 				"click " + Pets + "PetTabPanel/contents/PetInfomations/gameObject/freelifeBtn", "wait 1",
 				"click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 1", "show " + PetList + "cell000/petNameLabel");
 			Assert.Contains ("11400502 {}", shown [2] + shown [3]);
 			Assert.Contains ("label \"[ffffff]Kit[-]\"", shown [4]);
 			Assert.Contains ("label \"[ffee02]105462[-]\"", shown [6]);
-			Assert.Contains ("11405001 {}", shown [7] + shown [8]);
+			Assert.Contains ("11405001 {\"petId\":1}", shown [7] + shown [8]);
 			Assert.Contains ("gongjiLab  label \"65\"", shown [9]);
-			Assert.Contains ("11405004 {}", shown [12] + shown [13]);
-			Assert.Contains ("label \"[ffffff]Fawn[-]\"", shown [14]);
+			Assert.Contains ("11405001 {\"petId\":2}", shown [10] + shown [11]);
+			Assert.Contains ("gongjiLab  label \"45\"", shown [12]);
+			Assert.Contains ("11405004 {\"petId\":2}", shown [15] + shown [16]);
+			Assert.Contains ("label \"[ffffff]Kit[-]\"", shown [17]);
 		}
 	}
 }

@@ -51,6 +51,24 @@ namespace Tests
 			}
 		}
 
+		// A join whose reply joins no guild yet leaves the row applied, so its second click cancels.
+		[Fact]
+		public void AppliedGuildRowCancelsOnItsSecondClick ()
+		{
+			const string Row = "@windowUI/factionListWindowPanel/factionListWindow/dragList/content/myDragScrollList/UIGrid/cell000/inBtn";
+			Environment.SetEnvironmentVariable ("GAME_USER_ID", "10002");
+			try {
+				string[] shown = Stage.PlayWith (new[] {
+						("51405901.json", "{ \"reply\": { \"pageNow\": 1, \"totalPages\": 1, \"list\": [ { \"index\": 5, \"name\": \"Harbor\", \"rank\": 2, \"lvl\": 2, \"leaderName\": \"Sailor\", \"count\": 8 } ] } }") },
+					"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpFaction", "wait 2",
+					"click " + Row, "wait 1", "click " + Row, "wait 1");
+				Assert.Contains ("11405902 {\"list\":[5]}", string.Join ("", shown [4..6]));
+				Assert.Contains ("11405903 {\"index\":5}", string.Join ("", shown [6..]));
+			} finally {
+				Environment.SetEnvironmentVariable ("GAME_USER_ID", null);
+			}
+		}
+
 		// The guild war's join is answered with scene 40003 and its side panel; the exit leaves it.
 		[Fact]
 		public void GuildWarJoinEntersItsSceneAndExitLeavesIt ()

@@ -127,6 +127,20 @@ namespace Tests
 			Assert.Contains ("fund/tipsSprite", shown [14]);
 		}
 
+		// The default replies show an account that has not recharged: no day of the daily recharge
+		// takes a click, the first-charge icon stays and the accrual icon shows no number.
+		[Fact]
+		public void DefaultRepliesShowNoRecharge ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/dayRecharge", "wait 2",
+				"click @windowUI/DayRechargeWindowPanel/DayRechargeWindow/content/reward1",
+				"click @windowUI/DayRechargeWindowPanel/frameGo/closeButton", "wait 1", "show " + Fun + "funcIconPanel/theFirstCharge",
+				"click " + Fun + "funcIconPanel/accrualRecharge", "wait 2", "show " + Fun + "funcIconPanel/accrualRecharge/num");
+			Assert.Contains ("reward1 takes no click", shown [2]);
+			Assert.Contains ("theFirstCharge  [click]", shown [5]);
+			Assert.Contains ("accrualRecharge/num  label \"\"", shown [8]);
+		}
+
 		// The accrual recharge's reply puts its number on the main screen's icon.
 		[Fact]
 		public void AccrualRechargeNumberShowsOnItsIcon ()

@@ -2338,6 +2338,13 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto51405902
+	{
+		[ProtoMember(1)] public long index;
+		[ProtoMember(2)] public string name;
+	}
+
+	[ProtoContract]
 	public class Proto51405904
 	{
 		[ProtoMember(1)] public long index;

@@ -1732,21 +1732,54 @@ namespace Proto
 	}
 
 	[ProtoContract]
+	public class Proto11405001
+	{
+		[ProtoMember(1)] public long petId;
+	}
+
+	[ProtoContract]
 	public class Proto11405003
 	{
 		[ProtoMember(1)] public string name;
+		[ProtoMember(2)] public long petId;
+	}
+
+	[ProtoContract]
+	public class Proto11405004
+	{
+		[ProtoMember(1)] public long petId;
+	}
+
+	[ProtoContract]
+	public class Proto11405005
+	{
+		[ProtoMember(1)] public long petId;
 	}
 
 	[ProtoContract]
 	public class Proto11405006
 	{
 		[ProtoMember(1)] public int type;
+		[ProtoMember(2)] public long petId;
+	}
+
+	[ProtoContract]
+	public class Proto11405007
+	{
+		[ProtoMember(1)] public long petId;
 	}
 
 	[ProtoContract]
 	public class Proto11405008
 	{
 		[ProtoMember(1)] public int type;
+		[ProtoMember(2)] public long petId;
+	}
+
+	[ProtoContract]
+	public class Proto11405009
+	{
+		[ProtoMember(1)] public long petId;
 	}
 
 	[ProtoContract]
