@@ -71,5 +71,24 @@ namespace Tests
 			Assert.Contains ("numLabel  label \"2\"", shown [8]);
 			Assert.Contains ("11401602 {\"buy_amount\":2,\"is_force_buy\":0,\"item_id\":201101001,\"pay_type\":2,\"shop_type\":101}", shown [9] + shown [10]);
 		}
+
+		// The compound's answer pushes its result, 2 Rubies, into the bag's second cell; the pack's
+		// tab shows them beside the 5 Herbs (the bag listed by 51400101 when the pack went, its
+		// cell request 11400102 answered without a list, so the result is not listed away).
+		[Fact]
+		public void CompoundResultComesIntoTheBag ()
+		{
+			const string Compound = "@windowUI/CompoundWindowPanel/CompoundWindow/content/";
+			string[] shown = Stage.PlayWith (new[] { ("51400102.json", "{}"),
+					("51400101.json", "{ \"reply\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 5 } ] } }"),
+					("51401601.json", "{ \"reply\": { \"shop_type\": 101, \"item_list\": [ { \"item_id\": 201101001, \"bind_status\": 0, \"need_item\": [ { \"obj_id\": 200000003, \"obj_value\": 2 } ] } ] } }"),
+					("51401602.json", "{ \"pushes\": [ { \"id\": 81400101, \"body\": { \"pack_type\": 2, \"pack_item_list\": [ { \"id\": 201101001, \"index\": 1, \"amount\": 2 } ] } } ] }") },
+				Head, "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
+				"click " + Pack + "ButtonList/content/CompoundWindow", "wait 2",
+				"click " + Compound + "oneKeyBtn", "wait 1",
+				"click " + Compound + "ButtonList/content/pack", "wait 2", "show " + Pack + Cell + "#2");
+			Assert.Contains ("11401602 {", shown [6] + shown [7]);
+			Assert.Contains ("image/count  label \"2\"", shown [10]);
+		}
 	}
 }

@@ -100,6 +100,66 @@ namespace Tests
 			Assert.Contains ("player: no object", shown [5]);
 		}
 
+		// A monster in view at x, pushed with the task list.
+		static (string, string) MonsterAt (int x)
+		{
+			return ("51400325.json", "{ \"pushes\": [ { \"id\": 80400111, \"body\": { \"ai_id\": 900001, \"ai_sort\": 501000001, \"ai_blood\": 100, \"max_blood\": 100, "
+				+ "\"pixel_x\": " + x + ", \"pixel_y\": 1200, \"speed\": 100, \"scene_id\": 10400 } } ] }");
+		}
+
+		// A fighter's life update.
+		static string Life (long fighter, int value)
+		{
+			return "{ \"id\": 80400202, \"body\": { \"fighter_id\": " + fighter + ", \"fight_info\": { \"type\": 1, \"value\": " + value + " } } }";
+		}
+
+		// The attack's answer takes the role's life too: the death window hides the main screen and
+		// its count down asks the relive (10400202), whose answer gives the life back; the role
+		// revives, the window closes and the main screen is back.
+		[Fact]
+		public void RoleWhoseLifeComesBackIsRevived ()
+		{
+			string[] shown = Stage.PlayWith (new[] { MonsterAt (1900),
+					("50400201.json", "{ \"pushes\": [ " + Life (900001, 0) + ", " + Life (1001, 0) + " ] }"),
+					("50400202.json", "{ \"pushes\": [ " + Life (1001, 500) + " ] }") },
+				"click @mainUI/mainPanel/topRightPanel/hookingOff", "wait 5", "show @mainUI/mainPanel/playerPanel/nameLabel",
+				"wait 17", "show @windowUI/PlayerDeadWindowPanel", "show @mainUI/mainPanel/playerPanel/nameLabel");
+			Assert.Contains ("player: no object", shown [2]);
+			Assert.Contains ("10400202 {\"item_id\":0,\"relive_type\":1}", shown [3] + shown [4]);
+			Assert.Contains ("player: no object", shown [4]);
+			Assert.Contains ("nameLabel  label \"Hero\"", shown [5]);
+		}
+
+		// A monster beside the role, killed, drops 3 Herbs at its feet (80400112): the drop shows
+		// under "Thing" with the item's name, and the role within reach picks it up (10400102),
+		// the server's time (the heartbeat's answer) being past the drop's protection and the bag
+		// (listed by the pack, opened once) having room.
+		[Fact]
+		public void DropBesideTheRoleShowsAndIsPickedUp ()
+		{
+			string[] shown = Stage.PlayWith (new[] { MonsterAt (1640),
+					("50400201.json", "{ \"pushes\": [ " + Life (900001, 0) + ", { \"id\": 80400112, \"body\": { \"drop_id\": 7001, \"drop_type\": 3, "
+						+ "\"goods_type\": 1, \"item_id\": 200000003, \"amount\": 3, \"pixel_x\": 1640, \"pixel_y\": 1200 } } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
+				"click @windowUI/packPanel/frameGo/closeButton", "wait 1",
+				"click @mainUI/mainPanel/topRightPanel/hookingOff", "wait 5", "show Thing/7001/gameObject");
+			Assert.Contains ("Thing/7001/gameObject  label \"Herb\"", shown [8]);
+			Assert.Contains ("10400102 {\"item_id\":7001}", string.Join ("", shown [7..]));
+		}
+
+		// Task 1, a guide task the task list gives done: its row's finish line walks to its NPC,
+		// whose talk asks for the NPC's tasks.
+		[Fact]
+		public void DoneGuideTaskWalksToTheNpcOfItsFinishLine ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51400325.json", "{ \"reply\": { \"task_list\": [ "
+				+ "{ \"task_id\": 100100001, \"status\": 4, \"type\": 1, \"cond_list\": [ { \"index\": 0, \"value\": 1 } ] } ] } }") },
+				"show " + Tasks + "100100001", "click " + Tasks + "100100001/cutoffRule3", "wait 8");
+			Assert.Contains ("gameObject  label \"[url=route,10400,2000,1200,801040003]NPC[/url]\"", shown [0]);
+			Assert.Contains ("11400329 {\"npc_id\":801040003}", shown [1] + shown [2]);
+			Assert.DoesNotContain ("exception", shown [1] + shown [2]);
+		}
+
 		// The guide tasks that come with the new role: a finished one (task 11, deliverable) offers
 		// the career's second skill, an accepted one gets its row.
 		[Fact]

@@ -423,6 +423,7 @@ namespace AssemblyCSharp
 				anData.hp = info.value;
 				if (lost > 0) TextTweenEffect.push(new TextTweenVO(this, 1, lost, 0));
 				updateLife(anData.hp, anData.maxHp);
+				if (isDead && anData.hp > 0) revive();
 				checkDead();
 				break;
 			case 2:
