@@ -117,7 +117,7 @@ namespace Tests
 				"click " + Fun + "funcIconPanel/dailyTask",
 				"click @windowUI/DailyTaskWindowPanel/DailyTaskWindow/content/ButtonList/content/102", "wait 2",
 				"click " + Box + "openBtn", "wait 1", "show " + Box + "score");
-			Assert.Contains ("11407201 {\"activity_id\":100000022}", shown [0] + shown [1]);
+			Assert.Contains ("11407201 {\"activity_id\":100000022}", shown [0] + shown [1] + shown [2]);
 			Assert.Contains ("11407202 {\"activity_id\":100000022}", shown [3]);
 			Assert.Contains ("score  label \"75\"", shown [5]);
 		}

@@ -18,7 +18,7 @@ namespace Tests
 			const string Match = "@windowUI/SpanLadderPanel/SpanLadder/content/tabbed/contents/Match/";
 			string[] shown = Stage.PlayWith (new[] {
 				("50102000.json", "{ \"reply\": { \"join\": 12, \"win\": 3, \"left_tick\": 3600, \"lvl\": 1, \"sub_lvl\": 2, \"score\": 250 } }"),
-				("50102004.json", "{ \"reply\": { \"role_info\": { \"role_name\": \"Foe\", \"lvl\": 1, \"sub_lvl\": 1, \"score\": 77, \"win_rate\": 60 } } }") },
+				("50102004.json", "{ \"reply\": { \"role_info\": { \"role_name\": \"Foe\", \"carrer\": 2, \"lvl\": 1, \"sub_lvl\": 1, \"score\": 77, \"win_rate\": 60 } } }") },
 				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/spanLadder", "wait 2", "show " + Match + "gameObject#1",
 				"click " + Match + "btnMatch", "wait 2", "show " + Match + "gameObject#2");

@@ -194,7 +194,14 @@ namespace Tests
 			lines.Add ("quit");
 			StringWriter output = new StringWriter ();
 			System.Reflection.MethodInfo run = new FreshLoad ().LoadFromAssemblyName (new System.Reflection.AssemblyName ("Player")).GetType ("Player.Program").GetMethod ("Run");
-			run.Invoke (null, new object[] { new StringReader (string.Join ("\n", lines).Replace ("@", Anchor)), TextWriter.Synchronized (output) });
+			// the engine stand-in's log (exceptions included) goes to the same output
+			TextWriter error = Console.Error;
+			Console.SetError (TextWriter.Synchronized (output));
+			try {
+				run.Invoke (null, new object[] { new StringReader (string.Join ("\n", lines).Replace ("@", Anchor)), TextWriter.Synchronized (output) });
+			} finally {
+				Console.SetError (error);
+			}
 			Output = output.ToString ();
 			string[] shown = Output.Split ("\n> ");
 			return shown [(shown.Length - commands.Length - 1)..];

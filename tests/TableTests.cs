@@ -60,25 +60,17 @@ namespace Tests
 		public void PayWindowListsTheTiers ()
 		{
 			const string Grid = "@windowUI/PayWindowPanel/PayWindow/dragList/content/myDragScrollList/UIGrid/";
-			System.IO.TextWriter stderr = System.Console.Error;
-			System.IO.StringWriter log = new System.IO.StringWriter ();
-			System.Console.SetError (System.IO.TextWriter.Synchronized (log));
-			string[] shown;
-			try {
-				shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/reward", "wait 1",
-					"click @mainUI/mainPanel/topRightPanel/AwardPanel/welfare", "wait 2",
-					"click @windowUI/welfarePanel/welfare/content/expRestoreTab", "wait 1",
-					"click @windowUI/welfarePanel/welfare/content/expRestorePanel/goldBtn", "wait 1",
-					"click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 2",
-					"show " + Grid + "cell001/PayIngotItem/gameObject", "click " + Grid + "cell001", "wait 2");
-			} finally {
-				System.Console.SetError (stderr);
-			}
+			string[] shown = Stage.Play ("click @mainUI/mainPanel/topRightPanel/funcIconPanel/reward", "wait 1",
+				"click @mainUI/mainPanel/topRightPanel/AwardPanel/welfare", "wait 2",
+				"click @windowUI/welfarePanel/welfare/content/expRestoreTab", "wait 1",
+				"click @windowUI/welfarePanel/welfare/content/expRestorePanel/goldBtn", "wait 1",
+				"click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 2",
+				"show " + Grid + "cell001/PayIngotItem/gameObject", "click " + Grid + "cell001", "wait 2");
 			Assert.Contains ("num2  sprite pay0", shown [10]);
 			Assert.Contains ("10100101 {}", shown [11] + shown [12]);
 			// 100 ingots are 10 of money; the engine's log holds the billing's answer
-			Assert.Contains ("sdk: Pay 10 ", log.ToString ());
-			Assert.Contains ("sdk: payment not made (unpaid)", log.ToString ());
+			Assert.Contains ("sdk: Pay 10 ", Stage.Output);
+			Assert.Contains ("sdk: payment not made (unpaid)", Stage.Output);
 		}
 
 		// The activity table's 100000049 and 100000050 give the activity window its honour and
