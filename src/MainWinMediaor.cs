@@ -23,6 +23,8 @@ public class MainWinMediaor : Mediator
 	{
 		List<string> result = new List<string> ();
 		result.Add ("refreshRoleData");
+		result.Add ("updatePlayerHp");
+		result.Add ("updatePlayerMp");
 		result.Add ("showNpcHead");
 		result.Add ("hideNpcHead");
 		result.Add ("hideBossHead");
@@ -96,6 +98,12 @@ public class MainWinMediaor : Mediator
 		switch (notification.Name) {
 		case "refreshRoleData":
 			view.refreshRoleData ();
+			break;
+		case "updatePlayerHp":
+			view.updatePlayerHp ();
+			break;
+		case "updatePlayerMp":
+			view.updatePlayerMp (Convert.ToInt32 (body));
 			break;
 		case "showNpcHead":
 			view.showNpcHead (body as ThingData);

@@ -125,19 +125,21 @@ namespace Tests
 
 		// The attack's answer takes the role's life too: the death window hides the main screen and
 		// its count down asks the relive (10400202), whose answer gives the life back; the role
-		// revives, the window closes and the main screen is back.
+		// revives, the window closes and the main screen is back, its life label following.
 		[Fact]
 		public void RoleWhoseLifeComesBackIsRevived ()
 		{
 			string[] shown = Stage.PlayWith (new[] { MonsterAt (1900),
 					("50400201.json", "{ \"pushes\": [ " + Life (900001, 0) + ", " + Life (1001, 0) + " ] }"),
-					("50400202.json", "{ \"pushes\": [ " + Life (1001, 500) + " ] }") },
+					("50400202.json", "{ \"pushes\": [ " + Life (1001, 320) + " ] }") },
 				"click @mainUI/mainPanel/topRightPanel/hookingOff", "wait 5", "show @mainUI/mainPanel/playerPanel/nameLabel",
-				"wait 17", "show @windowUI/PlayerDeadWindowPanel", "show @mainUI/mainPanel/playerPanel/nameLabel");
+				"wait 17", "show @windowUI/PlayerDeadWindowPanel", "show @mainUI/mainPanel/playerPanel/nameLabel",
+				"show @mainUI/mainPanel/playerPanel/hpLabel");
 			Assert.Contains ("player: no object", shown [2]);
 			Assert.Contains ("10400202 {\"item_id\":0,\"relive_type\":1}", shown [3] + shown [4]);
 			Assert.Contains ("player: no object", shown [4]);
 			Assert.Contains ("nameLabel  label \"Hero\"", shown [5]);
+			Assert.Contains ("hpLabel  label \"320/500\"", shown [6]);
 		}
 
 		// A monster beside the role, killed, drops 3 Herbs at its feet (80400112): the drop shows

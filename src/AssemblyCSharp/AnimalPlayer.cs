@@ -423,11 +423,13 @@ namespace AssemblyCSharp
 				anData.hp = info.value;
 				if (lost > 0) TextTweenEffect.push(new TextTweenVO(this, 1, lost, 0));
 				updateLife(anData.hp, anData.maxHp);
+				if (this is RolePlayer) AppFacade.getInstance().SendNotification(NotiConst.UPDATE_PLAYER_HP);
 				if (isDead && anData.hp > 0) revive();
 				checkDead();
 				break;
 			case 2:
 				anData.mp = info.value;
+				if (this is RolePlayer) AppFacade.getInstance().SendNotification(NotiConst.UPDATE_PLAYER_MP, anData.mp);
 				break;
 			case 4:
 				anData.fight_state = info.value;
