@@ -66,15 +66,18 @@ namespace Tests
 			Assert.Contains ("no object", shown [7]);
 		}
 
-		// A tip state pushed by the server (81407901, after the HUD's first reply) lights the boss
-		// icon's red dot (tip 1090 of the tips table); its click tells the server the tip was seen.
+		// Tip states pushed by the server (81407901, after the HUD's first reply) light the boss
+		// icon's red dot (tip 1090 of the tips table) and the play drop-down's instrument icon's (tip
+		// 1080, one of the instruments'); the boss icon's click tells the server the tip was seen.
 		[Fact]
 		public void PushedTipLightsItsRedDotAndItsClickIsSent ()
 		{
-			string[] shown = Stage.PlayWith (new[] { ("51407904.json", "{ \"pushes\": [ { \"id\": 81407901, \"body\": { \"tips\": [ { \"obj_id\": 1090, \"obj_value\": 1 } ] } } ] }") },
-				"show " + Fun + "funcIconPanel/bosssystem", "click " + Fun + "funcIconPanel/bosssystem", "wait 1");
+			string[] shown = Stage.PlayWith (new[] { ("51407904.json", "{ \"pushes\": [ { \"id\": 81407901, \"body\": { \"tips\": [ { \"obj_id\": 1090, \"obj_value\": 1 }, { \"obj_id\": 1080, \"obj_value\": 1 } ] } } ] }") },
+				"show " + Fun + "funcIconPanel/bosssystem", "click " + Fun + "funcIconPanel/bosssystem", "wait 1",
+				"click " + Fun + "funcIconPanel/playFun", "wait 1", "show " + Fun + "PlayFunPanel/instrument");
 			Assert.Contains ("bosssystem/tipsSprite  sprite tipsIcon", shown [0]);
 			Assert.Contains ("11407902 {\"tip_id\":1090}", shown [1] + shown [2]);
+			Assert.Contains ("instrument/tipsSprite  sprite tipsIcon", shown [5]);
 		}
 	}
 }

@@ -54,8 +54,9 @@ namespace Tests
 			Assert.Contains ("label \"[563311]200[-]\"", shown [11]);
 		}
 
-		// The pay window lists the payRate table's tiers; a tier asks the server flag and goes to the
-		// platform's billing (sdkConfig's platform), which answers it unpaid.
+		// The pay window lists the payRate table's tiers; a tier asks the server flag (the login's
+		// sign, s1) and goes with it to the platform's billing (sdkConfig's platform), which answers
+		// it unpaid.
 		[Fact]
 		public void PayWindowListsTheTiers ()
 		{
@@ -69,7 +70,7 @@ namespace Tests
 			Assert.Contains ("num2  sprite pay0", shown [10]);
 			Assert.Contains ("10100101 {}", shown [11] + shown [12]);
 			// 100 ingots are 10 of money; the engine's log holds the billing's answer
-			Assert.Contains ("sdk: Pay 10 ", Stage.Output);
+			Assert.Contains ("sdk: Pay 10 s1|0", Stage.Output);
 			Assert.Contains ("sdk: payment not made (unpaid)", Stage.Output);
 		}
 

@@ -46,8 +46,9 @@ namespace Tests
 			Assert.DoesNotContain ("\"50,37\"", shown [7]);
 		}
 
-		// A monster in view (pushed with the task list): auto-play attacks it with the base skill;
-		// the stand-in's attack push and life update kill it, so no second attack goes out.
+		// A monster in view (pushed with the task list), its name from the table over its head:
+		// auto-play attacks it with the base skill; the stand-in's attack push and life update kill
+		// it, so no second attack goes out.
 		[Fact]
 		public void AutoPlayAttacksTheMonsterInViewUntilItDies ()
 		{
@@ -61,6 +62,7 @@ namespace Tests
 			string log = string.Join ("", shown);
 			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":1900,\"pixel_y\":1200,\"skill_id\":101,\"target_list\":[900001]}", log);
 			Assert.Single (System.Text.RegularExpressions.Regex.Matches (log, "10400201 "));
+			Assert.Contains ("root/name/UILabel  label \"Monster\"", shown [2]);
 		}
 
 		// A setting's box changed in the setting window is kept: the window, closed and opened again

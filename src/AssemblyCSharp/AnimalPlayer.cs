@@ -474,6 +474,12 @@ namespace AssemblyCSharp
 
 		#region look
 
+		public override void initBody()
+		{
+			base.initBody();
+			updateDisplayName(createDisplayName());
+		}
+
 		protected string createDisplayName()
 		{
 			return data.nickname;
