@@ -41,7 +41,10 @@ public class PlayerProxy : Proxy
 	{
 		Proto50100002 msg = MsgUtil.unSerialize (((ByteCode)evt).getBody (), typeof (Proto50100002)) as Proto50100002;
 		if (msg.server_tick > 0)
-			GlobalVar.cur_tick = (int)(GlobalVar.server_tick = msg.server_tick);
+		{
+			GlobalVar.server_tick = msg.server_tick;
+			GlobalVar.cur_tick = (int)GlobalVar.server_tick;
+		}
 		if (PingTips.instance != null)
 			PingTips.instance.onHert ();
 	}

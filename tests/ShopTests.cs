@@ -44,18 +44,6 @@ namespace Tests
 			Assert.Contains ("11405909 {\"count\":1,\"id\":201101001,\"type\":4}", string.Join ("", shown [11..]));
 		}
 
-		// The mall's Ring, whose table entry holds the description the buy window reads, opens its
-		// buy window.
-		[Fact]
-		public void MallRingOpensItsBuyWindow ()
-		{
-			string[] shown = Stage.PlayWith (new[] { ("51405401.json", "{ \"reply\": { \"shop_type\": 1, \"mall_list\": [ { \"item_id\": 200900001, \"item_type_list\": [ 1001 ], \"money_type\": 3, \"prime_price\": 70, \"cur_price\": 40 } ] } }") },
-				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpMall", "wait 3",
-				"click @windowUI/MallPanel/Mall/content/dragList/content/myDragScrollList/UIGrid/cell000/buyBtn", "wait 1",
-				"show @windowUI/MallBuyWindowPanel/MallBuyWindow/content/desLabel");
-			Assert.Contains ("desLabel  label \"Ring\"", shown [6]);
-		}
-
 		// A nearby player asks for a trade (pushed in answer to the nearby tab): the trade icon opens the
 		// answer window, whose OK accepts it; the reply opens the trade window, where the horn from
 		// the pack is put in (the reply's offer fills the first cell) and the lock marks the offer.

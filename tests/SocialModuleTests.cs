@@ -115,26 +115,30 @@ namespace Tests
 			Assert.Contains ("yblab  label \"3\"", shown [7]);
 		}
 
-		// The mall lists the goods of its first category; a purchase is sent with the item and its
+		// The mall lists the goods of its first category, a horn and a stone; the horn's buy window
+		// shows its description from the item table, and a purchase is sent with the item and its
 		// reply's money push shows the gold left.
 		[Fact]
 		public void MallPurchaseShowsTheGoldLeft ()
 		{
 			const string Mall = "@windowUI/MallPanel/Mall/content/";
 			string[] shown = Stage.PlayWith (new[] {
-					("51405401.json", "{ \"reply\": { \"shop_type\": 1, \"mall_list\": [ { \"item_id\": 200000003, \"item_type_list\": [ 1001 ], \"money_type\": 3, \"prime_price\": 20, \"cur_price\": 10 } ] } }"),
+					("51405401.json", "{ \"reply\": { \"shop_type\": 1, \"mall_list\": [ { \"item_id\": 204000010, \"item_type_list\": [ 1001 ], \"money_type\": 3, \"prime_price\": 20, \"cur_price\": 10 },"
+						+ " { \"item_id\": 201300013, \"item_type_list\": [ 1001 ], \"money_type\": 3, \"prime_price\": 15, \"cur_price\": 5 } ] } }"),
 					("51405403.json", "{ \"pushes\": [ { \"id\": 81400103, \"body\": { \"gold\": 975, \"copper\": 1000 } } ] }") },
 				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
 				"click @windowUI/ExpPanel/ExpMall", "wait 3",
 				"show " + Mall + "dragList/content/myDragScrollList/UIGrid/cell000/itemNameText",
 				"click " + Mall + "dragList/content/myDragScrollList/UIGrid/cell000/buyBtn", "wait 1",
+				"show @windowUI/MallBuyWindowPanel/MallBuyWindow/content/desLabel",
 				"click @windowUI/MallBuyWindowPanel/MallBuyWindow/content/gameObject/mybutton", "wait 1",
 				"click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 2",
 				"show " + Mall + "goldText");
 			Assert.Contains ("11405401 {\"shop_type\":1}", shown [2] + shown [3] + shown [4]);
-			Assert.Contains ("itemNameText  label \"[000000]Herb[-]\"", shown [4]);
-			Assert.Contains ("11405403 {\"item_amount\":1,\"item_id\":200000003,\"shop_type\":1}", shown [9] + shown [10] + shown [11]);
-			Assert.Contains ("goldText  label \"975\"", shown [11]);
+			Assert.Contains ("itemNameText  label \"[000000]Horn[-]\"", shown [4]);
+			Assert.Contains ("desLabel  label \"Horn\"", shown [7]);
+			Assert.Contains ("11405403 {\"item_amount\":1,\"item_id\":204000010,\"shop_type\":1}", shown [10] + shown [11] + shown [12]);
+			Assert.Contains ("goldText  label \"975\"", shown [12]);
 		}
 
 		// A team created lists its members in the team tab with the leave button; leaving it brings

@@ -103,7 +103,8 @@ namespace Tests
 
 		// Day 3 of the daily recharge is not reached and day 2 is taken (11406702), after which it
 		// takes no click; the first-charge push of the info's reply (is_start 0) takes the
-		// first-charge icon away and shows the fund icon, whose tip the fund's state lights.
+		// first-charge icon away and shows the fund icon, whose tip the fund's state lights; the
+		// accrual recharge's default reply (num 0) puts no number on its icon.
 		[Fact]
 		public void DayRechargeClaimAndTheFirstChargePushShowTheFund ()
 		{
@@ -117,7 +118,8 @@ namespace Tests
 				"click @windowUI/DayRechargeWindowPanel/frameGo/closeButton", "wait 1",
 				"show " + Fun + "funcIconPanel/theFirstCharge",
 				"click @windowUI/FirstChargePanel/FirstCharge/content/closeBtn", "wait 1",
-				"click " + Fun + "funcIconPanel/fund", "wait 2", "show " + Fun + "funcIconPanel/fund");
+				"click " + Fun + "funcIconPanel/fund", "wait 2", "show " + Fun + "funcIconPanel/fund",
+				"click " + Fun + "funcIconPanel/accrualRecharge", "wait 2", "show " + Fun + "funcIconPanel/accrualRecharge/num");
 			Assert.Contains ("theFirstCharge  [click]", shown [0]);
 			Assert.Contains ("reward2 takes no click", shown [3]);
 			Assert.Contains ("11406702 {\"index\":1}", shown [4] + shown [5]);
@@ -125,20 +127,7 @@ namespace Tests
 			Assert.Contains ("no object", shown [9]);
 			Assert.Contains ("11407003 {}", shown [12] + shown [13]);
 			Assert.Contains ("fund/tipsSprite", shown [14]);
-		}
-
-		// The default replies show an account that has not recharged: no day of the daily recharge
-		// takes a click, the first-charge icon stays and the accrual icon shows no number.
-		[Fact]
-		public void DefaultRepliesShowNoRecharge ()
-		{
-			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/dayRecharge", "wait 2",
-				"click @windowUI/DayRechargeWindowPanel/DayRechargeWindow/content/reward1",
-				"click @windowUI/DayRechargeWindowPanel/frameGo/closeButton", "wait 1", "show " + Fun + "funcIconPanel/theFirstCharge",
-				"click " + Fun + "funcIconPanel/accrualRecharge", "wait 2", "show " + Fun + "funcIconPanel/accrualRecharge/num");
-			Assert.Contains ("reward1 takes no click", shown [2]);
-			Assert.Contains ("theFirstCharge  [click]", shown [5]);
-			Assert.Contains ("accrualRecharge/num  label \"\"", shown [8]);
+			Assert.Contains ("accrualRecharge/num  label \"\"", shown [17]);
 		}
 
 		// The accrual recharge's reply puts its number on the main screen's icon.

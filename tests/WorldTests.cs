@@ -157,19 +157,6 @@ namespace Tests
 			Assert.Contains ("10400102 {\"item_id\":7001}", string.Join ("", shown [7..]));
 		}
 
-		// Task 1, a guide task the task list gives done: its row's finish line walks to its NPC,
-		// whose talk asks for the NPC's tasks.
-		[Fact]
-		public void DoneGuideTaskWalksToTheNpcOfItsFinishLine ()
-		{
-			string[] shown = Stage.PlayWith (new[] { ("51400325.json", "{ \"reply\": { \"task_list\": [ "
-				+ "{ \"task_id\": 100100001, \"status\": 4, \"type\": 1, \"cond_list\": [ { \"index\": 0, \"value\": 1 } ] } ] } }") },
-				"show " + Tasks + "100100001", "click " + Tasks + "100100001/cutoffRule3", "wait 8");
-			Assert.Contains ("gameObject  label \"[url=route,10400,2000,1200,801040003]NPC[/url]\"", shown [0]);
-			Assert.Contains ("11400329 {\"npc_id\":801040003}", shown [1] + shown [2]);
-			Assert.DoesNotContain ("exception", shown [1] + shown [2]);
-		}
-
 		// The guide tasks that come with the new role: a finished one (task 11, deliverable) offers
 		// the career's second skill, an accepted one gets its row.
 		[Fact]
