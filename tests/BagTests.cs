@@ -18,7 +18,7 @@ namespace Tests
 		public void HerbsAreDetailedAndUsedInABatch ()
 		{
 			const string Use = "@windowUI/ToolUseWindowPanel/ToolUseWindow/content/";
-			string[] shown = Stage.PlayWith (new[] { ("51400102.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": "
+			string[] shown = Stage.PlayWith (new[] { ("51406405.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": "
 				+ "[ { \"id\": 200000003, \"index\": 0, \"amount\": 4 }, { \"id\": 200000003, \"index\": 1, \"amount\": 1 } ] } } ] }") },
 				Head, "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
 				"click " + Pack + Cell, "wait 1", "show " + Detail + "NormalItem/itemNameText",
@@ -32,25 +32,24 @@ namespace Tests
 			Assert.Contains ("11400106 {\"amount\":1,\"index\":1,\"pack_type\":2}", shown [14] + shown [15]);
 		}
 
-		// In the shop (play drop-down's npc shop; the pack opened once has asked its list) the bag's
-		// Herbs get the sell button, which sends
+		// In the shop (play drop-down's npc shop; the bag listed at the start) the bag's Herbs get
+		// the sell button, which sends
 		// the sale of the stack; the reply's push takes them from the shop's bag list and the reply
 		// asks the buyback list again.
 		[Fact]
 		public void HerbsAreSoldInTheShop ()
 		{
 			const string Shop = "@windowUI/shopPanel/shop/content/";
-			string[] shown = Stage.PlayWith (new[] { ("51400102.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 3 } ] } } ] }"),
+			string[] shown = Stage.PlayWith (new[] { ("51406405.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 3 } ] } } ] }"),
 				("51400110.json", "{ \"reply\": {}, \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 2, \"del_item_list\": [ { \"del_index\": 0, \"del_amount\": 3 } ] } } ] }") },
-				Head, "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/npcShop", "wait 2",
 				"show " + Shop + Cell, "click " + Shop + Cell, "wait 1",
 				"click " + Detail + "itemDetail/onShopSaleBtn", "wait 2", "show " + Shop + Cell, "wait 1");
-			Assert.Contains ("image/count  label \"3\"", shown [10]);
-			Assert.Contains ("11400110 {\"amount\":3,\"index\":0,\"pack_type\":2}", shown [13] + shown [14]);
-			Assert.Contains ("11400133 {}", string.Join ("", shown [13..]));
-			Assert.DoesNotContain ("image/count  label \"3\"", shown [15]);
+			Assert.Contains ("image/count  label \"3\"", shown [4]);
+			Assert.Contains ("11400110 {\"amount\":3,\"index\":0,\"pack_type\":2}", shown [7] + shown [8]);
+			Assert.Contains ("11400133 {}", string.Join ("", shown [7..]));
+			Assert.DoesNotContain ("image/count  label \"3\"", shown [9]);
 		}
 
 		// The pack's compound tab asks the recipes of its first type; the reply's one recipe (a

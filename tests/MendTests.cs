@@ -96,7 +96,7 @@ namespace Tests
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 
-		// From the pack's warehouse tab: the pack's listing push fills the warehouse (a Sword, 2
+		// From the pack's warehouse tab: the start's listing push fills the warehouse (a Sword, 2
 		// Horns); the put-in of the bag's Herbs and the take-out of the Sword are answered by pushes,
 		// and both grids show the moved items (the bag then holds the Sword and the Horn).
 		[Fact]
@@ -106,9 +106,9 @@ namespace Tests
 			const string Cells = "/dragList/content/myDragScrollList/UIGrid/cell000/imagePanel1";
 			const string Detail = "@windowUI/itemDetailPanel/itemDetail/itemDetail/";
 			const string Sword = "{ \"id\": 101000001, \"index\": 0, \"amount\": 1, \"equipment\": { \"refine_level\": 3, \"base_polish\": { \"cur_polish_info\": {}, \"single_polish_info\": {} }, \"extras_attr\": {} } }";
-			// the pack's answer lists the bag (5 Herbs, a Horn) and the warehouse (a Sword, 2 Horns)
+			// the start lists the bag (5 Herbs, a Horn) and the warehouse (a Sword, 2 Horns)
 			string[] shown = Stage.PlayWith (new[] {
-				("51400102.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 5 }, { \"id\": 204000010, \"index\": 2, \"amount\": 1 } ] } },"
+				("51406405.json", "{ \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 5 }, { \"id\": 204000010, \"index\": 2, \"amount\": 1 } ] } },"
 					+ " { \"id\": 51400101, \"body\": { \"pack_type\": 5, \"pack_size\": 25, \"item_list\": [ " + Sword + ", { \"id\": 204000010, \"index\": 1, \"amount\": 2 } ] } } ] }"),
 				("51402902.index=0.json", "{ \"pushes\": [ { \"id\": 81400102, \"body\": { \"pack_type\": 2, \"del_item_list\": [ { \"del_index\": 0, \"del_amount\": 5 } ] } },"
 					+ " { \"id\": 81400101, \"body\": { \"pack_type\": 5, \"pack_item_list\": [ { \"id\": 200000003, \"index\": 2, \"amount\": 5 } ] } } ] }"),

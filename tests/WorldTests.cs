@@ -140,21 +140,19 @@ namespace Tests
 			Assert.Contains ("nameLabel  label \"Hero\"", shown [5]);
 		}
 
-		// A monster beside the role, killed, drops 3 Herbs at its feet (80400112): the drop shows
-		// under "Thing" with the item's name, and the role within reach picks it up (10400102),
-		// the server's time (the heartbeat's answer) being past the drop's protection and the bag
-		// (listed by the pack, opened once) having room.
+		// A monster beside the role, killed, drops 3 Herbs at its feet (80400112), and the role
+		// within reach picks it up (10400102), the server's time (the heartbeat's answer) being past
+		// the drop's protection and the bag (listed at the start, the pack never opened) having
+		// room; the pick-up's answer takes the drop off the map (80400104).
 		[Fact]
 		public void DropBesideTheRoleShowsAndIsPickedUp ()
 		{
 			string[] shown = Stage.PlayWith (new[] { MonsterAt (1640),
 					("50400201.json", "{ \"pushes\": [ " + Life (900001, 0) + ", { \"id\": 80400112, \"body\": { \"drop_id\": 7001, \"drop_type\": 3, "
 						+ "\"goods_type\": 1, \"item_id\": 200000003, \"amount\": 3, \"pixel_x\": 1640, \"pixel_y\": 1200 } } ] }") },
-				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
-				"click @windowUI/packPanel/frameGo/closeButton", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/hookingOff", "wait 5", "show Thing/7001/gameObject");
-			Assert.Contains ("Thing/7001/gameObject  label \"Herb\"", shown [8]);
-			Assert.Contains ("10400102 {\"item_id\":7001}", string.Join ("", shown [7..]));
+			Assert.Contains ("10400102 {\"item_id\":7001}", shown [1] + shown [2]);
+			Assert.Contains ("player: no object Thing/7001/gameObject", shown [2]);
 		}
 
 		// Task 1, a guide task the task list gives done: its row's finish line walks to its NPC,
