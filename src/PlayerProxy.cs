@@ -40,8 +40,7 @@ public class PlayerProxy : Proxy
 	private void onHeart (object evt)
 	{
 		Proto50100002 msg = MsgUtil.unSerialize (((ByteCode)evt).getBody (), typeof (Proto50100002)) as Proto50100002;
-		if (msg.server_tick > 0)
-		{
+		if (msg.server_tick > 0) {
 			GlobalVar.server_tick = msg.server_tick;
 			GlobalVar.cur_tick = (int)GlobalVar.server_tick;
 		}

@@ -72,14 +72,13 @@ namespace Tests
 		}
 
 		// The compound's answer pushes its result, 2 Rubies, into the bag's second cell; the pack's
-		// tab shows them beside the 5 Herbs (the bag listed by 51400101 when the pack went, its
-		// cell request 11400102 answered without a list, so the result is not listed away).
+		// tab shows them beside the 5 Herbs (the bag listed by 51400101 when the pack went, the pack
+		// window's cell request 11400102 answered without a list, so the result is not listed away).
 		[Fact]
 		public void CompoundResultComesIntoTheBag ()
 		{
 			const string Compound = "@windowUI/CompoundWindowPanel/CompoundWindow/content/";
-			string[] shown = Stage.PlayWith (new[] { ("51400102.json", "{}"),
-					("51400101.json", "{ \"reply\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 5 } ] } }"),
+			string[] shown = Stage.PlayWith (new[] { ("51400101.json", "{ \"reply\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 200000003, \"index\": 0, \"amount\": 5 } ] } }"),
 					("51401601.json", "{ \"reply\": { \"shop_type\": 101, \"item_list\": [ { \"item_id\": 201101001, \"bind_status\": 0, \"need_item\": [ { \"obj_id\": 200000003, \"obj_value\": 2 } ] } ] } }"),
 					("51401602.json", "{ \"pushes\": [ { \"id\": 81400101, \"body\": { \"pack_type\": 2, \"pack_item_list\": [ { \"id\": 201101001, \"index\": 1, \"amount\": 2 } ] } } ] }") },
 				Head, "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
