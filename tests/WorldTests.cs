@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Tests
@@ -112,10 +113,10 @@ namespace Tests
 			Assert.Contains ("player: no object", shown [5]);
 		}
 
-		// A monster in view at x, pushed with the task list.
+		// A monster in view at x, pushed with the task list (Task 1, accepted).
 		static (string, string) MonsterAt (int x)
 		{
-			return ("51400325.json", "{ \"pushes\": [ { \"id\": 80400111, \"body\": { \"ai_id\": 900001, \"ai_sort\": 501000001, \"ai_blood\": 100, \"max_blood\": 100, "
+			return ("51400325.json", "{ \"reply\": { \"task_list\": [ { \"task_id\": 100100001, \"status\": 3, \"type\": 1, \"cond_list\": [ { \"index\": 0, \"value\": 0 } ] } ] }, \"pushes\": [ { \"id\": 80400111, \"body\": { \"ai_id\": 900001, \"ai_sort\": 501000001, \"ai_blood\": 100, \"max_blood\": 100, "
 				+ "\"pixel_x\": " + x + ", \"pixel_y\": 1200, \"speed\": 100, \"scene_id\": 10400 } } ] }");
 		}
 
@@ -144,17 +145,18 @@ namespace Tests
 			Assert.Contains ("hpLabel  label \"320/500\"", shown [6]);
 		}
 
-		// A monster beside the role, killed, drops 3 Herbs at its feet (80400112), and the role
-		// within reach picks it up (10400102), the server's time (the heartbeat's answer) being past
-		// the drop's protection and the bag (listed at the start, the pack never opened) having
-		// room; the pick-up's answer takes the drop off the map (80400104).
+		// A monster beside the role, killed in a fight that the role survives (the default fight's
+		// answer, the role's life 150), drops 3 Herbs at 1900,1200 (80400112) and finishes Task 1; the
+		// attack over (its end event), the task walks the role on to its NPC past the drop, which it
+		// picks up (10400102), the server's time (the heartbeat's answer) being past the drop's
+		// protection and the bag (listed at the start, the pack never opened) having room; the
+		// pick-up's answer takes the drop off the map (80400104).
 		[Fact]
 		public void DropBesideTheRoleShowsAndIsPickedUp ()
 		{
-			string[] shown = Stage.PlayWith (new[] { MonsterAt (1640),
-					("50400201.json", "{ \"pushes\": [ " + Life (900001, 0) + ", { \"id\": 80400112, \"body\": { \"drop_id\": 7001, \"drop_type\": 3, "
-						+ "\"goods_type\": 1, \"item_id\": 200000003, \"amount\": 3, \"pixel_x\": 1640, \"pixel_y\": 1200 } } ] }") },
-				"click @mainUI/mainPanel/topRightPanel/hookingOff", "wait 5", "show Thing/7001/gameObject");
+			string fight = File.ReadAllText (Path.Combine (GameServer.Server.DefaultDataDir, "50400201.json")).Replace (Life (1001, 0), Life (1001, 150));
+			string[] shown = Stage.PlayWith (new[] { MonsterAt (1640), ("50400201.json", fight) },
+				"click @mainUI/mainPanel/topRightPanel/hookingOff", "wait 8", "show Thing/7001/gameObject");
 			Assert.Contains ("10400102 {\"item_id\":7001}", shown [1] + shown [2]);
 			Assert.Contains ("player: no object Thing/7001/gameObject", shown [2]);
 		}

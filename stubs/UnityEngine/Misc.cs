@@ -1,4 +1,4 @@
-// Part of the engine stand-in (UnityEngine): camera, animation, animator, audio, particles, physics, GUI, curves; they hold what is set on them.
+// Part of the engine stand-in (UnityEngine): camera, animation, animator, audio, particles, physics, GUI, curves; they hold what is set on them (the animator also plays the attack state's hit and end events).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -97,13 +97,39 @@ namespace UnityEngine
 		public bool IsTag (string tag) { return m_tag != null && m_tag == tag; }
 	}
 
-	// holds its parameters
+	// holds its parameters; as the game's models' attack clips do, an "action" that enters the attack
+	// state (step * 1000 + 2) plays it for a short time of game time: its GameObject is sent OnAttack at
+	// the hit and OnExitAnimation at the end (no receiver required); leaving the state first ends it
 	public class Animator : Behaviour
 	{
+		const float HitTime = 0.2f, AttackLength = 0.5f;
+		static readonly List<Animator> s_attacking = new List<Animator> ();
 		readonly Dictionary<string, object> m_params = new Dictionary<string, object> ();
+		float m_attackStart;
+		bool m_hit;
 		public float speed { get; set; } = 1f;
 		public bool applyRootMotion { get; set; }
-		public void SetInteger (string name, int value) { m_params[name] = value; }
+		public void SetInteger (string name, int value)
+		{
+			m_params[name] = value;
+			if (name != "action") return;
+			s_attacking.Remove (this);
+			if (value % 1000 != 2) return;
+			m_attackStart = Time.time;
+			m_hit = false;
+			s_attacking.Add (this);
+		}
+		internal static void PlayAttacks ()
+		{
+			foreach (Animator a in s_attacking.ToArray ()) {
+				if (a.m_destroyed || a.m_gameObject == null) { s_attacking.Remove (a); continue; }
+				float t = Time.time - a.m_attackStart;
+				if (!a.m_hit && t + 1e-5f >= HitTime) { a.m_hit = true; a.m_gameObject.SendMessage ("OnAttack", SendMessageOptions.DontRequireReceiver); }
+				if (t + 1e-5f < AttackLength || !s_attacking.Contains (a)) continue;
+				s_attacking.Remove (a);
+				a.m_gameObject.SendMessage ("OnExitAnimation", SendMessageOptions.DontRequireReceiver);
+			}
+		}
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo (int layerIndex) { return new AnimatorStateInfo (); }
 	}
 

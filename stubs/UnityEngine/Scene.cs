@@ -12,7 +12,7 @@ namespace UnityEngine
 		// length of one frame in seconds (deterministic, not the wall clock)
 		public static float FrameStep = 1f / 30f;
 
-		// one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, destroys, level load
+		// one frame: Start, FixedUpdate, Update, Invoke, animator events, coroutines, LateUpdate, end of frame, destroys, level load
 		public static void Frame () { Scene.Frame (FrameStep); }
 
 		// frames until the given (game) time has passed
@@ -482,6 +482,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in s_behaviours.ToArray ()) if (Live (mb) && mb.m_started) CallLife (mb, "FixedUpdate");
 				foreach (MonoBehaviour mb in s_behaviours.ToArray ()) if (Live (mb) && mb.m_started) CallLife (mb, "Update");
 				RunInvokes ();
+				Animator.PlayAttacks ();
 				RunCoroutines (false);
 				RunStarts ();
 				foreach (MonoBehaviour mb in s_behaviours.ToArray ()) if (Live (mb) && mb.m_started) CallLife (mb, "LateUpdate");
