@@ -47,6 +47,34 @@ namespace Tests
 			Assert.DoesNotContain ("\"50,37\"", shown [7]);
 		}
 
+		// The joystick held pushed right walks the role right by its cells, each step sent (10400101,
+		// the pixel x growing) and the mini map's point following; let go, it stops; pushed up, it
+		// walks up the map (the pixel y falls).
+		[Fact]
+		public void JoystickPushWalksTheRoleInItsDirection ()
+		{
+			const string Stick = "hold @mainUI/bottomLeft/joystick/black_bg ";
+			string[] shown = Stage.Play (Stick + "40 0 2", "show @mainUI/miniMap/lblPoint", "wait 1", Stick + "0 40 1");
+			Assert.Contains ("10400101 {\"step_list\":[{\"pixel_x\":1632,\"pixel_y\":1200}],\"toward\":0}", shown [0]);
+			Assert.Contains ("10400101 {\"step_list\":[{\"pixel_x\":1728,\"pixel_y\":1200}],\"toward\":0}", shown [0] + shown [1]);
+			Assert.Contains ("lblPoint  label \"54,37\"", shown [1]);
+			Assert.DoesNotContain ("10400101", shown [2]);
+			Assert.Contains ("10400101 {\"step_list\":[{\"pixel_x\":1760,\"pixel_y\":1168}],\"toward\":270}", shown [3]);
+		}
+
+		// While the role may not move, here in the jump that the server's answer to its first step
+		// makes (80400210), a push sends no step and walks nothing: landed, the role stays.
+		[Fact]
+		public void JoystickPushWalksNothingWhileTheRoleMayNotMove ()
+		{
+			const string Stick = "hold @mainUI/bottomLeft/joystick/black_bg ";
+			string[] shown = Stage.PlayWith (new[] { ("50400101.toward=0.json", "{ \"pushes\": [ { \"id\": 80400210, \"body\": { \"mover_id\": 1001, \"location\": { \"pixel_x\": 1600, \"pixel_y\": 300 } } } ] }") },
+				Stick + "40 0 0.1", Stick + "0 40 1", "wait 4", "show @mainUI/miniMap/lblPoint");
+			Assert.Contains ("\"toward\":0}", shown [0]);
+			Assert.DoesNotContain ("10400101", shown [1] + shown [2]);
+			Assert.Contains ("lblPoint  label \"50,9\"", shown [3]);
+		}
+
 		// A monster in view (pushed with the task list), its name from the table over its head:
 		// auto-play attacks it with the base skill; the stand-in's attack push and life update kill
 		// it, so no second attack goes out.

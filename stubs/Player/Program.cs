@@ -10,6 +10,10 @@
 //   type PATH TEXT    clicks the input field and types the text into it (UICamera.Type)
 //   key NAME          a key press (a KeyCode name: Return, Escape, Backspace, ...); modifiers held
 //                     with it go before it with "+": key LeftShift+T
+//   hold PATH DX DY SECONDS
+//                     the finger goes down on the object at its screen point (UICamera.Press,
+//                     Input.mousePosition), one frame runs, it moves by DX, DY screen pixels (y up)
+//                     and stays there for the frames of that game time, then comes up (one frame)
 //   wait SECONDS      runs the frames of that game time
 //   show [PATH]       the active UI tree under the path (all roots without): paths, label texts,
 //                     sprite names, input values; [click] marks what takes clicks
@@ -150,6 +154,32 @@ namespace Player
 						Input.SetKey (keys [i], false);
 					break;
 				}
+			case "hold": {
+					// PATH DX DY SECONDS: the path is all but the last three words
+					string[] words = rest.Split (' ');
+					float[] numbers = new float [3];
+					for (int i = 0; i < 3; i++)
+						if (words.Length < 4 || !float.TryParse (words [words.Length - 3 + i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out numbers [i])) {
+							output.WriteLine ("player: hold PATH DX DY SECONDS");
+							return;
+						}
+					GameObject go = Find (string.Join (" ", words, 0, words.Length - 3));
+					if (go == null)
+						break;
+					// the UI's origin is the screen's middle, one UI unit a pixel
+					Vector3 down = new Vector3 (Screen.width / 2f, Screen.height / 2f, 0) + go.transform.position;
+					Input.SetMousePosition (down);
+					if (!UICamera.Press (go, true)) {
+						output.WriteLine ("player: " + rest + " takes no press");
+						break;
+					}
+					Frames (1);
+					Input.SetMousePosition (down + new Vector3 (numbers [0], numbers [1], 0));
+					Frames (Math.Max (1, (int)Math.Ceiling (numbers [2] / EngineLoop.FrameStep - 1e-4)));
+					UICamera.Press (go, false);
+					Frames (1);
+					break;
+				}
 			case "wait": {
 					float seconds;
 					if (!float.TryParse (rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
@@ -164,7 +194,7 @@ namespace Player
 				quit = true;
 				break;
 			default:
-				output.WriteLine ("player: commands are click PATH, type PATH TEXT, key NAME, wait SECONDS, show [PATH], quit");
+				output.WriteLine ("player: commands are click PATH, type PATH TEXT, key NAME, hold PATH DX DY SECONDS, wait SECONDS, show [PATH], quit");
 				break;
 			}
 		}
