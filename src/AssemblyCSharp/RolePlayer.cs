@@ -267,8 +267,8 @@ namespace AssemblyCSharp
 		
 		/// <summary>
 		/// While the joystick is pushed and the role stands and may move, it walks a cell's width in
-		/// the push's direction (a push up walks up the map, where the pixel y falls), dropping the
-		/// target of a walk before; a cell of the walking grid that can't be walked stops it.
+		/// the push's direction (a push up walks up the map, where the pixel y falls); a cell of the
+		/// walking grid that can't be walked stops it.
 		/// </summary>
 		public override void frameScript()
 		{
@@ -276,7 +276,6 @@ namespace AssemblyCSharp
 			if(Joystick.position == Vector2.zero || _isMove || !MoveUtil.canMove()) return;
 			Vector2 end = currentPoint + new Vector2(Joystick.position.x, -Joystick.position.y) / Joystick.position.magnitude * MapConfig.cellWidth;
 			if(!MapUtil.CanWalkThePath(currentPoint, end)) return;
-			if(_movingTarget != null) cancelAutoPath();
 			GlobalVar.gameWorld.moveTo(end);
 		}
 		
