@@ -25,6 +25,8 @@ public class MainWinMediaor : Mediator
 		result.Add ("refreshRoleData");
 		result.Add ("updatePlayerHp");
 		result.Add ("updatePlayerMp");
+		result.Add ("r_skillList");
+		result.Add ("updateSkillScheme");
 		result.Add ("showNpcHead");
 		result.Add ("hideNpcHead");
 		result.Add ("hideBossHead");
@@ -104,6 +106,11 @@ public class MainWinMediaor : Mediator
 			break;
 		case "updatePlayerMp":
 			view.updatePlayerMp (Convert.ToInt32 (body));
+			SkillDataCenter.UpdatePlayerMp (Convert.ToInt32 (body));
+			break;
+		case "r_skillList":
+		case "updateSkillScheme":
+			SkillTipsPopup.checkSkill (SkillDataCenter.skillIDList);
 			break;
 		case "showNpcHead":
 			view.showNpcHead (body as ThingData);

@@ -1,4 +1,4 @@
-// The project's own command of "sceneEnter": the role's world and scene, the window registry, the main screen (MainPanel), the first requests of the scene and of the game (the kept hook settings), and the naming of a new role.
+// The project's own command of "sceneEnter": the role's world and scene, the window registry, the main screen (MainPanel), the first requests of the scene and of the game (the kept hook settings, the skill list), and the naming of a new role.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using AssemblyCSharp;
@@ -14,8 +14,9 @@ public class SceneEnterCommand : SimpleCommand
 		if (GlobalVar.mainPanel == null) {
 			NewBieUtil.InitNewBie ();
 			GlobalVar.mainPanel = new MainPanel ();
-			// the hook settings kept from the last game
+			// the hook settings kept from the last game, the role's skills for the skill ring
 			SendNotification ("sHookingInfo");
+			SendNotification ("sSkillList");
 		}
 		SendNotification ("sTaskList");
 		// the loading screen of the login closes

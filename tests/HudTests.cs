@@ -79,5 +79,39 @@ namespace Tests
 			Assert.Contains ("11407902 {\"tip_id\":1090}", shown [1] + shown [2]);
 			Assert.Contains ("instrument/tipsSprite  sprite tipsIcon", shown [5]);
 		}
+
+		const string Ring = "@mainUI/mainPanel/SkillIconPanel/";
+
+		// The task list brings a monster beside the role that strikes it, so it becomes the role's
+		// target (more pushes may follow).
+		static (string, string) StruckByAMonster (string pushes)
+		{
+			return ("51400325.json", "{ \"pushes\": [ { \"id\": 80400111, \"body\": { \"ai_id\": 900001, \"ai_sort\": 501000001, \"ai_blood\": 100, \"max_blood\": 100, "
+				+ "\"pixel_x\": 1900, \"pixel_y\": 1200, \"speed\": 100, \"scene_id\": 10400 } }, { \"id\": 80400201, \"body\": { \"fighter_id\": 900001, \"skill_id\": 101, "
+				+ "\"skill_level\": 1, \"skill_step\": 1, \"skill_pixel_x\": 1600, \"skill_pixel_y\": 1200, \"target_id\": 1001, \"target_list\": [ { \"target_id\": 1001 } ] } }" + pushes + " ] }");
+		}
+
+		// The skill list asked at the start fills the skill ring from its scheme (slots 1 and 2: 102
+		// and 103); a click on slot 1 casts 102 at the role's target.
+		[Fact]
+		public void RingSlotFilledFromTheStartsSkillListCastsItsSkill ()
+		{
+			string[] shown = Stage.PlayWith (new[] { StruckByAMonster ("") },
+				"show " + Ring, "click " + Ring + "102", "wait 1");
+			Assert.Contains ("SkillIconPanel/102/102  sprite loaded_icon", shown [0]);
+			Assert.Contains ("SkillIconPanel/103/103  sprite loaded_icon", shown [0]);
+			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":1900,\"pixel_y\":1200,\"skill_id\":102,\"target_list\":[900001]}", shown [1] + shown [2]);
+		}
+
+		// With the role's magic (20) below the cost of slot 1's skill (102: 30), the slot is grey:
+		// its click shows alert 101730 and sends no attack.
+		[Fact]
+		public void RingSlotAboveTheMagicIsGreyAndSendsNothing ()
+		{
+			string[] shown = Stage.PlayWith (new[] { StruckByAMonster (", { \"id\": 80400202, \"body\": { \"fighter_id\": 1001, \"fight_info\": { \"type\": 2, \"value\": 20 } } }") },
+				"click " + Ring + "102", "show @OperateAlert", "wait 1");
+			Assert.Contains ("label \"[ffee02]101730[-]\"", shown [1]);
+			Assert.DoesNotContain ("10400201 ", string.Join ("", shown));
+		}
 	}
 }
