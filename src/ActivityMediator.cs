@@ -3,7 +3,8 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// Routes the activity list replies of ActivityProxy and the list clicks to ActivityWindow.
+/// Routes the activity list replies of ActivityProxy, its welkin qualification reply and the list
+/// clicks to ActivityWindow.
 /// </summary>
 public class ActivityMediator : Mediator
 {
@@ -23,6 +24,7 @@ public class ActivityMediator : Mediator
 		list.Add ("rGetActivityListInfo");
 		list.Add ("updateActivityList");
 		list.Add ("clickActivityList");
+		list.Add ("r_GetTowardsWelikinQulify");
 		return list;
 	}
 
@@ -38,6 +40,9 @@ public class ActivityMediator : Mediator
 			break;
 		case "clickActivityList":
 			view.setActDetail ((int)body);
+			break;
+		case "r_GetTowardsWelikinQulify":
+			view.setJoinBtn ();
 			break;
 		}
 	}

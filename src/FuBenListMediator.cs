@@ -4,7 +4,8 @@ using PureMVC.Patterns;
 using Proto;
 
 /// <summary>
-/// Routes the copy-dungeon list replies of FuBenProxy to FuBenListWindow.
+/// Routes the copy-dungeon list replies of FuBenProxy and the window's own dungeon pick (sClickFuben)
+/// to FuBenListWindow.
 /// </summary>
 public class FuBenListMediator : Mediator
 {
@@ -21,6 +22,7 @@ public class FuBenListMediator : Mediator
 		List<string> list = new List<string> ();
 		list.Add ("rFubenList");
 		list.Add ("rFubenAddTimes");
+		list.Add ("sClickFuben");
 		return list;
 	}
 
@@ -33,6 +35,9 @@ public class FuBenListMediator : Mediator
 			break;
 		case "rFubenAddTimes":
 			view.onTimeResult ((int)body);
+			break;
+		case "sClickFuben":
+			view.onSelectChange (body);
 			break;
 		}
 	}

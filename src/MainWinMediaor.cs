@@ -88,6 +88,11 @@ public class MainWinMediaor : Mediator
 		result.Add ("onlineAwardNoti");
 		result.Add ("DRRGetReward");
 		result.Add ("updateRechargeState");
+		result.Add ("EndingDelivery");
+		result.Add ("change_monster");
+		result.Add ("onUpdateFighterData");
+		result.Add ("sJoinMountainKing");
+		result.Add ("rClickActivity");
 		return result;
 	}
 
@@ -293,6 +298,21 @@ public class MainWinMediaor : Mediator
 			break;
 		case "updateRechargeState":
 			view.UpdateRechargeState (Convert.ToInt32 (body));
+			break;
+		case "EndingDelivery":
+			view.PlayDeliveryEndEffect ();
+			break;
+		case "change_monster":
+			view.tabIconClick ();
+			break;
+		case "onUpdateFighterData":
+			view.updateFightingData ();
+			break;
+		case "sJoinMountainKing":
+			view.showMountainKingInfo (body as FubenTypeVo);
+			break;
+		case "rClickActivity":
+			view.returnClickActivityIcon (body as string);
 			break;
 		}
 	}

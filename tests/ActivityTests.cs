@@ -33,5 +33,18 @@ namespace Tests
 			Assert.DoesNotContain ("11400008", shown [5] + shown [6]);
 			Assert.Contains ("contentLabel  label \"Feast\"", shown [7]);
 		}
+
+		// The activity window opened at the welkin road (100000019) asks whether the role qualifies
+		// (10401201); the answer (not qualified) relabels the join button (101125).
+		[Fact]
+		public void WelkinRoadJoinButtonShowsTheQualification ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("50100201.json", "{ \"reply\": { \"activity_info_list\": [ { \"activity_id\": 100000019, \"activity_state\": 2 } ] } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/activity", "wait 2",
+				"show @windowUI/activityPanel/activity/content/mybutton/label");
+			Assert.Contains ("10401201 {}", shown [2] + shown [3]);
+			Assert.Contains ("mybutton/label  label \"101125\"", shown [4]);
+		}
 	}
 }

@@ -79,5 +79,33 @@ namespace Tests
 			Assert.Contains ("11407902 {\"tip_id\":1090}", shown [1] + shown [2]);
 			Assert.Contains ("instrument/tipsSprite  sprite tipsIcon", shown [5]);
 		}
+
+		// The mountain king's icon (the role "Guide"'s start) enters the battle (50401601.json): its
+		// info push in the frame the side panel is made fills the panel (the enemy's summon, the
+		// points' holders) and its score push shows the score alert (101415).
+		[Fact]
+		public void MountainKingBattleShowsItsPanelAndScoreAlert ()
+		{
+			string[] shown = Stage.PlayAs ("Guide", "click " + Fun + "activityIconPanel/100000050", "wait 0.3",
+				"show @OperateAlert", "wait 2", "show @mainUI/mainPanel/MountainKingInfoPanel");
+			Assert.Contains ("label \"[ffee02]101415[-]\"", shown [2]);
+			Assert.Contains ("MountainKingInfoPanel/gameObject  label \"211705\"", shown [4]);
+			Assert.Contains ("MountainKingInfoPanel/gameObject  label \"211708\"", shown [4]);
+			Assert.DoesNotContain ("exception", Stage.Output);
+		}
+
+		// The guild duel (scene 30102, its start push 80400337) shows the fighters' panel; the
+		// fighters' push (80400340, here with each heartbeat) sets its life percentages.
+		[Fact]
+		public void DuelPanelFollowsTheFightersLife ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51400332.json", Stage.EnterScene (30102, pushes: ", { \"id\": 80400337, \"body\": { \"first_role\": { \"role_id\": 1001, \"role_name\": \"Hero\" },"
+					+ " \"second_role\": { \"role_id\": 1002, \"role_name\": \"Lin\" }, \"left_time\": 60 } }")),
+				("50100002.json", "{ \"pushes\": [ { \"id\": 80400340, \"body\": { \"first_cur_blood\": 250, \"first_total_blood\": 500, \"first_cur_magic\": 100,"
+					+ " \"first_total_magic\": 200, \"second_cur_blood\": 300, \"second_total_blood\": 1000, \"second_cur_magic\": 100, \"second_total_magic\": 200 } } ] }") },
+				"wait 8", "show @mainUI/mainPanel/FightingInfoPanel/gameObject");
+			Assert.Contains ("persent1  label \"50%\"", shown [1]);
+			Assert.Contains ("persent2  label \"30%\"", shown [1]);
+		}
 	}
 }

@@ -82,7 +82,7 @@ namespace AssemblyCSharp
             if (MountainKingUtil.infoMsg != null)
                 StartCoroutine("trySetData");
         }
-        void Start()
+        void Awake()
         {
             initUI();
         }
@@ -427,8 +427,8 @@ namespace AssemblyCSharp
             }
         }
         /// <summary>
-        /// initUI runs in Start, which can come after show(). The wait yields frame by frame until
-        /// every label the data writes into exists.
+        /// initUI runs in Awake, as getInstance creates the panel, so a push in that frame finds the
+        /// labels. The wait yields frame by frame until every label the data writes into exists.
         /// </summary>
         IEnumerator trySetData()
         {

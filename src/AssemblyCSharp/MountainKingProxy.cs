@@ -25,6 +25,7 @@ namespace AssemblyCSharp
 
 			MsgUtil.addEventListener ("50401604", rGetMountainKingRank);
 			MsgUtil.addEventListener ("80401604", rGetMountainKingOver);
+			MsgUtil.addEventListener ("80100505", rMountainKingScoreGet);
 		}
 
 		/// <summary>
