@@ -1,4 +1,4 @@
-// The project's own component of the main scene: it sets the main UI's anchors, starts the framework (startUp) and enters the role's scene; it drives the loads, the frame timers and the things' view refresh each frame, sends the heartbeat and takes the game down before a new login.
+// The project's own component of the main scene: it sets the main UI's anchors, starts the framework (startUp) and enters the role's scene; it drives the loads, the frame timers and the things' view refresh each frame, hands a press in the world to ThingUtil.onMouseDown, sends the heartbeat and takes the game down before a new login.
 using UnityEngine;
 using AssemblyCSharp;
 
@@ -47,6 +47,9 @@ public class GameLoader : MonoBehaviour
 		LoadManager.getInstance ().OnFrame ();
 		FrameTimerManager.frameHandle ();
 		ThingUtil.eachThing ();
+		// a press in the world (no widget under it) is a tap on the thing there
+		if (Input.GetMouseButtonDown (0) && UICamera.hoveredObject == null)
+			ThingUtil.onMouseDown (Input.mousePosition);
 	}
 
 	public void onHeart ()

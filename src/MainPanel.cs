@@ -274,8 +274,8 @@ public class MainPanel
 			hideBossHead();
             if (MainWinUtil.canSelected(body))
             {
-                npcPanel.setVisible(true);
                 npcPanel.refreshData(body);
+                npcPanel.setVisible(true);
             }
         }
     }

@@ -113,6 +113,27 @@ namespace Tests
 			Assert.Contains ("player: no object", shown [5]);
 		}
 
+		// A tap on the monster in the map (the main scene's press in the world, the raycast on its
+		// collider) selects it, its head shows, and the role attacks it.
+		[Fact]
+		public void TapOnTheMonsterAttacksIt ()
+		{
+			string[] shown = Stage.PlayWith (new[] { MonsterAt (1900) }, "wait 1", "click Thing/900001", "show @mainUI/mainPanel/npcHeadPanel", "wait 1");
+			Assert.Contains ("npcHeadPanel/nameLabel  label \"[00ff00][Monster][-]\"", shown [2]);
+			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":1900,\"pixel_y\":1200,\"skill_id\":101,\"target_list\":[900001]}", string.Join ("", shown));
+		}
+
+		// A monster that the table makes unselectable (noSelect) refuses a tap: no head, no attack.
+		[Fact]
+		public void TapOnAMonsterThatCannotBeSelectedReachesNothing ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51400325.json", MonsterAt (1900).Item2.Replace ("501000001", "501000002")) },
+				"wait 1", "show Thing/900001", "click Thing/900001", "show @mainUI/mainPanel/npcHeadPanel", "wait 1");
+			Assert.Contains ("Thing/900001  [click]", shown [1]);
+			Assert.Contains ("player: no object", shown [3]);
+			Assert.DoesNotContain ("10400201 ", string.Join ("", shown));
+		}
+
 		// A monster in view at x, pushed with the task list (Task 1, accepted).
 		static (string, string) MonsterAt (int x)
 		{

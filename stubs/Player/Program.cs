@@ -6,7 +6,9 @@
 //
 // Commands (one a line, from standard input or from the script; end of input quits):
 //   click PATH        a click on the object (NGUI: UICamera.Click); in a PATH, "name#N" is the
-//                     N-th child of that name (from 1)
+//                     N-th child of that name (from 1); on an object of the world (not under a
+//                     UI camera), a finger's tap: the mouse pressed for one frame at the main
+//                     camera's screen point of its box collider's center, no widget under it
 //   type PATH TEXT    clicks the input field and types the text into it (UICamera.Type)
 //   key NAME          a key press (a KeyCode name: Return, Escape, Backspace, ...); modifiers held
 //                     with it go before it with "+": key LeftShift+T
@@ -105,7 +107,7 @@ namespace Player
 			switch (cmd) {
 			case "click": {
 					GameObject go = Find (rest);
-					if (go != null && !UICamera.Click (go))
+					if (go != null && !(InWorld (go) ? Tap (go) : UICamera.Click (go)))
 						output.WriteLine ("player: " + rest + " takes no click");
 					Frames (1);
 					break;
@@ -167,6 +169,29 @@ namespace Player
 				output.WriteLine ("player: commands are click PATH, type PATH TEXT, key NAME, wait SECONDS, show [PATH], quit");
 				break;
 			}
+		}
+
+		// not under a UI camera: an object of the world
+		static bool InWorld (GameObject go)
+		{
+			for (Transform t = go.transform; t != null; t = t.parent)
+				if (t.GetComponent<UICamera> () != null)
+					return false;
+			return true;
+		}
+
+		// a finger on the object's box collider: the mouse goes down (for the next frame) at the main
+		// camera's screen point of the box's center, on no widget
+		static bool Tap (GameObject go)
+		{
+			BoxCollider box = go.GetComponent<BoxCollider> ();
+			Camera camera = Camera.main;
+			if (box == null || !box.enabled || camera == null)
+				return false;
+			Input.SetMousePosition (camera.WorldToScreenPoint (go.transform.TransformPoint (box.center)));
+			UICamera.hoveredObject = null;
+			Input.SetKeyDown (KeyCode.Mouse0);
+			return true;
 		}
 
 		static GameObject Find (string path)

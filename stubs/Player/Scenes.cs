@@ -129,14 +129,17 @@ namespace Player
 			Add (list, "ServerList");
 		}
 
-		// the main scene: the UI's main and window layers, the scene camera, the map and things
+		// the main scene: the UI's main and window layers, the scene camera (tagged MainCamera, which
+		// Camera.main finds), the map and things
 		// layers, and GameLoader with the debug keys (KeyBorad) beside it
 		static void MainScene ()
 		{
 			GameObject anchor = UIRoot ("UI Root (2D)");
 			Child (anchor, "mainUI");
 			Child (anchor, "windowUI");
-			Child (null, "Main Camera").AddComponent<Camera> ();
+			GameObject camera = Child (null, "Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera> ();
 			Child (null, "map");
 			Child (null, "Thing");
 			GameObject loader = Child (null, "GameLoader");

@@ -44,6 +44,8 @@ namespace UnityEngine
 			else if (s_held.Remove (key)) s_up.Add (key);
 		}
 		static void Press (KeyCode key) { if (s_held.Add (key)) s_down.Add (key); }
+		// the pointer's screen point (the mouse's, or where a finger presses)
+		public static void SetMousePosition (Vector3 position) { mousePosition = position; }
 
 		internal static void EndFrame ()
 		{

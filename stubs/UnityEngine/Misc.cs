@@ -1,4 +1,4 @@
-// Part of the engine stand-in (UnityEngine): camera, animation, animator, audio, particles, physics, GUI, curves; they hold what is set on them (the animator also plays the attack state's hit and end events).
+// Part of the engine stand-in (UnityEngine): camera, animation, animator, audio, particles, physics, GUI, curves; they hold what is set on them (the animator also plays the attack state's hit and end events; the physics' raycast hits the nearest enabled box collider along the ray, but on the Ignore Raycast layer).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -59,6 +59,15 @@ namespace UnityEngine
 			Vector3 near = ViewportToWorldPoint (new Vector3 (v.x, v.y, nearClipPlane));
 			Vector3 dir = orthographic ? transform.forward : (near - transform.position);
 			return new Ray (near, dir);
+		}
+		// the inverse of ScreenPointToRay: the screen point of a world point, z its depth before the camera
+		public Vector3 WorldToScreenPoint (Vector3 w)
+		{
+			Transform t = transform;
+			Vector3 local = Quaternion.Inverse (t.rotation) * (w - t.position);
+			float hh = HalfHeight (local.z);
+			Rect r = pixelRect;
+			return new Vector3 (r.x + (local.x / (hh * aspect) + 1f) * 0.5f * r.width, r.y + (local.y / hh + 1f) * 0.5f * r.height, local.z);
 		}
 	}
 
@@ -159,7 +168,7 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		Vector3 m_origin, m_direction;
+		internal Vector3 m_origin, m_direction;
 		public Ray (Vector3 origin, Vector3 direction) { m_origin = origin; m_direction = direction.normalized; }
 		public override string ToString () { return "Origin: " + m_origin + ", Dir: " + m_direction; }
 	}
@@ -171,11 +180,42 @@ namespace UnityEngine
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
-	// no physics scene: nothing is ever hit
+	// no physics but the raycast: the nearest enabled box collider of the scene along the ray (its box:
+	// center and size in its transform's space), not one the ray starts in, none on the Ignore Raycast
+	// layer (2), as the default layer mask; other colliders are never hit
 	public static class Physics
 	{
-		public static bool Raycast (Ray ray, out RaycastHit hitInfo) { hitInfo = default (RaycastHit); return false; }
-		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default (RaycastHit); return false; }
+		const int IgnoreRaycastLayer = 2;
+		public static bool Raycast (Ray ray, out RaycastHit hitInfo) { return Raycast (ray, out hitInfo, float.PositiveInfinity); }
+		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = default (RaycastHit);
+			float nearest = maxDistance;
+			foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider> ()) {
+				if (!box.enabled || box.gameObject.layer == IgnoreRaycastLayer) continue;
+				// the ray in the box's space: a point at distance d along it is o + d * dir there
+				Transform t = box.transform;
+				Vector3 lo = t.InverseTransformPoint (ray.m_origin) - box.center;
+				Vector3 ld = t.InverseTransformPoint (ray.m_origin + ray.m_direction) - box.center - lo;
+				float[] o = { lo.x, lo.y, lo.z }, dir = { ld.x, ld.y, ld.z }, size = { box.size.x, box.size.y, box.size.z };
+				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+				for (int i = 0; i < 3; i++) {
+					float half = Mathf.Abs (size[i]) * 0.5f;
+					if (dir[i] == 0f) {
+						if (Mathf.Abs (o[i]) > half) exit = float.NegativeInfinity;
+						continue;
+					}
+					float a = (-half - o[i]) / dir[i], b = (half - o[i]) / dir[i];
+					enter = Mathf.Max (enter, Mathf.Min (a, b));
+					exit = Mathf.Min (exit, Mathf.Max (a, b));
+				}
+				if (enter < 0f || enter > exit || enter > nearest) continue;
+				nearest = enter;
+				hitInfo.collider = box;
+				hitInfo.point = ray.m_origin + ray.m_direction * enter;
+			}
+			return hitInfo.collider != null;
+		}
 	}
 
 	// immediate-mode GUI: nothing is drawn; buttons are never pressed, text fields keep their text
