@@ -1,4 +1,4 @@
-// Part of the engine stand-in (UnityEngine): camera, animation, animator, audio, particles, physics, GUI, curves; they hold what is set on them (the animator also plays the attack state's hit and end events; the physics' raycast hits the nearest enabled box collider along the ray, but on the Ignore Raycast layer).
+// Part of the engine stand-in (UnityEngine): camera, animation, animator, audio, particles, physics, GUI, curves; they hold what is set on them (the animator also plays the attack state's hit and end events; the physics' raycast hits the nearest enabled box collider along the ray, none on the Ignore Raycast layer).
 using System.Collections;
 using System.Collections.Generic;
 
