@@ -1,4 +1,4 @@
-// The project's own world of the main scene: the camera, the map and its walking grid, the role in its scene, the role's walks, the choice of a target after an attack, and the monsters' resources of the scene.
+// The project's own world of the main scene: the camera, the map and its walking grid, the role in its scene, the scene's exits and NPCs, the role's walks, the choice of a target after an attack, and the monsters' resources of the scene.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,6 +21,11 @@ public class GameWorld
 	/// </summary>
 	private List<string> monsterPaths = new List<string> ();
 
+	/// <summary>
+	/// The exits and NPCs that the scene table placed in this scene, which go when it is left.
+	/// </summary>
+	private List<long> sceneThings = new List<long> ();
+
 	public GameWorld ()
 	{
 		GlobalVar.gameWorld = this;
@@ -34,7 +39,7 @@ public class GameWorld
 
 	/// <summary>
 	/// The role enters its scene: the map's size from the scene table, the map's grid (.mpt),
-	/// the role on its point, the view on the role.
+	/// the role on its point, the view on the role, the scene's exits and NPCs from the table.
 	/// </summary>
 	public void enterScene (RoleData data)
 	{
@@ -64,6 +69,50 @@ public class GameWorld
 		ThingUtil.add (player);
 		player.loadBody ();
 		player.updateSceneXY ();
+		placeSceneThings (sceneId);
+	}
+
+	/// <summary>
+	/// The exits and NPCs of the scene left go; the scene table's exits of this scene (ids from 50
+	/// up, the portal's model) and its NPCs (keyed by their NPC id, named from the robot table) come.
+	/// </summary>
+	private void placeSceneThings (int sceneId)
+	{
+		foreach (long id in sceneThings)
+			ThingUtil.removeThing (id);
+		sceneThings.Clear ();
+		GlobalVar.thingContainer.exitData.Clear ();
+		List<object> exits = JsonUtil.getMiniObject (WorldMapUtil.config, sceneId + ".exits") as List<object>;
+		if (exits != null) {
+			for (int i = 0; i < exits.Count; i++) {
+				ExitData exit = new ExitData ();
+				exit.roleId = 50 + i;
+				exit.kind = AnKind.EXIT;
+				exit.category = "effects";
+				exit.srcCid = "chuansong";
+				exit.sceneId = JsonUtil.getInt (exits [i], "id");
+				exit.px = JsonUtil.getInt (exits [i], "posX");
+				exit.py = JsonUtil.getInt (exits [i], "posY");
+				exit.nickname = JsonUtil.getString (exits [i], "name");
+				GlobalVar.thingContainer.exitData.Add (exit);
+				ThingUtil.addExitEffect (exit);
+				sceneThings.Add (exit.roleId);
+			}
+		}
+		Dictionary<string, object> npcs = JsonUtil.getMiniObject (WorldMapUtil.config, sceneId + ".npc") as Dictionary<string, object>;
+		if (npcs != null) {
+			foreach (KeyValuePair<string, object> kv in npcs) {
+				AnData npc = new AnData ();
+				npc.roleId = long.Parse (kv.Key);
+				npc.cid = kv.Key;
+				npc.kind = AnKind.NPC;
+				npc.px = JsonUtil.getInt (kv.Value, "posX");
+				npc.py = JsonUtil.getInt (kv.Value, "posY");
+				npc.nickname = JsonUtil.getString (ConfigManager.getInstance ().getMiniJson ("robot"), kv.Key + ".name");
+				ThingUtil.addNpc (npc);
+				sceneThings.Add (npc.roleId);
+			}
+		}
 	}
 
 	private void onMptLoaded (LoadParam param)

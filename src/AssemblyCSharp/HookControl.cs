@@ -91,7 +91,7 @@ namespace AssemblyCSharp
 			if (minProtectedTime > GlobalVar.cur_tick || player.isMove()) return;
 			ThingPlayer target = ThingUtil.getThingById(FightConfig.selectedId);
 			AnimalPlayer animal = target as AnimalPlayer;
-			if (animal != null && !animal.isDead && GlobalVar.fight.canAttack(target)) {
+			if (animal != null && animal.CanBeAttacked() && GlobalVar.fight.canAttack(target)) {
 				GlobalVar.fight.onAttackTimer();
 				return;
 			}
@@ -115,7 +115,7 @@ namespace AssemblyCSharp
 					if (!FightControl.canCollect(thing.data.cid)) continue;
 				} else {
 					AnimalPlayer animal = thing as AnimalPlayer;
-					if (animal == null || animal.isDead || FightControl.canCollect(thing.data.cid) || !GlobalVar.fight.canAttack(thing)) continue;
+					if (animal == null || !animal.CanBeAttacked() || FightControl.canCollect(thing.data.cid) || !GlobalVar.fight.canAttack(thing)) continue;
 				}
 				float distance = (thing.currentPoint - player.currentPoint).sqrMagnitude;
 				if (distance < bestDistance) {
