@@ -109,6 +109,7 @@ public class GameWorld
 				npc.px = JsonUtil.getInt (kv.Value, "posX");
 				npc.py = JsonUtil.getInt (kv.Value, "posY");
 				npc.nickname = JsonUtil.getString (ConfigManager.getInstance ().getMiniJson ("robot"), kv.Key + ".name");
+				npc.headSrc = npc.srcCid;
 				ThingUtil.addNpc (npc);
 				sceneThings.Add (npc.roleId);
 			}

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -45,6 +46,42 @@ namespace Tests
 			Assert.Contains ("cell000/name  label \"Matchmaker\"", shown [4]);
 			Assert.Contains ("10400101 {\"step_list\":[{\"pixel_x\":1572,\"pixel_y\":1215}", shown [5] + shown [6] + shown [7]);
 			Assert.DoesNotContain ("\"50,37\"", shown [7]);
+		}
+
+		const string Map = "@windowUI/mapWorldPanel/mapWorld/content/currentMapPanel/gameObject/";
+
+		// The current map's exit icon (its exit tab), then its menu's walk button.
+		static readonly string[] WalkToTheExit = { "click @mainUI/miniMap/miniMapBg", "wait 2", "click " + Map + "exit", "wait 1",
+			"click " + Map + "gameObject/exit", "click " + Map + "gameObject#2/walkBtn", "wait 10" };
+
+		// Entering scene 10400 places the scene table's exit (Thing/50) and NPCs, named over their
+		// heads; the walk onto the exit asks for the exit's scene (11405801), whose reply enters 10500,
+		// where 10400's NPCs are gone and Thing/50 is the exit back.
+		[Fact]
+		public void ExitWalkedOntoChangesTheScene ()
+		{
+			string[] shown = Stage.Play (new[] { "show Thing/50", "show Thing/801040001/801040001/root/name/UILabel" }.Concat (WalkToTheExit)
+				.Concat (new[] { "show @mainUI/miniMap/lblName", "show Thing/801040001", "show Thing/50" }).ToArray ());
+			Assert.DoesNotContain ("no object", shown [0]);
+			Assert.Contains ("label \"Elder\"", shown [1]);
+			Assert.Contains ("11405801 {\"sceneId\":10500}", shown [8] + shown [9]);
+			Assert.Contains ("label \"Scene 10500\"", shown [9]);
+			Assert.Contains ("player: no object Thing/801040001", shown [10]);
+			Assert.DoesNotContain ("no object", shown [11]);
+		}
+
+		// A role that enters standing on an exit (the login's role push on 10400's exit) does not take
+		// it as it walks off (to Task 19's NPC); walked onto it again, the exit asks for its scene.
+		[Fact]
+		public void ExitTheRoleEntersOnIsTakenOnlyAfterItSteppedOff ()
+		{
+			string login = File.ReadAllText (Path.Combine (GameServer.Server.DefaultDataDir, "50100001.json"))
+				.Replace ("\"pixel_x\": 1600", "\"pixel_x\": 2050").Replace ("\"pixel_y\": 1200", "\"pixel_y\": 1400");
+			string[] shown = Stage.PlayWith (new[] { ("50100001.json", login) },
+				new[] { "click " + Tasks + "100100019/cutoffRule3", "wait 14" }.Concat (WalkToTheExit).Concat (new[] { "wait 1" }).ToArray ());
+			Assert.Contains ("11400329 {\"npc_id\":801040001}", shown [0] + shown [1]);
+			Assert.DoesNotContain ("11405801", shown [0] + shown [1] + shown [2]);
+			Assert.Contains ("11405801 {\"sceneId\":10500}", shown [8] + shown [9]);
 		}
 
 		// A monster in view (pushed with the task list), its name from the table over its head:
