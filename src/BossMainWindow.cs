@@ -98,13 +98,15 @@ public class BossMainWindow : Window
 
 		public override IList<string> ListNotificationInterests()
 		{
-			return new List<string> { "rEnterBossPage", "rRefreshPage" };
+			return new List<string> { "rEnterBossPage", "rRefreshPage", "showBossModel" };
 		}
 
 		public override void HandleNotification(INotification notification)
 		{
 			BossBasePanel page = (ViewComponent as BossMainWindow).page;
-			if (page != null)
+			if (page != null && notification.Name == "showBossModel")
+				page.showBossModel();
+			else if (page != null)
 				page.Refresh((int)(notification.Body as Hashtable)["floor"]);
 		}
 	}

@@ -27,6 +27,7 @@ public class ChatMediator : Mediator
 		lst.Add ("chatMsgPrivate");
 		lst.Add ("chatMsgHorn");
 		lst.Add ("chatOpenPrivtae");
+		lst.Add ("chatOpenClose");
 		return lst;
 	}
 
@@ -40,6 +41,10 @@ public class ChatMediator : Mediator
 			break;
 		case "chatOpenPrivtae":
 			view.openPrivate (notification.Body as PrivateChatVO);
+			break;
+		case "chatOpenClose":
+			if ((int)notification.Body == 0)
+				view.onClose (null);
 			break;
 		}
 	}

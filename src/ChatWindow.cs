@@ -87,7 +87,7 @@ public class ChatWindow : MonoBehaviour
 		miniChat.SetActive(false);
 	}
 
-	private void onClose(GameObject go)
+	internal void onClose(GameObject go)
 	{
 		chatPanel.SetActive(false);
 		miniChat.SetActive(true);

@@ -50,6 +50,7 @@ public class CutePetWindow : Window
 
     public void setFuseEggData(Proto51400525 data)
     {
+        petsPanel.petFuse.UpdateEggData(data);
     }
 
     //初始化界面

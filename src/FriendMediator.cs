@@ -26,6 +26,7 @@ public class FriendMediator : Mediator
 		list.Add ("rFoesInfo");
 		list.Add ("rFriendPushInfo");
 		list.Add ("rDelPushFriend");
+		list.Add ("rDelFriendInfo");
 		list.Add ("rFindFriendInfo");
 		list.Add ("sGetPowerInfo");
 		list.Add ("sClickMainFriendItem");
@@ -53,6 +54,9 @@ public class FriendMediator : Mediator
 			break;
 		case "rDelPushFriend":
 			view.delPushFriendInfo ();
+			break;
+		case "rDelFriendInfo":
+			view.delFriendInfo ();
 			break;
 		case "rFindFriendInfo":
 			view.rFindFriendInfo (body);

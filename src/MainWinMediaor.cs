@@ -29,6 +29,7 @@ public class MainWinMediaor : Mediator
 		result.Add ("hideNpcHead");
 		result.Add ("hideBossHead");
 		result.Add ("showBossSkillBar");
+		result.Add ("rCreatePanel");
 		result.Add ("showExpPanel");
 		result.Add ("hideExpPanel");
 		result.Add ("hideTopMenu");
@@ -116,6 +117,10 @@ public class MainWinMediaor : Mediator
 			break;
 		case "showBossSkillBar":
 			view.showBossSkillBar (body as Proto80400213);
+			break;
+		case "rCreatePanel":
+			if (BossInfoPanel.instance != null)
+				BossInfoPanel.instance.updateBossInfo ();
 			break;
 		case "showExpPanel":
 			view.showExpPanel (Convert.ToInt32 (body));

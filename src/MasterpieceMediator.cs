@@ -25,6 +25,8 @@ public class MasterpieceMediator : Mediator
 		list.Add ("rUpgradeMasterpiece");
 		list.Add ("rWearMasterpiece");
 		list.Add ("rUseTalentDrug");
+		list.Add ("showMasterpieceTalentTips");
+		list.Add ("showMasterpieceSoulTips");
 		return list;
 	}
 
@@ -43,6 +45,12 @@ public class MasterpieceMediator : Mediator
 			break;
 		case "rUseTalentDrug":
 			view.refreshTalentDrug ((int)body);
+			break;
+		case "showMasterpieceTalentTips":
+			view.ShowTalentTips ();
+			break;
+		case "showMasterpieceSoulTips":
+			view.ShowSoulTips ();
 			break;
 		}
 	}

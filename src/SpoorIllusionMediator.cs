@@ -29,6 +29,7 @@ public class SpoorIllusionMediator:Mediator
         list.Add("aSpoorIllusionInfo");
         list.Add("loockSpoorIllusionInfo");
         list.Add("rSetSpoorIllusion");
+        list.Add("refreshMountIllusiondata");
         return list;
     }
 
@@ -48,6 +49,9 @@ public class SpoorIllusionMediator:Mediator
                 break;
         case "rSetSpoorIllusion":
                 view.setSpoorIllusion((int)obj);
+                break;
+        case "refreshMountIllusiondata":
+                view.refreshSpoorIllusionData(obj as Proto80400604);
                 break;
         }
     }

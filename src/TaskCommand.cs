@@ -50,6 +50,9 @@ public class TaskCommand : SimpleCommand
         case "sChatTask" :
                 taskProxy.sOpenChat();
                 break;
+        case "sOpenAuctionTask" :
+                taskProxy.sOpenAuction();
+                break;
         case "sLoopTaskInfo":
                 taskProxy.sLoopTaskInfo();
                 break;

@@ -175,6 +175,7 @@ namespace AssemblyCSharp
 			                      "sTaskFinishAll",
 			                      "sTrialFinishAll",
 			                      "sChatTask",
+			                      "sOpenAuctionTask",
 			                      "sQuartetTaskState",
 			                      "sQuartetTaskInfo",
 			                      "sUseQuartetMapGood",

@@ -310,6 +310,7 @@ namespace AssemblyCSharp
 				if(FriendUtil.delType == FriendUtil.TYPE_GOODFRIEND)
 				{
 					FriendUtil.delGoodFriend();
+					AppFacade.getInstance ().SendNotification ("rDelFriendInfo");
 				}
 
 				if(FriendUtil.delType == FriendUtil.TYPE_BLACK)
