@@ -114,6 +114,26 @@ namespace Tests
 			Assert.Contains ("icon  sprite \n", shown [20] + "\n");
 		}
 
+		// The fusion tab's feeding window brings Eggs into the bag (its default reply); the egg
+		// window's Egg, fused once, sends the pet's id, the Egg and the count, and the reply's values
+		// are the fusion tab's progress.
+		[Fact]
+		public void PetEggFeedsTheFusionProgress ()
+		{
+			const string Fuse = Pets + "PetTabPanel/contents/PetFuse/PetFuseUI/";
+			string[] shown = Stage.PlayWith (new[] { ("51400525.json", "{ \"reply\": { \"conbine_value\": 55, \"total_value\": 120 } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1", "click @windowUI/ExpPanel/ExpPet", "wait 2",
+				"click " + Pets + "PetTabPanel/tabContent/myTabbutton#4", "wait 1", "click " + PetList + "cell001", "wait 1",
+				"click " + Fuse + "gameObject#1/mybutton", "wait 2", "click @windowUI/UpdateFusePanel/frameGo/closeButton", "wait 1",
+				"click " + Fuse + "gameObject#1/mybutton#2", "wait 2",
+				"click @windowUI/UseEggFusePanel/UseEggFuse/content/myContent/ToolContain/image", "wait 1",
+				"click @windowUI/itemDetailPanel/itemDetail/itemDetail/onFuse", "wait 1",
+				"click @windowUI/ToolUseWindowPanel/ToolUseWindow/content/mybutton", "wait 1",
+				"show " + Fuse + "growUpProgress/UILabel");
+			Assert.Contains ("11400525 {\"beast_id\":2,\"item_id\":200000201,\"num\":1}", shown [18] + shown [19]);
+			Assert.Contains ("growUpProgress/UILabel  label \"55/120\"", shown [20]);
+		}
+
 		// The pet list comes from the reply; renaming with no name gives the code's own alert; the two
 		// pets chosen in turn ask for their own details, each with its id; release, after the code's
 		// confirm, sends the chosen pet's id and leaves the other pet.

@@ -93,6 +93,24 @@ namespace Tests
 			Assert.DoesNotContain ("cell000", shown [31]);
 		}
 
+		// The manager tab lists Lin; its delete-all button's confirm sends his deletion and the reply
+		// takes him from the open manager tab.
+		[Fact]
+		public void FriendDeletedLeavesTheManagerTab ()
+		{
+			const string Manager = Friends + "contents/FriendManager/";
+			string[] shown = Stage.PlayWith (new[] { Lin },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
+				"click @windowUI/ExpPanel/gameObject/friend", "wait 2",
+				"click " + Friends + "tabContent/myTabbutton#6", "wait 1", "show " + Manager + "dragList/content/myDragScrollList/UIGrid",
+				"click " + Manager + "allDelBtn", "wait 1", "click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 1",
+				"show " + Manager + "dragList/content/myDragScrollList/UIGrid");
+			Assert.Contains ("cell000/playerNameLabel  label \"Lin\"", shown [8]);
+			Assert.Contains ("10100152 {\"role_id\":[1002],\"src_friend_type\":1}", shown [11] + shown [12]);
+			Assert.DoesNotContain ("cell000", shown [13]);
+		}
+
 		// The top right mail icon lists the reply's mails, the unread first; a mail clicked is asked
 		// by its id and the read window shows its sender, text and gold.
 		[Fact]

@@ -164,8 +164,9 @@ namespace Tests
 			Assert.Contains ("label \"102438\"", shown [22]);
 		}
 
-		// The auction's sell button opens the pack view; the Jade (auction flag) goes to the sale
-		// window at the last price, whose OK puts it up; the reply takes it from the pack.
+		// The auction window tells the task on opening; its sell button opens the pack view; the Jade
+		// (auction flag) goes to the sale window at the last price, whose OK puts it up; the reply
+		// takes it from the pack.
 		[Fact]
 		public void ItemIsPutUpForAuction ()
 		{
@@ -178,6 +179,7 @@ namespace Tests
 				"click @windowUI/auctionPanel/auction/tabbed/contents/AuctionPanel/sellBtn", "wait 2",
 				"click " + Image, "wait 1", "click @windowUI/itemDetailPanel/itemDetail/itemDetail/onAuctionSaleBtn", "wait 1",
 				"click @windowUI/OnSaleWindowPanel/OnSaleWindow/content/mybutton", "wait 2", "show " + Image);
+			Assert.Contains ("11400342 {}", shown [6] + shown [7]);
 			Assert.Contains ("10100502 {\"item_amount\":1,\"item_index\":13,\"money_amount\":120,\"money_type\":1", shown [14] + shown [15]);
 			Assert.Contains ("no object", shown [16]);
 		}
