@@ -125,6 +125,28 @@ namespace Tests
 			Assert.Contains ("11403201", shown [5] + shown [6]);
 		}
 
+		// The spoor's look window (spoor table's look Mist, its levels' exp) shows the reply's level
+		// and exp; the look's push, here after its button, shows its new level and exp, and its
+		// countdown gives way to permanence.
+		[Fact]
+		public void SpoorLookFollowsItsPush ()
+		{
+			const string Look = "@windowUI/SpoorIllusionPanel/SpoorIllusion/content/";
+			string[] shown = Stage.PlayWith (new[] {
+					("51403205.json", "{ \"reply\": { \"illusion_exp\": 20, \"illusion_id\": 33000001, \"illusion_level\": 0, \"illusion_list\": [ { \"illusion_id\": 33000001, \"left_sec\": 90061 } ] } }"),
+					("51403203.json", "{ \"reply\": { \"illusion_id\": 33000001 }, \"pushes\": [ { \"id\": 80400604, \"body\": { \"curr_exp\": 150, \"curr_lvl\": 1, \"id\": 33000001, \"type\": 0 } } ] }") },
+				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
+				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/spoor", "wait 2",
+				"click @windowUI/SpoorPanel/Spoor/content/bg#2", "wait 2", "show " + Look,
+				"click " + Look + "btnIllusion", "wait 1", "show " + Look);
+			Assert.Contains ("lblSpoorLvl  label \"LV:0\"", shown [6]);
+			Assert.Contains ("bar/UILabel  label \"20/100\"", shown [6]);
+			Assert.Contains ("lblSpoorInfo  label \"[000000]110752", shown [6]);
+			Assert.Contains ("lblSpoorLvl  label \"LV:1\"", shown [9]);
+			Assert.Contains ("bar/UILabel  label \"150/200\"", shown [9]);
+			Assert.Contains ("lblSpoorInfo  label \"[000000]\\n110755", shown [9]);
+		}
+
 		// The to-orange tab chooses the pack's purple sword and shows its cost from equipProperty
 		// "13"; the button sends the turn and the reply names the orange sword.
 		[Fact]
