@@ -149,32 +149,41 @@ namespace Tests
 			Assert.Contains ("lblKill  label \"Kills 5/12\"", shown [15]);
 		}
 
-		// The boss window asks floor 0 and lists its boss from the reply (boss table's name);
+		// The boss window asks floor 0 and lists its boss from the reply (boss table's name); its
+		// last killer's profile hides the boss model, which comes back when the profile closes;
 		// floor 1's boss has no tries left, so its challenge gives the code's alert and sends
 		// nothing; floor 0's challenge sends the boss and its floor, and the reply's bosses show in
-		// the boss scene's panel after its role push.
+		// the boss scene's panel after its role push; the boss panel's reply (51407405, here sent
+		// after the mail list's) adds its boss to the open panel's list.
 		[Fact]
 		public void BossFloorListsItsBossesAndTheChallengeEntersTheBossScene ()
 		{
 			const string Window = "@windowUI/BossMainWindowPanel/BossMainWindow/content/";
 			const string Boss = "\"BossId\": 5001, \"born_time\": 0, \"scene_id\": 40104, \"vec2pos\": { \"pixel_x\": 800, \"pixel_y\": 600 }";
 			string[] shown = Stage.PlayWith (new[] {
-				("51407402.json", "{ \"reply\": { \"floor\": 0, \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 0, \"lefttime\": 2, " + Boss + " } ] } }"),
+				("51407402.json", "{ \"reply\": { \"floor\": 0, \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 0, \"lefttime\": 2, \"last_role_id\": 2001, " + Boss + " } ] } }"),
 				("51407402.floor=1.json", "{ \"reply\": { \"floor\": 1, \"boss_list\": [ { \"BossSort\": 1002, \"floor\": 1, \"lefttime\": 0, " + Boss + " } ] } }"),
-				("51407404.json", Stage.EnterScene (40104, "{ \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 5, \"lefttime\": 2, " + Boss + " } ] }")) },
+				("51407404.json", Stage.EnterScene (40104, "{ \"boss_list\": [ { \"BossSort\": 1001, \"floor\": 5, \"lefttime\": 2, " + Boss + " } ] }")),
+				("51400301.json", "{ \"reply\": { }, \"pushes\": [ { \"id\": 51407405, \"body\": { \"boss_list\": [ { \"BossSort\": 1002, \"floor\": 5, \"lefttime\": 1, " + Boss + " } ] } } ] }") },
 				"click " + Fun + "funcIconPanel/bosssystem", "wait 2",
 				"show " + Window + "bossPage/dragList/content/myDragScrollList/UIGrid/cell000/name",
+				"click " + Window + "bossPage/lbl_shutdown", "wait 2", "show " + Window + "bossPage/1001(Clone)",
+				"click @windowUI/otherPlayerInfoPanel/frameGo/closeButton", "wait 1", "show " + Window + "bossPage/1001(Clone)",
 				"click " + Window + "floor1", "wait 2", "click " + Window + "bossPage/m_button",
 				"show @OperateAlert",
 				"click " + Window + "floor0", "wait 2", "click " + Window + "bossPage/m_button", "wait 3",
-				"show @mainUI/bottomLeft/bossinfoPanel/content/dragList/content/myDragScrollList/UIGrid/cell000/name");
+				"show @mainUI/bottomLeft/bossinfoPanel/content/dragList/content/myDragScrollList/UIGrid/cell000/name",
+				"click @mainUI/mainPanel/topRightPanel/mail", "wait 2", "show @mainUI/bottomLeft/bossinfoPanel/content/dragList/content/myDragScrollList/UIGrid");
 			Assert.Contains ("11407402 {\"floor\":0}", shown [0] + shown [1]);
 			Assert.Contains ("label \"Ox King\"", shown [2]);
-			Assert.Contains ("11407402 {\"floor\":1}", shown [3] + shown [4]);
-			Assert.Contains ("label \"[ffee02]110511[-]\"", shown [6]);
-			Assert.DoesNotContain ("11407404", shown [5] + shown [6] + shown [7]);
-			Assert.Contains ("11407404 {\"boss_sort\":1001,\"floor\":3}", shown [9] + shown [10]);
-			Assert.Contains ("label \"Ox King Lv.30\"", shown [11]);
+			Assert.Contains ("no object", shown [5]);
+			Assert.DoesNotContain ("no object", shown [8]);
+			Assert.Contains ("11407402 {\"floor\":1}", shown [9] + shown [10]);
+			Assert.Contains ("label \"[ffee02]110511[-]\"", shown [12]);
+			Assert.DoesNotContain ("11407404", shown [11] + shown [12] + shown [13]);
+			Assert.Contains ("11407404 {\"boss_sort\":1001,\"floor\":3}", shown [15] + shown [16]);
+			Assert.Contains ("label \"Ox King Lv.30\"", shown [17]);
+			Assert.Contains ("cell001/name  label \"Fire Ape Lv.35\"", shown [20]);
 		}
 
 		// The world boss activity icon's reply sends the world boss entry, whose role push moves
