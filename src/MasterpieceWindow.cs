@@ -153,7 +153,7 @@ public class MasterpieceWindow:Window {
 			bs.Clean();
 		cleanList.Clear();
 		if(blackFrame) blackFrame = null;
-		AppFacade.getInstance().RemoveMediator("MECompoundMediator");
+		AppFacade.getInstance().RemoveMediator(MasterpieceMediator.NAME);
 		LoadManager.getInstance().removeResource(UrlManager.ModelPath("masterpiece","uiatlas"));
 		LoadManager.getInstance().removeResource(UrlManager.ModelPath("artifact","uiatlas"));
 		base.destroy();

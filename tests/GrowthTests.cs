@@ -37,20 +37,23 @@ namespace Tests
 		}
 
 		// The masterpiece shows the reply's progress; its upgrade is sent and the reply's progress
-		// is shown.
+		// is shown; the talent's tip (1065), pushed after it, lights the talent button's red dot.
 		[Fact]
 		public void MasterpieceShowsItsProgressAndIsUpgraded ()
 		{
 			const string Panel = "@windowUI/MasterpiecePanel/Masterpiece/content/masterpiecePanel/";
 			string[] shown = Stage.PlayWith (new[] {
 				("51401707.json", "{ \"reply\": { \"drug_used\": 0, \"fairy_info\": [ { \"id\": 1, \"lvl\": 1, \"process\": 250 } ] } }"),
-				("51401708.json", "{ \"reply\": { \"fairy_info\": { \"id\": 1, \"lvl\": 1, \"process\": 650 } } }") },
-				[.. Open ("masterpiece"), "show " + Panel + "myprogressbar/UILabel", "click " + Panel + "btnUpgrade", "wait 1",
-				"show " + Panel + "myprogressbar/UILabel"]);
+				("51401708.json", "{ \"reply\": { \"fairy_info\": { \"id\": 1, \"lvl\": 1, \"process\": 650 } },"
+					+ " \"pushes\": [ { \"id\": 81407901, \"body\": { \"tips\": [ { \"obj_id\": 1065, \"obj_value\": 1 } ] } } ] }") },
+				[.. Open ("masterpiece"), "show " + Panel + "myprogressbar/UILabel", "show @windowUI/MasterpiecePanel/Masterpiece/content",
+				"click " + Panel + "btnUpgrade", "wait 1", "show " + Panel + "myprogressbar/UILabel", "show @windowUI/MasterpiecePanel/Masterpiece/content"]);
 			Assert.Contains ("11401707 {}", shown [2] + shown [3]);
 			Assert.Contains ("label \"250/1000\"", shown [4]);
-			Assert.Contains ("11401708 {\"auto_buy\":0,\"pre_act_id\":1}", shown [5] + shown [6]);
-			Assert.Contains ("label \"650/1000\"", shown [7]);
+			Assert.DoesNotContain ("tipsSprite", shown [5]);
+			Assert.Contains ("11401708 {\"auto_buy\":0,\"pre_act_id\":1}", shown [6] + shown [7]);
+			Assert.Contains ("label \"650/1000\"", shown [8]);
+			Assert.Contains ("content/bg/tipsSprite  sprite tipsIcon", shown [9]);
 		}
 
 		// The fight soul's upgrade panel shows the reply's level and the next; the upgrade is sent
