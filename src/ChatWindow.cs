@@ -71,6 +71,7 @@ public class ChatWindow : MonoBehaviour
 		privateTab.transform.Find("Label").GetComponent<UILabel>().text = vo.roleName;
 		chatPanel.SetActive(true);
 		miniChat.SetActive(false);
+		chatMsgData.isOpenChatWindow = true;
 	}
 
 	/// <summary>Opens the full window on the channel the picker chose.</summary>
@@ -85,12 +86,14 @@ public class ChatWindow : MonoBehaviour
 	{
 		chatPanel.SetActive(true);
 		miniChat.SetActive(false);
+		chatMsgData.isOpenChatWindow = true;
 	}
 
 	internal void onClose(GameObject go)
 	{
 		chatPanel.SetActive(false);
 		miniChat.SetActive(true);
+		chatMsgData.isOpenChatWindow = false;
 	}
 
 	/// <summary>Sends the typed line, filtered and cut to the chat length, then clears the input.</summary>

@@ -87,17 +87,20 @@ namespace Tests
 		}
 
 		// The siege window's enter is answered with scene 30501 and the siege panel's push, which
-		// shows the exit.
+		// shows the exit; the chat window opened before is closed on entering.
 		[Fact]
 		public void SiegeEntryEntersTheSiegeScene ()
 		{
 			string[] shown = Stage.PlayWith (new[] { Enters ("51406101.json", 30501, ", { \"id\": 80401401, \"body\": { \"show_transfer\": 1 } }") },
+				"click @mainUI/topMiddle/chatwindow/miniChatWindow2", "wait 1", "show @mainUI/topMiddle/chatwindow/chatwindow2",
 				"click " + Fun + "funcIconPanel/100000034", "wait 2",
 				"click @windowUI/factionsiegeactionPanel/factionsiegeaction/content/sEnterFactionSiege", "wait 3",
-				"show @mainUI/miniMap/lblName", "show " + Exit);
-			Assert.Contains ("11406101 {}", shown [2] + shown [3]);
-			Assert.Contains ("label \"Scene 30501\"", shown [4]);
-			Assert.DoesNotContain ("no object", shown [5]);
+				"show @mainUI/miniMap/lblName", "show " + Exit, "show @mainUI/topMiddle/chatwindow/chatwindow2");
+			Assert.DoesNotContain ("no object", shown [2]);
+			Assert.Contains ("11406101 {}", shown [5] + shown [6]);
+			Assert.Contains ("label \"Scene 30501\"", shown [7]);
+			Assert.DoesNotContain ("no object", shown [8]);
+			Assert.Contains ("no object", shown [9]);
 		}
 
 		// The express car window asks where the carts are; its enter is answered with scene 30401,
