@@ -628,9 +628,12 @@ public class BossInfoPanel : MonoBehaviour
 
 	/// <summary>
 	/// Must be called before leaving to stop the per-second timer; OnDestroy does not remove it.
+	/// The panel stops being the open one here, as its list is gone before OnDestroy runs at the
+	/// frame's end (a boss reply of that frame would redraw the disposed list).
 	/// </summary>
 	public void Clean()
 	{
+		BossInfoPanel.instance = null;
 		if (this.dragList != null)
 		{
 			this.dragList.dispose();
