@@ -154,7 +154,8 @@ namespace Tests
 		// floor 1's boss has no tries left, so its challenge gives the code's alert and sends
 		// nothing; floor 0's challenge sends the boss and its floor, and the reply's bosses show in
 		// the boss scene's panel after its role push; the boss panel's reply (51407405, here sent
-		// after the mail list's) adds its boss to the open panel's list.
+		// after the mail list's) adds its boss to the open panel's list; leaving, the boss panel's
+		// reply to its removal finds no panel to redraw.
 		[Fact]
 		public void BossFloorListsItsBossesAndTheChallengeEntersTheBossScene ()
 		{
@@ -173,7 +174,8 @@ namespace Tests
 				"show @OperateAlert",
 				"click " + Window + "floor0", "wait 2", "click " + Window + "bossPage/m_button", "wait 3",
 				"show @mainUI/bottomLeft/bossinfoPanel/content/dragList/content/myDragScrollList/UIGrid/cell000/name",
-				"click @mainUI/mainPanel/topRightPanel/mail", "wait 2", "show @mainUI/bottomLeft/bossinfoPanel/content/dragList/content/myDragScrollList/UIGrid");
+				"click @mainUI/mainPanel/topRightPanel/mail", "wait 2", "show @mainUI/bottomLeft/bossinfoPanel/content/dragList/content/myDragScrollList/UIGrid",
+				"click @mainUI/mainPanel/topRightPanel/pauseAndExit/btnExit", "wait 1", "click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 2");
 			Assert.Contains ("11407402 {\"floor\":0}", shown [0] + shown [1]);
 			Assert.Contains ("label \"Ox King\"", shown [2]);
 			Assert.Contains ("no object", shown [5]);
@@ -184,6 +186,8 @@ namespace Tests
 			Assert.Contains ("11407404 {\"boss_sort\":1001,\"floor\":3}", shown [15] + shown [16]);
 			Assert.Contains ("label \"Ox King Lv.30\"", shown [17]);
 			Assert.Contains ("cell001/name  label \"Fire Ape Lv.35\"", shown [20]);
+			Assert.Contains ("11407405 {\"create\":false}", string.Join ("", shown [21..]));
+			Assert.DoesNotContain ("exception", string.Join ("", shown [21..]));
 		}
 
 		// The world boss activity icon's reply sends the world boss entry, whose role push moves
