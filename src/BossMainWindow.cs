@@ -89,7 +89,8 @@ public class BossMainWindow : Window
 		base.destroy();
 	}
 
-	/// <summary>Redraws the boss page with the floor of a boss reply ({floor}).</summary>
+	/// <summary>Redraws the boss page with the floor of a boss reply ({floor}); showBossModel shows
+	/// the page's boss model again.</summary>
 	private class BossMainWindowMediator : Mediator
 	{
 		public new const string NAME = "BossMainWindowMediator";

@@ -5,8 +5,9 @@ using Proto;
 using AssemblyCSharp;
 
 /// <summary>
-/// The chat window's mediator: the lines the server sends back are added to the window, and a
-/// friend's private chat opens the window on the private channel.
+/// The chat window's mediator: the lines the server sends back are added to the window, a
+/// friend's private chat opens the window on the private channel, and chatOpenClose with 0 closes
+/// it.
 /// </summary>
 public class ChatMediator : Mediator
 {

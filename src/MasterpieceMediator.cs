@@ -4,7 +4,8 @@ using PureMVC.Patterns;
 using Proto;
 
 /// <summary>
-/// Routes the masterpiece replies of MasterpieceProxy to MasterpieceWindow.
+/// Routes the masterpiece replies of MasterpieceProxy, and the talent and soul tips that MainPanel
+/// tells, to MasterpieceWindow.
 /// </summary>
 public class MasterpieceMediator : Mediator
 {
