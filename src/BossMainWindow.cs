@@ -89,7 +89,8 @@ public class BossMainWindow : Window
 		base.destroy();
 	}
 
-	/// <summary>Redraws the boss page with the floor of a boss reply ({floor}).</summary>
+	/// <summary>Redraws the boss page with the floor of a boss reply ({floor}); showBossModel shows
+	/// the page's boss model again.</summary>
 	private class BossMainWindowMediator : Mediator
 	{
 		public new const string NAME = "BossMainWindowMediator";
@@ -98,13 +99,15 @@ public class BossMainWindow : Window
 
 		public override IList<string> ListNotificationInterests()
 		{
-			return new List<string> { "rEnterBossPage", "rRefreshPage" };
+			return new List<string> { "rEnterBossPage", "rRefreshPage", "showBossModel" };
 		}
 
 		public override void HandleNotification(INotification notification)
 		{
 			BossBasePanel page = (ViewComponent as BossMainWindow).page;
-			if (page != null)
+			if (page != null && notification.Name == "showBossModel")
+				page.showBossModel();
+			else if (page != null)
 				page.Refresh((int)(notification.Body as Hashtable)["floor"]);
 		}
 	}

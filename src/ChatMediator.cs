@@ -5,8 +5,9 @@ using Proto;
 using AssemblyCSharp;
 
 /// <summary>
-/// The chat window's mediator: the lines the server sends back are added to the window, and a
-/// friend's private chat opens the window on the private channel.
+/// The chat window's mediator: the lines the server sends back are added to the window, a
+/// friend's private chat opens the window on the private channel, and chatOpenClose with 0 closes
+/// it.
 /// </summary>
 public class ChatMediator : Mediator
 {
@@ -27,6 +28,7 @@ public class ChatMediator : Mediator
 		lst.Add ("chatMsgPrivate");
 		lst.Add ("chatMsgHorn");
 		lst.Add ("chatOpenPrivtae");
+		lst.Add ("chatOpenClose");
 		return lst;
 	}
 
@@ -40,6 +42,10 @@ public class ChatMediator : Mediator
 			break;
 		case "chatOpenPrivtae":
 			view.openPrivate (notification.Body as PrivateChatVO);
+			break;
+		case "chatOpenClose":
+			if ((int)notification.Body == 0)
+				view.onClose (null);
 			break;
 		}
 	}

@@ -4,7 +4,8 @@ using PureMVC.Patterns;
 using Proto;
 
 /// <summary>
-/// Routes the masterpiece replies of MasterpieceProxy to MasterpieceWindow.
+/// Routes the masterpiece replies of MasterpieceProxy, and the talent and soul tips that MainPanel
+/// tells, to MasterpieceWindow.
 /// </summary>
 public class MasterpieceMediator : Mediator
 {
@@ -25,6 +26,8 @@ public class MasterpieceMediator : Mediator
 		list.Add ("rUpgradeMasterpiece");
 		list.Add ("rWearMasterpiece");
 		list.Add ("rUseTalentDrug");
+		list.Add ("showMasterpieceTalentTips");
+		list.Add ("showMasterpieceSoulTips");
 		return list;
 	}
 
@@ -43,6 +46,12 @@ public class MasterpieceMediator : Mediator
 			break;
 		case "rUseTalentDrug":
 			view.refreshTalentDrug ((int)body);
+			break;
+		case "showMasterpieceTalentTips":
+			view.ShowTalentTips ();
+			break;
+		case "showMasterpieceSoulTips":
+			view.ShowSoulTips ();
 			break;
 		}
 	}
