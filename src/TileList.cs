@@ -7,7 +7,9 @@ using AssemblyCSharp;
 /// <summary>
 /// Grid of ListCells, one per data item: the cells are made from the cell type (setCell), placed
 /// by the grid in cellWidth by cellHeight steps, and chosen by a click (one at a time, or with
-/// selectedRule 1 several, up to maxSelectCount).
+/// selectedRule 1 several, up to maxSelectCount). Once the cells are made, onComplete is told in
+/// the grid's next Update (after the call that handed the list has returned), and the cells are
+/// placed again then, so that an onReposition set by onComplete is heard.
 /// </summary>
 public class TileList : UIGrid
 {
@@ -32,6 +34,7 @@ public class TileList : UIGrid
 
 	private Type cellType = typeof (ListCell);
 	private int frameCount = 0;
+	private bool completePending = false;
 	private ListCell selectedCell;
 	private UISprite selectSprite;
 
@@ -98,12 +101,17 @@ public class TileList : UIGrid
 		}
 		if (made)
 			Reposition ();
-		if (onComplete != null)
-			onComplete (gameObject);
+		completePending = true;
 	}
 
 	protected override void Update ()
 	{
+		if (completePending) {
+			completePending = false;
+			if (onComplete != null)
+				onComplete (gameObject);
+			Reposition ();
+		}
 		base.Update ();
 		if (delay <= 0 || cellList.Count >= items.Count)
 			return;

@@ -16,18 +16,33 @@ namespace Tests
 			return System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50100001.json")).Replace ("\"vip_type\": 0", "\"vip_type\": " + vip);
 		}
 
-		// The dungeon list (10400918) shows each dungeon's tries left from the reply.
+		// The dungeon list (10400918) shows each dungeon's tries left from the reply, and, told its
+		// cells are made, picks the first. Opened again from the friend window's strength link (at
+		// 22000, its own page), its first tab's cells made, it hands on the dungeon picked
+		// (sClickFuben): the cornucopia's grade panel with its rank button under the first cell.
 		[Fact]
 		public void DungeonListShowsTheTriesLeft ()
 		{
+			const string Friend = "@windowUI/friendPanel/friend/tabbed/contents/FriendPanel/";
 			string[] shown = Stage.PlayWith (new[] { ("50400918.json", "{ \"reply\": { \"curr_strength\": 10, \"script_list\": [ { \"is_open\": 1, \"left_times\": 4, \"script_sort\": 20001 }, { \"is_open\": 1, \"left_times\": 7, \"script_sort\": 20200 } ] } }") },
 				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/duplicate", "wait 3",
-				"show " + List + "dragList/content/myDragScrollList/UIGrid");
+				"show " + List + "dragList/content/myDragScrollList/UIGrid",
+				"click " + List + "dragList/content/myDragScrollList/UIGrid/cell000", "wait 1",
+				"click @windowUI/fuBenListPanel/frameGo/closeButton", "wait 1",
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
+				"click @windowUI/ExpPanel/gameObject/friend", "wait 2",
+				"click " + Friend + "btnAutoGet", "wait 1",
+				"click " + Friend + "lblDes", "wait 3",
+				"click " + List + "content/ButtonList/content/20500", "wait 1",
+				"show " + List + "dragList/content/myDragScrollList/gameObject");
 			Assert.Contains ("10400918 {}", shown [2] + shown [3]);
 			Assert.Contains ("cell000/left  label \"4\"", shown [4]);
+			Assert.Contains ("cell000/select  sprite", shown [4]);
 			Assert.Contains ("cell001/name  label \"North\"", shown [4]);
 			Assert.Contains ("cell001/left  label \"7\"", shown [4]);
+			Assert.Contains ("gameObject/mybutton/label  label \"102382\"", shown [21]);
 		}
 
 		// The demon tower's mop-up (a VIP role) asks the mop-ups left for dungeon 20300; the reply
