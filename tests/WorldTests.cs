@@ -76,6 +76,18 @@ namespace Tests
 			Assert.Contains ("lblPoint  label \"50,9\"", shown [3]);
 		}
 
+		// After Task 19's row walked the role to its NPC (his talk, 11400329), a push walks on its own:
+		// its steps are sent and none of them arrives at the NPC again (no second talk request).
+		[Fact]
+		public void JoystickPushAfterAWalkToAnNpcAsksNoTalk ()
+		{
+			string[] shown = Stage.Play ("click " + Tasks + "100100019/cutoffRule3", "wait 10",
+				"hold @mainUI/bottomLeft/joystick/black_bg 40 0 2");
+			Assert.Contains ("11400329 {\"npc_id\":801040001}", shown [0] + shown [1]);
+			Assert.Contains ("10400101 {\"step_list\":[{\"pixel_x\":1504,\"pixel_y\":1200}],\"toward\":0}", shown [2]);
+			Assert.DoesNotContain ("11400329", shown [2]);
+		}
+
 		const string Map = "@windowUI/mapWorldPanel/mapWorld/content/currentMapPanel/gameObject/";
 
 		// The current map's exit icon (its exit tab), then its menu's walk button.

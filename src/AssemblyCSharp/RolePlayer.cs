@@ -267,8 +267,9 @@ namespace AssemblyCSharp
 		
 		/// <summary>
 		/// While the joystick is pushed and the role stands and may move, it walks a cell's width in
-		/// the push's direction (a push up walks up the map, where the pixel y falls); a cell of the
-		/// walking grid that can't be walked stops it.
+		/// the push's direction (a push up walks up the map, where the pixel y falls), its point the
+		/// new target, so the target of a walk before is dropped; a cell of the walking grid that
+		/// can't be walked stops it.
 		/// </summary>
 		public override void frameScript()
 		{
@@ -276,7 +277,7 @@ namespace AssemblyCSharp
 			if(Joystick.position == Vector2.zero || _isMove || !MoveUtil.canMove()) return;
 			Vector2 end = currentPoint + new Vector2(Joystick.position.x, -Joystick.position.y) / Joystick.position.magnitude * MapConfig.cellWidth;
 			if(!MapUtil.CanWalkThePath(currentPoint, end)) return;
-			GlobalVar.gameWorld.moveTo(end);
+			moveToObject(end);
 		}
 		
 		//仙域争霸跳跃结界
