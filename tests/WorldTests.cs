@@ -188,6 +188,15 @@ namespace Tests
 			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":1900,\"pixel_y\":1200,\"skill_id\":101,\"target_list\":[900001]}", string.Join ("", shown));
 		}
 
+		// A tap on a monster beside an NPC on its row (the Smith at 2000,1200), both away from the role
+		// (at 1600,1200), reaches the monster, not the NPC: the role attacks it.
+		[Fact]
+		public void TapOnAMonsterBesideAnNpcAttacksIt ()
+		{
+			string[] shown = Stage.PlayWith (new[] { MonsterAt (2070) }, "wait 1", "click Thing/900001", "wait 1");
+			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":2070,\"pixel_y\":1200,\"skill_id\":101,\"target_list\":[900001]}", string.Join ("", shown));
+		}
+
 		// A monster that the table makes unselectable (noSelect) refuses a tap: no head, no attack.
 		[Fact]
 		public void TapOnAMonsterThatCannotBeSelectedReachesNothing ()

@@ -130,7 +130,9 @@ namespace Player
 		}
 
 		// the main scene: the UI's main and window layers, the scene camera (tagged MainCamera, which
-		// Camera.main finds), the map and things
+		// Camera.main finds; orthographic, looking along +y straight onto the ground, the x-z plane, from
+		// the side the things' bodies stand on, -y, as their roots are turned 180 degrees about z: a
+		// screen point's ray falls onto the ground point under it), the map and things
 		// layers, and GameLoader with the debug keys (KeyBorad) beside it
 		static void MainScene ()
 		{
@@ -139,7 +141,9 @@ namespace Player
 			Child (anchor, "windowUI");
 			GameObject camera = Child (null, "Main Camera");
 			camera.tag = "MainCamera";
-			camera.AddComponent<Camera> ();
+			camera.AddComponent<Camera> ().orthographic = true;
+			camera.transform.position = new Vector3 (0f, -1000f, 0f);
+			camera.transform.rotation = Quaternion.Euler (-90f, 0f, 0f);
 			Child (null, "map");
 			Child (null, "Thing");
 			GameObject loader = Child (null, "GameLoader");
