@@ -191,21 +191,13 @@ namespace Tests
 		}
 
 		// A tap on the monster in the map (the main scene's press in the world, the raycast on its
-		// collider) selects it, its head shows, and the role attacks it.
+		// collider) selects it, its head shows, and the role attacks it; it stands beside an NPC on
+		// its row (the Smith at 2000,1200), both away from the role, and the tap reaches the monster.
 		[Fact]
 		public void TapOnTheMonsterAttacksIt ()
 		{
-			string[] shown = Stage.PlayWith (new[] { MonsterAt (1900) }, "wait 1", "click Thing/900001", "show @mainUI/mainPanel/npcHeadPanel", "wait 1");
+			string[] shown = Stage.PlayWith (new[] { MonsterAt (2070) }, "wait 1", "click Thing/900001", "show @mainUI/mainPanel/npcHeadPanel", "wait 1");
 			Assert.Contains ("npcHeadPanel/nameLabel  label \"[00ff00][Monster][-]\"", shown [2]);
-			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":1900,\"pixel_y\":1200,\"skill_id\":101,\"target_list\":[900001]}", string.Join ("", shown));
-		}
-
-		// A tap on a monster beside an NPC on its row (the Smith at 2000,1200), both away from the role
-		// (at 1600,1200), reaches the monster, not the NPC: the role attacks it.
-		[Fact]
-		public void TapOnAMonsterBesideAnNpcAttacksIt ()
-		{
-			string[] shown = Stage.PlayWith (new[] { MonsterAt (2070) }, "wait 1", "click Thing/900001", "wait 1");
 			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":2070,\"pixel_y\":1200,\"skill_id\":101,\"target_list\":[900001]}", string.Join ("", shown));
 		}
 
