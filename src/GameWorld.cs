@@ -66,7 +66,8 @@ public class GameWorld
 
 		RolePlayer player = RolePlayer.getInstance ();
 		player.data = data;
-		ThingUtil.add (player);
+		if (ThingUtil.getThingById (data.roleId) != player)
+			ThingUtil.add (player);
 		player.loadBody ();
 		player.updateSceneXY ();
 		placeSceneThings (sceneId);

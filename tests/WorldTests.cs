@@ -98,6 +98,17 @@ namespace Tests
 			Assert.DoesNotContain ("no object", shown [11]);
 		}
 
+		// After a change of scene the role still walks: in 10500, entered through 10400's exit, the
+		// joystick held right sends its steps and the mini map's point moves off the exit back (25,37).
+		[Fact]
+		public void RoleWalksAfterAChangeOfScene ()
+		{
+			string[] shown = Stage.Play (WalkToTheExit.Concat (new[] { "hold @mainUI/bottomLeft/joystick/black_bg 40 0 2",
+				"show @mainUI/miniMap/lblPoint" }).ToArray ());
+			Assert.Contains ("10400101 {\"step_list\":[{\"pixel_x\":832,\"pixel_y\":1200}],\"toward\":0}", shown [7]);
+			Assert.Contains ("lblPoint  label \"27,37\"", shown [8]);
+		}
+
 		// A role that enters standing on an exit (the login's role push on 10400's exit) does not take
 		// it as it walks off (to Task 19's NPC); walked onto it again, the exit asks for its scene.
 		[Fact]
