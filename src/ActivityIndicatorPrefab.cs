@@ -39,6 +39,11 @@ public class ActivityIndicatorPrefab
     public static void LoadActivityComplete(LoadParam param)
     {
         GameObject loacdActivity = Object.Instantiate(param.assetbundle.Load("GUI_selLoading")) as GameObject;
+        if (obj == null)
+        {
+            Object.Destroy(loacdActivity);
+            return;
+        }
         if (obj != null)
         {
             loacdActivity.transform.parent = obj.transform;
