@@ -24,6 +24,7 @@ public class ActivityListCell : DragListCell {
 	private List<object> endTime;
 	private List<object> condition;
 	private UIAtlas _uiAtlas;
+	private Vector3 stateTextPos;
 
 	public ActivityListCell() {
 
@@ -57,6 +58,7 @@ public class ActivityListCell : DragListCell {
 		stateText.name = "stateText";
         stateText.pivot = UIWidget.Pivot.TopLeft;
 		stateText.depth = 2;
+		stateTextPos = stateText.transform.localPosition;
 
 		openText = UICreate.createYellowLabel(gameObject, "", 140, -5, 100, 30, 20);
 		openText.name = "openText";
@@ -106,13 +108,19 @@ public class ActivityListCell : DragListCell {
 		if (JsonUtil.getInt(currConfig, "activity_id") == 100000038)
 			imgname = "icon_bosssystem";
 
-		// The icon is created only once per cell, so a recycled cell keeps the icon of the first
-		// activity it showed.
+		// The icon is created only once per cell; its sprite is updated on every fill.
 		if (actImage == null) {
 			actImage = UICreate.createUISprite(gameObject, imgname, 29, -45);
 			actImage.SetDimensions(76, 74);
 			actImage.depth = 1;
 		}
+		actImage.spriteName = imgname;
+
+		openDayText.gameObject.SetActive(true);
+		conditionText.gameObject.SetActive(true);
+		conditionsText.gameObject.SetActive(true);
+		timesText.gameObject.SetActive(true);
+		stateText.transform.localPosition = stateTextPos;
 
 		// States 0 and 1 share the red label; only states 0 to 3 are handled, and any other value
 		// keeps the previous text.
