@@ -394,6 +394,7 @@ public class ActivityWindow : Window
             UISprite rightTitleBG = null;
 
             GameObject root = UICreate.createGameObject(scontainer.content.gameObject, 0, 12f, 0);//该父亲节点主要是为了物流特效时候使用
+            awardRoots.Add(root);
 
             leftTitleBG = UICreate.createUISprite(root, "titleBg7", 172f, -99f, null, null);
             leftTitleBG.SetDimensions(496, 30);
@@ -486,10 +487,13 @@ public class ActivityWindow : Window
 
     //创建列表面板
     private DragList packDragList;
+    private List<DragList> packDragLists = new List<DragList>();
+    private List<GameObject> awardRoots = new List<GameObject>();
     public void CreateDratList(GameObject parent, int lineGap, int detailY)
     {
         packDragList = new DragList(parent, new Vector4(128f, 0f, 345f, 100f),
             DragList.Vertical, "dragList");
+        packDragLists.Add(packDragList);
         packDragList.setCell<ActivityItem>(100, 80, 1, 1, 0, 0);//设置列表格子
         // The list's top edge follows the award label's bottom edge. The -40 + 16 adjusts for the
         // list clip region and its cell height.
@@ -756,11 +760,14 @@ public class ActivityWindow : Window
 
     private void removeDetail()
     {
-        // The dispose call is guarded, because no award list exists before the first detail is
+        // The dispose calls run over the tracked lists, which are empty before the first detail is
         // shown or when an activity has no award_list.
-        if (packDragList != null) packDragList.dispose();
+        foreach (DragList list in packDragLists) list.dispose();
+        packDragLists.Clear();
         packDragList = null;
         DestoryUtil.disposeMonoBehaviour(awardImageArr);
+        foreach (GameObject r in awardRoots) GameObject.Destroy(r);
+        awardRoots.Clear();
     }
 
     private bool findActStatus0(object vo)
