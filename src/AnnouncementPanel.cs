@@ -48,7 +48,7 @@ public class AnnouncementPanel : MonoBehaviour
         Dictionary<string, object> _tempDic = Json.Deserialize(param.text) as Dictionary<string, object>;
         lblContent = UICreate.createNormalLabel(scroll.content.gameObject, "label", 0, 0);
         lblContent.width = 380;
-        lblContent.overflowMethod = UILabel.Overflow.ShrinkContent;
+        lblContent.overflowMethod = UILabel.Overflow.ResizeHeight;
         lblContent.text = _tempDic["content"].ToString();
         scroll.content.GetComponent<BoxCollider>().enabled = lblContent.printedSize.y > 450;
         scroll.setBarLocation(new Vector3(383, -226, 0));
