@@ -42,7 +42,7 @@ namespace AssemblyCSharp
                 else if (hang == 4)
                 {
                     var user = self as UserPlayer;
-                    if (user.weapon != null)
+                    if (user != null && user.weapon != null)
                     {
                         avatar.transform.parent = user.weapon.transform;
                         avatar.transform.localScale = new Vector3(1f, 1f, 1f);
