@@ -78,7 +78,7 @@ namespace AssemblyCSharp
 				// stays on.
 				CustomInlayButton btn;
 				int i = 0;
-				int l = iconList.Count;
+				int l = iconList == null ? 0 : iconList.Count;
 				for(;i<l;i++){
 					btn = iconList[i];
 					btn.gameObject.SetActive(b);
