@@ -75,7 +75,7 @@ public class BuffPanel
 		}
 	}
 	/// <summary>
-	/// Reads "{0}", "{1}" and so on from the tip text. Each format pass fills in one value, so the
+	/// Reads "{0}", "{1}" and so on from the tip text. One format pass fills in all values, so the
 	/// values apply in list order.
 	/// </summary>
 	private void onHeadImageClick(GameObject go)
@@ -93,9 +93,14 @@ public class BuffPanel
 					{
 						continue;
 					}
+					object[] args = new object[voById.valueList.Count];
 					for (int i = 0; i < voById.valueList.Count; i++)
 					{
-						str = string.Format(str, voById.valueList[i]);
+						args[i] = voById.valueList[i];
+					}
+					if (args.Length > 0)
+					{
+						str = string.Format(str, args);
 					}
 					long time = -1L;
 					// Buff 5011 gets a fixed suffix and no timer. Other buffs show a countdown
@@ -162,12 +167,16 @@ public class BuffPanel
 			if (this.allImage.TryGetValue(buffVo.buffId, out image))
 			{
 				image.Url = url;
+				if (buffVo.isOverPic && FuBenUtil.isKillPeople() && !this.allLabel.ContainsKey(buffVo.buffId))
+				{
+					this.allLabel.Add(buffVo.buffId, this.AddLabel(image.gameObject));
+				}
 			}
 			else
 			{
 				image = this.addImage(url);
-				// The label is created only when the image is first made. A buff that gains
-				// isOverPic later has no label, so CountTime would throw on it.
+				// The label is created when a timed buff first needs one, whether its image is
+				// new here or was cached earlier.
 				if (buffVo.isOverPic && FuBenUtil.isKillPeople())
 				{
 					UILabel value = this.AddLabel(image.gameObject);
