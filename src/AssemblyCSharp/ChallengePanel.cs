@@ -31,7 +31,12 @@ namespace AssemblyCSharp
         {
             List<ToolVO> couldItemList = DivineUtil.itemListDic;
             // A cell is created for all 16 slots. Only slots that have an item get a vo and are
-            // added to list, and each call creates another 16 cells.
+            // added to list; cells from an earlier call are destroyed first.
+            foreach (DivineCellItem old in gameObject.GetComponentsInChildren<DivineCellItem>(true))
+            {
+                UnityEngine.Object.Destroy(old.gameObject);
+            }
+            list.Clear();
             for (int i = 0; i < 16; i++)
             {		
 			    GameObject go = new GameObject();
