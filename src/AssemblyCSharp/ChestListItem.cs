@@ -41,6 +41,7 @@ namespace AssemblyCSharp
             imageList[0].Value = v as ToolVO;
             if (v == null) return;
             List<ToolVO> list = v as List<ToolVO>;
+            if (list == null) return;
             for (int i = 0; i < list.Count; i++)
             {
                 imageList[i].Value = list[i];
