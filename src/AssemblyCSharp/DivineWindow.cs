@@ -23,21 +23,21 @@ namespace AssemblyCSharp
         private ChallengePanel challengePanel;
 		private UIAtlasSimpleBg normalModeBg;
 		/// <summary>
-		/// If called after OnStart, this creates a second set of panels and registers a second
-		/// mediator, because initUI checks for nothing already present.
+		/// The normal panels and mediator are built only if they are not already present,
+		/// because initUI itself checks for nothing already present.
 		/// </summary>
 		public void InitUIByMode()
 		{
             switch (DivineUtil.currentMode)
             {
                 case 0:
-                    initUI();
+                    if (divinePanel == null) initUI();
                     break;
                 case 1:
                     initUIChallenge();
                     break;
                 default:
-                    initUI();
+                    if (divinePanel == null) initUI();
                     break;
             }
 		}
