@@ -39,6 +39,7 @@ namespace AssemblyCSharp
 		private GameObject scollBar;
 		/** 拖动方向 **/
 		public static int scrollingDirection;
+		private int instanceScrollingDirection;
 
 		public Vector4 clipRange;
 
@@ -129,6 +130,7 @@ namespace AssemblyCSharp
 		public DragList (GameObject parent, Vector4 _clipRange, int _scrollingDirection, string name = "dragList")
 		{
 			scrollingDirection = _scrollingDirection;
+			instanceScrollingDirection = _scrollingDirection;
 			clipRange = _clipRange;
 
 			if (null == content) {
@@ -330,15 +332,15 @@ namespace AssemblyCSharp
 					// For example, 20 cells of height 90 at 2 per line give 900 - clipRange.w.
 					if (myDragScrollList.gameObject.transform.localPosition.y > tileList.cellList.Count * cellHeight / tileList.maxPerLine - clipRange.w && UICamera.currentTouch.totalDelta.y > 80f) {
 						if (null != autoRefreshNextPageCallBack) {
-							isAutoUpdating = false;
+							isAutoUpdating = true;
 							autoRefreshLabel.transform.localPosition = new Vector3(autoRefreshX,autoRefreshY,-2f);
 							autoRefreshLabel.gameObject.SetActive(false);
 							OperateAlert.getInstance().show(LanUtil.getValue(110029));
 							autoRefreshLabel.depth = uiPanel.depth + 1;
 							currentAutoIndex = 0;
 							// The load callback is delayed by 50 frames (see
-							// onAutoNextPageCallBack). A second timer then hides the label after
-							// 250 more frames.
+							// onAutoNextPageCallBack). A second timer then hides the label and
+							// lifts the guard after 250 more frames.
 							FrameTimerManager.getInstance().add(1,0, onAutoNextPageCallBack);
 						}
 					}
@@ -399,6 +401,7 @@ namespace AssemblyCSharp
 			currentAutoIndex++;
 			if (currentAutoIndex > 250) {
 				FrameTimerManager.getInstance().remove(onAutoNextPageCallBackTimeOut);
+				isAutoUpdating = false;
 				if(autoRefreshLabel != null){
 					autoRefreshLabel.gameObject.SetActive(false);
 				}
@@ -557,7 +560,7 @@ namespace AssemblyCSharp
 			dragList.gameObject.transform.localPosition = new Vector3 (x, y, z);
 
 			float scall_w, scall_h;
-			if (scrollingDirection == DragList.Horizontal) {
+			if (instanceScrollingDirection == DragList.Horizontal) {
 				
 				// The bar is placed 55 units in from the right edge of one full line of cells.
 				scall_w = tileList.cellWidth * tileList.maxPerLine + myDragScrollList.transform.localPosition.x - 55;
