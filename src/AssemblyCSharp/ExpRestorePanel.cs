@@ -278,9 +278,8 @@ namespace AssemblyCSharp
 			{
 				num = 0;
 			}
-			// The clip centre x is set to -219 in OnStart, so this check pins the result to page 0
-			// unless that value changes.
-			if (this.loopPanel.baseClipRegion.x <= 0f)
+			// A drag released to the right of page 0's resting x always returns to page 0.
+			if (this.loopPanel.transform.localPosition.x >= (float)this.pos_x)
 			{
 				num = 0;
 			}
