@@ -66,6 +66,7 @@ namespace AssemblyCSharp
             MemberItemVO vo = data as MemberItemVO;
             if (vo == null) return;
 			_data = vo;
+			if (nameLabel == null || lvLabel == null) return;
             nameLabel.text = vo.name;
             lvLabel.text = vo.lv + LanUtil.getValue(100660);
 
