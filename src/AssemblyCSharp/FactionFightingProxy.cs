@@ -307,11 +307,10 @@ namespace AssemblyCSharp
                 {
                     case 0://平局
                         OperateAlert.getInstance().show(LanUtil.getValue("104824"));
+                        AreaUtil.isWin = false;
                         break;
                     case 1://胜利
                         OperateAlert.getInstance().show(LanUtil.getValue("104825"));
-                        // A draw leaves isWin as it was, so the sound and result window below
-                        // follow whatever the previous result set.
                         AreaUtil.isWin = true;
                         break;
                     case 2://失败
