@@ -165,7 +165,7 @@ namespace AssemblyCSharp {
 				isClick = true;
 				Ray ray = UICamera.mainCamera.ScreenPointToRay(Input.mousePosition);
 				if(Physics.Raycast(ray,out hit,100)){
-					if(hit.collider != null && ((hit.transform.parent != null && hit.transform.name == "FactionMenu")|| hit.collider.name == "FactionMenu")){
+					if(hit.collider != null && ((hit.transform.parent != null && hit.transform.parent.name == "FactionMenu")|| hit.collider.name == "FactionMenu")){
 					}else{
 						if(hit.collider.name == "manBtn"){
 							isClick = false;
