@@ -67,6 +67,10 @@ namespace AssemblyCSharp{
 					lblResult2.gameObject.SetActive(false);
 					lblState.gameObject.SetActive(true);
 					lblState.text = "进行中";
+				} else {
+					lblResult1.gameObject.SetActive(true);
+					lblResult2.gameObject.SetActive(true);
+					lblState.gameObject.SetActive(false);
 				}
 			}
 		}
