@@ -150,7 +150,7 @@ namespace  AssemblyCSharp
 			// them.
 			if(anPlayer!=null&&(anPlayer.data.cid=="505000002"||anPlayer.data.cid=="505000005"))
 			{
-				if(anPlayer.avatar != null)
+				if(anPlayer.avatar != null && anPlayer.avatar.GetComponent<DelayDispose>() == null)
 				{
 					anPlayer.avatar.AddComponent<DelayDispose>();
 				}
@@ -495,7 +495,7 @@ namespace  AssemblyCSharp
 					return false;
 				}
 				else{
-					return _playerData.data.camp_id != (target as UserPlayer).usData.camp_id;
+					return !(target is UserPlayer) || _playerData.data.camp_id != (target as UserPlayer).usData.camp_id;
 				}
 			}
 			else if(FuBenUtil.isFactionVS())
