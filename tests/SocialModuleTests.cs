@@ -111,6 +111,24 @@ namespace Tests
 			Assert.DoesNotContain ("cell000", shown [13]);
 		}
 
+		// Lin deleted from the manager tab redraws the friend tab's rows under the manager tab (Mo
+		// in the first row); back on the friend tab the first row shows its send-strength button.
+		[Fact]
+		public void FriendTabShowsTheStrengthButtonAfterTheManagerTab ()
+		{
+			const string Manager = Friends + "contents/FriendManager/";
+			string[] shown = Stage.PlayWith (new[] { ("50100150.json", "{ \"reply\": { \"friend_type\": 1, \"friend_list\": [ { \"role_id\": 1002, \"name\": \"Lin\", \"level\": 12, \"career\": 1, \"sex\": 1, \"is_online\": 1, \"friend_type\": 1 },"
+					+ " { \"role_id\": 1003, \"name\": \"Mo\", \"level\": 8, \"career\": 1, \"sex\": 1, \"is_online\": 1, \"friend_type\": 1 } ] } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
+				"click @windowUI/ExpPanel/gameObject/friend", "wait 2",
+				"click " + Friends + "tabContent/myTabbutton#6", "wait 1",
+				"click " + Manager + "dragList/content/myDragScrollList/UIGrid/cell000", "wait 1",
+				"click " + Manager + "chooseDelBtn", "wait 1", "click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 1",
+				"click " + Friends + "tabContent/myTabbutton", "wait 2", "show " + FriendList);
+			Assert.Contains ("cell000/gameObject/bg  sprite food", shown [16]);
+		}
+
 		// The top right mail icon lists the reply's mails, the unread first; a mail clicked is asked
 		// by its id and the read window shows its sender, text and gold.
 		[Fact]

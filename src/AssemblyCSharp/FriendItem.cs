@@ -241,6 +241,10 @@ namespace AssemblyCSharp
                     this.powerBtn.gameObject.SetActive(false);
                 }
             }
+            else if (this.powerBtn != null)
+            {
+                this.powerBtn.gameObject.SetActive(true);
+            }
 
             if (FriendUtil.currentWinIndex == FriendUtil.TYPE_FRIEND_MANAGE_WINDOW)
             {
@@ -286,6 +290,19 @@ namespace AssemblyCSharp
                 else
                     this.posLabel.text = "";
                 this.playerNameLabel.color = ToolUtil.nameColor[vo.name_color - 98];
+            }
+            else
+            {
+                if (this.intimacyimg != null)
+                    this.intimacyimg.gameObject.SetActive(true);
+                if (this.intimacylvl != null)
+                    this.intimacylvl.gameObject.SetActive(true);
+                if (this.posLabel != null)
+                {
+                    this.posLabel.transform.localPosition = new Vector3(270, 0, 0);
+                    if (FriendUtil.currentWinIndex != FriendUtil.TYPE_NEAR_WINDOW)
+                        this.posLabel.gameObject.SetActive(false);
+                }
             }
         }
 
