@@ -262,13 +262,13 @@ namespace AssemblyCSharp
         }
 
         /// <summary>
-        /// currentWinIndex must be set before rows bind so they create checkboxes; InitUI binds
-        /// here first, so rows built in this call use the previous index.
+        /// currentWinIndex must be set before rows bind so they create checkboxes, so it is set
+        /// here before InitUI binds.
         /// </summary>
         public void init()
         {
-            this.InitUI();
             FriendUtil.currentWinIndex = FriendUtil.TYPE_FRIEND_MANAGE_WINDOW;
+            this.InitUI();
             FriendUtil.friendMenuDepth = PopupUtil.getNewDepth();
         }
 
@@ -288,8 +288,8 @@ namespace AssemblyCSharp
         }
 
         /// <summary>
-        /// Only dragList is disposed; the other fields are cleared so the next InitUI recreates
-        /// them.
+        /// dragList is disposed and the other widgets are destroyed; the fields are cleared so the
+        /// next InitUI recreates them.
         /// </summary>
         public void dispose()
         {
@@ -299,17 +299,33 @@ namespace AssemblyCSharp
                 this.dragList = null;
             }
             if (this.invertDelBtn != null)
+            {
+                Destroy(this.invertDelBtn.gameObject);
                 this.invertDelBtn = null;
+            }
             if (this.chooseDelBtn != null)
+            {
+                Destroy(this.chooseDelBtn.gameObject);
                 this.chooseDelBtn = null;
+            }
             if (this.allCancelBtn != null)
+            {
+                Destroy(this.allCancelBtn.gameObject);
                 this.allCancelBtn = null;
+            }
             if (this.moveToBlackBtn != null)
+            {
+                Destroy(this.moveToBlackBtn.gameObject);
                 this.moveToBlackBtn = null;
+            }
             if (this.allDelBtn != null)
-                this.allDelBtn = null;            
+            {
+                Destroy(this.allDelBtn.gameObject);
+                this.allDelBtn = null;
+            }
             if (this.bgSprite != null)
             {
+                Destroy(this.bgSprite.gameObject);
                 this.bgSprite = null;
             }
         }
