@@ -301,7 +301,7 @@ public class FriendMenu : BasePanel
 			isClick = true;
 			Ray ray = UICamera.mainCamera.ScreenPointToRay (Input.mousePosition);
 			if (Physics.Raycast (ray, out hit, 100f)) {
-				if (hit.collider != null && (hit.transform.parent != null && hit.transform.name == "FriendMenu" || hit.collider.name == "FriendMenu")) {					
+				if (hit.collider != null && (hit.transform.IsChildOf (transform) || hit.collider.name == "FriendMenu")) {					
 				} else {
 					gameObject.SetActive (false);
 				}

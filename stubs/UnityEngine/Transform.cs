@@ -71,6 +71,7 @@ namespace UnityEngine
 		}
 
 		// tree
+		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 		public Transform parent { get { return m_parent; } set { SetParent (value, true); } }
 		public void SetParent (Transform p, bool worldPositionStays)
 		{
