@@ -96,20 +96,21 @@ namespace AssemblyCSharp
 
 		public void setListData(List<System.Object> list){
 			dragList.setListData (list);
+			listData = new ArrayList (list);
 			BoxCollider boxCollider=dragPanel.gameObject.GetComponent<BoxCollider>();
-			// Here the collider is only half as tall and is not shifted back by w/2, unlike the
-			// layout in init.
-			boxCollider.size = new Vector3 (w * (list.Count), h/2, 1);
-			boxCollider.center = new Vector3 (boxCollider.size.x / 2, 0);
+			// The collider follows the same layout as in init.
+			boxCollider.size = new Vector3 (w * (list.Count), h, 1);
+			boxCollider.center = new Vector3 (boxCollider.size.x / 2 - w / 2, 0);
 		}
 
 		public void setListData(ArrayList list){
 			// Before init has run there is no list yet, so the data is kept and applied by init.
+			listData = list;
 			if (dragList != null) {
 				dragList.setListData (list);
 				BoxCollider boxCollider = dragPanel.gameObject.GetComponent<BoxCollider> ();
-				boxCollider.size = new Vector3 (w * (list.Count), h / 2, 1);
-				boxCollider.center = new Vector3 (boxCollider.size.x / 2, 0);
+				boxCollider.size = new Vector3 (w * (list.Count), h, 1);
+				boxCollider.center = new Vector3 (boxCollider.size.x / 2 - w / 2, 0);
 				
 				// The dot row is rebuilt only when its child count differs from the item count.
 				// OnDragFinished clamps the page index to that child count.
@@ -122,8 +123,6 @@ namespace AssemblyCSharp
 				}
 				
 				radioObj.SetActive (showRadio);
-			}else{
-				listData=list;
 			}
 		}
 
@@ -132,8 +131,7 @@ namespace AssemblyCSharp
 		}
 
 		public object  getSelectedValue(){
-			// Reads listData, which holds only what was set before init, so later data set through
-			// the List overload is not seen here.
+			// Reads listData, which holds the data last set through either overload.
 			return listData[_selectedIndex];
 		}
 
