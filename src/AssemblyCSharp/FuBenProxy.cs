@@ -1365,15 +1365,15 @@ namespace AssemblyCSharp
         /// </summary>
         private void checkExit()
         {
-            if (MapConfig.currSceneId == "60200" && !MyAlert.isWinShow)
+            if (MapConfig.currSceneId == "60200")
             {
-                if (DataUtils.getWindowUIGo.transform.Find("NewBieEquip") == null && PopupUtil.openNum == 0)
+                if (!MyAlert.isWinShow && DataUtils.getWindowUIGo.transform.Find("NewBieEquip") == null && PopupUtil.openNum == 0)
                 {
                     PauseAndExit.instance.ShowNewbie();
                     FrameTimerManager.getInstance("default").remove(checkExit);
                 }
                 else
-                    FrameTimerManager.getInstance("default").add(30, 0, checkExit);
+                    FrameTimerManager.getInstance("default").add(30, 1, checkExit);
             }
         }
 		private void onRobotUpdate(object evt)
@@ -1490,7 +1490,8 @@ namespace AssemblyCSharp
             else
                 FrameTimerManager.getInstance("default").add(30, 1, delegate
                 {
-                    ShentaiPanel.instance.setData(msg);
+                    if (ShentaiPanel.instance != null)
+                        ShentaiPanel.instance.setData(msg);
                 });
         }
         //蓬莱海岸最终挑战面板
@@ -1502,7 +1503,8 @@ namespace AssemblyCSharp
 			else
 				FrameTimerManager.getInstance("default").add(30, 1, delegate
 				{
-					FaeriesIslandInfoPanel.instance.setData(msg);
+					if(FaeriesIslandInfoPanel.instance != null)
+						FaeriesIslandInfoPanel.instance.setData(msg);
 				});
 		}
         //蓬莱海岸任务更新面板
@@ -1514,7 +1516,8 @@ namespace AssemblyCSharp
 			else
 				FrameTimerManager.getInstance("default").add(30, 1, delegate
 				{
-					FaeriesIslandInfoPanel.instance.setTaskData(msg);
+					if(FaeriesIslandInfoPanel.instance != null)
+						FaeriesIslandInfoPanel.instance.setTaskData(msg);
 				});
 		}
         //五行玄胎选择神魔属性信息更新
@@ -1741,8 +1744,11 @@ namespace AssemblyCSharp
             {
                 Proto.Proto80400931 msg = (Proto.Proto80400931)MsgUtil.unSerialize(((ByteCode)obj).getBody(), typeof(Proto.Proto80400931));
                 TaskUtil.quartetRescueKeyNum = msg.key_num;
-                TaskUtil.quartetRescueCurNum = msg.help_girl[0];
-                TaskUtil.quartetRescueTotalNum = msg.help_girl[1];
+                if (msg.help_girl.Count > 1)
+                {
+                    TaskUtil.quartetRescueCurNum = msg.help_girl[0];
+                    TaskUtil.quartetRescueTotalNum = msg.help_girl[1];
+                }
                 if (QuartetRescuseInfoPanel.instance != null && msg.help_girl.Count > 0)
                 {
                     QuartetRescuseInfoPanel.instance.updateInfo();
