@@ -60,9 +60,10 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// lstRecruit is never assigned in this class, so this must not be called while it is null.
+		/// lstRecruit is never assigned in this class, so this does nothing while it is null.
 		/// </summary>
 		public void updateRecruit(){
+			if (lstRecruit == null) return;
 			System.Collections.ArrayList listData = new System.Collections.ArrayList ();
 			List<TeamMemVo> requsetList = PlayerData.getInstance ().data.teamVo.requestList;
 			int i = 0;
