@@ -89,6 +89,7 @@ namespace AssemblyCSharp
 					if (picStation != null)
 					{
 						picStation.spriteName = "station" + order;
+						picStation.color = Color.white;
 					}
 					// Per-station offsets, for stations 3 and 8 only, so their art lines up.
 					if (order == 3)
