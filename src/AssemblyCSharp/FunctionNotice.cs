@@ -139,7 +139,10 @@ namespace AssemblyCSharp
 
             if (curNoticeModuleName == null)
             {
-                if (lvl >= JsonUtil.getInt(config[curNoticeIndex], "noticeLvl")) ShowNotice();
+                while (curNoticeIndex < config.Count
+                    && MainWinUtil.IsOpenedFunction(JsonUtil.getString(config[curNoticeIndex], "moduleName"), false)) curNoticeIndex++;
+                if (curNoticeIndex < config.Count
+                    && lvl >= JsonUtil.getInt(config[curNoticeIndex], "noticeLvl")) ShowNotice();
             }
         }
 
@@ -195,12 +198,16 @@ namespace AssemblyCSharp
                     case "newbieWing":
                         iconName = "Role";
                         // The wing notice is skipped if the player already owns a wing. Each skip
-                        // recurses to the next entry; this reads config[curNoticeIndex] even past
-                        // the end of the list.
+                        // recurses to the next entry; past the end of the list the notice hides.
                         if (PlayerData.getInstance().data.wingId != 0) //已经有翅膀
                         {
                             curNoticeIndex++;
-                            ShowNotice();
+                            if (curNoticeIndex < config.Count) ShowNotice();
+                            else
+                            {
+                                curNoticeModuleName = null;
+                                content.SetActive(false);
+                            }
                             return;
                         }
                         break;
