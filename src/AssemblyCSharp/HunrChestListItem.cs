@@ -36,10 +36,11 @@ namespace AssemblyCSharp
             imageList[0].Value = v as ToolVO;
             if (v == null) return;
             List<ToolVO> rewardList = v as List<ToolVO>;
-            // Slots past the list's count keep whatever values they held before.
-            for (int i = 0; i < rewardList.Count; i++)
+            if (rewardList == null) return;
+            // Slots past the list's count are cleared.
+            for (int i = 0; i < imageList.Count; i++)
             {
-                imageList[i].Value = rewardList[i];
+                imageList[i].Value = i < rewardList.Count ? rewardList[i] : null;
             }
         }
 
