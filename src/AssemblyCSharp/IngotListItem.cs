@@ -20,7 +20,7 @@ namespace AssemblyCSharp {
 
 		protected override void setData (object v)
 		{
-			init();
+			if (item == null) init();
 			item.SetData(v as PayAmountObject);
 		}
 
