@@ -147,7 +147,9 @@ namespace AssemblyCSharp
 						// when callers receive it; a failed request (2) gets no completion and
 						// nothing is cached.
 						LoadParam param = HandleResource (requestTemp);
-						requestTemp.CompleteCallBack (param);
+						if (param != null) {
+							requestTemp.CompleteCallBack (param);
+						}
 					}
 					//Add new Load
 					AddNewLoadFromWaitting ();
@@ -290,6 +292,7 @@ namespace AssemblyCSharp
 				}
 			} catch (Exception e) {
 				Debug.Log (request.requestURl + " exception: " + e.Message);
+				return null;
 			}
 			// Only requests where some caller asked to keep the result are cached; LoadImg and
 			// LoadJson pass false.
@@ -363,9 +366,12 @@ namespace AssemblyCSharp
 			} else if (waitForLoading.TryGetValue (url, out requestTemp)
 				&& requestTemp.DelRequester (completeFun)) {
 				waitForLoading.Remove (url);
+				priorityList [requestTemp.priority - 1].Remove (url);
 			} else if (loading.TryGetValue (url, out requestTemp)
 				&& requestTemp.DelRequester (completeFun)) {
 				loading.Remove (url);
+				requestTemp.wwwObj.Dispose ();
+				AddNewLoadFromWaitting ();
 			}
 			requestTemp = null;
 		}
