@@ -794,7 +794,8 @@ namespace AssemblyCSharp
 					}else
 					{
 						// 视野内,防止多次加载
-						((GameObject)_bitmapDic[key]).SetActive(true);
+						if(_bitmapDic[key] is GameObject)
+							((GameObject)_bitmapDic[key]).SetActive(true);
 						mapIndex ++;
 						checkDrawAllFinish();
 					}
