@@ -18,6 +18,7 @@ namespace AssemblyCSharp {
 		private UISprite bg;
 		private UIAtlasSimpleBg assLeader_sign;		//副盟主图标
 		private UIAtlasSimpleBg leader_sign;		//盟主图标
+		private Color labelColor;
 
 		public MemberManListItem()
 		{
@@ -42,6 +43,7 @@ namespace AssemblyCSharp {
 				nameLabel.depth = NGUITools.CalculateNextDepth(base.gameObject);
 				nameLabel.transform.localPosition = new Vector3 (- 74, -2);
 				nameLabel.effectStyle = UILabel.Effect.None;
+				labelColor = nameLabel.color;
 			}
 			if (lvLabel == null) {
 				lvLabel = UICreate.createLabel (base.gameObject, "", 0, 0, 100, 30, 20);
@@ -176,6 +178,11 @@ namespace AssemblyCSharp {
             //設置副盟主標籤
             //設置普通玩家標籤
             //設置普通名稱顏色
+            nameLabel.color = labelColor;
+            lvLabel.color = labelColor;
+            donateLabel.color = labelColor;
+            fightingLabel.color = labelColor;
+            onLineLabel.color = labelColor;
             if (itemData.post == FactionUtil.LEADER_TYPE) {
                 if (leader_sign == null) {
                     leader_sign = UICreate.createUIAtlasSimpleBg(base.gameObject,
@@ -185,6 +192,7 @@ namespace AssemblyCSharp {
                 }
                 leader_sign.setLocation(-90, 0, 0);
                 leader_sign.gameObject.SetActive(true);
+                if (assLeader_sign != null) assLeader_sign.gameObject.SetActive(false);
 			} else if (itemData.post == FactionUtil.ASSISTANT_LEADER_TYPE) {
                 if (assLeader_sign == null) {
                     assLeader_sign = UICreate.createUIAtlasSimpleBg(base.gameObject,
@@ -194,6 +202,7 @@ namespace AssemblyCSharp {
 				}
                 assLeader_sign.setLocation(-90,0,0);
                 assLeader_sign.gameObject.SetActive(true);
+                if (leader_sign != null) leader_sign.gameObject.SetActive(false);
 			} else if (itemData.post == FactionUtil.CIVILIAN_TYPE) {
                 if (assLeader_sign != null) assLeader_sign.gameObject.SetActive(false);
                 if (leader_sign != null) leader_sign.gameObject.SetActive(false);
@@ -246,6 +255,7 @@ namespace AssemblyCSharp {
 		/// </summary>
 		public override void clean () {
             if (bg != null) {
+				UIPool.retrunUISprite(bg);
 				bg = null;
 			}
 			
@@ -260,7 +270,6 @@ namespace AssemblyCSharp {
 			}
 
             UIPool.retrunButton(manBtn);
-            UIPool.retrunUISprite(bg);
 			UIPool.retrunUILabel (nameLabel);
 			UIPool.retrunUILabel (lvLabel);
 			UIPool.retrunUILabel (donateLabel);
