@@ -65,8 +65,8 @@ namespace AssemblyCSharp
             return thisInstance;
         }
         /// <summary>
-        /// Passing false destroys the panel, but the check below still runs on this component, so
-        /// pending data starts a coroutine on an object that is being destroyed.
+        /// Passing false destroys the panel and returns before the pending data check, so no
+        /// coroutine starts on an object that is being destroyed.
         /// </summary>
         public void show(bool isShow)
         {
@@ -76,6 +76,7 @@ namespace AssemblyCSharp
                 {
                     thisInstance.dispose();
                 }
+                return;
             }
             // Data is applied only while a message is pending. trySetData consumes it and sets
             // infoMsg to null.
@@ -461,6 +462,7 @@ namespace AssemblyCSharp
                 MountainKingUtil.infoMsg = null;
             }
             // The countdown starts at once and then repeats every second from left_tick.
+            CancelInvoke("countDown");
             InvokeRepeating("countDown", 0, 1);
             StopCoroutine("trySetData");
         }
