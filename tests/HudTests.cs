@@ -128,6 +128,18 @@ namespace Tests
 			Assert.DoesNotContain ("exception", Stage.Output);
 		}
 
+		// The mountain king's info push naming a single boss still fills the side panel (the
+		// points' holders) and throws nothing.
+		[Fact]
+		public void MountainKingInfoWithOneBossFillsThePanel ()
+		{
+			string reply = System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50401601.json")).Replace ("\"left_tick\": 600", "\"boss_id\": [ 5001 ], \"left_tick\": 600");
+			string[] shown = Stage.PlayAs ("Guide", new[] { ("50401601.json", reply) }, "click " + Fun + "activityIconPanel/100000050", "wait 2",
+				"show @mainUI/mainPanel/MountainKingInfoPanel");
+			Assert.Contains ("MountainKingInfoPanel/gameObject  label \"211708\"", shown [2]);
+			Assert.DoesNotContain ("exception", Stage.Output);
+		}
+
 		// The guild duel (scene 30102, its start push 80400337) shows the fighters' panel; the
 		// fighters' push (80400340, here with each heartbeat) sets its life percentages.
 		[Fact]

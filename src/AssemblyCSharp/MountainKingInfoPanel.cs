@@ -439,18 +439,19 @@ namespace AssemblyCSharp
                 yield return 1;
             }
             Proto.Proto80401601 data = MountainKingUtil.infoMsg;
-            // Once a list is non-empty, it is assumed to hold two bosses, two summon flags and
-            // three points. A shorter list throws here.
+            // Once the summon list is non-empty, it is assumed to hold two flags. The second boss
+            // is set only when the list holds it, and the points only from three entries.
             if (data.boss_id.Count > 0)
             {
                 MountainKingInfoPanel.getInstance().setBossBlood(data.boss_id[0], 1);
-                MountainKingInfoPanel.getInstance().setBossBlood(data.boss_id[1], 2);
+                if (data.boss_id.Count > 1)
+                    MountainKingInfoPanel.getInstance().setBossBlood(data.boss_id[1], 2);
             }
             if (data.summon.Count > 0)
             {
                 setSummoms(data.summon[0], data.summon[1]);
             }
-            if (data.gather_info.Count > 0)
+            if (data.gather_info.Count > 2)
             {
                 setPoints((int)data.gather_info[0].obj_value, (int)data.gather_info[1].obj_value, (int)data.gather_info[2].obj_value);
             }

@@ -217,9 +217,11 @@ namespace AssemblyCSharp
 				// later.
 				if(MountainKingInfoPanel.thisInstance!=null)
 				{
-					// Assumes at least two summon values and three gather entries.
+					// Assumes at least two summon values; the points are set only from three gather
+					// entries.
 					MountainKingInfoPanel.getInstance().setSummoms(vo.summon[0],vo.summon[1]);
-					MountainKingInfoPanel.getInstance().setPoints((int)vo.gather_info[0].obj_value,(int)vo.gather_info[1].obj_value,(int)vo.gather_info[2].obj_value);
+					if(vo.gather_info.Count>2)
+						MountainKingInfoPanel.getInstance().setPoints((int)vo.gather_info[0].obj_value,(int)vo.gather_info[1].obj_value,(int)vo.gather_info[2].obj_value);
 
 					MountainKingInfoPanel.getInstance().setTime(vo.left_tick);
 				}
@@ -231,12 +233,13 @@ namespace AssemblyCSharp
 				if(vo.boss_id.Count>0)
 				{
 					MountainKingUtil.boss1ID = vo.boss_id[0];
-					MountainKingUtil.boss2ID = vo.boss_id[1];
+					if(vo.boss_id.Count>1)
+						MountainKingUtil.boss2ID = vo.boss_id[1];
 				}
 				if(vo.gather_info.Count>0)
 				{
-					// The count check is above zero, yet exactly three entries are read.
-					for(int i = 0;i<3;i++)
+					// At most three entries are read, bounded by the entries present.
+					for(int i = 0;i<3 && i<vo.gather_info.Count;i++)
 					{
 						MountainKingUtil.point[i] = vo.gather_info[i] ;
 					}
