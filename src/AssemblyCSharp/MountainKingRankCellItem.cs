@@ -12,6 +12,7 @@ namespace AssemblyCSharp
 		UILabel scoreLabel;
 		
 		object data;
+		Color defaultColor;
 		
 		public MountainKingRankCellItem ()
 		{
@@ -30,6 +31,7 @@ namespace AssemblyCSharp
 
 				rankLabel.depth = 1;
 				rankLabel.effectStyle = UILabel.Effect.None;
+				defaultColor = rankLabel.color;
 			}
 			
 			if (nameLabel == null) {
@@ -76,6 +78,10 @@ namespace AssemblyCSharp
 					rankLabel.color = Color.green;
 					nameLabel.color = Color.green;
 					scoreLabel.color = Color.green;
+				} else {
+					rankLabel.color = defaultColor;
+					nameLabel.color = defaultColor;
+					scoreLabel.color = defaultColor;
 				}
 			// Rank 0 leaves the rank label as it was and does not clear it.
 			if((data as FubenRankVo).index!=0)
