@@ -140,6 +140,18 @@ namespace Tests
 			Assert.DoesNotContain ("exception", Stage.Output);
 		}
 
+		// A morale push with one side's value (30 of 120) shows it on the bar's label and the other
+		// side at zero.
+		[Fact]
+		public void MountainKingMoraleWithOneValueShowsBothSides ()
+		{
+			string reply = System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50401601.json")).Replace ("{ \"id\": 80100505", "{ \"id\": 80401602, \"body\": { \"pre_morale\": [ 30 ], \"total\": 120 } },\n    { \"id\": 80100505");
+			string[] shown = Stage.PlayAs ("Guide", new[] { ("50401601.json", reply) }, "click " + Fun + "activityIconPanel/100000050", "wait 2",
+				"show @mainUI/MountainKingRankPanel");
+			Assert.Contains ("leftValue  label \"30/120\"", shown [2]);
+			Assert.Contains ("rightValue  label \"0/120\"", shown [2]);
+		}
+
 		// The guild duel (scene 30102, its start push 80400337) shows the fighters' panel; the
 		// fighters' push (80400340, here with each heartbeat) sets its life percentages.
 		[Fact]

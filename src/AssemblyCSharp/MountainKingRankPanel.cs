@@ -14,11 +14,13 @@ namespace AssemblyCSharp
 			get {
 				return moraleData;
 			}
-			// On the first assignment the child widgets may not exist yet, so the update waits in
-			// a coroutine; later assignments apply at once. The field is stored either way.
+			// While the child widgets do not exist yet, the update waits in a coroutine; once they
+			// exist, assignments apply at once. The field is stored either way.
 			set {
-				if (moraleData == null) 
+				if (!camp1Label || !camp2Label || !progressBar1 || !progressBar2) {
+					StopCoroutine("trySetData");
 					StartCoroutine("trySetData", value);
+				}
 				else
 					setData(value);
 				
@@ -193,8 +195,8 @@ namespace AssemblyCSharp
 		public void setData (Proto.Proto80401602 _data)
 		{
 			float camp1,camp2;
-			// An empty morale list shows both sides at zero. A list with one entry is read at
-			// index 1 anyway.
+			// An empty morale list shows both sides at zero. A list with one entry shows the
+			// second side at zero.
 			if(_data.pre_morale.Count==0)
 			{
 				camp1 = 0;
@@ -203,7 +205,7 @@ namespace AssemblyCSharp
 			else
 			{
 				camp1 = _data.pre_morale[0]*1.0f;
-				camp2 = _data.pre_morale[1]*1.0f;
+				camp2 = _data.pre_morale.Count > 1 ? _data.pre_morale[1]*1.0f : 0;
 			}
 			int total = _data.total;
 			// Float division, so a zero total yields NaN or infinity rather than an exception.
