@@ -44,9 +44,8 @@ namespace AssemblyCSharp
 		public static NoticeWindow getInstance ()
 		{
 			if (instance == null) {
-				// A MonoBehaviour created with new is never attached to a game object, so Start
-				// never runs for this instance.
-				instance = new NoticeWindow ();
+				// The component is attached to a new game object so that Start runs for it.
+				instance = new GameObject ("noticewindow").AddComponent<NoticeWindow> ();
 			}
 			return instance;
 		}
