@@ -202,7 +202,7 @@ namespace AssemblyCSharp {
 		public void setVisible(bool isVisible) {
 			if (content != null && npcInfo != null && _data !=null) {
 				// Shown only if asked, the tracked thing still exists and its name is not hidden.
-				content.gameObject.SetActive(isVisible && ThingUtil.getThingById(npcInfo.thingId) != null && !(_data as AnData).hideName); 
+				content.gameObject.SetActive(isVisible && ThingUtil.getThingById(npcInfo.thingId) != null && !(_data is AnData && (_data as AnData).hideName)); 
 			} else {
 				content.gameObject.SetActive(false); 
 			}
