@@ -301,12 +301,12 @@ namespace AssemblyCSharp
                 switch (ToolUtil.getType(item.id.ToString()))
                 {
                     case 1:
-                        EquipVO eVo = PackUtil.transToEquipVO(item, 6);
+                        EquipVO eVo = PackUtil.transToEquipVO(item, 8);
                         packData.Add(i, eVo);
                         break;
                     case 2:
                         PropsVO pVo = MoreUtil.PackVo(item.id.ToString()) as PropsVO;
-                        pVo.packType = 6;
+                        pVo.packType = 8;
                         pVo.index = item.index;
                         pVo.counts = item.amount;
                         pVo.bind = item.bind;
