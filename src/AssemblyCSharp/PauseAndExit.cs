@@ -349,6 +349,12 @@ namespace AssemblyCSharp
 					if(FubenStarPanel.instance != null)FubenStarPanel.instance.start();
 					if(AIFubenInfoPanel.instance != null)AIFubenInfoPanel.instance.startTimer();
 					if(SpiritBeastInfoPanel.instance != null)SpiritBeastInfoPanel.instance.startTimer();
+					if(FourXiangInfoPanel.instance != null)FourXiangInfoPanel.instance.startTimer();
+					if(CoupleInfoPanel.instance != null)CoupleInfoPanel.instance.startTimer();
+					if(DragonDenInfoPanel.instance != null)DragonDenInfoPanel.instance.startTimer();
+					if(QuartetChaseInfoPanel.instance != null)QuartetChaseInfoPanel.instance.startTimer();
+					if(QuartetRescuseInfoPanel.instance != null)QuartetRescuseInfoPanel.instance.startTimer();
+					if(QuartetEscapeInfoPanel.instance != null)QuartetEscapeInfoPanel.instance.startTimer();
 					
 					bg.gameObject.SetActive(false);
 					// Start drops back below the backdrop depth, and attack sends are allowed
