@@ -46,7 +46,8 @@ public class PeakVsTopbar : MonoBehaviour
 		cell1.color = cell2.color = cell3.color = Color.green;
 		cell4.color = cell5.color = cell6.color = Color.red;
 		
-		PeakVSData.teamId = data.left_team_id;
+		if(data != null)
+			PeakVSData.teamId = data.left_team_id;
 		// check runs once a second, so left_tick counts down in seconds.
 		InvokeRepeating("check",1,1);
 		npcHeadPos = GlobalVar.mainPanel.npcPanel.content.transform.localPosition;
@@ -64,6 +65,7 @@ public class PeakVsTopbar : MonoBehaviour
 	/// </summary>
 	public void setData(Proto80101502 data){
 		this.data = data;
+		PeakVSData.teamId = data.left_team_id;
 		if(cell1 == null)
 			return ;
 		// left_teamers[0] is always read, so the left side needs at least one member. Missing
@@ -107,7 +109,7 @@ public class PeakVsTopbar : MonoBehaviour
 		}else{
 			// When left_tick is 0, both digits are hidden and the tick still drops to -1, which
 			// stops the countdown. For example, 12 shows as "1" and "2".
-			if(data.left_tick > -1){
+			if(data != null && data.left_tick > -1){
 				num1.gameObject.SetActive(data.left_tick != 0);
 				num2.gameObject.SetActive(data.left_tick != 0);
 				num1.spriteName = (data.left_tick / 10) + "";
