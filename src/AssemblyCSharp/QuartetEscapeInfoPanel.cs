@@ -161,6 +161,8 @@ namespace AssemblyCSharp
 		
 		public void updateMonster(Proto80400902 data)
 		{
+			if (this.data == null || this.lblKillInfo == null)
+				return;
 			string info = "";
 			// Once lastBo reaches total_wave, the final-wave text replaces the per-monster list.
 			if(this.lastBo<this.data.total_wave)
