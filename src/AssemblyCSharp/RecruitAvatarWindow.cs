@@ -107,9 +107,9 @@ namespace AssemblyCSharp
         private void setBox()
         {
             BoxCollider box = container.dragPanel.gameObject.GetComponent<BoxCollider>();
-            // The height is half the full list height. For example, 8 items at 36 give 8 * 36 / 2
-            // = 144.
-            box.size = new Vector3(lstRecruit.cellWidth, lstRecruit.cellHeight * lstRecruit.items.Count / 2, 1);
+            // The height is the full list height. For example, 8 items at 36 give 8 * 36
+            // = 288.
+            box.size = new Vector3(lstRecruit.cellWidth, lstRecruit.cellHeight * lstRecruit.items.Count, 1);
             // Offsets the centre by half the size so the box starts at the top-left of the list,
             // the same way NGUI lays out the items.
             box.center = new Vector3(lstRecruit.cellWidth / 2, -box.size.y / 2);
