@@ -167,7 +167,7 @@ namespace AssemblyCSharp
 		/// </summary>
 		private void moveOnTimer()
 		{
-			if(MoveUtil.canMove()) return;
+			if(!MoveUtil.canMove()) return;
 			if(_tempPointAry.Count > 0)
 			{
 				walking(_tempPointAry);
@@ -627,7 +627,7 @@ namespace AssemblyCSharp
 		private void moveToServer(ArrayList pointArr)
 		{
 			// Movement is never reported while MoveUtil forbids moving. Note that walking's
-			// moveOnTimer uses the opposite test.
+			// moveOnTimer uses the same test.
 			if(!MoveUtil.canMove()) return;
 			GlobalVar.canPetMove = true;
 			GlobalVar.playerWalkingPath = (ArrayList)pointArr.Clone();
