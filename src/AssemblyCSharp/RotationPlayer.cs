@@ -91,6 +91,7 @@ public class RotationPlayer
         modelData.cid = data.cid;
         modelData.srcCid = data.srcCid;
         modelData.category = data.category;
+        modelData.career = data.career;
         modelData.nickname = "";
         modelData.hp = 1;
         modelData.kind = AnKind.USER;
