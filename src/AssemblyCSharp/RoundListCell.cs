@@ -61,6 +61,10 @@ public class RoundListCell : DragListCell
 				lblResult2.gameObject.SetActive(false);
 				lblState.gameObject.SetActive(true);
 				lblState.text = "进行中";
+			}else{
+				lblResult1.gameObject.SetActive(true);
+				lblResult2.gameObject.SetActive(true);
+				lblState.gameObject.SetActive(false);
 			}
 		}
 	}
