@@ -34,7 +34,8 @@ namespace AssemblyCSharp {
         public ShuShanProxy()
             : base(NAME) {
             con = ConnectionManager.getConnection();
-			// Only the revenge record reply is subscribed here.
+			// The boss info and revenge record replies are subscribed here.
+			MsgUtil.addEventListener("80401101", OnShuShanInfoNoti);
 			MsgUtil.addEventListener("50401103", rVendettaRecordInfo);
         }
         private void OnShuShanInfoNoti(object evt) {
