@@ -84,8 +84,8 @@ namespace AssemblyCSharp
         {
             if (avatar != null) {
                 // Disposes when the root animation stops, or when the first child carries the same
-                // id and its animation stops; a childless avatar makes GetChild(0) throw.
-                if ((avatar.animation != null && !avatar.animation.isPlaying) || (avatar.transform.GetChild(0).name == eId && avatar.transform.GetChild(0).animation != null && !avatar.transform.GetChild(0).animation.isPlaying)) {
+                // id and its animation stops; a childless avatar is judged by its root animation only.
+                if ((avatar.animation != null && !avatar.animation.isPlaying) || (avatar.transform.childCount > 0 && avatar.transform.GetChild(0).name == eId && avatar.transform.GetChild(0).animation != null && !avatar.transform.GetChild(0).animation.isPlaying)) {
                     disposeObject();
                 }
             }
