@@ -118,7 +118,7 @@ namespace AssemblyCSharp
             ThingPlayer avatar = get("" + oldId);
             if (avatar != null)
             {
-                // roleId changes first, so the playerDic lookup below uses the new id.
+                // roleId changes first; playerDic is rekeyed from the old id below.
                 avatar.data.roleId = newId;
                 avatar.avatar.name = "" + newId;
                 thingDic.Remove("" + oldId);
@@ -128,9 +128,10 @@ namespace AssemblyCSharp
                     thingDic.Remove("" + newId);
                 }
                 thingDic.Add("" + newId, avatar);
-                if (playerDic.ContainsKey(avatar.data.roleId.ToString()))
+                if (playerDic.ContainsKey("" + oldId))
                 {
-                    playerDic[avatar.data.roleId.ToString()] = avatar as UserPlayer;
+                    playerDic.Remove("" + oldId);
+                    playerDic["" + newId] = avatar as UserPlayer;
                 }
                 // Reads PlayerData, so it needs parsed player data. In scene 30102 the new id is
                 // also recorded.
