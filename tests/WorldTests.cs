@@ -76,6 +76,19 @@ namespace Tests
 			Assert.Contains ("lblPoint  label \"50,9\"", shown [3]);
 		}
 
+		// The answer to the role's first step pushes the name colour (80400208, type 11) of a player
+		// who is not in the scene: it is taken without an exception and the role walks on.
+		[Fact]
+		public void NameColourOfAPlayerNotInTheSceneIsTaken ()
+		{
+			const string Stick = "hold @mainUI/bottomLeft/joystick/black_bg ";
+			string[] shown = Stage.PlayWith (new[] { ("50400101.json", "{ \"pushes\": [ { \"id\": 80400208, \"body\": { \"role_id\": 1003, \"update_type\": 11, \"value\": 4 } } ] }") },
+				Stick + "40 0 2", "show @mainUI/miniMap/lblPoint");
+			Assert.Contains ("10400101 {\"step_list\":[{\"pixel_x\":1632,\"pixel_y\":1200}],\"toward\":0}", shown [0]);
+			Assert.Contains ("lblPoint  label \"54,37\"", shown [1]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+
 		// After Task 19's row walked the role to its NPC (his talk, 11400329), a push walks on its own:
 		// its steps are sent and none of them arrives at the NPC again (no second talk request).
 		[Fact]

@@ -604,9 +604,8 @@ class ThingProxy : Proxy
             if ((seltarg == null || !GlobalVar.fight.canAttack(seltarg, 0)) && atk != null)
             {
                 atk.selected = true;
-                // selectedId is set to fighter_id, which is the pet's id when a pet attacked, even
-                // though atk has been switched to the owner.
-                FightConfig.selectedId = proto.fighter_id;
+                // selectedId follows atk, which is the owner when a pet attacked.
+                FightConfig.selectedId = FightConfig.lastAttackerId;
                 //当前选中的用户添加攻击者信息
                 AppFacade.getInstance().SendNotification("showNpcHead", atk.data);
             }
@@ -842,10 +841,13 @@ class ThingProxy : Proxy
 
                 break;
             case 11://名字颜色变化了
-                // Type 11 does not check for null, so a role that is not in the scene throws here.
+                // A role that is not in the scene only updates the near list.
                 UserPlayer player1 = ThingUtil.getThingById(roleId) as UserPlayer;
-                player1.usData.colorId = proto.value;//{1;普通2;橙色3;紫色4;红色}
-                player1.changeTitleColor();
+                if (player1 != null)
+                {
+                    player1.usData.colorId = proto.value;//{1;普通2;橙色3;紫色4;红色}
+                    player1.changeTitleColor();
+                }
                 int numList = PlayerData.getInstance().data.friendList.nearList.Count;
                 for (int i = 0; i < numList; i++)
                 {
@@ -1107,7 +1109,7 @@ class ThingProxy : Proxy
             data.value = proto.status_list[i].value1;
             dataList.Add(data);
             //只显示额外的BUFF效果，属性技能BUFF不显示
-            if (player.avatar != null && JsonUtil.getInt(ConfigManager.getInstance().getMiniJson("buff"), roleId + ".isShow") != -1)
+            if (player.avatar != null && JsonUtil.getInt(ConfigManager.getInstance().getMiniJson("buff"), data.src_id + ".isShow") != -1)
                 EffectManager.getInstance().playPlayerBuff(player, data);
         }
         // The buff list is replaced as a whole, not merged; a player with no avatar keeps this
@@ -1163,7 +1165,7 @@ class ThingProxy : Proxy
                 return;
             }
             //只显示额外的BUFF效果，属性技能BUFF不显示
-            if (JsonUtil.getInt(ConfigManager.getInstance().getMiniJson("buff"), proto.fighter_id + ".isShow") != -1)
+            if (JsonUtil.getInt(ConfigManager.getInstance().getMiniJson("buff"), data.src_id + ".isShow") != -1)
                 EffectManager.getInstance().playPlayerBuff(player, data);
         }
     }
@@ -1732,9 +1734,9 @@ class ThingProxy : Proxy
                 ThingPlayer player = ThingUtil.getThingById(proto.hide_ai_id);
                 if (player != null)
                 {
-                    // A hidden boss whose avatar is not loaded makes avatar.gameObject throw; this
-                    // is the same for the show branch.
-                    player.avatar.gameObject.SetActive(false);
+                    // The avatar is toggled only when it is loaded; this is the same for the show
+                    // branch.
+                    if (player.avatar != null) player.avatar.gameObject.SetActive(false);
                     player.data.canSelect = false;
                 }
 
@@ -1755,7 +1757,7 @@ class ThingProxy : Proxy
                 ThingPlayer player = ThingUtil.getThingById(proto.show_ai_id);
                 if (player != null)
                 {
-                    player.avatar.gameObject.SetActive(true);
+                    if (player.avatar != null) player.avatar.gameObject.SetActive(true);
                     player.data.canSelect = true;
                     player.selected = true;
                     AppFacade.getInstance().SendNotification("showNpcHead", player.data);
