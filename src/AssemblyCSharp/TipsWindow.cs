@@ -121,7 +121,7 @@ namespace AssemblyCSharp
 				int number = materialVo.counts-PackListUtil.getInstance().getVoInBag(materialVo.id).counts;
 
 				MallItemVO mallItemVO = new MallItemVO();
-				mallItemVO.id = Convert.ToInt32(vo.id);
+				mallItemVO.id = Convert.ToInt32(materialVo.id);
 				
 				materialVo = MoreUtil.PackVo(materialVo.id);
 				// The price comes from the material's goldPrice, with money type 3 and the shop
