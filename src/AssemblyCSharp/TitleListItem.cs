@@ -182,8 +182,12 @@ namespace AssemblyCSharp
 			} 
 			else
 			{
-				// Other title types load a separate image by id; it is made once per row and not
-				// reloaded when the row gets a different id.
+				// Other title types load a separate image by id; it is made again each time the
+				// row is bound.
+				titleImage.alpha=0;
+				if (grayTitle != null)
+					grayTitle.Clean();
+				grayTitle = null;
 				if (grayTitle == null)
 				{
 					grayTitle = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("title", vo.id.ToString(), "uiatlas"),103, -38,1,1,0);
