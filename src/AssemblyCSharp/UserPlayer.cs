@@ -227,10 +227,14 @@ namespace AssemblyCSharp
 		private void loadWingError(LoadRequest request) {
 			// On a load error the requested id is saved in the wingId field and usData.wingId is
 			// switched to 1 for a fallback load. LoadWingComplete later writes the saved id back.
+			// Once the id is already 1, a further error puts back any saved id and stops loading.
+			if (usData.wingId == 1) {
+				if (wingId > 0) usData.wingId = wingId;
+				wingId = 0;
+				return;
+			}
 			wingId = usData.wingId;
-			// Once the id is already 1, a further error retries id 1 again. It does not switch to
-			// another id.
-			if (usData.wingId != 1) usData.wingId = 1;
+			usData.wingId = 1;
 			InitWing(loadParam);
 		}
 		
