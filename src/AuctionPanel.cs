@@ -232,12 +232,12 @@ public class AuctionPanel : MonoBehaviour, ITabbed
 	}
 	
 	/// <summary>
-	/// At or below totalPage another page is requested; past it the player only sees a notice.
+	/// Below totalPage the next page is requested; at or past it the player only sees a notice.
 	/// </summary>
 	private void newDataCallBack()
 	{
 		
-		if (currPage > totalPage)
+		if (currPage >= totalPage)
 		{
 			OperateAlert.getInstance().show(LanUtil.getValue("100382"));
 		}
@@ -291,9 +291,7 @@ public class AuctionPanel : MonoBehaviour, ITabbed
 	{
 		if (arr != null && arr.Count > 0)
 		{
-			// Advances the page only when rows actually arrived, so an empty reply does not skip a
-			// page.
-			currPage ++;
+			// currPage was already set from the reply, so only the rows are added here.
 			dragList.addNewData(arr);
 		}
 	}
