@@ -99,6 +99,7 @@ public class BlackFriend : MonoBehaviour, ITabbed
             dragList.dispose();
             dragList = null;
         }
+        IsCreated = false;
         if (bgSprite != null)
         {
             bgSprite = null;
