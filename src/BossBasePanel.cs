@@ -50,6 +50,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
 
 	private object configRoot;
 	private ThingData[] thingData;//model资源
+	private Hashtable modelSrc_hs = new Hashtable();
 	private GameObject boss;
 	private UILabel nextrewardTimeText; //下次奖励时间  label
 	private UILabel lbl_need;
@@ -323,8 +324,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
 		chooseid = id;
 
 		configRoot=ConfigManager.getInstance().getMiniJson("robot");
-		// Only one slot is kept, so OnLoadedBoss always reads index 0, whichever boss the bundle
-		// was requested for.
+		// Only one slot is kept; the model source is also saved per boss id for OnLoadedBoss.
 		thingData=new ThingData[1];
 		LoadBossId(0,id);
 	}
@@ -339,6 +339,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
 		// The material and model_src keys are optional per boss id; when model_src is missing the
 		// value falls back to srcCid.
 		thingData[i].modelSrc=modelSrc!=null?modelSrc.ToString():thingData[i].srcCid;
+		modelSrc_hs[bossID]=thingData[i].modelSrc;
         LoadManager.getInstance ().LoadSceneUnity3d(UrlManager.ModelPath(thingData[i].srcCid,thingData[i].category),OnLoadedBoss, bossID);
     }
 
@@ -353,7 +354,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
         // The boss id travels with the load request, so the model is stored under the id that was
         // asked for, not the one chosen now.
         long key=(long)param.customParam;
-		boss=Instantiate(param.assetbundle.Load(thingData[0].modelSrc, typeof(GameObject))) as GameObject;
+		boss=Instantiate(param.assetbundle.Load(modelSrc_hs[key] as string, typeof(GameObject))) as GameObject;
 		boss.transform.parent = gameObject.transform;
 		boss.transform.localScale = Vector3.one;
 		boss.transform.localPosition = new Vector3(432, -364, -200);
@@ -392,9 +393,10 @@ public class BossBasePanel : MonoBehaviour,ITabbed
         TestModel com = TestModel.get(boss);
         com.setRotation(boss.transform.localEulerAngles);
 
-		// Hashtable.Add throws if the key is already there; SelectBoss only loads ids missing from
-		// boss_hs, but two loads for the same id before either returns would still collide.
-		boss_hs.Add(key,boss);
+		// When two loads for the same id return, the earlier model is replaced by the later one.
+		if (boss_hs.ContainsKey(key))
+			Destroy(boss_hs[key] as GameObject);
+		boss_hs[key] = boss;
 
 		is_load = true;
 		//每次load新boss 将之前boss都隐藏
@@ -576,6 +578,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
 	public void rEnterBossPage(Hashtable hs)
     {
         floor = (int)hs["floor"];
+        bossSingle = 0;
 
 		// The floor must exist as a key or index in AllList; an empty list shows the no-boss tip
 		// in place of the detail view.
@@ -685,6 +688,10 @@ public class BossBasePanel : MonoBehaviour,ITabbed
         {
             dragList.dragable(false);
         }
+        else
+        {
+            dragList.dragable(true);
+        }
 
 		SelectBoss(vo.BossSort);//model选择显示
 
@@ -708,9 +715,10 @@ public class BossBasePanel : MonoBehaviour,ITabbed
                 xilian.level = tool.use_lvl;
                 xilian.suit_type = IntensifyUtil.GetPropertyType(tool.id.ToString());
                 tool.suitInfo = xilian;
-                // A new ToolImage is made each time the page is entered, and the array keeps only
-                // the latest; rBossData reuses these slots and expects them to exist already.
-                toolimage[aid] = UICreate.create<ToolImage>(gameObject);
+                // A ToolImage is made the first time the page is entered and reused after that;
+                // rBossData reuses these slots and expects them to exist already.
+                if (toolimage[aid] == null)
+                    toolimage[aid] = UICreate.create<ToolImage>(gameObject);
                 toolimage[aid].Value = tool;
                 toolimage[aid].cellType = 12;
                 toolimage[aid].setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);

@@ -205,6 +205,18 @@ namespace Tests
 			Assert.DoesNotContain ("exception", string.Join ("", shown [21..]));
 		}
 
+		// The boss window's reward slots are six, filled from the first boss of the floor shown; a
+		// second floor fills the same six slots again and stacks no new ones over them.
+		[Fact]
+		public void SecondBossFloorFillsTheSameSixRewardSlots ()
+		{
+			const string Window = "@windowUI/BossMainWindowPanel/BossMainWindow/content/";
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/bosssystem", "wait 2",
+				"click " + Window + "floor1", "wait 1", "show " + Window + "bossPage");
+			Assert.Contains ("11407402 {\"floor\":1}", shown [2] + shown [3]);
+			Assert.Equal (6, shown [4].Split ("bossPage/image  [click]").Length - 1);
+		}
+
 		// The world boss activity icon's reply sends the world boss entry, whose role push moves
 		// the role into the world boss scene with its damage ranking panel.
 		[Fact]
