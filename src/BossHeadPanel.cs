@@ -224,9 +224,9 @@ public class BossHeadPanel
 		if (this.content)
 		{
 			this.content.gameObject.SetActive(isVisible);
-			// This casts _data to AnData, which is null for other types and would throw here. A
+			// Only AnData carries hideName; other types never hide the panel here. A
 			// hidden name keeps the panel inactive even when asked to show.
-			if (this._data != null && (this._data as AnData).hideName)
+			if (this._data is AnData && (this._data as AnData).hideName)
 			{
 				this.content.gameObject.SetActive(false);
 			}
