@@ -78,6 +78,11 @@ public class BossSkillMask
 
 	public void loadTipsIconBodyComplete(LoadParam param)
 	{
+		if (instance != this)
+		{
+			LoadManager.getInstance().removeResource(param.url);
+			return;
+		}
 		tipEffect = UnityEngine.Object.Instantiate(param.assetbundle.Load("Skil_effects", typeof(GameObject))) as GameObject;
 		skillObj = DataUtils.getSkillGo.transform.Find("smallIconPanel/411001004");
 		if (skillObj == null)
