@@ -100,10 +100,10 @@ public class BottomMenuNode
 	{
 		for (int i = 0; i < this.icons.Count; i++)
 		{
-			if (MainWinUtil.IsOpenedFunction(this.icons[i].Split(new char[]
+			if (this.isOpen(this.icons[i].Split(new char[]
 			{
 				':'
-			})[1], false))
+			})[1]))
 			{
 				return true;
 			}
@@ -202,8 +202,8 @@ public class BottomMenuNode
 		}
 		if (this.content.transform.Find("friend") != null)
 		{
-			// This indexes 1045 directly, so it throws if that key is missing.
-			this.content.transform.Find("friend").GetComponent<CustomInlayButton>().ShowTips((TipsIconVo.tipsStatue[1045] == 1) ? true : false);
+			// A missing 1045 entry shows no badge.
+			this.content.transform.Find("friend").GetComponent<CustomInlayButton>().ShowTips((TipsIconVo.tipsStatue.ContainsKey(1045) && TipsIconVo.tipsStatue[1045] == 1) ? true : false);
 		}
 		// More than 4 buttons gives a full 400-wide background, with rows counted from num - 1.
 		// For example, 5 buttons give a height of 100 + 1 * 80 = 180, and 8 buttons give 180.
