@@ -249,8 +249,10 @@ public class BuryGodInfoPanel : MonoBehaviour
                 if (FubenStarPanel.instance != null && FubenStarPanel.instance.atlas != null)
                 {
                     // If the atlas texture was lost, the panel borrows the star panel's atlas; bg2
-                    // and bg3 are never assigned here, so this chained assignment needs them set.
-                    bg.atlas = bg1.atlas = bg2.atlas = bg3.atlas = FubenStarPanel.instance.atlas;
+                    // and bg3 take it only when they exist.
+                    bg.atlas = bg1.atlas = FubenStarPanel.instance.atlas;
+                    if (bg2 != null) bg2.atlas = bg1.atlas;
+                    if (bg3 != null) bg3.atlas = bg1.atlas;
                     this.transform.localScale = Vector3.one;
                     
                 }
@@ -277,7 +279,7 @@ public class BuryGodInfoPanel : MonoBehaviour
     {
         instance = null;
         // The atlas texture is kept when the fubenOver module is open.
-        if (ModuleConfig.getInstance().getModule("fubenOver", false) == null)
+        if (atlas != null && ModuleConfig.getInstance().getModule("fubenOver", false) == null)
         {
             Resources.UnloadAsset(atlas.texture);
             Destroy(atlas.texture);

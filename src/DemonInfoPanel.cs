@@ -201,7 +201,7 @@ public class DemonInfoPanel : MonoBehaviour
         instance = null;
         // The atlas texture is freed only when the fubenOver module is not open. That module is
         // left to keep using the shared atlas.
-        if (ModuleConfig.getInstance().getModule("fubenOver", false) == null)
+        if (atlas != null && ModuleConfig.getInstance().getModule("fubenOver", false) == null)
         {
             Resources.UnloadAsset(atlas.texture);
             UnityEngine.GameObject.Destroy(atlas.texture);

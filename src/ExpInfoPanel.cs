@@ -185,14 +185,16 @@ public class ExpInfoPanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// This releases the texture of the atlas loaded in Start. It relies on initUI having set
-    /// atlas.
+    /// This releases the texture of the atlas loaded in Start, once initUI has set atlas.
     /// </summary>
     void OnDestroy()
     {
         instance = null;
-        Resources.UnloadAsset(atlas.texture);
-        UnityEngine.Object.Destroy(atlas.texture);
+        if (atlas != null)
+        {
+            Resources.UnloadAsset(atlas.texture);
+            UnityEngine.Object.Destroy(atlas.texture);
+        }
         
         LoadManager.getInstance().removeResource(UrlManager.ModelPath("fubenAtlas", "uiatlas"));
     }
