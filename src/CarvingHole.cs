@@ -92,7 +92,7 @@ public class CarvingHole:MonoBehaviour
 		effLbl.text = string.Format("[00ff00]{0}", getAttribute(vo));
 		// The label moves down 9 units per attribute line, for example 3 attributes give y = -86 -
 		// 27 = -113.
-		effLbl.transform.localPosition = new Vector3(0, -86 - 9 * vo.allEmentList.Count, 0);
+		effLbl.transform.localPosition = new Vector3(0, -86 - 9 * (vo.allEmentList != null ? vo.allEmentList.Count : (vo.proList != null ? vo.proList.Count : 0)), 0);
 	}
 
 	/// <summary>
