@@ -80,7 +80,7 @@ class CombineActionEffect
 
         // Waits until every part is loaded; each part's callBack points to loadedToPlay, which
         // replays play once all avatars exist.
-        if (!actionEffect1.avatar || !actionEffectList[0].avatar)
+        if (!actionEffect1.avatar || actionEffectList.Exists(e => !e.avatar))
         {
             actionEffect1.callBack = loadedToPlay;
             for (int i = 0; i < _add_count; ++i)
