@@ -364,12 +364,6 @@ public class CompareItem : BasePanel
 		separatorSprite2.transform.localPosition = new Vector3(183,containMAXHeight, 0);
 		containMAXHeight -= 40;
 		
-		if(itemProText.text != ""){
-			itemProText.transform.localPosition = new Vector3(30, containMAXHeight, 0);
-			separatorSprite3.gameObject.SetActive(true);
-			containMAXHeight -= (int)itemProText.printedSize.y - 20 ;
-			separatorSprite3.transform.localPosition = new Vector3(175, containMAXHeight, 0);
-		}
 		// Base stats are rebuilt from scratch each call. Only stats with a positive value get a
 		// line.
 		itemProText.text = "[643a1f]" ;
@@ -425,6 +419,7 @@ public class CompareItem : BasePanel
 				
 				itemWashLabel.gameObject.SetActive(true);
 				itemWashLabel.transform.localPosition = new Vector3(32, containMAXHeight, 0);
+				itemWashLabel.text = "";
 				
 				for(int i=0;i<tempVO.washInfo.currWashInfo.Count;i++)
 				{
