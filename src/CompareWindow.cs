@@ -105,8 +105,18 @@ public class CompareWindow:Window
 		{
 			if(compareTips != null)
 			{
-				UnityEngine.Object.Destroy(compareTips);
+				UnityEngine.Object.Destroy(compareTips.gameObject);
 				compareTips = null;
+			}
+			if(meCompareTips != null)
+			{
+				UnityEngine.Object.Destroy(meCompareTips.gameObject);
+				meCompareTips = null;
+			}
+			if(instrumentTips != null)
+			{
+				UnityEngine.Object.Destroy(instrumentTips.gameObject);
+				instrumentTips = null;
 			}
 		}
 		
