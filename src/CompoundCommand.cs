@@ -110,9 +110,8 @@ public class CompoundItemCell:DragListCell{
 	
 	protected override void setData (object obj)
 	{
-		// Passes the old data, not obj, so the base class gets the previous value (null on first
-		// use).
-		base.setData (data);
+		// Passes obj, so the base class holds the same value as this cell.
+		base.setData (obj);
 		data = obj as CompoundData;
 		// The first cell given data while nothing is selected becomes the default selection.
 		if (CompoundWindow.selectCell == null)
