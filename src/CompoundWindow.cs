@@ -346,6 +346,7 @@ public class CompoundWindow : Window
 	{
 		base.Invoke ("defalutClick", 0.15f);				
 		listData.Clear();
+		clickData = null;
 
 		for (int i = 0; i < needList.Count; i++) 
 		{

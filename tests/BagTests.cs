@@ -71,6 +71,22 @@ namespace Tests
 			Assert.Contains ("11401602 {\"buy_amount\":2,\"is_force_buy\":0,\"item_id\":201101001,\"pay_type\":2,\"shop_type\":101}", shown [9] + shown [10]);
 		}
 
+		// A recipe chosen, the tab of another type, whose reply lists none, leaves nothing to make:
+		// the compound button then sends no request for the first tab's recipe.
+		[Fact]
+		public void CompoundSendsNothingAfterATabWithoutRecipes ()
+		{
+			const string Compound = "@windowUI/CompoundWindowPanel/CompoundWindow/content/";
+			string[] shown = Stage.PlayWith (new[] { ("51401601.json", "{ \"reply\": { \"shop_type\": 101, \"item_list\": [ { \"item_id\": 201101001, \"bind_status\": 0, \"need_item\": [ { \"obj_id\": 200000003, \"obj_value\": 2 } ] } ] } }"),
+					("51401601.shop_type=102.json", "{ \"reply\": { \"shop_type\": 102, \"item_list\": [] } }") },
+				Head, "wait 1", "click @windowUI/ExpPanel/ExpPack", "wait 2",
+				"click " + Pack + "ButtonList/content/CompoundWindow", "wait 2",
+				"click " + Compound + "102", "wait 2",
+				"click " + Compound + "compoundBtn", "wait 1");
+			Assert.Contains ("11401601 {\"shop_type\":102}", shown [6] + shown [7]);
+			Assert.DoesNotContain ("11401602", string.Join ("", shown));
+		}
+
 		// The compound's answer pushes its result, 2 Rubies, into the bag's second cell; the pack's
 		// tab shows them beside the 5 Herbs (the bag listed by 51400101 when the pack went, the pack
 		// window's cell request 11400102 answered without a list, so the result is not listed away).
