@@ -57,7 +57,7 @@ public class CoupleRide {
     }
 
     public void stop() {            //显示角色身上的东西
-        showBody(true);
+        if (this.parent != null) showBody(true);
         CoupleRide.dic.Remove(userId);
     }
 
@@ -83,7 +83,7 @@ public class CoupleRide {
         npc.transform.localRotation = new Quaternion();
         npc.transform.localScale = Vector3.one;
         npc.transform.localPosition = Vector3.zero;
-        AnimatorControl ani = new AnimatorControl(husband);
+        AnimatorControl ani = new AnimatorControl(npc);
         ani.SetAction(0,1,false);
         LoadManager.getInstance().removeResource(param.url);
     }
@@ -119,6 +119,7 @@ public class CoupleRide {
         husband.transform.localScale = Vector3.one;
         husband.transform.localPosition = new Vector3(-30, 0);
         husband.transform.animation.Play("attack");
+        husAniCon = new AnimatorControl(husband);
         husband.AddComponent<AnimationListener>().onExitAnimation = ()=>{ husAniCon.SetAction(0,1,false); };
         // Frame schedule: replay at 155, turn at 305, step across at 320, end at 500.
         FrameTimerManager.getInstance().add(155, 1, () =>
@@ -156,6 +157,7 @@ public class CoupleRide {
         wife.transform.localScale = Vector3.one;
         wife.transform.localPosition = new Vector3(75, 0);
         wife.transform.animation.Play("attack");
+        wifeAniCon = new AnimatorControl(wife);
         wife.AddComponent<AnimationListener>().onExitAnimation = () => { wifeAniCon.SetAction(0, 1, false); };
         FrameTimerManager.getInstance().add(155, 1, () =>
         {
