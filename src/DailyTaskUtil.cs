@@ -64,9 +64,8 @@ public class DailyTaskUtil
 
             Dictionary<string, object> rewardObj = JsonUtil.getMiniObject(obj, "rewards") as Dictionary<string, object>;
 
-            // This return, not continue, stops parsing all remaining tasks, and the current task
-            // is never added.
-            if (rewardObj == null || rewardObj.Count < 0) return;
+            // A task without a rewards field is still added, with an empty reward list.
+            if (rewardObj == null) rewardObj = new Dictionary<string, object>();
 
             foreach (string key in rewardObj.Keys)
             {
