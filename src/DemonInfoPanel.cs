@@ -175,7 +175,9 @@ public class DemonInfoPanel : MonoBehaviour
             {
                 if (FubenStarPanel.instance != null && FubenStarPanel.instance.atlas != null)
                 {
-                    this.bg.atlas = this.bg1.atlas = this.bg2.atlas = this.bg3.atlas = FubenStarPanel.instance.atlas;
+                    this.bg.atlas = this.bg1.atlas = FubenStarPanel.instance.atlas;
+                    if (this.bg2 != null) this.bg2.atlas = FubenStarPanel.instance.atlas;
+                    if (this.bg3 != null) this.bg3.atlas = FubenStarPanel.instance.atlas;
                     this.transform.localScale = Vector3.one;
                 }
             }
