@@ -127,12 +127,12 @@ public class DragonDenPanel:MonoBehaviour
     }
 
     /// <summary>
-    /// Clicking the popup background cancels every pending Invoke and InvokeRepeating, including
-    /// the delayed closeMenu and the repeating refresh.
+    /// Clicking the popup background cancels the pending delayed closeMenu, leaving the repeating
+    /// refresh running.
     /// </summary>
     void onClick(GameObject g)
     {
-        CancelInvoke();
+        CancelInvoke("closeMenu");
     }
 
     void Update()
