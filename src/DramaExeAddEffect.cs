@@ -83,6 +83,7 @@ public class DramaExeAddEffect :IExeAction{
 		FrameTimerManager.getInstance().remove(onUpdatePosition);
 		FrameTimerManager.getInstance().remove(onDestroy);
 		FrameTimerManager.getInstance().remove(onEnd);
+		FrameTimerManager.getInstance().remove(check);
 		// onEnd is called unconditionally, so dispose also calls onOver if it is set.
 		if(ball!=null)GameObject.Destroy(ball);onEnd();
 	}
