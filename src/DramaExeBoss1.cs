@@ -46,6 +46,11 @@ public class DramaExeBoss1 : IExeAction
 
     void loadBodyComplete(LoadParam param)
     {
+        if (disposed)
+        {
+            LoadManager.getInstance().RemoveResourceNow(param.url);
+            return;
+        }
         UnityEngine.Object.Destroy(bg.gameObject);
         
         bossObj = GameObject.Instantiate(param.assetbundle.Load("boss_zs", typeof(GameObject))) as GameObject;
@@ -97,12 +102,14 @@ public class DramaExeBoss1 : IExeAction
         onOver(null);
     }
 
+    bool disposed = false;
     /// <summary>
     /// Can run at any stage, so bg may already be destroyed or null, and the pending timers are
     /// removed even if never added.
     /// </summary>
     public void dispose()
     {
+        disposed = true;
         if (bg != null) GameObject.Destroy(bg.gameObject);
         GlobalVar.hooking = false;
         GlobalVar.isDramaing = false;

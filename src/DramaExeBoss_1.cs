@@ -38,6 +38,11 @@ public class DramaExeBoss_1 : IExeAction
 
     void loadBodyComplete(LoadParam param)
     {
+        if (disposed)
+        {
+            LoadManager.getInstance().RemoveResourceNow(param.url);
+            return;
+        }
         effectObj = GameObject.Instantiate(param.assetbundle.Load("JQ_ALL", typeof(GameObject))) as GameObject;
         effectObj.transform.localScale = Vector3.one;
         effectObj.transform.localPosition = Vector3.zero;
