@@ -82,7 +82,7 @@ public class DramaExeBoss_2 : IExeAction
     public void dispose()
     {
         disposed = true;
-        GameObject.Destroy(bg);
+        if (bg != null) GameObject.Destroy(bg.gameObject);
         GameObject.Destroy(effectObj);
 
         if (NpcTalkPopup.instance != null) NpcTalkPopup.instance.destroy();
