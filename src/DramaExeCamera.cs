@@ -18,6 +18,7 @@ public class DramaExeCamera
 		// The step count follows the longer axis, e.g. dx 300, dy 100, step 10 gives 30 frames.
 		count = DataUtils.absFloat((data.point.y - path.y) / data.step);
 		if(DataUtils.absFloat(data.point.x - path.x) > DataUtils.absFloat(data.point.y - path.y)) count = DataUtils.absFloat((data.point.x - path.x) / data.step);
+		count = Mathf.Ceil(count);
 		
 		// With one step or fewer there is nothing to animate, so the step ends at once.
 		if (count > 1) {

@@ -32,6 +32,7 @@ public class DramaExeCheckCloud
 		count = DataUtils.absFloat((data.point.y - path.y) / data.step);
 		if(DataUtils.absFloat(data.point.x - path.x) > DataUtils.absFloat(data.point.y - path.y)) count = DataUtils.absFloat((data.point.x - path.x) / data.step);
 
+		count = Mathf.Max(1f,Mathf.Ceil(count));
 		FrameTimerManager.getInstance().add(1,(int)count,onMove,onEnd,-1);
 	}
 
