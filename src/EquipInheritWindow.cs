@@ -452,6 +452,9 @@ public class EquipInheritWindow : Window
 
     private void OnBtnClick(GameObject go)
     {
+        if (IsInvoking())
+            return;
+
         if (baseVo == null || inheritVo == null)
         {
             OperateAlert.getInstance().show(LanUtil.getValue(107675));

@@ -104,6 +104,7 @@ namespace UnityEngine
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Scene.AddInvoke (this, methodName, time, repeatRate); }
 		public void CancelInvoke () { Scene.CancelInvoke (this, null); }
 		public void CancelInvoke (string methodName) { Scene.CancelInvoke (this, methodName); }
+		public bool IsInvoking () { return Scene.IsInvoking (this, null); }
 		public bool IsInvoking (string methodName) { return Scene.IsInvoking (this, methodName); }
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return Scene.StartCoroutine (this, routine, null); }
