@@ -461,9 +461,7 @@ public class EquipVolumeWashWindow : Window
             count += lockList.Count * pageNum;
             if (packVO.counts >= count)
             {
-                // isEnough and itemRest are overwritten here, so with locks they reflect only the
-                // lock material.
-                isEnough = true;
+                // isEnough keeps the main material result; itemRest holds the lock shortfall.
                 itemRest = 0;
             }
             else
@@ -490,6 +488,11 @@ public class EquipVolumeWashWindow : Window
                 NoMoreTipsWindow.boxShow = true;
                 string msg = string.Format(LanUtil.getValue("100521"), itemCost, MoneyConfig.MONEY_TYPE_ARR[3]);
                 NoMoreTipsWindow.showPopup("volumeWashEquip", msg, sendWashNoti, null, LanUtil.getValue("100522"), "");
+            }
+            else
+            {
+                isClickNoMore = true;
+                sendWashNoti();
             }
 		}
 		else
