@@ -471,6 +471,12 @@ public class EquipWashWindow : Window
 				NoMoreTipsWindow.boxShow = false;
 				NoMoreTipsWindow.showPopup("washEquip", tips, SendWashMsg, null, LanUtil.getValue("100522"), "");
             }
+            else
+            {
+                isClickNoMore = true;
+                SendWashMsg();
+                washBtn.onClick = null;
+            }
         }
     }
 
@@ -516,8 +522,8 @@ public class EquipWashWindow : Window
 		itemCost += itemRest * MoreUtil.getVoById(id).goldPrice;
 		materialLabel.text += ToolUtil.makeMaterialString(id, count, materialLabel, 2, true) + "  ";
 
-		// Each locked row costs one of the "cost_lock" item. isEnough and itemRest are overwritten
-		// here, so when locks exist, only the lock item's stock decides isEnough.
+		// Each locked row costs one of the "cost_lock" item. itemRest is overwritten here, and
+		// isEnough stays true only when both materials are enough.
 		if (lockList.Count > 0)
 		{
 			count = 0;
@@ -530,7 +536,6 @@ public class EquipWashWindow : Window
 
 			if (materialVO.counts >= count)
 			{
-				isEnough = true;
 				itemRest = 0;
 			}
 			else

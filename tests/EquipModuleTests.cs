@@ -131,6 +131,22 @@ namespace Tests
 			Assert.Contains ("label \"104903: +30\"", At (shown, c, "show " + Wash + "currProObj/currProText1", 1));
 		}
 
+		// Wash with a stat locked: the pack holds the lock's Crystals but no Stones, so the button
+		// brings the auto-buy popup and sends no wash without auto-buy.
+		[Fact]
+		public void WashWithALockAsksToBuyTheLackingStones ()
+		{
+			const string Wash = Win + "equipwashPanel/equipwash/content/gameObject/";
+			List<string> c = WithPack (Head, "wait 1", "click " + Win + "ExpPanel/ExpEquip", "wait 2",
+				"click " + Forge + "ButtonList/content/equipwash", "wait 2",
+				"click " + Wash + "lockObj/lockbtn1", "wait 1",
+				"click " + Wash + "washBtn", "wait 1", "show " + Popup + "contentLabel");
+			string[] shown = Stage.PlayWith (new[] { ("51404401.json", "{ \"reply\": { \"id\": 101000002, \"luckValue\": 40, \"is_batch\": 0, \"info\": [ { \"equip_polish_info\": [ " + Stat (15) + ", " + Stat (15) + " ] } ] },"
+				+ " \"pushes\": [ { \"id\": 51400101, \"body\": { \"pack_type\": 2, \"pack_size\": 25, \"item_list\": [ { \"id\": 201300014, \"index\": 0, \"amount\": 5 } ] } } ] }") }, c.ToArray ());
+			Assert.Contains ("contentLabel  label \"100521\"", shown [c.Count - 1]);
+			Assert.DoesNotContain ("11404402", string.Join ("", shown));
+		}
+
 		// a wash stat: the attack (104903) at the value
 		static string Stat (int value)
 		{
