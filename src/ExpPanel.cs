@@ -475,7 +475,7 @@ public class ExpPanel : MonoBehaviour {
 				openedCount++;
 				// Only opened icons after the new slot slide right by one step each, keeping the
 				// order of iconList.
-				if(i>index)
+				if(i>iconList.IndexOf(newbieIcon))
 				{
 					plus++;//平移的次数
 					iTween.MoveTo(iconList[i].gameObject,

@@ -1795,7 +1795,7 @@ public class TopRightPanel
         {
             if (functionIconList[i].gameObject.activeSelf)
             {
-                if (i > index)
+                if (i > functionIconList.IndexOf(newbieIcon))
                 {
                     iconCount++;
                     pos = getIconPos(index + iconCount, 1);
