@@ -10,6 +10,7 @@ using UnityEngine;
 public class FactionListPopup : Window
 {
 	private DragList lstFaction;
+	private FactionListMediator factionListMediator;
 
 	protected override void OnStart ()
 	{
@@ -19,7 +20,8 @@ public class FactionListPopup : Window
 
 		// Registered before initUI sends the first request, so the mediator is in place before the
 		// reply comes back.
-		AppFacade.getInstance ().RegisterMediator (new FactionListMediator (this));
+		factionListMediator = new FactionListMediator (this);
+		AppFacade.getInstance ().RegisterMediator (factionListMediator);
 		initUI ();
 	}
 
@@ -99,6 +101,11 @@ public class FactionListPopup : Window
 
 	public override void destroy ()
 	{
+		if (factionListMediator != null)
+		{
+			AppFacade.getInstance ().RemoveMediator (factionListMediator.MediatorName);
+			factionListMediator = null;
+		}
 		base.destroy ();
 	}
 
