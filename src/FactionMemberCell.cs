@@ -24,12 +24,13 @@ public class FactionMemberCell : MonoBehaviour
 	}
 
 	/// <summary>
-	/// initUI runs on every call and builds a new set of labels each time; only the head icon is
-	/// guarded against being created twice.
+	/// initUI runs only on the first call; later calls reuse the labels, and the head icon is
+	/// likewise guarded against being created twice.
 	/// </summary>
 	public void setData(ProtoTeamer data)
 	{
-		initUI ();
+		if (lblName == null)
+			initUI ();
 		if (headIcon == null)
 			headIcon = UICreate.createUIAtlasSimpleBg (gameObject,UrlManager.ModuleAtlasPath("factionVS","career_f_" + data.role_career,"uiatlas"),0,0);
 		lblName.text = "名称:" + data.role_name;
