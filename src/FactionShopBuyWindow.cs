@@ -106,7 +106,7 @@ public class FactionShopBuyWindow :Window {
 		// Default count is how many the current contribution pays for, at least 1, then capped by
 		// the remaining count. Example: 250 contribution at cost 100 gives 2; with only 1 left it
 		// becomes 1.
-		if(FactionShopWindow.instance.currentContri/data.donateCost > 0)
+		if(data.donateCost > 0 && FactionShopWindow.instance.currentContri/data.donateCost > 0)
 		numInput.text = FactionShopWindow.instance.currentContri/data.donateCost;
 		else numInput.text = 1;
 		

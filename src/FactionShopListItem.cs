@@ -72,8 +72,8 @@ public class FactionShopListItem : AssemblyCSharp.DragListCell
 		toolData.bind = itemData.bind;
 		
 		// Shows how many the player can afford with current contribution, at least 1; a donateCost
-		// of 0 would divide by zero here.
-		if(FactionShopWindow.instance.currentContri/itemData.donateCost > 0)
+		// of 0 also shows 1.
+		if(itemData.donateCost > 0 && FactionShopWindow.instance.currentContri/itemData.donateCost > 0)
 		toolData.counts = FactionShopWindow.instance.currentContri/itemData.donateCost;
 		else toolData.counts = 1;
 

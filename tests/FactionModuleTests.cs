@@ -144,6 +144,23 @@ namespace Tests
 			Assert.DoesNotContain ("no object", shown [5]);
 		}
 
+		// The hall's shop lists a good without a donation cost (the field left out, 0): its cell still
+		// shows the good and its cost 0.
+		[Fact]
+		public void ShopGoodWithoutDonationCostIsListed ()
+		{
+			const string Cell = "@windowUI/factionShopPanel/factionShop/dragList/content/myDragScrollList/UIGrid/cell000";
+			string[] shown = Stage.PlayWith (new[] { ("51405908.json", "{ \"reply\": { \"list\": [ { \"id\": \"200000003\", \"materialType\": 4, \"times\": 2, \"shopType\": 4, \"bind\": 1, \"lvl\": 1, \"price\": 0 } ] } }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpFaction", "wait 2",
+				"click @windowUI/factionPanel/faction/content/mainPanel/tabbed/contents/HallPanel/iconList/content/myDragScrollList/UIGrid/cell001", "wait 2",
+				"show " + Cell);
+			Assert.Contains ("11405908", shown [4] + shown [5]);
+			Assert.Contains ("materialText  label \"1006620\"", shown [6]);
+			Assert.Contains ("itemNameText  label \"Herb\"", shown [6]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+
 		// The hook settings kept by the server are asked at the start, and closing the hook tab
 		// sends them back as read (70 and 40, not the defaults).
 		[Fact]
