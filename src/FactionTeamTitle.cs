@@ -12,6 +12,8 @@ public class FactionTeamTitle : MonoBehaviour
 
 	private void initUI()
 	{
+		if (grid != null)
+			return;
 		grid = UICreate.createUISprite (gameObject, "single_grid", 0, 0);
 		grid.SetDimensions(76, 76);
 		
@@ -23,13 +25,12 @@ public class FactionTeamTitle : MonoBehaviour
 	public void setData(Proto50101510 data)
 	{
 		initUI ();
-		if (teamIcon == null)
-		{
-			// The icon sprite names start at 1, so a zero-based team_icon of 0 maps to "team_1".
-			// The icon is created only once, so later calls keep the first team's icon.
-			teamIcon = UICreate.createUIAtlasSimpleBg (grid.gameObject, UrlManager.ModuleAtlasPath("factionVS","team_" + (data.team_icon + 1),"uiatlas"),0,0);
-			teamIcon.depth = 2;
-		}
+		if (teamIcon != null)
+			Destroy (teamIcon.gameObject);
+		// The icon sprite names start at 1, so a zero-based team_icon of 0 maps to "team_1".
+		// The icon is recreated on each call so it matches the current team.
+		teamIcon = UICreate.createUIAtlasSimpleBg (grid.gameObject, UrlManager.ModuleAtlasPath("factionVS","team_" + (data.team_icon + 1),"uiatlas"),0,0);
+		teamIcon.depth = 2;
 
 		lblName.text = "战队名称:" + data.team_name;
 		lblBattle.text = "平均战力:" + data.team_force;
@@ -43,11 +44,10 @@ public class FactionTeamTitle : MonoBehaviour
 	public void setData(ProtoTravelTeam data)
 	{
 		initUI ();
-		if (teamIcon == null)
-		{
-			teamIcon = UICreate.createUIAtlasSimpleBg (grid.gameObject, UrlManager.ModuleAtlasPath("factionVS","team_" + (data.team_icon + 1),"uiatlas"),0,0);
-			teamIcon.depth = 2;
-		}
+		if (teamIcon != null)
+			Destroy (teamIcon.gameObject);
+		teamIcon = UICreate.createUIAtlasSimpleBg (grid.gameObject, UrlManager.ModuleAtlasPath("factionVS","team_" + (data.team_icon + 1),"uiatlas"),0,0);
+		teamIcon.depth = 2;
 		lblName.text = "战队名称:" + data.team_name;
 		lblBattle.text = "平均战力:" + data.team_force;
 		lblServerName.text = "　服务器:" + data.server_name;
