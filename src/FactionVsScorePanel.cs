@@ -56,6 +56,8 @@ public class FactionVsScorePanel : MonoBehaviour {
 	public void setData(Proto80400326 data)
 	{
 		this.data = data;
+		if (lblName == null)
+			return;
 		//城池争夺战 回合数 1 表示27进9， 2 表示9进3， 3 表示 决赛赛，
 			if(data.turn ==1)
 				lblName.text  = sceneName+"(27进9)";
