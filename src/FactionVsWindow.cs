@@ -350,6 +350,11 @@ public class FactionVSWindow : Window
 
 			// 2016/3/2 处理冠军已出现，但前一回的下注按钮还在显示的情况
 			if (data.turn == 3 && data.win != 0) bidList[0].gameObject.SetActive(false);
+
+			if (data.state >= 2)
+			{
+				for (int i = 0; i < bidList.Count; i++) bidList[i].gameObject.SetActive(false);
+			}
 		}
 
 		// 第一回 创建显示按钮 2016/2/25 修改为每个按钮只设置一次回合号和下标，每次调整按钮位置
@@ -753,10 +758,11 @@ public class FactionVSWindow : Window
 					}
 				}
 
-				// setData may have run before Start built the label, storing only the item, so
-				// apply it now.
-				if (data != null) setData(data);
 			}
+
+			// setData may have run before Start built the label, storing only the item, so
+			// apply it now.
+			if (data != null) setData(data);
 		}
 		
 		/// <summary>
