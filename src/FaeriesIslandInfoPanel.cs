@@ -87,6 +87,9 @@ public class FaeriesIslandInfoPanel : MonoBehaviour {
     public void setTaskData(Proto81401821 _data821)
     {
         data821 = _data821;
+        // Before Start has created the labels the data is only stored; Start applies it.
+        if (sweepLabel == null || killLabel == null)
+            return;
         if (sweepLabel != null)
             sweepLabel.text = LanUtil.getValue("112620") + "（" + data821.current_progress + "/" + data821.total_progress + "）[-]";
 
