@@ -294,6 +294,7 @@ public class FashionItem : BasePanel {
 
 		//模型对应的职业
 		modelData.career = ToolUtil.getEquipCareer(fashionVO.id);
+		modelData.gender = sex;
 	
 			modelData.category = "roles";
 			modelData.srcCid = AssemblyCSharp.AnUtil.getUserCId(modelData.career,modelData.gender);
