@@ -362,10 +362,9 @@ public class FashionPanel:MonoBehaviour
 		_currentShowFashionVo = null;
 		if(avatar != null)
 			avatar.destroy();
-		// The tab is reset to 0 before its panel is fetched, so the TitlePanel lookup is on the
-		// panel at index 0.
+		// The tab is reset to 0, and the TitlePanel lookup is on the title panel at index 2.
 		tabbed.selectedIndex = 0;
-		GameObject titlePanel = tabbed.getPanelByIndex(0);
+		GameObject titlePanel = tabbed.getPanelByIndex(2);
 		if(titlePanel != null)
 		{
 			TitlePanel temp = titlePanel.GetComponent<TitlePanel>();
