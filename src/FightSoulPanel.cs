@@ -232,7 +232,7 @@ public class FightSoulPanel : MonoBehaviour
 
 
     /// <summary>
-    /// Merges the attribute maps of all souls into one; Dictionary.Add throws if two souls share an
+    /// Merges the attribute maps of all souls into one, summing the values of souls that share an
     /// attribute key.
     /// </summary>
     private Dictionary<string, int> getSumPropDic(Proto51403410 data)
@@ -246,7 +246,7 @@ public class FightSoulPanel : MonoBehaviour
         for (int i = 0; i < tmpList.Count; i++)
         {
             foreach (var item in tmpList[i])
-                list.Add(item.Key, item.Value);
+                list[item.Key] = (list.ContainsKey(item.Key) ? list[item.Key] : 0) + item.Value;
         }
         return list;
     }

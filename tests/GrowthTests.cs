@@ -73,6 +73,20 @@ namespace Tests
 			Assert.Contains ("lblLvl  label \"2", shown [7]);
 		}
 
+		// Two souls in the info reply: the panel sums their attributes (each soul has the same seven)
+		// and shows the sum's force.
+		[Fact]
+		public void FightSoulSumsTheSoulsAttributes ()
+		{
+			const string Panel = "@windowUI/FightSoulPanel/FightSoul/content/fightSoulPanel/";
+			string[] shown = Stage.PlayWith (new[] {
+				("51403410.json", "{ \"reply\": { \"soul_info\": [ { \"id\": 1, \"lvl\": 1 }, { \"id\": 1, \"lvl\": 2 } ], \"value\": 50 } }") },
+				[.. Open ("fightSoul"), "show " + Panel + "lblProp", "show " + Panel + "lblForce"]);
+			Assert.Contains ("11403410 {}", shown [2] + shown [3]);
+			Assert.Contains ("lblProp  label \"104903+30\\n", shown [4]);
+			Assert.Contains ("lblForce  label \"312\"", shown [5]);
+		}
+
 		// The cloak shows the reply's progress; with auto use ticked its upgrade is sent and the
 		// reply's progress is shown.
 		[Fact]
