@@ -185,7 +185,7 @@ public class FiveInfoPanel : MonoBehaviour {
 
      public void startTimer()
      {
-         if (leftCount > 0)
+         if (leftCount2 > 0)
          {
              this.CancelInvoke("onFresh");
              InvokeRepeating("onFresh",1f,1f);
