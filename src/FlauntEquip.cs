@@ -232,8 +232,7 @@ public class FlauntEquip : BasePanel
 		if (go.name == "downBtn")
 		{
 			// Scrolls the panel up by the overflow beyond defaultHeight so the bottom of the
-			// content comes into view; maxHeight is never assigned in this class, so the offset is
-			// -defaultHeight as it stands.
+			// content comes into view; maxHeight holds the full content height recorded in setDatas.
 			SpringPanel.Begin(uiPanel.gameObject, new Vector3(0, maxHeight - defaultHeight, 0), 15);
 		}
 		else
@@ -356,7 +355,6 @@ public class FlauntEquip : BasePanel
 			containMAXHeight = containMAXHeight - 20;
 			itemSuperProText.gameObject.SetActive(true);
 			itemSuperProText.text = "[643a1f]";
-			separatorSprite6.gameObject.SetActive(true);
 			for (int k = 0; k < data2.superInfo.Count; k++) 
 			{
 				EquipWashGroupVO item = data2.superInfo[k];
@@ -366,12 +364,13 @@ public class FlauntEquip : BasePanel
 			}
 			itemSuperProText.transform.localPosition = new Vector3(32, containMAXHeight, 0f);
 			containMAXHeight = containMAXHeight - (int)itemSuperProText.printedSize.y - 14;
-			separatorSprite6.transform.localPosition = new Vector3(183f, containMAXHeight, 0f);
-			containMAXHeight = containMAXHeight - 20;
 		}
 
 		if (data2.isWashed()) 
 		{
+			separatorSprite6.gameObject.SetActive(true);
+			separatorSprite6.transform.localPosition = new Vector3(183f, containMAXHeight, 0f);
+			containMAXHeight = containMAXHeight - 20;
 			itemWashLabel.gameObject.SetActive(true);
 			itemWashLabel.transform.localPosition = new Vector3(32, containMAXHeight, 0f);
 			itemWashLabel.text = "[643a1f]";
@@ -465,6 +464,7 @@ public class FlauntEquip : BasePanel
 			bc = uiPanel.gameObject.AddComponent<BoxCollider>();
 			bc.center = new Vector3(centerX, centerY);
 			bc.size = new Vector3(sizeX - 20, sizeY);
+			maxHeight = DataUtils.absInt(containMAXHeight);
 
 
 			// From here the layout continues as if the content were exactly defaultHeight tall, so
