@@ -334,7 +334,9 @@ public class FashionItem : BasePanel {
 				avatar =   new AssemblyCSharp.RotationPlayer(gameObject ,"", modelData,null, new ModelPlayer.LoadCallback(setWeaponAction1));
 		}
 
-		// avatar is only assigned for part 2 or 11, so other parts reach this line with it unset.
+		// avatar is only assigned for part 2 or 11; other parts show no model.
+		if(avatar == null)
+			return;
 		avatar.setLocation(166, tempHeight-50, -150);
 		avatar.setLocalScale(0.8f, 0.8f, 0.8f);
 		//通过镜头控制后，会产生自动角度，使人物角度会变化

@@ -353,7 +353,7 @@ public class FlauntFashion : BasePanel
 		}
 		
 		// A RotationPlayer is created only for parts 2 and 11. For any other part, avatar stays
-		// null after the destroy above, and the setLocation call below throws.
+		// null after the destroy above, and the model placement below is skipped.
 		if(ToolUtil.getEquipsPart(fashionVO.id)==2)
 		{
 			avatar = new RotationPlayer(this.gameObject,"", modelData);
@@ -365,9 +365,12 @@ public class FlauntFashion : BasePanel
 
 		// The model sits 50 below the top of the reserved gap, and its z of -150 brings it in
 		// front of the panel.
-		avatar.setLocation(166, tempHeight - 50, -150);
-		avatar.setLocalScale(0.8f,0.8f,0.8f);
-		avatar.changeBody();
+		if(avatar != null)
+		{
+			avatar.setLocation(166, tempHeight - 50, -150);
+			avatar.setLocalScale(0.8f,0.8f,0.8f);
+			avatar.changeBody();
+		}
 	}
 
 	public override int getHeight()
