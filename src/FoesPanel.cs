@@ -89,6 +89,7 @@ public class FoesPanel : MonoBehaviour, ITabbed
     {
         if (tipLabel != null)
         {
+            Destroy(tipLabel.gameObject);
             tipLabel = null;
         }
         if (dragList != null)
@@ -98,8 +99,10 @@ public class FoesPanel : MonoBehaviour, ITabbed
         }
         if (bgSprite != null)
         {
+            Destroy(bgSprite.gameObject);
             bgSprite = null;
         }
+        IsCreated = false;
     }
 
     public bool isCreated()

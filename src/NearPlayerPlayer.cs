@@ -65,8 +65,13 @@ public class NearPlayerPlayer : MonoBehaviour, ITabbed
 
 	public void dispose ()
 	{
+		if (tipLabel != null)
+			Destroy (tipLabel.gameObject);
 		tipLabel = null;
+		if (bgSprite != null)
+			Destroy (bgSprite.gameObject);
 		bgSprite = null;
+		IsCreated = false;
 		if (dragList != null) {
 			dragList.dispose ();
 			dragList = null;
