@@ -98,8 +98,8 @@ public class FriendPanel : MonoBehaviour,ITabbed {
             lblCurrent.color = Color.yellow;
         }
 
-        // The stamina buttons exist only if the feature was open when the UI was built. They are
-        // not created later, even if the feature opens afterwards.
+        // The stamina buttons exist only once the feature is open. If it opens after the UI was
+        // built, SetPower builds them on its next update.
         if (btnAutoGet == null && MainWinUtil.isOpenStrength)
         {
             btnAutoGet = UICreate.createButton(this.gameObject, "一键领取体力", 801, -374, 172, 54, 24);
@@ -180,6 +180,7 @@ public class FriendPanel : MonoBehaviour,ITabbed {
     public void SetPower(object body)
     {
         if (!MainWinUtil.isOpenStrength) return;
+        if (btnAutoGet == null) CreateUI();
         setLabel(body as Proto50100163);
 
         btnAutoGet.enable = (body as Proto50100163).can_get_times == 0 ? false : true;
@@ -239,12 +240,15 @@ public class FriendPanel : MonoBehaviour,ITabbed {
 	}
 	
 	/// <summary>
-	/// Only the list is disposed. Labels and buttons stay in place, while IsCreated remains true.
+	/// The list, tip label and background are disposed. Labels and buttons stay in place, and
+	/// IsCreated is cleared so init builds the disposed parts again.
 	/// </summary>
 	public void dispose()
 	{
+		IsCreated = false;
 		if(tipLabel != null)
 		{
+			Destroy(tipLabel.gameObject);
 			tipLabel = null;
 		}
 		if(dragList != null)
@@ -254,6 +258,7 @@ public class FriendPanel : MonoBehaviour,ITabbed {
 		}
 		if (bgSprite != null)
 		    {
+		        Destroy(bgSprite.gameObject);
 		        bgSprite = null;
 		    }
 	}
