@@ -176,16 +176,17 @@ public class FriendWindow : Window
 	}
 
 	/// <summary>
-	/// The red point and the tab tip show only while can_get_times is non-zero. friendPanel is not
+	/// The red point and the tab tip show only while can_get_times is non-zero. friendPanel is
 	/// refreshed through GetPanels here.
 	/// </summary>
 	public void rPower (object body)
 	{
-		friendPanel.SetPower (body);
+		GetPanels ();
+		if (friendPanel != null) friendPanel.SetPower (body);
 
         if (redPoint != null) redPoint.gameObject.SetActive((body as Proto50100163).can_get_times != 0);
 
-        if (buttonList.GetTab("friend") != null) buttonList.GetTab("friend").ShowTips((body as Proto50100163).can_get_times != 0);
+        if (buttonList != null && buttonList.GetTab("friend") != null) buttonList.GetTab("friend").ShowTips((body as Proto50100163).can_get_times != 0);
 	}
 
 	public void rFriendManagerInfo()
