@@ -966,7 +966,8 @@ public class FuBenListWindow : Window {
 	
 	public override void destroy()
 	{
-		CleanEffect();
+		if(fubenList != null)
+			CleanEffect();
 		LoadManager.getInstance().removeResource(UrlManager.ModelPath("fubenAtlas","uiatlas"));
 		LoadManager.getInstance().removeResource(UrlManager.ModelPath("extraFuben","uiatlas"));
 		base.destroy ();
