@@ -58,6 +58,8 @@ public class FuBenZhenfaPopup : Window
         }
         else
         {
+            this.id = id;
+            this.lvl = lvl;
             // Looks up the config entry by the key "id.lvl", for example id 3 at level 2 gives
             // "3.2".
             Dictionary<string, object> dictionary = AssemblyCSharp.JsonUtil.getMiniObject(AssemblyCSharp.ConfigManager.getInstance().getMiniJson("zhanfa"), id + "." + lvl) as Dictionary<string, object>;
