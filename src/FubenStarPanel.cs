@@ -74,7 +74,7 @@ using UnityEngine;
 			if (atlas == null)
 				return;
 			if(used>total1){
-				if(star1.spriteName=="star"){
+				if(star1.spriteName=="star_1"){
 				p=0;
 					onTimer();
 				}	
