@@ -156,4 +156,10 @@ public class GetMonyKillSoldie : MonoBehaviour
         instance = null;
         data = null;
     }
+
+    private void OnDestroy()
+    {
+        FrameTimerManager.getTimer("default").remove(SetTime);
+        Destroy();
+    }
 }
