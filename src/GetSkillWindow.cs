@@ -210,10 +210,11 @@ public class GetSkillWindow : Window
     }
 
     /// <summary>
-    /// Server reply carrying the current luck value; only the star row is updated from it.
+    /// Server reply carrying the current luck value; it is stored in luckNum and lights the star row.
     /// </summary>
     public void SetLuckData(Proto51400513 vo)
     {
+        luckNum = (int)vo.lucky;
         SetStar(GetStarNum((int)vo.lucky));
     }
 
@@ -244,6 +245,7 @@ public class GetSkillWindow : Window
             itemList[i].SetData(getVO);
         }
 
+        luckNum = (int)vo.lucky;
         SetStar(GetStarNum((int)vo.lucky));
     }
 
