@@ -129,7 +129,7 @@ public class Helper : BasePanel
 			for (int i = 0; i < ItemCount; i++) {
 				UIAtlasImage temp = itemImgList[i];
 				temp.Clean();
-				GameObject.Destroy(temp);
+				GameObject.Destroy(temp.gameObject);
 				temp = null;
 			}
 			itemImgList.Clear();
