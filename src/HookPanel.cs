@@ -169,7 +169,7 @@ public class HookPanel : BasePanel
 		// Collider covers the label's full width and a 40-unit band below its top edge, so the
 		// link text stays clickable.
 		collider.size = new Vector3( uiLabel.width , 40 );
-		collider.center = new Vector3( uiLabel.width , -20 );
+		collider.center = new Vector3( uiLabel.width / 2f , -20 );
 		go.AddComponent<HreflLabel>();
 	}
 
@@ -199,7 +199,7 @@ public class HookPanel : BasePanel
 	}
 
 	private void OnClickOfAutoUseDrugDot(GameObject go) {
-		int index = int.Parse(go.gameObject.name);
+		index = int.Parse(go.gameObject.name);
 		autoUseDruagCheckDots[index - 1].Selected = true;
 		// With two dots, 2 - index picks the other one: choosing 1 clears dots[1], choosing 2
 		// clears dots[0].

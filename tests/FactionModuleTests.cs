@@ -173,5 +173,20 @@ namespace Tests
 				"click @windowUI/SettingWindowPanel/frameGo/closeButton", "wait 1");
 			Assert.Contains ("11406406 {\"autoAvoidBoss\":true,\"autoBuyDrug\":false,\"autoPickUp\":1,\"autoRevive\":true,\"autoUseDrug\":0,\"autoUseScroll\":[false,true],\"lifeAndMagic\":[60,30],\"transferHp\":[10,15]}", shown [4] + shown [5]);
 		}
+
+		// The auto drug box ticked, its second dot chosen, the box unticked and ticked again: closing
+		// sends the second dot (2), the one last chosen.
+		[Fact]
+		public void HookAutoDrugKeepsTheDotChosen ()
+		{
+			const string Drug = "@windowUI/SettingWindowPanel/SettingWindow/content/hookPanel/defaultBaseboard6/";
+			string[] shown = Stage.PlayWith (new[] { ("51406405.json", "{ \"reply\": { \"lifeAndMagic\": [60, 30], \"transferHp\": [10, 15], \"autoUseScroll\": [false, true],"
+				+ " \"autoUseDrug\": 0, \"autoBuyDrug\": false, \"autoRevive\": true, \"autoAvoidBoss\": true, \"autoPickUp\": 1 } }") },
+				"click " + Fun + "setting", "wait 1",
+				"click @windowUI/SettingWindowPanel/SettingWindow/content/hookTab", "wait 1",
+				"click " + Drug + "0", "click " + Drug + "2", "click " + Drug + "0", "click " + Drug + "0",
+				"click @windowUI/SettingWindowPanel/frameGo/closeButton", "wait 1");
+			Assert.Contains ("\"autoUseDrug\":2,", shown [8] + shown [9]);
+		}
 	}
 }
