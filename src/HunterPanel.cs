@@ -233,6 +233,7 @@ public class HunterPanel : MonoBehaviour
 
     private void OnDestroy()
     {
+        FrameTimerManager.getTimer("default").remove(CountDown);
         instance = null;
     }
 }
