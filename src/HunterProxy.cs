@@ -140,7 +140,7 @@ public class HunterProxy : Proxy
                 vo.index = i;
                 vo.name = MoreUtil.PackVo(pb.items[i].id.ToString()).name;
                 vo.num = pb.items[i].amount.ToString();
-                vo.pos = new Vector2(0,0);
+                vo.pos = new Vector2(-1,0);
                 list.Add(vo);
             }
             list = SortList(list);
