@@ -66,6 +66,7 @@ public class HunterRankWindow : Window {
 
     public override void destroy() {
         base.destroy();
+        AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
         Instance = null;
     }
 }
