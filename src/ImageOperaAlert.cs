@@ -57,7 +57,7 @@ public class ImageOperaAlert : MonoBehaviour
     void Start()
     {
         // Built in Start, so setData called first only stores values and skips the background
-        // update.
+        // update, except in fixed-value mode, which builds the UI itself.
         initUI();
     }
     private void initUI()
@@ -98,6 +98,7 @@ public class ImageOperaAlert : MonoBehaviour
         }
         else
         {
+            if (numberimage == null) initUI();
             if (numberimage != null)
             {
                 numberimage.setNum(time, "");
