@@ -59,7 +59,7 @@ public class InstrumentSmeltWindow : Window
                 int yForce = InstrumentUtil.GetItemForce(yType, y.additionalList);
                 if (xForce.CompareTo(yForce) == 0)
                 {
-                    return 1;
+                    return 0;
                 }
                 return xForce.CompareTo(yForce);
             }
