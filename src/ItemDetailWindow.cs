@@ -516,12 +516,12 @@ public class ItemDetailWindow : Window
 			{
 				// Items that are neither equipment nor instruments are parsed with int.Parse and
 				// read as PropsVO. A non-numeric id throws here, and a non-PropsVO item with no
-				// god-ring type throws on the unUse read.
+				// god-ring type gets no use button.
 				if (GodRingUtil.getGodRingType(int.Parse(this._data.id)) != 0)
 				{
 					this.createEquip();
 				}
-				else if (((this._data as PropsVO).unUse == 0))
+				else if (this._data is PropsVO && ((this._data as PropsVO).unUse == 0))
 				{
 					this.createUse();
 				}
