@@ -117,6 +117,7 @@ public class LimitedSaleWindow : Window
     public override void destroy()
     {
         AppFacade.getInstance().RemoveMediator(LimitedSaleMediator.NAME);
+        FrameTimerManager.getInstance("default").remove(tick);
         base.destroy();
     }
 
