@@ -308,6 +308,7 @@ public class LoadingScreen : MonoBehaviour
 		isForBidden = false;
 		CancelInvoke("canHideFunc");
 		CancelInvoke("hide");
+		CancelInvoke("downAlpla");
 		// Types 0 and 2 have no automatic close and stay up until dispose or hide is called. Other
 		// types close themselves after MAXDELAY_TIME seconds.
 		if (type != 0 && type != 2)
