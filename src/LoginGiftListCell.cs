@@ -81,9 +81,12 @@ public class LoginGiftListCell : DragListCell {
     protected override void setData(object data) {
         vo = data as LoginGiftListVO;
         lblDay.text = string.Format(LanUtil.getValue(14),vo.day);
-        // Reset on every bind because rows are reused; a stale level would gate the button
-        // wrongly.
+        // Reset on every bind because rows are reused; a stale level or state would gate the
+        // button wrongly.
         vipType = 100;
+        enable = true;
+        CancelInvoke("setEnable");
+        Invoke("setEnable", 0.1f);
         for (int i = 0; i < THING_NUM; i++) {
             Proto.TipsItem item = vo.giftsData[i];
             ToolVO toolVO;
@@ -103,6 +106,10 @@ public class LoginGiftListCell : DragListCell {
             toolVO.bind = item.extra_1;
             tool[i].Value = toolVO;
 
+            if (effects[i] != null) {
+                Destroy(effects[i].gameObject);
+                effects[i] = null;
+            }
             if (item.is_special == 1)
                 effects[i] = UICreate.createEffect(tool[i].gameObject, UrlManager.ModelPath("GUI_qianghua_gold", "effects/equipEffect"), 0, 0, 0);
 
@@ -161,8 +168,8 @@ public class LoginGiftListCell : DragListCell {
         Invoke("setEnable", 0.1f);
     }
     /// <summary>
-    /// Retries every 0.1s until the button sprite exists, then greys it and turns off its collider;
-    /// it never re-enables a button.
+    /// Retries every 0.1s until the button sprite exists, then greys it and turns off its collider,
+    /// or restores its normal look and collider when enable is true.
     /// </summary>
     private void setEnable() {
         if (this.btnGet.GetComponent<UISprite>() == null) {
@@ -177,6 +184,13 @@ public class LoginGiftListCell : DragListCell {
             btnLbl.applyGradient = false;
             this.btnGet.GetComponent<BoxCollider>().enabled = false;
         }
+        else {
+            this.btnGet.GetComponent<UISprite>().color = Color.white;
+            btnLbl.color = Color.white;
+            btnLbl.effectColor = new Color32(132, 45, 14, 255);
+            btnLbl.applyGradient = true;
+            this.btnGet.GetComponent<BoxCollider>().enabled = true;
+        }
     }
 
     public bool CanGet() {
@@ -184,7 +198,7 @@ public class LoginGiftListCell : DragListCell {
     }
 
     /// <summary>
-    /// Once set false, only setEnable reads it; no path in this class sets it back to true.
+    /// Reset to true on every bind in setData; setEnable reads it to style the button.
     /// </summary>
     private bool enable = true;
 
