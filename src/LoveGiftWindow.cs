@@ -69,7 +69,7 @@ public class LoveGiftWindow : Window {
         btnDrawAward.GetComponent<UISprite>().enabled = true;
 
         // Five hidden slots made once; setData shows as many as the reply lists, and slots beyond
-        // that are never hidden again.
+        // that are hidden again.
         for (int i = 0; i < 5; i++) {
             ToolImage tool = UICreate.create<ToolImage>(content, 0, 0, 0);
             tool.name = "itemImage" + i.ToString("D2");
@@ -135,6 +135,9 @@ public class LoveGiftWindow : Window {
            Destroy(effect.gameObject); 
         }
         effectlist.Clear();
+        for (int i = data.tipsItem.Count; i < imageList.Count; i++) {
+            imageList[i].gameObject.SetActive(false);
+        }
         for (int i = 0; i < 5 && i < data.tipsItem.Count; i++) {
             Proto.TipsItem item = data.tipsItem[i];
             ToolVO vo = MoreUtil.getVoById(item.id.ToString());
