@@ -213,7 +213,7 @@ public class LuckySpinPanel : MonoBehaviour
             // A zero cost leaves that button without a price or coin icon.
             if(list[i]==0)
                 continue;
-            buttonList[i].setText(buttonList[i].getText() + " " + list[i]);
+            buttonList[i].setText(buttonList[i].getText().Split(' ')[0] + " " + list[i]);
             buttonList[i].FontSize = 20;
             buttonList[i].label.transform.localPosition = new Vector3(-12, 0, 0);
             StartCoroutine(CreateIcon(buttonList[i]));
@@ -227,6 +227,12 @@ public class LuckySpinPanel : MonoBehaviour
     IEnumerator CreateIcon(Button btn)
     {
         yield return 1;
+        Transform oldIcon = btn.label.transform.Find("money_3");
+        if (oldIcon != null)
+        {
+            oldIcon.localPosition = new Vector3(btn.label.width/2, 4, 0);
+            yield break;
+        }
         UISprite imgBg = UICreate.createUISprite(btn.label.gameObject, "money_3", 47, 4);
         imgBg.depth = 5;
         imgBg.SetDimensions(30,23);
