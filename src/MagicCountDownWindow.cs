@@ -62,7 +62,7 @@ public class MagicCountDownWindow : MonoBehaviour
         SetLabel();
         // Ticks once per second; with the default timeNum of 10 it shows 10..1 and then runs the
         // transition.
-        FrameTimerManager.getTimer().add(1, 11, CountDown);
+        FrameTimerManager.getTimer().add(1, timeNum + 1, CountDown);
     }
 
     private void CountDown()
