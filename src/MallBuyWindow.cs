@@ -357,9 +357,9 @@ public class MallBuyWindow : Window
 			currValue = PlayerData.getInstance().data.moneyData.bind_gold;
 			break;
 		}
-		// Affordability uses price * quantity without dividing by multiple, while the total shown
-		// below divides by it.
-		if (!(int.Parse(priceText.text) * numInput.text > currValue))
+		// Affordability uses price * quantity divided by multiple, the same as the total shown
+		// below.
+		if (!(int.Parse(priceText.text) * numInput.text / multiple > currValue))
 		{
 			enough = true;
 			color = "ffffff";			
@@ -367,7 +367,7 @@ public class MallBuyWindow : Window
 		
 		// priceText must hold an integer here; before setUI fills it with the price, int.Parse
 		// fails.
-		costTotalPriceText.text = (int.Parse(priceText.text) * ((int)((float)numInput.text) / multiple)).ToString();			
+		costTotalPriceText.text = (int.Parse(priceText.text) * numInput.text / multiple).ToString();			
 		moneyIcon.spriteName = "money_" + data.mallData.money_type;
 		moneyIcon2.spriteName = "money_" + data.mallData.money_type;
 	}
