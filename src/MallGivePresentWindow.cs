@@ -264,8 +264,8 @@ public class MallGivePresentWindow : Window
 		else
 		{
 			int num = this.data.mallData.curr_price;
-			// The confirmation always names currency type 3, whatever the item's money_type.
-			string str = string.Format(LanUtil.getValue("100914"), (num * this.numInput.text), MoneyConfig.MONEY_TYPE_ARR[3], FontConfig.makeColorStr(this.data.name, ToolUtil.QuasInt[this.data.color]), this.numInput.text);
+			// The confirmation names the currency of the item's money_type.
+			string str = string.Format(LanUtil.getValue("100914"), (num * this.numInput.text), MoneyConfig.MONEY_TYPE_ARR[this.data.mallData.money_type], FontConfig.makeColorStr(this.data.name, ToolUtil.QuasInt[this.data.color]), this.numInput.text);
 			MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue("100908"), str, this.nameInput.getText()), new MyAlert.ConfirmCallback(this.sendBuyNoti), string.Empty, null, 0, false, 0x18, 400, 0xfa, null);
 		}
 	}
