@@ -161,6 +161,7 @@ public class MallItemCell : AssemblyCSharp.DragListCell
 			this.typeImageArr[i].Unload();
 		}
 		this.itemVIPLimitText.text = string.Empty;
+		this.buyLimitText.text = string.Empty;
 		for (int j = 0; j < this.mallVO.typeList.Count; j++)
 		{
 			int num2 = this.mallVO.typeList[j];
