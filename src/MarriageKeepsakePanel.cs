@@ -149,6 +149,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
             // info reply.
             UIEventListener.Get(intimacyImage.gameObject).onClick = delegate(GameObject g)
             {
+                if (data == null) return;
                 MarryUtil.selectedUserId = data.partner_id; // 对方角色id    
                 AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseFlowerWindow", 0, 0, null));
             };
@@ -476,6 +477,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
     private void OnObtainIngredientButton(GameObject go)
     {
         //先检测剧本副本的访问次数，如果足够则进入有NPC的剧本佳人副本，副本id=21201
+        if (data == null) return;
         if (data.left_script_times == 0)
         {
             OperateAlert.getInstance().show(LanUtil.getValue(108207));
