@@ -283,8 +283,8 @@ public class MasterpiecePanel : MonoBehaviour {
 		}
 		// Next-level arrows are hidden at max level, where there is no next level.
 		setArrowsVisible (act.lvl < MAX_LVL);
-		// Power here leaves out the drug bonus; refreshProp includes it.
-		lblForce.text=getForce(getPropDic(act.lvl)).ToString();
+		// Power here includes the drug bonus, as in refreshProp.
+		lblForce.text=getForce(getCurrPropDic()).ToString();
 	}
 
 	/// <summary>
