@@ -191,12 +191,13 @@ public class MasterpieceSoulPropPanel : MonoBehaviour {
 		// this skill.
 		int maxNum = JsonUtil.getInt(MasterpieceUtil.getConfig(),"skill_id."+(act.id%10-1)+".0");
 		// The confirmation popup only opens when resources are short, auto-buy is off and the
-		// no-more-tips flag is unset; the request below is still sent in every case.
+		// no-more-tips flag is unset; otherwise the request below is sent directly.
 		if(getLackByGold()>0&&!autoUseBox.Selected&&MasterpieceWindow.currAct.lvl>=maxNum){
 			bool note = false;
 			if(!NoMoreTipsWindow.tipsDic2.TryGetValue("materpieceSoul", out note)||!note){
 				NoMoreTipsWindow.boxShow = true;
 				NoMoreTipsWindow.showPopup("materpieceSoul",string.Format(LanUtil.getValue(110958),getLackByGold()),autoAndUpgrade,null, LanUtil.getValue(107426),LanUtil.getValue(107427));
+				return;
 			}
 		}
 		Upgrade();
