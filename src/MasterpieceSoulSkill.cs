@@ -86,9 +86,16 @@ public class MasterpieceSoulSkill : MonoBehaviour {
 	}
 	
 	public void refresh(){
-		// Unlocking goes by the level of the first entry in skill_info.
-		if(MasterpieceWindow.data.skill_info[0].lvl >= unLockLvl && unlockLbl != null)
+		// Unlocking goes by the current artifact's level, as in Start.
+		if(MasterpieceWindow.currAct.lvl >= unLockLvl && unlockLbl != null && unlockLbl.gameObject.activeSelf){
 			unlockLbl.gameObject.SetActive(false);
+			string skillStr = JsonUtil.getString(MasterpieceUtil.getConfig(),"skill."+this.skillId+".cname");
+			Destroy(skill.gameObject);
+			skill = UICreate.createUIAtlasSimpleBg(gameObject,UrlManager.ModuleAtlasPath("masterpiece",skillStr,"uiatlas"),0,0,1,1,0);
+			skill.depth = 3;
+			tipsSprite = null;
+			ShowTips();
+		}
 	}
 	
 	public void ShowTips(){
