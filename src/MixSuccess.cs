@@ -93,7 +93,10 @@ public class MixSuccess : Window
 	{
 		// The effect loads asynchronously; if the window is gone by then, the callback returns
 		// without building anything.
-		if (transform == null) return;
+		if (this == null) {
+			LoadManager.getInstance().removeResource(UrlManager.ModelPath ("GUI_CW_getSkill", "effects/pet"));
+			return;
+		}
 		effectObj = UnityEngine.Object.Instantiate (param.assetbundle.Load ("GUI_CW_getSkill", typeof(GameObject))) as GameObject;
 		effectObj.transform.parent = thingImage.gameObject.transform;
 		effectObj.transform.localScale = Vector3.one;
