@@ -43,6 +43,7 @@ public class ModelPlayer
         // is disabled.
         modelData.space_id = PlayerData.getInstance().data.space_id;
         isFinishLoad = false;
+        usData = null;
         modelData.enable_Alpha = false;
         // Destroys the previous preview model so repeated init calls don't leave extra models
         // behind.
@@ -69,6 +70,9 @@ public class ModelPlayer
             UnityEngine.Object.Destroy(this.Avatar);
             return;
         }
+        // Data stored by updateBody during the first load is applied once, here; the reload it
+        // starts calls back into updateModel, which must not apply it again.
+        bool applyData = !isFinishLoad && usData != null;
         isFinishLoad = true;
         playerModel.modelRemoveAllTimeFrame();
         playerModel.setShadowVisible(false);
@@ -79,6 +83,10 @@ public class ModelPlayer
         Avatar.transform.localScale = Vector3.one * _scale;
         Avatar.transform.localPosition = _position;
         Avatar.transform.localEulerAngles = _angle;
+        if (applyData)
+        {
+            updateBody();
+        }
         if (_loadCallback != null)
         {
             _loadCallback();
@@ -90,7 +98,7 @@ public class ModelPlayer
     public void updateBody(UsData data)
     {
         usData = data;
-        // Before loading ends only the data is stored; updateModel does not apply it.
+        // Before loading ends only the data is stored; updateModel applies it once loading finishes.
         if (isFinishLoad)
         {
             updateBody();
