@@ -30,7 +30,7 @@ public class MoneyCatWindow : Window
 	
 	private Dictionary<string,object> config;
 	private Proto.PActTypeItem data;
-	private List<Proto.ProtoMoneyLuckRecord> recordList = new List<Proto.ProtoMoneyLuckRecord>();
+	private List<Proto.ProtoMoneyLuckRecord> recordList = null;
 	private int awardFish = 0;
 	private int maxAward = 0;
 	private int timeLeft = 0;
@@ -311,7 +311,11 @@ public class MoneyCatWindow : Window
 	private void tweenFinish(){
 		isTweening = false;
 		updateData ();
-		setRecord (recordList);
+		if (recordList != null) {
+			List<Proto.ProtoMoneyLuckRecord> held = recordList;
+			recordList = null;
+			setRecord (held);
+		}
 		lblNeedVip.gameObject.SetActive (true);
 		btnDrawUp.gameObject.SetActive (true);
 		btnDrawDown.gameObject.SetActive (false);
@@ -349,10 +353,10 @@ public class MoneyCatWindow : Window
 		AppFacade.getInstance ().SendNotification ("menuOpen",new ModuleParam("MoneyCat",0,2));
 	}
 	/// <summary>
-	/// Each call adds a new MoneyCatNumTween to every reel object and appends it to tweenList.
+	/// The first call adds a new MoneyCatNumTween to every reel object and appends it to tweenList.
 	/// </summary>
 	internal void setData(Proto.PActTypeItem _data){
-		for (int i = 0; i < tweenChildList.Count; i ++) {
+		for (int i = 0; i < tweenChildList.Count && tweenList.Count < tweenChildList.Count; i ++) {
 			MoneyCatNumTween tween = tweenChildList[i].gameObject.AddComponent<MoneyCatNumTween>();
 			tween.PosX = tweenChildList[i].transform.localPosition.x;
 			tween.Sprites = (List<Transform>)spriteObjectList[i];
