@@ -66,6 +66,7 @@ public class MountAndPetDataCenter
         if (vo == null)
         {
             MountAndPetDataCenter.currentSelectPet = id;
+            return;
             int modelid;
             if (vo.evolve_lvl >= JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), vo.beast_sort + ".PetPhase.0.lvl.0"))
             {
