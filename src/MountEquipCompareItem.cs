@@ -298,7 +298,7 @@ public class MountEquipCompareItem : BasePanel
             containMAXHeight -= 20;
             itemSuperProText.gameObject.SetActive(true);
             itemSuperProText.text = "[643a1f]";
-            separatorSprite6.gameObject.SetActive(true);
+            separatorSprite3.gameObject.SetActive(true);
             for (int i = 0; i < tempVO.superInfo.Count; i++)
             {
                 EquipWashGroupVO vo = tempVO.superInfo[i];
@@ -309,9 +309,6 @@ public class MountEquipCompareItem : BasePanel
             }
             itemSuperProText.transform.localPosition = new Vector3(32, containMAXHeight, 0);
             containMAXHeight -= (int)itemSuperProText.printedSize.y + 14;
-
-            separatorSprite6.transform.localPosition = new Vector3(183, containMAXHeight, 0);
-            containMAXHeight -= 20;
         }
         if (tempVO.isWashed())
         {
@@ -319,6 +316,9 @@ public class MountEquipCompareItem : BasePanel
             // in currWashInfo. The section is skipped when that first value is 0.
             if (tempVO.washInfo.currWashInfo[0].currPro != 0)
             {
+                separatorSprite6.gameObject.SetActive(true);
+                separatorSprite6.transform.localPosition = new Vector3(183, containMAXHeight, 0);
+                containMAXHeight -= 20;
                 itemWashLabel.gameObject.SetActive(true);
                 itemWashLabel.transform.localPosition = new Vector3(32, containMAXHeight, 0);
                 itemWashLabel.text = "[643a1f]";
