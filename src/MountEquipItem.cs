@@ -252,15 +252,12 @@ public class MountEquipItem : BasePanel {
 		// entries are not checked. With an empty list the Count test stops the index from being
 		// read.
 		if(tempVO.superInfo.Count > 0 && tempVO.superInfo[0].currPro != 0){
+			separatorSprite3.gameObject.SetActive(true);
 			separatorSprite3.transform.localPosition = new Vector3 (183, containMAXHeight, 0);
 			containMAXHeight -= 20;
 			itemSuperProText.gameObject.SetActive(true);
 			
 			itemSuperProText.text = "[643a1f]";
-			// separatorSprite6 (the refined-stats title) is turned on here and placed after the
-			// special list, so it only appears when special stats exist, even if the item is
-			// washed.
-			separatorSprite6.gameObject.SetActive(true);
 			for (int i = 0; i < tempVO.superInfo.Count; i++) {
 				EquipWashGroupVO spv = tempVO.superInfo[i];
 				itemSuperProText.text += (IntensifyUtil.switchProStringToName(spv.attribute_type) + ":" + spv.currPro + "（" + spv.minPro + "-" + spv.maxPro + "）");
@@ -270,14 +267,16 @@ public class MountEquipItem : BasePanel {
 			}
 			itemSuperProText.transform.localPosition = new Vector3 (32, containMAXHeight , 0); 
 			containMAXHeight -= (int)itemSuperProText.printedSize.y + 14;
-			separatorSprite6.transform.localPosition = new Vector3(183, containMAXHeight, 0);
-			containMAXHeight -= 20;
 		}
 
 		// Refined stats are laid out two per row: odd indexes end the row with a newline, even
 		// ones are padded by getSpaceByStr. Entries with zero or negative values are skipped but
 		// still count toward i, so pairing follows list position, not shown entries.
 		if(tempVO.isWashed()){
+			// separatorSprite6 (the refined-stats title) is shown and placed above the washed list.
+			separatorSprite6.gameObject.SetActive(true);
+			separatorSprite6.transform.localPosition = new Vector3(183, containMAXHeight, 0);
+			containMAXHeight -= 20;
 			itemWashLabel.gameObject.SetActive(true);
 		
 			itemWashLabel.transform.localPosition = new Vector3(32, containMAXHeight , 0);
