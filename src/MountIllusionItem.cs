@@ -74,9 +74,9 @@ public class MountIllusionItem : MonoBehaviour {
 	}
 
 	void onAllClick(GameObject go){
-		// The first click only creates the frame; the info notification is sent only once a frame
-		// already exists, so the very first selection does not load a model.
-		if(selectFrame != null) AppFacade.getInstance().SendNotification("LookMountIllusionInfo", data.id);
+		// The first click only creates the frame; the info notification is sent for a user click or
+		// once a frame already exists, so the very first automatic selection does not load a model.
+		if(selectFrame != null || go != null) AppFacade.getInstance().SendNotification("LookMountIllusionInfo", data.id);
 		if(selectFrame == null){
 			selectFrame = UICreate.createUISprite(gameObject,"cellSelect",0,0);
 			selectFrame.SetDimensions(150,200);
@@ -113,6 +113,7 @@ public class MountIllusionItem : MonoBehaviour {
 		if(overdue != null){
 			overdue.gameObject.SetActive(data.unlock && data.last_sec == 0 && data.type == 1);
 			lblLeftTime.text = timeStr;
+			lblMountName.text = JsonUtil.getString(MountEvolutionConfig.getConfig(),data.id + ".name");
 			headIcon.Url = UrlManager.ModuleAtlasPath("mountIllusion", data.id + (data.unlock ? "" : "_gray"), "uiatlas");
 		}
 
