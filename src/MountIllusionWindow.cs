@@ -476,7 +476,7 @@ public class MountIllusionWindow : Window
         bar.setMax(expMax);
         bar.setValue(msg.curr_exp);
         bar.setText(msg.curr_exp + "/" + expMax);
-        setLabel(msg.id);
+        setLabel(currShowId);
         setMountIllusionData();
     }
 }

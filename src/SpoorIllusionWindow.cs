@@ -460,7 +460,7 @@ public class SpoorIllusionWindow : Window
             lblMaxLvl.gameObject.SetActive(true);
         }
 
-        setLabel(msg.id);
+        setLabel(currShowId);
         setSpoorIllusionData();
     }
 

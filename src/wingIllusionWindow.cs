@@ -511,7 +511,7 @@ public class wingIllusionWindow : Window {
 		bar.setValue(msg.curr_exp);
 		bar.setText(msg.curr_exp + "/" + max);
 		
-		setLabel(msg.id);
+		setLabel(currShowId);
 		//		wing翅膀幻化数据
 		setWingIllusionData();
 	}
