@@ -227,6 +227,8 @@ public class MyAlert : Window
     {
         if (callback != null)
         {
+            // closeBack is cleared here so destroy does not treat a confirm as a cancel.
+            closeBack = null;
             callback();
         }
 
