@@ -108,11 +108,13 @@ public class MyAuctionListItem : DragListCell
 		if (this.auctionData.left_time > 0)
 		{
 			this.leftTimeLabel.gameObject.SetActive(true);
+			this.continueBtn.gameObject.SetActive(false);
 			this.leftTimeLabel.text = TimeTransform.getInstance().transSeconds3(this.auctionData.left_time, true);
 		}
 		else
 		{
 			this.continueBtn.gameObject.SetActive(true);
+			this.leftTimeLabel.gameObject.SetActive(false);
 		}
 		// Second line is the listing total; for example price 50 and counts 4 shows 200.
 		this.itemPriceText.text = string.Concat(new object[]
