@@ -147,6 +147,12 @@ public class MyAuctionPanel : MonoBehaviour, ITabbed
 			this.dragList.dispose();
 			this.dragList = null;
 		}
+		if (this.IsCreated)
+		{
+			Destroy(this.titleBg.gameObject);
+			Destroy(this.textTips.gameObject);
+			this.IsCreated = false;
+		}
 	}
 
 	public bool isCreated()
