@@ -182,6 +182,7 @@ public class MyTeamPanel:MonoBehaviour
         // afterwards.
         if (count < 1)
         {
+			btnEntry.enable = true;
 			btnEntry.setText(LanUtil.getValue(111725));
 			CancelInvoke();
         }

@@ -46,5 +46,18 @@ namespace Tests
 			Assert.Contains ("cell000/fightingLabel  label \"[663819]4321[-]\"", shown [8]);
 			Assert.Contains ("10100702 {\"rank_type\":1,\"role_id\":7}", shown [7] + shown [8]);
 		}
+
+		// The peak window's team (50101501) is signed up with 2 s of sign-up left: when the countdown
+		// runs out, the entry button takes the enter text and its click asks to enter (10401701).
+		[Fact]
+		public void PeakEntryButtonEntersOnceTheSignUpCountdownEnds ()
+		{
+			const string Team = "@windowUI/peakVSPanel/peakVS/content/gameObject#4/gameObject#1/";
+			string[] shown = Stage.PlayWith (new[] { ("50101501.json", "{ \"reply\": { \"is_create\": 1, \"is_signup\": 1, \"leader_id\": 1001, \"left_signup_tick\": 2, \"team_force\": 100, \"team_icon\": 0, \"team_name\": \"Team\", \"teamer_info\": [ { \"role_id\": 1001, \"role_name\": \"Hero\", \"role_level\": 1, \"role_force\": 100 } ] } }") },
+				"click " + Fun + "funcIconPanel/100000044", "wait 5",
+				"show " + Team + "mybutton#1/label", "click " + Team + "mybutton#1", "wait 1");
+			Assert.Contains ("label \"111725\"", shown [2]);
+			Assert.Contains ("10401701 {}", shown [3] + shown [4]);
+		}
 	}
 }
