@@ -271,8 +271,12 @@ public class NewBieEquip : BasePanel
 	public void UpdateData()
 	{
 		toolVo = PackListUtil.getInstance().getVoInBag(curId);
-		// Throws if curId is no longer in the bag, because toolVo is dereferenced without a null
-		// check.
+		// If curId is no longer in the bag the window disposes itself and returns at once.
+		if(toolVo==null)
+		{
+			dispose();
+			return;
+		}
 		ToolVO t=PackListUtil.getInstance().getData(toolVo.index);
 		toolVo.counts=t.counts;
 		updateUI();
@@ -331,9 +335,8 @@ public class NewBieEquip : BasePanel
 			itemImage = null;
 		}
 		if(NewBieUtil.newToolId.Contains(curId))NewBieUtil.newToolId.Remove(curId);
-		// This removes whichever panel getInstance created last, which need not be this one when
-		// several are open.
-		NewBieUtil.instanceList.Remove(instance);
+		// This removes this panel from the list of open panels.
+		NewBieUtil.instanceList.Remove(this);
 		NewBieUtil.curDirectUseThingID="";
 		// Destroy is deferred to the end of the frame, so the count invoke scheduled on this
 		// object stops with it.
@@ -341,9 +344,9 @@ public class NewBieEquip : BasePanel
 	}
 	public static void disposeAll()
 	{
-		// dispose removes items from instanceList, so indexing forward skips every other entry.
+		// dispose removes items from instanceList, so the list is walked from the end.
 		// The Clear call only drops the list references, it does not dispose them.
-		for(int i=0;i<NewBieUtil.instanceList.Count;i++)
+		for(int i=NewBieUtil.instanceList.Count-1;i>=0;i--)
 		{
 			NewBieUtil.instanceList[i].dispose();
 		}
