@@ -82,6 +82,8 @@ public class NewBieOpenIconWindow : MonoBehaviour {
 		// destroyed when the window is no longer showing.
 		if (!isShow || this.gameObject == null || !this.gameObject.activeSelf){
 			GameObject.Destroy(effects);
+			LoadManager.getInstance().removeResource(param.url);
+			return;
 		}
 		effects.transform.parent = this.gameObject.transform;
 		effects.name = "effects";
