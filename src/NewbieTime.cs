@@ -24,6 +24,8 @@ public class NewbieTime : MonoBehaviour
 	
 	private GameObject womenEffect;
 	
+	private GameObject hiddenUi;
+	
 	void Start ()
 	{
 		CancelInvoke("dispose");
@@ -88,8 +90,9 @@ public class NewbieTime : MonoBehaviour
 		{
 			// The UI root is hidden every 0.2 s poll until the actor node appears.
 			ui.SetActive(false);
+			hiddenUi = ui;
 		}
-		if(model != null)
+		if(model != null && playerModel != null && playerModel.Avatar != null)
 		{
 			CancelInvoke("checkPlayer");
 			playerModel.Avatar.layer = model.layer;
@@ -175,7 +178,7 @@ public class NewbieTime : MonoBehaviour
 		
 		
 		// Without a weapon the loaded bundle is only released.
-		if(wea == null)
+		if(wea == null || listgo == null)
 		{
 			LoadManager.getInstance().removeResource(param.url);
 			return;
@@ -216,6 +219,9 @@ public class NewbieTime : MonoBehaviour
 			Destroy (overBtn.gameObject);
 		// Whichever branch Start took is undone: the camera is re-enabled for shenhua, else the UI
 		// scale is restored.
+		CancelInvoke("checkPlayer");
+		if (hiddenUi != null)
+			hiddenUi.SetActive(true);
 		if (uiCamera != null)
 			uiCamera.enabled = true;
 		else {
