@@ -187,7 +187,8 @@ public class OperateAlert
         {
             msgQueen.Clear();
         }
-        // OnTimerAddMsg is not removed here, so the queue is cleared but that timer may still run.
+        // OnTimerAddMsg is removed along with the cleared queue.
+        FrameTimerManager.getInstance().remove(OnTimerAddMsg);
         FrameTimerManager.getInstance().remove(onMove);
         instance = null;
     }
