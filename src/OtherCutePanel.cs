@@ -356,13 +356,6 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		
 		m_mountData = MountEvolutionConfig.getConfig();
 
-		// This flag must be set before the deferred send, because setDataInfo writes to labels
-		// created above.
-		iscreatedOver = true;
-		if(isWaiting){
-			isWaiting = false;
-			sendMsg();
-		}
 	}
 
 	ScrollContainer shieldContainer;
@@ -521,6 +514,14 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 				star.transform.localPosition = new Vector3(29*(i-16)+338,-327,-0.01f);
 				lifeStarList.Add(star);
 			}
+		}
+
+		// This flag must be set before the deferred send, because setDataInfo writes to labels
+		// created above and in createChildren.
+		iscreatedOver = true;
+		if(isWaiting){
+			isWaiting = false;
+			sendMsg();
 		}
 	}
 	
@@ -702,7 +703,7 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		gongjiSoulAdd.text = obj.sky_value.ToString();
 		mingzhongSoulAdd.text = obj.life_value.ToString();
 		baojiSoulAdd.text = obj.earth_value.ToString();
-		// When mount_grade is missing from the config, data is null and the indexing below fails.
+		// When mount_grade is missing from the config, data is null and the property labels are left as they are.
 		Dictionary<string,object> data = JsonUtil.getMiniObject(m_mountData,obj.mount_grade.ToString()) as Dictionary<string,object>;
 		m_lvlLab.text = JsonUtil.getString(data, "name") ?? "";
 		m_nameLab.text = JsonUtil.getString(m_mountData, obj.mount_shape.ToString()+".name") ?? "";
@@ -710,6 +711,7 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		// The mount data is expected to have at least 8 currentProperty entries, in the order
 		// speed, life, attack, defense, crit, tenacity, hit, dodge. Only speed is shown as a
 		// percentage.
+		if (data != null) {
 		List<object> property = data["currentProperty"] as List<object>;
 		m_speedLab.text = "[3b270c]" + LanUtil.getValue(104901) + property[0] + "%";
 		m_liftValueLab.text = "[3b270c]" + LanUtil.getValue(104902) + property[1];
@@ -719,6 +721,7 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		m_tenacityLab.text = "[3b270c]" + LanUtil.getValue(104906) + property[5];
 		m_hitLab.text = "[3b270c]" +LanUtil.getValue(104907) + property[6];
 		m_dodgeLab.text = "[3b270c]" + LanUtil.getValue(104908) + property[7];
+		}
 		evolveLvl = obj.evolve_lvl;
 		
 		// A pet model with the same modelID as the last one is not reloaded; only its Animator

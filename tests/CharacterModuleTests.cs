@@ -164,5 +164,22 @@ namespace Tests
 			Assert.Contains ("11405004 {\"petId\":2}", shown [15] + shown [16]);
 			Assert.Contains ("label \"[ffffff]Kit[-]\"", shown [17]);
 		}
+
+		// The role named in the treasure's record is looked at; its pet tab asks for the pet and
+		// mount (10100031), whose reply has a mount grade (0) that the mount table lacks: the pet's
+		// name is shown all the same, with no exception.
+		[Fact]
+		public void OtherRolesPetTabShowsThePetWithAMountGradeNotInTheTable ()
+		{
+			const string Info = "@windowUI/otherPlayerInfoPanel/otherPlayerInfo/content/verTabbed/";
+			string[] shown = Stage.PlayWith (new[] { ("50100031.json", "{ \"reply\": { \"ability\": 10, \"beast_id\": 5, \"beast_level\": 1, \"beast_name\": \"Cub\", \"beast_sort\": 10001, \"evolve_lvl\": 1, \"growth\": 1, \"mount_grade\": 0, \"mount_shape\": 600000001 } }") },
+				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/treasure", "wait 2",
+				"click @windowUI/TreasurePanel/Treasure/content/lblRecord", "wait 2",
+				"click " + Info + "tabContent/New Game Object#2", "wait 2",
+				"show " + Info + "contents/OtherCutePanel/content/petNameLab");
+			Assert.Contains ("10100031 {\"beast_id\":0,\"query_type\":2,\"role_id\":1002}", shown [4] + shown [5]);
+			Assert.Contains ("petNameLab  label \"[07ff01]Cub\"", shown [6]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
 	}
 }
