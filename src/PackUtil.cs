@@ -104,10 +104,11 @@ public class PackUtil
 			if(data.id == "204000010"){//自动喇叭
 				useHorn();
 			}else {
-				// This check is outside the else-if chain. A type-2002 item still goes on through
-				// the quartet checks, isJump and the fallback branches below.
+				// This check is outside the else-if chain. A type-2002 item returns here and does
+				// not reach the quartet checks, isJump or the fallback branches below.
 				if (isTreasureMap(data)) {
 					AppFacade.getInstance().SendNotification("sUseTreasureMapGood", data.index);
+					return;
 				} 
 				if (isQuartetMap(data)) {
 					if (!TaskUtil.IsOpenQuartetTask) {
