@@ -138,9 +138,9 @@ public class PeakBidWindow:Window
 	void onClick (GameObject g)
 	{
 		select_bg.transform.localPosition = g.transform.localPosition;
-		// x 193 lies between the left panel (200) and right panel (700) centres, so only the right
+		// x 450 lies between the left panel (200) and right panel (700) centres, so only the right
 		// panel maps to data2.
-		if (g.transform.localPosition.x > 193)
+		if (g.transform.localPosition.x > 450)
 			selectTeam = data2.team_id;
 		else
 			selectTeam = data1.team_id;

@@ -59,5 +59,26 @@ namespace Tests
 			Assert.Contains ("label \"111725\"", shown [2]);
 			Assert.Contains ("10401701 {}", shown [3] + shown [4]);
 		}
+
+		// The peak schedule (10101516) pairs Left and Right; their match's bid button opens the bid
+		// window with both teams (10101510 each) and the stakes (10101522). The left team chosen, the
+		// confirmed bid is a bet on the left team (10101517).
+		[Fact]
+		public void PeakBidOnTheLeftTeamBetsOnTheLeftTeam ()
+		{
+			const string Bid = "@windowUI/peakVsBidPanel/peakVsBid/content/";
+			string login = System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50100001.json")).Replace ("\"level\": 1,", "\"level\": 1050,");
+			string[] shown = Stage.PlayWith (new[] { ("50100001.json", login),
+					("50101516.json", "{ \"reply\": { \"is_fighting\": 3, \"promot_turns\": 16, \"team16\": [ { \"team_id\": 1, \"team_name\": \"Left\" }, { \"team_id\": 2, \"team_name\": \"Right\" }, {}, {}, {}, {}, {}, {}, {}, {}, {}, {}, {}, {}, {}, {} ], \"team8\": [ {} ], \"team4\": [ {}, {} ], \"team2\": [ {} ], \"win_team\": {} }, \"pushes\": [ { \"id\": 81400103, \"body\": { \"copper\": 1000 } } ] }"),
+					("50101510.team_id=1.json", "{ \"reply\": { \"team_id\": 1, \"team_name\": \"Left\", \"teamer_list\": [ { \"role_id\": 11, \"role_name\": \"Ann\" } ] } }"),
+					("50101510.team_id=2.json", "{ \"reply\": { \"team_id\": 2, \"team_name\": \"Right\", \"teamer_list\": [ { \"role_id\": 12, \"role_name\": \"Bo\" } ] } }"),
+					("50101522.json", "{ \"reply\": { \"copper\": [ 100, 200, 300 ] } }") },
+				"click " + Fun + "funcIconPanel/100000044", "wait 2",
+				"click @windowUI/peakVSPanel/peakVS/content/gameObject#3", "wait 2",
+				"click @windowUI/peakVSPanel/peakVS/content/gameObject#4/1,2", "wait 2",
+				"click " + Bid + "defaultBaseboard6", "click " + Bid + "mybutton", "wait 1",
+				"click @windowUI/myAlertPanel/myAlert/content/mybutton", "wait 1");
+			Assert.Contains ("10101517 {\"bet_team_id\":1,\"copper\":100,\"promot_turns\":16}", shown [9] + shown [10]);
+		}
 	}
 }
