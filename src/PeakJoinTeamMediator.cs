@@ -36,7 +36,7 @@ public class PeakJoinTeamMediator : Mediator
 		{
             case "rPeakTeamList":
                 // A body that is not a List<ProtoTravelTeam> becomes null, and setData then throws
-                // on data.Count.
+                // on it.
                 view.setData(data as List<Proto.ProtoTravelTeam>);
                 break;
             case "rPeakJoinTeam":

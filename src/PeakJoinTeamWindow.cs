@@ -60,9 +60,11 @@ public class PeakJoinTeamWindow : Window
 
     public void setData(List<ProtoTravelTeam> data)
     {
-        // Only the latest page is kept, so toggling the checkbox re-filters just that page, not
-        // everything already shown.
-        this.data = data;
+        // Every page received is kept, so toggling the checkbox re-filters everything already
+        // loaded.
+        if (this.data == null)
+            this.data = new List<ProtoTravelTeam>();
+        this.data.AddRange(data);
         List<object> temp = new List<object>();
         for (int i = 0; i < data.Count; i++)
         {
@@ -97,10 +99,20 @@ public class PeakJoinTeamWindow : Window
 
     private void onSelect(CheckBox box, bool state)
     {
-        // Clearing items makes setData take the fresh-load branch and rebuild from the stored
-        // page.
+        // Clearing items and rebuilding from every stored page.
+        if (data == null)
+            return;
         lstTeam.list.items.Clear();
-        setData(data);
+        List<object> temp = new List<object>();
+        for (int i = 0; i < data.Count; i++)
+        {
+            if (chkBox.Selected && data[i].teamer_amount == 3)
+            {
+                continue;
+            }
+            temp.Add(data[i]);
+        }
+        lstTeam.setListData(temp);
     }
   
     public override void destroy()
