@@ -26,15 +26,15 @@ public class PeakTeamTitle : MonoBehaviour {
 
     public void setData(Proto50101510 data)
     {
-        // initUI runs again on every call while the icon is created only once, so repeated calls
-        // stack new labels and a new grid while the icon stays on the first grid.
-        initUI();
+        // initUI builds the grid and labels once; the icon is rebuilt on every call so it
+        // follows the current team.
+        if (grid == null)
+            initUI();
 
-        if (teamIcon == null)
-        {
-            teamIcon = UICreate.createUIAtlasSimpleBg(grid.gameObject, UrlManager.ModuleAtlasPath("peakVS", "team_" + (data.team_icon+1), "uiatlas"), 0, 0);
-            teamIcon.depth = 2;
-        }
+        if (teamIcon != null)
+            Destroy(teamIcon.gameObject);
+        teamIcon = UICreate.createUIAtlasSimpleBg(grid.gameObject, UrlManager.ModuleAtlasPath("peakVS", "team_" + (data.team_icon+1), "uiatlas"), 0, 0);
+        teamIcon.depth = 2;
 
         lblName.text = LanUtil.getValue(111720)+":" + data.team_name;
         lblBattle.text = LanUtil.getValue(111716)+":" + data.team_force;
@@ -43,13 +43,13 @@ public class PeakTeamTitle : MonoBehaviour {
 
     public void setData(ProtoTravelTeam data)
     {
-        initUI();
+        if (grid == null)
+            initUI();
 
-        if (teamIcon == null)
-        {
-            teamIcon = UICreate.createUIAtlasSimpleBg(grid.gameObject, UrlManager.ModuleAtlasPath("peakVS", "team_" + (data.team_icon+1), "uiatlas"), 0, 0);
-            teamIcon.depth = 2;
-        }
+        if (teamIcon != null)
+            Destroy(teamIcon.gameObject);
+        teamIcon = UICreate.createUIAtlasSimpleBg(grid.gameObject, UrlManager.ModuleAtlasPath("peakVS", "team_" + (data.team_icon+1), "uiatlas"), 0, 0);
+        teamIcon.depth = 2;
 
         lblName.text = LanUtil.getValue(111720) + ":" + data.team_name;
         lblBattle.text = LanUtil.getValue(111716) + ":" + data.team_force;
