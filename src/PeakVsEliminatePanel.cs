@@ -76,11 +76,10 @@ public class PeakVsEliminatePanel : MonoBehaviour
         if (data != null)
             setData(data);
 
-        // Only enrolled teams run the per-second countdown; without it the panel never checks
+        // Every team runs the per-second check; without it the panel never checks
         // whether the player left the stage.
-        if (PeakVSData.isEnroll)
-            InvokeRepeating("check", 1, 1);
-        else
+        InvokeRepeating("check", 1, 1);
+        if (!PeakVSData.isEnroll)
             lblAlert.text = "您的战队未报名";
     }
 

@@ -59,7 +59,7 @@ public class PeakVsPromotPanel : MonoBehaviour
         if (data != null)
             setData(data);
 
-        // Unlike the knockout panel, the countdown always runs, whatever the enrollment state.
+        // As in the knockout panel, the countdown always runs, whatever the enrollment state.
         InvokeRepeating("check", 1, 1);
     }
 
