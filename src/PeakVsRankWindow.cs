@@ -106,9 +106,9 @@ public class PeakVsRankWindow : Window
             lstRank.setListData(list);
         else
             lstRank.addNewData(list);
-        // Dragging is decided by the size of the latest page only, so a short final page turns it
-        // off; more than 9 rows enables it.
-        lstRank.dragable(list.Count > 9);
+        // Dragging is decided by the number of rows the whole list holds; more than 9 rows
+        // enables it.
+        lstRank.dragable(lstRank.list.items.Count > 9);
     }
 
     public void refreshCallBack()
