@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Tests
@@ -133,7 +134,7 @@ namespace Tests
 		[Fact]
 		public void MountainKingInfoWithOneBossFillsThePanel ()
 		{
-			string reply = System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50401601.json")).Replace ("\"left_tick\": 600", "\"boss_id\": [ 5001 ], \"left_tick\": 600");
+			string reply = File.ReadAllText (Path.Combine (GameServer.Server.DefaultDataDir, "50401601.json")).Replace ("\"left_tick\": 600", "\"boss_id\": [ 5001 ], \"left_tick\": 600");
 			string[] shown = Stage.PlayAs ("Guide", new[] { ("50401601.json", reply) }, "click " + Fun + "activityIconPanel/100000050", "wait 2",
 				"show @mainUI/mainPanel/MountainKingInfoPanel");
 			Assert.Contains ("MountainKingInfoPanel/gameObject  label \"211708\"", shown [2]);
@@ -145,7 +146,7 @@ namespace Tests
 		[Fact]
 		public void MountainKingMoraleWithOneValueShowsBothSides ()
 		{
-			string reply = System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50401601.json")).Replace ("{ \"id\": 80100505", "{ \"id\": 80401602, \"body\": { \"pre_morale\": [ 30 ], \"total\": 120 } },\n    { \"id\": 80100505");
+			string reply = File.ReadAllText (Path.Combine (GameServer.Server.DefaultDataDir, "50401601.json")).Replace ("{ \"id\": 80100505", "{ \"id\": 80401602, \"body\": { \"pre_morale\": [ 30 ], \"total\": 120 } },\n    { \"id\": 80100505");
 			string[] shown = Stage.PlayAs ("Guide", new[] { ("50401601.json", reply) }, "click " + Fun + "activityIconPanel/100000050", "wait 2",
 				"show @mainUI/MountainKingRankPanel");
 			Assert.Contains ("leftValue  label \"30/120\"", shown [2]);

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Tests
@@ -67,7 +68,7 @@ namespace Tests
 		public void PeakBidOnTheLeftTeamBetsOnTheLeftTeam ()
 		{
 			const string Bid = "@windowUI/peakVsBidPanel/peakVsBid/content/";
-			string login = System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50100001.json")).Replace ("\"level\": 1,", "\"level\": 1050,");
+			string login = File.ReadAllText (Path.Combine (GameServer.Server.DefaultDataDir, "50100001.json")).Replace ("\"level\": 1,", "\"level\": 1050,");
 			string[] shown = Stage.PlayWith (new[] { ("50100001.json", login),
 					("50101516.json", "{ \"reply\": { \"is_fighting\": 3, \"promot_turns\": 16, \"team16\": [ { \"team_id\": 1, \"team_name\": \"Left\" }, { \"team_id\": 2, \"team_name\": \"Right\" }, {}, {}, {}, {}, {}, {}, {}, {}, {}, {}, {}, {}, {}, {} ], \"team8\": [ {} ], \"team4\": [ {}, {} ], \"team2\": [ {} ], \"win_team\": {} }, \"pushes\": [ { \"id\": 81400103, \"body\": { \"copper\": 1000 } } ] }"),
 					("50101510.team_id=1.json", "{ \"reply\": { \"team_id\": 1, \"team_name\": \"Left\", \"teamer_list\": [ { \"role_id\": 11, \"role_name\": \"Ann\" } ] } }"),
