@@ -649,10 +649,18 @@ public class PetGrowUp : MonoBehaviour,ITabbed
         /// <summary>
         /// The sequence runs fly effect, then a 1 s tween to the lighten effect, then
         /// delayShowOther after 1 s, then delayHideImg 2 s later. Only after that is isPlayOver
-        /// reset.
+        /// reset, unless the fly or lighten effect has not loaded, when the list refreshes and it
+        /// resets at once.
         /// </summary>
         void loadlightenEffectDelay()
         {
+            if (flyEffectGo == null || lightenEffectGo == null)
+            {
+                dragList.setListData(tempValueList,false);
+                dragList.dragable(isDragEnable);
+                isPlayOver = true;
+                return;
+            }
             flyEffectGo.transform.localPosition = new Vector3(200, 0, 0);
             flyEffectGo.SetActive(true);
             if (petModel != null && lightenEffectAniGo != null)
