@@ -244,6 +244,9 @@ public class PetImageItem : DragListCell
 			}	
 			headImage.Url = UrlManager.ModuleAtlasPath("pet","petLimit","uiatlas");
 			headImage.setSize(50,51);
+			isFightBG.gameObject.SetActive(false);
+			isProtect.gameObject.SetActive(false);
+			shadeSprite.gameObject.SetActive(false);
 		} else {
 			isFightBG.gameObject.SetActive(false);
 			isProtect.gameObject.SetActive(false);
