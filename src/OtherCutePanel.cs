@@ -723,6 +723,7 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		m_dodgeLab.text = "[3b270c]" + LanUtil.getValue(104908) + property[7];
 		}
 		evolveLvl = obj.evolve_lvl;
+		beastSort = obj.beast_sort.ToString();
 		
 		// A pet model with the same modelID as the last one is not reloaded; only its Animator
 		// action is reset to 0. That branch relies on petModel already existing, so it assumes the
@@ -768,18 +769,17 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		{
 			UnityEngine.Object.Destroy(petModel);
 		}
-		// At this point petModelName still holds the modelID that was loaded, and it is used as
-		// the config key. Once evolveLvl reaches the lower bound of the first PetPhase entry, the
-		// phase model ID replaces it; otherwise the name becomes the config's modelID for that
-		// key. The bundle asset is then loaded under the new name.
-		if(evolveLvl >= JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), petModelName + ".PetPhase.0.lvl.0"))
+		// The pet's type id (beast_sort) is the config key. Once evolveLvl reaches the lower bound
+		// of the first PetPhase entry, the phase model ID replaces the loaded name; otherwise the
+		// name becomes the config's modelID for that key. The bundle asset is then loaded under
+		// the new name.
+		if(evolveLvl >= JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), beastSort + ".PetPhase.0.lvl.0"))
 		{
-			// The key is parsed with int.Parse, so a modelID that is not numeric throws here.
-			petModelName = JsonUtil.getString(petData, petModelName + ".modelPhaseID." +getPetsPhaseLvl(int.Parse(petModelName), evolveLvl));
+			petModelName = JsonUtil.getString(petData, beastSort + ".modelPhaseID." +getPetsPhaseLvl(int.Parse(beastSort), evolveLvl));
 		}
 		else
 		{
-			petModelName = JsonUtil.getString(petData, petModelName + ".modelID");
+			petModelName = JsonUtil.getString(petData, beastSort + ".modelID");
 		}
 		
 		// The loaded bundle is released straight after instantiation, because the instance no

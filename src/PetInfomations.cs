@@ -643,9 +643,9 @@ public class PetInfomations : MonoBehaviour, ITabbed
         }
         thispetinfo = petinfo;
         isSetDataYet = true;
-        // aptitudeLab is created in createUI, which runs from Start. Until then only the pet info
-        // is stored, so a later setData call can render it.
-        if (aptitudeLab == null) return;
+        // aptitudeLab is created in createUI and the star lists in onContainerComplete. Until both
+        // exist only the pet info is stored, so a later setData call can render it.
+        if (aptitudeLab == null || skyStarList == null) return;
         oldModelName = petModelName;
         petModelName = JsonUtil.getString(petData, petinfo.petTypeID + ".modelID");
         // The model is only reloaded when the config model id changes. Refreshing the same pet
@@ -697,7 +697,7 @@ public class PetInfomations : MonoBehaviour, ITabbed
         petsskilldraglist.setListData(list);
 
         // Runs over exactly 8 stars per row, matching the 8 sprites per list built in
-        // onContainerComplete. setData returns early while aptitudeLab is null, so these lists
+        // onContainerComplete. setData returns early while these lists are null, so they
         // exist by the time this loop runs.
         for (int i = 0; i < 8; i++)
         {
@@ -770,7 +770,7 @@ public class PetInfomations : MonoBehaviour, ITabbed
     {
         // Nothing exists to reset before createUI has run. The star lists also need
         // onContainerComplete to have run.
-        if (!isHaveCreated) return;
+        if (!isHaveCreated || skyStarList == null) return;
         gongjiLab.text = "0";
         mingzhongLab.text = "0";
         baojiLab.text = "0";
@@ -843,7 +843,7 @@ public class PetInfomations : MonoBehaviour, ITabbed
         }
 
         // 进化等级不满第一个进化资质就加载默认，满了就读取进化资质级对应模型
-        if (thispetinfo.evolveLvl < JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), petModelName + ".PetPhase.0.lvl.0"))
+        if (thispetinfo.evolveLvl < JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), thispetinfo.petTypeID + ".PetPhase.0.lvl.0"))
         {
             petModelName = JsonUtil.getString(petData, thispetinfo.petTypeID + ".modelID");
         }

@@ -378,9 +378,9 @@ public class PetProtect : MonoBehaviour, ITabbed
             Destroy(petModel);
         }
         // Pets whose evolve level reaches the first phase threshold use the model for their phase.
-        // Otherwise the base model is used. Note that the threshold is looked up by the old model
-        // name, while the phase model is looked up by pet type id.
-        if (currentPetVO.evolveLvl >= JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), petModelName + ".PetPhase.0.lvl.0"))
+        // Otherwise the base model is used. The threshold and the phase model are both looked up
+        // by pet type id.
+        if (currentPetVO.evolveLvl >= JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), currentPetVO.petTypeID + ".PetPhase.0.lvl.0"))
         {
             petModelName = JsonUtil.getString(MountEvolutionConfig.getPetConfig(), currentPetVO.petTypeID.ToString() + ".modelPhaseID." + getPetsPhaseLvl(currentPetVO.petTypeID, currentPetVO.evolveLvl));
         }
