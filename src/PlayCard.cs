@@ -24,7 +24,9 @@ using AssemblyCSharp;
 		{
 			LoadManager.getInstance ().LoadModuleResource (UrlManager.ModuleAtlasPath ("fubenAtlas", "", "uiatlas").Replace ("?", ""), initUI, null, null, null, 2);
 			
-			this.CELL_MAX_COUNTS = PackConfig.CELL_MAX_COUNTS;
+			if (raisedCardCount++ == 0) savedCellMaxCounts = PackConfig.CELL_MAX_COUNTS;
+			this.raisedLimit = true;
+			this.CELL_MAX_COUNTS = savedCellMaxCounts;
 			// Raises the pack stack limit while the card lives, presumably so large amounts can be
 			// shown; OnDestroy puts the saved value back.
 			PackConfig.CELL_MAX_COUNTS = 999999;
@@ -160,9 +162,13 @@ using AssemblyCSharp;
 		}
 		
 		private int CELL_MAX_COUNTS;
+		private static int raisedCardCount = 0;
+		private static int savedCellMaxCounts;
+		private bool raisedLimit = false;
 		void OnDestroy ()
 		{
-			PackConfig.CELL_MAX_COUNTS = CELL_MAX_COUNTS;
+			if (raisedLimit && --raisedCardCount == 0) PackConfig.CELL_MAX_COUNTS = CELL_MAX_COUNTS;
+			raisedLimit = false;
 			FrameTimerManager.getInstance().remove (playCard);
 		}
 		
