@@ -427,8 +427,8 @@ public class PlayerEquipBase : MonoBehaviour, ITabbed
     {
         this.equipList = voList;
         // For resolve, the list is first set to empty so the following set rebuilds every cell.
-        // This call does not check dragList for null.
-        if (PlayerEquipPanel.type == HandleType.Resolve)
+        // This call is skipped when dragList is null.
+        if (PlayerEquipPanel.type == HandleType.Resolve && this.dragList != null)
         {
             this.dragList.setListData(new List<object>());
         }
