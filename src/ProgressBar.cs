@@ -193,10 +193,13 @@ public class ProgressBar : MonoBehaviour
             right.transform.localPosition = new Vector3(int.Parse(obj["w"].ToString()) + 7, 1);
 
         }
-        label.text = obj["label"].ToString();
-        label.gameObject.SetActive(textVisible);
-        if (isMove)
-            label.transform.localPosition = labelPosition;
+        if (label != null)
+        {
+            label.text = obj["label"].ToString();
+            label.gameObject.SetActive(textVisible);
+            if (isMove)
+                label.transform.localPosition = labelPosition;
+        }
       
 		// The fill is hidden at 0 or below, since a zero width or scale would draw nothing useful.
 		fg.gameObject.SetActive(value>0);

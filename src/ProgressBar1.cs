@@ -196,10 +196,13 @@ public class ProgressBar1 : MonoBehaviour
             right.transform.localPosition = new Vector3(int.Parse(obj["w"].ToString()) + 7, 1);
 
         }
-        label.text = obj["label"].ToString();
-        label.gameObject.SetActive(textVisible);
-        if (isMove)
-            label.transform.localPosition = labelPosition;
+        if (label != null)
+        {
+            label.text = obj["label"].ToString();
+            label.gameObject.SetActive(textVisible);
+            if (isMove)
+                label.transform.localPosition = labelPosition;
+        }
 
 
 		fg.gameObject.SetActive(value>0);
