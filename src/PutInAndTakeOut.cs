@@ -120,6 +120,7 @@ public class PutInAndTakeOut : Window
         reduce.setSize(35, 35);
         reduce.setDepth(2);
         batchAdd = UICreate.createButton(content, LanUtil.getValue(100929), 262, -245, 90, 40, 18);
+        batchAdd.name = "batchAdd";
         batchAdd.onClick = OnNumBtnClick;
         batchAdd.setSize(90, 35);
         batchAdd.styleName = "Button2";
