@@ -101,8 +101,9 @@ public class QuartetRescuseInfoPanel:MonoBehaviour
         if (this.lblRescuse != null)
             this.lblRescuse.text = string.Format(LanUtil.getValue(112522), TaskUtil.quartetRescueCurNum, TaskUtil.quartetRescueTotalNum);
 
-        // Unlike the checks above, num0 is not null-checked, so calling this before initUI throws.
-        this.num0.gameObject.SetActive(TaskUtil.quartetRescueKeyNum <= 0);
+        // Like the widgets above, num0 exists only after initUI has run.
+        if (this.num0 != null)
+            this.num0.gameObject.SetActive(TaskUtil.quartetRescueKeyNum <= 0);
     }
 
 	private void onClick(GameObject g)

@@ -164,6 +164,22 @@ namespace Tests
 			Assert.Contains ("lblKill  label \"Kills 5/12\"", shown [15]);
 		}
 
+		// The rescue dungeon (25201) entered from the AI dungeon's difficulty: the keys' push
+		// (80400931) comes with the entry, before the rescue panel's atlas is loaded; it is taken
+		// without an error and the panel, built later, shows its rescue line and the zero-key sprite.
+		[Fact]
+		public void RescueKeysPushedBeforeItsPanelIsBuiltAreTaken ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("50101204.json", Stage.EnterScene (25201, pushes: ", { \"id\": 80400931, \"body\": { \"help_girl\": [ 2, 5 ], \"key_num\": 0 } }")) },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/aiFuben", "wait 2",
+				"click @windowUI/aiFuBenPanel/aiFuBen/content/model1", "wait 3",
+				"show @mainUI/mainPanel/taskAndTeam/gameObject/fubenPanel");
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+			Assert.Contains ("label \"112522\"", shown [6]);
+			Assert.Contains ("num0  sprite a0", shown [6]);
+		}
+
 		// The boss window asks floor 0 and lists its boss from the reply (boss table's name); its
 		// last killer's profile hides the boss model, which comes back when the profile closes;
 		// floor 1's boss has no tries left, so its challenge gives the code's alert and sends
