@@ -188,11 +188,11 @@ public class RankingListCell : DragListCell
         List<object> ratioArray = JsonUtil.getMiniObject(wingDictionary, "level") as List<object>;
         int arrNmber = ratioArray.Count;
         int i = 0;
-        int nameIndex = 0;
+        int nameIndex = arrNmber - 1;
         int dataID = Convert.ToInt32(idLevel.ToString().Substring(0, 1));
         int dataLevel = Convert.ToInt32(idLevel.ToString().Substring(2, 2));
         // The name index is the bracket just below the first threshold greater than the level; if
-        // no threshold is greater, the index stays 0.
+        // no threshold is greater, the index is the last bracket.
         for (; i < arrNmber; i++)
         {
             if (dataLevel < Convert.ToInt32(ratioArray[i]))
@@ -309,9 +309,10 @@ public class RankingListCell : DragListCell
 		if (ranktype == 2)
 		{
 			if (mySelfData.rank_value > 1000)
-				fightingLabel.text = string.Format(LanUtil.getValue(100362), mySelfData.rank_value / 1000, mySelfData.rank_value % 1000);
+				fightingLabel.text = "[008e1e]" + string.Format(LanUtil.getValue(100362), mySelfData.rank_value / 1000, mySelfData.rank_value % 1000) + "[-]";
 			else
-				fightingLabel.text = mySelfData.rank_value + LanUtil.getValue(100363);
+				fightingLabel.text = "[008e1e]" + mySelfData.rank_value + LanUtil.getValue(100363) + "[-]";
+			fightingLabel.transform.localPosition = new Vector3 (230, -8, 0);
 		}
 		else if (ranktype == 4)
 		{
@@ -319,6 +320,7 @@ public class RankingListCell : DragListCell
 				mountObjData = MountEvolutionConfig.getConfig ();
 			}
 			fightingLabel.text = "[008e1e]" + JsonUtil.getString(mountObjData, vo.rank_value.ToString() + ".name");
+			fightingLabel.transform.localPosition = new Vector3 (230, -8, 0);
 		}
 		else if (ranktype == 5)
 		{
