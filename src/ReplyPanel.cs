@@ -228,6 +228,7 @@ public class ReplyPanel : BasePanel , ITabbed{
 		}
 		contentLabel.text = data.content;
 		DisposeAssess();
+		commitBtn.gameObject.SetActive(false);
 		// Status 0 shows a placeholder reply and hides the commit button. Status 1 shows the reply
 		// and the rating controls. Any other status leaves the reply label as it was.
 		if (data.record_status == 0){
@@ -364,14 +365,16 @@ public class ReplyPanel : BasePanel , ITabbed{
 	}
 	
 	/// <summary>
-	/// After a deletion the detail area shows a blank record with status 1.
+	/// After a deletion the detail area shows a blank record with status -1, and the deleted
+	/// record's reply is cleared, as status -1 leaves the reply label as it was.
 	/// </summary>
 	internal void rDelReply (){
 		data.record_id = 0;
 		data.record_type = 0;
-		data.record_status = 1;
+		data.record_status = -1;
 		data.replay_content = "";
 		data.content = "";
+		replyLabel.text = "";
 		ReadData(data);
 	}
 

@@ -265,5 +265,23 @@ namespace Tests
 			Assert.Contains ("label \"[ffee02]106673[-]\"", shown [11]);
 			Assert.Contains ("replyLabel  label \"It is back in your pack\"", shown [14]);
 		}
+
+		// The staff's answer, once shown, is deleted (the server's confirmation 51405705 comes after
+		// the read): the detail area is blank, with no rating dots and no commit button to rate
+		// record 0.
+		[Fact]
+		public void DeletedReplyLeavesNoRatingToCommit ()
+		{
+			const string Tabbed = "@windowUI/customServicePanel/customService/content/tabbed/";
+			string[] shown = Stage.PlayWith (new[] { ("51405704.json", "{ \"reply\": { \"record_list\": [] }, \"pushes\": [ { \"id\": 51405705, \"body\": {} } ] }") },
+				"click @mainUI/mainPanel/topRightPanel/setting", "wait 1",
+				"click @windowUI/SettingWindowPanel/SettingWindow/content/customServiceBtn", "wait 2",
+				"click " + Tabbed + "tabContent/myTabbutton#2", "wait 2", "show " + Tabbed + "contents/ReplyPanel");
+			Assert.Contains ("11405704 {\"record_id\":1}", shown [4] + shown [5]);
+			Assert.Contains ("replyLabel  label \"\"", shown [6]);
+			Assert.DoesNotContain ("commitBtn", shown [6]);
+			Assert.DoesNotContain ("ReplyPanel/5", shown [6]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
 	}
 }
