@@ -140,7 +140,7 @@ public class SAManyLinePanel : BasePanel {
     /// </summary>
     private void setActivityInfo()
     {
-        Dictionary<string, object> config = ServingActivityConfig.getActivity();
+        Dictionary<string, object> config = ServingActivityConfig.getActivity() ?? new Dictionary<string, object>();
         remark = "";
         if (config.ContainsKey("remark")) remark = string.Format(config["remark"] as string, "[ffb400]" + data.sub_value + "[-]");
         if (config.ContainsKey("comment")) remark += string.Format(config["comment"] as string, "[ffb400]" + data.second_sub + "[-]");
