@@ -469,7 +469,7 @@ public class SDKInterface : MonoBehaviour
                 string create_time3 = Convert.ToInt64(t3.TotalSeconds).ToString();
                 string leciyXX;
                 leciyXX = "leciy2";
-                url += string.Format("leciy2&getOrderId=1&mac={0}&imei={1}&ext={2}&uid={3}&product_id={4}&product_subject={5}&product_body={6}&product_unit={7}&buy_amount={8}&product_per_price={9}&total_price={10}&pay_type={11}&user_info={12}&create_time={13}", SDKInfo.MACAddress, ServerConfig.IMEI, sessionId + "|" + ServerConfig.userID, ServerConfig.userID.Split('_')[1], "207000010", "\"购买" + money + "0个元宝\"", "\"游戏充值道具\"", "\"个\"", 1, money, money, 0, create_time3, leciyXX);
+                url += string.Format("{14}&getOrderId=1&mac={0}&imei={1}&ext={2}&uid={3}&product_id={4}&product_subject={5}&product_body={6}&product_unit={7}&buy_amount={8}&product_per_price={9}&total_price={10}&pay_type={11}&user_info={12}&create_time={13}", SDKInfo.MACAddress, ServerConfig.IMEI, sessionId + "|" + ServerConfig.userID, ServerConfig.userID.Split('_')[1], "207000010", "\"购买" + money + "0个元宝\"", "\"游戏充值道具\"", "\"个\"", 1, money, money, 0, sessionId, create_time3, leciyXX);
                 GetOrderId(sessionId + " " + money + " 207000010 " + ServerConfig.userID.Split('_')[1], url);
                 UnityEngine.Debug.Log("url2=" + url);
                 break;
