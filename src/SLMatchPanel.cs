@@ -255,9 +255,8 @@ public class SLMatchPanel : MonoBehaviour, ITabbed, ISetData
         lblMatchSucceed.gameObject.SetActive(true);
         matchGroup.gameObject.SetActive(false);
 
-        // Copies the shared counter, so the countdown starts from whatever value second holds at
-        // this moment.
-        tick = second;
+        // Starts its own countdown from 10, the same length a match reply uses.
+        tick = 10;
         lblMatchSucceed.text = string.Format(LanUtil.getValue(112323), tick--);
         FrameTimerManager.getInstance().add(30, 0, tickMatchSucceed, null);
 
@@ -317,6 +316,9 @@ public class SLMatchPanel : MonoBehaviour, ITabbed, ISetData
         // before the panel goes.
         if (matchGroup.gameObject.activeSelf) AppFacade.getInstance().SendNotification("sSpanLadderCancelMatch");
         FrameTimerManager.getInstance().remove(startMatch);
+        FrameTimerManager.getInstance().remove(enterScene);
+        FrameTimerManager.getInstance().remove(setLeftTime);
+        FrameTimerManager.getInstance().remove(tickMatchSucceed);
     }
 
 
