@@ -24,6 +24,7 @@ public class ScreenLongPress : MonoBehaviour {
         }
         else
         {
+            drapTIme = 0.0f;
             if (isLongPressing)
             {
                 isLongPressing = false;
