@@ -645,7 +645,7 @@ public class ServerList : MonoBehaviour
 		serverContainer.dragPanel.transform.localPosition = new Vector3 (-5, 21, 0);
 		
 		serverContainer.content.GetComponent<BoxCollider>().enabled = false;
-		serverContainer.enabled = lstServer.items.Count > 10;
+		serverContainer.enabled = zoneDic[id].Count > 10;
 		
 		AssemblyCSharp.AudioUtil.playBeginClickBtnSound("btn_1");
 		
