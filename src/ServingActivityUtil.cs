@@ -66,8 +66,9 @@ public class ServingActivityUtil
         serverTick = Convert.ToInt64(data.times);
         activityStartEndTime = LanUtil.getValue(104702) + "：[00ff00]" + TimeTransform.getInstance().transSeconds13(data.start_tick, "MM月dd日HH:mm") + "-" +TimeTransform.getInstance().transSeconds13(data.stop_tick, "MM月dd日HH:mm") + "[-]  ";
         setleftTick();
-        // Every 30 frames the countdown ticks once, and each tick counts as one second. Calling
-        // this twice registers setleftTick twice.
+        // Every 30 frames the countdown ticks once, and each tick counts as one second. Any
+        // earlier registration is removed first so setleftTick is registered only once.
+        FrameTimerManager.getInstance("default").remove(setleftTick);
         FrameTimerManager.getInstance("default").add(30, int.MaxValue, setleftTick, null, 1);
     }
     public static bool showLighEffect(string _id)

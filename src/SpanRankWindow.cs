@@ -264,8 +264,9 @@ public class SpanRankWindow:Window
             +LanUtil.getValue(111402)+actTime;
         dayLeft--;
         leftTime--;
-        // Re-adding the same callback each tick relies on the timer manager replacing an existing
-        // entry; the repeat count is effectively unlimited.
+        // The timer manager keeps every entry added, so the last one is removed before the callback
+        // is added again; the repeat count is effectively unlimited.
+        FrameTimerManager.getInstance().remove(setleftTick);
         FrameTimerManager.getInstance().add(30,int.MaxValue,setleftTick);
         // Stops once the event countdown goes negative, leaving the ended text displayed.
         if(leftTime<0)

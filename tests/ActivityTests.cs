@@ -46,5 +46,22 @@ namespace Tests
 			Assert.Contains ("10401201 {}", shown [2] + shown [3]);
 			Assert.Contains ("mybutton/label  label \"101125\"", shown [4]);
 		}
+
+		// The cross-server activity opened again from its button (11400007 asked again) restarts
+		// its countdown at the reply's 06 days 01:41:10 left, which then loses one second a second:
+		// 09 seconds a second later, 07 two seconds after that.
+		[Fact]
+		public void SpanServerActivityOpenedAgainCountsDownOneSecondASecond ()
+		{
+			const string Info = "@windowUI/spanServerActivityPanel/spanServerActivity/content/manyLinePanel/boardFrame/lblActivityInfo";
+			string[] shown = Stage.Play (
+				"click " + Fun + "funcIconPanel/spanServerActivity", "wait 2",
+				"click @windowUI/spanServerActivityPanel/spanServerActivity/dragList/content/myDragScrollList/UIGrid/cell000", "wait 1",
+				"show " + Info, "wait 2", "show " + Info);
+			Assert.Contains ("11400007 {\"act_index\":1,", shown [2] + shown [3]);
+			Assert.Contains ("[ff0000]06110365011103664111036709110368[-]", shown [4]);
+			Assert.Contains ("[ff0000]06110365011103664111036707110368[-]", shown [6]);
+		}
+
 	}
 }
