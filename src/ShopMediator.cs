@@ -9,8 +9,8 @@ public class ShopMediator : PureMVC.Patterns.Mediator {
 	}
 
 	/// <summary>
-	/// UpdateMoney is listed twice. rGetPackInfo has a case below but is not listed here, so that
-	/// case is never reached.
+	/// Every notification that has a case below is listed here once, so each
+	/// case can be reached.
 	/// </summary>
 	public override System.Collections.Generic.IList<string> ListNotificationInterests() {
 		System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
@@ -20,7 +20,7 @@ public class ShopMediator : PureMVC.Patterns.Mediator {
 		list.Add("UpdateMoney");
         list.Add("rPackSort");
         list.Add("RefreshPackItem");
-        list.Add("UpdateMoney");
+        list.Add("rGetPackInfo");
         list.Add("onBagSelected");
         list.Add("packListItemInitFinish");
         list.Add("rBuyNpcShopItem");
