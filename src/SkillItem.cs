@@ -88,6 +88,14 @@ public class SkillItem : NewBieButton
             this.gameObject.name = skillID.ToString();
             if (skillID > 0)
             {
+                // Another skill put into a slot still cooling down ends the old skill's cooldown,
+                // as clearing the slot does below.
+                if (!canUse && grayMask != null && skillID != this.skillID)
+                {
+                    SkillDataCenter.SkillCool(this.skillID, false);
+                    FrameTimerManager.getInstance("default").remove(CDTimer);
+                    grayMask.gameObject.SetActive(false);
+                }
                 canUse = true;
                 skill.Url = UrlManager.ModuleAtlasPath("toolIcon", skillID.ToString(), "uiatlas");
                 skill.gameObject.name = skillID.ToString();
