@@ -149,8 +149,8 @@ public class SoulWeaponWindow : Window
 	private List<int> skillIdList;
 
 	/// <summary>
-	/// The static counter staggers crit popups. It only ever grows, so each later popup waits
-	/// longer.
+	/// The static counter staggers crit popups. SoulWeaponPropertyPanel.Upgrade sets it back to 0
+	/// before each upgrade request, so only the crits of one upgrade wait behind each other.
 	/// </summary>
 	public static int critCount = 0;
 
