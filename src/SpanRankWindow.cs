@@ -155,6 +155,8 @@ public class SpanRankWindow:Window
     {
         PopupUtil.getNewDepth();
         // info is only set once the event-detail reply has arrived.
+        if (info == null)
+            return;
         TipsPanel.getInstance().ShowWindow(info.desc, "", 350, 230, 20, 0, 0, true);
     }
 

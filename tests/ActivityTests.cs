@@ -63,5 +63,18 @@ namespace Tests
 			Assert.Contains ("[ff0000]06110365011103664111036707110368[-]", shown [6]);
 		}
 
+		// The ranking of the seven days' activity opened from its icon with no activity pushed: its
+		// rule label, clicked, shows nothing and the window stays.
+		[Fact]
+		public void SpanRankRuleWithoutActivityDataShowsNothing ()
+		{
+			const string Rank = "@windowUI/SpanRankPanel/SpanRank/content/";
+			string[] shown = Stage.Play (
+				"click " + Fun + "funcIconPanel/spanRank", "wait 2",
+				"click " + Rank + "lblRule", "wait 1",
+				"show " + Rank + "lblRule");
+			Assert.Contains ("lblRule  label \"[u]111406[-]\"", shown [4]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
 	}
 }
