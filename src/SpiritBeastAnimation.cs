@@ -532,6 +532,13 @@ public class SpiritBeastAnimation
     /// <param name="param">Param.</param>
     private void OnLoadParticle(LoadParam param)
     {
+        // A load can finish after a skip or teardown. In that case the particle is dropped.
+        if (isFinish || particleList == null || animationEffect == null)
+        {
+            LoadManager.getInstance().removeResource(param.url);
+            return;
+        }
+
         GameObject obj = UnityEngine.Object.Instantiate(param.assetbundle.Load(particleName)) as GameObject;
         particleList.Add(obj);
 
