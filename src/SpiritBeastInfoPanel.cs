@@ -147,12 +147,13 @@ using System.Collections.Generic;
 
                 FuBenUtil.getInstance().changeMpt(PlayerData.getInstance().data.sceneId, wave);
                 
-                // A running beast countdown at a new wave triggers an alert using the beast's name
-                // and clears the countdown.
+                // A running beast countdown at a new wave clears the countdown and, when the beast
+                // is known, triggers an alert using the beast's name.
                 if (beastLeftTime > 0)
                 {
                     beastLeftTime = 0;
-                    OperateAlert.getInstance().show(string.Format(LanUtil.getValue("102647"), currentBeast.data.nickname));
+                    if (currentBeast != null)
+                        OperateAlert.getInstance().show(string.Format(LanUtil.getValue("102647"), currentBeast.data.nickname));
                 }
             }
 
