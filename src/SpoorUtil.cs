@@ -75,8 +75,8 @@ public class SpoorUtil
     public static void addMobileSpoor(int spoorId, GameObject spoor)
     {
 
-        // This makes the key exist, so the branch below is always the one taken.
-        if (!allMobileSpoor.ContainsKey(spoorId) || allMobileSpoor[spoorId] == null)
+        // Replaces a null list for an existing key; a new id takes the else branch below.
+        if (allMobileSpoor.ContainsKey(spoorId) && allMobileSpoor[spoorId] == null)
             allMobileSpoor[spoorId] = new List<GameObject>();
 
         if (allMobileSpoor.ContainsKey(spoorId))
@@ -90,6 +90,11 @@ public class SpoorUtil
         }
         else
         {
+            if (allMobileSpoor.Keys.Count > SHOW_NUM - 1)
+            {
+                UnityEngine.Object.Destroy(spoor);
+                return;
+            }
             List<GameObject> spoors = new List<GameObject>();
             spoors.Add(spoor);
             allMobileSpoor[spoorId] = spoors;
