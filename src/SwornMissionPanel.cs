@@ -223,6 +223,11 @@ public class SwornMissionPanel:MonoBehaviour,ITabbed
 		internal void setData(ProtoBrotherTask task,List<string> nameList)
 		{
 			this.config = JsonUtil.getMiniObject(SwornUtil.getSwornMissionConfig(),task.task_id.ToString()) as Dictionary<string,object>;
+			for(int i = 0;i<this.nikes.Count;i++)
+			{
+				this.nikes[i].gameObject.SetActive(false);
+				this.playerNameList[i].color = this.lblMission.color;
+			}
 			for(int i = 0;i<task.finished_player.Count;i++)
 			{
 				// finished_player holds name-slot indexes 0 to 2; an index of 3 or more throws.
@@ -234,7 +239,7 @@ public class SwornMissionPanel:MonoBehaviour,ITabbed
 				this.playerNameList[i].text = "[u]"+nameList[i]+"[/u]";
 			}
 			// Complete only when every listed member has finished.
-			if(task.finished_player.Count==nameList.Count) this.missionComplete.gameObject.SetActive(true);
+			this.missionComplete.gameObject.SetActive(task.finished_player.Count==nameList.Count);
 			// Green when finished_num is zero, red otherwise; the count shown is kill_num minus
 			// finished_num.
 			string colorStr = task.finished_num==0?"[00ff00]":"[ff0000]";

@@ -283,5 +283,28 @@ namespace Tests
 			Assert.DoesNotContain ("ReplyPanel/5", shown [6]);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
+
+		// A sworn role (the login's brother_id) opens the friend window's sworn tab and its missions:
+		// the reply has both members done with the first mission; the push after it brings a new
+		// mission nobody has done, and the row then shows no member's check and no complete mark.
+		[Fact]
+		public void SwornMissionsRefreshedClearTheOldChecks ()
+		{
+			string login = System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50100001.json")).Replace ("\"vip_type\": 0", "\"vip_type\": 0, \"brother_id\": 7");
+			string mission = "{ \"name_list\": [ \"Hero\", \"Lin\" ], \"brother_task\": [ { \"task_id\": {0}, \"finished_num\": {1}, \"finished_player\": [ {2} ] } ] }";
+			string[] shown = Stage.PlayWith (new[] { ("50100001.json", login),
+				("50101707.json", "{ \"reply\": " + mission.Replace ("{0}", "1").Replace ("{1}", "0").Replace ("{2}", "0, 1")
+					+ ", \"pushes\": [ { \"id\": 50101707, \"body\": " + mission.Replace ("{0}", "2").Replace ("{1}", "3").Replace ("{2}", "") + " } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpSocialize", "wait 1",
+				"click @windowUI/ExpPanel/gameObject/friend", "wait 2",
+				"click @windowUI/friendPanel/friend/content/ButtonList/content/Sworn", "wait 2",
+				"click @windowUI/SwornPanel/Sworn/content/tabbed/tabContent/myTabbutton#2", "wait 2",
+				"show @windowUI/SwornPanel/Sworn/content/tabbed/contents/SwornMissionPanel");
+			Assert.Contains ("10101707 {}", shown [8] + shown [9]);
+			Assert.Contains ("playerName  label \"[u]Lin[/u]\"", shown [10]);
+			Assert.DoesNotContain ("sprite nike", shown [10]);
+			Assert.DoesNotContain ("sprite mission_compelete", shown [10]);
+		}
 	}
 }
