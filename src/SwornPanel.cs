@@ -437,7 +437,7 @@ public class SwornPanel:MonoBehaviour,ITabbed
 	{
 		// Data can arrive before the widgets exist, and widgets can exist before data; this runs
 		// only when both are present.
-		if(!isCreate||data ==null)
+		if(!isCreate||data ==null||contentInput ==null)
 			return;
 
 		
