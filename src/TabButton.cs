@@ -159,7 +159,8 @@ public class TabButton : NewBieButton
             tt.normalSprite = Style.getValue(styleName, "tabDownSkin");
             tt.hoverSprite = Style.getValue(styleName, "tabDownSkin");
             tt.pressedSprite = Style.getValue(styleName, "tabDownSkin");
-            label.color = new Color32(86, 63, 32, 255);
+            if (label != null)
+                label.color = new Color32(86, 63, 32, 255);
         }
         else
         {
@@ -167,7 +168,8 @@ public class TabButton : NewBieButton
             tt.normalSprite = Style.getValue(styleName, "tabUpSkin");
             tt.hoverSprite = Style.getValue(styleName, "tabUpSkin");
             tt.pressedSprite = Style.getValue(styleName, "tabUpSkin");
-            label.color = new Color32(236, 216, 180, 255);
+            if (label != null)
+                label.color = new Color32(236, 216, 180, 255);
         }
     }
 
@@ -295,7 +297,8 @@ public class TabButton : NewBieButton
     /// </summary>
     void changeSize()
     {
-        label.text = text;
+        if (label != null)
+            label.text = text;
         if (_enable == false)
         {
             bg.spriteName = Style.getValue(styleName, "disabledSkin");
