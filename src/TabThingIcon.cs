@@ -80,7 +80,8 @@ public class TabThingIcon : MonoBehaviour {
             lastSelected = ThingUtil.getThingById(FightConfig.selectedId) as ThingPlayer;
         else {
             if (lastSelected.data.roleId != FightConfig.selectedId && FightConfig.selectedId != 0) {
-                (ThingUtil.getThingById(FightConfig.selectedId) as ThingPlayer).selected = false;
+                ThingPlayer prevSelected = ThingUtil.getThingById(FightConfig.selectedId) as ThingPlayer;
+                if (prevSelected != null) prevSelected.selected = false;
             }
         }
         FightConfig.selectedId = player.data.roleId;
