@@ -87,14 +87,13 @@ public class TabbedPane : MonoBehaviour
     }
 
     /// <summary>
-    /// Before Start the type is only stored. After Start it is built at once, and list is not
-    /// extended, so onChange's list[i] only covers tabs queued before Start.
+    /// Before Start the type is only stored. After Start it is stored and built at once, so
+    /// onChange's list[i] matches every tab appended this way.
     /// </summary>
     public void appendTab<T>() where T : Component
     {
-        if (!isCreate)
-            list.Add(typeof(T));
-        else
+        list.Add(typeof(T));
+        if (isCreate)
             appendTab(typeof(T));
     }
 
