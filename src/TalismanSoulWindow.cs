@@ -385,7 +385,7 @@ public class TalismanSoulWindow : Window
         if(lastModel != data.srcId)
         {
             lastModel = data.srcId;
-            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.srcId, "roles"), LoadModel);
+            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.srcId, "roles"), LoadModel, data.srcId);
             effectUnloadList.Add(UrlManager.ModelPath(data.srcId, "roles"));
         }
     }
@@ -602,9 +602,10 @@ public class TalismanSoulWindow : Window
             model = null;
         }
 
-        // Loads by data.srcId at callback time, so if a later SetData changed srcId during the
-        // load, the newer id is used.
-        model = UnityEngine.Object.Instantiate(param.assetbundle.Load(data.srcId, typeof(GameObject))) as GameObject;
+        // Loads by the model id passed as customParam, so the asset matches the bundle that was
+        // requested even if a later SetData changed srcId during the load.
+        string srcId = param.customParam.ToString();
+        model = UnityEngine.Object.Instantiate(param.assetbundle.Load(srcId, typeof(GameObject))) as GameObject;
         model.transform.parent = modelParent.transform;
         model.transform.localScale = Vector3.one;
         model.transform.localPosition = Vector3.zero;
@@ -621,7 +622,7 @@ public class TalismanSoulWindow : Window
 
         // The bundle is released once the model is instantiated; the path also stays in
         // effectUnloadList.
-        LoadManager.getInstance().removeResource(UrlManager.ModelPath(data.srcId, "roles"));
+        LoadManager.getInstance().removeResource(UrlManager.ModelPath(srcId, "roles"));
     }
 
     private void InitModelEffectComplete(LoadParam param)
