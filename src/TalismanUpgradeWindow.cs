@@ -378,8 +378,8 @@ public class TalismanUpgradeWindow : Window
         // effect and its mount point. They must be set before the load starts.
         curId                                                                                                                       = vo.id;
         curGrade                                                                                                                    = grade;
-        // Overwrites data.srcId with the previewed tier's model. LoadModel loads from data.srcId,
-        // so the shared data object now names the shown model, not the owned one.
+        // Overwrites data.srcId with the previewed tier's model, so the shared data object now
+        // names the shown model, not the owned one. The load below passes it on to LoadModel.
         data.srcId                                                                                                                  = JsonUtil.getString(TalismanData.getConfig(), vo.id + ".srcId." + grade);
         // The tier name is the string key 108443 plus the tier index. The red variant also appends
         // the requirement, using key 108430 plus the grade.
@@ -390,7 +390,7 @@ public class TalismanUpgradeWindow : Window
         if (lastModel!=data.srcId)
         {
             lastModel                                                                                                               =  data.srcId;
-            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.srcId, "roles"), LoadModel, null, null, null, 2);
+            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.srcId, "roles"), LoadModel, data.srcId, null, null, 2);
             // The path is remembered so clearEffect can release it when the window closes.
             effectUnloadList.Add(UrlManager.ModelPath(data.srcId, "roles"));
         }
@@ -586,9 +586,9 @@ public class TalismanUpgradeWindow : Window
             Destroy(model.gameObject);
             model                                                                                                                    = null;
         }
-        // Reads data.srcId when the callback runs. If the preview changes during loading, the
-        // newest id is what gets loaded.
-        model                                                                                                                       = Instantiate(param.assetbundle.Load(data.srcId, typeof(GameObject))) as GameObject;
+        // customParam carries the model id that was requested with this bundle.
+        string srcName                                                                                                              = param.customParam.ToString();
+        model                                                                                                                       = Instantiate(param.assetbundle.Load(srcName, typeof(GameObject))) as GameObject;
         
         model.transform.parent                                                                                                      = modelParent.transform;
         model.transform.localScale                                                                                                  = Vector3.one;
@@ -602,7 +602,7 @@ public class TalismanUpgradeWindow : Window
         LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(modelName, "effects/talismanEffect"), InitModelEffectComplete, modelName, null, null, 2);
         effectUnloadList.Add(UrlManager.ModelPath(modelName, "effects/talismanEffect"));
         // The role bundle is released once the instance exists. The instance no longer needs it.
-        LoadManager.getInstance().removeResource(UrlManager.ModelPath(data.srcId, "roles"));
+        LoadManager.getInstance().removeResource(UrlManager.ModelPath(srcName, "roles"));
     }
 
     private void InitModelEffectComplete(LoadParam param)
