@@ -166,10 +166,15 @@ public class TalismanViewPanel : BasePanel
     }
     private void InitModelEffectComplete3(LoadParam param)
     {
+        if (this.model3 == null)
+        {
+            LoadManager.getInstance().removeResource(UrlManager.ModelPath(param.customParam.ToString(), "effects/talismanEffect"));
+            return;
+        }
         string effect = JsonUtil.getString(TalismanData.getConfig(), this.modelId + ".effect.7.0");
         GameObject _obj = GameObject.Instantiate(param.assetbundle.Load(param.customParam.ToString(), typeof(GameObject))) as GameObject;
         // The effect is parented to the named child bone of the model, so it follows that bone's
-        // animation; it is read from model3, which must still exist when this callback runs.
+        // animation; a model3 that dispose has already cleared is handled above.
         _obj.transform.parent = this.model3.transform.FindChild(effect);
         _obj.transform.localScale = Vector3.one;
         _obj.transform.localEulerAngles = Vector3.zero;
@@ -192,6 +197,11 @@ public class TalismanViewPanel : BasePanel
     }
     private void InitModelEffectComplete2(LoadParam param)
     {
+        if (this.model2 == null)
+        {
+            LoadManager.getInstance().removeResource(UrlManager.ModelPath(param.customParam.ToString(), "effects/talismanEffect"));
+            return;
+        }
         string effect = JsonUtil.getString(TalismanData.getConfig(), this.modelId + ".effect.5.0");
         GameObject _obj = GameObject.Instantiate(param.assetbundle.Load(param.customParam.ToString(), typeof(GameObject))) as GameObject;
         _obj.transform.parent = this.model2.transform.FindChild(effect);
@@ -216,6 +226,11 @@ public class TalismanViewPanel : BasePanel
     }
     private void InitModelEffectComplete1(LoadParam param)
     {
+        if (this.model1 == null)
+        {
+            LoadManager.getInstance().removeResource(UrlManager.ModelPath(param.customParam.ToString(), "effects/talismanEffect"));
+            return;
+        }
         string effect = JsonUtil.getString(TalismanData.getConfig(), this.modelId + ".effect.3.0");
         GameObject _obj = GameObject.Instantiate(param.assetbundle.Load(param.customParam.ToString(), typeof(GameObject))) as GameObject;
         _obj.transform.parent = this.model1.transform.FindChild(effect);

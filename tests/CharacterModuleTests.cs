@@ -50,6 +50,17 @@ namespace Tests
 			Assert.Contains ("label \"20/50\"", shown [11]);
 		}
 
+		// The model's full view, closed at once while its effect's load is still on the way, loads
+		// nothing into the closed view: no exception.
+		[Fact]
+		public void TalismanViewClosedWhileItsEffectLoadsThrowsNothing ()
+		{
+			string[] shown = Stage.Play ("click " + Fun + "funcIconPanel/playFun", "wait 1", "click " + Fun + "PlayFunPanel/talisman", "wait 2",
+				"click " + Upgrade + "gameObject", "click @windowUI/TalismanViewPanel/closeButton", "wait 2");
+			Assert.DoesNotContain ("player:", shown [4] + shown [5]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
+
 		// Fly up asks for its state on opening and sends its button; the wing's reply pushes the
 		// fashion level, which the fashion window opened later shows; its cloth list comes from the
 		// reply and a click wears the Robe. The title tab's list comes from the reply; choosing the
