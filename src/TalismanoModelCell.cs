@@ -85,6 +85,11 @@ public class TalismanoModelCell : MonoBehaviour
     }
     private void InitModelEffectComplete(LoadParam param)
     {
+        if (this.model == null)
+        {
+            LoadManager.getInstance().removeResource(UrlManager.ModelPath(param.customParam.ToString(), "effects/talismanEffect"));
+            return;
+        }
         string effect = JsonUtil.getString(TalismanData.getConfig(), this.modelId + ".effect." + this.lvl + ".0");
         GameObject _obj = GameObject.Instantiate(param.assetbundle.Load(param.customParam.ToString(), typeof(GameObject))) as GameObject;
         _obj.transform.parent = this.model.transform.FindChild(effect);
