@@ -430,11 +430,10 @@ public class TaskCell : ListCell {
     {
 
 
-        // Parented to npcModel, so this runs only when the model with the effect went into
-        // npcModel.
+        // Parented to the dialog model when there is one, otherwise to the tracker model.
         GameObject effect = GameObject.Instantiate(param.assetbundle.Load(thingData.effect, typeof(GameObject))) as GameObject;
 
-        effect.transform.parent = npcModel.transform;
+        effect.transform.parent = NpcModel.transform;
         effect.transform.localScale = Vector3.one*0.005f;
         effect.transform.localEulerAngles =Vector3.zero;
         effect.transform.localPosition = Vector3.zero;
@@ -518,7 +517,7 @@ public class TaskCell : ListCell {
         {
             // Before any cell has built itself this returns a bare new TaskCell whose widgets are
             // all null.
-            if (instance == null) instance = new TaskCell();
+            if (instance == null) return new TaskCell();
             return instance;
         }
     }
