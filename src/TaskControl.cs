@@ -126,10 +126,10 @@ public class TaskControl :  EventDispatcher
 		if (acceptList.Remove(task)) {
 			dispatchEvent(new UIEvent(ITEM_DEL, new TaskUpdateVO(task.id, TaskConfig.ACCEPT)));
 			// Keeps removing from acceptList while entries with this id remain, so duplicates go
-			// too. task ends up null here, which skips the NPC marker removal below.
-			task = getTaskVO(id);
-			while (task != null && acceptList.Remove(task)) {
-				task = getTaskVO(id);
+			// too. task keeps the removed entry for the NPC marker removal below.
+			TaskVO dup = getTaskVO(id);
+			while (dup != null && acceptList.Remove(dup)) {
+				dup = getTaskVO(id);
 			}
 		}
 		else if (acceptedList.Remove(task)) {
