@@ -95,7 +95,7 @@ public class TaskUtil
 		if (JsonUtil.getMiniObject(words, "gender")!=null)
 		{
 			int gender = RolePlayer.getInstance().data.gender;
-			words = JsonUtil.getMiniObject(temp, "gender." + gender);
+			words = JsonUtil.getMiniObject(words, "gender." + gender);
 		}
 		
 		vo.defultDesc = JsonUtil.getString(words, "default");
