@@ -61,8 +61,8 @@ public class TitlePanel : MonoBehaviour,ITabbed
 				time --;
 			
 			
-				// Each call adds another timer on setTimeLabel; calling this again while a
-				// countdown runs adds a second one.
+				// Any timer already on setTimeLabel is removed first, so only one countdown runs.
+				FrameTimerManager.getInstance().remove(setTimeLabel);
 				FrameTimerManager.getInstance().add(FrameTimer.DEFAULT_FRAME_RATE, 0, setTimeLabel);
 			}
 			titleOutput.text = vo.output;

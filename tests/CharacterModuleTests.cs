@@ -99,6 +99,23 @@ namespace Tests
 			Assert.Contains ("player: no object", shown [34]);
 		}
 
+		// Two timed titles chosen one after the other: the second's countdown (6 s, its line shown
+		// under the description) goes down a second a second, so it still shows after 3 s and is
+		// gone after 6.
+		[Fact]
+		public void TimedTitleChosenSecondCountsDownOnce ()
+		{
+			const string Desc = Fashion + "tabbed/contents/Title/gameObject/titleDesc";
+			string[] shown = Stage.PlayWith (new[] {
+				("51404805.json", "{ \"reply\": { \"list\": [ { \"id\": 1000001, \"type\": 0, \"desc\": \"One\", \"output\": \"Level 10\", \"serverLeftTime\": 10 },"
+					+ " { \"id\": 1000002, \"type\": 0, \"desc\": \"Two\", \"output\": \"Level 20\", \"serverLeftTime\": 6 } ] } }") },
+				[.. ToFlyUp, "click @windowUI/flyUpWindowPanel/flyUpWindow/content/ButtonList/content/fashion", "wait 2",
+				"click " + Fashion + "tabbed/tabContent/myTabbutton#3", "wait 1",
+				"click " + Titles + "cell000", "wait 1", "click " + Titles + "cell001", "wait 3", "show " + Desc, "wait 3", "show " + Desc]);
+			Assert.Contains ("titleDesc  label \"Two\\n101001\"", shown [14]);
+			Assert.Contains ("titleDesc  label \"Two\"", shown [16]);
+		}
+
 		// The role window's properties give the reply's power; in the pack the Sword's wear button sends its
 		// place and the reply's pushes put it in the first worn slot; taking it off empties the slot.
 		[Fact]
