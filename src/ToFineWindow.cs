@@ -406,7 +406,7 @@ public class ToFineWindow : Window
                     if(ToolUtil.IsEnoughBindMaterial(materialId, JsonUtil.getInt(materialObj, "1")))
                     resultBind = 2;
                     else
-                        resultBind = currEquip.bind;
+                        resultBind = 0;
                 }
                 else if (currEquip.bind == 0)
                 {
