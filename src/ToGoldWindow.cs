@@ -373,12 +373,12 @@ public class ToGoldWindow : Window
 				                               JsonUtil.getInt(data, "1"))) isEnough = false;
 				
 				// A piece with bind 2 keeps it only if bound materials cover the full count;
-				// otherwise it keeps its current bind.
+				// otherwise it ends up with bind 0.
 				if (currEquip.bind == 2)
 				{
 					if (ToolUtil.IsEnoughBindMaterial(materialId,
 					                                 JsonUtil.getInt(data, "1"))) resultBind = 2;
-					else resultBind = currEquip.bind;
+					else resultBind = 0;
 				}
 				else if (currEquip.bind == 0)
 				{
