@@ -366,13 +366,13 @@ public class ToOrangeWindow : Window
                     isEnough = false;
 
                 // A bind-2 item keeps bind 2 only when the bound material on hand covers the cost;
-                // otherwise it keeps its own bind value.
+                // otherwise it becomes bind 0.
                 if (currEquip.bind == 2)
                 {
                     if (ToolUtil.IsEnoughBindMaterial(materialId, JsonUtil.getInt(item_cost, "1")))
                         resultBind = 2;
                     else
-                        resultBind = currEquip.bind;
+                        resultBind = 0;
                 }
                 else if (currEquip.bind == 0)
                 {

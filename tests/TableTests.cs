@@ -166,6 +166,24 @@ namespace Tests
 			Assert.Contains ("Orange Sword", shown [15]);
 		}
 
+		// The same purple sword bound (bind 2), with no Stone at all: the button asks first (108151,
+		// the turn makes it unbound) and sends nothing until answered.
+		[Fact]
+		public void BoundEquipmentShortOfBoundStoneAsksBeforeTurningOrange ()
+		{
+			const string Orange = "@windowUI/EquipToOrangePanel/EquipToOrange/content/gameObject";
+			const string Cell = Orange + "/PlayerequipPanel/equipTabbedPane/contents/EquipOnPack/dragList/content/myDragScrollList/UIGrid/cell000";
+			string[] shown = Stage.PlayWith (new[] { ("51404001.json", "{ \"reply\": { \"intensifyValue\": 30, \"costGold\": 20, \"costCopper\": 1000, \"costItem\": [ { \"obj_id\": 201300013, \"obj_value\": 2 } ], \"costCopperToGold\": 0, \"allGold\": 20 },"
+				+ " \"pushes\": [ { \"id\": 81400101, \"body\": { \"pack_type\": 2, \"pack_item_list\": [ { \"id\": 101000005, \"index\": 7, \"amount\": 1, \"bind\": 2 } ] } } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
+				"click @windowUI/ExpPanel/ExpEquip", "wait 2",
+				"click @windowUI/equipintensifyPanel/equipintensify/content/ButtonList/content/EquipToOrange", "wait 2",
+				"click " + Cell, "wait 1", "click " + Orange + "#1/oneBtn", "wait 1", "show @windowUI/myAlertPanel");
+			Assert.Contains ("108151", shown [14]);
+			Assert.DoesNotContain ("11400622", string.Join ("", shown));
+		}
+
 		// Items whose window index opens a window from the pack (item table): the ranking note opens
 		// the ranking window (rankHang's types), the rename card the rename popup; the drug ticket
 		// gives the code's own alert below level 20.
