@@ -157,7 +157,7 @@ public class ToolUtil {
 		switch( type ){
 			case ToolUtil.PROPS:
 				type = getPropsType(id);
-				if( type > 0){
+				if( type >= 0){
 					type += ToolUtil.DRUG;
 				}
 				break;
@@ -208,9 +208,8 @@ public class ToolUtil {
 			return "";
 		}
 		
-		// Unlike getEquipsPart, there is no null check here, so an id missing from config reaches
-		// ContainsKey on null.
-		if (dypacks.ContainsKey("srcCid"))
+		// As in getEquipsPart, an id missing from config gives the empty string.
+		if (dypacks != null && dypacks.ContainsKey("srcCid"))
 			return JsonUtil.getString(dypacks, "srcCid");
 		return "";
 	}
@@ -228,7 +227,7 @@ public class ToolUtil {
 			return false;
 		}
 		
-		if (dypacks.ContainsKey("can_lstore"))
+		if (dypacks != null && dypacks.ContainsKey("can_lstore"))
 			return JsonUtil.getInt(dypacks, "can_lstore") == 1;
 		return false;
 	}
@@ -243,7 +242,7 @@ public class ToolUtil {
 		{
 			return -1;
 		}
-		if (dypacks.ContainsKey("career"))
+		if (dypacks != null && dypacks.ContainsKey("career"))
 			return JsonUtil.getInt(dypacks, "career");
 		return -1;
 	}
