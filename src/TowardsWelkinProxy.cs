@@ -219,14 +219,13 @@ public class TowardsWelkinProxy : Proxy
                 attackId.Add(_Proto.attackers[i].role_id);
                 _attackInfo.name = _Proto.attackers[i].role_name;
                 _attackInfo.state = _Proto.attackers[i].status;
-                // Only the last attacker in the list decides the local player's flag: 1 if it is
-                // this player, otherwise 2.
-                if (_attackInfo.id == PlayerData.getInstance().data.roleId)
-                    PlayerData.getInstance().data.flag = 1;
-                else
-                    PlayerData.getInstance().data.flag = 2;
                 TowardsWelkinVO.attackInfoList.Add(_attackInfo);
             }
+            // The local player's flag is 1 if it is anywhere in the attacker list, otherwise 2.
+            if (attackId.Contains(PlayerData.getInstance().data.roleId))
+                PlayerData.getInstance().data.flag = 1;
+            else
+                PlayerData.getInstance().data.flag = 2;
             TowardsWelkinVO.defenceCount = _Proto.defencer_num;
             // The info panel only exists while shown, so the refresh is skipped when it is null.
             if (TowardsWelkinInfoPanel.instance != null)
