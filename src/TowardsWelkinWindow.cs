@@ -138,6 +138,12 @@ public class TowardsWelkinWindow : Window
         _grid.pivot = UIWidget.Pivot.Center;
         string obj = "itemPage";
 
+        if (pageList.Count > 0)
+        {
+            GameObject.Destroy(pageList[0].transform.parent.gameObject);
+            pageList.Clear();
+        }
+
         for (int i = 0; i < pageCount; i++)
         {
             this.MailPagePrb = PrefabsUtil.getMailPagePrefab();
@@ -187,10 +193,13 @@ public class TowardsWelkinWindow : Window
             pageCount = TowardsWelkinVO.data.attackIdList.Count;
             leftBtn.gameObject.SetActive(pageCount > 0);
             rightBtn.gameObject.SetActive(pageCount > 0);
-            CreatePage();
+            if (pageList.Count != pageCount)
+            {
+                CreatePage();
+            }
             // When state is 1 and there was no manual paging, it steps to the next attacker, which
-            // sends a new request; pageIndex 2 stops this chain.
-            if (TowardsWelkinVO.data.state == 1 && !isClick &&pageIndex!=2)
+            // sends a new request; pageIndex 2 or the last attacker stops this chain.
+            if (TowardsWelkinVO.data.state == 1 && !isClick && pageIndex < 2 && pageIndex < pageCount - 1)
             {
                 SetPage(pageIndex = pageIndex + 1);
             }

@@ -76,5 +76,21 @@ namespace Tests
 			Assert.Contains ("lblRule  label \"[u]111406[-]\"", shown [4]);
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
+
+		// The betting window opened from the welkin road (open, not qualified) asks the first
+		// attacker's vote info (10401204); with state 1 and a single attacker it stays on that
+		// page instead of asking the same attacker again and again.
+		[Fact]
+		public void WelkinVoteWindowWithOneAttackerAsksOnce ()
+		{
+			string[] shown = Stage.PlayWith (new[] {
+				("50100201.json", "{ \"reply\": { \"activity_info_list\": [ { \"activity_id\": 100000019, \"activity_state\": 2 } ] } }"),
+				("50401201.json", "{ \"reply\": { \"qualified\": 0, \"is_open\": 1 } }"),
+				("50401204.json", "{ \"reply\": { \"attacker_id\": 5, \"attacker_id_list\": [5], \"attacker_info\": { \"role_id\": 5, \"role_name\": \"Foe\" }, \"state\": 1 } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/activity", "wait 2",
+				"click @windowUI/activityPanel/activity/content/mybutton", "wait 3");
+			Assert.Single (System.Text.RegularExpressions.Regex.Matches (shown [4] + shown [5], "10401204 "));
+		}
 	}
 }
