@@ -96,7 +96,7 @@ public class TreasureHuntPreview : Window
         #endregion
 
         // 行数最大
-        line = Mathf.Max(getCount(tempList[0]), (getCount(tempList[1]) + (numPerLine) - 1) / (numPerLine));
+        line = Mathf.Max((getCount(tempList[0]) + (numPerLine) - 1) / (numPerLine), (getCount(tempList[1]) + (numPerLine) - 1) / (numPerLine));
 
     }
 
