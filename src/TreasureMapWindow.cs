@@ -157,6 +157,9 @@ public class TreasureMapWindow : Window
 		// coordinates.
 		if (state == 1) {
 
+			isDone = false;
+			pathLabel.gameObject.SetActive(false);
+			pathBtn.gameObject.SetActive(false);
 			isBeigin = true;
 		} else {
 			//直接弄好
@@ -200,6 +203,12 @@ public class TreasureMapWindow : Window
 
 
 		//拼图装备
+		foreach (Image old in imageList) {
+			GameObject.Destroy(old.gameObject);
+		}
+		imageList.Clear();
+		firstImage = null;
+		secondImage = null;
 		for (int  i=1; i<=counts; i++) {
 
 			string  url="";
