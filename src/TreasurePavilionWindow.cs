@@ -767,6 +767,7 @@ public class TreasurePavilionWindow : Window
 				frequencyLabel2.text = "[ff0000]" + data120.fresh_count + "[-][52360b]/" + data120.total_count + "[-]";
 				if(frequencyLabel3 != null)
 				frequencyLabel3.text = string.Format( LanUtil.getValue(111009), ConvertText(data120.lvl));
+				if(lblRecordLabel != null)
 				setRecord (data120.record);
 		}
 		
