@@ -67,11 +67,11 @@ public class TwRankingCell : DragListCell
 		data = body as RankingData;
 		if(data == null)return;
 		
-		// Only ranks 1 to 3 set an icon; for other ranks the icon keeps whatever Url it had, so a
-		// reused cell can still show a medal.
+		// Only ranks 1 to 3 show an icon; for other ranks the icon is cleared.
 		if(data.rank == 1) rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "first", "uiatlas");
 		else if(data.rank == 2) rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "second", "uiatlas");
 		else if(data.rank == 3) rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "third", "uiatlas");
+		else rankIcon.Unload();
 		
 		// Colours are reset only when myRank is set; without it a reused cell keeps the colour of
 		// the row it showed before.
@@ -94,10 +94,9 @@ public class TwRankingCell : DragListCell
 		
 		rankLabel.text = data.rank.ToString();
 		nameLabel.text = data.name;
-		// A zero score or time leaves the label unchanged, so a reused cell can keep the previous
-		// row's text instead of showing 0.
-		if(data.score != 0)scoreLabel.text = data.score.ToString();
-		if(data.time != 0)timeLabel.text = TimeTransform.getInstance().transSeconds5(data.time);
+		// Score and time are always written, so a zero value is shown as well.
+		scoreLabel.text = data.score.ToString();
+		timeLabel.text = TimeTransform.getInstance().transSeconds5(data.time);
 	}
 	
 	/// <summary>
@@ -110,6 +109,7 @@ public class TwRankingCell : DragListCell
 		if(data.rank == 1) rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "first", "uiatlas");
 		else if(data.rank == 2) rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "second", "uiatlas");
 		else if(data.rank == 3) rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "third", "uiatlas");
+		else rankIcon.Unload();
 		rankLabel.color = Color.green;
 		nameLabel.color = Color.green;
 		scoreLabel.color = Color.green;
@@ -118,8 +118,8 @@ public class TwRankingCell : DragListCell
 		
 		rankLabel.text = data.rank.ToString();
 		nameLabel.text = data.name;
-		if(data.score != 0)scoreLabel.text = data.score.ToString();
-		if(data.time != 0)timeLabel.text = TimeTransform.getInstance().transSeconds5(data.time);
+		scoreLabel.text = data.score.ToString();
+		timeLabel.text = TimeTransform.getInstance().transSeconds5(data.time);
 	}
 	
 	/// <summary>
