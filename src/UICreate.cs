@@ -561,6 +561,7 @@ public class UICreate
     /// <returns></returns>
 	public static UIInput createUIInput(GameObject p, bool isNeedBG = false, int x = 0, int y = 0, int w = 200, int h = 30) {
 		GameObject goInput = new GameObject ();
+		goInput.layer = p.layer;
 		goInput.transform.parent = p.transform;
 		goInput.name = "Input";
         goInput.transform.localScale = Vector3.one;
@@ -1010,6 +1011,10 @@ public class UICreate
 			num = create<FightNumberEffect>(go, x, y, 0);
 		}else{
 			PoolManager.removeOne<FightNumberEffect>(num);
+			num.gameObject.layer = go.layer;
+			num.transform.parent = go.transform;
+			num.transform.localPosition = new Vector3(x, y, 0);
+			num.gameObject.SetActive(true);
 		}
 		return num;
 	}
