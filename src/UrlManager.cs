@@ -104,7 +104,7 @@ public class UrlManager
             {
                 if (isLoadInlay)
                 {
-                    path = FIX_FILE_PATH + Application.dataPath + FIX_RESOURCE;
+                    path = FIX_FILE_PATH + Application.dataPath + FIX_WEB;
                 }
                 else
                 {
