@@ -72,7 +72,7 @@ public class VipItem : DragListCell {
 	}
 	private void OnActivateClick(GameObject go){
 		// The type is read back from the button's name, which was set when the row was created.
-		// initData does not rename the button.
+		// initData renames the button whenever the row's type changes.
 		int usevip = Convert.ToInt32(go.name.Split('_')[1]);
 		AppFacade.getInstance().SendNotification("sUseFashion",usevip);
 		VipDataCenter.useFashionType = usevip;
@@ -152,6 +152,7 @@ public class VipItem : DragListCell {
 		if(!this.isCreated){
 			return;
 		}
+		activateBtn.name = "UseFashion_"+thisVipType;
 		// Type 109 would map to "z10", so it is drawn as two digits instead, "z1" followed by
 		// "z0".
 		if( this.thisVipType != 109) 

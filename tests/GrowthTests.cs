@@ -36,6 +36,28 @@ namespace Tests
 			Assert.Contains ("takes no click", shown [17]);
 		}
 
+		// The VIP fashions' reply (51400805) gives level 101 a fashion: that row's activate button,
+		// whose row got its level after its widgets were made, puts on level 101's fashion.
+		[Fact]
+		public void VipRowActivatesTheFashionOfItsOwnLevel ()
+		{
+			const string Vip = "@windowUI/vipPanel/vip/content/";
+			const string Row = Vip + "vipList/content/myDragScrollList/UIGrid/cell001";
+			string[] shown = Stage.PlayWith (new[] { ("51400804.json", "{ \"reply\": { \"vip_type\": 0, \"gold\": 30, \"need_gold\": 70, \"isHaveGift\": 1, \"vip_gift\": ["
+				+ "{ \"vip_type\": 100, \"isHasGift\": 1, \"item_list\": [ { \"id\": 200000003, \"amount\": 1 } ] },"
+				+ "{ \"vip_type\": 101, \"isHasGift\": 0, \"item_list\": [ { \"id\": 200000003, \"amount\": 2 } ] } ] } }"),
+				("51400805.json", "{ \"reply\": { \"vip_fashion_set\": [ { \"obj_id\": 1, \"obj_value\": 101 } ] } }") },
+				"click " + Fun + "funcIconPanel/reward", "wait 1", "click " + Fun + "AwardPanel/welfare", "wait 2",
+				"click @windowUI/welfarePanel/welfare/content/expRestoreTab", "wait 1",
+				"click @windowUI/welfarePanel/welfare/content/expRestorePanel/goldBtn", "wait 1",
+				"click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 2",
+				"click @windowUI/PayWindowPanel/PayWindow/chargebutton", "wait 2",
+				"click " + Vip + "giftItem/chargebutton", "wait 1", "show " + Row,
+				"click " + Row + "/UseFashion_101", "wait 1");
+			Assert.Contains ("cell001/UseFashion_101  [click]", shown [14]);
+			Assert.Contains ("11400806 {\"fashion_item_id\":[101]}", shown [15] + shown [16]);
+		}
+
 		// The masterpiece shows the reply's progress; its upgrade is sent and the reply's progress
 		// is shown; the talent's tip (1065), pushed after it, lights the talent button's red dot.
 		[Fact]
