@@ -306,5 +306,26 @@ namespace Tests
 			Assert.DoesNotContain ("sprite nike", shown [10]);
 			Assert.DoesNotContain ("sprite mission_compelete", shown [10]);
 		}
+
+		// The draft's type (2, as sent) ticks its own box; left for the replies tab the draft is kept
+		// with that type, opened again the tab shows its boxes, and the window closes from the
+		// replies tab with no exception.
+		[Fact]
+		public void FeedbackDraftKeepsItsTypeWhenTheTabOpensAgain ()
+		{
+			const string Tabbed = "@windowUI/customServicePanel/customService/content/tabbed/";
+			string[] shown = Stage.PlayWith (new[] { ("51405701.json", "{ \"reply\": { \"type\": 2, \"title\": \"Lost sword\", \"content\": \"My sword is gone\", \"contact\": \"QQ 10001\" } }") },
+				"click @mainUI/mainPanel/topRightPanel/setting", "wait 1",
+				"click @windowUI/SettingWindowPanel/SettingWindow/content/customServiceBtn", "wait 2",
+				"show " + Tabbed + "contents/FeedBackPanel/feedCK/bg",
+				"click " + Tabbed + "tabContent/myTabbutton#2", "wait 2",
+				"click " + Tabbed + "tabContent/myTabbutton", "wait 2", "show " + Tabbed + "contents/FeedBackPanel/feedCK/bg",
+				"click " + Tabbed + "tabContent/myTabbutton#2", "wait 2",
+				"click @windowUI/customServicePanel/frameGo/closeButton", "wait 1");
+			Assert.Contains ("feedCK/bg  sprite CheckBox_selectedImage", shown [4]);
+			Assert.Contains ("11405703 {\"content\":\"My sword is gone\",\"isSubmit\":0,\"title\":\"Lost sword\",\"type\":2}", shown [5] + shown [6]);
+			Assert.Contains ("feedCK/bg  sprite CheckBox_selectedImage", shown [9]);
+			Assert.DoesNotContain ("exception", string.Join ("", shown));
+		}
 	}
 }

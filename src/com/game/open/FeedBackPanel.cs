@@ -131,7 +131,7 @@ namespace com.game.open {
                 submitBtn.onClick = OnSubmit;
                 submitBtn.name = "submitBtn";
             }
-            // Set only after every widget exists, so init builds the UI once.
+            // Set only after every widget exists, so init builds the UI once until dispose clears it.
             isFinish = true;
         }
 
@@ -206,15 +206,22 @@ namespace com.game.open {
             return type;
         }
         public void init() {
-            // init may run on every tab open; widgets are built only the first time, but the open
-            // request is sent each time.
+            // init may run on every tab open; widgets are built on the first open and after a
+            // dispose, but the open request is sent each time.
             if (!isFinish) {
+                if (ckList == null) {
+                    ckList = new List<CheckBox>();
+                }
                 CreateUI();
             }
             AppFacade.getInstance().SendNotification("sOpenFeedBack");
         }
 
 		public void dispose() {
+            // Already disposed (the tab was left before the window closed): nothing to send.
+            if (!isFinish) {
+                return;
+            }
             // A draft is sent only when the title or the message has text; with both empty nothing
             // is sent.
             if ((titleInput.getText()==null&&contentInput.getText()==null)||(string.IsNullOrEmpty(titleInput.getText())&&string.IsNullOrEmpty(contentInput.getText()))) {
@@ -227,8 +234,8 @@ namespace com.game.open {
                 hashTable["isSubmit"] = 0;
                 AppFacade.getInstance().SendNotification("sSubmitFb", hashTable);
             }
-            // Boxes, inputs and the list are destroyed and nulled; isFinish stays true, so init
-            // does not rebuild them on a later open.
+            // Boxes, inputs and the list are destroyed and nulled; isFinish is cleared, so init
+            // rebuilds them on a later open.
             if (ckList != null && ckList.Count > 0) {
                 CheckBox ck;
                 for (int i = 0, len = ckList.Count; i < len; i++) {
@@ -239,6 +246,11 @@ namespace com.game.open {
                 ckList.Clear();
                 ckList = null;
             }
+            bugCk = null;
+            feedCK = null;
+            suggestCk = null;
+            otherCk = null;
+            isFinish = false;
             if (titleInput != null) {
                 Destroy(titleInput.gameObject);
                 titleInput = null;
@@ -284,13 +296,13 @@ namespace com.game.open {
         }
 
         internal void setData(Hashtable data) {
-            // A null or non-positive type selects the first box. Other values are used as given,
-            // with no change from the 1-based type sent by OnSubmit.
+            // A null or non-positive type selects the first box. Other values are the 1-based
+            // type sent by OnSubmit and are turned back into a list index.
             if (data==null||Convert.ToInt32(data["type"])<=0) {
                 SetCheckSelect(0);
             }
             else{
-                SetCheckSelect(Convert.ToInt32(data["type"]));
+                SetCheckSelect(Convert.ToInt32(data["type"]) - 1);
             }
             // data is read here with no null check, even though the line above allows a null
             // table.
