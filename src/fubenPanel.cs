@@ -889,6 +889,8 @@ public class FubenPanel  {
         FirePanel(false);
         GetMoneyKillPeople(false);
         dragonDen(false);
+        peakEliminate(false);
+        peakPromot(false);
         Hunter(false);
         DemonShow(false);
         BuryGodShow(false);
