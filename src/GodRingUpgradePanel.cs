@@ -241,8 +241,7 @@ public class GodRingUpgradePanel : MonoBehaviour
 
 	/// <summary>
 	/// When gold would be spent and auto-use is off, the tip popup opens unless the player turned
-	/// it off; Upgrade still runs right away, and confirming the popup sends a second request with
-	/// auto set.
+	/// it off; nothing is sent until the popup is confirmed, which sends the request with auto set.
 	/// </summary>
 	private void upgrade(GameObject go)
 	{
@@ -253,6 +252,7 @@ public class GodRingUpgradePanel : MonoBehaviour
 			{
 				NoMoreTipsWindow.boxShow = true;
 				NoMoreTipsWindow.showPopup("GodRing", string.Format(LanUtil.getValue(110958), getLackByGold()), autoAndUpgrade, null, LanUtil.getValue(107426), LanUtil.getValue(107427));
+				return;
 			}
 		}
 		Upgrade();

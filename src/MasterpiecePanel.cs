@@ -149,14 +149,14 @@ public class MasterpiecePanel : MonoBehaviour {
 	}
 
 	void upgrade(GameObject go){
-		// The prompt does not block: Upgrade is sent either way, and accepting the prompt sends a
-		// second request with auto-buy on.
+		// While the prompt is open nothing is sent; accepting it sends the request with auto-buy on.
 		if (getLackByGold () > 0 && !autoUseBox.Selected) {
 			bool isNoTips = false;
 			NoMoreTipsWindow.tipsDic2.TryGetValue ("masterpiece", out isNoTips);
 			if (!isNoTips) {
 				NoMoreTipsWindow.boxShow = true;
 				NoMoreTipsWindow.showPopup ("masterpiece", string.Format (LanUtil.getValue (110958), getLackByGold ()), autoAndUpgrade, null, LanUtil.getValue (107426), LanUtil.getValue (107427));
+				return;
 			}
 		}
 		Upgrade ();

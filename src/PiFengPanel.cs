@@ -158,8 +158,7 @@ public class PiFengPanel : MonoBehaviour
     #region 升阶提示
     /// <summary>
     /// Button handler. With coin or material missing and auto-buy off, it shows a tip whose OK
-    /// callback also upgrades, but it still falls through and sends the request once with auto_buy
-    /// false, so OK leads to a second request.
+    /// callback upgrades with auto_buy; nothing is sent until then.
     /// </summary>
     private void upgrade(GameObject go)
     {
@@ -176,6 +175,7 @@ public class PiFengPanel : MonoBehaviour
             {
                 NoMoreTipsWindow.boxShow = true;
                 NoMoreTipsWindow.showPopup("masterpiece", string.Format(LanUtil.getValue(110958), this.getLackByGold()), new NoMoreTipsWindow.OKCallback(this.autoAndUpgrade), null, LanUtil.getValue(107426), LanUtil.getValue(107427));
+                return;
             }
 
         }

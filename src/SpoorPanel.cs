@@ -159,10 +159,11 @@ public class SpoorPanel : MonoBehaviour
 
             NoMoreTipsWindow.boxShow = true;
             NoMoreTipsWindow.showPopup("spoor", string.Format(LanUtil.getValue(110958), getLackByGold()), autoAndUpgrade, null, LanUtil.getValue(107426), LanUtil.getValue(107427));
+            return;
             }
         }
-        // The request is sent at once even while the prompt is open; accepting it in
-        // autoAndUpgrade sends a second request with auto-buy on.
+        // While the prompt is open nothing is sent; accepting it in autoAndUpgrade sends the
+        // request with auto-buy on.
         Upgrade();
     }
 

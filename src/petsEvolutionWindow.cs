@@ -794,6 +794,7 @@ public class petsEvolutionWindow : Window {
 				NoMoreTipsWindow.boxShow = true;
 				NoMoreTipsWindow.showPopup("petsEvolution", string.Format(LanUtil.getValue(110958), getLackByGold()), autoAndUpgrade,
 				                            null, LanUtil.getValue(107426), LanUtil.getValue(107427));
+				return;
 			}
 		}
 

@@ -58,8 +58,9 @@ namespace Tests
 			Assert.Contains ("11400806 {\"fashion_item_id\":[101]}", shown [15] + shown [16]);
 		}
 
-		// The masterpiece shows the reply's progress; its upgrade is sent and the reply's progress
-		// is shown; the talent's tip (1065), pushed after it, lights the talent button's red dot.
+		// The masterpiece shows the reply's progress; its upgrade, short of material, is sent only
+		// once the prompt is accepted (with auto-buy) and the reply's progress is shown; the
+		// talent's tip (1065), pushed after it, lights the talent button's red dot.
 		[Fact]
 		public void MasterpieceShowsItsProgressAndIsUpgraded ()
 		{
@@ -69,13 +70,15 @@ namespace Tests
 				("51401708.json", "{ \"reply\": { \"fairy_info\": { \"id\": 1, \"lvl\": 1, \"process\": 650 } },"
 					+ " \"pushes\": [ { \"id\": 81407901, \"body\": { \"tips\": [ { \"obj_id\": 1065, \"obj_value\": 1 } ] } } ] }") },
 				[.. Open ("masterpiece"), "show " + Panel + "myprogressbar/UILabel", "show @windowUI/MasterpiecePanel/Masterpiece/content",
-				"click " + Panel + "btnUpgrade", "wait 1", "show " + Panel + "myprogressbar/UILabel", "show @windowUI/MasterpiecePanel/Masterpiece/content"]);
+				"click " + Panel + "btnUpgrade", "wait 1", "click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 1",
+				"show " + Panel + "myprogressbar/UILabel", "show @windowUI/MasterpiecePanel/Masterpiece/content"]);
 			Assert.Contains ("11401707 {}", shown [2] + shown [3]);
 			Assert.Contains ("label \"250/1000\"", shown [4]);
 			Assert.DoesNotContain ("tipsSprite", shown [5]);
-			Assert.Contains ("11401708 {\"auto_buy\":0,\"pre_act_id\":1}", shown [6] + shown [7]);
-			Assert.Contains ("label \"650/1000\"", shown [8]);
-			Assert.Contains ("content/bg/tipsSprite  sprite tipsIcon", shown [9]);
+			Assert.DoesNotContain ("11401708", shown [6] + shown [7]);
+			Assert.Contains ("11401708 {\"auto_buy\":1,\"pre_act_id\":1}", shown [8] + shown [9]);
+			Assert.Contains ("label \"650/1000\"", shown [10]);
+			Assert.Contains ("content/bg/tipsSprite  sprite tipsIcon", shown [11]);
 		}
 
 		// The fight soul's upgrade panel shows the reply's level and the next; the upgrade is sent

@@ -92,8 +92,9 @@ namespace Tests
 			Assert.Contains ("itemName  label \"Ruby\"", shown [14]);
 		}
 
-		// The god ring's reply and table show its cost and progress; the upgrade panel's button
-		// sends the upgrade, whose reply moves the progress.
+		// The god ring's reply and table show its cost and progress; the upgrade panel's button,
+		// short of material, sends the upgrade once the prompt is accepted (with auto-buy), whose
+		// reply moves the progress.
 		[Fact]
 		public void GodRingIsUpgraded ()
 		{
@@ -106,13 +107,16 @@ namespace Tests
 				"show " + Ring + "godRingPanel#2/myprogressbar/UILabel",
 				"click " + Ring + "godRingPanel/btnUpgrade", "wait 1",
 				"click " + Ring + "godRingPanel#1/btnUpgrade", "wait 1",
+				"click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 1",
 				"show " + Ring + "godRingPanel#1/myprogressbar/UILabel");
 			Assert.Contains ("label \"200/1000\"", shown [4]);
-			Assert.Contains ("11403303 {\"auto_buy\":0,\"ring_id\":205000001,\"select_type\":0}", shown [7] + shown [8]);
-			Assert.Contains ("label \"350/1000\"", shown [9]);
+			Assert.DoesNotContain ("11403303", shown [7] + shown [8]);
+			Assert.Contains ("11403303 {\"auto_buy\":1,\"ring_id\":205000001,\"select_type\":0}", shown [9] + shown [10]);
+			Assert.Contains ("label \"350/1000\"", shown [11]);
 		}
 
-		// The spoor's level below the table's top level shows its progress and cost.
+		// The spoor's level below the table's top level shows its progress and cost; its upgrade,
+		// short of material, is sent once the prompt is accepted.
 		[Fact]
 		public void SpoorShowsItsProgressBelowTheTop ()
 		{
@@ -120,9 +124,11 @@ namespace Tests
 			string[] shown = Stage.PlayWith (new[] { ("51403204.json", "{ \"reply\": { \"spoor_id\": 32000001, \"spoor_lv\": 1, \"spoor_progress\": 45, \"progress_upper\": 100 } }") },
 				"click @mainUI/mainPanel/topRightPanel/funcIconPanel/playFun", "wait 1",
 				"click @mainUI/mainPanel/topRightPanel/PlayFunPanel/spoor", "wait 2",
-				"show " + Spoor + "myprogressbar/UILabel", "click " + Spoor + "btnUpgrade", "wait 1");
+				"show " + Spoor + "myprogressbar/UILabel", "click " + Spoor + "btnUpgrade", "wait 1",
+				"click @windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/okBtn", "wait 1");
 			Assert.Contains ("label \"45/100\"", shown [4]);
-			Assert.Contains ("11403201", shown [5] + shown [6]);
+			Assert.DoesNotContain ("11403201", shown [5] + shown [6]);
+			Assert.Contains ("11403201", shown [7] + shown [8]);
 		}
 
 		// The spoor's look window (spoor table's look Mist, its levels' exp) shows the reply's level
