@@ -64,10 +64,10 @@ public class RankModelPanel : MonoBehaviour
     /// <param name="cid">模型id</param>
     public void setMountOrPetModel(string type, string cid)
     {
-        // An empty type or cid hides the current model and returns before anything is disposed or
-        // loaded.
+        // The current models are hidden first: an empty type or cid then returns before anything is
+        // disposed or loaded, and a new mount or pet does not show the character's ring under it.
         bool invisible = string.IsNullOrEmpty(type) || string.IsNullOrEmpty(cid);
-        SetModelVisible(invisible);
+        SetModelVisible(false);
 
         if (invisible)
             return;
@@ -99,9 +99,9 @@ public class RankModelPanel : MonoBehaviour
             GameObject.Destroy(mountOrPetGo);
 
         //显示坐骑模型
-        mountOrPetGo = UnityEngine.Object.Instantiate(asset) as GameObject;
+        mountOrPetGo = asset != null ? UnityEngine.Object.Instantiate(asset) as GameObject : null;
 
-        // Instantiating a missing asset gives null, so an alert is shown and no model appears.
+        // A missing asset gives no model, so an alert is shown and no model appears.
         if (mountOrPetGo == null)
         {
             OperateAlert.getInstance().show(LanUtil.getValue("100386"));
