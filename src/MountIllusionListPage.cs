@@ -38,10 +38,10 @@ public class MountIllusionListPage : DragListCell {
 		base.setData (obj);
 		List<ProtoAIllusion> data = obj as List<ProtoAIllusion>;
 		if(!isCreated) init ();
-		// Cards past the data count are hidden; a card hidden this way is not reactivated here.
+		// Cards past the data count are hidden, and cards in use are shown again here.
 		for(int i = 0;i < 6;i ++){
+			itemList[i].gameObject.SetActive(i < data.Count);
 			if(i < data.Count) itemList[i].setData(data[i]);
-			else itemList[i].gameObject.SetActive(false);
 		}
 	}
 }

@@ -36,12 +36,10 @@ public class SpoorIllusionListPage:DragListCell
         List<Proto.SpoorIllusionInfo> list=obj as List<Proto.SpoorIllusionInfo>;
         if(!isCreated)init();
         for (int i = 0; i < 6; i++) {
-            // Tiles beyond the list are deactivated and never reactivated here, so a shorter page
-            // stays short when reused.
+            // Tiles beyond the list are deactivated, and tiles in use are shown again here.
+            itemList[i].gameObject.SetActive(i<list.Count);
             if(i<list.Count)
                 itemList[i].setData(list[i]);
-            else
-                itemList[i].gameObject.SetActive(false);
         }
     }
 

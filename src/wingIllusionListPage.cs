@@ -42,9 +42,12 @@ public class wingIllusionListPage : DragListCell
 			init();
 		for(int i=0; i<4; i++)
 		{
-            // Extra cells are hidden, but cells are never shown again here.
+            // Extra cells are hidden, and cells in use are shown again here.
             if (i < itemArray.Count)
+            {
+                itemList[i].gameObject.SetActive(true);
                 itemList[i].setData(itemArray[i]);
+            }
             else
                 itemList[i].gameObject.SetActive(false);
 		}
