@@ -36,7 +36,7 @@ public class AIFuBenRankWindow : Window
 
         // Keyed by the dungeon index as a string; initUI reads configDic[index], so an index
         // missing from "seven_script_rank" throws while the UI is built.
-        configDic = ConfigManager.getInstance().getMiniJson("seven_script_rank") as Dictionary<string, object>;
+        configDic = ConfigManager.getInstance().getMiniJson("seven_script_rank");
 
         
         // The mediator is registered before the UI exists, so anything it calls must tolerate

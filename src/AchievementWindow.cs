@@ -125,7 +125,7 @@ public class AchievementWindow : Window
 			AchievementListBall ball;
 			int count = ballList.Count;
 			for (int i = 0; i < count; i++) {
-				ball = ballList [i] as AchievementListBall;
+				ball = ballList [i];
 				ball.clean();
 			}
 			ballList.Clear ();

@@ -37,7 +37,7 @@ public class AllItem : MonoBehaviour
 		
 		vo.skill_id = Convert.ToInt32(skillID);
 		// Only id and quality are set; the level stays at its default.
-		vo.quality = AssemblyCSharp.JsonUtil.getInt(skillData,((object)skillID).ToString()+".skillQuality");
+		vo.quality = AssemblyCSharp.JsonUtil.getInt(skillData,skillID.ToString()+".skillQuality");
 		
 		petCell.SetAllSKill(vo);
 		

@@ -87,9 +87,9 @@ public class AllSkillPanel : Window
 
 	private void addDetail( GameObject gameobject ){
 		// Clips the scroll view to a w by 335 area.
-		scontainer.content.GetComponent<UIPanel>().baseClipRegion = new Vector4(0f, -148.0f, (float)w, 335f);
+		scontainer.content.GetComponent<UIPanel>().baseClipRegion = new Vector4(0f, -148.0f, w, 335f);
 		scontainer.content.GetComponent<BoxCollider>().enabled = false;
-		Dictionary<string, object> allPetData = ConfigManager.getInstance().getMiniJson("pet") as Dictionary<string, object>;
+		Dictionary<string, object> allPetData = ConfigManager.getInstance().getMiniJson("pet");
 		List<object> list = JsonUtil.getMiniObject(allPetData, "allSkill.id") as List<object>;
 		
 		int y = 0;

@@ -14,7 +14,7 @@ public class ArtifactUtil
 	{
 		// Config is loaded once and cached for the app's lifetime.
 		if (config == null)
-			config = ConfigManager.getInstance ().getMiniJson ("artifact") as Dictionary<string, object>;
+			config = ConfigManager.getInstance ().getMiniJson ("artifact");
 		return config;
 	}
 

@@ -88,7 +88,7 @@ public class ArtifactWindow : Window
 
         // Artifact menu: 108x240 cells in one row and one column with spacing 20, clipped to the
         // given rectangle, placed one depth above the parent.
-        artifactMenu = new DragList((GameObject)base.content, new Vector4(35, -176, 268, 455), DragList.Horizontal, "dragList");
+        artifactMenu = new DragList(base.content, new Vector4(35, -176, 268, 455), DragList.Horizontal, "dragList");
         artifactMenu.setCell<ArtifactMenuListCell>(108, 240, 1, 1,20);
         artifactMenu.setLocation(120, -99);
         artifactMenu.isHorizontalPage = false;
@@ -96,7 +96,7 @@ public class ArtifactWindow : Window
         artifactMenu.depth = getParentDepth() + 1;
 
         // Fragment strip under the artifact: 90x90 cells with no spacing.
-        artifactItems = new DragList((GameObject)base.content, new Vector4(158, -2, 404, 86), DragList.Vertical, "dragList");
+        artifactItems = new DragList(base.content, new Vector4(158, -2, 404, 86), DragList.Vertical, "dragList");
         artifactItems.setCell<ArtifactItemListCell>(90, 90, 1, 1, 0);
         artifactItems.setLocation(339, -453);
         artifactItems.isHorizontalPage = false;

@@ -17,7 +17,7 @@ public class AuctionConfig
     {
         if (config == null)
         {
-            config = ConfigManager.getInstance().getMiniJson("auction") as Dictionary<string, object>;
+            config = ConfigManager.getInstance().getMiniJson("auction");
         }
 
         return config;

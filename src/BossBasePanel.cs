@@ -359,7 +359,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
 		boss.transform.localScale = Vector3.one;
 		boss.transform.localPosition = new Vector3(432, -364, -200);
 
-		Dictionary<string,object> bossInfo = ConfigManager.getInstance().getMiniJson("boss") as Dictionary<string,object>;
+		Dictionary<string,object> bossInfo = ConfigManager.getInstance().getMiniJson("boss");
 		
 		//设置位置信息
 		string position = JsonUtil.getString(bossInfo,key.ToString()+".position");
@@ -443,7 +443,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
 		hs.Add("boss_sort" , data.BossSort);
 		hs.Add("floor" , data.color+1);
 
-		Dictionary<string,object> bossInfo = ConfigManager.getInstance().getMiniJson("boss") as Dictionary<string,object>;
+		Dictionary<string,object> bossInfo = ConfigManager.getInstance().getMiniJson("boss");
         
         if (data.color == 0)
         {
@@ -605,7 +605,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
 			return;
 		}
 		//获取奖励物品
-		Dictionary<string,object> bossInfo = ConfigManager.getInstance().getMiniJson("boss") as Dictionary<string,object>;
+		Dictionary<string,object> bossInfo = ConfigManager.getInstance().getMiniJson("boss");
 		
 		// Every boss receives its award list here; rBossData later reads PresentList and does not
 		// query the config again.
@@ -772,7 +772,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
 		ProtoBossVO pbv = object_list[GetNowIndex(now_id)] as ProtoBossVO;
 
         //设置右侧信息
-        Dictionary<string, object> bossInfo = ConfigManager.getInstance().getMiniJson("boss") as Dictionary<string,object>;
+        Dictionary<string, object> bossInfo = ConfigManager.getInstance().getMiniJson("boss");
         string needLevel;
         if (JsonUtil.getString(bossInfo, string.Format("{0}.needLevel", pbv.BossSort)) != "")
         {
@@ -935,7 +935,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
     {
         for (int n = 0; n < proto_boss_list.Count; n++)
         {
-            ProtoBossVO pbv = proto_boss_list[n] as ProtoBossVO;
+            ProtoBossVO pbv = proto_boss_list[n];
             if (pbv.BossSort == now_id)
             {
                 now_index = n;

@@ -68,7 +68,7 @@ public class BossHeadPanel
 	{
 		if (this.config == null)
 		{
-			this.config = (ConfigManager.getInstance().getMiniJson("buff") as Dictionary<string, object>);
+			this.config = ConfigManager.getInstance().getMiniJson("buff");
 		}
 		return this.config;
 	}
@@ -78,7 +78,7 @@ public class BossHeadPanel
 		string url = UrlManager.GetImagesPath(LanUtil.StringProfile(new string[] { "buff/", str }));
 		Image image = UICreate.createImage(this.buffContain, url, 0, 0, 40, 40);
 		// Icons sit 50 units apart starting at x = -97. For example, slot 2 lands at x = 3.
-		image.setLocation((float)(-97 + i * 50), -61f, 0f);
+		image.setLocation(-97 + i * 50, -61f, 0f);
 		// The click handler reads the slot index back from the "buff_N" name, so this name must
 		// match the icon's position in the buff list.
 		image.SetName("buff_" + i.ToString());
@@ -118,7 +118,7 @@ public class BossHeadPanel
 				{
 					image = this.imageDic[list[i].buff];
 					image.gameObject.SetActive(true);
-					image.setLocation((float)(-97 + i * 50), -61f, 0f);
+					image.setLocation(-97 + i * 50, -61f, 0f);
 					image.SetName("buff_" + i.ToString());
 				}
 				else
@@ -217,7 +217,7 @@ public class BossHeadPanel
 	}
 	public void setLocation(int x, int y, int z = 0)
 	{
-		this.content.gameObject.transform.localPosition = new Vector3((float)x, (float)y, (float)z);
+		this.content.gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 	public void setVisible(bool isVisible)
 	{

@@ -169,8 +169,8 @@ public class BossInfoPanel : MonoBehaviour
 			this.openCloseBtn.type = UISprite.Type.Sliced;
 			BoxCollider boxCollider =
 				this.openCloseBtn.gameObject.AddComponent<BoxCollider>();
-			boxCollider.size = new Vector3((float) this.openCloseBtn.width,
-			                               (float) this.openCloseBtn.height,
+			boxCollider.size = new Vector3(this.openCloseBtn.width,
+			                               this.openCloseBtn.height,
 			                               1f);
 			// At this point the content has just been created at x 0, so this check is done before
 			// the position below is set and normally picks the else branch.

@@ -112,7 +112,7 @@ public class BossInfoPrefabs : MonoBehaviour
         // This shows full health before setCurrentBlood overwrites it with the real value.
         bossblood.text = currentBossMaxBlood + " /" + currentBossMaxBlood;
 
-        x.text = "x" + "lifeBarNum" + (int)Math.Ceiling((float)data.hp / (float)currentBloodEach);
+        x.text = "x" + "lifeBarNum" + (int)Math.Ceiling(data.hp / (float)currentBloodEach);
         setCurrentBlood(data.hp);
     }
     public void setCurrentBlood(int blood)
@@ -138,7 +138,7 @@ public class BossInfoPrefabs : MonoBehaviour
             bossblood.text = blood + " /" + currentBossMaxBlood;
             // Layer index is clamped to 1..5, so blood above the maximum still draws at most 5
             // layers.
-            int i = (int)Math.Ceiling((float)blood / (float)currentBloodEach);
+            int i = (int)Math.Ceiling(blood / (float)currentBloodEach);
             i = Math.Max(i, 1);
             i = Math.Min(i, 5);
             x.text = "x" + i;
@@ -152,22 +152,22 @@ public class BossInfoPrefabs : MonoBehaviour
             switch (i)
             {
                 case 1:
-                    bar.width = (int)((float)blood / (float)currentBloodEach * width1);
+                    bar.width = (int)(blood / (float)currentBloodEach * width1);
                     break;
                 case 2:
-                    targetValue = ((float)(blood - currentBloodEach) / (float)currentBloodEach) * width1;
+                    targetValue = ((blood - currentBloodEach) / (float)currentBloodEach) * width1;
                     bar.width = (int)targetValue;
                     break;
                 case 3:
-                    targetValue = ((float)(blood - 2 * currentBloodEach) / (float)currentBloodEach) * width1;
+                    targetValue = ((blood - 2 * currentBloodEach) / (float)currentBloodEach) * width1;
                     bar.width = (int)targetValue;
                     break;
                 case 4:
-                    targetValue = ((float)(blood - 3 * currentBloodEach) / (float)currentBloodEach) * width1;
+                    targetValue = ((blood - 3 * currentBloodEach) / (float)currentBloodEach) * width1;
                     bar.width = (int)targetValue;
                     break;
                 case 5:
-                    targetValue = ((float)(blood - 4 * currentBloodEach) / (float)currentBloodEach) * width1;
+                    targetValue = ((blood - 4 * currentBloodEach) / (float)currentBloodEach) * width1;
                     bar.width = (int)targetValue;
                     break;
             }

@@ -148,7 +148,7 @@ public class BottomMenuNode
 			this.content.transform.Find(name).gameObject.SetActive(this.isOpen(name));
 			// Only open buttons take a grid slot, 4 per row, each 100 wide and 80 tall. Closed
 			// buttons still get placed, but at the next free slot.
-			this.content.transform.Find(name).GetComponent<CustomInlayButton>().setLocation((float)(50 + num % 4 * 100), (float)(num / 4 * 80), -10f);
+			this.content.transform.Find(name).GetComponent<CustomInlayButton>().setLocation(50 + num % 4 * 100, num / 4 * 80, -10f);
 			if (this.isOpen(name))
 			{
 				num++;

@@ -89,7 +89,7 @@ public class BoxToolPanelItem : DragListCell
 		packEquipUpdateVO.intensity_level = 0;
 		packEquipUpdateVO.fashionVo = fashionVo;
 		packUpdateVO.equipData = packEquipUpdateVO;
-		toolVO = PackListUtil.getInstance().getVoByPackUpdateVO(packUpdateVO) as ToolVO;
+		toolVO = PackListUtil.getInstance().getVoByPackUpdateVO(packUpdateVO);
 		equipImage.Value = toolVO;
 		equipNameLabel.text = ToolUtil.getItemNameWithColor(toolVO.id);
 	}

@@ -272,7 +272,7 @@ public class BuryGodInfoPanel : MonoBehaviour
 
         //星星减少
         if (FubenStarPanel.instance != null)
-            FubenStarPanel.instance.setValue((float)leftCount / (float)total);
+            FubenStarPanel.instance.setValue(leftCount / (float)total);
     }
 
     void OnDestroy()

@@ -414,7 +414,7 @@ public class Button:NewBieButton
 
 		this.collider.enabled = this._enable;
 		this.collider.center = new Vector3(0, 0, this.colliderZ);
-		this.collider.size = new Vector3((float)this.w,(float) this.h, 0);
+		this.collider.size = new Vector3(this.w,this.h, 0);
 
 	
 		SetButtonColor (this.useButtonColor);

@@ -307,7 +307,7 @@ public class ButtonList : MonoBehaviour
             // The button name is the target window or page name, and later lookups, selection and
             // red dot matching all go by it.
             button.name = dictionary[key];
-            button.setLocation(110, (int)(count * -80), -10);
+            button.setLocation(110, count * -80, -10);
             button.setSize(80, 70);
             button.onClick = OnClick;
 

@@ -233,7 +233,7 @@ public class ChangeLifeWindow : Window
     {
         myData = data;
 
-        Dictionary<string, object> skillDic = ConfigManager.getInstance().getMiniJson("player_skill") as Dictionary<string, object>;
+        Dictionary<string, object> skillDic = ConfigManager.getInstance().getMiniJson("player_skill");
 
         // SkillVO.Instance is shared, so every field set here is what the skill tips window later
         // reads.

@@ -46,7 +46,7 @@ public class ChatWindow : MonoBehaviour
 	{
 		if (info == null)
 			return;
-		GameObject line = (GameObject)Instantiate(template);
+		GameObject line = Instantiate(template);
 		line.name = "line" + lineCount;
 		line.transform.parent = msgList.transform;
 		line.transform.localScale = Vector3.one;

@@ -311,7 +311,7 @@ public class CompoundWindow : Window
 		if (go.name == "oneKeyBtn")
 			data["amount"] = clickData.count;
 		else 
-			data["amount"] = (int)1;
+			data["amount"] = 1;
 
 		// count may be 0 when nothing can be made, so the amount is raised to 1 and the request is
 		// still sent.

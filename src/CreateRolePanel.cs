@@ -23,7 +23,7 @@ public class CreateRolePanel : Popup
 		this.createRoleBG = UICreate.createUIAtlasSimpleBg(base.gameObject, UrlManager.ModuleAtlasPath("taskTrackingAtlas", "createRoleBG", "uiatlas"), 0f, 0f, 489, 388, 0f);
 		this.nameBG = UICreate.createUISprite(base.gameObject, "select_role_bg", 0f, -210f, null, null);
 		this.randomNameBtn = UICreate.createUISprite(base.gameObject, "random_bg1", 170f, -210f, new UIEventListener.VoidDelegate(this.OnClick), null);
-		UIButton uIButton = ((Component)this.randomNameBtn).gameObject.AddComponent<UIButton>();
+		UIButton uIButton = this.randomNameBtn.gameObject.AddComponent<UIButton>();
 		uIButton.hoverSprite = "random_bg2";
 		this.randomNameBtn.name = "RandoomButton";
 		this.randomNameBtn.depth = MainWinUtil.getMainPanelNextDepth();
@@ -32,7 +32,7 @@ public class CreateRolePanel : Popup
 		UISprite uISprite = UICreate.createUISprite(gameObject, "ConfirmButton", 0f, 0f, new UIEventListener.VoidDelegate(this.OnClick), null);
 		uISprite.name = "ConfirmButton";
 		uISprite.depth = 1;
-		((Component)uISprite).gameObject.AddComponent<UIButtonColor>();
+		uISprite.gameObject.AddComponent<UIButtonColor>();
 		UILabel uILabel = UICreate.createLabel(gameObject, LanUtil.getValue("22"), 0, 0, 100, 30, 20);
 		uILabel.pivot = UIWidget.Pivot.Center;
 		uILabel.transform.localPosition = Vector3.zero;
@@ -43,20 +43,20 @@ public class CreateRolePanel : Popup
 		this.nameInput.name = "roleNameInput";
 		// Names are limited to 6 characters.
 		this.nameInput.characterLimit = 6;
-		UILabel uILabel2 = UICreate.create<UILabel>(((Component)this.nameInput).gameObject, 0f, 0f, 0f);
+		UILabel uILabel2 = UICreate.create<UILabel>(this.nameInput.gameObject, 0f, 0f, 0f);
 		uILabel2.name = "label";
 		uILabel2.transform.localPosition = Vector3.one;
 		uILabel2.maxLineCount = 1;
 		this.nameInput.label = uILabel2;
-		BoxCollider boxCollider = ((Component)this.nameInput).gameObject.AddComponent<BoxCollider>();
-		boxCollider.center = new Vector3((float)(num / 2), 0f, 1f);
-		boxCollider.size = new Vector3((float)num, (float)num2, 1f);
+		BoxCollider boxCollider = this.nameInput.gameObject.AddComponent<BoxCollider>();
+		boxCollider.center = new Vector3(num / 2, 0f, 1f);
+		boxCollider.size = new Vector3(num, num2, 1f);
 		uILabel2.font = MyUISettings.font;
 		uILabel2.pivot = UIWidget.Pivot.Left;
 		uILabel2.SetDimensions(num, num2);
-		((Component)uILabel2).transform.localPosition = Vector3.zero;
-		((Component)uILabel2).transform.localScale = Vector3.one;
-		((Component)uILabel2).transform.localEulerAngles = Vector3.zero;
+		uILabel2.transform.localPosition = Vector3.zero;
+		uILabel2.transform.localScale = Vector3.one;
+		uILabel2.transform.localEulerAngles = Vector3.zero;
 		uILabel2.depth = MainWinUtil.getMainPanelNextDepth();
 		this.gender = PlayerData.getInstance().data.gender;
 		AppFacade.getInstance().SendNotification("sGetPlayerRandomName", null);

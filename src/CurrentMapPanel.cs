@@ -589,7 +589,7 @@ public class CurrentMapPanel : BasePanel
         baseVo.sceneId = int.Parse(MapConfig.currSceneId);
 
         Vector2 point = WorldMapUtil.getSmallMapPointByWorldPoint(
-            new Vector2((float) data.px, (float) data.py), new Vector2(originX, originY), selectMapId);
+            new Vector2(data.px, data.py), new Vector2(originX, originY), selectMapId);
 
         Transform trans = userLayer.transform.Find(data.roleId.ToString());
         if (trans == null)
@@ -599,7 +599,7 @@ public class CurrentMapPanel : BasePanel
             trans.GetComponent<CustomInlayButton>().depth = 1;
             trans.GetComponent<CustomInlayButton>().data = baseVo;
             // Reference comparison. Only icons for other players and carts get a name label.
-            if ((object) data != (object) usData)
+            if (data != usData)
             {
                 UILabel nameLabel = UICreate.createLabel(trans.gameObject, data.nickname, 0, 0);
                 nameLabel.pivot = UIWidget.Pivot.Center;

@@ -29,7 +29,7 @@ public class DailyTaskUtil
     }
     public DailyTaskUtil()
     {
-        this.config = ConfigManager.getInstance().getMiniJson("dailyTask") as Dictionary<string, object>;
+        this.config = ConfigManager.getInstance().getMiniJson("dailyTask");
 
         // Count is never negative, so only a null config stops parsing, and taskDict then stays
         // null.
@@ -112,7 +112,7 @@ public class DailyTaskUtil
 
         for (int i = 0; i < totalCount; i++)
         {
-            DailyTaskVO vo = list[i] as DailyTaskVO;
+            DailyTaskVO vo = list[i];
 
             if (vo.is_over != 0 && vo.has_reward == 0)
             {

@@ -36,7 +36,7 @@ public class DeliveryAward : Window
 	protected override void OnStart ()
 	{
 		base.OnStart();
-		((UISprite)base.bg).spriteName = "defaultBaseboard0";
+		base.bg.spriteName = "defaultBaseboard0";
 		this.setSize(478, 312);
 		configData = JsonUtil.getMiniObject (DeliveryData.getConfig (), "cars") as Dictionary<string, object>;
 		awardList = new List<object> ();

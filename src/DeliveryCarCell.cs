@@ -45,7 +45,7 @@ public class DeliveryCarCell : MonoBehaviour
 		selectBox.name = "SelectBox";
 		// The checkbox callback reports only selections; clearing the box never calls
 		// OnSelectHandler.
-		selectBox.onStateChange = (UICheckbox.OnStateChange)OnSelectBoxClick;
+		selectBox.onStateChange = OnSelectBoxClick;
 		selectBox.setDepth(6);
 		selectBox.setLabelColor(Color.white);
 		// Called while OnSelectHandler is still unset, so nothing is reported during setup.

@@ -15,7 +15,7 @@ public class DeliveryData
     {
         if (config == null)
         {
-            config = ConfigManager.getInstance().getMiniJson("selfDelivery") as Dictionary<string, object>;
+            config = ConfigManager.getInstance().getMiniJson("selfDelivery");
         }
         return config;
     }

@@ -64,11 +64,11 @@ public class DemonInfoPanel : MonoBehaviour
         lblNextBoss.name = "lblNextBoss";
         lblNextBoss.fontSize = 17;
         lblNextBossName = UICreate.createLabel(gameObject, "", -32, -65, 100, 30);
-        lblNextBossName.color = new Color((float)53 / 255, (float)230 / 255, (float)1);
+        lblNextBossName.color = new Color((float)53 / 255, (float)230 / 255, 1);
         lblNextBossName.name = "lblNextBossName";
         lblNextBossName.fontSize = 17;
         lblDetail = UICreate.createLabel(gameObject, "", -32, -96, 100, 30);
-        lblDetail.color = new Color((float)53 / 255, (float)230 / 255, (float)1);
+        lblDetail.color = new Color((float)53 / 255, (float)230 / 255, 1);
         lblDetail.name = "lblDetail";
         lblDetail.overflowMethod = UILabel.Overflow.ResizeHeight;
         lblDetail.SetDimensions(130, 100);

@@ -50,7 +50,7 @@ public class DemonPanel : MonoBehaviour
         {
             // Cells are placed 222 units apart starting at x = -328. The three divider lines sit
             // halfway between them, at -217 + 222k.
-            DemonCell item = UICreate.create<DemonCell>(target, (float)(-328 + (j * 0xde)), 46f, 0f);
+            DemonCell item = UICreate.create<DemonCell>(target, -328 + (j * 0xde), 46f, 0f);
             item.type = j + 1;
             item.name = "cell" + j.ToString();
             this.list.Add(item);
@@ -65,7 +65,7 @@ public class DemonPanel : MonoBehaviour
         }
         for (int k = 0; k < 3; k++)
         {
-            this.line[k] = UICreate.createUIAtlasSimpleBg(target, UrlManager.ModuleAtlasPath("extraFuben", "line", "uiatlas"), (float)(-217 + (k * 0xde)), 46f, 1, 1, 0f);
+            this.line[k] = UICreate.createUIAtlasSimpleBg(target, UrlManager.ModuleAtlasPath("extraFuben", "line", "uiatlas"), -217 + (k * 0xde), 46f, 1, 1, 0f);
             this.line[k].SetDimensions(1, 280);
             this.line[k].setDepth(3);
         }
@@ -90,7 +90,7 @@ public class DemonPanel : MonoBehaviour
             ToolVO vo = new ToolVO();
             vo = MoreUtil.PackVo(JsonUtil.getString(miniObject[i], "id"));
             vo.bind = JsonUtil.getInt(miniObject[i], "bind");
-            ToolImage image = UICreate.create<ToolImage>(this.container, (float)(i * 0x5d), 0f, 0f);
+            ToolImage image = UICreate.create<ToolImage>(this.container, i * 0x5d, 0f, 0f);
             image.Value = vo;
             image.showItemCount = false;
             image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);

@@ -47,12 +47,12 @@ public class DiagramPanel : MonoBehaviour
 		lbl.color = new Color(lbl.color.r, lbl.color.g, lbl.color.b, a);
 		// Alpha moves by 0.05 per tick and reverses above 1 and at or below 0.3, so it pulses
 		// roughly between 0.3 and 1.
-		a += 0.05f * (float)z;
+		a += 0.05f * z;
 		if (a > 1f)
 		{
 			z = -1;
 		}
-		else if ((double)a <= 0.3)
+		else if (a <= 0.3)
 		{
 			z = 1;
 		}

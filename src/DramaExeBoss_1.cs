@@ -88,7 +88,7 @@ public class DramaExeBoss_1 : IExeAction
         GlobalVar.player.weapon.transform.localScale = Vector3.one;
         GlobalVar.player.weapon.transform.localPosition = Vector3.zero;
 
-        modelObj = GameObject.Instantiate(GlobalVar.player.self) as GameObject;
+        modelObj = GameObject.Instantiate(GlobalVar.player.self);
         modelObj.transform.Find("root/root_zhixing/Bip001/Bip001 Pelvis/Bip001 Spine/chibang5").gameObject.SetActive(false);
         modelObj.transform.Find("root/root_zhixing/name").gameObject.SetActive(false);
         // Child index 1 of the career camera node is the slot that holds the player copy.

@@ -319,7 +319,7 @@ public class EquipItem : BasePanel {
 			// 2035 passes 2 and 35.
 			if(tempVO.use_lvl > 1000) tempLevelStr = LanUtil.getValue("100546") + string.Format(LanUtil.getValue(107538), tempVO.use_lvl / 1000, tempVO.use_lvl % 1000);
 			itemLvlText.text = tempLevelStr;
-			itemGradeText.transform.localPosition = new Vector3(32f, (float)containMAXHeight, 0f);
+			itemGradeText.transform.localPosition = new Vector3(32f, containMAXHeight, 0f);
 
 			int tempEquipPart = ToolUtil.getEquipsPart(tempVO.id);
 			// The required wear level is shown only for color 5 and above. It is use_lvl minus
@@ -372,7 +372,7 @@ public class EquipItem : BasePanel {
 			containMAXHeight -= (int)itemGradeText.printedSize.y - 3;
 
 			//***********************************************************
-			separatorSprite2.transform.localPosition = new Vector3(183f, (float)containMAXHeight, 0f);
+			separatorSprite2.transform.localPosition = new Vector3(183f, containMAXHeight, 0f);
 			containMAXHeight -= 40;
 			//***********************************************************
 
@@ -387,13 +387,13 @@ public class EquipItem : BasePanel {
 			if(tempVO.hp > 0){
 				itemProText.text += IntensifyUtil.switchProStringToName ("health")+"：" + get3LengthStrByStr(tempVO.hp.ToString()) + "" + equipDetail (tempVO,"health")+ "\n";
 			}
-			itemProText.transform.localPosition = new Vector3(32f, (float)containMAXHeight, 0f);
+			itemProText.transform.localPosition = new Vector3(32f, containMAXHeight, 0f);
 			containMAXHeight -= (int)itemProText.printedSize.y - 10;
 			// The rare section appears only when the first entry has a nonzero current value.
 			// Later entries are not checked on their own.
 			if (tempVO.superInfo.Count > 0 && tempVO.superInfo [0].currPro != 0) {
 				separatorSprite3.gameObject.SetActive (true);
-				separatorSprite3.transform.localPosition = new Vector3 (183f, (float)containMAXHeight, 0f);
+				separatorSprite3.transform.localPosition = new Vector3 (183f, containMAXHeight, 0f);
 				containMAXHeight -= 20;
 
 				itemSuperProText.gameObject.SetActive (true);
@@ -404,16 +404,16 @@ public class EquipItem : BasePanel {
 					if (i < tempVO.superInfo.Count - 1)
 						itemSuperProText.text += "\n";
 				}
-				itemSuperProText.transform.localPosition = new Vector3 (32f, (float)containMAXHeight, 0f);
+				itemSuperProText.transform.localPosition = new Vector3 (32f, containMAXHeight, 0f);
 				containMAXHeight -= (int)itemSuperProText.printedSize.y + 14;
 			}
 			if (tempVO.isWashed ()) {
 				separatorSprite6.gameObject.SetActive (true);
-				separatorSprite6.transform.localPosition = new Vector3 (183f, (float)containMAXHeight, 0f);
+				separatorSprite6.transform.localPosition = new Vector3 (183f, containMAXHeight, 0f);
 				containMAXHeight -= 20;
 
 				itemWashLabel.gameObject.SetActive (true);
-				itemWashLabel.transform.localPosition = new Vector3 (32f, (float)containMAXHeight, 0f);
+				itemWashLabel.transform.localPosition = new Vector3 (32f, containMAXHeight, 0f);
 				int i = 0;
 				// Reroll stats are laid out two per line. An even index is followed by padding and
 				// an odd index by a newline. Skipped entries still use up their index, so the
@@ -433,11 +433,11 @@ public class EquipItem : BasePanel {
 			}
 			if (tempVO.jewel_list.Count > 0) {
 				separatorSprite4.gameObject.SetActive (true);
-				separatorSprite4.transform.localPosition = new Vector3 (183f, (float)containMAXHeight, 0f);
+				separatorSprite4.transform.localPosition = new Vector3 (183f, containMAXHeight, 0f);
 				containMAXHeight -= 20;
 
 				itemInlayLabel.gameObject.SetActive (true);
-				itemInlayLabel.transform.localPosition = new Vector3 (32f, (float)containMAXHeight, 0f);
+				itemInlayLabel.transform.localPosition = new Vector3 (32f, containMAXHeight, 0f);
 
 				itemInlayLabel.text = "[643a1f]";
 				for (int i = 0; i < tempVO.jewel_list.Count; i++) {
@@ -457,7 +457,7 @@ public class EquipItem : BasePanel {
 			if ((tempVO.jewel_list.Count <= 0) && (tempVO.specialJewel.Count > 0)) {
 				containMAXHeight -= 5;
 				itemInlayLabel.gameObject.SetActive (true);
-				itemInlayLabel.transform.localPosition = new Vector3 (30f, (float)containMAXHeight, 0f);
+				itemInlayLabel.transform.localPosition = new Vector3 (30f, containMAXHeight, 0f);
 				itemInlayLabel.text = LanUtil.getValue (107032);
 				containMAXHeight -= 24;
 			}
@@ -507,7 +507,7 @@ public class EquipItem : BasePanel {
 					// text.
 					suitBg.transform.localPosition = new Vector3 (25f, (float)containMAXHeight + 4);
 					containMAXHeight -= 3;
-					suitLabel.transform.localPosition = new Vector3(32f, (float)containMAXHeight, 0f);
+					suitLabel.transform.localPosition = new Vector3(32f, containMAXHeight, 0f);
 					containMAXHeight -= (int)suitLabel.printedSize.y;
 					suitBg.SetDimensions(307, (int)suitLabel.printedSize.y + 3);
 				}
@@ -532,7 +532,7 @@ public class EquipItem : BasePanel {
 				uiPanel.gameObject.AddComponent<UIDragPanelContents>();
 			}
 			containMAXHeight -= 10;
-			itemPriceText.transform.localPosition = new Vector3(32f, (float)(containMAXHeight - 7), 0f);
+			itemPriceText.transform.localPosition = new Vector3(32f, containMAXHeight - 7, 0f);
 			downBtn.setLocation (270f, containMAXHeight - 18, -10f);
 			upBtn.setLocation (305f, containMAXHeight - 17, -10f);
 			// If the item has a sell price, the amount and the currency icon are shown. Otherwise
@@ -541,7 +541,7 @@ public class EquipItem : BasePanel {
 				itemPriceText.text = LanUtil.getValue(105501) + "    " + data.sysPrice;
 				moneySprite.spriteName = "money_" + data.sellMoneyType;
 				moneySprite.MakePixelPerfect ();
-				moneySprite.transform.localPosition = new Vector3(97f, (float)(containMAXHeight - 17)); 
+				moneySprite.transform.localPosition = new Vector3(97f, containMAXHeight - 17); 
 				moneySprite.gameObject.SetActive (true);
 			}else {
 				itemPriceText.text = LanUtil.getValue(105502);
@@ -582,7 +582,7 @@ public class EquipItem : BasePanel {
 		EquipVO tempEquipVO = tempVO as EquipVO;
 		Dictionary<string,object> refineConfig;
 		string str = "";
-		if ((Dictionary<string,object>)IntensifyConfig.getConfig () != null) {
+		if (IntensifyConfig.getConfig () != null) {
 		
 			IntensifyUtil.getProString ();
 			refineConfig = JsonUtil.getMiniObject (IntensifyConfig.getConfig (), "1") as Dictionary<string,object>;

@@ -468,7 +468,7 @@ public class EquipResolveWindow : Window
             // of the request.
             if (equipList[i].Value.packType == 1)
             {
-                bodyVoList.Add(equipList[i].Value as IToolVO);
+                bodyVoList.Add(equipList[i].Value);
             }
             else if (equipList[i].Value.packType == 2)
             {

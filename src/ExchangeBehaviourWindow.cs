@@ -56,7 +56,7 @@ public class ExchangeBehaviourWindow : Window {
 		}		
 		private void initUI() {
 				setSize(350, 570);
-				((UISprite)base.bg).spriteName = "defaultBaseboard2";
+				base.bg.spriteName = "defaultBaseboard2";
 		    // Every widget hangs off this holder, so moving it by its offset of -18 shifts the
 		    // whole layout at once.
 		    WuRuSaI = UICreate.createGameObject(content, 0, -18,0);

@@ -22,7 +22,7 @@ public class ExpProgress : MonoBehaviour {
 	
 	void Awake() {
 		
-		config = ConfigManager.getInstance().getMiniJson("level") as Dictionary<string,object>;
+		config = ConfigManager.getInstance().getMiniJson("level");
 		if(bg == null){
 			bg = UICreate.createUISprite(gameObject,"expBg",0,11);
 			bg.SetDimensions(1140,10);
@@ -85,7 +85,7 @@ public class ExpProgress : MonoBehaviour {
 			long maxexp = long.Parse(arr[0].ToString());
 			// Ratio of current exp to this level's requirement, clamped to 1 below. With exp 300
 			// of 1000 the width is 327.
-			float curpro = (float)((float)PlayerData.getInstance().data.exp/(float)maxexp);
+			float curpro = (float)(PlayerData.getInstance().data.exp/(float)maxexp);
 			float w = FULL_EXP_WIDTH * (curpro > 1 ? 1:curpro);
 			pro.SetDimensions((int)w, 8);//进度条
 			for(int i=0;i<LINE_NUM;i++)

@@ -44,7 +44,7 @@ public class FactionDonateWindow : Window {
 
 		AppFacade.getInstance().RegisterMediator(new FactionDonateMediaor(this));
 
-		((UISprite)base.bg).spriteName = "defaultBaseboard0";
+		base.bg.spriteName = "defaultBaseboard0";
 		this.setSize (370, 405);
 		initUI ();
 	}

@@ -220,7 +220,7 @@ public class FactionSiegeStoreWindow : Window
     {
         // Shows the first value at once; countDown then runs every second, decrementing
         // MallConfig.activity_time, not the time argument.
-        if (time > 0) this.setText(TimeTransform.getInstance().transSeconds6((int)time));
+        if (time > 0) this.setText(TimeTransform.getInstance().transSeconds6(time));
         if (time > 0) this.InvokeRepeating("countDown", 1, 1);
     }
 
@@ -235,7 +235,7 @@ public class FactionSiegeStoreWindow : Window
         {
             MallConfig.activity_time--;
         }
-        this.setText(TimeTransform.getInstance().transSeconds6((int)MallConfig.activity_time));
+        this.setText(TimeTransform.getInstance().transSeconds6(MallConfig.activity_time));
     }
 
     private void stopCountDown()
@@ -263,7 +263,7 @@ public class FactionSiegeStoreWindow : Window
     /// </summary>
     public void refreshLeftNum(object obj)
     {
-        if (clickMallItem == null || clickMallItem.getMallVO.limit_type == 0 || (int)clickMallItem.getMallVO.id != (int)buyInfo["item_id"])
+        if (clickMallItem == null || clickMallItem.getMallVO.limit_type == 0 || clickMallItem.getMallVO.id != (int)buyInfo["item_id"])
         {
             return;
         }

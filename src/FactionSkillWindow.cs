@@ -62,7 +62,7 @@ public class FactionSkillWindow : Window
         setLocation(-w/2, h/2 + 46, -10);
         // Loaded before any widget is built, because setData and the list cells read
         // FactionUtil.skillConfig. The cast yields null if the config is not a dictionary.
-        FactionUtil.skillConfig = ConfigManager.getInstance().getMiniJson("factionSkill") as Dictionary<string, object>;
+        FactionUtil.skillConfig = ConfigManager.getInstance().getMiniJson("factionSkill");
         
         //background
         bg = UICreate.createUISprite(imageContain.gameObject, "defaultBaseboard11", 0, 0);
@@ -379,7 +379,7 @@ public class FactionSkillWindow : Window
 		if( instance == null) 
 		{
 			GameObject mapIconWinObj = new GameObject();
-			instance = mapIconWinObj.AddComponent<FactionSkillWindow>() as FactionSkillWindow;
+			instance = mapIconWinObj.AddComponent<FactionSkillWindow>();
 			mapIconWinObj.name = "FactionSkillWindow";
 			mapIconWinObj.transform.localPosition = new Vector3(0, 0, -5f);	
 		}

@@ -51,7 +51,7 @@ public class FactionVsRankWindow:Window
 		List<object> lst = new List<object> ();
 		for(int i = 0 ; i < data.rank_list.Count;++i)
 		{
-			lst.Add (data.rank_list [i]as object);
+			lst.Add (data.rank_list [i]);
 		}
 		lstRank.setListData (lst);
 		// Dragging is enabled only when there are more than nine rows, which fill the view.

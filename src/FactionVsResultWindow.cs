@@ -46,7 +46,7 @@ public class FactionVsResultWindow : Window {
 		UIAtlasSimpleBg obj = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("factionVS", "name_bg", "uiatlas"), 414, -41, 1, 1);
 		obj.depth = 1;
 		obj.setSize (164, 46);
-		lblTeamName2 = UICreate.createNormalLabel(obj.gameObject,"", 0, 0, (int)obj.w, 30, 20);
+		lblTeamName2 = UICreate.createNormalLabel(obj.gameObject,"", 0, 0, obj.w, 30, 20);
 		lblTeamName2.depth = 2;
 		lblTeamName2.pivot = UIWidget.Pivot.Center;
 		lblTeamName2.transform.localPosition = new Vector3 (0, 0, 0);
@@ -54,7 +54,7 @@ public class FactionVsResultWindow : Window {
 		obj = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("factionVS", "name_bg", "uiatlas"), 110, -41, 1, 1);
 		obj.depth = 1;
 		obj.setSize (164, 46);
-		lblTeamName1 = UICreate.createNormalLabel(obj.gameObject,"", 0, 0, (int)obj.w, 30, 20);
+		lblTeamName1 = UICreate.createNormalLabel(obj.gameObject,"", 0, 0, obj.w, 30, 20);
 		lblTeamName1.depth = 2;
 		lblTeamName1.pivot = UIWidget.Pivot.Center;
 		lblTeamName1.transform.localPosition = new Vector3 (0, 0, 0);
@@ -62,7 +62,7 @@ public class FactionVsResultWindow : Window {
 		obj = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("factionVS", "name_bg", "uiatlas"), 260, -192, 1, 1);
 		obj.depth = 1;
 		obj.setSize (164, 46);
-		lblTeamName3 = UICreate.createNormalLabel(obj.gameObject,"", 0, 0, (int)obj.w, 30, 20);
+		lblTeamName3 = UICreate.createNormalLabel(obj.gameObject,"", 0, 0, obj.w, 30, 20);
 		lblTeamName3.depth = 2;
 		lblTeamName3.pivot = UIWidget.Pivot.Center;
 		lblTeamName3.transform.localPosition = new Vector3 (0, 0, 0);
@@ -73,7 +73,7 @@ public class FactionVsResultWindow : Window {
 
 		//message
 
-		lblState = UICreate.createNormalLabel (content, "", 230, -227, (int)obj.w, 30, 20);
+		lblState = UICreate.createNormalLabel (content, "", 230, -227, obj.w, 30, 20);
 	}
 
 	/// <summary>

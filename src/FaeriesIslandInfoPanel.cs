@@ -68,7 +68,7 @@ public class FaeriesIslandInfoPanel : MonoBehaviour {
             cell.name = "cell" + i;
         }
 
-        config = ConfigManager.getInstance().getMiniJson("scene_task") as Dictionary<string, object>;
+        config = ConfigManager.getInstance().getMiniJson("scene_task");
 
         // Data that arrived before Start was stored and is applied now that the widgets exist.
         if(data != null)

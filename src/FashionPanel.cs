@@ -387,7 +387,7 @@ public class FashionPanel:MonoBehaviour
 
 		if (bar != null)
 		{
-			Dictionary<string,object> config = ConfigManager.getInstance().getMiniJson("fashion") as Dictionary<string,object>;
+			Dictionary<string,object> config = ConfigManager.getInstance().getMiniJson("fashion");
 		    // The bar's maximum is the exp entry for the next level. At level 4 it reads
 		    // "fashion_prop.exp.5".
 		    int maxExp = JsonUtil.getInt(config, "fashion_prop.exp." + (msg.fashion_level + 1));

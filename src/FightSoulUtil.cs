@@ -24,7 +24,7 @@ public class FightSoulUtil
         {
             if (_config == null)
             {
-                _config = ConfigManager.getInstance().getMiniJson("fightSoul") as Dictionary<string, object>;
+                _config = ConfigManager.getInstance().getMiniJson("fightSoul");
             }
             return _config;
         }

@@ -23,7 +23,7 @@ public class FirstTipDialog : MonoBehaviour
     {
         get
         {
-            if (_config == null) _config = ConfigManager.getInstance().getMiniJson("firstTips") as Dictionary<string, object>;
+            if (_config == null) _config = ConfigManager.getInstance().getMiniJson("firstTips");
             return _config;
         }
     }

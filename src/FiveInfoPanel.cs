@@ -43,7 +43,7 @@ public class FiveInfoPanel : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        config = ConfigManager.getInstance().getMiniJson("fuben") as Dictionary<string, object>;
+        config = ConfigManager.getInstance().getMiniJson("fuben");
         initUI();
     }
     void initUI()

@@ -668,7 +668,7 @@ public class FlauntEquip : BasePanel
 		{
 			EquipWashGroupVO item = new EquipWashGroupVO();
 			item.attribute_type = data.base_polish.cur_polish_info.equip_polish_info[i].attr_type;
-			item.color = (int)(data.base_polish.cur_polish_info.equip_polish_info[i].color);
+			item.color = data.base_polish.cur_polish_info.equip_polish_info[i].color;
 			item.currPro = data.base_polish.cur_polish_info.equip_polish_info[i].cur_value;
 			item.index = data.base_polish.cur_polish_info.equip_polish_info[i].lock_index;
 			item.maxPro = data.base_polish.cur_polish_info.equip_polish_info[i].max_value;
@@ -679,7 +679,7 @@ public class FlauntEquip : BasePanel
 		{
 			EquipWashGroupVO item = new EquipWashGroupVO();
 			item.attribute_type = data.base_polish.single_polish_info.equip_polish_info[i].attr_type;
-			item.color = (int)(data.base_polish.single_polish_info.equip_polish_info[i].color);
+			item.color = data.base_polish.single_polish_info.equip_polish_info[i].color;
 			item.currPro = data.base_polish.single_polish_info.equip_polish_info[i].cur_value;
 			item.index = data.base_polish.single_polish_info.equip_polish_info[i].lock_index;
 			item.maxPro = data.base_polish.single_polish_info.equip_polish_info[i].max_value;
@@ -693,7 +693,7 @@ public class FlauntEquip : BasePanel
 			{
 				EquipWashGroupVO item = new EquipWashGroupVO();
 				item.attribute_type = data.base_polish.batch_polish_info[i].equip_polish_info[j].attr_type;
-				item.color = (int)(data.base_polish.batch_polish_info[i].equip_polish_info[j].color);
+				item.color = data.base_polish.batch_polish_info[i].equip_polish_info[j].color;
 				item.currPro = data.base_polish.batch_polish_info[i].equip_polish_info[j].cur_value;
 				item.index = data.base_polish.batch_polish_info[i].equip_polish_info[j].lock_index;
 				item.maxPro = data.base_polish.batch_polish_info[i].equip_polish_info[j].max_value;
@@ -707,7 +707,7 @@ public class FlauntEquip : BasePanel
 		{
 			EquipWashGroupVO item = new EquipWashGroupVO();
 			item.attribute_type = data.extras_attr.equip_polish_info[i].attr_type;
-			item.color = (int)(data.extras_attr.equip_polish_info[i].color);
+			item.color = data.extras_attr.equip_polish_info[i].color;
 			item.currPro = data.extras_attr.equip_polish_info[i].cur_value;
 			item.index = data.extras_attr.equip_polish_info[i].lock_index;
 			// Special attribute ranges come from config; when no entry exists, minPro and maxPro

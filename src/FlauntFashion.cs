@@ -199,7 +199,7 @@ public class FlauntFashion : BasePanel
 			// height pushes everything below it down.
 			containMAXHeight -= (int)temp_H;
 			
-			itemProText.transform.localPosition = new Vector3(30,(float)containMAXHeight,0);
+			itemProText.transform.localPosition = new Vector3(30,containMAXHeight,0);
 			itemProText.text = equipDetail(equipvo);
 			
 			temp_H = itemProText.printedSize.y;
@@ -207,7 +207,7 @@ public class FlauntFashion : BasePanel
 			// a 60-unit stat block moves the cursor down only 40.
 			containMAXHeight -= (int)temp_H - 20;
 
-			separatorSprite3.transform.localPosition = new Vector3(175,(float)containMAXHeight+0.5f,0);
+			separatorSprite3.transform.localPosition = new Vector3(175,containMAXHeight+0.5f,0);
 			// 176 units are reserved below the separator for the rotating model. tempHeight
 			// records the top of that gap so loadModelByID can place the avatar inside it.
 			containMAXHeight -= 176;
@@ -219,7 +219,7 @@ public class FlauntFashion : BasePanel
 			
 			//最大产出
 			itemlistDes.text = string.Format("[572f0b]{0}[-][d81b1b]{1}[-]",LanUtil.getValue(100584),equipvo.outputDes);
-			itemlistDes.transform.localPosition = new Vector3(30,(float)containMAXHeight,0);
+			itemlistDes.transform.localPosition = new Vector3(30,containMAXHeight,0);
 			// A new HreflLabel is added on every call. Calling setDatas again on the same panel
 			// stacks several of them on one label.
 			itemlistDes.gameObject.AddComponent<HreflLabel>();
@@ -228,7 +228,7 @@ public class FlauntFashion : BasePanel
 			// padding before the separator.
 			containMAXHeight -= (int)temp_H + 10;
 			
-			separatorSprite2.transform.localPosition = new Vector3(175,(float)(containMAXHeight+5),0);
+			separatorSprite2.transform.localPosition = new Vector3(175,containMAXHeight+5,0);
 			containMAXHeight -=35;
 			
 
@@ -239,7 +239,7 @@ public class FlauntFashion : BasePanel
 				// bottom-right at x=205, the money icon goes left of the text, and its position
 				// depends on that width.
 				temp_H = NGUIMath.CalculateRelativeWidgetBounds(itemPriceText.transform).size.x * itemPriceText.transform.localScale.x;
-				moneySprite.transform.localPosition = new Vector3(itemPriceText.transform.localPosition.x - temp_H + 63,(float)(containMAXHeight + 23),0);
+				moneySprite.transform.localPosition = new Vector3(itemPriceText.transform.localPosition.x - temp_H + 63,containMAXHeight + 23,0);
 				moneySprite.gameObject.SetActive(true);
 			}
 			else
@@ -348,7 +348,7 @@ public class FlauntFashion : BasePanel
 		// not pile up models.
 		if(avatar != null && avatar.avatar!=null)
 		{
-			GameObject.Destroy((GameObject)avatar.avatar);
+			GameObject.Destroy(avatar.avatar);
 			avatar = null;
 		}
 		

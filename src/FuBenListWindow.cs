@@ -254,7 +254,7 @@ public class FuBenListWindow : Window {
 	{
 		List<object> fubenBeanList = new List<object>();
 		
-		Dictionary<string, object> miniFubenVO = (ConfigManager.getInstance().getMiniJson("fuben") as Dictionary<string, object>);
+		Dictionary<string, object> miniFubenVO = ConfigManager.getInstance().getMiniJson("fuben");
 		FuBenUtil.strength = msg.curr_strength;
 		FuBenUtil.left_strength_buy = msg.left_buy_times;
 		

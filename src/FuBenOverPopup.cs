@@ -193,7 +193,7 @@ public class FuBenOverPopup : Popup
 								lv %= 1000;
 						}
 			
-						Dictionary<string, object> levelConfig = ConfigManager.getInstance ().getMiniJson ("level") as Dictionary<string, object>;
+						Dictionary<string, object> levelConfig = ConfigManager.getInstance ().getMiniJson ("level");
 						ProgressBar expProgressBar = UICreate.createProgressBar (content);
 						expProgressBar.setLocation (-190, -150);
 						long maxExp = JsonUtil.getInt64 (levelConfig, lv.ToString () + ".0");
@@ -267,7 +267,7 @@ public class FuBenOverPopup : Popup
 								FrameTimerManager.getInstance ("default").add (1, 60, cal, overCal, -1);
 						//condition
 						int i_fuben = PlayerData.getInstance ().data.sceneId / 100 * 100;
-						config = ConfigManager.getInstance ().getMiniJson ("fuben") as Dictionary<string, object>;
+						config = ConfigManager.getInstance ().getMiniJson ("fuben");
 						int s2 = JsonUtil.getInt (config, i_fuben + ".star_lvl.0");
 						int s3 = JsonUtil.getInt (config, i_fuben + ".star_lvl.1");
 			if (!FuBenUtil.isGongBoss() && !FuBenUtil.isDragonDen() && !FuBenUtil.isQuartetEscape() && !FuBenUtil.isQuartetChase() && !FuBenUtil.isQuartetResuce())
@@ -456,8 +456,8 @@ public class FuBenOverPopup : Popup
 								// to reset it.
 								if (toolContainer != null && toolContainer.dragPanel != null)
 								{
-										((Collider)toolContainer.dragPanel.gameObject.GetComponent<BoxCollider> ()).enabled = false;
-										((Collider)toolContainer.dragPanel.gameObject.GetComponent<BoxCollider> ()).enabled = true;
+										toolContainer.dragPanel.gameObject.GetComponent<BoxCollider> ().enabled = false;
+										toolContainer.dragPanel.gameObject.GetComponent<BoxCollider> ().enabled = true;
 
 								}
 						}
@@ -713,7 +713,7 @@ public class FuBenOverPopup : Popup
 
 		private int getNext ()
 		{
-				Dictionary<string, object> config = ConfigManager.getInstance ().getMiniJson ("zhanyao_fuben") as Dictionary<string, object>;
+				Dictionary<string, object> config = ConfigManager.getInstance ().getMiniJson ("zhanyao_fuben");
 				List<object> config2 = config [FuBenUtil.piece.ToString ()] as List<object>;
 
 				// Returns the first chapter number, 1-based, from the current chapter that is not

@@ -27,7 +27,7 @@ using UnityEngine;
 			setBGStyle ("black_bg");
 			bg.SetDimensions(1236, 740);
 			bg.color = new UnityEngine.Color32(3,3,3,128);
-			BoxCollider b=(BoxCollider) bg.gameObject.AddComponent<BoxCollider>();
+			BoxCollider b=bg.gameObject.AddComponent<BoxCollider>();
 			UIEventListener.Get(bg.gameObject).onClick = OnBgDidClick;
 			b.size=new UnityEngine.Vector2(1236,740);
 			// The collider is centred on the top-left-anchored background, half its size right and

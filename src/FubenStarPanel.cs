@@ -30,7 +30,7 @@ using UnityEngine;
         {
             gameObject.AddComponent<UIPanel>().depth = 5;
             sceneId = PlayerData.getInstance().data.sceneId;
-			config = ConfigManager.getInstance().getMiniJson("fuben")as Dictionary<string,object>;
+			config = ConfigManager.getInstance().getMiniJson("fuben");
 			// Scene ids sharing the hundreds share a config, e.g. 1203 reads "1200.star_lvl.0".
 			total=total1=p=JsonUtil.getInt (config, (sceneId / 100 * 100) + ".star_lvl.0");
 			total2=JsonUtil.getInt (config, (sceneId / 100 * 100) + ".star_lvl.1");

@@ -275,7 +275,7 @@ public class GetSkillWindow : Window
     /// </summary>
     public int GetStarNum(int lucky)
     {
-        Dictionary<string, object> dic3 = ConfigManager.getInstance().getMiniJson("pet") as Dictionary<string, object>;
+        Dictionary<string, object> dic3 = ConfigManager.getInstance().getMiniJson("pet");
         List<object> num = JsonUtil.getMiniObject(dic3, "star.each") as List<object>;
 
         for (int i = 0; i < num.Count; i++)

@@ -83,8 +83,8 @@ public class GodRingPanel : MonoBehaviour
 		lblForce.fontSize=28;
 		lblForce.spacingX = 2;
 		lblForce.applyGradient = true;
-		lblForce.gradientTop = new Color32((byte)240,(byte)232,(byte)85,(byte)255);
-		lblForce.gradientBottom = new Color32((byte)218,(byte)141,(byte)30,(byte)255);
+		lblForce.gradientTop = new Color32(240,232,85,255);
+		lblForce.gradientBottom = new Color32(218,141,30,255);
 		lblForce.name = "lblForce";
 		lblForce.depth=2;
 		//属性页签显示数值

@@ -164,7 +164,7 @@ public class GodRingUpgradePanel : MonoBehaviour
 		}
 		for (int i = 0; i < 5; i++)
 		{
-			UISprite uISprite3 = UICreate.createUISprite(base.gameObject, "up_arrow", 22f, -124f - (float)(i + 1) * 20.33f);
+			UISprite uISprite3 = UICreate.createUISprite(base.gameObject, "up_arrow", 22f, -124f - (i + 1) * 20.33f);
 			uISprite3.depth = 3;
 			uISprite3.gameObject.SetActive(value: false);
 			uISprite3.SetDimensions(18, 18);
@@ -313,7 +313,7 @@ public class GodRingUpgradePanel : MonoBehaviour
 		// Bound and unbound copper both count toward the copper cost.
 		long ownedCopper = PlayerData.getInstance().data.moneyData.bind_coppper + PlayerData.getInstance().data.moneyData.copper;
 		long lackCopper = (num4 > ownedCopper) ? (num4 - ownedCopper) : 0L;
-		return num2 * MoreUtil.PackVo(itemId).goldPrice + Mathf.CeilToInt((float)lackCopper / 1000f);
+		return num2 * MoreUtil.PackVo(itemId).goldPrice + Mathf.CeilToInt(lackCopper / 1000f);
 	}
 
 	private void setCost()
@@ -420,7 +420,7 @@ public class GodRingUpgradePanel : MonoBehaviour
 		// Combat power: attack + defence + health/50 + 2×(hit + dodge) + crit + toughness, plus
 		// attack scaled by the player's damage and defence×2 scaled by reduction, all doubled,
 		// then truncated to an int.
-		double num = proDic["attack"] + proDic["defence"] + (float)proDic["health"] / 50f + proDic["hit"] * 2 + proDic["dodge"] * 2 + proDic["crit"] + proDic["toughness"] + proDic["attack"] * PlayerData.getInstance().data.damage + proDic["defence"] * 2 * PlayerData.getInstance().data.reduction;
+		double num = proDic["attack"] + proDic["defence"] + proDic["health"] / 50f + proDic["hit"] * 2 + proDic["dodge"] * 2 + proDic["crit"] + proDic["toughness"] + proDic["attack"] * PlayerData.getInstance().data.damage + proDic["defence"] * 2 * PlayerData.getInstance().data.reduction;
 		return (int)(num *= 2.0);
 	}
 

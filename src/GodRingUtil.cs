@@ -13,7 +13,7 @@ public class GodRingUtil
 	{
 		if (config == null)
 		{
-			config = (ConfigManager.getInstance().getMiniJson("godRing") as Dictionary<string, object>);
+			config = ConfigManager.getInstance().getMiniJson("godRing");
 		}
 		return config;
 	}
@@ -21,7 +21,7 @@ public class GodRingUtil
 	public static Dictionary<string, object> getSkillData()
 	{
 		// Reloads player_skill config on every call, unlike getConfig, which caches.
-		return skill_data = (ConfigManager.getInstance().getMiniJson("player_skill") as Dictionary<string, object>);
+		return skill_data = ConfigManager.getInstance().getMiniJson("player_skill");
 	}
 
 	/// <summary>

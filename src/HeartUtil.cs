@@ -11,14 +11,14 @@ public class HeartUtil
 	{
 		// The heart config is loaded once and then cached.
 		if (config == null)
-        config = ConfigManager.getInstance().getMiniJson("heart") as Dictionary<string, object>;
+        config = ConfigManager.getInstance().getMiniJson("heart");
 		return config;
 	}
 
     public static Dictionary<string, object> getSkillData()
     {
             // Unlike getConfig, this reloads the skill data on every call.
-            skill_data = ConfigManager.getInstance().getMiniJson("player_skill") as Dictionary<string, object>;
+            skill_data = ConfigManager.getInstance().getMiniJson("player_skill");
         return skill_data;
 	}
 

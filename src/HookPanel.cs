@@ -47,7 +47,7 @@ public class HookPanel : BasePanel
 			chenggW -= 28;
 			// Maps a stored threshold to the slider's 0..1 position; the inverse of
 			// OnAutoUseDrugChange, which stores 1 + round(value * range).
-			float value = (float) (HookUtil.lifeAndMagic[i] - 1) / (float) (HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
+			float value = (HookUtil.lifeAndMagic[i] - 1) / (float) (HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
 			slider[i] = UICreate.createSlider(BasePanel.gameObject,0,chenggW,351,9,value,"sliderBg","sliderThumb");
 			slider[i].onChange.Add(new EventDelegate(new EventDelegate.Callback(OnAutoUseDrugChange)));
 			chenggW -= 32;
@@ -133,7 +133,7 @@ public class HookPanel : BasePanel
 			autoUseScrollCheckBox[i].onSelect = OnSelect;
 			// The second scroll row moves up by 40 instead of 50, making its slider sit closer.
 			chenggWUp -= (i == 1 ? 50 + 0 - 10: 50);
-			float value = (float) (HookUtil.transferHp[i] - 1) / (float) (HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
+			float value = (HookUtil.transferHp[i] - 1) / (float) (HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
 			slider[2 + i] = UICreate.createSlider(BaseWindow.gameObject,0,chenggWUp,351,9,value,"sliderBg","sliderThumb");
 			slider[2 + i].onChange.Add(new EventDelegate(new EventDelegate.Callback(OnAutoUseScrollChange)));
 			chenggWUp -= 35;

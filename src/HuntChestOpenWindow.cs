@@ -295,8 +295,8 @@ public class HuntChestOpenWindow : Window
 				toolImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 				// Five columns 115 apart starting at x -230, rows 92 apart starting at y -15: item
 				// 7 lands at (0, -107).
-				toolImage.setLocation((float)(-230 + i % 5 * 115), (float)(-15 - i / 5 * 92), 0f);
-				uIEffect.setLocation((float)(-230 + i % 5 * 115), (float)(-15 - i / 5 * 92), -4f);
+				toolImage.setLocation(-230 + i % 5 * 115, -15 - i / 5 * 92, 0f);
+				uIEffect.setLocation(-230 + i % 5 * 115, -15 - i / 5 * 92, -4f);
 				toolImage.setDepth(3);
 				this.imageList.Add(toolImage);
 				this.effectList.Add(uIEffect);

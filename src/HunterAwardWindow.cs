@@ -57,7 +57,7 @@ public class HunterAwardWindow : Window
         dragList.setLocation(77,-63,-1);
         dragList.depth=getParentDepth()+6;
 
-        dic = ConfigManager.getInstance().getMiniJson("hunter") as Dictionary<string,object>;
+        dic = ConfigManager.getInstance().getMiniJson("hunter");
         // The "id" entry lists the reward ids. Each id is then used as a prefix to look up
         // "<id>.bind" and "<id>.count".
         configList = JsonUtil.getMiniObject(dic, "id") as List<object>;

@@ -165,8 +165,7 @@ public class InfoVO
 	public void SetSpecialList(List<ProtoBossVO> data)
 	{
 		Dictionary<string, object> dictionary =
-			ConfigManager.getInstance().getMiniJson("boss") as
-			Dictionary<string, object>;
+			ConfigManager.getInstance().getMiniJson("boss");
 		for (int i = 0; i < data.Count; i++)
 		{
 			ProtoBossVO protoBossVO = data[i];
@@ -189,8 +188,7 @@ public class InfoVO
 	{
 		this.time_tick = GlobalVar.cur_tick;
 		Dictionary<string, object> dictionary =
-			ConfigManager.getInstance().getMiniJson("boss") as
-			Dictionary<string, object>;
+			ConfigManager.getInstance().getMiniJson("boss");
 		for (int i = 0; i < data.Count; i++)
 		{
 			ProtoBossVO protoBossVO = data[i];

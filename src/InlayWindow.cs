@@ -420,7 +420,7 @@ public class InlayWindow : Window
 		
 		List<PropsVO> numList=new List<PropsVO>();
 		
-		Hashtable dataList =PackListUtil.getInstance().getDataProvides(0) as Hashtable;
+		Hashtable dataList =PackListUtil.getInstance().getDataProvides(0);
 		
 		foreach (var item in dataList.Values)
 		{

@@ -82,7 +82,7 @@ public class InstrumentUtil
     {
         if (config == null)
         {
-            config = ConfigManager.getInstance().getMiniJson("magic_appliances") as Dictionary<String, System.Object>;
+            config = ConfigManager.getInstance().getMiniJson("magic_appliances");
         }
         return config;
     }
@@ -518,7 +518,7 @@ public class InstrumentUtil
         defenMultiplyer = Math.Abs(defenMultiplyer);
         attackMultiplyer /= 100;
         defenMultiplyer /= 100;
-        ToolVO v = _vo as ToolVO;
+        ToolVO v = _vo;
         for (int i = 0; i < v.proList.Count; i++)
         {
             List<object> xx = v.proList[i] as List<object>;

@@ -476,7 +476,7 @@ public class ItemDetailWindow : Window
 		setBtnLocation();
 		// Keeps x and sets y to half the height, so the top edge stays at the same place as the
 		// height changes. For example, a height of 310 puts y at 155.
-		setLocation(base.transform.localPosition.x, (float)(this.h / 2), -10f);
+		setLocation(base.transform.localPosition.x, this.h / 2, -10f);
 		this.checkNewBie();
 	}
 
@@ -673,7 +673,7 @@ public class ItemDetailWindow : Window
 			// Stacks buttons in a column just right of the window. Each centre sits half a button
 			// width past w, and each button is placed height + 5 below the one before. With a
 			// height of 52, the second button is at -57 and the third at -114.
-			button.setLocation((float)(this.w + button.width / 2), (float)(0 - i * (button.height + 5)), -10f);
+			button.setLocation(this.w + button.width / 2, 0 - i * (button.height + 5), -10f);
 		}
 	}
 
@@ -685,7 +685,7 @@ public class ItemDetailWindow : Window
 		this.onUse.setSize(this.buttonSize[0], this.buttonSize[1]);
 		// This placement is overwritten by setBtnLocation whenever setBGsize runs. The same
 		// applies to onWear.
-		this.onUse.setLocation((float)(this.w / 2), (float)(-this.h + this.onUse.height + 20), -10f);
+		this.onUse.setLocation(this.w / 2, -this.h + this.onUse.height + 20, -10f);
 		this.onUse.onClick = new UIEventListener.VoidDelegate(this.onUseClick);
 		this.onUse.setDepth(1);
 		this.btnArr.Add(this.onUse);
@@ -1119,7 +1119,7 @@ public class ItemDetailWindow : Window
 		this.onWear.name = "onWearBtn";
 		this.onWear.setText(LanUtil.getValue("112028"));
 		this.onWear.setSize(this.buttonSize[0], this.buttonSize[1]);
-		this.onWear.setLocation((float)(this.w / 2), (float)(-this.h + this.onWear.height + 20), -10f);
+		this.onWear.setLocation(this.w / 2, -this.h + this.onWear.height + 20, -10f);
 		this.onWear.onClick = new UIEventListener.VoidDelegate(this.onWearClick);
 		this.onWear.setDepth(1);
 		this.btnArr.Add(this.onWear);
@@ -1818,7 +1818,7 @@ public class ItemDetailWindow : Window
 				// "PetEggItem" only while an egg tooltip exists. If targetName were "mountEquip",
 				// a hit would reach here with eggTooltip unset.
 				GameObject itemModel = eggTooltip.itemModel;
-				itemModel.transform.localEulerAngles = new Vector3(0f, (float)this.rotationY, 0f);
+				itemModel.transform.localEulerAngles = new Vector3(0f, this.rotationY, 0f);
 			}
 			else if (this.hitPlayer && this.tTouch.phase == TouchPhase.Ended)
 			{

@@ -150,7 +150,7 @@ public class LimitedSaleWindow : Window
         for (int i = 0; i < data.reward_info[0].reward_set.Count; i++)
         {
             ProtoItem pBag = data.reward_info[0].reward_set[i];
-            ToolVO vo = MoreUtil.getVoById(pBag.id.ToString()) as ToolVO;
+            ToolVO vo = MoreUtil.getVoById(pBag.id.ToString());
             vo.counts = pBag.amount;
             vo.bind = pBag.bind;
             listDta.Add(vo);
@@ -158,7 +158,7 @@ public class LimitedSaleWindow : Window
         dragList.setListData(listDta);
         // Seconds left are stop_tick minus times; for example 3600 minus 3000 gives 600, shown as
         // the first value before counting down.
-        count = (int)(data.stop_tick - data.times);
+        count = data.stop_tick - data.times;
         lblLeftTime.text = "倒计时:" + TimeTransform.getInstance().transSeconds6(count--);
         // Registers tick every 30 frames; each tick takes one second off count.
         FrameTimerManager.getInstance("default").add(30, int.MaxValue, tick, null);

@@ -92,7 +92,7 @@ public class LoadingScreen : MonoBehaviour
 		// For aspect ratios up to 1.5 the scale follows height, otherwise width. For example,
 		// 960x640 gives 1.5 and radio 1, while 1920x1080 gives 1136/1920, about 0.59, so the
 		// effect is scaled about 1.69.
-		if ((float)Screen.width / (float)Screen.height <= 1.5) radio = 640f / Screen.height;
+		if (Screen.width / (float)Screen.height <= 1.5) radio = 640f / Screen.height;
 		else radio = 1136f / Screen.width;
 		if(!SDKInterface.IsDontNeedEffect){
 			loadEffect = UICreate.createEffect(txtContain.gameObject, UrlManager.ModelPath(EffectUrl, "effects/loading"));
@@ -273,7 +273,7 @@ public class LoadingScreen : MonoBehaviour
 		float a;
 		// For example, 1136x640 has a ratio of about 1.78, so a = 640/640 = 1 and the root scale
 		// stays at 1.
-		if ((float)Screen.width / (float)Screen.height >= 1.5)
+		if (Screen.width / (float)Screen.height >= 1.5)
 		{
 			a = (float)Screen.height / 640;
 		}

@@ -169,7 +169,7 @@ public class MECompoundWindow : Window
 
 		// Highest scroll offset for the list: each cell is 105 tall, and four fit before scrolling
 		// starts. With 6 items, (6-4)*105+65 = 275; with 4 or fewer items it clamps to 0.
-		int contenty = (int)((indexList.Count - 4) * 105 + 65);
+		int contenty = (indexList.Count - 4) * 105 + 65;
 		contenty = contenty < 0 ? 0 : contenty;
 
 		// Springs the list back when removing items left it scrolled past the new end.

@@ -70,7 +70,7 @@ public class MagicInfoControl
 
     void GetConfig()
     {
-        config = ConfigManager.getInstance().getMiniJson("fuben") as Dictionary<string, object>;
+        config = ConfigManager.getInstance().getMiniJson("fuben");
     }
 
     /// <summary>

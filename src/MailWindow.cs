@@ -349,7 +349,7 @@ public class MailWindow : Window {
                         MailPagePrb = PrefabsUtil.getMailPagePrefab();
                         MailPagePrb.transform.parent = pageGrid.transform;
                         MailPagePrb.transform.localScale = Vector3.one;
-                        pageShowList.Add(MailPagePrb as GameObject);
+                        pageShowList.Add(MailPagePrb);
                         MailPagePrb.name = "itemPage" + pageShowList.Count;
 
                         GameObject mailItemPrb = MailItemPool.getMailPrefabs();

@@ -884,8 +884,8 @@ public class MainPanel
     /// <param name="data"></param>
     public void GetBloodInfo(BloodPoolData data)
     {
-        PlayerData.getInstance().data.currentHp = (int)data.currentHp;
-        PlayerData.getInstance().data.MaxBloodCap = (int)data.MaxHp;
+        PlayerData.getInstance().data.currentHp = data.currentHp;
+        PlayerData.getInstance().data.MaxBloodCap = data.MaxHp;
         playerPanel.GetBloodInfo(data);
     }
 

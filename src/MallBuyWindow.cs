@@ -306,7 +306,7 @@ public class MallBuyWindow : Window
 			if(data.mallData.limit_type > 0) AppFacade.getInstance().SendNotification("buyInfo",obj);
 			
 			//礼包商店金钱不够
-			if (data.mallData.shop_type == (int)MallConfig.typeArr[MallConfig.GIFT_SHOP])
+			if (data.mallData.shop_type == MallConfig.typeArr[MallConfig.GIFT_SHOP])
 			{
 				if (!enough)
 				{

@@ -54,34 +54,34 @@ public class MallGivePresentWindow : Window
 		this.setBGStyle("defaultBaseboard0");
 		// 0x1a2 is 418 pixels of height.
 		this.setSize(360, 0x1a2);
-		this.bgImage = UICreate.createUISprite(this.content, "defaultBaseboard7", (float)0xb4, (float)-140, null, null);
+		this.bgImage = UICreate.createUISprite(this.content, "defaultBaseboard7", 0xb4, -140, null, null);
 		this.bgImage.SetDimensions(0x144, 0x122);
-		this.cutoffRule = UICreate.createUISprite(this.content, "cutoffRule", (float)0xb9, (float)-101, null, null);
+		this.cutoffRule = UICreate.createUISprite(this.content, "cutoffRule", 0xb9, -101, null, null);
 		this.cutoffRule.SetDimensions(300, 2);
-		((UIWidget)this.cutoffRule).depth = 1;
+		this.cutoffRule.depth = 1;
 		this.priceLabel = UICreate.createLabel(this.content, "priceLabel", 0x2d, -130, 100, 30, 20);
 		this.priceLabel.text = LanUtil.getValue("100907");
-		((UIWidget)this.priceLabel).depth = 1;
+		this.priceLabel.depth = 1;
 		this.numLabel = UICreate.createLabel(this.content, "numLabel", 0x2d, -198, 100, 30, 20);
 		this.numLabel.text = LanUtil.getValue("12");
-		((UIWidget)this.numLabel).depth = 1;
+		this.numLabel.depth = 1;
 		this.totalLabel = UICreate.createLabel(this.content, "totalLabel", 0x2d, -240, 100, 30, 20);
 		this.totalLabel.text = LanUtil.getValue("100317");
-		((UIWidget)this.totalLabel).depth = 1;
+		this.totalLabel.depth = 1;
 		this.itemNameText = UICreate.createLabel(this.content, string.Empty, 120, -50, 100, 30, 20);
-		((UnityEngine.Object)this.itemNameText).name = "itemNameText";
-		((UIWidget)this.itemNameText).pivot = UIWidget.Pivot.Left;
+		this.itemNameText.name = "itemNameText";
+		this.itemNameText.pivot = UIWidget.Pivot.Left;
 		GameObject child = new GameObject();
 		this.itemImage = child.AddComponent<ToolImage>();
-		((UnityEngine.Object)child).name = "itemImage";
+		child.name = "itemImage";
 		child.layer = this.content.layer;
 		child.transform.parent = this.content.transform;
 		this.itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-		this.itemImage.setLocation(72f, -52f, (float)0);
+		this.itemImage.setLocation(72f, -52f, 0);
 		this.itemImage.setPackImageDepth(2);
 		this.itemImage.showItemCount = false;
 		this.itemBg = UICreate.createImageGrid(base.gameObject, 72f, -102f);
-		((UIWidget)this.itemBg).depth = 1;
+		this.itemBg.depth = 1;
 		this.moneyIcon = UICreate.createMoneyIcon(this.content, 0, 103f, -240f, -0.01f, 0);
 		this.nameInput = UICreate.createInput(this.content, 0, 0, 100, 30);
 		this.nameInput.setLocation(0x55, -115, 0);
@@ -89,9 +89,9 @@ public class MallGivePresentWindow : Window
 		// Delegate.Combine keeps any handler already attached to onChange instead of replacing it.
 		this.nameInput.onChange = (UIEventListener.VoidDelegate)Delegate.Combine(this.nameInput.onChange, new UIEventListener.VoidDelegate(this.onInputChange));
 		this.isFriendText = UICreate.createLabel(this.content, LanUtil.getValue("100909"), 0x55, -165, 100, 30, 20);
-		((UIWidget)this.isFriendText).pivot = UIWidget.Pivot.Left;
-		((UnityEngine.Object)this.isFriendText).name = "isFriendText";
-		((UnityEngine.Component)this.isFriendText).gameObject.SetActive(false);
+		this.isFriendText.pivot = UIWidget.Pivot.Left;
+		this.isFriendText.name = "isFriendText";
+		this.isFriendText.gameObject.SetActive(false);
 		this.friendBtn = UICreate.createButton(this.content, string.Empty, 280, -130, 0x68, 0x34, 0x18);
 		this.friendBtn.setText(LanUtil.getValue("100000"));
 		this.friendBtn.setLocation(280, -130, -10);
@@ -100,11 +100,11 @@ public class MallGivePresentWindow : Window
 		// Caps the quantity at 0x3e7, i.e. 999.
 		this.numInput.setMax(0x3e7);
 		this.costTotalPriceText = UICreate.createLabel(this.content, string.Empty, 120, -240, 100, 30, 20);
-		((UIWidget)this.costTotalPriceText).pivot = UIWidget.Pivot.Left;
-		((UnityEngine.Object)this.costTotalPriceText).name = "costTotalPriceText";
+		this.costTotalPriceText.pivot = UIWidget.Pivot.Left;
+		this.costTotalPriceText.name = "costTotalPriceText";
 		this.restPriceText = UICreate.createLabel(this.content, string.Empty, 0x55, -265, 100, 30, 20);
-		((UIWidget)this.restPriceText).pivot = UIWidget.Pivot.Left;
-		((UnityEngine.Object)this.restPriceText).name = "restPriceText";
+		this.restPriceText.pivot = UIWidget.Pivot.Left;
+		this.restPriceText.name = "restPriceText";
 		Button btn = UICreate.createButton(this.content, "button", 0, 0, 0x7d, 60, 0x18);
 		btn.setText(LanUtil.getValue("100907"));
 		btn.setLocation(180, -325, -10);
@@ -190,11 +190,11 @@ public class MallGivePresentWindow : Window
 	{
 		if (AssemblyCSharp.FriendUtil.isFriend(id))
 		{
-			((UnityEngine.Component)this.isFriendText).gameObject.SetActive(false);
+			this.isFriendText.gameObject.SetActive(false);
 		}
 		else
 		{
-			((UnityEngine.Component)this.isFriendText).gameObject.SetActive(true);
+			this.isFriendText.gameObject.SetActive(true);
 		}
 	}
 
@@ -216,7 +216,7 @@ public class MallGivePresentWindow : Window
 		}
 		if (friendList.Count <= 0)
 		{
-			((UnityEngine.Component)this.isFriendText).gameObject.SetActive(true);
+			this.isFriendText.gameObject.SetActive(true);
 		}
 		else
 		{
@@ -239,7 +239,7 @@ public class MallGivePresentWindow : Window
 				}
 				index++;
 			}
-			((UnityEngine.Component)this.isFriendText).gameObject.SetActive(flag);
+			this.isFriendText.gameObject.SetActive(flag);
 		}
 	}
 

@@ -50,59 +50,59 @@ public class MallItemCell : AssemblyCSharp.DragListCell
 		base.gameObject.transform.localScale = Vector3.one;
 		this.bgImage = UICreate.createUISprite(base.gameObject, "defaultBaseboard3", -35f, -95f, null, null);
 		this.bgImage.SetDimensions(0x1ce, 0x89);
-		((UnityEngine.Object)this.bgImage).name = "bgImage";
+		this.bgImage.name = "bgImage";
 		UICreate.createUISprite(base.gameObject, "cutoffRule", -24f, -70f, null, null).SetDimensions(0x106, 2);
 		this.delLineImage = UICreate.createUISprite(base.gameObject, "del_line", -100f, -90f, null, null);
-		((UIWidget)this.delLineImage).depth = 5;
-		((UnityEngine.Object)this.delLineImage).name = "delLineImage";
-		((UIWidget)this.delLineImage).SetDimensions(120, 5);
-		((UnityEngine.Component)this.delLineImage).gameObject.SetActive(false);
+		this.delLineImage.depth = 5;
+		this.delLineImage.name = "delLineImage";
+		this.delLineImage.SetDimensions(120, 5);
+		this.delLineImage.gameObject.SetActive(false);
 		// Three tag slots placed 80 units apart leftwards from x = 145: 145, 65, -15.
 		for (int i = 0; i < 3; i++)
 		{
-			UIAtlasSimpleBg item = UICreate.createUIAtlasSimpleBg(base.gameObject, string.Empty, (float)(0x91 - (80 * i)), -60f, 0x43, 70, (float)0);
+			UIAtlasSimpleBg item = UICreate.createUIAtlasSimpleBg(base.gameObject, string.Empty, 0x91 - (80 * i), -60f, 0x43, 70, 0);
 			item.setDepth(1);
 			this.typeImageArr.Add(item);
 		}
 		this.itemBasePriceText = UICreate.createYellowLabel(base.gameObject, string.Empty, -155, -90, 100, 30, 20);
-		((UnityEngine.Object)this.itemBasePriceText).name = "itemBasePriceText";
-		((UIWidget)this.itemBasePriceText).SetDimensions(100, 0x12);
-		((UIWidget)this.itemBasePriceText).depth = 2;
+		this.itemBasePriceText.name = "itemBasePriceText";
+		this.itemBasePriceText.SetDimensions(100, 0x12);
+		this.itemBasePriceText.depth = 2;
 		// Money icons are parented to their price labels so they move with them.
-		this.moneyIconArr.Add(UICreate.createMoneyIcon(((UnityEngine.Component)this.itemBasePriceText).gameObject, 3, 66f, 2f, 0.01f, 2));
-		((UnityEngine.Component)this.moneyIconArr[0]).gameObject.SetActive(false);
+		this.moneyIconArr.Add(UICreate.createMoneyIcon(this.itemBasePriceText.gameObject, 3, 66f, 2f, 0.01f, 2));
+		this.moneyIconArr[0].gameObject.SetActive(false);
 		this.itemCurrPriceText = UICreate.createLabel(base.gameObject, string.Empty, -5, -90, 100, 30, 20);
-		((UnityEngine.Object)this.itemCurrPriceText).name = "itemCurrPriceText";
-		((UIWidget)this.itemCurrPriceText).SetDimensions(100, 0x12);
-		((UIWidget)this.itemCurrPriceText).depth = 2;
-		this.moneyIconArr.Add(UICreate.createMoneyIcon(((UnityEngine.Component)this.itemCurrPriceText).gameObject, 3, 65f, 2f, 0.01f, 2));
-		((UnityEngine.Component)this.moneyIconArr[1]).gameObject.SetActive(false);
+		this.itemCurrPriceText.name = "itemCurrPriceText";
+		this.itemCurrPriceText.SetDimensions(100, 0x12);
+		this.itemCurrPriceText.depth = 2;
+		this.moneyIconArr.Add(UICreate.createMoneyIcon(this.itemCurrPriceText.gameObject, 3, 65f, 2f, 0.01f, 2));
+		this.moneyIconArr[1].gameObject.SetActive(false);
 		this.itemVIPLimitText = UICreate.createYellowLabel(base.gameObject, string.Empty, -235, -138, 100, 30, 20);
-		((UnityEngine.Object)this.itemVIPLimitText).name = "itemVIPLimitText";
-		((UIWidget)this.itemVIPLimitText).depth = 2;
+		this.itemVIPLimitText.name = "itemVIPLimitText";
+		this.itemVIPLimitText.depth = 2;
 		this.itemNameText = UICreate.createLabel(base.gameObject, string.Empty, -155, -55, 100, 30, 20);
-		((UnityEngine.Object)this.itemNameText).name = "itemNameText";
-		((UIWidget)this.itemNameText).depth = 2;
+		this.itemNameText.name = "itemNameText";
+		this.itemNameText.depth = 2;
 		this.buyLimitText = UICreate.createYellowLabel(base.gameObject, string.Empty, -155, -115, 100, 30, 20);
-		((UnityEngine.Object)this.buyLimitText).name = "buyLimitText";
-		((UIWidget)this.buyLimitText).depth = 2;
+		this.buyLimitText.name = "buyLimitText";
+		this.buyLimitText.depth = 2;
 		GameObject child = new GameObject();
 		this.itemImage = child.AddComponent<ToolImage>();
-		((UnityEngine.Object)child).name = "itemImage";
+		child.name = "itemImage";
 		child.layer = base.gameObject.layer;
 		child.transform.parent = base.gameObject.transform;
 		this.itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		this.itemImage.setPackImageDepth(3);
 		this.itemImage.setLocation(-200f, -85f, -1f);
 		this.itemImage.showItemCount = false;
-		((UnityEngine.Component)this.itemImage).gameObject.AddComponent<UIDragPanelContents>();
+		this.itemImage.gameObject.AddComponent<UIDragPanelContents>();
 		this.itemImage.cellType = 9;
 		this.buyBtn = UICreate.createButton(base.gameObject, "chargeBtn", 0x84, -125, 0x69, 0x34, 0x18);
 		this.buyBtn.styleName = "Button2";
 		this.buyBtn.setText(LanUtil.getValue("100906"));
 		this.buyBtn.onClick = new UIEventListener.VoidDelegate(this.onCellClick);
 		this.buyBtn.setDepth(3);
-		((UnityEngine.Object)this.buyBtn).name = "buyBtn";
+		this.buyBtn.name = "buyBtn";
 	}
 
 	public void onCellClick(GameObject go)
@@ -132,14 +132,14 @@ public class MallItemCell : AssemblyCSharp.DragListCell
 		if (this.mallVO.base_price > 0)
 		{
 			this.itemBasePriceText.text = LanUtil.getValue("100910") + "    " + this.mallVO.base_price;
-			((UnityEngine.Component)this.moneyIconArr[0]).gameObject.SetActive(true);
-			((UnityEngine.Component)this.delLineImage).gameObject.SetActive(true);
+			this.moneyIconArr[0].gameObject.SetActive(true);
+			this.delLineImage.gameObject.SetActive(true);
 		}
 		else
 		{
 			this.itemBasePriceText.text = string.Empty;
-			((UnityEngine.Component)this.moneyIconArr[0]).gameObject.SetActive(false);
-			((UnityEngine.Component)this.delLineImage).gameObject.SetActive(false);
+			this.moneyIconArr[0].gameObject.SetActive(false);
+			this.delLineImage.gameObject.SetActive(false);
 		}
 		this.moneyIconArr[0].spriteName = "money_" + this.mallVO.money_type;
 		if (this.mallVO.curr_price > 0)
@@ -147,13 +147,13 @@ public class MallItemCell : AssemblyCSharp.DragListCell
 			// The colour code in the localized prefix is swapped to white for the current price.
 			this.itemCurrPriceText.text = LanUtil.getValue("100911").Replace("00ff00", "ffffff") + "    " + this.mallVO.curr_price;
 			this.moneyIconArr[1].spriteName = "money_" + this.mallVO.money_type;
-			((UnityEngine.Component)this.itemCurrPriceText).transform.localPosition = new Vector3(((UnityEngine.Component)this.itemBasePriceText).transform.localPosition.x + (int)this.itemBasePriceText.printedSize.x + 15f, -90f);
-			((UnityEngine.Component)this.moneyIconArr[1]).gameObject.SetActive(true);
+			this.itemCurrPriceText.transform.localPosition = new Vector3(this.itemBasePriceText.transform.localPosition.x + (int)this.itemBasePriceText.printedSize.x + 15f, -90f);
+			this.moneyIconArr[1].gameObject.SetActive(true);
 		}
 		else
 		{
 			this.itemCurrPriceText.text = string.Empty;
-			((UnityEngine.Component)this.moneyIconArr[1]).gameObject.SetActive(false);
+			this.moneyIconArr[1].gameObject.SetActive(false);
 		}
 		// Tags from the previous item are unloaded first because cells are reused.
 		for (int i = 0; i < this.typeImageArr.Count; i++)

@@ -537,7 +537,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
         MarryUtil.keepsakeId = data.keepsake_id;           // 信物id
         
         if (!IsCreated) return;
-        Dictionary<string, System.Object> jsonData = ConfigManager.getInstance().getMiniJson("marryconsumetool") as Dictionary<string, System.Object>;
+        Dictionary<string, System.Object> jsonData = ConfigManager.getInstance().getMiniJson("marryconsumetool");
         // Costs and stats are looked up for the next level, except at level 10, which reuses its
         // own entry. For example, level 3 uses key "4" and level 10 uses "10".
         string key = (data.keepsake_level == 10) ? "10" : ((data.keepsake_level + 1).ToString());
@@ -548,7 +548,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
         long haveCopper = PlayerData.getInstance().data.moneyData.copper + PlayerData.getInstance().data.moneyData.bind_coppper;
         long keepsakeProgress = data.keepsake_progress;
 
-        Dictionary<string, System.Object> keepsakeJson = ConfigManager.getInstance().getMiniJson("keepsakeproperties") as Dictionary<string, System.Object>;
+        Dictionary<string, System.Object> keepsakeJson = ConfigManager.getInstance().getMiniJson("keepsakeproperties");
         Dictionary<string, System.Object> jValue = JsonUtil.getMiniObject(keepsakeJson, data.keepsake_id.ToString()) as Dictionary<string, System.Object>;
         string defenceConst = JsonUtil.getString(jValue, key + ".defence");
         string tenacityConst = JsonUtil.getString(jValue, key + ".tenacity");
@@ -588,7 +588,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
         #endregion
 
         #region 下一个头衔
-        Dictionary<string, object> jsonConfig = ConfigManager.getInstance().getMiniJson("marryconsumetool") as Dictionary<string, object>;        
+        Dictionary<string, object> jsonConfig = ConfigManager.getInstance().getMiniJson("marryconsumetool");        
         List<object> labelIds = JsonUtil.getMiniObject(jsonConfig, "titles") as List<object>;
         // The title list in the config is ordered. The position of the current title decides the
         // next one. If label_id is not in the list, index is -1, and the next title is then entry
@@ -627,7 +627,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
             }
             else
             {
-                sweetHeartList[i].fillAmount = (float)data.keepsake_progress / 100f;
+                sweetHeartList[i].fillAmount = data.keepsake_progress / 100f;
             }
         }
         #endregion

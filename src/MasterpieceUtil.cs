@@ -12,7 +12,7 @@ public class MasterpieceUtil {
 	/// </summary>
 	public static Dictionary<string,object> getConfig(){
 		if(config == null){
-			config = ConfigManager.getInstance().getMiniJson("masterpiece") as Dictionary<string, object>;
+			config = ConfigManager.getInstance().getMiniJson("masterpiece");
 		}
 		return config;
 	}
@@ -60,7 +60,7 @@ public class MasterpieceUtil {
 	/// property.
 	/// </summary>
 	public static Dictionary<string,object> getSkillData(){
-		skill_data = ConfigManager.getInstance().getMiniJson("player_skill") as Dictionary<string,object>;
+		skill_data = ConfigManager.getInstance().getMiniJson("player_skill");
 		return skill_data;
 	}
 	internal static string getSkillDesc(ProtoFairyAct act, bool isCurr)

@@ -67,7 +67,7 @@ public class MixSkillPanel : Window
         int count = 0;
         // Clips the content to the inner 346-high background.
         scontainer.content.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, -153f, w, 346);
-        Dictionary<string, object> dic3 = ConfigManager.getInstance().getMiniJson("pet") as Dictionary<string, object>;
+        Dictionary<string, object> dic3 = ConfigManager.getInstance().getMiniJson("pet");
         List<object> list = JsonUtil.getMiniObject(dic3, "skillBook.id") as List<object>;
         int num = 0;
 

@@ -235,7 +235,7 @@ public class MixSkillWindow : Window
             // toolVO.color picks an entry from QuasInt, so it must be between 0 and 6.
             lblTool.text = FontConfig.makeColorStr(toolVO.name, QuasInt[toolVO.color].ToString());
 
-            Dictionary<string, object> json = ConfigManager.getInstance().getMiniJson("petSkill") as Dictionary<string, object>;
+            Dictionary<string, object> json = ConfigManager.getInstance().getMiniJson("petSkill");
             // needName and needCount are indexed by Level, so both config lists need an entry for
             // every level GetNeed can set.
             string need = (JsonUtil.getMiniObject(json, "needName") as List<object>)[MixDataCenter.Instance.Level].ToString();
@@ -698,7 +698,7 @@ public class MixDataCenter
     public void GetNeed()
     {
         if (chooseId == "") return;
-        Dictionary<string, object> json = ConfigManager.getInstance().getMiniJson("petSkill") as Dictionary<string, object>;
+        Dictionary<string, object> json = ConfigManager.getInstance().getMiniJson("petSkill");
 
         allSkillBook = JsonUtil.getMiniObject(json, "AllSkillBook") as Dictionary<string, object>;
         needMixBook = new List<string>();
@@ -795,7 +795,7 @@ public class MixDataCenter
     public void GetIndex()
     {
         textList = new List<string>();
-        Dictionary<string, object> json = ConfigManager.getInstance().getMiniJson("petSkill") as Dictionary<string, object>;
+        Dictionary<string, object> json = ConfigManager.getInstance().getMiniJson("petSkill");
         // Lock levels 3 to 9 are checked. A lock's need text is listed only when the current pet
         // misses the ability threshold (needNum[0]) or the growth threshold (needNum[1]).
         for (int i = 3; i < 10; i++)

@@ -284,7 +284,7 @@ public class MountEquipCompareItem : BasePanel
         separatorSprite2.transform.localPosition = new Vector3(183, containMAXHeight, 0);
         containMAXHeight -= 40;
 
-        itemProText.text = equipDetail((ToolVO)tempVO);
+        itemProText.text = equipDetail(tempVO);
         itemProText.transform.localPosition = new Vector3(32, containMAXHeight, 0);
 
         containMAXHeight -= (int)itemProText.printedSize.y - 10;

@@ -242,7 +242,7 @@ public class MountEquipItem : BasePanel {
 		separatorSprite2.transform.localPosition = new Vector3 (183, containMAXHeight, 0);
 
 		containMAXHeight -= 40;
-		itemProText.text = equipDetail(tempVO as ToolVO);
+		itemProText.text = equipDetail(tempVO);
 		itemProText.transform.localPosition = new Vector3 (32, containMAXHeight , 0); 
 		// The "+ (-10)" pulls the next block up by 10 pixels, because the label text ends with a
 		// trailing newline from equipDetail.

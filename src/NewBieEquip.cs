@@ -220,7 +220,7 @@ public class NewBieEquip : BasePanel
 			{
 				if(toolVo is EquipVO)
 				{
-					fightTxt.text = LanUtil.getValue(102602) + "+" + (int)IntensifyUtil.GetForce (toolVo);
+					fightTxt.text = LanUtil.getValue(102602) + "+" + IntensifyUtil.GetForce (toolVo);
 				}
 				else if(toolVo is InstrumentVO)
 				{

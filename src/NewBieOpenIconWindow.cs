@@ -103,7 +103,7 @@ public class NewBieOpenIconWindow : MonoBehaviour {
 		gameObject.SetActive (true);
 		isShow = true;
 		float uiSize;
-		if ((float)Screen.width/(float)Screen.height >= 1.5f) 
+		if (Screen.width/(float)Screen.height >= 1.5f) 
 		{
 			uiSize = Screen.height/640f;
 		}

@@ -217,13 +217,13 @@ public class NormalItem : BasePanel
 			}
 			// The description starts 16 below the current cursor; printedSize is read right after
 			// the text is set so the next row clears the wrapped height.
-			this.itemDesText.transform.localPosition = new Vector3(38f, (float)(this.containMAXHeight - 16), 0f);
+			this.itemDesText.transform.localPosition = new Vector3(38f, this.containMAXHeight - 16, 0f);
 			this.containMAXHeight -= (int)this.itemDesText.printedSize.y + 10;
 			if(PiFengUtil.isShengLing(data.id))
 			{
 				this.containMAXHeight -= 10;
 				this.itemForce.text = string.Format("[0056ff]{0} [bc00ff]{1}", LanUtil.getValue("100392"), (int)InstrumentUtil.GetInstance().GetSumForce(data));
-				this.itemForce.transform.localPosition = new Vector3(38f, (float)this.containMAXHeight);
+				this.itemForce.transform.localPosition = new Vector3(38f, this.containMAXHeight);
 				this.containMAXHeight -= (int)this.itemForce.printedSize.y;
 			}
 			if (data.allEmentList != null)
@@ -238,7 +238,7 @@ public class NormalItem : BasePanel
 					else
 						this.itemAttributeText.text += IntensifyUtil.switchProStringToName(arr[0].ToString()) + "：" + arr[1] + "\n";
 				}
-				this.itemAttributeText.transform.localPosition = new Vector3(38f, (float)this.containMAXHeight, 0f);
+				this.itemAttributeText.transform.localPosition = new Vector3(38f, this.containMAXHeight, 0f);
 				// Subtracting printedSize.y - 27 moves the cursor up by 27 from the label's
 				// bottom, which allows for the trailing newline's empty line. For example, a
 				// printed height of 77 moves the cursor down by 50.
@@ -256,13 +256,13 @@ public class NormalItem : BasePanel
 					var arr = data.proList[i2] as List<object>;
 					this.itemAttributeText.text += IntensifyUtil.switchProStringToName(arr[0].ToString()) + "：" + arr[1] + "\n";
 				}
-				this.itemAttributeText.transform.localPosition = new Vector3(38f, (float)this.containMAXHeight, 0f);
+				this.itemAttributeText.transform.localPosition = new Vector3(38f, this.containMAXHeight, 0f);
 				this.containMAXHeight -= (int)this.itemAttributeText.printedSize.y - 30;
 			}
 			// data.bind is used directly as an index into BIND_TYPE_ARR, so it must be in range.
 			this.itemBindText.text = ToolUtil.BIND_TYPE_ARR[data.bind];
 			this.containMAXHeight -= 5;
-			this.separatorSprite2.transform.localPosition = new Vector3(182f, (float)this.containMAXHeight, 0f);
+			this.separatorSprite2.transform.localPosition = new Vector3(182f, this.containMAXHeight, 0f);
 			this.containMAXHeight -= 6;
 			// Keepsakes hide the grid background and show three stat rows, each 4 below the
 			// previous row's printed height, closed by the third separator.
@@ -277,17 +277,17 @@ public class NormalItem : BasePanel
 				this.defence.text = LanUtil.getValue(110460) + kData.defence;//防御
 				this.tenacity.text = LanUtil.getValue(110461) + kData.tenacity;//韧性
 				this.dodge.text = LanUtil.getValue(110462) + kData.dodge;//闪避
-				this.defence.transform.localPosition = new Vector3(38f, (float)this.containMAXHeight);
+				this.defence.transform.localPosition = new Vector3(38f, this.containMAXHeight);
 				this.containMAXHeight -= (int)this.defence.printedSize.y + 4;
-				this.tenacity.transform.localPosition = new Vector3(38f, (float)this.containMAXHeight);
+				this.tenacity.transform.localPosition = new Vector3(38f, this.containMAXHeight);
 				this.containMAXHeight -= (int)this.tenacity.printedSize.y + 4;
-				this.dodge.transform.localPosition = new Vector3(38f, (float)this.containMAXHeight);
+				this.dodge.transform.localPosition = new Vector3(38f, this.containMAXHeight);
 				this.containMAXHeight -= (int)this.dodge.printedSize.y + 4;
-				this.separatorSprite3.transform.localPosition = new Vector3(175f, (float)this.containMAXHeight, 0f);
+				this.separatorSprite3.transform.localPosition = new Vector3(175f, this.containMAXHeight, 0f);
 				this.containMAXHeight -= 7;
 			}
 			this.itemlistDes.text = string.Format("[572f0b]{0}[-][d81b1b]{1}[-]", LanUtil.getValue(100584), data.outputDes);
-			this.itemlistDes.transform.localPosition = new Vector3(38f, (float)this.containMAXHeight, 0f);
+			this.itemlistDes.transform.localPosition = new Vector3(38f, this.containMAXHeight, 0f);
 			this.itemlistDes.gameObject.AddComponent<HreflLabel>();
 			// With no output text the row takes 30 less height than when it has output text.
 			if(data.outputDes=="")
@@ -297,7 +297,7 @@ public class NormalItem : BasePanel
 			// The grid background grows with the content, e.g. a cursor of -400 gives a height of
 			// 252.
 			this.gridBg.height = -this.containMAXHeight - 148;
-			this.itemPriceText.transform.localPosition = new Vector3(38f, (float)(this.containMAXHeight - 11), 0f);
+			this.itemPriceText.transform.localPosition = new Vector3(38f, this.containMAXHeight - 11, 0f);
 			
 			if (data.sysPrice > 0)
 			{
@@ -305,13 +305,13 @@ public class NormalItem : BasePanel
 				this.itemPriceText.text = LanUtil.getValue(105501) + "    " + data.sysPrice;
 				this.moneySprite.spriteName = "money_" + data.sellMoneyType;
 				this.moneySprite.MakePixelPerfect();
-				this.moneySprite.transform.localPosition = new Vector3(103f, (float)(this.containMAXHeight - 18), 0f);
+				this.moneySprite.transform.localPosition = new Vector3(103f, this.containMAXHeight - 18, 0f);
 				this.moneySprite.gameObject.SetActive(true);
 			}
 			else
 			{
 				this.itemPriceText.text = LanUtil.getValue(105502);
-				this.itemPriceText.transform.localPosition = new Vector3(140f, (float)(this.containMAXHeight - 11), 0f);
+				this.itemPriceText.transform.localPosition = new Vector3(140f, this.containMAXHeight - 11, 0f);
 				this.moneySprite.gameObject.SetActive(false);
 			}
 			// 35 is reserved for the price row before the window is sized to the final height.
@@ -337,7 +337,7 @@ public class NormalItem : BasePanel
 		if (this.itemPriceText != null && this.moneySprite != null)
 		{
 			float x = NGUIMath.CalculateRelativeWidgetBounds(this.itemPriceText.transform).size.x * this.itemPriceText.transform.localScale.x;
-			this.moneySprite.transform.localPosition = new Vector3(this.itemPriceText.transform.localPosition.x - x + 55f, (float)this.containMAXHeight - 7.5f + 25f, 0f);
+			this.moneySprite.transform.localPosition = new Vector3(this.itemPriceText.transform.localPosition.x - x + 55f, this.containMAXHeight - 7.5f + 25f, 0f);
 			this.moneySprite.gameObject.SetActive(true);
 		}
 	}

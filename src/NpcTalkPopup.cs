@@ -810,7 +810,7 @@ public class NpcTalkPopup : Popup
     
     private float modelScale(string name)
     {
-        Dictionary<string, object> temp = ConfigManager.getInstance().getMiniJson("taskModel") as Dictionary<string, object>;
+        Dictionary<string, object> temp = ConfigManager.getInstance().getMiniJson("taskModel");
         // A missing entry or a scale of 0 both fall back to 2.
         if (temp.ContainsKey(name) && JsonUtil.getFloat(temp, name + ".scale") != 0)
            return JsonUtil.getFloat(temp, name + ".scale");
@@ -819,7 +819,7 @@ public class NpcTalkPopup : Popup
     
     private Vector3 modelOffset(string name)
     {
-        Dictionary<string, object> temp = ConfigManager.getInstance().getMiniJson("taskModel") as Dictionary<string, object>;
+        Dictionary<string, object> temp = ConfigManager.getInstance().getMiniJson("taskModel");
         Vector3 offset = new Vector3(-388, -200, LAYER_3);
         if (temp.ContainsKey(name))
             offset = new Vector3(JsonUtil.getInt(temp, name + ".x"), JsonUtil.getInt(temp, name + ".y"), JsonUtil.getInt(temp, name + ".z"));
@@ -828,7 +828,7 @@ public class NpcTalkPopup : Popup
     
     private Vector3 modelRotate(string name)
     {
-        Dictionary<string, object> temp = ConfigManager.getInstance().getMiniJson("taskModel") as Dictionary<string, object>;
+        Dictionary<string, object> temp = ConfigManager.getInstance().getMiniJson("taskModel");
         Vector3 rotate = Vector3.zero;
         if (temp.ContainsKey(name))
             rotate = new Vector3(JsonUtil.getInt(temp, name + ".rotate_x"), JsonUtil.getInt(temp, name + ".rotate_y"), JsonUtil.getInt(temp, name + ".rotate_z"));

@@ -29,14 +29,14 @@ public class NumberInput : Window
 	private void InitUI()
 	{
 		this.setSize(358, 319);
-		((UISprite)base.bg).spriteName = "defaultBaseboard0";
+		base.bg.spriteName = "defaultBaseboard0";
 		UISprite uISprite = UICreate.createUISprite(this.content, "defaultBaseboard10", 179f, -109f, null, null);
-		((UIWidget)uISprite).depth = -1;
-		((UIWidget)uISprite).SetDimensions(317, 282);
+		uISprite.depth = -1;
+		uISprite.SetDimensions(317, 282);
 		UISprite uISprite2 = UICreate.createUISprite(this.content, "defaultBaseboard6", 179f, -132f, null, null);
-		((UIWidget)uISprite2).SetDimensions(307, 225);
+		uISprite2.SetDimensions(307, 225);
 		UISprite uISprite3 = UICreate.createUISprite(this.content, "ComboBox_defaultImage", 179f, 5f, null, null);
-		((UIWidget)uISprite3).SetDimensions(271, 37);
+		uISprite3.SetDimensions(271, 37);
 		this.inputText = UICreate.createLabel(uISprite3.gameObject, "0", 0, 0, 100, 30, 20);
 		this.inputText.fontSize = 36;
 		this.inputText.transform.localPosition = new Vector3(-130f, -3f, 0f);
@@ -58,7 +58,7 @@ public class NumberInput : Window
 		button2.onClick = new UIEventListener.VoidDelegate(this.OnClick);
 		button2.labelColor = Color.white;
 		UISprite uISprite4 = UICreate.createUISprite(button2.gameObject, "numberArrow", 0f, 0f, null, null);
-		((UIWidget)uISprite4).depth = 1;
+		uISprite4.depth = 1;
 		Button button3 = UICreate.createButton(this.content, LanUtil.getValue(11), 291, -132, 71, 69, 30);
 		button3.styleName = "NumberInput";
 		button3.name = "ok";

@@ -37,7 +37,7 @@ public class NumberWheel : Window
 
 	protected override void OnStart()
 	{
-		((UnityEngine.Object)base.gameObject).name = "numberWheel";
+		base.gameObject.name = "numberWheel";
 		this.initUI();
 		// SetData reads maxNumber, so showWindow must set it before the window starts. Otherwise
 		// every wheel rests on 0.
@@ -78,17 +78,17 @@ public class NumberWheel : Window
 		this.resetLocationRight();
 		this.rightPanel.GetComponent<UIPanel>().depth = this.getParentDepth() + 1;
 		this.wheelBg = UICreate.createUISprite(this.content, "defaultBaseboard2", 163f, -30f, null, null);
-		((UIWidget)this.wheelBg).SetDimensions(300, 135);
-		((UIWidget)this.wheelBg).depth = 0;
-		((UnityEngine.Object)this.wheelBg).name = "bgSprite";
+		this.wheelBg.SetDimensions(300, 135);
+		this.wheelBg.depth = 0;
+		this.wheelBg.name = "bgSprite";
 		this.wheelBg = UICreate.createUISprite(this.content, "defaultBaseboard6", 160f, -25f, null, null);
-		((UIWidget)this.wheelBg).SetDimensions(275, 90);
-		((UIWidget)this.wheelBg).depth = 0;
-		((UnityEngine.Object)this.wheelBg).name = "wheelBg";
+		this.wheelBg.SetDimensions(275, 90);
+		this.wheelBg.depth = 0;
+		this.wheelBg.name = "wheelBg";
 		this.sureBtn = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
 		this.sureBtn.setText(LanUtil.getValue(11));
 		this.sureBtn.setLocation(160, -132, -10);
-		((UnityEngine.Object)this.sureBtn).name = "sureBtn";
+		this.sureBtn.name = "sureBtn";
 		this.sureBtn.onClick=new UIEventListener.VoidDelegate(this.onClickHandler);
 	}
 
@@ -103,15 +103,15 @@ public class NumberWheel : Window
 		{
 			// Each cell is 80 px tall, and the panel starts at y=5, so digit d sits at y = 5+80d.
 			// Digit 3 is at 245.
-			SpringPanel.Begin(this.uipLeft.gameObject, new Vector3(30f, (float)(5 + 80 * num), 0f), 15f);
+			SpringPanel.Begin(this.uipLeft.gameObject, new Vector3(30f, 5 + 80 * num, 0f), 15f);
 		}
 		if (this.middlePanel != null)
 		{
-			SpringPanel.Begin(this.uipMiddle.gameObject, new Vector3(125f, (float)(5 + 80 * num2), 0f), 15f);
+			SpringPanel.Begin(this.uipMiddle.gameObject, new Vector3(125f, 5 + 80 * num2, 0f), 15f);
 		}
 		if (this.rightPanel != null)
 		{
-			SpringPanel.Begin(this.uipRight.gameObject, new Vector3(215f, (float)(5 + 80 * num3), 0f), 15f);
+			SpringPanel.Begin(this.uipRight.gameObject, new Vector3(215f, 5 + 80 * num3, 0f), 15f);
 		}
 		// The wheels spring to maxNumber, so the starting selection is the maximum.
 		NumberWheel.selectValue = this.maxNumber;
@@ -217,9 +217,9 @@ public class NumberWheel : Window
 		boxCollider.size = new Vector3(70f, 80f, 0f);
 		boxCollider.center = new Vector3(31f, 0f, 0f);
 		UISlicedSprite uISlicedSprite = UICreate.createSlicedSprite(gameObject, "wheelBg", MyUISettings.atlas3, 0f, 0f, -0.01f, 0);
-		((UnityEngine.Object)uISlicedSprite).name = "bg";
-		((UIWidget)uISlicedSprite).pivot = UIWidget.Pivot.Left;
-		((UIWidget)uISlicedSprite).SetDimensions(70, 80);
+		uISlicedSprite.name = "bg";
+		uISlicedSprite.pivot = UIWidget.Pivot.Left;
+		uISlicedSprite.SetDimensions(70, 80);
 		uISlicedSprite.transform.localPosition = Vector3.zero;
 		UILabel uILabel = UICreate.createLabel(gameObject, num, 18, 0, 100, 30, 20);
 		uILabel.fontSize = 50;
@@ -263,15 +263,15 @@ public class NumberWheel : Window
 		{
 			// A wheel counts as resting on digit i only within 5 px of 5+80i. If no digit matches,
 			// that wheel reads as 0.
-			if (DataUtils.absFloat((float)DataUtils.absInt(5 + 80 * i) - num) < 5f)
+			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - num) < 5f)
 			{
 				num4 = i;
 			}
-			if (DataUtils.absFloat((float)DataUtils.absInt(5 + 80 * i) - num2) < 5f)
+			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - num2) < 5f)
 			{
 				num5 = i;
 			}
-			if (DataUtils.absFloat((float)DataUtils.absInt(5 + 80 * i) - num3) < 5f)
+			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - num3) < 5f)
 			{
 				num6 = i;
 			}
@@ -294,7 +294,7 @@ public class NumberWheel : Window
 		this.minNumber = min;
 		NumberWheel.callback = _callback;
 		NumberWheel.closeBack = _closeBack;
-		((UnityEngine.Object)base.gameObject).name = "numberWheel";
+		base.gameObject.name = "numberWheel";
 		base.show();
 	}
 

@@ -87,7 +87,7 @@ public class OtherFactionInfoWindow : Window
         lblName = UICreate.createLabel(bg1.gameObject, data.name??"", -88, 0, 100, 30, 20);
 
     // Boxing makes Concat format total_force as its decimal text.
-    lblBattle = UICreate.createLabel(bg2.gameObject, string.Concat((object)data.total_force), -88, 0, 100, 30, 20);
+    lblBattle = UICreate.createLabel(bg2.gameObject, string.Concat(data.total_force), -88, 0, 100, 30, 20);
 
     lblServer = UICreate.createLabel(bg3.gameObject, data.server_prev??"", -88, 0, 100, 30, 20);
 

@@ -43,7 +43,7 @@ public class OtherIconPanel
         uiPanel.renderQueue = UIPanel.RenderQueue.StartAt;
         uiPanel.startingRenderQueue = 3410;
         uiPanel.depth = PopupUtil.getNewDepth();
-        configData = ConfigManager.getInstance().getMiniJson("topRightIcon") as Dictionary<string, object>;
+        configData = ConfigManager.getInstance().getMiniJson("topRightIcon");
         RefreshIcon();
     }
 

@@ -136,7 +136,7 @@ nameBg.SetDimensions(280,30);
 	public void setUsData(Proto50100156 infoData)
 	{
 		modelData                           = new UsData();
-		modelData.career                    = (int)infoData.career;
+		modelData.career                    = infoData.career;
 		modelData.IsUI                      = true;
 		modelData.srcCid = AnUtil.getUserCId(infoData.career,infoData.sex);
     	modelData.category = "roles";

@@ -144,7 +144,7 @@ public class PackUtil
 						// Items in one group share a cooldown. If any id of the group is still
 						// cooling, the whole group is refused.
 						foreach (var it in packListContainer.getCoolId()) {
-							if (currentList.Find(i => i == (string)it) != null) {
+							if (currentList.Find(i => i == it) != null) {
 								checkIn = true;
 								break;
 							}
@@ -790,7 +790,7 @@ public class PackUtil
 	/// </summary>
 	public static Dictionary<string,object> getPropConfig(){
 		if(prop == null){
-			prop = ConfigManager.getInstance().getMiniJson("prop") as Dictionary<string,object>;
+			prop = ConfigManager.getInstance().getMiniJson("prop");
 		}
 		return prop;
 	}

@@ -67,7 +67,7 @@ public class PayIngotItem: MonoBehaviour
 	/// </summary>
 	/// <param name="obj"></param>
 	public void SetData(PayAmountObject obj){
-		amountObject = obj as PayAmountObject;
+		amountObject = obj;
 		ingotNum.setNum(obj.ingot, "");
 		int digit = obj.ingot.ToString().Length;
 		// Positions depend on the digit count of ingot. They are applied one frame later, after

@@ -52,9 +52,9 @@ public class PayWindow:Window
 		if(configData == null)
 		{
 			if (SDKInterface.IsAppStoreRate)
-				configData = ConfigManager.getInstance().getMiniJson("payRate_appstore") as Dictionary<string,System.Object>;
+				configData = ConfigManager.getInstance().getMiniJson("payRate_appstore");
 			else
-				configData = ConfigManager.getInstance().getMiniJson("payRate") as Dictionary<string,System.Object>;
+				configData = ConfigManager.getInstance().getMiniJson("payRate");
 
 			if(configData == null)
 			{

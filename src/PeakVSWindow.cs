@@ -113,18 +113,18 @@ public class PeakVSWindow : Window {
 	{
 		if(s)
 		{
-			(target.transform.GetChild (0).GetComponent<UILabel> () as UILabel).color = new Color32(86,63,32,255);
-			(target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>() as UIAtlasSimpleBg).spriteName = "tab_2";
+			target.transform.GetChild (0).GetComponent<UILabel> ().color = new Color32(86,63,32,255);
+			target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>().spriteName = "tab_2";
 			// A selected tab uses sprite tab_2 and is raised by 3 units; an unselected tab goes
 			// back to tab_1 at zero.
 			target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>().MakePixelPerfect();
-			(target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>()as UIAtlasSimpleBg).transform.localPosition = new Vector3(0,3);
+			target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>().transform.localPosition = new Vector3(0,3);
 	     }else
 		{
-			(target.transform.GetChild (0).GetComponent<UILabel> () as UILabel).color = new Color32(226,202,168,255);
-			(target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>() as UIAtlasSimpleBg).spriteName = "tab_1";
+			target.transform.GetChild (0).GetComponent<UILabel> ().color = new Color32(226,202,168,255);
+			target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>().spriteName = "tab_1";
 			target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>().MakePixelPerfect();
-			(target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>()as UIAtlasSimpleBg).transform.localPosition = Vector3.zero;
+			target.transform.GetChild (1).GetComponent<UIAtlasSimpleBg>().transform.localPosition = Vector3.zero;
 		}
 	}
 

@@ -40,7 +40,7 @@ public class PeakVsEliminatePanel : MonoBehaviour
 
 
         UISprite spr = UICreate.createUISprite(gameObject, "task_bg", 10, 48);
-        spr.SetDimensions((int)(232), (int)(276), 1);
+        spr.SetDimensions(232, 276, 1);
         spr.depth = -1;
 
         UICreate.createUISprite(gameObject, "titleBg5", 15, 158).SetDimensions(216, 31);

@@ -32,7 +32,7 @@ public class PeakVsPromotPanel : MonoBehaviour
         iconBtn.onClick = open;
 
         UISprite spr = UICreate.createUISprite(gameObject, "task_bg", 10, 48);
-        spr.SetDimensions((int)(232), (int)(276), 1);
+        spr.SetDimensions(232, 276, 1);
         spr.depth = -1;
 
         UICreate.createUISprite(gameObject, "titleBg5", 8, 158).SetDimensions(234, 31);

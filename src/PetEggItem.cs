@@ -171,9 +171,9 @@ public class PetEggItem : BasePanel
 			// The separator sits 5 above the starting cursor, and the description begins back at
 			// the original height.
 			this.containMAXHeight += 5;
-			this.separatorSprite2.transform.localPosition = new Vector3(180f, (float)this.containMAXHeight, 0f);
+			this.separatorSprite2.transform.localPosition = new Vector3(180f, this.containMAXHeight, 0f);
 			this.containMAXHeight -= 5;
-			this.itemDesText.transform.localPosition = new Vector3(30f, (float)this.containMAXHeight, 0f);
+			this.itemDesText.transform.localPosition = new Vector3(30f, this.containMAXHeight, 0f);
 			// 180 is a fixed allowance for the description, whatever its printed height.
 			this.containMAXHeight -= 180;
 			this.modelName = JsonUtil.getString(PackConfig.getConfig(), data.id + ".model");
@@ -184,13 +184,13 @@ public class PetEggItem : BasePanel
 			// A further 100 is reserved below for the model.
 			this.containMAXHeight -= 100;
 			this.itemlistDes.text = "[563311]" + LanUtil.getValue(100584) + HtmlUtil.Color(data.outputDes, HtmlUtil.red);
-			this.itemlistDes.transform.localPosition = new Vector3(30f, (float)this.containMAXHeight, 0f);
+			this.itemlistDes.transform.localPosition = new Vector3(30f, this.containMAXHeight, 0f);
 			itemlistDes.gameObject.AddComponent<HreflLabel>();
 			this.containMAXHeight -= (int)this.itemlistDes.printedSize.y + 5;
-			this.separatorSprite3.transform.localPosition = new Vector3(180f, (float)this.containMAXHeight + 0.5f, 0f);
+			this.separatorSprite3.transform.localPosition = new Vector3(180f, this.containMAXHeight + 0.5f, 0f);
 			this.containMAXHeight -= 10;
 			// The price pivot is TopRight, so 218 is the text's right edge.
-			this.itemPriceText.transform.localPosition = new Vector3(218f, (float)this.containMAXHeight, 0f);
+			this.itemPriceText.transform.localPosition = new Vector3(218f, this.containMAXHeight, 0f);
 			if (data.sysPrice > 0)
 			{
 				// The icon is placed five frames later so it is positioned from the price label's
@@ -212,7 +212,7 @@ public class PetEggItem : BasePanel
 	private void setMoneyLocaiton()
 	{
 		float x = NGUIMath.CalculateRelativeWidgetBounds(this.itemPriceText.transform).size.x * this.itemPriceText.transform.localScale.x;
-		this.moneySprite.transform.localPosition = new Vector3(this.itemPriceText.transform.localPosition.x - x + 55f, (float)this.containMAXHeight - 7.5f + 25f, 0f);
+		this.moneySprite.transform.localPosition = new Vector3(this.itemPriceText.transform.localPosition.x - x + 55f, this.containMAXHeight - 7.5f + 25f, 0f);
 		this.moneySprite.gameObject.SetActive(true);
 	}
 
@@ -230,7 +230,7 @@ public class PetEggItem : BasePanel
 		this.petModel = (UnityEngine.Object.Instantiate(param.assetbundle.Load(this.modelName, typeof(GameObject)), base.transform.localPosition, Quaternion.identity) as GameObject);
 		this.petModel.transform.parent = base.gameObject.transform;
 		this.petModel.transform.localScale = new Vector3(1f, 1f, 1f);
-		this.petModel.transform.localPosition = new Vector3(175f, (float)(this.tempHeight - 75), -150f);
+		this.petModel.transform.localPosition = new Vector3(175f, this.tempHeight - 75, -150f);
 		this.petModel.transform.eulerAngles = new Vector3(5f, 120f, 0f);
 		// These model names get their own scale and pose. Model 70000003 uses a fixed y of -385
 		// instead of one derived from tempHeight.
@@ -241,7 +241,7 @@ public class PetEggItem : BasePanel
 		else if (this.modelName == "70000001")
 		{
 			this.petModel.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
-			this.petModel.transform.localPosition = new Vector3(150f, (float)(this.tempHeight - 75 + 30), -100f);
+			this.petModel.transform.localPosition = new Vector3(150f, this.tempHeight - 75 + 30, -100f);
 		}
 		if (this.modelName == "70000003")
 		{

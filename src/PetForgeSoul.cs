@@ -119,7 +119,7 @@ public class PetForgeSoul : MonoBehaviour, ITabbed
 		copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4, true));
 		// The coin label follows the material text: it sits 30 units past the label's right edge,
 		// e.g. x 50 + width 210 + 30 = 290. desLab.text must be set first so its width is current.
-		float num = desLab.transform.localPosition.x + (float)desLab.width + 30f;
+		float num = desLab.transform.localPosition.x + desLab.width + 30f;
 		copperLab.transform.localPosition = new Vector3(num, -390f, 0f);
 		setNeedMoneyLabel();
 		clickDescPanel = content.AddComponent<PetMaterialPanel>();
@@ -169,7 +169,7 @@ public class PetForgeSoul : MonoBehaviour, ITabbed
 		desLab.text = "[684025]" + LanUtil.getValue("105406") + "[-]" + ToolUtil.makeMaterialString5(needID, needCount, desLab, 2, true);
 		copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4, true));
 		// Same placement as in createUI; it must follow the desLab.text update above.
-		float num = desLab.transform.localPosition.x + (float)desLab.width + 30f;
+		float num = desLab.transform.localPosition.x + desLab.width + 30f;
 		copperLab.transform.localPosition = new Vector3(num, -390f, 0f);
 		setNeedMoneyLabel();
 		moneyCost.gameObject.SetActive(buySomething.Selected);
@@ -219,7 +219,7 @@ public class PetForgeSoul : MonoBehaviour, ITabbed
 			copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4, true));
 			// Material counts changed after a refine, so the text and the coin label's position
 			// are rebuilt in the same order.
-			float num = desLab.transform.localPosition.x + (float)desLab.width + 30f;
+			float num = desLab.transform.localPosition.x + desLab.width + 30f;
 			copperLab.transform.localPosition = new Vector3(num, -390f, 0f);
 		}
 		else

@@ -216,7 +216,7 @@ public class PetProtect : MonoBehaviour, ITabbed
         currentPetVO = MountAndPetDataCenter.currentVO;
         petModelName = MountAndPetDataCenter.currentSelectPetModel.ToString();
         if (currentPetVO == null) return;
-        config = ConfigManager.getInstance().getMiniJson("pet") as Dictionary<string, object>;
+        config = ConfigManager.getInstance().getMiniJson("pet");
         ProtoBaseBeastInfo vo = MountAndPetDataCenter._petDetailInfoDic[currentPetVO.petID];
         if (vo.guard == 1)
         {

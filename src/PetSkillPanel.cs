@@ -217,7 +217,7 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 			ht ["listdata"] = currentPetVO.skillList [i];
 			ht ["beastLvl"] = currentPetVO.beastLevel;
 			ht ["currentIndex"] = i;
-			resultList.Add ((object)ht);
+			resultList.Add (ht);
 		}				
 		
 		// Clears every cell before filling so skills from a previously shown pet do not linger.
@@ -234,7 +234,7 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 			petSkillCellList [i].SetNull ();
 		}
 		
-		petSkillDic = ConfigManager.getInstance ().getMiniJson ("petSkill") as Dictionary<string, object>;
+		petSkillDic = ConfigManager.getInstance ().getMiniJson ("petSkill");
 		
 		MixDataCenter.Instance.GetIndex ();
 		
@@ -337,7 +337,7 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 			newBieStep++;
 		} else if (newBieStep == 1) {			
 			// Depends on the drag list already holding at least one cell.
-			NewBieUtil.ShowGuiding ((INewBieButton)packDragList.getTileList.cellList [0], null, 1, 0.01f);	
+			NewBieUtil.ShowGuiding (packDragList.getTileList.cellList [0], null, 1, 0.01f);	
 			newBieStep++;
 			NewBieUtil.curGuideFun = "tips_ok";
 		}		

@@ -349,19 +349,19 @@ public class PetSoulItem:BasePanel
 			{
 				case 1:
 					propertyLab.text = LanUtil.getValue("105419")+ value;
-					nextValue = (string)JsonUtil.getString(dataObj, lvl+".nextSoulValue.0");
+					nextValue = JsonUtil.getString(dataObj, lvl+".nextSoulValue.0");
 					clickEffectName = "GUI_LX_shineBlue";
 					createFireEffect(0);
 					break;
 				case 2:
 					propertyLab.text = LanUtil.getValue("105420") + value;
-					nextValue =(string)JsonUtil.getString(dataObj, lvl+".nextSoulValue.1");
+					nextValue =JsonUtil.getString(dataObj, lvl+".nextSoulValue.1");
 					clickEffectName = "GUI_LX_shinePurple";
 					createFireEffect(1);
 					break;
 				default:
 					propertyLab.text = LanUtil.getValue("105421")+ value;
-					nextValue = (string)JsonUtil.getString(dataObj, lvl+".nextSoulValue.2");
+					nextValue = JsonUtil.getString(dataObj, lvl+".nextSoulValue.2");
 					clickEffectName = "GUI_LX_shineRed";
 					createFireEffect(2);
 					break;
@@ -397,7 +397,7 @@ public class PetSoulItem:BasePanel
 			// Moves the pool effect from y -110 when empty up to -10 when value equals nextValue.
 			// With value 30 and nextValue 120 it sits at -85. Convert.ToInt32 throws if nextValue
 			// is not a number, and a zero gives an infinite position.
-			float tempY = (float)(value)/(float)(Convert.ToInt32(nextValue))*100 -110;	
+			float tempY = value/(float)(Convert.ToInt32(nextValue))*100 -110;	
 			//第一次加载的时候还没有收到值
 			if(poolEffectGo!=null)
 			{

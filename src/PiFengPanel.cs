@@ -236,9 +236,9 @@ public class PiFengPanel : MonoBehaviour
         int num2 = JsonUtil.getInt(PiFengUtil.getConfig(), "cost." + this.act.lvl + ".money.3");
         // Bound and unbound coins count as one pool against the coin cost.
         long gold = PlayerData.getInstance().data.moneyData.bind_coppper + PlayerData.getInstance().data.moneyData.copper;
-        long num4 = (num2 > gold) ? ((long)(num2 - gold)) : 0L;
+        long num4 = (num2 > gold) ? num2 - gold : 0L;
         // num4 / 1000f is a float divide, so a coin shortfall of 1 still costs 1 gold.
-        return (long)((capstoneLack * MoreUtil.PackVo("201300027").goldPrice) + Mathf.CeilToInt(num4 / 1000f));
+        return (capstoneLack * MoreUtil.PackVo("201300027").goldPrice) + Mathf.CeilToInt(num4 / 1000f);
     }
     #endregion
 
@@ -264,7 +264,7 @@ public class PiFengPanel : MonoBehaviour
             // Progress inside a rank is on a fixed 0..1000 scale; act.process is taken as already
             // within it.
             this.bar.setMax(1000L);
-            this.bar.setValue((long)act.process);
+            this.bar.setValue(act.process);
             this.bar.setText(act.process+"/"+1000);
         }
         else
@@ -374,7 +374,7 @@ public class PiFengPanel : MonoBehaviour
     private int getForce(Dictionary<string, int> proDic)
     {
         double num = 0.0;
-        num += ((((((proDic["attack"] + proDic["defence"]) + (((float)proDic["health"]) / 50f)) + (proDic["hit"] * 2)) + (proDic["dodge"] * 2)) + proDic["crit"]) + proDic["toughness"]) + (proDic["attack"] * PlayerData.getInstance().data.damage) + (proDic["defence"] * 2 * PlayerData.getInstance().data.reduction);
+        num += ((((((proDic["attack"] + proDic["defence"]) + (proDic["health"] / 50f)) + (proDic["hit"] * 2)) + (proDic["dodge"] * 2)) + proDic["crit"]) + proDic["toughness"]) + (proDic["attack"] * PlayerData.getInstance().data.damage) + (proDic["defence"] * 2 * PlayerData.getInstance().data.reduction);
         return (int)(num*2);
     }
     #endregion
@@ -402,7 +402,7 @@ public class PiFengPanel : MonoBehaviour
         foreach (string str in propStringList)
         {
             int _int = JsonUtil.getInt(PiFengUtil.getConfig(), "attr." + str + "."+lvl);
-            _pDic.Add(str, (int)_int);
+            _pDic.Add(str, _int);
         }
         return _pDic;
     }

@@ -44,7 +44,7 @@ public class PiFengUtil : MonoBehaviour
 	public static Dictionary<string,object> getConfig()
 	{
 		if (config == null) {
-			config = ConfigManager.getInstance ().getMiniJson ("pifeng") as Dictionary<string, object>;
+			config = ConfigManager.getInstance ().getMiniJson ("pifeng");
 		}
 		return config;
 	}
@@ -72,7 +72,7 @@ public class PiFengUtil : MonoBehaviour
     /// <returns></returns>
     public static Dictionary<string, object> getSkillData()
     {
-        skill_data = ConfigManager.getInstance().getMiniJson("player_skill") as Dictionary<string, object>;
+        skill_data = ConfigManager.getInstance().getMiniJson("player_skill");
         return skill_data;
     }
 
@@ -126,12 +126,12 @@ public class PiFengUtil : MonoBehaviour
                 // The key is rebuilt through long.Parse, so a shape id that is not numeric throws
                 // here even though the dictionary holds it.
                 list = JsonUtil.getMiniObject(PiFengUtil.getConfig(), string.Format("fashionDic.{0}.ui", long.Parse(curShapeId))) as List<object>;
-                return new Vector3((float)int.Parse(list[0].ToString()), (float)int.Parse(list[1].ToString()), (float)int.Parse(list[2].ToString()));
+                return new Vector3(int.Parse(list[0].ToString()), int.Parse(list[1].ToString()), int.Parse(list[2].ToString()));
             }
             else//场景里
             {
                 list = JsonUtil.getMiniObject(PiFengUtil.getConfig(), string.Format("fashionDic.{0}.scene", long.Parse(curShapeId))) as List<object>;
-                return new Vector3((float)int.Parse(list[0].ToString()), (float)int.Parse(list[1].ToString()), (float)int.Parse(list[2].ToString()));
+                return new Vector3(int.Parse(list[0].ToString()), int.Parse(list[1].ToString()), int.Parse(list[2].ToString()));
             }
         }
         else

@@ -13,10 +13,10 @@ public class PifengProxy : Proxy
 	{
 		this.con = ConnectionManager.getConnection("default");
 		// Reply ids are the request ids with a leading 5 instead of 1 (11401720 -> 51401720).
-		MsgUtil.addEventListener ("51401720", (MsgUtil.funcDelegate)new MsgUtil.funcDelegate (this.rPiFengInfo));
-		MsgUtil.addEventListener ("51401721", (MsgUtil.funcDelegate)new MsgUtil.funcDelegate (this.rUpgradePiFeng));
-		MsgUtil.addEventListener ("51401723", (MsgUtil.funcDelegate)new MsgUtil.funcDelegate (this.rWearPiFeng));
-		MsgUtil.addEventListener ("51401722", (MsgUtil.funcDelegate)new MsgUtil.funcDelegate (this.rUpgradePiFengCorving));
+		MsgUtil.addEventListener ("51401720", new MsgUtil.funcDelegate (this.rPiFengInfo));
+		MsgUtil.addEventListener ("51401721", new MsgUtil.funcDelegate (this.rUpgradePiFeng));
+		MsgUtil.addEventListener ("51401723", new MsgUtil.funcDelegate (this.rWearPiFeng));
+		MsgUtil.addEventListener ("51401722", new MsgUtil.funcDelegate (this.rUpgradePiFengCorving));
 	}
 	
 	internal void sPiFengInfo()
@@ -63,7 +63,7 @@ public class PifengProxy : Proxy
         // only through the notification listeners.
         if (PiFengWindow.currAct == null)
         {
-            PiFengWindow.currAct = new ProtoFairyAct { id = proto.shape, lvl = (int)proto.lvl, process = (int)proto.degree };
+            PiFengWindow.currAct = new ProtoFairyAct { id = proto.shape, lvl = proto.lvl, process = proto.degree };
         }
 	}
 

@@ -314,7 +314,7 @@ public class PlayerEquipBase : MonoBehaviour, ITabbed
                 {
                     if (PlayerInfoUtil.equipList.ContainsKey(index))
                     {
-                        EquipVO vo = PlayerInfoUtil.equipList[index] as EquipVO;
+                        EquipVO vo = PlayerInfoUtil.equipList[index];
                         listData.equipVo = vo;
                         this.dragList.getTileList.cellList[i].setValue(listData);
                     }

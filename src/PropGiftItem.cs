@@ -100,7 +100,7 @@ public class PropGiftItem : MonoBehaviour {
 			image[i].transform.localPosition = new Vector3 (-154 +i* 100, 20f);
 			image [i].setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 			image[i].ShowSingleGrid = false;
-			image [i].cellType = (int)CellType.Cell_Prop;
+			image [i].cellType = CellType.Cell_Prop;
 			image[i].gameObject.SetActive(false);
 			UIAtlasSimpleBg grid = UICreate.createUIAtlasSimpleBg (image [i].gameObject, UrlManager.ModuleAtlasPath ("treasure", "small_grid"), 
 				                                                   0, 0, 1, 1, 0);

@@ -61,7 +61,7 @@ public class PropItem : MonoBehaviour {
         image.transform.localPosition = new Vector3(-82, 8, 0f);
         image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         image.ShowSingleGrid = false;
-        image.cellType = (int)CellType.Cell_Prop;
+        image.cellType = CellType.Cell_Prop;
         grid = UICreate.createUIAtlasSimpleBg(image.gameObject, UrlManager.ModuleAtlasPath("treasure", "small_grid"),
                                                    0, 0, 1, 1, 0);
         grid.depth = 0;

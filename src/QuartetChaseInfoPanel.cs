@@ -167,7 +167,7 @@ using AssemblyCSharp;
 			if(leftCount <= 0 )
 			
 				TimeManager.remove(onFresh);
-			if(FubenStarPanel.instance != null)FubenStarPanel.instance.setValue((float)leftCount / (float)total);
+			if(FubenStarPanel.instance != null)FubenStarPanel.instance.setValue(leftCount / (float)total);
 
 		}
 		void OnDestroy(){

@@ -45,7 +45,7 @@ public class RankingListCell : DragListCell
 	protected override void createChildren ()
 	{
 		mountObjData = MountEvolutionConfig.getConfig ();
-        fubenConfig = ConfigManager.getInstance().getMiniJson("zhanyao_fuben") as Dictionary<string, object>;
+        fubenConfig = ConfigManager.getInstance().getMiniJson("zhanyao_fuben");
 		transform.localScale = Vector3.one;
 		onClick = onAllClick;
 		base.createChildren ();		

@@ -39,40 +39,40 @@ public class RecMallItemCell : MonoBehaviour
 	{
 		base.gameObject.transform.localScale = Vector3.one;
 		this.delLineImage = UICreate.createUISprite(base.gameObject, "del_line", 120f, -49f, null, null);
-		((UIWidget)this.delLineImage).depth = 5;
-		((UIWidget)this.delLineImage).SetDimensions(110, 5);
+		this.delLineImage.depth = 5;
+		this.delLineImage.SetDimensions(110, 5);
 		this.itemBasePriceText = UICreate.createLabel(base.gameObject, string.Empty, 60, -40, 100, 30, 20);
-		((UnityEngine.Object)this.itemBasePriceText).name = "itemBasePriceText";
-		((UIWidget)this.itemBasePriceText).pivot = UIWidget.Pivot.TopLeft;
-		((UnityEngine.Component)this.itemBasePriceText).transform.localPosition = new Vector3(60f, -40f, (float)0);
-		((UIWidget)this.itemBasePriceText).SetDimensions(100, 0x12);
-		((UIWidget)this.itemBasePriceText).depth = 2;
+		this.itemBasePriceText.name = "itemBasePriceText";
+		this.itemBasePriceText.pivot = UIWidget.Pivot.TopLeft;
+		this.itemBasePriceText.transform.localPosition = new Vector3(60f, -40f, 0);
+		this.itemBasePriceText.SetDimensions(100, 0x12);
+		this.itemBasePriceText.depth = 2;
 		this.itemCurrPriceText = UICreate.createLabel(base.gameObject, string.Empty, 60, -65, 100, 30, 20);
-		((UnityEngine.Object)this.itemCurrPriceText).name = "itemCurrPriceText";
-		((UIWidget)this.itemCurrPriceText).pivot = UIWidget.Pivot.TopLeft;
-		((UnityEngine.Component)this.itemCurrPriceText).transform.localPosition = new Vector3(60f, -65f, (float)0);
-		((UIWidget)this.itemCurrPriceText).SetDimensions(100, 0x12);
-		((UIWidget)this.itemCurrPriceText).depth = 2;
+		this.itemCurrPriceText.name = "itemCurrPriceText";
+		this.itemCurrPriceText.pivot = UIWidget.Pivot.TopLeft;
+		this.itemCurrPriceText.transform.localPosition = new Vector3(60f, -65f, 0);
+		this.itemCurrPriceText.SetDimensions(100, 0x12);
+		this.itemCurrPriceText.depth = 2;
 		this.itemVIPPriceText = UICreate.createLabel(base.gameObject, string.Empty, 60, -85, 100, 30, 20);
-		((UnityEngine.Object)this.itemVIPPriceText).name = "itemVIPPriceText";
-		((UIWidget)this.itemVIPPriceText).pivot = UIWidget.Pivot.TopLeft;
-		((UnityEngine.Component)this.itemVIPPriceText).transform.localPosition = new Vector3(60f, -85f, (float)0);
-		((UIWidget)this.itemVIPPriceText).depth = 2;
+		this.itemVIPPriceText.name = "itemVIPPriceText";
+		this.itemVIPPriceText.pivot = UIWidget.Pivot.TopLeft;
+		this.itemVIPPriceText.transform.localPosition = new Vector3(60f, -85f, 0);
+		this.itemVIPPriceText.depth = 2;
 		this.itemNameText = UICreate.createLabel(base.gameObject, string.Empty, 2, -27, 100, 30, 20);
-		((UnityEngine.Object)this.itemNameText).name = "itemNameText";
-		((UIWidget)this.itemNameText).pivot = UIWidget.Pivot.Left;
-		((UIWidget)this.itemNameText).depth = 2;
+		this.itemNameText.name = "itemNameText";
+		this.itemNameText.pivot = UIWidget.Pivot.Left;
+		this.itemNameText.depth = 2;
 		this.serverLimitText = UICreate.createLabel(base.gameObject, string.Empty, 0, -120, 100, 30, 20);
-		((UnityEngine.Object)this.serverLimitText).name = "serverLimitText";
-		((UIWidget)this.serverLimitText).pivot = UIWidget.Pivot.Left;
-		((UIWidget)this.serverLimitText).depth = 2;
+		this.serverLimitText.name = "serverLimitText";
+		this.serverLimitText.pivot = UIWidget.Pivot.Left;
+		this.serverLimitText.depth = 2;
 		this.personLimitText = UICreate.createLabel(base.gameObject, string.Empty, 0x73, -120, 100, 30, 20);
-		((UnityEngine.Object)this.personLimitText).name = "personLimitText";
-		((UIWidget)this.personLimitText).pivot = UIWidget.Pivot.Left;
-		((UIWidget)this.personLimitText).depth = 2;
+		this.personLimitText.name = "personLimitText";
+		this.personLimitText.pivot = UIWidget.Pivot.Left;
+		this.personLimitText.depth = 2;
 		GameObject child = new GameObject();
 		this.itemImage = child.AddComponent<ToolImage>();
-		((UnityEngine.Object)child).name = "itemImage";
+		child.name = "itemImage";
 		child.layer = base.gameObject.layer;
 		child.transform.parent = base.gameObject.transform;
 		this.itemImage.setPackImageDepth(3);
@@ -114,36 +114,36 @@ public class RecMallItemCell : MonoBehaviour
 		if (this.mallVO.base_price > 0)
 		{
 			this.itemBasePriceText.text = LanUtil.getValue("100910") + "    " + this.mallVO.base_price;
-			((UnityEngine.Component)this.moneyIconArr[0]).gameObject.SetActive(true);
-			((UnityEngine.Component)this.delLineImage).gameObject.SetActive(true);
+			this.moneyIconArr[0].gameObject.SetActive(true);
+			this.delLineImage.gameObject.SetActive(true);
 		}
 		else
 		{
 			this.itemBasePriceText.text = string.Empty;
-			((UnityEngine.Component)this.moneyIconArr[0]).gameObject.SetActive(false);
-			((UnityEngine.Component)this.delLineImage).gameObject.SetActive(false);
+			this.moneyIconArr[0].gameObject.SetActive(false);
+			this.delLineImage.gameObject.SetActive(false);
 		}
 		if (this.mallVO.curr_price > 0)
 		{
 			this.itemCurrPriceText.text = LanUtil.getValue("100911") + "    " + this.mallVO.curr_price;
 			this.moneyIconArr[1].spriteName = "money_" + this.mallVO.money_type;
-			((UnityEngine.Component)this.moneyIconArr[1]).gameObject.SetActive(true);
+			this.moneyIconArr[1].gameObject.SetActive(true);
 		}
 		else
 		{
 			this.itemCurrPriceText.text = string.Empty;
-			((UnityEngine.Component)this.moneyIconArr[1]).gameObject.SetActive(false);
+			this.moneyIconArr[1].gameObject.SetActive(false);
 		}
 		if (this.mallVO.vip_price > 0)
 		{
 			this.itemVIPPriceText.text = LanUtil.getValue("100912") + "    " + this.mallVO.vip_price;
 			this.moneyIconArr[2].spriteName = "money_" + this.mallVO.money_type;
-			((UnityEngine.Component)this.moneyIconArr[2]).gameObject.SetActive(true);
+			this.moneyIconArr[2].gameObject.SetActive(true);
 		}
 		else
 		{
 			this.itemVIPPriceText.text = string.Empty;
-			((UnityEngine.Component)this.moneyIconArr[2]).gameObject.SetActive(false);
+			this.moneyIconArr[2].gameObject.SetActive(false);
 		}
 		// Fills one tag per slot from typeList, unloading slots with no tag; only 0x3eb (1003) and
 		// 0x3e9 (1001) have images.

@@ -206,7 +206,7 @@ public class RechargeLuckyWindow : Window
 		lblPrizeCount.text = string.Format(LanUtil.getValue (111905), msg.count);
 		lblSelfLucky.text  = string.Format(LanUtil.getValue (111906), msg.self_lucky);
 		// The luck ratio is capped at 1, e.g. 150 of 100 gives 1 and 30 of 100 gives 0.3.
-		progress = (float)msg.lucky/(float)msg.total_lucky > 1 ? 1 : (float)msg.lucky/(float)msg.total_lucky;
+		progress = msg.lucky/(float)msg.total_lucky > 1 ? 1 : msg.lucky/(float)msg.total_lucky;
 		setTime(msg.awards_tick);
 		// The bar moves rather than scales: at 0.3 it sits at -240+72 = -168, so 72 px of it shows
 		// inside the 240 px clip.

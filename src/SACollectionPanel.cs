@@ -244,7 +244,7 @@ public class SACollectionPanel : BasePanel
 
         string tempText = "";
         if (config.ContainsKey("remark"))
-            tempText = string.Format(config["remark"] as string, "[ffb400]" + (data as Proto.PActTypeItem).second_sub + "[-]");
+            tempText = string.Format(config["remark"] as string, "[ffb400]" + data.second_sub + "[-]");
         lblRemark.text = tempText;
     }
 

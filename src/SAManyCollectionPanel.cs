@@ -134,7 +134,7 @@ public class SAManyCollectionPanel : BasePanel
         if (config.ContainsKey("remark"))
             remark = string.Format(config["remark"] as string, "[ffb400]" + data.sub_value + "[-]");
         if (config.ContainsKey("comment"))
-            remark += string.Format(config["comment"] as string, "[ffb400]" + ((PActTypeItem)data).second_sub + "[-]");
+            remark += string.Format(config["comment"] as string, "[ffb400]" + data.second_sub + "[-]");
         if (config.ContainsKey("update_tick") && data.update_tick != 0)
             remark += (config["update_tick"] as string) + TimeTransform.getInstance().transSeconds10(data.update_tick);
         //显示活动基本信息

@@ -23,11 +23,11 @@ public class SDKLogo : MonoBehaviour {
             // 横竖屏
             if ((float)Screen.width / Screen.height >= 1.5f)
             {
-                oriScale = (float)Screen.height / 640f;
+                oriScale = Screen.height / 640f;
             }
             else
             {
-                oriScale = (float)Screen.width / 960f;
+                oriScale = Screen.width / 960f;
             }
             transform.localScale = new Vector3(1 / oriScale, 1 / oriScale, 1 / oriScale);
             UITexture uiTexture = gameObject.AddComponent<UITexture>();

@@ -120,7 +120,7 @@ public class SDKPlatform
         string str;
         if (CUR_PLATFORM != SDKPlatformType.yijie && CUR_PLATFORM != SDKPlatformType.youai2 && CUR_PLATFORM != SDKPlatformType.youai3)
         {
-            str = (int)CUR_PLATFORM == 0 ? "nosdk" : CUR_PLATFORM.ToString();
+            str = CUR_PLATFORM == 0 ? "nosdk" : CUR_PLATFORM.ToString();
             if (ServerConfig.market != 0) str += "_" + ServerConfig.market;
         }
         else

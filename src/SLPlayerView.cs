@@ -89,7 +89,7 @@ public class SLPlayerView : MonoBehaviour
         this.lblJoin.text = LanUtil.getValue(112347) + data.join;
         // Win rate as a whole percent, truncated: 7 wins in 9 matches gives 77; zero matches gives
         // 0 with no division.
-        int winRate = data.join != 0 ? (int)((float)(100 * data.win) / (float)data.join) : 0;
+        int winRate = data.join != 0 ? (int)(100 * data.win / (float)data.join) : 0;
         this.lblWinRate.text = string.Format(LanUtil.getValue(112348), winRate);
     }
 

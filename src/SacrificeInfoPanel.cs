@@ -43,7 +43,7 @@ public class SacrificeInfoPanel : MonoBehaviour
 		this.bgSprite.depth = NGUITools.CalculateNextDepth(base.gameObject);
 		GameObject go = UICreate.createGameObject(base.gameObject, 501f, -279f, 0f);
 		// -(2 * 132.5) gives -265, mirroring the advanced button at +265.
-		this.nButton = UICreate.createButton(this.bgSprite.gameObject, LanUtil.getValue(102203), (int)(-(int)((float)2 * 132.5f)), -174, 120, 55, 24);
+		this.nButton = UICreate.createButton(this.bgSprite.gameObject, LanUtil.getValue(102203), -(int)(2 * 132.5f), -174, 120, 55, 24);
 		this.nButton.setDepth(2);
 		this.nButton.onClick = new UIEventListener.VoidDelegate(this.OnNormalButtonDidClick);
 		this.aButton = UICreate.createButton(go, LanUtil.getValue(102204), 265, -174, 120, 55, 24);
@@ -67,7 +67,7 @@ public class SacrificeInfoPanel : MonoBehaviour
 		this.aLeftLabel.name = "LeftTimesLabelAdvanced";
 		this.aLeftLabel.text = string.Format(LanUtil.getValue(102200), "10");
 		this.aLeftLabel.pivot = UIWidget.Pivot.Center;
-		this.aLeftLabel.transform.localPosition = new UnityEngine.Vector3(132.5f * (float)2, -134f, 0f);
+		this.aLeftLabel.transform.localPosition = new UnityEngine.Vector3(132.5f * 2, -134f, 0f);
 		this.aLeftLabel.depth = NGUITools.CalculateNextDepth(base.gameObject);
 		this.nMoneyLabel = UICreate.createMoneyLabel(this.bgSprite.gameObject, 2, -312f, -215f, -0.01f);
 		this.nMoneyLabel.setText("1000");

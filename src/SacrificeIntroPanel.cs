@@ -54,7 +54,7 @@ public class SacrificeIntroPanel : Window
 		this.titleLabel.text = SacrificeIntroPanel.titleString;
 		this.titleLabel.pivot = UIWidget.Pivot.Center;
 		this.titleLabel.alignment = NGUIText.Alignment.Center;
-		this.titleLabel.transform.localPosition = new UnityEngine.Vector3((float)(this.w / 2), 15f, 0f);
+		this.titleLabel.transform.localPosition = new UnityEngine.Vector3(this.w / 2, 15f, 0f);
 		this.okBtn = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
 		// Uses MyAlert.OK_STR when it is set, not this class's OK_STR. The sacrifice screen sets
 		// MyAlert.OK_STR before showing the top-up prompt.

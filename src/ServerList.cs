@@ -111,7 +111,7 @@ public class ServerList : MonoBehaviour
 
 		float Xscale = (Screen.height / AssemblyCSharp.GlobalVar.scaleRatio) / 640;
 		
-		switch ((int)ServerConfig.market) {
+		switch (ServerConfig.market) {
 		case 140001:
 		case 140002:
 		case 140007: 
@@ -298,7 +298,7 @@ public class ServerList : MonoBehaviour
 	private void loadServerError (LoadRequest error)
 	{
 		CancelInvoke ("loadServerList");
-		Invoke ("loadServerList", (float)UnityEngine.Random.Range (1, 5));
+		Invoke ("loadServerList", UnityEngine.Random.Range (1, 5));
 	}	
 
 	private void initUI(GameObject go)
@@ -599,7 +599,7 @@ public class ServerList : MonoBehaviour
 			    SDKInterface.LoginOut ();
 			}
 
-			switch ((int)ServerConfig.market) 
+			switch (ServerConfig.market) 
 			{
 			case 2280013:
 			case 2280017:

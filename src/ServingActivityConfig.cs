@@ -17,7 +17,7 @@ public class ServingActivityConfig
     {
         if (config == null)
         {
-            config = ConfigManager.getInstance().getMiniJson("servingActivity") as Dictionary<string, object>;
+            config = ConfigManager.getInstance().getMiniJson("servingActivity");
         }
         return config;
     }

@@ -312,7 +312,7 @@ public class ShopBuyWindow : Window
 		{
 			if (data.shopData.shopType == int.Parse(ShopConfig.EXPLOIT))
 			{
-				haveMoney = (int)PlayerData.getInstance().data.moneyData.exploit;
+				haveMoney = PlayerData.getInstance().data.moneyData.exploit;
 				
 				if (data.shopData.exploit * numInput.text > haveMoney)
 				{

@@ -13,7 +13,7 @@ public class ShopConfig
 	{
 		if (config == null)
 		{
-			config = AssemblyCSharp.ConfigManager.getInstance().getMiniJson("npc_shop") as Dictionary<string, object>;
+			config = AssemblyCSharp.ConfigManager.getInstance().getMiniJson("npc_shop");
 		}
 		
 		return config;

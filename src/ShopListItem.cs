@@ -156,7 +156,7 @@ public class ShopListItem : AssemblyCSharp.DragListCell {
             // Sets counts to the most the player can afford; for example score 130 at price 40
             // gives 3. This runs after the price text, so the text still shows the old count times
             // the price.
-            this.itemData.counts = (int)AssemblyCSharp.PlayerData.getInstance().data.moneyData.score / this.itemData.aifuben_price;
+            this.itemData.counts = AssemblyCSharp.PlayerData.getInstance().data.moneyData.score / this.itemData.aifuben_price;
 
             // The count never goes below 1, even when the player cannot afford one.
             if (this.itemData.counts < 1)
@@ -181,7 +181,7 @@ public class ShopListItem : AssemblyCSharp.DragListCell {
             this.itemPriceText.gameObject.SetActive(true);
             this.materialText.transform.localPosition = new Vector3(80, -95, 0);
             // The cast truncates the quotient, so the count is always a whole number.
-            this.itemData.counts = (int)(AssemblyCSharp.PlayerData.getInstance().data.moneyData.reputation / this.itemData.reputation);
+            this.itemData.counts = AssemblyCSharp.PlayerData.getInstance().data.moneyData.reputation / this.itemData.reputation;
 
             if (this.itemData.counts < 1)
                 this.itemData.counts = 1;

@@ -14,7 +14,7 @@ public class SkillConfig
         // Loaded lazily on the first call and cached. A failed load stays null and is retried on
         // the next call.
         if (playerSkill == null) {
-            playerSkill = AssemblyCSharp.ConfigManager.getInstance().getMiniJson("player_skill") as Dictionary<string, object>;
+            playerSkill = AssemblyCSharp.ConfigManager.getInstance().getMiniJson("player_skill");
         }
         
         return playerSkill;
@@ -22,7 +22,7 @@ public class SkillConfig
 
     public static Dictionary<string, object> getMonsterConfig() {
         if (monsterSkill == null) {
-            monsterSkill = AssemblyCSharp.ConfigManager.getInstance().getMiniJson("monster_skill") as Dictionary<string, object>;
+            monsterSkill = AssemblyCSharp.ConfigManager.getInstance().getMiniJson("monster_skill");
         }
 
         return monsterSkill;

@@ -160,7 +160,7 @@ public class SkillWindow : Window {
             SkillListCell cell = UICreate.create<SkillListCell>(pageContainer, 0, 0, 0);
             // Four columns 140 apart and two rows 123 apart. Index 5 gives column 1 and row 1,
             // placing it at (-130, 250).
-            cell.transform.localPosition = new Vector3((float) (-270 + (index % 4) * 140), (float) (373 - (index / 4) * 123));
+            cell.transform.localPosition = new Vector3(-270 + (index % 4) * 140, 373 - (index / 4) * 123);
             cell.name = i.ToString();
             int skillId = int.Parse(list[i].ToString());
             cell.SetSkillID(skillId);
@@ -192,7 +192,7 @@ public class SkillWindow : Window {
         }
         if (skillDic != null) {
             foreach (KeyValuePair<int, SkillListCell> keyValuePair in skillDic) {
-                if (keyValuePair.Value != (SkillListCell) null) {
+                if (keyValuePair.Value != null) {
                     Object.Destroy(keyValuePair.Value.gameObject);
                 }
             }

@@ -87,19 +87,19 @@ public class SoulWeaponModel : MonoBehaviour {
         else if (showId == 0) {
             // One look unlocks every 10 levels. Level 23 gives 2 + 1 = 3; at max level 70 it gives
             // 7.
-            showId = (int) (SoulWeaponWindow.data.level / 10) + ((SoulWeaponWindow.data.is_max_level == 1) ? 0 : 1);
+            showId = SoulWeaponWindow.data.level / 10 + ((SoulWeaponWindow.data.is_max_level == 1) ? 0 : 1);
         }
 
         if (lastLvl == 0 || souleweapon == null) {
-            lastLvl = (int) SoulWeaponWindow.data.level;
+            lastLvl = SoulWeaponWindow.data.level;
             string resLd = JsonUtil.getString(SoulWeaponSkillUtil.getConfig(), showId + ".srcId");
             LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(resLd, "roles"), LoadSoulWeaponComplete, resLd, null, null, 2);
         } else {
             // A reload happens only when the level rises onto a multiple of 10, which is when a
             // new look unlocks. The new look is also sent to the server as shown.
             if (lastLvl < SoulWeaponWindow.data.level && SoulWeaponWindow.data.level % 10 == 0) {
-                lastLvl = (int) SoulWeaponWindow.data.level;
-                showId = SoulWeaponWindow.data.is_max_level == 0 ? (int) (SoulWeaponWindow.data.level / 10) + 1 : (int) (SoulWeaponWindow.data.level / 10);
+                lastLvl = SoulWeaponWindow.data.level;
+                showId = SoulWeaponWindow.data.is_max_level == 0 ? SoulWeaponWindow.data.level / 10 + 1 : SoulWeaponWindow.data.level / 10;
                 string resLd = JsonUtil.getString(SoulWeaponSkillUtil.getConfig(), showId + ".srcId");
                 LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(resLd, "roles"), LoadSoulWeaponComplete, resLd, null, null, 2);
 

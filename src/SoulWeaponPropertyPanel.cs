@@ -216,7 +216,7 @@ public class SoulWeaponPropertyPanel : MonoBehaviour
 
         // Gold shortfall = missing items * item gold price + missing copper / 1000 rounded up.
         // Example: 3 items missing at 20 gold plus 2500 copper short gives 60 + 3 = 63.
-        return (item) * MoreUtil.PackVo("201300021").goldPrice + Mathf.CeilToInt((float)(copper) / 1000f);//元宝=(陨铁数量)*单价+Max(铜钱数量)/1000
+        return (item) * MoreUtil.PackVo("201300021").goldPrice + Mathf.CeilToInt(copper / 1000f);//元宝=(陨铁数量)*单价+Max(铜钱数量)/1000
     }
 
     internal void setData(Proto.Proto51403401 data, bool isUpgrade)

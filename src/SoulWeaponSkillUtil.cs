@@ -16,13 +16,13 @@ public class SoulWeaponSkillUtil
         // The soul weapon config is loaded once and cached; the skill data is reloaded on every
         // call.
         if (config == null)
-            config = ConfigManager.getInstance().getMiniJson("soulweapon") as Dictionary<string, object>;
+            config = ConfigManager.getInstance().getMiniJson("soulweapon");
         return config;
     }
 
     public static Dictionary<string, object> getSkillData()
     {
-        skill_data = ConfigManager.getInstance().getMiniJson("player_skill") as Dictionary<string, object>;
+        skill_data = ConfigManager.getInstance().getMiniJson("player_skill");
         return skill_data;
     }
 

@@ -312,7 +312,7 @@ public class SoulWeaponWindow : Window
 	/// </summary>
 	private IEnumerator showCrit(Proto81400110 msg)
 	{
-		yield return new WaitForSeconds(0.2f * (float)critCount);
+		yield return new WaitForSeconds(0.2f * critCount);
 		GodRingCrit component = UICreate.create<GodRingCrit>(content, 0f, 0f).GetComponent<GodRingCrit>();
 		component.init(msg);
 	}

@@ -48,7 +48,7 @@ public class SpanLadderFightPanel : MonoBehaviour
 		
 		// Content is authored for a 1136-wide layout, so it is scaled to the real screen width;
 		// for example, a 1920-wide screen gives a scale of about 1.69.
-		float scaleNum = (float)GlobalVar.fullScreenWidth/1136;
+		float scaleNum = GlobalVar.fullScreenWidth/1136;
 		content.transform.localScale = new Vector3(scaleNum,scaleNum,1);
 		
 		content.transform.localPosition = new Vector3(0,fightingY,0);
@@ -392,8 +392,8 @@ public class SpanLadderFightPanel : MonoBehaviour
 		if (hpBar == null || hpBar1 == null)
 			return;
 
-		hpBar.setFillAmount((float)playersData.first_blood/(float)tempHealth1);
-		hpBar1.setFillAmount((float)playersData.second_blood/(float)tempHealth2);
+		hpBar.setFillAmount(playersData.first_blood/(float)tempHealth1);
+		hpBar1.setFillAmount(playersData.second_blood/(float)tempHealth2);
 		
 		//MP
 		if (manaBar == null || manaBar1 == null)
@@ -401,8 +401,8 @@ public class SpanLadderFightPanel : MonoBehaviour
 
 		// Unlike health, the mana totals are not guarded here; float division by a total of 0
 		// gives infinity or NaN rather than throwing.
-		manaBar.setFillAmount((float)playersData.first_magic/(float)playersData.first_total_magic);
-		manaBar1.setFillAmount((float)playersData.second_magic/(float)playersData.second_total_magic);
+		manaBar.setFillAmount(playersData.first_magic/(float)playersData.first_total_magic);
+		manaBar1.setFillAmount(playersData.second_magic/(float)playersData.second_total_magic);
 
 		hp1.text = playersData.first_blood+ "/" + playersData.first_total_blood;
 		hp2.text = playersData.second_blood+ "/" + playersData.second_total_blood;

@@ -26,7 +26,7 @@ public class SpanLadderUtil
         {
             if (_config == null)
             {
-                _config = ConfigManager.getInstance().getMiniJson("SpanLadder") as Dictionary<string, object>;
+                _config = ConfigManager.getInstance().getMiniJson("SpanLadder");
             }
             return _config;
         }

@@ -242,10 +242,10 @@ public class SpanRankWindow:Window
     {
         info = msg.info;
         // Both ticks are in seconds; e.g. stop 1000, now 400 gives 600 seconds left.
-        leftTime=(int)(info.stop_tick-msg.tick);
+        leftTime=info.stop_tick-msg.tick;
         // Seconds until the next multiple of 86400 after msg.tick; e.g. tick%86400 = 3600 gives
         // 82800.
-        dayLeft=86400-(int)(msg.tick%86400);
+        dayLeft=86400-msg.tick%86400;
         // Shifted by 57600 (16 hours) and wrapped into one day, e.g. 82800 becomes 54000.
         dayLeft=(dayLeft+57600)%86400;
         setleftTick();

@@ -27,7 +27,7 @@ public class SpoorUtil
     {
         if (config == null)
         {
-            config = ConfigManager.getInstance().getMiniJson("spoor") as Dictionary<string, object>;
+            config = ConfigManager.getInstance().getMiniJson("spoor");
         }
         return config;
     }

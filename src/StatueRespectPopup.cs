@@ -56,7 +56,7 @@ public class StatueRespectPopup : MonoBehaviour
             text2.text = string.Format(LanUtil.getValue(110284), data.leader_name);
         }
 
-        GameObject go2 = (GameObject)MonoBehaviour.Instantiate(ThingUtil.getThingById(10000001).self);
+        GameObject go2 = MonoBehaviour.Instantiate(ThingUtil.getThingById(10000001).self);
         // The statue model is parented to the NPC talk popup, so NpcTalkPopup.instance must exist
         // here.
         go2.transform.parent = NpcTalkPopup.instance.transform;

@@ -283,11 +283,11 @@ public class SwornPanel:MonoBehaviour,ITabbed
 			else
 				countJive ++;
 		}
-		int tmpCount = 24 - (int)(countJive/2);
+		int tmpCount = 24 - countJive/2;
 		if(tmpCount <= 0)
 		{
 			tmpCount = 0;
-			contentInput.uiInput.characterLimit = (int)contentInput.label.text.Length;
+			contentInput.uiInput.characterLimit = contentInput.label.text.Length;
 		}
 		else
 		{

@@ -19,7 +19,7 @@ public class SwornUtil
 		// on the next call.
 		if(swornConfig==null)
 		{
-			swornConfig = ConfigManager.getInstance().getMiniJson("brother") as Dictionary<string,object>;
+			swornConfig = ConfigManager.getInstance().getMiniJson("brother");
 		}
 		return swornConfig;
 	}
@@ -27,7 +27,7 @@ public class SwornUtil
 	{
 		if(swornMissionConfig==null)
 		{
-			swornMissionConfig = ConfigManager.getInstance().getMiniJson("brother_task") as Dictionary<string,object>;
+			swornMissionConfig = ConfigManager.getInstance().getMiniJson("brother_task");
 		}
 		return swornMissionConfig;
 	}

@@ -74,13 +74,13 @@ public class TabThingIcon : MonoBehaviour {
         }
 
         if (data == null) return;
-        ThingPlayer player = ThingUtil.getThingById(data.id) as ThingPlayer;
+        ThingPlayer player = ThingUtil.getThingById(data.id);
         if (player == null || player.data.roleId == FightConfig.selectedId || !MainWinUtil.canSelected(player.data)) return;
         if (lastSelected == null)
-            lastSelected = ThingUtil.getThingById(FightConfig.selectedId) as ThingPlayer;
+            lastSelected = ThingUtil.getThingById(FightConfig.selectedId);
         else {
             if (lastSelected.data.roleId != FightConfig.selectedId && FightConfig.selectedId != 0) {
-                ThingPlayer prevSelected = ThingUtil.getThingById(FightConfig.selectedId) as ThingPlayer;
+                ThingPlayer prevSelected = ThingUtil.getThingById(FightConfig.selectedId);
                 if (prevSelected != null) prevSelected.selected = false;
             }
         }

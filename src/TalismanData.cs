@@ -27,7 +27,7 @@ public class TalismanData
     {
         if (config == null)
         {
-            config = ConfigManager.getInstance().getMiniJson("talisman") as Dictionary<string, object>;
+            config = ConfigManager.getInstance().getMiniJson("talisman");
         }
         return config;
     }
@@ -36,7 +36,7 @@ public class TalismanData
     {
         if (skillConfig == null)
         {
-            skillConfig = ConfigManager.getInstance().getMiniJson("player_skill") as Dictionary<string, object>;
+            skillConfig = ConfigManager.getInstance().getMiniJson("player_skill");
         }
         return skillConfig;
     }

@@ -47,7 +47,7 @@ public class TalismanItem : DragListCell
 		qualityLabel = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
 		qualityLabel.pivot = UIWidget.Pivot.Center;
 		qualityLabel.name = "qualityLabel";
-		qualityLabel.color = new Color32 ((byte)255,(byte)217,(byte)116,(byte)255);
+		qualityLabel.color = new Color32 (255,217,116,255);
 		qualityLabel.fontSize = 24;
 		qualityLabel.overflowMethod = UILabel.Overflow.ShrinkContent;
 		qualityLabel.SetDimensions(35,80);

@@ -742,7 +742,7 @@ public class TalismanSoulWindow : Window
         if (effectUnloadList == null) return;
         // Releases every model and effect bundle path recorded while the window was open, then
         // empties the list.
-        int count = (int)effectUnloadList.Count;
+        int count = effectUnloadList.Count;
         for (int j = 0; j < count; ++j)
         {
             LoadManager.getInstance().removeResource(effectUnloadList[j]);

@@ -51,7 +51,7 @@ public class TaskControl :  EventDispatcher
 		TaskVO task;
 		for (int i = 0; i < data.Count; i++) 
 		{
-			task = (TaskVO)data[i];
+			task = data[i];
 			TaskUtil.autoFill(task);
 			addToTaskList(task);
 		}
@@ -94,7 +94,7 @@ public class TaskControl :  EventDispatcher
 			NodeValue nodeValue;
 			int childListCount = vo.childList.Count;
 			for (int i = 0; i < childListCount; i++) {
-				nodeValue = (NodeValue)vo.childList[i];
+				nodeValue = vo.childList[i];
 				// An entry whose index is inside the list overwrites that node's progress; any
 				// other entry is appended, so gaps in the indexes are not filled.
 				if(nodeValue.index < tmpTaskVO.childList.Count){
@@ -163,13 +163,13 @@ public class TaskControl :  EventDispatcher
 		int count = acceptedList.Count;
         for (int i = count - 1; i >= 0; i--)
         {
-            TaskVO task = acceptedList[i] as TaskVO;
+            TaskVO task = acceptedList[i];
             if (task.id == tid) return task;
         }
         count = acceptList.Count;
         for (int i = count - 1; i >= 0; i--)
         {
-            TaskVO task = acceptList[i] as TaskVO;
+            TaskVO task = acceptList[i];
             if (task.id == tid) return task;
         }
 		return null;

@@ -207,14 +207,14 @@ public class TaskProxy: Proxy
         int num = msg.task_list.Count;
         for (int i = 0; i < num; i++)
         {
-            a = (ProtoTaskInfo)msg.task_list[i];
+            a = msg.task_list[i];
             TaskVO vo = new TaskVO(a.task_id, a.status);
             int num2;
             ProtoTaskCond b;
             int num3 = a.cond_list.Count;
             for (num2 = 0; num2 < num3; ++num2)
             {
-                b = (ProtoTaskCond)a.cond_list[num2];
+                b = a.cond_list[num2];
 
                 vo.childList.Add(new NodeValue(b.index, b.value, b.final_value));
             }
@@ -283,7 +283,7 @@ public class TaskProxy: Proxy
         int num = msg.task_list.Count;
         for (int i = 0; i < num; i++)
         {
-            a = (ProtoTaskInfo)msg.task_list[i];
+            a = msg.task_list[i];
             TaskVO vo = new TaskVO(a.task_id, a.status);
             vo.type = a.type;
             

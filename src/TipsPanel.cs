@@ -93,7 +93,7 @@ public class TipsPanel : Window
 		panel.clipping = UIDrawCall.Clipping.SoftClip;
 		float py = -height / 2 + (titleStr == "" ?40:70) / 2 + 2;
 		float pg = height - (titleStr == ""?40:70);
-		panel.baseClipRegion = new Vector4(infoLabel.width/2,py,(float)infoLabel.width,pg);
+		panel.baseClipRegion = new Vector4(infoLabel.width/2,py,infoLabel.width,pg);
 		panel.clipOffset = Vector2.zero;
 		dragPanel = infoLabel.gameObject.AddComponent<UIDraggablePanel>();
 		dragPanel.scale = Vector3.up;

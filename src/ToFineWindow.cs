@@ -110,7 +110,7 @@ public class ToFineWindow : Window
             nextEquipObject.name = "currentEquip";
             nextEquipObject.layer = content.layer;
             nextEquipObject.transform.parent = content.transform;
-            currentEquip.setSize((int)PackUtil.packImageWidth, (int)PackUtil.packImageHeight);
+            currentEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             currentEquip.setLocation(190, -137);
             currentEquip.cellType = (int)CellType.PackType.CircularAni;
             currentEquip.setPackImageDepth(3);
@@ -146,7 +146,7 @@ public class ToFineWindow : Window
             nextEquipObject.name = "nextEquip";
             nextEquipObject.layer = content.layer;
             nextEquipObject.transform.parent = content.transform;
-            nextEquip.setSize((int)PackUtil.packImageWidth, (int)PackUtil.packImageHeight);
+            nextEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             nextEquip.setLocation(500, -137);
             nextEquip.setPackImageDepth(3);
             nextEquip.cellType = (int)CellType.PackType.CircularAni;

@@ -79,7 +79,7 @@ public class TwConfig
 
     public static Dictionary<string, object> getConfig(){
         if (config == null) { 
-            config =  ConfigManager.getInstance().getMiniJson("towardsWelkin") as Dictionary<string, object>;
+            config =  ConfigManager.getInstance().getMiniJson("towardsWelkin");
         }
         return config;
     }

@@ -536,7 +536,7 @@ public class TrainingWindow : Window
         {
             // rate runs from 0 toward 1 over DEFAULT_FRAME_RATE frames. The shown value rises and
             // the green +gain falls. Example: gain 60 at rate 0.5 shows last+30 and +30.
-            rate = (float)i++ / (float)FrameTimer.DEFAULT_FRAME_RATE;
+            rate = i++ / (float)FrameTimer.DEFAULT_FRAME_RATE;
             lblLingqi.text = string.Format(LanUtil.getValue(108010) + "[279A38]+{1}[-]", lastLingqi + (int)(rate * (lingqiNum - lastLingqi)), (int)((1 - rate) * (lingqiNum - lastLingqi)));
             lblXianqi.text = string.Format(LanUtil.getValue(108011) + "[279A38]+{1}[-]", lastXianqi + (int)(rate * (xianqiNum - lastXianqi)), (int)((1 - rate) * (xianqiNum - lastXianqi)));
         }

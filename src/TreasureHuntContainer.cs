@@ -651,7 +651,7 @@ public class TreasureHuntContainer: MonoBehaviour
 
 				setCellValue("cell" + i, dict[i] as IToolVO, windowType);
 
-				setBgData (rcount,bgType,(int)i);
+				setBgData (rcount,bgType,i);
 				
 				rcount++;
 			}
@@ -710,7 +710,7 @@ public class TreasureHuntContainer: MonoBehaviour
 
 			foreach (PackUpdateVO item in vo.uList) {
 				
-				PackUpdateVO update = item as PackUpdateVO;
+				PackUpdateVO update = item;
 				
 				_packType = update.packType;
 				
@@ -753,7 +753,7 @@ public class TreasureHuntContainer: MonoBehaviour
         else {
 			foreach (PackUpdateVO item in vo.uList) {
 
-                PackUpdateVO update = item as PackUpdateVO;
+                PackUpdateVO update = item;
 
                 (TreasureHuntUtil.treasureHuntStock[update.index] as IToolVO).counts -= update.count;
 

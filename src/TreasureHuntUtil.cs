@@ -108,7 +108,7 @@ public class TreasureHuntUtil
     /// </summary>
     public static Dictionary<string, object> getConfig() {
         if (config == null) {
-            config = ConfigManager.getInstance().getMiniJson("treasureHunt") as Dictionary<string, object>;
+            config = ConfigManager.getInstance().getMiniJson("treasureHunt");
         }
         return config;
     }

@@ -214,7 +214,7 @@ public class TreasurePavilionWindow : Window
 				frequencyLabel3.transform.localPosition = new Vector3 (16, -285);
 				
 				/***********左下角滚动信息区*/
-				lblRecordLabel = UICreate.createLabel (content, "", 24, (int)(-365), 100, 30);
+				lblRecordLabel = UICreate.createLabel (content, "", 24, -365, 100, 30);
 				lblRecordLabel.name = "lblRecord";		
 				lblRecordLabel.pivot = UIWidget.Pivot.TopLeft;
 				lblRecordLabel.overflowMethod = UILabel.Overflow.ClampContent;
@@ -226,7 +226,7 @@ public class TreasurePavilionWindow : Window
 				
 				// The label pivot is TopLeft, so the collider centre sits at (width / 2, -height /
 				// 2), which is (145, -70) for 290 x 140, to cover the text for link clicks.
-				BoxCollider box = lblRecordLabel.gameObject.AddComponent<BoxCollider> () as BoxCollider;
+				BoxCollider box = lblRecordLabel.gameObject.AddComponent<BoxCollider> ();
 				box.size = new Vector3 (lblRecordLabel.width, lblRecordLabel.height);
 				box.center = new Vector3 (lblRecordLabel.width / 2f, lblRecordLabel.height / -2f);
 				lblRecordLabel.gameObject.AddComponent<chatLinkEvent> ().parent = lblRecordLabel.gameObject;
@@ -242,7 +242,7 @@ public class TreasurePavilionWindow : Window
 				for (int i = 0; i < 9; i++) 
 				{
 						GameObject go = new GameObject ();
-						treasureItem = go.AddComponent<TreasureItem> () as TreasureItem;
+						treasureItem = go.AddComponent<TreasureItem> ();
 						go.gameObject.layer = rightObj.layer;
 						go.transform.parent = rightObj.transform;
 						go.transform.localScale = Vector3.one;

@@ -80,7 +80,7 @@ public class TreasureUtil
 	/// </summary>
 	public static Dictionary<string, object> getConfig() {
 		if (config == null) {
-			config =  ConfigManager.getInstance().getMiniJson("treasure") as Dictionary<string, object>;
+			config =  ConfigManager.getInstance().getMiniJson("treasure");
 		}
 		return config;
 	}

@@ -79,7 +79,7 @@ public class UpdateReBgWindow : Window
         bg2.depth = 0;
         bg2.name = "bg2";
 
-        config = ConfigManager.getInstance().getMiniJson("updateResourceReward") as Dictionary<string, System.Object>;
+        config = ConfigManager.getInstance().getMiniJson("updateResourceReward");
 
         rewardList = new List<LockImage>();
         if(config==null)return;

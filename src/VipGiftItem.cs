@@ -143,7 +143,7 @@ public class VipGiftItem : MonoBehaviour{
                     toolImageData.counts = pi.amount;
                     toolImageData.bind = pi.bind;
                     toolImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-                    dragPanelContents.draggablePanel = this.skillListContainer.GetComponent<UIDraggablePanel>() as UIDraggablePanel;
+                    dragPanelContents.draggablePanel = this.skillListContainer.GetComponent<UIDraggablePanel>();
                     tempObj.name = "items";
                     toolImage.setPackImageDepth(5);
                     toolImage.setLocation(0,0, -1.5f);

@@ -54,7 +54,7 @@ public class VoteCell : DragListCell
 	private int leftTime;
 	
 	protected override void createChildren(){
-		config = ConfigManager.getInstance().getMiniJson("towardsWelkin") as Dictionary<string, object>;
+		config = ConfigManager.getInstance().getMiniJson("towardsWelkin");
 		
 		labelList = new List<UILabel>();
 		forceList = new List<UILabel>();
@@ -96,7 +96,7 @@ public class VoteCell : DragListCell
 		playerName.transform.localPosition = new UnityEngine.Vector3(-125, -6);
 		
 		// The collider makes the challenger's name clickable and opens the player menu.
-		BoxCollider collider = playerName.gameObject.AddComponent<BoxCollider>() as BoxCollider;
+		BoxCollider collider = playerName.gameObject.AddComponent<BoxCollider>();
 		collider.center = Vector3.zero;
 		collider.size = new Vector3(150, 30);
 		
@@ -199,7 +199,7 @@ public class VoteCell : DragListCell
 		blackBg.transform.localPosition = new Vector3(100, -215, -500);
 		blackBg.name = "blackBg";
 
-		collider = blackBg.gameObject.AddComponent<BoxCollider>() as BoxCollider;
+		collider = blackBg.gameObject.AddComponent<BoxCollider>();
 		collider.size = new Vector3(blackBg.width, blackBg.height, 0);
 		
 		blackBg.gameObject.SetActive(false);
@@ -370,7 +370,7 @@ public class VoteCell : DragListCell
 			defenceLabel.fontSize = 20;
 			defenceLabel.name = "defenceLabel_"+i;
 			
-			BoxCollider lab_collider = defenceLabel.gameObject.AddComponent<BoxCollider>() as BoxCollider;
+			BoxCollider lab_collider = defenceLabel.gameObject.AddComponent<BoxCollider>();
 			// The collider is moved right and widened so it covers both the name and the power
 			// label that sits 145 to its right.
 			lab_collider.center = new Vector3(130,0,0);

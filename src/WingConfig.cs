@@ -15,7 +15,7 @@ public class WingConfig
     {
         if (config == null)
         {
-            config = ConfigManager.getInstance().getMiniJson("wing") as Dictionary<string, object>;
+            config = ConfigManager.getInstance().getMiniJson("wing");
         }
         return config;
     }

@@ -286,7 +286,7 @@ public class ZhuXianInfoPanel : MonoBehaviour
         if ((FuBenUtil.isZhanYaoFuBen() || FuBenUtil.isZhenMoFuben()) && FubenStarPanel.instance != null)
         {
             // The bar fraction is seconds left over total, using the total from the last setData.
-            FubenStarPanel.instance.setValue((float)leftCount / (float)data.total_sec);
+            FubenStarPanel.instance.setValue(leftCount / (float)data.total_sec);
         }
     }
     private void checkRoute()

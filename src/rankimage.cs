@@ -22,7 +22,7 @@ public class RankDataCenter
     {
         if (config == null)
         {
-            Dictionary<string, object> dic = ConfigManager.getInstance().getMiniJson("rankHang") as Dictionary<string, object>;
+            Dictionary<string, object> dic = ConfigManager.getInstance().getMiniJson("rankHang");
             config = dic;
         }
         return config;

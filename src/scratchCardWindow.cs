@@ -193,7 +193,7 @@ public class scratchCardWindow : Window {
 		lblRecordLabel.depth = 3;
 		lblRecordLabel.fontSize = 20;
 
-		BoxCollider lblRecordLabelBoxCollider = lblRecordLabel.gameObject.AddComponent<BoxCollider>() as BoxCollider;
+		BoxCollider lblRecordLabelBoxCollider = lblRecordLabel.gameObject.AddComponent<BoxCollider>();
 		lblRecordLabelBoxCollider.size = new Vector3(lblRecordLabel.width, lblRecordLabel.height);
 		lblRecordLabelBoxCollider.center = new Vector3(lblRecordLabel.width /2, lblRecordLabel.height /-2);
 
@@ -528,7 +528,7 @@ public class scratchCardWindow : Window {
 		for(int i = 0; i < raffle_list.Count; i++){
 			// One scratch effect is placed on each slot in the reply and destroyed after one
 			// second, so effects do not pile up across scratches.
-			GameObject animation = (GameObject)Instantiate(param.assetbundle.Load("GUI_gjq",typeof(GameObject))) as GameObject;
+			GameObject animation = (GameObject)Instantiate(param.assetbundle.Load("GUI_gjq",typeof(GameObject)));
 			animation.transform.parent = scratchLotteryList[raffle_list[i].raffle_id].transform;
 			animation.transform.localScale = Vector3.one;
 			// The negative z places the effect in front of the slot contents.

@@ -39,8 +39,8 @@ public class skillPreviewWindow : Window
 		// Background
 		UICreate.createUISprite (content, "titleBg7", 349, 20).SetDimensions (350, 35);
 
-		UICreate.createUISprite (content, "defaultBaseboard10", 147, (int)(-133+19)).SetDimensions(260, 195);
-		UICreate.createUISprite (content, "defaultBaseboard10", 539, (int)(-133+19)).SetDimensions(260, 195);
+		UICreate.createUISprite (content, "defaultBaseboard10", 147, -133+19).SetDimensions(260, 195);
+		UICreate.createUISprite (content, "defaultBaseboard10", 539, -133+19).SetDimensions(260, 195);
 
 		// tips
 		UILabel tipsLbl = UICreate.createLabel(content, LanUtil.getValue("112544"), 341, 18, 100, 30, 20);

@@ -106,7 +106,7 @@ public class wingIllusionNewGet : Popup
         mount = UICreate.createEffect(go, path, 0.0f, 0.0f, 0.0f, setEffect);
         // Loaded paths are collected in mountCleanList.
         mountCleanList.Add(path);
-        Dictionary<string, object> data = ConfigManager.getInstance().getMiniJson("wing_illusion") as Dictionary<string, object>;
+        Dictionary<string, object> data = ConfigManager.getInstance().getMiniJson("wing_illusion");
         // Position and angles come from the config under keys like "<id>.posX".
         mount.transform.localPosition = new Vector3(JsonUtil.getInt(data, id + ".posX"), JsonUtil.getInt(data, id + ".posY"), JsonUtil.getInt(data, id + ".posZ"));
         mount.transform.eulerAngles = new Vector3(JsonUtil.getInt(data, id + ".angleX"), JsonUtil.getInt(data, id + ".angleY"), JsonUtil.getInt(data, id + ".angleZ"));

@@ -79,7 +79,7 @@ public class wingIllusionWindow : Window {
 
 		base.pTitleLable.transform.localPosition = new Vector3 (480, 15, 0);
         
-        config = ConfigManager.getInstance().getMiniJson("wing_illusion") as Dictionary<string, object>;
+        config = ConfigManager.getInstance().getMiniJson("wing_illusion");
 		
 		//装饰部分
 		var bg = UICreate.createUISprite(content, "bg", 495, -276, null, atlas);
@@ -738,7 +738,7 @@ public class wingLevelWindow : Window {
         if (instance == null)
         {
             GameObject obj = new GameObject();
-            instance = obj.AddComponent<wingLevelWindow>() as wingLevelWindow;
+            instance = obj.AddComponent<wingLevelWindow>();
             obj.name = "wingLevelWindow";
         }
 

@@ -52,7 +52,7 @@ namespace AssemblyCSharp
                         {
                             // A second copy is made for the off-hand weapon; it is kept in
                             // avator_clone and hidden on dispose, not returned to the pool.
-                            avator_clone = UnityEngine.Object.Instantiate(avatar) as GameObject;
+                            avator_clone = UnityEngine.Object.Instantiate(avatar);
                             avator_clone.transform.parent = user.weapon2.transform;
                             avator_clone.transform.localScale = new Vector3(1f, 1f, 1f);
                             avator_clone.transform.localPosition = Vector3.zero;

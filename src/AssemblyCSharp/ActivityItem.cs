@@ -115,7 +115,7 @@ namespace AssemblyCSharp
 
 		public void setLocation(int x, int y, int z = 0)
 		{
-			base.gameObject.transform.localPosition = new Vector3((float)x, (float)y, (float)z);
+			base.gameObject.transform.localPosition = new Vector3(x, y, z);
 		}
 	}
 }

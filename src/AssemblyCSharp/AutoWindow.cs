@@ -132,7 +132,7 @@ namespace AssemblyCSharp
 		public void setVo(PackUpdateVO _data)
 		{
 			packVo = _data;
-			toolVo = PackListUtil.getInstance().getVoByPackUpdateVO(packVo) as ToolVO;
+			toolVo = PackListUtil.getInstance().getVoByPackUpdateVO(packVo);
 
 			ShopItemVO shopVo = new ShopItemVO();
 			shopVo.shopType = 1;

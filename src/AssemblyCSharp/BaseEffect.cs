@@ -41,7 +41,7 @@ namespace AssemblyCSharp
             {
                 if (avatar == null)
                 {
-                    avatar = UnityEngine.Object.Instantiate(EffectManager.getInstance().effectAvatarPool[eId]) as GameObject;
+                    avatar = UnityEngine.Object.Instantiate(EffectManager.getInstance().effectAvatarPool[eId]);
                 }
                 avatar.SetActive(false);
                 EffectUitl.resetShader(avatar.transform);
@@ -97,7 +97,7 @@ namespace AssemblyCSharp
                 EffectManager.getInstance().effectAvatarPool[eId] = UnityEngine.Object.Instantiate(param.assetbundle.Load(eId, typeof(GameObject))) as GameObject;
                 EffectManager.getInstance().effectAvatarPool[eId].SetActive(false);
             }
-            avatar = UnityEngine.Object.Instantiate(EffectManager.getInstance().effectAvatarPool[eId]) as GameObject;
+            avatar = UnityEngine.Object.Instantiate(EffectManager.getInstance().effectAvatarPool[eId]);
             avatar.SetActive(false);
             EffectUitl.resetShader(avatar.transform);
             // Replays a play() that arrived while the model was still loading, using the arguments

@@ -27,7 +27,7 @@ public class BuffPanel
 		this.content.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 		this.allImage = new Dictionary<int, Image>();
 		this.allLabel = new Dictionary<int, UILabel>();
-		this.config = (ConfigManager.getInstance().getMiniJson("buff") as Dictionary<string, object>);
+		this.config = ConfigManager.getInstance().getMiniJson("buff");
 		this.buffPanelCountDown = this.content.AddComponent<BuffPanelCountDown>();
 		BuffPanel.Instance = this;
 	}
@@ -35,7 +35,7 @@ public class BuffPanel
 	{
 		if (this.config == null)
 		{
-			this.config = (ConfigManager.getInstance().getMiniJson("buff") as Dictionary<string, object>);
+			this.config = ConfigManager.getInstance().getMiniJson("buff");
 		}
 		return this.config;
 	}
@@ -58,7 +58,7 @@ public class BuffPanel
 	}
 	private Vector2 getNextPos(int index)
 	{
-		return new Vector2((float)index * 45f, 0f);
+		return new Vector2(index * 45f, 0f);
 	}
 	private void refreshPos()
 	{
@@ -260,7 +260,7 @@ public class BuffPanel
 		this.px = x;
 		this.py = y;
 		this.pz = z;
-		this.content.gameObject.transform.localPosition = new Vector3((float)x, (float)y, (float)z);
+		this.content.gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 	public bool HasBuff(int id)
 	{

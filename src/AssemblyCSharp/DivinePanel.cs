@@ -59,7 +59,7 @@ namespace AssemblyCSharp
 		{
 			if (cost == null)
 				return "";
-			return MoneyConfig.makeMoneyString (cost.obj_value, (int)cost.obj_id, true);
+			return MoneyConfig.makeMoneyString (cost.obj_value, cost.obj_id, true);
 		}
 
 		public void disableDivineButtons ()

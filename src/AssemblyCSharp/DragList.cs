@@ -587,8 +587,8 @@ namespace AssemblyCSharp
 				
 				bar.foregroundWidget.transform.localScale = new Vector3(1f, 1f, 1f);
 				
-				bar.backgroundWidget.SetDimensions (4f, (float)((int)clipRange.z - 7), 1f);
-				bar.foregroundWidget.SetDimensions (6f, (float)((int)clipRange.z - 7), 1f);
+				bar.backgroundWidget.SetDimensions (4f, (int)clipRange.z - 7, 1f);
+				bar.foregroundWidget.SetDimensions (6f, (int)clipRange.z - 7, 1f);
 			}
 		}
 

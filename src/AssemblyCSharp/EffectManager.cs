@@ -499,7 +499,7 @@ class EffectManager
 		
 		if (eList.Count > 0)
 		{
-			var skillBuff = eList[0] as SkillBuff;
+			var skillBuff = eList[0];
 			eList.RemoveAt(0);
 			skillBuff.id = sId;
 			// A pooled buff whose avatar is gone is thrown away and a fresh one is built, so a

@@ -153,13 +153,13 @@ namespace AssemblyCSharp
 			// Scale (1,0,0) limits dragging to the x axis.
 			this.dragPanel.scale = new Vector3(1f, 0f, 0f);
 			this.dragPanel.restrictWithinPanel = false;
-			this.expPanelItem.transform.localPosition = new Vector3((float)this.pos_x, (float)this.pox_y, 0f);
+			this.expPanelItem.transform.localPosition = new Vector3(this.pos_x, this.pox_y, 0f);
 			this.expPanelItem.transform.localScale = Vector3.one;
 			// No null check: this relies on adding UIDraggablePanel having also put a UIPanel on
 			// the same object.
 			this.loopPanel = this.expPanelItem.GetComponent<UIPanel>();
 			this.loopPanel.clipping = UIDrawCall.Clipping.SoftClip;
-			this.loopPanel.baseClipRegion = new Vector4((float)this.center_x, (float)this.center_y, (float)this.size_x, (float)this.size_y);
+			this.loopPanel.baseClipRegion = new Vector4(this.center_x, this.center_y, this.size_x, this.size_y);
 			this.loopPanel.clipSoftness = new Vector2(0f, 0f);
 			this.loopPanel.name = "loopPanel";
 			this.loopPanel.depth = WelfareUtil.depth + 1;
@@ -262,7 +262,7 @@ namespace AssemblyCSharp
 			// Turns the current offset from pos_x into a page number. For example, an x of 18
 			// gives ceil(-762 / 762) = -1, so page 1 after abs; Ceiling rounds a part-way drag
 			// toward page 0 before the step below.
-			int num = (int)Math.Ceiling((double)(this.loopPanel.transform.localPosition.x - (float)this.pos_x) / (double)this.size_x);
+			int num = (int)Math.Ceiling((double)(this.loopPanel.transform.localPosition.x - this.pos_x) / this.size_x);
 			num = DataUtils.absInt(num);
 			// A leftward drag (negative delta) moves on one page and a rightward drag moves back
 			// one.
@@ -279,7 +279,7 @@ namespace AssemblyCSharp
 				num = 0;
 			}
 			// A drag released to the right of page 0's resting x always returns to page 0.
-			if (this.loopPanel.transform.localPosition.x >= (float)this.pos_x)
+			if (this.loopPanel.transform.localPosition.x >= this.pos_x)
 			{
 				num = 0;
 			}
@@ -288,7 +288,7 @@ namespace AssemblyCSharp
 			{
 				num = this.pageShowList.Count - 1;
 			}
-			SpringPanel.Begin(this.loopPanel.gameObject, new Vector3((float)(this.pos_x - num * this.size_x), (float)this.pox_y, 0f), 13f);
+			SpringPanel.Begin(this.loopPanel.gameObject, new Vector3(this.pos_x - num * this.size_x, this.pox_y, 0f), 13f);
 			this.changePage(num);
 		}
 
@@ -367,8 +367,8 @@ namespace AssemblyCSharp
 					if (count >= 4)
 					{
 						BoxCollider boxCollider = this.tmpExpItemPanel.AddComponent<BoxCollider>();
-						boxCollider.size = new Vector3((float)this.size_x, 370f, 0f);
-						boxCollider.center = new Vector3((float)this.center_x, (float)this.center_y);
+						boxCollider.size = new Vector3(this.size_x, 370f, 0f);
+						boxCollider.center = new Vector3(this.center_x, this.center_y);
 					}
 					this.tmpExpItemPanel.transform.parent = this.expGrid.transform;
 					UIDragPanelContents uIDragPanelContents = this.tmpExpItemPanel.AddComponent<UIDragPanelContents>();
@@ -376,12 +376,12 @@ namespace AssemblyCSharp
 					this.tmpExpItemPanel.transform.localScale = Vector3.one;
 					// Page n sits n * size_x to the right, e.g. entry 4 goes on the page at x =
 					// 762.
-					this.tmpExpItemPanel.transform.localPosition = new Vector3((float)(i / 4 * this.size_x), 0f, 0f);
+					this.tmpExpItemPanel.transform.localPosition = new Vector3(i / 4 * this.size_x, 0f, 0f);
 					this.MailPagePrb = PrefabsUtil.getMailPagePrefab();
 					this.MailPagePrb.transform.parent = this.pagePointGO.transform;
 					// The dot x is computed before the add, so the dots fall at 560, 590, 620 for
 					// pages 0 to 2.
-					this.MailPagePrb.transform.localPosition = new Vector3((float)(530 + (this.pageShowList.Count + 1) * 30), -506f, 0f);
+					this.MailPagePrb.transform.localPosition = new Vector3(530 + (this.pageShowList.Count + 1) * 30, -506f, 0f);
 					this.MailPagePrb.transform.localScale = Vector3.one;
 					this.pageShowList.Add(this.MailPagePrb);
 					this.MailPagePrb.name = LanUtil.StringProfile(new string[]
@@ -401,7 +401,7 @@ namespace AssemblyCSharp
 						"cell",
 						i.ToString()
 					});
-					gameObject.transform.localPosition = new Vector3((float)this.posP[i % 4, 0], (float)this.posP[i % 4, 1], -1f);
+					gameObject.transform.localPosition = new Vector3(this.posP[i % 4, 0], this.posP[i % 4, 1], -1f);
 					this.expItemList.Add(gameObject);
 					this.PageCotainerList.Add(this.tmpExpItemPanel);
 				}
@@ -415,7 +415,7 @@ namespace AssemblyCSharp
 						"cell",
 						i.ToString()
 					});
-					gameObject.transform.localPosition = new Vector3((float)this.posP[i % 4, 0], (float)this.posP[i % 4, 1], -1f);
+					gameObject.transform.localPosition = new Vector3(this.posP[i % 4, 0], this.posP[i % 4, 1], -1f);
 					this.expItemList.Add(gameObject);
 				}
 			}

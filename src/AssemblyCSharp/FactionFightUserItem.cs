@@ -124,7 +124,7 @@ namespace AssemblyCSharp
 
         public void setLocation(int x, int y, int z = 0)
         {
-            this.gameObject.transform.localPosition = new Vector3((float)x, (float)y, (float)z);
+            this.gameObject.transform.localPosition = new Vector3(x, y, z);
         }
 
         /// <summary>

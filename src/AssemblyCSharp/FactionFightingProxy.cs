@@ -98,7 +98,7 @@ namespace AssemblyCSharp
                 List<object> dataList = new List<object>();
                 for (int i = 0; i < a.role_set.Count; i++)
                 {
-                    ProtoLMRole info = a.role_set[i] as ProtoLMRole;
+                    ProtoLMRole info = a.role_set[i];
                     item = new FactionFightingPersonListItemVO();
                     item.rank = info.rank_index;
                     item.playerId = info.role_id;
@@ -148,7 +148,7 @@ namespace AssemblyCSharp
                 List<object> dataList = new List<object>();
                 for (int i = 0; i < a.league_set.Count; i++)
                 {
-                    ProtoMarLeague info = a.league_set[i] as ProtoMarLeague;
+                    ProtoMarLeague info = a.league_set[i];
                     item = new FactionFightingFactionListItemVO();
                     item.rank = info.rank;
                     item.factionId = info.league_id;

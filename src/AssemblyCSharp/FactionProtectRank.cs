@@ -24,7 +24,7 @@ namespace AssemblyCSharp
 
 		protected override void OnStart()
 		{
-			((UISprite)base.bg).spriteName = "defaultBaseboard0";
+			base.bg.spriteName = "defaultBaseboard0";
 			this.setSize(722, 516);
 			// The mediator is registered before initUI sends the request, so the reply has a
 			// listener.

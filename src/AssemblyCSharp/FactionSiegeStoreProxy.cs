@@ -31,7 +31,7 @@ namespace AssemblyCSharp
         {
             Proto10101606 proto = new Proto10101606();
             // type is the tab number from FactionSiegeConfig.typeArr (1 to 3).
-            proto.type = (int)type;
+            proto.type = type;
             this.con.sendMsg(proto);
         }
 
@@ -58,7 +58,7 @@ namespace AssemblyCSharp
                 List<object> list = new List<object>();
                 for (int i = 0; i < msg.item_list.Count; i++)
                 {
-                    ProtoShopItem proto = (ProtoShopItem)msg.item_list[i];
+                    ProtoShopItem proto = msg.item_list[i];
                     ShopItemVO newData = new ShopItemVO();
                     newData.id = proto.item_id.ToString();
                     newData.moneyType = proto.money_type;

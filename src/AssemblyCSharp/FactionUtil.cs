@@ -63,7 +63,7 @@ namespace AssemblyCSharp{
 				// Loaded on first access and cached for the rest of the session; later edits to
 				// the "faction" config are not re-read.
 				if(_config==null){
-					_config=ConfigManager.getInstance().getMiniJson("faction") as Dictionary<string,object>;
+					_config=ConfigManager.getInstance().getMiniJson("faction");
 					}
 				return _config;
 			}
@@ -126,7 +126,7 @@ namespace AssemblyCSharp{
 			// One highlight sprite is shared by every caller; each call moves it under the new
 			// parent and resizes it.
 			if(lightBg==null){
-				lightBg=(UIAtlasSimpleBg)UICreate.createUIAtlasSimpleBg (parent, "", 0, 0, w, h, 0);
+				lightBg=UICreate.createUIAtlasSimpleBg (parent, "", 0, 0, w, h, 0);
 				lightBg.setUIAtlas(MyUISettings.atlas,"task_select");
 				lightBg.type=UISprite.Type.Sliced;
 				lightBg.setPivot(UIWidget.Pivot.Left);
@@ -170,7 +170,7 @@ namespace AssemblyCSharp{
 			// Guard against spawning twice: while any bandit is alive, a second open notice is
 			// ignored.
 			if(fightExitsList.Count > 0) return; 
-			Dictionary<string,object> wave = ConfigManager.getInstance().getMiniJson("factionActivity") as Dictionary<string,object>;
+			Dictionary<string,object> wave = ConfigManager.getInstance().getMiniJson("factionActivity");
 			List< object> bornPosArr = JsonUtil.getMiniObject(wave,"1.npcs") as List<object> ;
 			Dictionary<string,object> bornPos;
 			int num = bornPosArr.Count;

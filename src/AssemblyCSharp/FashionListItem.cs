@@ -277,7 +277,7 @@ public class FashionListItem:DragListCell
 		}
 		else
 		{
-			vo = PackListUtil.getInstance().getVoByPackUpdateVO(answerVo) as ToolVO;
+			vo = PackListUtil.getInstance().getVoByPackUpdateVO(answerVo);
 		}
 		vo.mallData = mallData;
 		

@@ -684,7 +684,7 @@ namespace  AssemblyCSharp
 								}
 				if (animal.data.cid == cid && canCollect (animal.data.cid) 
 					&& FightConfig.selectedId == animal.data.roleId)
-						return (pair.Value as ThingPlayer);
+						return pair.Value;
 			}
 			return null; 
 		}

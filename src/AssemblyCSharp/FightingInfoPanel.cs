@@ -43,7 +43,7 @@ namespace AssemblyCSharp
 			content.transform.parent = a.transform;
 			// Scales the 960-wide layout by screen width over 1136, e.g. a 1136 screen gives rate
 			// 1 and a 568 screen gives 0.5.
-			float rate = (float)GlobalVar.fullScreenWidth / 1136;
+			float rate = GlobalVar.fullScreenWidth / 1136;
 			content.transform.localScale = new Vector3 (rate, rate, 1);
 			content.transform.localPosition = new Vector3 (0, fightingY);
 			content.gameObject.SetActive (_show);
@@ -294,16 +294,16 @@ namespace AssemblyCSharp
 				return;
 			// The bars named mp display HP and the bars named hp display MP; the names do not
 			// match the data they show.
-			mpBar.setFillAmount ((float)data.aHp / (float)maxHpA);
-			mpBar2.setFillAmount ((float)data.bHp / (float)maxHpB);
+			mpBar.setFillAmount (data.aHp / (float)maxHpA);
+			mpBar2.setFillAmount (data.bHp / (float)maxHpB);
 			if (hpBar == null || hpBar2 == null)
 				return;
 			// Returns early when widgets are not built yet, since updateData can be called before
 			// Start.
-			hpBar.setFillAmount ((float)data.aMp / (float)data.aMaxMp);
-			hpBar2.setFillAmount ((float)data.bMp / (float)data.bMaxMp);
-			persent1.text = ShowPersent ((float)data.aHp, (float)data.aMaxHp);
-			persent2.text = ShowPersent ((float)data.bHp, (float)data.bMaxHp);
+			hpBar.setFillAmount (data.aMp / (float)data.aMaxMp);
+			hpBar2.setFillAmount (data.bMp / (float)data.bMaxMp);
+			persent1.text = ShowPersent (data.aHp, data.aMaxHp);
+			persent2.text = ShowPersent (data.bHp, data.bMaxHp);
 
 		}
 

@@ -371,7 +371,7 @@ namespace AssemblyCSharp
 		/// </summary>
 		private void rGetTransmitInfo (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () == (int)ErrorCode.SUCCESS) {
+			if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto50401305 proto = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50401305)) as Proto50401305;
 				cost = proto.gold;
 				if (proto.flag == (int)GotoFoeFlagType.QUERY) {
@@ -417,7 +417,7 @@ namespace AssemblyCSharp
 		/// </summary>
 		private void rGetFoesPos (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () == (int)ErrorCode.SUCCESS) {
+			if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto50100157 proto = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50100157)) as Proto50100157;
 				Proto10401305 proto10401305 = new Proto10401305 ();
 				proto10401305.flag = (int)GotoFoeFlagType.CONFIRM;
@@ -454,7 +454,7 @@ namespace AssemblyCSharp
 
 		private void rGetPower (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () == (int)ErrorCode.SUCCESS) {
+			if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto50100163 proto = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50100163)) as Proto50100163;
 				PowerVO.Instance.give_times = proto.give_times;
 				AppFacade.getInstance ().SendNotification ("sGetPowerInfo", proto);

@@ -294,7 +294,7 @@ namespace AssemblyCSharp
 		public void setData()
 		{
 			ArrayList temp = new ArrayList();
-			IDictionary allJson = ConfigManager.getInstance().getMiniJson("fuben") as Dictionary<string,object>;
+			IDictionary allJson = ConfigManager.getInstance().getMiniJson("fuben");
 			
 			foreach(string key in allJson.Keys)
 			{
@@ -388,7 +388,7 @@ namespace AssemblyCSharp
 		public void setData1()
 		{
 			ArrayList temp = new ArrayList();
-			IDictionary allJson = ConfigManager.getInstance().getMiniJson("fuben") as Dictionary<string,object>;
+			IDictionary allJson = ConfigManager.getInstance().getMiniJson("fuben");
 			
 			foreach(string key in allJson.Keys)
 			{
@@ -435,7 +435,7 @@ namespace AssemblyCSharp
 			}
 
 
-			IDictionary allJson = ConfigManager.getInstance().getMiniJson("fuben") as Dictionary<string,object>;
+			IDictionary allJson = ConfigManager.getInstance().getMiniJson("fuben");
 			// The 241xx family shares the name entry at 24110. Other ids use their family base:
 			// 20830 becomes 20800.
 			if (id / 100 == 241)
@@ -492,7 +492,7 @@ namespace AssemblyCSharp
 				temp = myData;
 			else
 			{
-				IDictionary allJson = ConfigManager.getInstance().getMiniJson("fuben") as Dictionary<string,object>;
+				IDictionary allJson = ConfigManager.getInstance().getMiniJson("fuben");
 				if (serverId / 100 == 241)
 					temp = JsonUtil.getMiniObject (allJson, string.Format ("{0}",24110)) as Dictionary<string, object>;
 				else

@@ -566,7 +566,7 @@ namespace AssemblyCSharp
             {
                 if (FuBenZhanyaoWindow._configData == null)
                 {
-                    FuBenZhanyaoWindow._configData = (ConfigManager.getInstance().getMiniJson("zhanyao_fuben") as Dictionary<string, object>);
+                    FuBenZhanyaoWindow._configData = ConfigManager.getInstance().getMiniJson("zhanyao_fuben");
                 }
                 return FuBenZhanyaoWindow._configData;
             }
@@ -796,7 +796,7 @@ namespace AssemblyCSharp
                 {
                     // currChapter is used unchecked as an index; it must be 1 to 7 and the list no
                     // longer than 8.
-                    Vector3 position = new Vector3((float)this.positionPoints[this.currChapter - 1, index, 0], (float)this.positionPoints[this.currChapter - 1, index, 1]);
+                    Vector3 position = new Vector3(this.positionPoints[this.currChapter - 1, index, 0], this.positionPoints[this.currChapter - 1, index, 1]);
                     if (this.levelDataList[index].is_started == 0)
                     {
                         num = -1;

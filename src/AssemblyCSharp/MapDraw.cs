@@ -811,7 +811,7 @@ namespace AssemblyCSharp
 			int endIndex = param.url.LastIndexOf(".");
 			string s = param.url.Substring(index, endIndex-index);
 			GameObject tempQuad = _bitmapDic[s] as GameObject;
-			tempQuad.renderer.material.mainTexture = (Texture)param.texture2d;
+			tempQuad.renderer.material.mainTexture = param.texture2d;
 			tempQuad.renderer.material.mainTexture.wrapMode = TextureWrapMode.Clamp;
 			tempQuad.GetComponent<Renderer>().material.shader = Shader.Find("ty/TransparentCullBack"); 
 

@@ -166,13 +166,13 @@ namespace AssemblyCSharp {
 			if(tData == null)
 				return;
 			itemData = tData;
-			nameLabel.text = ((string)tData.name).ToString();
+			nameLabel.text = tData.name.ToString();
 			lvLabel.text = ChangeLvl(tData.lv);
 			donateLabel.text =tData.currentDonate +
 				"/" +tData.totalDonate;
 			fightingLabel.text = tData.fighting.ToString();
 			// A leftTime of 0 shows text 100649 instead of a duration.
-			onLineLabel.text = tData.leftTime == 0 ? LanUtil.getValue(100649) : transSeconds2((long)tData.leftTime);
+			onLineLabel.text = tData.leftTime == 0 ? LanUtil.getValue(100649) : transSeconds2(tData.leftTime);
 
             //設置盟主標籤
             //設置副盟主標籤

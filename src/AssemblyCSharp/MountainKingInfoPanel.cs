@@ -58,7 +58,7 @@ namespace AssemblyCSharp
                 showX = (int)MainPanel.topLeft.transform.localPosition.x - 4;
                 hideY = showY = (int)MainPanel.topLeft.transform.localPosition.y - 115;
                 hideX = (int)MainPanel.topLeft.transform.localPosition.x - 258;
-                thisInstance = UICreate.create<MountainKingInfoPanel>(DataUtils.getMainPanelGo, (int)showX, (int)showY, 0);
+                thisInstance = UICreate.create<MountainKingInfoPanel>(DataUtils.getMainPanelGo, showX, showY, 0);
                 thisInstance.gameObject.name = "MountainKingInfoPanel";
 
             }
@@ -113,10 +113,10 @@ namespace AssemblyCSharp
             bgtitle.SetDimensions(250, 31);
             bgtitle.depth = bg.depth + 1;
 
-            line1 = UICreate.createUISprite(gameObject, "cutoffRule", (int)(127), -120, null, null);
+            line1 = UICreate.createUISprite(gameObject, "cutoffRule", 127, -120, null, null);
             line1.SetDimensions(245, 2);
             line1.depth = 3;
-            line2 = UICreate.createUISprite(gameObject, "cutoffRule", (int)(127), -193, null, null);
+            line2 = UICreate.createUISprite(gameObject, "cutoffRule", 127, -193, null, null);
             line2.SetDimensions(245, 2);
             line2.depth = 3;
 
@@ -219,7 +219,7 @@ namespace AssemblyCSharp
             // The walk is skipped entirely if either thing with id 100 or 101 exists.
             for (int i = 0; i < 2; i++)
             {
-                ThingPlayer tmp = ((ThingPlayer)ThingUtil.getThingById(100 + i));
+                ThingPlayer tmp = ThingUtil.getThingById(100 + i);
                 if (tmp != null) return;
             }
             // The base rows are renamed on every click, because which build entry counts as ours
@@ -308,14 +308,14 @@ namespace AssemblyCSharp
             {
                 // Both directions use a 0.5 s local tween. The arrow icon moves to x 280 when
                 // hidden so it stays reachable beside the slid-out panel.
-                iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3((float)showX, (float)showY, 0), "time", 0.5f, "islocal", true,
+                iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(showX, showY, 0), "time", 0.5f, "islocal", true,
                 "oncomplete", "SwithOutEnd"));
                 leftArrowsIcon.setLocation(243, -64, -1);
 
             }
             else
             {
-                iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3((float)hideX, (float)hideY, 0), "time", 0.5f, "islocal", true,
+                iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(hideX, hideY, 0), "time", 0.5f, "islocal", true,
                 "oncomplete", "SwithOutEnd"));
                 leftArrowsIcon.setLocation(280, -64, -1);
             }

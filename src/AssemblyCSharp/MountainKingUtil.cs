@@ -17,8 +17,8 @@ namespace AssemblyCSharp
 		}
 
 		public static int end = 0;
-		public static Dictionary<string ,object> config = ConfigManager.getInstance().getMiniJson("activity") as Dictionary<string ,object>;
-		public static Dictionary<string ,object> sceneConfig = ConfigManager.getInstance().getMiniJson("scene") as Dictionary<string ,object>;
+		public static Dictionary<string ,object> config = ConfigManager.getInstance().getMiniJson("activity");
+		public static Dictionary<string ,object> sceneConfig = ConfigManager.getInstance().getMiniJson("scene");
 
 		public static long boss1ID = 0;
 		public static long boss2ID = 0;

@@ -104,7 +104,7 @@ namespace AssemblyCSharp
 		{
 			Hashtable param = new Hashtable();
 			param["pointArr"] = pointArr;
-			param["toward"] = (int)direction;
+			param["toward"] = direction;
 			AppFacade.getInstance().SendNotification("sPetMove",param);
 		}
 

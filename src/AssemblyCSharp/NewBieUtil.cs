@@ -533,7 +533,7 @@ namespace AssemblyCSharp
 		{
 			// The config is loaded lazily here because this can run before InitNewBie.
 			if (NewBieUtil.config == null) {
-				NewBieUtil.config = ConfigManager.getInstance().getMiniJson("newGuard") as Dictionary<string, object>;
+				NewBieUtil.config = ConfigManager.getInstance().getMiniJson("newGuard");
 			}
 			Dictionary<string, object> item = JsonUtil.getMiniObject(NewBieUtil.config, taskId.ToString()) as Dictionary<string, object>;
 			// Each task transfers at most once per session, and only when the state matches the

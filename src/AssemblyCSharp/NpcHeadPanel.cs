@@ -159,7 +159,7 @@ namespace AssemblyCSharp {
 				nameLabel.transform.localPosition = new Vector3(65 + lvLabel.localSize.x + 2, -40);
 				// Health is floored to 1 and capped at 100, so a living target with, say, 3 of
 				// 1000 hp shows 1% instead of 0%.
-				int perHp =(int) (((float)(data as AnData).hp / (float)(data as AnData).maxHp) * 100f);
+				int perHp =(int) (((data as AnData).hp / (float)(data as AnData).maxHp) * 100f);
 					perHp = perHp < 1 ? 1 : perHp;
 				perHp = perHp > 100?100 : perHp;
 				// Only an exact hp of 0 shows "0%"; any positive hp shows at least 1%.
@@ -211,7 +211,7 @@ namespace AssemblyCSharp {
 		
 		public void setHpData(AnData data) {
 			// Same clamping as refreshData, but hp 0 shows "1%" here.
-			int perHp =(int) (((float)data.hp / (float)data.maxHp) * 100f);
+			int perHp =(int) ((data.hp / (float)data.maxHp) * 100f);
 			perHp = perHp < 1 ? 1 : perHp;
 			perHp = perHp > 100?100 : perHp;
 			bloodLabel.text = perHp.ToString() + "%";

@@ -61,7 +61,7 @@ namespace AssemblyCSharp
 				// Column = i%5, row = i/5 rounded down; with 16px gaps, slot 7 sits at column 2,
 				// row 1, so x = 2*(packBgWidth+16) and y = -(packBgHeight+16).
 				int _x=i%perColNum*PackUtil.packBgWidth+(i%perColNum)*blockXGap;
-				int _y=(int)-(PackUtil.packBgHeight*System.Math.Floor(((float)i/(float)perColNum))+blockYGap*System.Math.Floor(((float)i/(float)perColNum)));
+				int _y=(int)-(PackUtil.packBgHeight*System.Math.Floor((i/(float)perColNum))+blockYGap*System.Math.Floor((i/(float)perColNum)));
 				// Global slot index across pages: on page 3, i=0 gives 40.
 				pageIndex=(i+(num-1)*perPageNum).ToString();
 				// Background cells are made only for slots at or past packCounts; item image cells

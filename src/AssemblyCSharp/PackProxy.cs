@@ -94,7 +94,7 @@ namespace AssemblyCSharp
             {
                 Proto81400109 data = PackUtil.OperData as Proto81400109;
                 Proto11400150 fq = new Proto11400150();
-                fq.gold = (int)data.need_gold;
+                fq.gold = data.need_gold;
                 // Money type is 0 when no copper is lacking and 1 otherwise. The same lack_copper
                 // test picks the prompt text in copperNotEnough, so the two must stay consistent.
                 fq.money_type = (data.lack_copper == 0) ? 0 : 1;
@@ -755,7 +755,7 @@ namespace AssemblyCSharp
                 double maxForce = 0;
                 for (int i = 0; i < pool.pack_item_list.Count; i++)
                 {
-                    ProtoItem item = pool.pack_item_list[i] as ProtoItem;
+                    ProtoItem item = pool.pack_item_list[i];
                     uVO = new PackUpdateVO(0, 0, null, 0, 0);
                     uVO.packType = pool.pack_type;
                     uVO.index = item.index;
@@ -861,7 +861,7 @@ namespace AssemblyCSharp
                 obj["packType"] = pool.pack_type;
                 for (int i = 0; i < pool.del_item_list.Count; i++)
                 {
-                    ProtoDelItem item = pool.del_item_list[i] as ProtoDelItem;
+                    ProtoDelItem item = pool.del_item_list[i];
                     uVO = new PackUpdateVO(0, 0, null, 0, 0);
                     uVO.packType = (int)obj["packType"];
                     uVO.index = item.del_index;

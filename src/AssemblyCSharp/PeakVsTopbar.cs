@@ -190,11 +190,11 @@ class MemberCell:MonoBehaviour{
 		hpBar.depth = 1;
 		// The health bar scale is capped at 1 so overflowing health cannot stretch past the frame.
 		// The mana bar is not capped.
-		hpBar.SetLocScale(Mathf.Min((float)data.left_blood/(float)data.total_blood,1),1,1);
+		hpBar.SetLocScale(Mathf.Min(data.left_blood/(float)data.total_blood,1),1,1);
 		mpBar = UICreate.createUIAtlasSimpleBg(gameObject,UrlManager.ModuleAtlasPath("peakVS2","mp","uiatlas"),25,-9,68,12);
 		mpBar.depth = 1;
 		mpBar.pivot = UIWidget.Pivot.Left;
-		mpBar.SetLocScale((float)data.left_magic/(float)data.total_magic,1,1);
+		mpBar.SetLocScale(data.left_magic/(float)data.total_magic,1,1);
 		lblName = UICreate.createNormalLabel(gameObject, data.role_name,-6,30,150,20,18);
 		
 		lblName.color = color;
@@ -236,8 +236,8 @@ class MemberCell:MonoBehaviour{
 		// Members not found in the scene keep their last shown values.
 		if(player == null)
 			return ;
-		hpBar.SetLocScale(Mathf.Min(new float[]{((float)player.usData.hp/(float)player.usData.maxHp)}),1,1);
-		mpBar.SetLocScale((float)player.usData.mp/(float)player.usData.maxMp,1,1);
+		hpBar.SetLocScale(Mathf.Min(new float[]{(player.usData.hp/(float)player.usData.maxHp)}),1,1);
+		mpBar.SetLocScale(player.usData.mp/(float)player.usData.maxMp,1,1);
 		
 		lblHp.text = (player.usData.hp *100/player.usData.maxHp) + "%";
 		lblMp.text =  (player.usData.mp *100/player.usData.maxMp) + "%";

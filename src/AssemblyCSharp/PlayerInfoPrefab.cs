@@ -54,7 +54,7 @@ namespace AssemblyCSharp
 			{
 				// The ratio is capped at 1; for example 30/60 on width 96 gives 48. A maxValue of
 				// 0 gives infinity or NaN.
-				float blood = (float)value / (float)maxValue;
+				float blood = value / (float)maxValue;
 				currentExp = bloodWidth * (blood > 1 ? 1 : blood);
 				// An empty bar is hidden, because a width of 0 cannot be set.
 				if(currentExp == 0)	playerBlood.gameObject.SetActive(false);

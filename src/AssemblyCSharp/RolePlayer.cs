@@ -318,7 +318,7 @@ namespace AssemblyCSharp
 					length = 0;
 					for(; length < count; length++)
 					{
-						minDistanceThingPlayer = thingPlayerList[length] as ThingPlayer;
+						minDistanceThingPlayer = thingPlayerList[length];
 						if(MathUtil.getDistanceByTwoPoint(minDistanceThingPlayer.currentPoint,GlobalVar.player.currentPoint) > 200)
 						{
 							j++;
@@ -347,7 +347,7 @@ namespace AssemblyCSharp
 					length = 0;
 					for(; length < count; length++)
 					{
-						minDistanceThingPlayer = thingPlayerList[length] as ThingPlayer;
+						minDistanceThingPlayer = thingPlayerList[length];
 						if(minDistance > MathUtil.getDistanceByTwoPoint(minDistanceThingPlayer.currentPoint,GlobalVar.player.currentPoint))
 						{
 							minDistance = MathUtil.getDistanceByTwoPoint(minDistanceThingPlayer.currentPoint,GlobalVar.player.currentPoint);
@@ -362,7 +362,7 @@ namespace AssemblyCSharp
 						{
 							isOutJump = true;
 							AppFacade.getInstance().SendNotification("sPlayerJump",
-							                                         new Vector2((int)(minDistanceThingPlayer1.data as ScData).endX,(int)(minDistanceThingPlayer1.data as ScData).endY));
+							                                         new Vector2((minDistanceThingPlayer1.data as ScData).endX,(minDistanceThingPlayer1.data as ScData).endY));
 							return;
 						}
 					}
@@ -375,7 +375,7 @@ namespace AssemblyCSharp
 							if(GlobalVar.hooking) return;
 							isOutJump = true;
 							AppFacade.getInstance().SendNotification("sPlayerJump",
-							                                         new Vector2((int)(minDistanceThingPlayer1.data as ScData).endX,(int)(minDistanceThingPlayer1.data as ScData).endY));
+							                                         new Vector2((minDistanceThingPlayer1.data as ScData).endX,(minDistanceThingPlayer1.data as ScData).endY));
 						}
 					}
 				}else
@@ -385,7 +385,7 @@ namespace AssemblyCSharp
 					length = 0;
 					for(; length < count; length++)
 					{
-						minDistanceThingPlayer = thingPlayerList[length] as ThingPlayer;
+						minDistanceThingPlayer = thingPlayerList[length];
 						// Outside the world boss, the first barrier found within 100 triggers the
 						// jump, in id order, not the nearest one.
 						if(MathUtil.getDistanceByTwoPoint(minDistanceThingPlayer.currentPoint,GlobalVar.player.currentPoint) < 100)
@@ -398,7 +398,7 @@ namespace AssemblyCSharp
 					{
 						isOutJump = true;
 						AppFacade.getInstance().SendNotification("sPlayerJump",
-					                                         new Vector2((int)(minDistanceThingPlayer1.data as ScData).endX,(int)(minDistanceThingPlayer1.data as ScData).endY));
+					                                         new Vector2((minDistanceThingPlayer1.data as ScData).endX,(minDistanceThingPlayer1.data as ScData).endY));
 					}
 				}
 			}
@@ -446,7 +446,7 @@ namespace AssemblyCSharp
 			int len = GlobalVar.thingContainer.effectData.Count;
 			for(int i = 0; i < len; i ++)
 			{
-				data = GlobalVar.thingContainer.effectData[i] as ScData;
+				data = GlobalVar.thingContainer.effectData[i];
 				// dir 0 marks a rectangular area from (px,py) to (endX,endY). Any other value
 				// marks a circle of the given radius around (px,py).
 				if(data.dir == 0)
@@ -526,7 +526,7 @@ namespace AssemblyCSharp
 			int len = GlobalVar.thingContainer.sceneBuffData.Count;
 			for(int i = 0; i < len; i ++)
 			{
-				temp = GlobalVar.thingContainer.sceneBuffData[i] as ScData;
+				temp = GlobalVar.thingContainer.sceneBuffData[i];
 				if((_targetTilePoint - new Vector2(temp.px, temp.py)).sqrMagnitude <= DISTANCE_95)
 				{
 					buffData = temp;

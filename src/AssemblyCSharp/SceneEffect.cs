@@ -33,7 +33,7 @@ namespace AssemblyCSharp
             _avatar = tempPrefab;
             _avatar.transform.localScale = data.scale;
             // Pixel x and y map to world x and z, and the height is fixed at -35.
-            _avatar.transform.position = new Vector3((float)data.px, -35, (float)data.py);
+            _avatar.transform.position = new Vector3(data.px, -35, data.py);
             _avatar.name = data.roleId.ToString();
 
             EffectUitl.resetShader(_avatar.transform);

@@ -227,7 +227,7 @@ namespace AssemblyCSharp
                     itemVO.index = item.item_pos;
                     itemVO.itemType = item.item_type;
                     itemVO.buyed_counts = item.buyed_amount;
-                    itemVO.maxBuyCount = (int)item.total_amount;
+                    itemVO.maxBuyCount = item.total_amount;
                     itemVO.moneyType = item.money_type;
                     itemVO.price = item.cur_money;
                     // Every row starts at count 1; the cell may raise it from the player's

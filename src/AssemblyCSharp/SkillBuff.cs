@@ -50,7 +50,7 @@ namespace AssemblyCSharp
                     if (target is Vector2) {
                         avatar.transform.parent = null;
 
-                        Quaternion quaternion = Quaternion.Euler(new Vector3(0f, (float)(-self.direction), 0f)) * Direction2D.RIGHT;
+                        Quaternion quaternion = Quaternion.Euler(new Vector3(0f, -self.direction, 0f)) * Direction2D.RIGHT;
                         avatar.transform.rotation = quaternion;
                         avatar.transform.localPosition = new Vector3(((Vector2)target).x, 0f, ((Vector2)target).y);
                         avatar.transform.localScale = new Vector3(scale, scale, scale);

@@ -60,7 +60,7 @@ namespace AssemblyCSharp
                 // Without a direction the effect uses a fixed -90 degree yaw instead of the
                 // caster's facing.
                 if (_has_deriction) {
-                    quaternion = Quaternion.Euler(new Vector3(0f, (float)(-self.direction), 0f)) * Direction2D.RIGHT;
+                    quaternion = Quaternion.Euler(new Vector3(0f, -self.direction, 0f)) * Direction2D.RIGHT;
                 } else {
                     quaternion = Quaternion.Euler(new Vector3(0f, -90f, 0f)) * Direction2D.RIGHT;
                 }
@@ -88,7 +88,7 @@ namespace AssemblyCSharp
                     avatar.transform.localRotation = new Quaternion(0, 0, 0, 0);
 
                     if (uPlayer.weapon2 != null) {
-                        avator_clone = UnityEngine.Object.Instantiate(avatar) as GameObject;
+                        avator_clone = UnityEngine.Object.Instantiate(avatar);
                         avator_clone.transform.parent = uPlayer.weapon2.transform;
                         avator_clone.transform.localScale = new Vector3(1, 1, 1);
                         avator_clone.transform.localPosition = Vector3.zero;

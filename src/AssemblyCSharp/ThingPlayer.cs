@@ -194,7 +194,7 @@ namespace AssemblyCSharp
 				return;
 			}
 
-			_avatar = UnityEngine.Object.Instantiate(go) as GameObject;
+			_avatar = UnityEngine.Object.Instantiate(go);
 			_avatar.transform.parent = root.transform;
 			_avatar.transform.localScale = data.scale;
 			_avatar.transform.localPosition = Vector3.zero;
@@ -792,7 +792,7 @@ namespace AssemblyCSharp
             if (hpBar != null)
             {
                 // The bar's x scale is the hp fraction. For example, 30 of 120 gives 0.25.
-                hpBar.transform.localScale = new Vector3((float)value / (float)maxValue, 1, 1);
+                hpBar.transform.localScale = new Vector3(value / (float)maxValue, 1, 1);
             }
 		}
 		

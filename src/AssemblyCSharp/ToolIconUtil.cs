@@ -36,7 +36,7 @@ namespace AssemblyCSharp
                 string _current;
                 for (int i = 0; i < _temp.Length; i++)
                 {
-                    _current = (string)_temp[i];
+                    _current = _temp[i];
                     if (_current.Trim().Length > 0)
                     {
                         // Lines without '=' are skipped; the key is everything before the first

@@ -105,7 +105,7 @@ public class TopRightPanel
         // Places the setting and mail icons for the current dungeon state before any icon exists.
         showTipsIcon(false);
 
-        config = ConfigManager.getInstance().getMiniJson("topRightIcon") as Dictionary<string, object>;
+        config = ConfigManager.getInstance().getMiniJson("topRightIcon");
         functionIconList = new List<CustomInlayButton>();
         activityIconList = new List<CustomInlayButton>();
 
@@ -962,7 +962,7 @@ public class TopRightPanel
         length = functionIconList.Count;
         for (int i = 0; i < length; i++)
         {
-            icon = functionIconList[i] as CustomInlayButton;
+            icon = functionIconList[i];
             if (icon.gameObject.activeSelf)
             {
                 pos = getIconPos(iconPosX, 1);
@@ -974,7 +974,7 @@ public class TopRightPanel
         length = activityIconList.Count;
         for (int i = 0; i < length; i++)
         {
-            icon = activityIconList[i] as CustomInlayButton;
+            icon = activityIconList[i];
             if (icon.gameObject.activeSelf)
             {
                 pos = getIconPos(iconPosY, 2);

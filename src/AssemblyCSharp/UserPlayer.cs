@@ -214,7 +214,7 @@ namespace AssemblyCSharp
 			// WingConfig. wingConfig keeps whichever table was chosen, and LoadWingComplete reads
 			// levels and effects from it.
 			if (usData.wingId > 1001) {
-				wingConfig = ConfigManager.getInstance().getMiniJson("wing_illusion") as Dictionary<string, object>;
+				wingConfig = ConfigManager.getInstance().getMiniJson("wing_illusion");
 			} else {
 				wingConfig = WingConfig.getConfig();
 			}

@@ -15,7 +15,7 @@ namespace AssemblyCSharp
 			String name = notification.Name;
 			System.Object body = notification.Body;
 			// The proxy must already be registered, or every case fails on a null proxy.
-			scratchCardProxy proxy = (scratchCardProxy)(Facade.RetrieveProxy(scratchCardProxy.NAME) as scratchCardProxy);
+			scratchCardProxy proxy = Facade.RetrieveProxy(scratchCardProxy.NAME) as scratchCardProxy;
 			switch (name)
 			{
 			case "sGetscratchPrizeInfo":

@@ -40,7 +40,7 @@ namespace com.game.open {
             transform.localScale = Vector3.one;
             ckList = new List<CheckBox>();
             // Contact texts keyed by channel, with an "other" entry as the fallback in setData.
-            contactConfig = ConfigManager.getInstance().getMiniJson("sdkContact") as Dictionary<string, object>;
+            contactConfig = ConfigManager.getInstance().getMiniJson("sdkContact");
         }
 
         private void CreateUI() {
