@@ -164,7 +164,7 @@ public class SACollectionPanel : BasePanel
             UILabel count = UICreate.createLabel(image.gameObject, "", 0, 0, 100, 30, 20);
             count.pivot = UIWidget.Pivot.Right;
             count.transform.localPosition = new Vector3(32, -25);
-            count.effectStyle = (UILabel.Effect)2;
+            count.effectStyle = UILabel.Effect.Outline;
             count.depth = 7;
             processList.Add(count);
             IToolVO bag = PackListUtil.getInstance().getVoInBag(vo.id);
@@ -198,7 +198,7 @@ public class SACollectionPanel : BasePanel
         UILabel count2 = UICreate.createLabel(imageList[imageList.Count - 1].gameObject, "", 0, 0, 100, 30, 20);
         count2.pivot = UIWidget.Pivot.Left;
         count2.transform.localPosition = new Vector3(40, -25);
-        count2.effectStyle = (UILabel.Effect)2;
+        count2.effectStyle = UILabel.Effect.Outline;
         count2.depth = 7;
         processList.Add(count2);
         count2.text = "×" + data.reward_info[0].arrive;
