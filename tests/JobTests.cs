@@ -3,9 +3,9 @@ using Xunit;
 
 namespace Tests
 {
-	// Jobs of issue 26 that stopped on a fault, played by the Player from the start with the shipped
-	// tables and the game server stand-in's reply files.
-	public class MendTests
+	// Jobs of several modules, played by the Player from the start with the shipped tables and the
+	// game server stand-in's reply files.
+	public class JobTests
 	{
 		const string Fun = "@mainUI/mainPanel/topRightPanel/";
 		const string Tips = "@windowUI/NoMoreTipsWindowPanel/NoMoreTipsWindow/content/";
