@@ -12,12 +12,12 @@ namespace AssemblyCSharp
 		private GameObject content;
 		private UIAtlasSimpleBg headImage;
 		private UILabel nameLabel, lvLabel, lvLabel2;
-		private UIAtlasUIFilledSprite hpBar, mpBar;
+		private UIAtlasUIFilledSprite manaBar, hpBar;
 		private UILabel persent1, persent2;
 
 		private UIAtlasSimpleBg headImage2;
 		private UILabel nameLabel2;
-		private UIAtlasUIFilledSprite hpBar2, mpBar2;
+		private UIAtlasUIFilledSprite manaBar2, hpBar2;
 
 		private FactionFightingVO data;
 
@@ -107,21 +107,21 @@ namespace AssemblyCSharp
 				lvLabel.text = "";
 				lvLabel.effectStyle = UILabel.Effect.None;
 			}
+			if (manaBar == null) {
+				manaBar = UICreate.createUIAtlasUIFilledSprite (myContent, UrlManager.ModuleAtlasPath("factionfighting","leftHp"), 88, -251, 316, 17);
+				manaBar.name = "P1hpBar";
+				manaBar.setSize (275, 9);
+				manaBar.setLocation (151, -39, 0f);
+				manaBar.setFillDirection (UISprite.FillDirection.Horizontal);
+				manaBar.setDepth (1);
+			}
 			if (hpBar == null) {
-				hpBar = UICreate.createUIAtlasUIFilledSprite (myContent, UrlManager.ModuleAtlasPath("factionfighting","leftHp"), 88, -251, 316, 17);
-				hpBar.name = "P1hpBar";
-				hpBar.setSize (275, 9);
-				hpBar.setLocation (151, -39, 0f);
+				hpBar = UICreate.createUIAtlasUIFilledSprite (myContent, UrlManager.ModuleAtlasPath("factionfighting","leftBlood"), 88, -251, 316, 17);
+				hpBar.name = "P1mpBar";
+				hpBar.setSize (320, 17);
+				hpBar.setLocation (175, -19, 0f);
 				hpBar.setFillDirection (UISprite.FillDirection.Horizontal);
 				hpBar.setDepth (1);
-			}
-			if (mpBar == null) {
-				mpBar = UICreate.createUIAtlasUIFilledSprite (myContent, UrlManager.ModuleAtlasPath("factionfighting","leftBlood"), 88, -251, 316, 17);
-				mpBar.name = "P1mpBar";
-				mpBar.setSize (320, 17);
-				mpBar.setLocation (175, -19, 0f);
-				mpBar.setFillDirection (UISprite.FillDirection.Horizontal);
-				mpBar.setDepth (1);
 			}
 			if (countdown == null) {
 				countdown = UICreate.create<NumberImage> (myContent, 471, -35);
@@ -154,23 +154,23 @@ namespace AssemblyCSharp
 				lvLabel2.text = "";
 				lvLabel2.effectStyle = UILabel.Effect.None;
 			}
+			if (manaBar2 == null) {
+				manaBar2 = UICreate.createUIAtlasUIFilledSprite (myContent, UrlManager.ModuleAtlasPath("factionfighting","rightHp"), 88, -251, 316, 17);
+				manaBar2.name = "P2hpBar";
+				manaBar2.setSize (275, 9);
+				manaBar2.setLocation (809, -39, 0f);
+				manaBar2.setInvertFill (true);
+				manaBar2.setFillDirection (UISprite.FillDirection.Horizontal);
+				manaBar2.setDepth (1);
+			}
 			if (hpBar2 == null) {
-				hpBar2 = UICreate.createUIAtlasUIFilledSprite (myContent, UrlManager.ModuleAtlasPath("factionfighting","rightHp"), 88, -251, 316, 17);
-				hpBar2.name = "P2hpBar";
-				hpBar2.setSize (275, 9);
-				hpBar2.setLocation (809, -39, 0f);
+				hpBar2 = UICreate.createUIAtlasUIFilledSprite (myContent, UrlManager.ModuleAtlasPath("factionfighting","rightBlood"), 88, -251, 316, 17);
+				hpBar2.name = "P2mpBar";
+				hpBar2.setSize (320, 17);
+				hpBar2.setLocation (786, -19, 0f);
 				hpBar2.setInvertFill (true);
 				hpBar2.setFillDirection (UISprite.FillDirection.Horizontal);
 				hpBar2.setDepth (1);
-			}
-			if (mpBar2 == null) {
-				mpBar2 = UICreate.createUIAtlasUIFilledSprite (myContent, UrlManager.ModuleAtlasPath("factionfighting","rightBlood"), 88, -251, 316, 17);
-				mpBar2.name = "P2mpBar";
-				mpBar2.setSize (320, 17);
-				mpBar2.setLocation (786, -19, 0f);
-				mpBar2.setInvertFill (true);
-				mpBar2.setFillDirection (UISprite.FillDirection.Horizontal);
-				mpBar2.setDepth (1);
 			}
 			if (topBg == null) {
 				topBg = UICreate.createUIAtlasSimpleBg (myContent, UrlManager.ModuleAtlasPath("factionfighting","proBgTop"), 397, -255, 960, 91);
@@ -259,10 +259,10 @@ namespace AssemblyCSharp
 			nameLabel.text = data.aName;
 			nameLabel2.text = data.bName;
 			// Bars start full; updateData sets real fill amounts.
+			manaBar.setFillAmount (1f);
+			manaBar2.setFillAmount (1f);
 			hpBar.setFillAmount (1f);
 			hpBar2.setFillAmount (1f);
-			mpBar.setFillAmount (1f);
-			mpBar2.setFillAmount (1f);
 			lvLabel.text = ChangeLevel (data.aLv);
 			lvLabel2.text = ChangeLevel (data.bLv);
 			headImage.Url = UrlManager.ModuleAtlasPath ("factionfighting", string.Format ("left_{0}", data.aCarrer));
@@ -290,18 +290,16 @@ namespace AssemblyCSharp
 			// zero.
 			int maxHpA = data.aMaxHp <= 0 ? 1 : data.aMaxHp;
 			int maxHpB = data.bMaxHp <= 0 ? 1 : data.bMaxHp;
-			if (mpBar == null || mpBar2 == null)
-				return;
-			// The bars named mp display HP and the bars named hp display MP; the names do not
-			// match the data they show.
-			mpBar.setFillAmount (data.aHp / (float)maxHpA);
-			mpBar2.setFillAmount (data.bHp / (float)maxHpB);
 			if (hpBar == null || hpBar2 == null)
+				return;
+			hpBar.setFillAmount (data.aHp / (float)maxHpA);
+			hpBar2.setFillAmount (data.bHp / (float)maxHpB);
+			if (manaBar == null || manaBar2 == null)
 				return;
 			// Returns early when widgets are not built yet, since updateData can be called before
 			// Start.
-			hpBar.setFillAmount (data.aMp / (float)data.aMaxMp);
-			hpBar2.setFillAmount (data.bMp / (float)data.bMaxMp);
+			manaBar.setFillAmount (data.aMp / (float)data.aMaxMp);
+			manaBar2.setFillAmount (data.bMp / (float)data.bMaxMp);
 			persent1.text = ShowPersent (data.aHp, data.aMaxHp);
 			persent2.text = ShowPersent (data.bHp, data.bMaxHp);
 
@@ -363,21 +361,21 @@ namespace AssemblyCSharp
 				titleBg.Clean();
 				titleBg = null;
 			}
+			if (manaBar != null) {
+				manaBar.Clean ();
+				manaBar = null;
+			}
 			if (hpBar != null) {
 				hpBar.Clean ();
 				hpBar = null;
 			}
-			if (mpBar != null) {
-				mpBar.Clean ();
-				mpBar = null;
+			if (manaBar2 != null) {
+				manaBar2.Clean ();
+				manaBar2 = null;
 			}
 			if (hpBar2 != null) {
 				hpBar2.Clean ();
 				hpBar2 = null;
-			}
-			if (mpBar2 != null) {
-				mpBar2.Clean ();
-				mpBar2 = null;
 			}
 			if (topBg != null) {
 				topBg.Clean ();
