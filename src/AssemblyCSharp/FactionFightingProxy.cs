@@ -290,9 +290,9 @@ namespace AssemblyCSharp
                 FactionFightingUtil.fightingData.bForce = a.second_role.role_force;
                 FactionFightingUtil.fightingData.bCarrer = a.second_role.role_career;
 
-                // Must run after fightingData is filled, because isInFightingScene only sets up
+                // Must run after fightingData is filled, because refreshFightingScene only sets up
                 // the duel view when fightingData is not null.
-                FactionFightingUtil.isInFightingScene();
+                FactionFightingUtil.refreshFightingScene();
                 AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("faction", 0, 2, null));
             }
         }

@@ -31,10 +31,10 @@ namespace AssemblyCSharp
 
 
         /// <summary>
-        /// Despite its name this returns nothing: it shows or hides the duel view depending on the
-        /// current scene and whether fightingData is set.
+        /// Shows or hides the duel view depending on the current scene and whether fightingData
+        /// is set.
         /// </summary>
-        public static void isInFightingScene() 
+        public static void refreshFightingScene() 
         {
             // 30102 is compared here as the duel scene; the view is set up only when duel data has
             // also arrived.

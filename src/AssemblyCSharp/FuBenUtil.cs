@@ -164,7 +164,7 @@ namespace AssemblyCSharp
 				TopRightPanel.instance.OpenActivityPanel();
 			}else if (sceneId == FIGHTING_SCENE || sceneId == FIGHTING_READY_SCENE) {
 				isInFactionFighting = true;
-				FactionFightingUtil.isInFightingScene();
+				FactionFightingUtil.refreshFightingScene();
 				AppFacade.getInstance().SendNotification("showMiniMap", false);
 				if (sceneId == FIGHTING_READY_SCENE) {
 					vo.fubenExitState = 7;
