@@ -1111,11 +1111,11 @@ public class MainPanel
         }
     }     
 
-    internal void IsHideSettingIcon(bool p)
+    internal void ShowSettingIcons(bool show)
     {
         if (topRightPanel != null)
         {
-            topRightPanel.IsHideSettingIcon(p);
+            topRightPanel.ShowSettingIcons(show);
         }
     }
 

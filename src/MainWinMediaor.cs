@@ -201,7 +201,7 @@ public class MainWinMediaor : Mediator
 			view.hideOrShowBottom ((bool)body);
 			break;
 		case "HideSettingIcon":
-			view.IsHideSettingIcon ((bool)body);
+			view.ShowSettingIcons ((bool)body);
 			break;
 		case "sShowIcon":
 			view.showIcon (body as IconVo);

@@ -249,12 +249,12 @@ public class TopRightPanel
     }
 
     /// <summary>
-    /// Despite the name, true shows the setting and mail icons and false hides them.
+    /// True shows the setting and mail icons and false hides them.
     /// </summary>
-    internal void IsHideSettingIcon(bool p)
+    internal void ShowSettingIcons(bool show)
     {
-        settingIcon.gameObject.SetActive(p);
-        mailIcon.gameObject.SetActive(p);
+        settingIcon.gameObject.SetActive(show);
+        mailIcon.gameObject.SetActive(show);
     }
 
     /// <summary>
@@ -329,7 +329,7 @@ public class TopRightPanel
         pauseAndExit.gameObject.SetActive(isFuben);
 
         // These modes hide the setting and mail icons after placement. Nothing in this method
-        // shows them again, so IsHideSettingIcon or another caller must restore them.
+        // shows them again, so ShowSettingIcons or another caller must restore them.
         if (FuBenUtil.isArea() || FuBenUtil.isFightingFuBen() || FuBenUtil.isShenHua())
         {
             settingIcon.gameObject.SetActive(false);
