@@ -128,9 +128,9 @@ public class MyTeamPanel:MonoBehaviour
 
             // Slots beyond the member count are marked empty; only existing members get data.
             cell1.apply_amount = cell2.apply_amount = cell3.apply_amount = data.apply_amount;
-            cell1.isEmpty(data.teamer_info.Count > 0);
-            cell2.isEmpty(data.teamer_info.Count > 1);
-            cell3.isEmpty(data.teamer_info.Count > 2);
+            cell1.setFilled(data.teamer_info.Count > 0);
+            cell2.setFilled(data.teamer_info.Count > 1);
+            cell3.setFilled(data.teamer_info.Count > 2);
             if (data.teamer_info.Count > 0) cell1.setData(data.teamer_info[0]);
             if (data.teamer_info.Count > 1) cell2.setData(data.teamer_info[1]);
             if (data.teamer_info.Count > 2) cell3.setData(data.teamer_info[2]);

@@ -21,15 +21,15 @@ public class PeakTeamCell : MonoBehaviour
     private GameObject model;
 
     /// <summary>
-    /// Holds the empty/filled state until Start builds the widgets, so isEmpty can be called before
+    /// Holds the empty/filled state until Start builds the widgets, so setFilled can be called before
     /// Start.
     /// </summary>
-    private bool showEmpty = true;
+    private bool isFilled = true;
 
     public bool isLeader = false;
 
     /// <summary>
-    /// Pending-request count shown on the tips badge; it is read only inside isEmpty and setData.
+    /// Pending-request count shown on the tips badge; it is read only inside setFilled and setData.
     /// </summary>
     public int apply_amount;
 
@@ -69,36 +69,36 @@ public class PeakTeamCell : MonoBehaviour
         box.center = new Vector3(21, -121, 0);
         box.size = new Vector3(143, 283, 0);
 
-        isEmpty(showEmpty);
+        setFilled(isFilled);
 
         if (data != null)
             setData(data);
     }
   
   	/// <summary>
-  	/// Despite the name, true shows member widgets and false turns the slot into an empty one,
+  	/// True shows member widgets and false turns the slot into an empty one,
   	/// clearing data and destroying the model.
   	/// </summary>
-  	public void isEmpty(bool b)
+  	public void setFilled(bool filled)
 	{
-        showEmpty = b;
+        isFilled = filled;
 
         // Before initUI has run, only the state is recorded; initUI applies it later.
         if (lblTeamName == null)
             return;
 
-        if (!b)
+        if (!filled)
             data = null;
 
-        lblTeamName.gameObject.SetActive(b);
-        lblTeamBattle.gameObject.SetActive(b); 
-        teamIcon.gameObject.SetActive(b);
+        lblTeamName.gameObject.SetActive(filled);
+        lblTeamBattle.gameObject.SetActive(filled); 
+        teamIcon.gameObject.SetActive(filled);
         // The request badge shows only on empty slots, for the leader, when requests are pending.
-        tipsIcon.gameObject.SetActive(!b && PeakVSData.isLeader && apply_amount != 0);
-        plusIcon.gameObject.SetActive(!b && PeakVSData.isLeader);
+        tipsIcon.gameObject.SetActive(!filled && PeakVSData.isLeader && apply_amount != 0);
+        plusIcon.gameObject.SetActive(!filled && PeakVSData.isLeader);
         lblTips.text = apply_amount.ToString();
 
-        if (!b && model != null)
+        if (!filled && model != null)
         {      
             Destroy(model);
         }
