@@ -56,22 +56,22 @@ public class MasterpieceSoulWindow : Window{
 		lblForce.name = "lblForce";
 		lblForce.depth = 1;
 
-		List<int> needLvlList = new List<int>();
+		List<int> skillIdList = new List<int>();
 		for(int i=0;i<4;i++){
-			int needLvl = JsonUtil.getInt(MasterpieceUtil.getConfig(),"skill_id."+i+".1");
-			needLvlList.Add(needLvl);
+			int skillId = JsonUtil.getInt(MasterpieceUtil.getConfig(),"skill_id."+i+".1");
+			skillIdList.Add(skillId);
 		}
-		List<int> idList = new List<int>();
+		List<int> unlockLvlList = new List<int>();
 		for(int i=0;i<4;i++){
-			int id = JsonUtil.getInt(MasterpieceUtil.getConfig(),"skill_id."+i+".0");
-			idList.Add(id);
+			int unlockLvl = JsonUtil.getInt(MasterpieceUtil.getConfig(),"skill_id."+i+".0");
+			unlockLvlList.Add(unlockLvl);
 		}
 		// The config value at index 0 is used as the unlock level and the one at index 1 as the
-		// skill id; the names of the two lists are the other way round.
+		// skill id.
 		for(int i=0;i<4;i++){
 			MasterpieceSoulSkill skill = UICreate.create<MasterpieceSoulSkill>(gameObject,points[i,0],points[i,1],0);
-			skill.skillId = needLvlList[i];
-			skill.unLockLvl = idList[i];
+			skill.skillId = skillIdList[i];
+			skill.unLockLvl = unlockLvlList[i];
 			skill.name = "skill" + (i+1);
 			skillList.Add(skill);
 		}
