@@ -24,10 +24,10 @@ public class MemberClubMediator : Mediator
 	{
 		string name = notification.Name;
 		object body = notification.Body;
-		string str2 = name;
-		if (str2 != null)
+		string notificationName = name;
+		if (notificationName != null)
 		{
-			if (!(str2 == "rMemberClubInfo"))
+			if (!(notificationName == "rMemberClubInfo"))
 			{
 				return;
 			}
