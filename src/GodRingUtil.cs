@@ -29,13 +29,13 @@ public class GodRingUtil
 	/// </summary>
 	public static int getGodRingType(int id)
 	{
-		List<object> list = JsonUtil.getMiniObject(getConfig(), "ring_list") as List<object>;
-		for (int i = 0; i < list.Count; i++)
+		List<object> ringGroups = JsonUtil.getMiniObject(getConfig(), "ring_list") as List<object>;
+		for (int i = 0; i < ringGroups.Count; i++)
 		{
-			List<object> list2 = list[i] as List<object>;
-			for (int j = 0; j < list2.Count; j++)
+			List<object> ringIds = ringGroups[i] as List<object>;
+			for (int j = 0; j < ringIds.Count; j++)
 			{
-				if (System.Convert.ToInt32(list2[j]) == id)
+				if (System.Convert.ToInt32(ringIds[j]) == id)
 				{
 					return i + 1;
 				}
@@ -46,22 +46,22 @@ public class GodRingUtil
 
 	internal static string getSkillDesc(GodRingData data, bool isCurr)
 	{
-		int @int = JsonUtil.getInt(getConfig(), getGodRingType(data.id) + ".skill_id");
-		string text = isCurr ? "[ffff00]{0}[-]" : "[00ff00]{0}[-]";
-		List<string> list = new List<string>();
-		List<object> list2 = JsonUtil.getMiniObject(getSkillData(), $"{@int}.propName") as List<object>;
-		foreach (object item in list2)
+		int skillId = JsonUtil.getInt(getConfig(), getGodRingType(data.id) + ".skill_id");
+		string colorFormat = isCurr ? "[ffff00]{0}[-]" : "[00ff00]{0}[-]";
+		List<string> effectTexts = new List<string>();
+		List<object> propNames = JsonUtil.getMiniObject(getSkillData(), $"{skillId}.propName") as List<object>;
+		foreach (object item in propNames)
 		{
 			// The detail index is id % 10, minus 1 for the current level; so the last digit of the
 			// id works as a step.
-			string text2 = JsonUtil.getString(getSkillData(), string.Format(@int + ".detail.{0}.effect.0." + item, data.id % 10 - (isCurr ? 1 : 0)));
+			string effectText = JsonUtil.getString(getSkillData(), string.Format(skillId + ".detail.{0}.effect.0." + item, data.id % 10 - (isCurr ? 1 : 0)));
 			// Rate and percent values get a percent sign.
-			bool flag = (item as string) == "use_rate" || (item as string) == "percent";
-			text2 = string.Format(text, text2 + (flag ? "%" : ""));
-			list.Add(text2);
+			bool isPercent = (item as string) == "use_rate" || (item as string) == "percent";
+			effectText = string.Format(colorFormat, effectText + (isPercent ? "%" : ""));
+			effectTexts.Add(effectText);
 		}
-		string text3 = JsonUtil.getString(getSkillData(), $"{@int}.reMark");
-		return string.Format(text3, list.ToArray());
+		string remarkFormat = JsonUtil.getString(getSkillData(), $"{skillId}.reMark");
+		return string.Format(remarkFormat, effectTexts.ToArray());
 	}
 
 	public static bool carrerGodRing(int id)
