@@ -56,12 +56,12 @@ public class PiFengUtil : MonoBehaviour
     /// <returns></returns>
     public static string getLvlString(int lvl)
     {
-        int _num1 = lvl / 10 + 1;
-        int _num2 = lvl % 10;
+        int grade = lvl / 10 + 1;
+        int step = lvl % 10;
         if (lvl < PiFengPanel.MAX_LVL)
         {
-            string text = (_num2 == 0) ? LanUtil.getValue(110956) : LanUtil.getValue(108430 + _num2);
-            return string.Format(LanUtil.getValue("108429"), LanUtil.getValue(108430 + _num1), text);
+            string stepText = (step == 0) ? LanUtil.getValue(110956) : LanUtil.getValue(108430 + step);
+            return string.Format(LanUtil.getValue("108429"), LanUtil.getValue(108430 + grade), stepText);
         }
         else return string.Format(LanUtil.getValue("108429"), LanUtil.getValue(108430 + PiFengPanel.MAX_LVL / 10), LanUtil.getValue(108440));
     }
