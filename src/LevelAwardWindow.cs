@@ -94,13 +94,13 @@ public class LevelAwardWindow : Window
 		// Replaces the data wholesale; the drag list rebuilds its cells from this list.
 		awardList = body as List<ProtoLvlReward>;
 
-		int i = awardList.Count;
-		List<object> list = new List<object>();
-		for (int j = 0; j < i; j++)
+		int awardCount = awardList.Count;
+		List<object> cellData = new List<object>();
+		for (int j = 0; j < awardCount; j++)
 		{
-			list.Add(awardList[j]);
+			cellData.Add(awardList[j]);
 		}
-		draglist.setListData(list);
+		draglist.setListData(cellData);
 	}
 
 
@@ -110,13 +110,13 @@ public class LevelAwardWindow : Window
 	private void AutoToCurrent (GameObject go)
 	{
 		int lvl = PlayerData.getInstance().data.lvl;
-		int num = draglist.getTileList.cellList.Count;
+		int cellCount = draglist.getTileList.cellList.Count;
 		int n = 0;
 
 		// Stops at the first claimable reward at or below the player's level, or the first
 		// unreached one at or above it; if none matches, n stays 0 and the list scrolls to the
 		// top.
-		for(int i = 0 ; i < num ;i++)
+		for(int i = 0 ; i < cellCount ;i++)
 		{
 			LevelAwardItem cell = draglist.getTileList.cellList[i] as LevelAwardItem;
 			// A missing cell or unset data ends the search without scrolling.
@@ -146,15 +146,15 @@ public class LevelAwardWindow : Window
 	/// <summary>
 	/// 领取奖励成功后标志更改
 	/// </summary>
-	internal void rGetAward (int p)
+	internal void rGetAward (int level)
 	{
 		// Every row with the claimed level is updated, not only the first.
-		int num = draglist.getTileList.cellList.Count;
+		int cellCount = draglist.getTileList.cellList.Count;
 
-		for(int i = 0 ; i < num ;i++)
+		for(int i = 0 ; i < cellCount ;i++)
 		{
 			LevelAwardItem cell = draglist.getTileList.cellList[i] as LevelAwardItem;
-			if(cell.bc.level == p)
+			if(cell.bc.level == level)
 				cell.rGetAward();
 
 		}
