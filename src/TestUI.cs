@@ -21,13 +21,13 @@ public class TestUI : MonoBehaviour
 
 	void onFresh(GameObject ob)
 	{
-		var go = UICreate.create<TestUI>(DataUtils.getTopLeftGo, 0, 0, 0);
+		var panel = UICreate.create<TestUI>(DataUtils.getTopLeftGo, 0, 0, 0);
 		// The replacement panel keeps the current drag position.
-		go.transform.localPosition = transform.localPosition;
+		panel.transform.localPosition = transform.localPosition;
 		Destroy(this.gameObject);
 	}
 
-	Vector3 p = Vector3.zero;
+	Vector3 lastMousePosition = Vector3.zero;
 	void Update()
 	{
 		if (needLayout)
@@ -39,17 +39,17 @@ public class TestUI : MonoBehaviour
 		{
 			// Vector3.zero doubles as the "not dragging" marker, so a press exactly at screen
 			// origin doesn't start a drag.
-			if (p == Vector3.zero) p = Input.mousePosition;
+			if (lastMousePosition == Vector3.zero) lastMousePosition = Input.mousePosition;
 		}
 		else
 		{
-			p = Vector3.zero;
+			lastMousePosition = Vector3.zero;
 		}
-		if (p != Vector3.zero)
+		if (lastMousePosition != Vector3.zero)
 		{
 			// The panel moves by the mouse delta each frame while the button is held.
-			transform.localPosition += (Input.mousePosition - p);
-			p = Input.mousePosition;
+			transform.localPosition += (Input.mousePosition - lastMousePosition);
+			lastMousePosition = Input.mousePosition;
 		}
 	}
 }
@@ -143,7 +143,7 @@ class Node : MonoBehaviour
 
 	public static void createNode(GameObject parent, string name)
 	{
-		int num = 1;
+		int row = 1;
 		for (int i = 0; i < TestUI.obj.Length; i++)
 		{
 			GameObject go = TestUI.obj[i] as GameObject;
@@ -154,15 +154,15 @@ class Node : MonoBehaviour
 			}
 			if (name == null && go.transform.parent == null)
 			{
-				Node n = UICreate.createGameObject(parent, 30, -num * 20, 0).AddComponent<Node>();
-				n.create(n.gameObject, go, num);
-				num++;
+				Node n = UICreate.createGameObject(parent, 30, -row * 20, 0).AddComponent<Node>();
+				n.create(n.gameObject, go, row);
+				row++;
 			}
 			else if (go.transform.parent != null && go.transform.parent.name == name)
 			{
-				Node n = UICreate.createGameObject(parent, 30, -num * 20, 0).AddComponent<Node>();
-				n.create(n.gameObject, go, num);
-				num++;
+				Node n = UICreate.createGameObject(parent, 30, -row * 20, 0).AddComponent<Node>();
+				n.create(n.gameObject, go, row);
+				row++;
 			}
 		}
 	}
