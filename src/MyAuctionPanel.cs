@@ -72,27 +72,27 @@ public class MyAuctionPanel : MonoBehaviour, ITabbed
 
 	public void setListData(object data)
 	{
-		Hashtable hashtable = data as Hashtable;
-		this.totalPage = Convert.ToInt32(hashtable["totalPage"]);
-		this.currPage = Convert.ToInt32(hashtable["currPage"]);
+		Hashtable pageInfo = data as Hashtable;
+		this.totalPage = Convert.ToInt32(pageInfo["totalPage"]);
+		this.currPage = Convert.ToInt32(pageInfo["currPage"]);
 		// A page after the first is appended; page 1, or a page past totalPage, replaces the whole
 		// list.
-		if (Convert.ToInt32(hashtable["totalPage"]) >= this.currPage && this.currPage != 1)
+		if (Convert.ToInt32(pageInfo["totalPage"]) >= this.currPage && this.currPage != 1)
 		{
-			this.AddNewDatas((List<object>)hashtable["itemList"]);
+			this.AddNewDatas((List<object>)pageInfo["itemList"]);
 		}
 		else
 		{
 			// The list is emptied first so old rows are gone before the new page is set.
 			this.dragList.setListData(new List<object>());
-			this.dragList.setListData(hashtable["itemList"] as List<object>);
-			if ((hashtable["itemList"] as List<object>).Count > 0)
+			this.dragList.setListData(pageInfo["itemList"] as List<object>);
+			if ((pageInfo["itemList"] as List<object>).Count > 0)
 			{
 				this.textTips.gameObject.SetActive(false);
-				UIDraggablePanel uIDPanel = this.dragList.uiDPanel;
+				UIDraggablePanel draggablePanel = this.dragList.uiDPanel;
 				int enabled;
 				// With fewer than 3 rows the list fits the view, so dragging is turned off.
-				if ((hashtable["itemList"] as List<object>).Count < 3)
+				if ((pageInfo["itemList"] as List<object>).Count < 3)
 				{
 					enabled = 0;
 				}
@@ -100,7 +100,7 @@ public class MyAuctionPanel : MonoBehaviour, ITabbed
 				{
 					enabled = 1;
 				}
-				uIDPanel.enabled = (enabled != 0);
+				draggablePanel.enabled = (enabled != 0);
 			}
 			else
 			{
