@@ -23,41 +23,41 @@ public class CreateRolePanel : Popup
 		this.createRoleBG = UICreate.createUIAtlasSimpleBg(base.gameObject, UrlManager.ModuleAtlasPath("taskTrackingAtlas", "createRoleBG", "uiatlas"), 0f, 0f, 489, 388, 0f);
 		this.nameBG = UICreate.createUISprite(base.gameObject, "select_role_bg", 0f, -210f, null, null);
 		this.randomNameBtn = UICreate.createUISprite(base.gameObject, "random_bg1", 170f, -210f, new UIEventListener.VoidDelegate(this.OnClick), null);
-		UIButton uIButton = this.randomNameBtn.gameObject.AddComponent<UIButton>();
-		uIButton.hoverSprite = "random_bg2";
+		UIButton randomButton = this.randomNameBtn.gameObject.AddComponent<UIButton>();
+		randomButton.hoverSprite = "random_bg2";
 		this.randomNameBtn.name = "RandoomButton";
 		this.randomNameBtn.depth = MainWinUtil.getMainPanelNextDepth();
-		GameObject gameObject = UICreate.createGameObject(base.gameObject, 0f, -280f, 0f);
-		gameObject.name = "Button";
-		UISprite uISprite = UICreate.createUISprite(gameObject, "ConfirmButton", 0f, 0f, new UIEventListener.VoidDelegate(this.OnClick), null);
-		uISprite.name = "ConfirmButton";
-		uISprite.depth = 1;
-		uISprite.gameObject.AddComponent<UIButtonColor>();
-		UILabel uILabel = UICreate.createLabel(gameObject, LanUtil.getValue("22"), 0, 0, 100, 30, 20);
-		uILabel.pivot = UIWidget.Pivot.Center;
-		uILabel.transform.localPosition = Vector3.zero;
-		uILabel.depth = 2;
-		int num = 200;
-		int num2 = 30;
+		GameObject buttonRoot = UICreate.createGameObject(base.gameObject, 0f, -280f, 0f);
+		buttonRoot.name = "Button";
+		UISprite confirmSprite = UICreate.createUISprite(buttonRoot, "ConfirmButton", 0f, 0f, new UIEventListener.VoidDelegate(this.OnClick), null);
+		confirmSprite.name = "ConfirmButton";
+		confirmSprite.depth = 1;
+		confirmSprite.gameObject.AddComponent<UIButtonColor>();
+		UILabel confirmLabel = UICreate.createLabel(buttonRoot, LanUtil.getValue("22"), 0, 0, 100, 30, 20);
+		confirmLabel.pivot = UIWidget.Pivot.Center;
+		confirmLabel.transform.localPosition = Vector3.zero;
+		confirmLabel.depth = 2;
+		int inputWidth = 200;
+		int inputHeight = 30;
 		this.nameInput = UICreate.create<UIInput>(base.gameObject, -70f, -210f, 0f);
 		this.nameInput.name = "roleNameInput";
 		// Names are limited to 6 characters.
 		this.nameInput.characterLimit = 6;
-		UILabel uILabel2 = UICreate.create<UILabel>(this.nameInput.gameObject, 0f, 0f, 0f);
-		uILabel2.name = "label";
-		uILabel2.transform.localPosition = Vector3.one;
-		uILabel2.maxLineCount = 1;
-		this.nameInput.label = uILabel2;
+		UILabel inputLabel = UICreate.create<UILabel>(this.nameInput.gameObject, 0f, 0f, 0f);
+		inputLabel.name = "label";
+		inputLabel.transform.localPosition = Vector3.one;
+		inputLabel.maxLineCount = 1;
+		this.nameInput.label = inputLabel;
 		BoxCollider boxCollider = this.nameInput.gameObject.AddComponent<BoxCollider>();
-		boxCollider.center = new Vector3(num / 2, 0f, 1f);
-		boxCollider.size = new Vector3(num, num2, 1f);
-		uILabel2.font = MyUISettings.font;
-		uILabel2.pivot = UIWidget.Pivot.Left;
-		uILabel2.SetDimensions(num, num2);
-		uILabel2.transform.localPosition = Vector3.zero;
-		uILabel2.transform.localScale = Vector3.one;
-		uILabel2.transform.localEulerAngles = Vector3.zero;
-		uILabel2.depth = MainWinUtil.getMainPanelNextDepth();
+		boxCollider.center = new Vector3(inputWidth / 2, 0f, 1f);
+		boxCollider.size = new Vector3(inputWidth, inputHeight, 1f);
+		inputLabel.font = MyUISettings.font;
+		inputLabel.pivot = UIWidget.Pivot.Left;
+		inputLabel.SetDimensions(inputWidth, inputHeight);
+		inputLabel.transform.localPosition = Vector3.zero;
+		inputLabel.transform.localScale = Vector3.one;
+		inputLabel.transform.localEulerAngles = Vector3.zero;
+		inputLabel.depth = MainWinUtil.getMainPanelNextDepth();
 		this.gender = PlayerData.getInstance().data.gender;
 		AppFacade.getInstance().SendNotification("sGetPlayerRandomName", null);
 		this.nameInput.onValidate = new UIInput.OnValidate(this.OnRoleNameValidate);
@@ -88,13 +88,13 @@ public class CreateRolePanel : Popup
 	}
 	public void OnClick(GameObject go)
 	{
-		string text = go.name;
-		if (text != null)
+		string buttonName = go.name;
+		if (buttonName != null)
 		{
-			bool flag;
-			if (!(text == "RandoomButton"))
+			bool isNameValid;
+			if (!(buttonName == "RandoomButton"))
 			{
-				if (!(text == "ConfirmButton"))
+				if (!(buttonName == "ConfirmButton"))
 				{
 					return;
 				}
@@ -104,8 +104,8 @@ public class CreateRolePanel : Popup
 				this.roleName = this.roleName.Replace(" ", string.Empty);
 				// A name is also rejected if it contains a backslash, even when the filter passes
 				// it.
-				flag = (!FilterText.GetInstance().IsInvalid(this.roleName, true, 0) && !this.roleName.Contains("\\"));
-				if (!flag)
+				isNameValid = (!FilterText.GetInstance().IsInvalid(this.roleName, true, 0) && !this.roleName.Contains("\\"));
+				if (!isNameValid)
 				{
 					OperateAlert.getInstance().show(LanUtil.getValue(100686));
 				}
@@ -142,10 +142,10 @@ public class CreateRolePanel : Popup
 			return;
 		}
 		base.show();
-		GameObject gameObject = GameObject.Find("transparentBg");
-		if (gameObject != null)
+		GameObject bgObject = GameObject.Find("transparentBg");
+		if (bgObject != null)
 		{
-			this.transparentBg = gameObject.GetComponent<UISprite>();
+			this.transparentBg = bgObject.GetComponent<UISprite>();
 			this.transparentBg.color = new Color(0f, 0f, 0f, 0.8f);
 		}
 	}
@@ -166,9 +166,9 @@ public class CreateRolePanel : Popup
 	{
 		if (CreateRolePanel.instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			CreateRolePanel.instance = gameObject.AddComponent<CreateRolePanel>();
-			gameObject.name = "CreateRolePanel";
+			GameObject go = new GameObject();
+			CreateRolePanel.instance = go.AddComponent<CreateRolePanel>();
+			go.name = "CreateRolePanel";
 		}
 		return CreateRolePanel.instance;
 	}
