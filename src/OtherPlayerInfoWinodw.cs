@@ -46,7 +46,7 @@ public class OtherPlayerInfoWinodw : Window
 	/// </summary>
 	private IEnumerator setWindowCenter()
 	{
-		int num = 0;
+		int heldFrames = 0;
 		
 		while (true) {
 			
@@ -55,9 +55,9 @@ public class OtherPlayerInfoWinodw : Window
 			yield return null;
 			
 			if (getParent().localPosition.x == 41)
-				num ++;
+				heldFrames ++;
 			
-			if (num >= 2)
+			if (heldFrames >= 2)
 				break;
 		}
 	}
