@@ -61,10 +61,10 @@ public class ChangeFighting:MonoBehaviour
 	/// </summary>
 	public void ShowChange (int curFight, int changeFight)
 	{
-		FightingNum num = new FightingNum();
-		num.curFight = curFight;
-		num.changeFight = changeFight;
-		FightNumControl.instance.ShowNum(num);
+		FightingNum change = new FightingNum();
+		change.curFight = curFight;
+		change.changeFight = changeFight;
+		FightNumControl.instance.ShowNum(change);
 	}
 	
 	/// <summary>
