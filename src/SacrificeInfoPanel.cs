@@ -142,10 +142,10 @@ public class SacrificeInfoPanel : MonoBehaviour
 			}
 			else
 			{
-				bool flag = true;
+				bool showTip = true;
 				// A missing key, or a stored true, means the tip is still enabled. A stored false
 				// skips the popup and sends no request at all.
-				if (!NoMoreTipsWindow.tipsDic2.TryGetValue("SacrificeBindGoldNotEnough", out flag) || flag)
+				if (!NoMoreTipsWindow.tipsDic2.TryGetValue("SacrificeBindGoldNotEnough", out showTip) || showTip)
 				{
 					string text = string.Format(LanUtil.getValue(102215), SacrificeUtil.normal_consume - PlayerData.getInstance().data.moneyData.bind_gold);
 					text = string.Empty;
@@ -233,12 +233,12 @@ public class SacrificeInfoPanel : MonoBehaviour
 	/// </summary>
 	public void UpdateInfoPanel()
 	{
-		int num = 0;
+		int currentIndex = 0;
 		if (this.GetCurrentIndexDelegate != null)
 		{
-			num = this.GetCurrentIndexDelegate();
+			currentIndex = this.GetCurrentIndexDelegate();
 		}
-		this.awardLabel.text = string.Format(LanUtil.getValue(102201), SacrificeUtil.GetColorBallNameWithType((SacrificeBallType)num));
+		this.awardLabel.text = string.Format(LanUtil.getValue(102201), SacrificeUtil.GetColorBallNameWithType((SacrificeBallType)currentIndex));
 		this.nMoneyLabel.setText(MoneyConfig.makeMoneyString(SacrificeUtil.normal_consume, 2, false, "563311"));
 		this.aMoneyLabel.setText(MoneyConfig.makeMoneyString(SacrificeUtil.senior_consume, 3, false, "563311"));
 		this.nLeftLabel.text = string.Format(LanUtil.getValue(102200), (SacrificeUtil.normal_left_times >= 0) ? SacrificeUtil.normal_left_times : 0);
