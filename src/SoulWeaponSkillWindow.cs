@@ -54,13 +54,13 @@ public class SoulWeaponSkillWindow : Window
 	{
 		setSize(615, 350);
 		setBGStyle("cellbg1");
-		UISprite g = UICreate.createUISprite(content, "titleBg1", 321f, 26f, null);
-		g.SetDimensions(320, 33);
-		UISprite g2 = UICreate.createUISprite(content, "defaultBaseboard10", 306f, -110f, null);
-		g2.SetDimensions(586, 222);
-		UILabel uILabel = UICreate.createLabel(content, "技能升级", 252, 24, 100, 30, 20);
-		uILabel.fontSize = 24;
-		uILabel.depth = 1;
+		UISprite titleBg = UICreate.createUISprite(content, "titleBg1", 321f, 26f, null);
+		titleBg.SetDimensions(320, 33);
+		UISprite boardBg = UICreate.createUISprite(content, "defaultBaseboard10", 306f, -110f, null);
+		boardBg.SetDimensions(586, 222);
+		UILabel titleLabel = UICreate.createLabel(content, "技能升级", 252, 24, 100, 30, 20);
+		titleLabel.fontSize = 24;
+		titleLabel.depth = 1;
 		// SkillIDList[index] throws if index is out of range. The Skill entries in
 		// SoulWeaponWindow only pass indices 0 to 3.
 		skillName = UICreate.createLabel(content, SoulWeaponSkillUtil.getSkillName(SoulWeaponSkillUtil.SkillIDList[index]), 85, -27, 100, 30, 20);
@@ -73,18 +73,18 @@ public class SoulWeaponSkillWindow : Window
 		skillName1.depth = 2;
 		skillName1.name = "skillname1";
 		skillName1.overflowMethod = UILabel.Overflow.ShrinkContent;
-		UISprite g3 = UICreate.createUISprite(content, "defaultBaseboard6", 137f, -111f, null);
-		g3.SetDimensions(227, 127);
-		g3.depth = 1;
-		UISprite g4 = UICreate.createUISprite(content, "defaultBaseboard6", 475f, -111f, null);
-		g4.SetDimensions(227, 127);
-		g4.depth = 1;
-		UISprite g5 = UICreate.createUISprite(content, "titleBg1", 305f, -25f, null);
-		g5.SetDimensions(534, 33);
-		g5.depth = 1;
-		UISprite g6 = UICreate.createUISprite(content, "rightArrow", 307f, -110f, null);
-		g6.depth = 1;
-		g6.SetDimensions(100, 57);
+		UISprite currDescBg = UICreate.createUISprite(content, "defaultBaseboard6", 137f, -111f, null);
+		currDescBg.SetDimensions(227, 127);
+		currDescBg.depth = 1;
+		UISprite nextDescBg = UICreate.createUISprite(content, "defaultBaseboard6", 475f, -111f, null);
+		nextDescBg.SetDimensions(227, 127);
+		nextDescBg.depth = 1;
+		UISprite nameBarBg = UICreate.createUISprite(content, "titleBg1", 305f, -25f, null);
+		nameBarBg.SetDimensions(534, 33);
+		nameBarBg.depth = 1;
+		UISprite arrowSprite = UICreate.createUISprite(content, "rightArrow", 307f, -110f, null);
+		arrowSprite.depth = 1;
+		arrowSprite.SetDimensions(100, 57);
 		lblCurrLvl = UICreate.createLabel(content, "", 170, -27, 100, 30, 20);
 		lblCurrLvl.depth = 2;
 		lblCurrLvl.name = "lblCurrLvl";
@@ -160,11 +160,11 @@ public class SoulWeaponSkillWindow : Window
 	/// </summary>
 	private void setOriData()
 	{
-		Proto51403404 proto51403404 = new Proto51403404();
-		proto51403404.is_max_level = 0;
-		proto51403404.skill_level = 1;
-		proto51403404.is_max_level = 0;
-		setData(proto51403404);
+		Proto51403404 placeholder = new Proto51403404();
+		placeholder.is_max_level = 0;
+		placeholder.skill_level = 1;
+		placeholder.is_max_level = 0;
+		setData(placeholder);
 	}
 
 	/// <summary>
@@ -219,9 +219,9 @@ public class SoulWeaponSkillWindow : Window
 		{
 			// Locked skills show the "lbl" image for this index in place of the button. It is
 			// tracked so that destroy can clean it.
-			UIAtlasSimpleBg uIAtlasSimpleBg = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("heart", "lbl" + (index + 1), "uiatlas"), 307f, -250f, 1, 1, 0f);
-			uIAtlasSimpleBg.depth = 2;
-			cleanList.Add(uIAtlasSimpleBg);
+			UIAtlasSimpleBg lockImage = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("heart", "lbl" + (index + 1), "uiatlas"), 307f, -250f, 1, 1, 0f);
+			lockImage.depth = 2;
+			cleanList.Add(lockImage);
 		}
 	}
 
