@@ -38,19 +38,19 @@ public class SoulWeaponWindow : Window
 			this.skillId = skillId;
 			// The grid frame is the click target, and the icon, label and name are its children.
 			// Its collider matches its size, so the whole frame opens the skill panel.
-			UIAtlasSimpleBg uIAtlasSimpleBg = UICreate.createUIAtlasSimpleBg(p.gameObject, UrlManager.ModuleAtlasPath("soulweapon", "skill_grid", "uiatlas"), x, 9f, 1, 1, 0f);
-			uIAtlasSimpleBg.depth = 2;
-			cleanList.Add(uIAtlasSimpleBg);
-			BoxCollider boxCollider = uIAtlasSimpleBg.gameObject.AddComponent<BoxCollider>();
-			boxCollider.size = new Vector3(uIAtlasSimpleBg.width, uIAtlasSimpleBg.height);
+			UIAtlasSimpleBg grid = UICreate.createUIAtlasSimpleBg(p.gameObject, UrlManager.ModuleAtlasPath("soulweapon", "skill_grid", "uiatlas"), x, 9f, 1, 1, 0f);
+			grid.depth = 2;
+			cleanList.Add(grid);
+			BoxCollider boxCollider = grid.gameObject.AddComponent<BoxCollider>();
+			boxCollider.size = new Vector3(grid.width, grid.height);
 			UIEventListener.Get(boxCollider.gameObject).onClick = openSkillPanel;
-			skill = UICreate.createUIAtlasSimpleBg(uIAtlasSimpleBg.gameObject, UrlManager.ModuleAtlasPath("soulweapon", "s" + (index + 1) + "g", "uiatlas"), 0f, 0f, 1, 1);
+			skill = UICreate.createUIAtlasSimpleBg(grid.gameObject, UrlManager.ModuleAtlasPath("soulweapon", "s" + (index + 1) + "g", "uiatlas"), 0f, 0f, 1, 1);
 			skill.depth = 3;
 			cleanList.Add(skill);
-			lbl = UICreate.createUIAtlasSimpleBg(uIAtlasSimpleBg.gameObject, UrlManager.ModuleAtlasPath("heart", "lbl" + (index + 1), "uiatlas"), 0f, -44f, 1, 1, 0f);
+			lbl = UICreate.createUIAtlasSimpleBg(grid.gameObject, UrlManager.ModuleAtlasPath("heart", "lbl" + (index + 1), "uiatlas"), 0f, -44f, 1, 1, 0f);
 			lbl.depth = 2;
 			cleanList.Add(lbl);
-			name = UICreate.createLabel(uIAtlasSimpleBg.gameObject, SoulWeaponSkillUtil.getSkillName(skillId), 0, 0, 100, 30, 20);
+			name = UICreate.createLabel(grid.gameObject, SoulWeaponSkillUtil.getSkillName(skillId), 0, 0, 100, 30, 20);
 			name.fontSize = 20;
 			name.depth = 2;
 			name.name = "skillname";
@@ -85,8 +85,8 @@ public class SoulWeaponWindow : Window
 		{
 			this.active = active;
 			// Example: index 0 unlocked uses "s1". Locked it uses "s1g", the grey variant.
-			string text = "s" + (index + 1) + (active ? "" : "g");
-			skill.Url = UrlManager.ModuleAtlasPath("soulweapon", text, "uiatlas");
+			string iconName = "s" + (index + 1) + (active ? "" : "g");
+			skill.Url = UrlManager.ModuleAtlasPath("soulweapon", iconName, "uiatlas");
 			lbl.gameObject.SetActive(!active);
 			name.gameObject.SetActive(active);
 		}
@@ -171,12 +171,12 @@ public class SoulWeaponWindow : Window
 		swModel.name = "soulweaponModel";
 		swModel.SetWindowInstance(this);
 		bg = UICreate.createSimpleBg(imageContain, UrlManager.GetImagesPath("soulweapon/sw_bg.png"), 499, -325, 0, 0);
-		UISprite g = UICreate.createUISprite(content, "promoteBg", 824f, -275f, null);
-		g.SetDimensions(286, 480);
-		g.depth = 1;
-		UISprite g2 = UICreate.createUISprite(content, "promoteBg", 412f, -465f, null);
-		g2.SetDimensions(496, 98);
-		g2.depth = 1;
+		UISprite propertyBg = UICreate.createUISprite(content, "promoteBg", 824f, -275f, null);
+		propertyBg.SetDimensions(286, 480);
+		propertyBg.depth = 1;
+		UISprite skillBoard = UICreate.createUISprite(content, "promoteBg", 412f, -465f, null);
+		skillBoard.SetDimensions(496, 98);
+		skillBoard.depth = 1;
 		UIAtlasSimpleBg uIAtlasSimpleBg = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("masterpiece", "bb", "uiatlas"), 153f, -196f);
 		uIAtlasSimpleBg.depth = 1;
 		uIAtlasSimpleBg.setSize(60, 120);
@@ -184,7 +184,7 @@ public class SoulWeaponWindow : Window
 		// Slots are 120 apart, centred on the board: x = -180, -60, 60, 180.
 		for (int i = 0; i < 4; i++)
 		{
-			Skill item = new Skill(g2.gameObject, -180 + i * 120, i, SoulWeaponSkillUtil.SkillIDList[i]);
+			Skill item = new Skill(skillBoard.gameObject, -180 + i * 120, i, SoulWeaponSkillUtil.SkillIDList[i]);
 			skillList.Add(item);
 		}
 	}
@@ -218,8 +218,8 @@ public class SoulWeaponWindow : Window
 		data = msg;
 		// A level change is flagged only after the first data arrives. lastLvl starts at -1, so
 		// the initial load is never treated as a level-up.
-		bool flag = lastLvl != data.level && lastLvl != -1;
-		swProPanel.setData(data, flag);
+		bool isLevelUp = lastLvl != data.level && lastLvl != -1;
+		swProPanel.setData(data, isLevelUp);
 		lastLvl = data.level;
 		swModel.loadModel();
 		swModel.setText();
@@ -313,7 +313,7 @@ public class SoulWeaponWindow : Window
 	private IEnumerator showCrit(Proto81400110 msg)
 	{
 		yield return new WaitForSeconds(0.2f * critCount);
-		GodRingCrit component = UICreate.create<GodRingCrit>(content, 0f, 0f).GetComponent<GodRingCrit>();
-		component.init(msg);
+		GodRingCrit crit = UICreate.create<GodRingCrit>(content, 0f, 0f).GetComponent<GodRingCrit>();
+		crit.init(msg);
 	}
 }
