@@ -173,8 +173,8 @@ namespace AssemblyCSharp{
 			Dictionary<string,object> wave = ConfigManager.getInstance().getMiniJson("factionActivity");
 			List< object> bornPosArr = JsonUtil.getMiniObject(wave,"1.npcs") as List<object> ;
 			Dictionary<string,object> bornPos;
-			int num = bornPosArr.Count;
-			for(int i = 0;i < num;i++){
+			int spawnCount = bornPosArr.Count;
+			for(int i = 0;i < spawnCount;i++){
 				bornPos = bornPosArr[i] as  Dictionary<string,object>;
 				//存储户数据
 				ActivityData data= new ActivityData();
@@ -194,8 +194,8 @@ namespace AssemblyCSharp{
 		}
 		
 		public static void removeFightExits(){
-			int num = fightExitsList.Count;
-			for(int i = 0;i < num;i++){
+			int exitCount = fightExitsList.Count;
+			for(int i = 0;i < exitCount;i++){
 				ThingUtil.removeThing(fightExitsList[i]);
 			}
 			// Emptied after removal so that a later addFightExits can spawn again.
