@@ -248,9 +248,9 @@ public class SacrificeBallPanel : MonoBehaviour
 			int count = this.arrList.Count;
 			for (int i = 0; i < count; i++)
 			{
-				UIAtlasSimpleBg uIAtlasSimpleBg = this.arrList[i].GetComponent<UIAtlasSimpleBg>();
-				uIAtlasSimpleBg.Clean();
-				uIAtlasSimpleBg = null;
+				UIAtlasSimpleBg avatarBg = this.arrList[i].GetComponent<UIAtlasSimpleBg>();
+				avatarBg.Clean();
+				avatarBg = null;
 			}
 		}
 		if (this.fireSpirit1 != null)
@@ -365,22 +365,22 @@ public class SacrificeBallPanel : MonoBehaviour
 	private void SortAvatarList()
 	{
 		int i = 0;
-		int num = 0;
+		int slot = 0;
 		while (i < 5)
 		{
-			GameObject gameObject = this.arrList[i];
-			if (SacrificeUtil.GetIndexWithSpriteName(gameObject.name) == this._currentIndex)
+			GameObject avatar = this.arrList[i];
+			if (SacrificeUtil.GetIndexWithSpriteName(avatar.name) == this._currentIndex)
 			{
-				gameObject.gameObject.SetActive(false);
+				avatar.gameObject.SetActive(false);
 			}
 			else
 			{
-				// num reaches 4 only if exactly one avatar matches _currentIndex. With no match, a
+				// slot reaches 4 only if exactly one avatar matches _currentIndex. With no match, a
 				// fifth avatar would read positionArray[8], past the end of the array.
-				gameObject.transform.localPosition = new UnityEngine.Vector3(this.positionArray[num * 2], this.positionArray[num * 2 + 1], 0f);
-				this.SetSpriteScale(gameObject, true);
-				gameObject.gameObject.SetActive(true);
-				num++;
+				avatar.transform.localPosition = new UnityEngine.Vector3(this.positionArray[slot * 2], this.positionArray[slot * 2 + 1], 0f);
+				this.SetSpriteScale(avatar, true);
+				avatar.gameObject.SetActive(true);
+				slot++;
 			}
 			i++;
 		}
@@ -401,7 +401,7 @@ public class SacrificeBallPanel : MonoBehaviour
 		{
 			return;
 		}
-		BoxCollider component = this.temp.GetComponent<BoxCollider>();
+		BoxCollider boxCollider = this.temp.GetComponent<BoxCollider>();
 		if (scale)
 		{
 			this.temp.SetLocScale(0.5f, 0.5f, 0f);
@@ -417,13 +417,13 @@ public class SacrificeBallPanel : MonoBehaviour
 	/// </summary>
 	private void OnLeftButtonDidClick(GameObject obj)
 	{
-		int num = this.currentIndex;
-		num--;
-		if (num < 0)
+		int index = this.currentIndex;
+		index--;
+		if (index < 0)
 		{
-			num = 4;
+			index = 4;
 		}
-		this.currentIndex = num;
+		this.currentIndex = index;
 		AppFacade.getInstance().SendNotification("lSacrificeShowUIEffect", SacrificeUtil.GetEffectKeyStringWithType((SacrificeBallType)this.currentIndex));
 	}
 
@@ -432,13 +432,13 @@ public class SacrificeBallPanel : MonoBehaviour
 	/// </summary>
 	private void OnRightButtonDidClick(GameObject obj)
 	{
-		int num = this.currentIndex;
-		num++;
-		if (num >= 5)
+		int index = this.currentIndex;
+		index++;
+		if (index >= 5)
 		{
-			num = 0;
+			index = 0;
 		}
-		this.currentIndex = num;
+		this.currentIndex = index;
 		AppFacade.getInstance().SendNotification("lSacrificeShowUIEffect", SacrificeUtil.GetEffectKeyStringWithType((SacrificeBallType)this.currentIndex));
 	}
 
