@@ -108,9 +108,9 @@ public class BossInfoPanel : MonoBehaviour
 			// type would throw here.
 			TaskItem taskItem = this.dragList.getTileList.cellList[i] as
 			                    TaskItem;
-			int num = taskItem.time;
-			num--;
-			taskItem.SetTimeLabel(num);
+			int secondsLeft = taskItem.time;
+			secondsLeft--;
+			taskItem.SetTimeLabel(secondsLeft);
 		}
 	}
 
@@ -188,9 +188,9 @@ public class BossInfoPanel : MonoBehaviour
 			// against these exact values, so any new resting position must match one of them.
 			this.content.gameObject.transform.localPosition =
 				new Vector3(-473f, -18f, 0f);
-			UIEventListener uIEventListener =
+			UIEventListener toggleListener =
 				this.openCloseBtn.gameObject.AddComponent<UIEventListener>();
-			uIEventListener.onClick = delegate (GameObject go)
+			toggleListener.onClick = delegate (GameObject go)
 			{
 				if (this.content.transform.localPosition.x == -746f)
 				{
@@ -322,7 +322,7 @@ public class BossInfoPanel : MonoBehaviour
 		// Zero y scale stops the strip from scrolling vertically; it is dragged only sideways.
 		this.btnContainer.dragPanel.scale = new Vector3(1f, 0f, 0f);
 		this.btnContainer.content.GetComponent<BoxCollider>().enabled = false;
-		UIDraggablePanel uIDraggablePanel =
+		UIDraggablePanel stripDragPanel =
 			this.btnContainer.content.GetComponent<UIDraggablePanel>();
 		this.bossBtn = UICreate.create<TaskTabButton>(this.btnContainer
 		                                              .content.gameObject,
@@ -433,12 +433,12 @@ public class BossInfoPanel : MonoBehaviour
 	public void GoToExit()
 	{
 		// Fixed destination in scene 10400 used as the exit point.
-		Vector2 vector = new Vector2(10030f, 3284f);
+		Vector2 exitPoint = new Vector2(10030f, 3284f);
 		WorldMapUtil.endPoint = new AutoRouteVO
 		{
 			action = RolePlayer.SCENE,
 			sceneId = 10400,
-			absolute = new Vector2(vector.x, vector.y)
+			absolute = new Vector2(exitPoint.x, exitPoint.y)
 		};
 		WorldMapUtil.moveTo(WorldMapUtil.endPoint);
 	}
