@@ -164,9 +164,9 @@ namespace AssemblyCSharp
 			this.loopPanel.name = "loopPanel";
 			this.loopPanel.depth = WelfareUtil.depth + 1;
 			this.expGrid = new GameObject();
-			UIGrid uIGrid = this.expGrid.AddComponent<UIGrid>();
-			uIGrid.cellWidth = 300f;
-			uIGrid.cellHeight = 180f;
+			UIGrid grid = this.expGrid.AddComponent<UIGrid>();
+			grid.cellWidth = 300f;
+			grid.cellHeight = 180f;
 			this.expGrid.name = "expGrid";
 			this.expGrid.transform.parent = this.expPanelItem.transform;
 			this.expGrid.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -192,23 +192,23 @@ namespace AssemblyCSharp
 		/// </summary>
 		public void goldOnclick(GameObject go)
 		{
-			int num = 0;
+			int totalCost = 0;
 			int count = WelfareUtil.expRestoreList.Count;
 			for (int i = 0; i < count; i++)
 			{
 				ProtoExpRestore current = WelfareUtil.expRestoreList[i];
-				num += current.need_money;
+				totalCost += current.need_money;
 			}
-			bool flag = true;
+			bool showTip = true;
 			// A "welfareExpRestore" key in tipsDic2 means the player turned the prompt off; the
 			// same choice is then made with no popup.
-			if (!NoMoreTipsWindow.tipsDic2.TryGetValue("welfareExpRestore", out flag))
+			if (!NoMoreTipsWindow.tipsDic2.TryGetValue("welfareExpRestore", out showTip))
 			{
 				NoMoreTipsWindow.boxShow = true;
 				string text;
-				if (num < PlayerData.getInstance().data.moneyData.gold)
+				if (totalCost < PlayerData.getInstance().data.moneyData.gold)
 				{
-					text = string.Format(LanUtil.getValue("101319"), num.ToString());
+					text = string.Format(LanUtil.getValue("101319"), totalCost.ToString());
 					NoMoreTipsWindow.showPopup("welfareExpRestore", text, new NoMoreTipsWindow.OKCallback(this.findByGold), null, LanUtil.getValue(101300), "");
 				}
 				else
@@ -219,7 +219,7 @@ namespace AssemblyCSharp
 			}
 			else
 			{
-				if (num < PlayerData.getInstance().data.moneyData.gold)
+				if (totalCost < PlayerData.getInstance().data.moneyData.gold)
 				{
 					this.findByGold();
 				}
@@ -262,34 +262,34 @@ namespace AssemblyCSharp
 			// Turns the current offset from pos_x into a page number. For example, an x of 18
 			// gives ceil(-762 / 762) = -1, so page 1 after abs; Ceiling rounds a part-way drag
 			// toward page 0 before the step below.
-			int num = (int)Math.Ceiling((double)(this.loopPanel.transform.localPosition.x - this.pos_x) / this.size_x);
-			num = DataUtils.absInt(num);
+			int pageIndex = (int)Math.Ceiling((double)(this.loopPanel.transform.localPosition.x - this.pos_x) / this.size_x);
+			pageIndex = DataUtils.absInt(pageIndex);
 			// A leftward drag (negative delta) moves on one page and a rightward drag moves back
 			// one.
 			if (UICamera.currentTouch.totalDelta.x < 0f)
 			{
-				num++;
+				pageIndex++;
 			}
 			else
 			{
-				num--;
+				pageIndex--;
 			}
-			if (num < 0)
+			if (pageIndex < 0)
 			{
-				num = 0;
+				pageIndex = 0;
 			}
 			// A drag released to the right of page 0's resting x always returns to page 0.
 			if (this.loopPanel.transform.localPosition.x >= this.pos_x)
 			{
-				num = 0;
+				pageIndex = 0;
 			}
 			// With an empty page list this yields -1, which snaps to x = pos_x + size_x.
-			if (num >= this.pageShowList.Count)
+			if (pageIndex >= this.pageShowList.Count)
 			{
-				num = this.pageShowList.Count - 1;
+				pageIndex = this.pageShowList.Count - 1;
 			}
-			SpringPanel.Begin(this.loopPanel.gameObject, new Vector3(this.pos_x - num * this.size_x, this.pox_y, 0f), 13f);
-			this.changePage(num);
+			SpringPanel.Begin(this.loopPanel.gameObject, new Vector3(this.pos_x - pageIndex * this.size_x, this.pox_y, 0f), 13f);
+			this.changePage(pageIndex);
 		}
 
 		private void changePage(int index)
@@ -308,14 +308,14 @@ namespace AssemblyCSharp
 			int count = this.pageShowList.Count;
 			for (int i = 0; i < count; i++)
 			{
-				MailPagePrb component = this.pageShowList[i].GetComponent<MailPagePrb>();
+				MailPagePrb pageDot = this.pageShowList[i].GetComponent<MailPagePrb>();
 				if (i == index)
 				{
-					component.setChoose(true);
+					pageDot.setChoose(true);
 				}
 				else
 				{
-					component.setChoose(false);
+					pageDot.setChoose(false);
 				}
 			}
 		}
@@ -371,8 +371,8 @@ namespace AssemblyCSharp
 						boxCollider.center = new Vector3(this.center_x, this.center_y);
 					}
 					this.tmpExpItemPanel.transform.parent = this.expGrid.transform;
-					UIDragPanelContents uIDragPanelContents = this.tmpExpItemPanel.AddComponent<UIDragPanelContents>();
-					uIDragPanelContents.draggablePanel = this.expPanelItem.GetComponent<UIDraggablePanel>();
+					UIDragPanelContents pageDragContents = this.tmpExpItemPanel.AddComponent<UIDragPanelContents>();
+					pageDragContents.draggablePanel = this.expPanelItem.GetComponent<UIDraggablePanel>();
 					this.tmpExpItemPanel.transform.localScale = Vector3.one;
 					// Page n sits n * size_x to the right, e.g. entry 4 goes on the page at x =
 					// 762.
@@ -389,34 +389,34 @@ namespace AssemblyCSharp
 						"itemPage",
 						this.pageShowList.Count.ToString()
 					});
-					GameObject gameObject = UICreate.createGameObject(this.tmpExpItemPanel, 0f, 0f, 0f);
-					ExpCellItem expCellItem = gameObject.AddComponent<ExpCellItem>();
+					GameObject cellGo = UICreate.createGameObject(this.tmpExpItemPanel, 0f, 0f, 0f);
+					ExpCellItem expCellItem = cellGo.AddComponent<ExpCellItem>();
 					expCellItem.setVo(WelfareUtil.expRestoreList[i]);
 					// Only the first cell of a page gets drag contents of its own; the other cells
 					// rely on the page container.
-					UIDragPanelContents uIDragPanelContents2 = gameObject.AddComponent<UIDragPanelContents>();
-					uIDragPanelContents2.draggablePanel = this.dragPanel;
-					gameObject.name = LanUtil.StringProfile(new string[]
+					UIDragPanelContents cellDragContents = cellGo.AddComponent<UIDragPanelContents>();
+					cellDragContents.draggablePanel = this.dragPanel;
+					cellGo.name = LanUtil.StringProfile(new string[]
 					{
 						"cell",
 						i.ToString()
 					});
-					gameObject.transform.localPosition = new Vector3(this.posP[i % 4, 0], this.posP[i % 4, 1], -1f);
-					this.expItemList.Add(gameObject);
+					cellGo.transform.localPosition = new Vector3(this.posP[i % 4, 0], this.posP[i % 4, 1], -1f);
+					this.expItemList.Add(cellGo);
 					this.PageCotainerList.Add(this.tmpExpItemPanel);
 				}
 				else
 				{
-					GameObject gameObject = UICreate.createGameObject(this.tmpExpItemPanel, 0f, 0f, 0f);
-					ExpCellItem expCellItem = gameObject.AddComponent<ExpCellItem>();
+					GameObject cellGo = UICreate.createGameObject(this.tmpExpItemPanel, 0f, 0f, 0f);
+					ExpCellItem expCellItem = cellGo.AddComponent<ExpCellItem>();
 					expCellItem.setVo(WelfareUtil.expRestoreList[i]);
-					gameObject.name = LanUtil.StringProfile(new string[]
+					cellGo.name = LanUtil.StringProfile(new string[]
 					{
 						"cell",
 						i.ToString()
 					});
-					gameObject.transform.localPosition = new Vector3(this.posP[i % 4, 0], this.posP[i % 4, 1], -1f);
-					this.expItemList.Add(gameObject);
+					cellGo.transform.localPosition = new Vector3(this.posP[i % 4, 0], this.posP[i % 4, 1], -1f);
+					this.expItemList.Add(cellGo);
 				}
 			}
 			this.changePage(0);
@@ -435,9 +435,9 @@ namespace AssemblyCSharp
 				int count = this.expItemList.Count;
 				for (int i = 0; i < count; i++)
 				{
-					GameObject gameObject = this.expItemList[i];
-					gameObject.GetComponent<ExpCellItem>().dispose();
-					UnityEngine.Object.Destroy(gameObject);
+					GameObject cellGo = this.expItemList[i];
+					cellGo.GetComponent<ExpCellItem>().dispose();
+					UnityEngine.Object.Destroy(cellGo);
 				}
 				this.expItemList.Clear();
 			}
