@@ -560,14 +560,14 @@ public class PetSoulItem:BasePanel
 			starEffectGo.transform.eulerAngles = new Vector3(0,0,0);
 			// The star that just lit is (currentLvl-1)%8. A remainder of 0 means the eighth star
 			// of a full row, so it maps to index 7, never to -1.
-			int num = currentLvl%8;
+			int starIndex = currentLvl%8;
 			//如果正好满8个就显示第8个，显示过去
-			if(num==0)
-				num = 8;
-			num--;
-			if(num >= 0 && num < 8)
+			if(starIndex==0)
+				starIndex = 8;
+			starIndex--;
+			if(starIndex >= 0 && starIndex < 8)
 			{
-	 			starEffectGo.transform.localPosition = listStar[num].transform.localPosition + new Vector3(7,-10,0);
+	 			starEffectGo.transform.localPosition = listStar[starIndex].transform.localPosition + new Vector3(7,-10,0);
 				EffectUitl.resetShader(starEffectGo.transform);
 	 			LoadManager.getInstance().removeResource(param.url);	
 				// Sequence: wait 1.8 s, fly for 2 s, burst for 1.5 s, then unlock clicks in
@@ -591,12 +591,12 @@ public class PetSoulItem:BasePanel
 			h["islocal"]=true;
 			// Same index rule as the star effect: at currentLvl 16 the remainder is 0, so the
 			// flight ends on the eighth star (index 7).
-			int num = currentLvl % 8 ;
+			int starIndex = currentLvl % 8 ;
 			//如果正好满8个就显示第8个，飞过去
-			if(num==0)
-				num = 8;
-			num -- ;
-			h["position"] = listStar[num].transform.localPosition + new Vector3(8,-12,0);
+			if(starIndex==0)
+				starIndex = 8;
+			starIndex -- ;
+			h["position"] = listStar[starIndex].transform.localPosition + new Vector3(8,-12,0);
 			iTween.MoveTo(flyEffectGo, h);
 			
 			Invoke("delayShowStar",2f);
