@@ -627,16 +627,16 @@ internal class MESuitPropPanel : MonoBehaviour
 	private void setCurrProperty()
 	{
 		// The count turns green at 8 pieces and is red below that.
-		int num = MountEquipUtil.mountEquipDic.Values.Count;
+		int equippedCount = MountEquipUtil.mountEquipDic.Values.Count;
 
-		string colorStr = (num == 8 ? "00ff00" : "ff0000");
+		string colorStr = (equippedCount == 8 ? "00ff00" : "ff0000");
 		// With nothing equipped, the first tier's row is shown.
-		int colorNum = num == 0 ? 1 : color;
+		int colorNum = equippedCount == 0 ? 1 : color;
 		currList = allList[colorNum - 1] as List<object>;
 		lblProperty.text = LanUtil.StringProfile("[563311][404040][b]",
 										LanUtil.getValue(110712),
 										LanUtil.getValue(107015 + colorNum),
-										string.Format(LanUtil.getValue(110929), colorStr, num),
+										string.Format(LanUtil.getValue(110929), colorStr, equippedCount),
 										"[/b]\n  ",
 										LanUtil.getValue(104902) + "+" + currList[0],
 										"\n  ",
