@@ -202,7 +202,7 @@ public class MixSkillWindow : Window
         // This builds a 2 x 5 grid of material slots. x runs from -240 to 240 in steps of 120, and
         // the rows are 90 apart. The names item_0 to item_9 match the slot index that
         // BottomVO.index and the effects use.
-        for (int num = 0, i = 0; i < 2; i++)
+        for (int slotIndex = 0, i = 0; i < 2; i++)
         {
             for (int j = 0; j < 5; j++)
             {
@@ -210,8 +210,8 @@ public class MixSkillWindow : Window
                 BottomItem item = go.AddComponent<BottomItem>();
                 bottomList.Add(item);
                 item.Init();
-                go.name = "item_" + num;
-                num++;
+                go.name = "item_" + slotIndex;
+                slotIndex++;
             }
         }
     }
@@ -852,15 +852,15 @@ public class MixSkillPanelItem : MonoBehaviour
     private UILabel lblTitle;
     private UISprite spriteBg;
     private bool isChange = false;
-    public void SetData(List<System.Object> list, int num)
+    public void SetData(List<System.Object> list, int titleIndex)
     {
         System.Object tit = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("pet"), "skillBook.title");
         List<System.Object> tit2 = tit as List<System.Object>;
 
 #region UI
         lblTitle = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
-        // skillBook.title needs an entry for every num passed in.
-        lblTitle.text = tit2[num].ToString();
+        // skillBook.title needs an entry for every titleIndex passed in.
+        lblTitle.text = tit2[titleIndex].ToString();
         lblTitle.pivot = UIWidget.Pivot.Center;
         lblTitle.transform.localPosition = Vector3.zero;
         lblTitle.depth = 5;
@@ -873,13 +873,13 @@ public class MixSkillPanelItem : MonoBehaviour
         // The items are laid out in rows of five. x is (j - 2) * 100, which gives -200 to 200, and
         // rows sit 100 apart starting at -75. For example, 12 items give two full rows and 2 items
         // in a third row.
-        int num1 = length / 5;
-        int num2 = length % 5;
+        int fullRows = length / 5;
+        int restCount = length % 5;
         int t = 0;
         //整数组的情况
-        if (num2 == 0)
+        if (restCount == 0)
         {
-            for (int i = 0; i < num1; i++)
+            for (int i = 0; i < fullRows; i++)
             {
                 for (int j = 0; j < 5; j++)
                 {
@@ -897,7 +897,7 @@ public class MixSkillPanelItem : MonoBehaviour
         {
             //先排整数
             int row = 0;
-            for (int i = 0; i < num1; i++)
+            for (int i = 0; i < fullRows; i++)
             {
                 for (int j = 0; j < 5; j++)
                 {
@@ -911,8 +911,8 @@ public class MixSkillPanelItem : MonoBehaviour
                 }
             }
             //剩余的放这里
-            row = num1;
-            for (int j = 0; j < num2; j++)
+            row = fullRows;
+            for (int j = 0; j < restCount; j++)
             {
                 GameObject go = UICreate.createGameObject(gameObject, 0, 0, 0);
                 go.transform.localPosition = new Vector3((j - 2) * 100, -75 - row * 100);
