@@ -1006,17 +1006,17 @@ public class UICreate
 	/// <param name="x">The x coordinate.</param>
 	/// <param name="y">The y coordinate.</param>
 	public static FightNumberEffect createByType(GameObject go ,int x=0 , int y=0){	
-		FightNumberEffect num = PoolManager.getFromPool<FightNumberEffect>();
-		if(num == null){
-			num = create<FightNumberEffect>(go, x, y, 0);
+		FightNumberEffect numberEffect = PoolManager.getFromPool<FightNumberEffect>();
+		if(numberEffect == null){
+			numberEffect = create<FightNumberEffect>(go, x, y, 0);
 		}else{
-			PoolManager.removeOne<FightNumberEffect>(num);
-			num.gameObject.layer = go.layer;
-			num.transform.parent = go.transform;
-			num.transform.localPosition = new Vector3(x, y, 0);
-			num.gameObject.SetActive(true);
+			PoolManager.removeOne<FightNumberEffect>(numberEffect);
+			numberEffect.gameObject.layer = go.layer;
+			numberEffect.transform.parent = go.transform;
+			numberEffect.transform.localPosition = new Vector3(x, y, 0);
+			numberEffect.gameObject.SetActive(true);
 		}
-		return num;
+		return numberEffect;
 	}
 
 	/// <summary>
