@@ -329,7 +329,7 @@ public class PetGrowUp : MonoBehaviour,ITabbed
         }
         void sendGrowUpHandler(GameObject go)
         {
-            bool flag = false;
+            bool requestSent = false;
             // The press effect and its 0.8 s auto-hide run before the busy and material checks, so
             // a rejected press still flashes.
             if (growUpEffectGo != null) growUpEffectGo.SetActive(true);
@@ -356,7 +356,7 @@ public class PetGrowUp : MonoBehaviour,ITabbed
             if (this.buySomething.Selected)
             {
                 yesHandler();
-                flag = true;
+                requestSent = true;
             }
             else
             {
@@ -364,18 +364,18 @@ public class PetGrowUp : MonoBehaviour,ITabbed
                 if (needMoney != null && needMoney.need_gold > 0)
                 {
                     //如果货币需求大于0，显示需求询问框
-                    string mysage = string.Format(LanUtil.getValue("105495"), needMoney.need_gold);
-                    MyAlert.getInstance().showWindow(mysage, yesHandler, LanUtil.getValue("105494"));
+                    string message = string.Format(LanUtil.getValue("105495"), needMoney.need_gold);
+                    MyAlert.getInstance().showWindow(message, yesHandler, LanUtil.getValue("105494"));
                 }
                 else            
                 {
                     AppFacade.getInstance().SendNotification("sPromotoPetGrowUp", 0);
-                    flag = true;
+                    requestSent = true;
                 }
             }
-            // flag is false only when the gold confirmation dialog is shown. Continuous clicking
+            // requestSent is false only when the gold confirmation dialog is shown. Continuous clicking
             // is stopped so held presses do not stack dialogs.
-            if (!flag) growUpBtn.StopContinueClick();
+            if (!requestSent) growUpBtn.StopContinueClick();
         }
         void yesHandler()
         {
