@@ -662,17 +662,17 @@ class ThingProxy : Proxy
                 ThingUtil.rideJumpMounts(roleId, mountsId);
                 break;
             case 2://vip更新
-                UserPlayer player = ThingUtil.getThingById(roleId) as UserPlayer;
-                if (player == null)
+                UserPlayer vipPlayer = ThingUtil.getThingById(roleId) as UserPlayer;
+                if (vipPlayer == null)
                 {
                     break;
                 }
-                player.usData.vipType = proto.vip_type;
-                if (player.self != null) changeBody(player);
+                vipPlayer.usData.vipType = proto.vip_type;
+                if (vipPlayer.self != null) changeBody(vipPlayer);
                 break;
             case 3://衣服更新
-                UserPlayer player2 = ThingUtil.getThingById(roleId) as UserPlayer;
-                if (player2 == null)
+                UserPlayer fashionPlayer = ThingUtil.getThingById(roleId) as UserPlayer;
+                if (fashionPlayer == null)
                 {
                     break;
                 }
@@ -680,25 +680,25 @@ class ThingProxy : Proxy
                 if (proto.fashion_weapon != 0)
                 {
                     equipVo = equipVo.getInstanceEquipVo(equipVo, proto.fashion_weapon.ToString());
-                    if (player2.usData.fashionList.ContainsKey(ToolUtil.PART_WEAPON))
+                    if (fashionPlayer.usData.fashionList.ContainsKey(ToolUtil.PART_WEAPON))
                     {
                         // The existing fashion weapon is compared with weapon_id, not
                         // fashion_weapon, so a changed fashion weapon is replaced only when that
                         // comparison differs.
-                        if (player2.usData.fashionList[ToolUtil.PART_WEAPON].id != proto.weapon_id.ToString()) //如果不是同一件武器的话;
-                            player2.usData.fashionList[ToolUtil.PART_WEAPON] = equipVo;
+                        if (fashionPlayer.usData.fashionList[ToolUtil.PART_WEAPON].id != proto.weapon_id.ToString()) //如果不是同一件武器的话;
+                            fashionPlayer.usData.fashionList[ToolUtil.PART_WEAPON] = equipVo;
                     }
                     else
                     {
-                        player2.usData.fashionList.Add(ToolUtil.PART_WEAPON, equipVo);
+                        fashionPlayer.usData.fashionList.Add(ToolUtil.PART_WEAPON, equipVo);
                     }
                 }
                 else
                 {
                     //如果有装备武器，而服务器说没有则移除;
-                    if (player2.usData.fashionList.ContainsKey(ToolUtil.PART_WEAPON))
+                    if (fashionPlayer.usData.fashionList.ContainsKey(ToolUtil.PART_WEAPON))
                     {
-                        player2.usData.fashionList.Remove(ToolUtil.PART_WEAPON);
+                        fashionPlayer.usData.fashionList.Remove(ToolUtil.PART_WEAPON);
                     }
                 }
                 equipVo = new EquipVO();
@@ -706,21 +706,21 @@ class ThingProxy : Proxy
                 {
                     equipVo = equipVo.getInstanceEquipVo(equipVo, proto.weapon_id.ToString());
                     equipVo.intensifyLevel = proto.weapon_lvl;
-                    if (player2.usData.equipList.ContainsKey(ToolUtil.PART_WEAPON))
+                    if (fashionPlayer.usData.equipList.ContainsKey(ToolUtil.PART_WEAPON))
                     {
-                        if (player2.usData.equipList[ToolUtil.PART_WEAPON].id != proto.weapon_id.ToString())
-                            player2.usData.equipList[ToolUtil.PART_WEAPON] = equipVo;
+                        if (fashionPlayer.usData.equipList[ToolUtil.PART_WEAPON].id != proto.weapon_id.ToString())
+                            fashionPlayer.usData.equipList[ToolUtil.PART_WEAPON] = equipVo;
                     }
                     else
                     {
-                        player2.usData.equipList.Add(ToolUtil.PART_WEAPON, equipVo);
+                        fashionPlayer.usData.equipList.Add(ToolUtil.PART_WEAPON, equipVo);
                     }
                 }
                 else
                 {
-                    if (player2.usData.equipList.ContainsKey(ToolUtil.PART_WEAPON))
+                    if (fashionPlayer.usData.equipList.ContainsKey(ToolUtil.PART_WEAPON))
                     {
-                        player2.usData.equipList.Remove(ToolUtil.PART_WEAPON);
+                        fashionPlayer.usData.equipList.Remove(ToolUtil.PART_WEAPON);
                     }
                 }
                 equipVo = new EquipVO();
@@ -730,49 +730,49 @@ class ThingProxy : Proxy
                     // The gender digit is taken at index 5 of the id. Ids shorter than 6 digits
                     // throw here; the value is not used afterwards.
                     string gender = proto.fashion_clothes.ToString().Substring(5, 1);
-                    if (player2.usData.fashionList.ContainsKey(ToolUtil.PART_CLOTH))
+                    if (fashionPlayer.usData.fashionList.ContainsKey(ToolUtil.PART_CLOTH))
                     {
-                        player2.usData.fashionList[ToolUtil.PART_CLOTH] = equipVo;
+                        fashionPlayer.usData.fashionList[ToolUtil.PART_CLOTH] = equipVo;
                     }
                     else
                     {
-                        player2.usData.fashionList.Add(ToolUtil.PART_CLOTH, equipVo);
+                        fashionPlayer.usData.fashionList.Add(ToolUtil.PART_CLOTH, equipVo);
                     }
                 }
                 else
                 {
                     //如果有装备衣服，而服务器说没有则移除;
-                    if (player2.usData.fashionList.ContainsKey(ToolUtil.PART_CLOTH))
+                    if (fashionPlayer.usData.fashionList.ContainsKey(ToolUtil.PART_CLOTH))
                     {
-                        player2.usData.fashionList.Remove(ToolUtil.PART_CLOTH);
+                        fashionPlayer.usData.fashionList.Remove(ToolUtil.PART_CLOTH);
                     }
                 }
                 equipVo = new EquipVO();
                 if (proto.clothes_id != 0)
                 {
                     equipVo = equipVo.getInstanceEquipVo(equipVo, proto.clothes_id.ToString());
-                    if (player2.usData.equipList.ContainsKey(ToolUtil.PART_CLOTH))
+                    if (fashionPlayer.usData.equipList.ContainsKey(ToolUtil.PART_CLOTH))
                     {
-                        player2.usData.equipList[ToolUtil.PART_CLOTH] = equipVo;
+                        fashionPlayer.usData.equipList[ToolUtil.PART_CLOTH] = equipVo;
                     }
                     else
                     {
-                        player2.usData.equipList.Add(ToolUtil.PART_CLOTH, equipVo);
+                        fashionPlayer.usData.equipList.Add(ToolUtil.PART_CLOTH, equipVo);
                     }
                 }
                 else
                 {
                     //如果有装备衣服，而服务器说没有则移除;
-                    if (player2.usData.equipList.ContainsKey(ToolUtil.PART_CLOTH))
+                    if (fashionPlayer.usData.equipList.ContainsKey(ToolUtil.PART_CLOTH))
                     {
-                        player2.usData.equipList.Remove(ToolUtil.PART_CLOTH);
+                        fashionPlayer.usData.equipList.Remove(ToolUtil.PART_CLOTH);
                     }
                 }
-                if (player2.self != null) changeBody(player2);
+                if (fashionPlayer.self != null) changeBody(fashionPlayer);
                 break;
             case 4://称谓
-                UserPlayer player4 = ThingUtil.getThingById(roleId) as UserPlayer;
-                if (player4 == null)
+                UserPlayer titlePlayer = ThingUtil.getThingById(roleId) as UserPlayer;
+                if (titlePlayer == null)
                 {
                     break;
                 }
@@ -782,36 +782,36 @@ class ThingProxy : Proxy
                     titleVo.id = proto.cur_label;
                     titleVo.index = 1;
                     titleVo.type = 1;
-                    player4.usData.titleList[ToolUtil.PART_TITLE] = titleVo;
-                    player4.changeTitleColor();
-                    player4.changeLabel();
+                    titlePlayer.usData.titleList[ToolUtil.PART_TITLE] = titleVo;
+                    titlePlayer.changeTitleColor();
+                    titlePlayer.changeLabel();
                 }
                 else
                 {
-                    if (player4.usData.titleList.ContainsKey(ToolUtil.PART_TITLE))
+                    if (titlePlayer.usData.titleList.ContainsKey(ToolUtil.PART_TITLE))
                     {
-                        player4.usData.titleList.Remove(ToolUtil.PART_TITLE);
+                        titlePlayer.usData.titleList.Remove(ToolUtil.PART_TITLE);
                     }
-                    player4.deleteLabel();
+                    titlePlayer.deleteLabel();
                 }
                 break;
             case 5://队伍修改
-                UserPlayer player5 = ThingUtil.getThingById(roleId) as UserPlayer;
-                if (player5 == null)
+                UserPlayer leaguePlayer = ThingUtil.getThingById(roleId) as UserPlayer;
+                if (leaguePlayer == null)
                 {
                     break;
                 }
-                player5.usData.factionVo.name = proto.league_name;
+                leaguePlayer.usData.factionVo.name = proto.league_name;
                 // The model is rebuilt only when the league id changes; a rename alone just
                 // refreshes the shown name.
-                if (player5.usData.factionVo.index != proto.league_id)
+                if (leaguePlayer.usData.factionVo.index != proto.league_id)
                 {
-                    player5.usData.factionVo.index = proto.league_id;
-                    if (player5.self != null) changeBody(player5);
+                    leaguePlayer.usData.factionVo.index = proto.league_id;
+                    if (leaguePlayer.self != null) changeBody(leaguePlayer);
                 }
                 else
                 {
-                    player5.updateDisplayName(player5.usData.nickname);
+                    leaguePlayer.updateDisplayName(leaguePlayer.usData.nickname);
                 }
                 break;
             case 6: //切换阵营，有阵营状态变化后。客户端角色刷新颜色
@@ -842,11 +842,11 @@ class ThingProxy : Proxy
                 break;
             case 11://名字颜色变化了
                 // A role that is not in the scene only updates the near list.
-                UserPlayer player1 = ThingUtil.getThingById(roleId) as UserPlayer;
-                if (player1 != null)
+                UserPlayer colorPlayer = ThingUtil.getThingById(roleId) as UserPlayer;
+                if (colorPlayer != null)
                 {
-                    player1.usData.colorId = proto.value;//{1;普通2;橙色3;紫色4;红色}
-                    player1.changeTitleColor();
+                    colorPlayer.usData.colorId = proto.value;//{1;普通2;橙色3;紫色4;红色}
+                    colorPlayer.changeTitleColor();
                 }
                 int numList = PlayerData.getInstance().data.friendList.nearList.Count;
                 for (int i = 0; i < numList; i++)
@@ -866,51 +866,51 @@ class ThingProxy : Proxy
                 ThingUtil.upDataMountLvl(roleId, proto.mount_lvl);
                 break;
             case 13://更新法宝相关;
-                UserPlayer player3 = ThingUtil.getThingById(proto.role_id) as UserPlayer;
+                UserPlayer talismanPlayer = ThingUtil.getThingById(proto.role_id) as UserPlayer;
                 // Types 13, 14, 16, 17, 18 and 20 return when the player is missing, where the
                 // earlier cases break; both end the handler.
-                if (player3 == null) return;
-                player3.usData.talismanId = proto.mw_id;
-                player3.usData.talismanGrade = proto.mw_rank_lvl / 10 + 1;
-                if (player3.self != null) changeBody(player3);
+                if (talismanPlayer == null) return;
+                talismanPlayer.usData.talismanId = proto.mw_id;
+                talismanPlayer.usData.talismanGrade = proto.mw_rank_lvl / 10 + 1;
+                if (talismanPlayer.self != null) changeBody(talismanPlayer);
                 break;
             case 14://全身强化等级更新;
-                UserPlayer player4_2 = ThingUtil.getThingById(proto.role_id) as UserPlayer;
-                if (player4_2 == null) return;
-                player4_2.usData.allIntensifyLvl = proto.refine_lvl;
-                if (player4_2.self != null) changeBody(player4_2);
+                UserPlayer intensifyPlayer = ThingUtil.getThingById(proto.role_id) as UserPlayer;
+                if (intensifyPlayer == null) return;
+                intensifyPlayer.usData.allIntensifyLvl = proto.refine_lvl;
+                if (intensifyPlayer.self != null) changeBody(intensifyPlayer);
                 if (PlayerInfoPanel.instance != null) PlayerInfoPanel.instance.refreshList();
                 break;
             case 15://状态图标更新
-                UserPlayer player5_2 = ThingUtil.getThingById(proto.role_id) as UserPlayer;
-                if (player5_2 != null)
+                UserPlayer buffPlayer = ThingUtil.getThingById(proto.role_id) as UserPlayer;
+                if (buffPlayer != null)
                 {
-                    player5_2.usData.skillBuffIcon = proto.skill_buff_id;
-                    player5_2.updateSkillIcon();
+                    buffPlayer.usData.skillBuffIcon = proto.skill_buff_id;
+                    buffPlayer.updateSkillIcon();
                 }
                 break;
             case 16: //宝飞相关属性更新；
-                UserPlayer player6_1 = ThingUtil.getThingById(proto.role_id) as UserPlayer;
-                if (player6_1 == null) return;
+                UserPlayer masterpiecePlayer = ThingUtil.getThingById(proto.role_id) as UserPlayer;
+                if (masterpiecePlayer == null) return;
                 // The masterpiece model is rebuilt only when the value actually changes or nothing
                 // was set before.
-                if ((null == player6_1.usData.masterpiece) || (player6_1.usData.masterpiece.obj_value != proto.fairy_act.obj_value))
+                if ((null == masterpiecePlayer.usData.masterpiece) || (masterpiecePlayer.usData.masterpiece.obj_value != proto.fairy_act.obj_value))
                 {
-                    player6_1.usData.masterpiece = proto.fairy_act;
-                    if (player6_1.self != null) changeBody(player6_1);
+                    masterpiecePlayer.usData.masterpiece = proto.fairy_act;
+                    if (masterpiecePlayer.self != null) changeBody(masterpiecePlayer);
                 }
                 break;
             case 17: //宠物对应变身相关属性更新；
-                UserPlayer player7_1 = ThingUtil.getThingById(proto.role_id) as UserPlayer;
-                if (player7_1 == null) return;
-                player7_1.usData.spoorId = proto.spoor_id;
-                if (player7_1.self != null) player7_1.changeBody();
+                UserPlayer spoorPlayer = ThingUtil.getThingById(proto.role_id) as UserPlayer;
+                if (spoorPlayer == null) return;
+                spoorPlayer.usData.spoorId = proto.spoor_id;
+                if (spoorPlayer.self != null) spoorPlayer.changeBody();
                 break;
             case 18: //灵武相关数据更新；
-                UserPlayer player8_1 = ThingUtil.getThingById(proto.role_id) as UserPlayer;
-                if (player8_1 == null) return;
-                player8_1.usData.soulId = proto.soul_weapon;
-                if (player8_1.self != null) player8_1.changeBody();
+                UserPlayer soulPlayer = ThingUtil.getThingById(proto.role_id) as UserPlayer;
+                if (soulPlayer == null) return;
+                soulPlayer.usData.soulId = proto.soul_weapon;
+                if (soulPlayer.self != null) soulPlayer.changeBody();
                 break;
             case 19: //特殊装备位置对应的特殊装备列表。
                 if (proto.role_id == PlayerData.getInstance().data.roleId)
@@ -919,10 +919,10 @@ class ThingProxy : Proxy
                 }
                 break;
             case 20: //自由衣服部位更新;
-                UserPlayer player20_1 = ThingUtil.getThingById(proto.role_id) as UserPlayer;
-                if (player20_1 == null) return;
-                player20_1.usData.clothId = proto.cloth_shape;
-                if (player20_1.self != null) player20_1.changeBody();
+                UserPlayer clothPlayer = ThingUtil.getThingById(proto.role_id) as UserPlayer;
+                if (clothPlayer == null) return;
+                clothPlayer.usData.clothId = proto.cloth_shape;
+                if (clothPlayer.self != null) clothPlayer.changeBody();
                 break;
         }
     }
@@ -966,9 +966,9 @@ class ThingProxy : Proxy
             // else is protected until cur_tick + left_protect_sec, for example tick 1000 with 30
             // seconds left gives 1030.
             dropData.protectTime = -1;
-            int num = proto.viewer_set.Count;
+            int viewerCount = proto.viewer_set.Count;
             long roleId = PlayerData.getInstance().data.roleId;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < viewerCount; i++)
             {
                 if (proto.viewer_set[i] == roleId)
                 {
@@ -1414,7 +1414,7 @@ class ThingProxy : Proxy
             TipsItem item = proto.tips_set[i];
             // A plus sign is added only for positive amounts: 5 shows "+5", -3 shows "-3", 0 shows
             // "0".
-            string str = (item.amount > 0 ? "+" : "") + item.amount;
+            string amountText = (item.amount > 0 ? "+" : "") + item.amount;
             switch (item.type)
             {
                 case 0:
@@ -1423,22 +1423,22 @@ class ThingProxy : Proxy
                     if (vo != null) OperateAlert.getInstance().show(LanUtil.formateStr(type_0, vo.name, item.amount.ToString()));
                     break;
                 case 1:
-                    OperateAlert.getInstance().show(LanUtil.StringProfile(itemName[item.id], str));
+                    OperateAlert.getInstance().show(LanUtil.StringProfile(itemName[item.id], amountText));
                     if (item.id == 3) AppFacade.getInstance().SendNotification("sVipInfo");
                     AppFacade.getInstance().SendNotification("updateGold");
                     break;
                 case 2:
-                    OperateAlert.getInstance().show(LanUtil.StringProfile(type_2, str));
+                    OperateAlert.getInstance().show(LanUtil.StringProfile(type_2, amountText));
                     break;
                 case 3:
-                    OperateAlert.getInstance().show(LanUtil.StringProfile(type_3, str));
+                    OperateAlert.getInstance().show(LanUtil.StringProfile(type_3, amountText));
                     break;
                 case 4:
                     string petName = JsonUtil.getString(MountEvolutionConfig.getPetConfig(), item.id.ToString() + ".name");
                     OperateAlert.getInstance().show(LanUtil.StringProfile(type_4, petName));
                     break;
                 case 5:
-                    OperateAlert.getInstance().show(LanUtil.StringProfile(type_5, str));
+                    OperateAlert.getInstance().show(LanUtil.StringProfile(type_5, amountText));
                     break;
                 case 6:
                     OperateAlert.getInstance().show(LanUtil.formateStr(type_6, item.amount.ToString()));
