@@ -99,8 +99,7 @@ public class SoulWeaponWindow : Window
 		internal void showTips(bool isMaxLvl)
 		{
 			int key = 1067 + index;
-			bool flag = TipsIconVo.tipsStatue[key] != 0 && !isMaxLvl;
-			if (flag)
+			if (TipsIconVo.tipsStatue[key] != 0 && !isMaxLvl)
 			{
 				// The sprite is created only once. Repeated calls while the tip is active do not
 				// stack duplicates.
