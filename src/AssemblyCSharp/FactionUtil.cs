@@ -265,8 +265,8 @@ namespace AssemblyCSharp{
 		public static void refreshGuardMonsterTime(){
 			if(guardList==null) return;
 			ThingPlayer thingPlayer;
-			int num=guardList.Count;
-			for(int i=0;i<num;i++){
+			int guardCount=guardList.Count;
+			for(int i=0;i<guardCount;i++){
 				thingPlayer=guardList[i];
 				// Null entries are tolerated because the list is never pruned here.
 				if(thingPlayer!=null){
