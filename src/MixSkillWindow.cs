@@ -710,10 +710,10 @@ public class MixDataCenter
         // the inner loop; the outer loop keeps going, so a later matching key would win.
         foreach (string key in allSkillBook.Keys)
         {
-            List<object> list = allSkillBook[key] as List<object>;
-            for (int i = 0; i < list.Count; i++)
+            List<object> bookIds = allSkillBook[key] as List<object>;
+            for (int i = 0; i < bookIds.Count; i++)
             {
-                if (ChooseId.Equals(list[i].ToString()))
+                if (ChooseId.Equals(bookIds[i].ToString()))
                 {
                     Level = System.Convert.ToInt32(key);
                     break;
@@ -726,12 +726,12 @@ public class MixDataCenter
         //需要合成的技能书加入
         for (int i = Level; i < SkillBookLevelCount; i++)
         {
-            List<object> list = allSkillBook[i.ToString()] as List<object>;
-            for (int j = 0; j < list.Count; j++)
+            List<object> bookIds = allSkillBook[i.ToString()] as List<object>;
+            for (int j = 0; j < bookIds.Count; j++)
             {
-                if (System.Convert.ToInt32(chooseId) != System.Convert.ToInt32(list[j].ToString()))
+                if (System.Convert.ToInt32(chooseId) != System.Convert.ToInt32(bookIds[j].ToString()))
                 {
-                    needMixBook.Add(list[j].ToString());
+                    needMixBook.Add(bookIds[j].ToString());
                 }
             }
         }
@@ -854,13 +854,13 @@ public class MixSkillPanelItem : MonoBehaviour
     private bool isChange = false;
     public void SetData(List<System.Object> list, int titleIndex)
     {
-        System.Object tit = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("pet"), "skillBook.title");
-        List<System.Object> tit2 = tit as List<System.Object>;
+        System.Object titleConfig = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("pet"), "skillBook.title");
+        List<System.Object> titles = titleConfig as List<System.Object>;
 
 #region UI
         lblTitle = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
         // skillBook.title needs an entry for every titleIndex passed in.
-        lblTitle.text = tit2[titleIndex].ToString();
+        lblTitle.text = titles[titleIndex].ToString();
         lblTitle.pivot = UIWidget.Pivot.Center;
         lblTitle.transform.localPosition = Vector3.zero;
         lblTitle.depth = 5;
