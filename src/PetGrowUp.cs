@@ -119,8 +119,8 @@ public class PetGrowUp : MonoBehaviour,ITabbed
         content.transform.localPosition = new Vector3(0, 10.6f, 0);
 
         imgConteng = UICreate.createGameObject(gameObject, 0, 0, 0);
-        UIPanel panel2 = imgConteng.AddComponent<UIPanel>();
-        panel2.depth = CutePetWindow.depth;
+        UIPanel imagePanel = imgConteng.AddComponent<UIPanel>();
+        imagePanel.depth = CutePetWindow.depth;
         imgConteng.transform.localPosition = new Vector3(0, 0, 0.1f);
 
         growUpBtn = UICreate.createButton(content, LanUtil.getValue("105429"), 620, -280, 125, 60, 24); //提升
