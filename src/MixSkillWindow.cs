@@ -832,7 +832,7 @@ public class MixMixItem : MonoBehaviour
         thingImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         thingImage.showBind = true;
         thingImage.showItemCount = false;
-        thingImage.cellType = 31;
+        thingImage.cellType = CellType.CELLTYPE_MIJI;
         thingImage.setPackImageDepth(5);
         thingImage.can_click = true;
 
