@@ -320,9 +320,9 @@ public class PutInAndTakeOut : Window
     {
         if (instance == null)
         {
-            GameObject gameObject = new GameObject();
-            instance = gameObject.AddComponent<PutInAndTakeOut>();
-            gameObject.name = "FW_ApplyAndTakeOut";
+            GameObject go = new GameObject();
+            instance = go.AddComponent<PutInAndTakeOut>();
+            go.name = "FW_ApplyAndTakeOut";
         }
         return instance;
     }
