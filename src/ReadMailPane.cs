@@ -426,9 +426,9 @@ public class ReadMailPane : Window {
 	{
 		if(instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			instance = gameObject.AddComponent<ReadMailPane>();
-			gameObject.name = "ReadMailPane";
+			GameObject go = new GameObject();
+			instance = go.AddComponent<ReadMailPane>();
+			go.name = "ReadMailPane";
 		}
 		return instance;
 	}
