@@ -109,9 +109,9 @@ public class SacrificeIntroPanel : Window
 	{
 		if (SacrificeIntroPanel.instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			SacrificeIntroPanel.instance = gameObject.AddComponent<SacrificeIntroPanel>();
-			gameObject.name = "SacrificeIntroPanel";
+			GameObject go = new GameObject();
+			SacrificeIntroPanel.instance = go.AddComponent<SacrificeIntroPanel>();
+			go.name = "SacrificeIntroPanel";
 		}
 		return SacrificeIntroPanel.instance;
 	}
