@@ -206,9 +206,9 @@ public class ToolUseWindow : Window
 		{
 			if(instance == null)
 			{
-				GameObject gameObject = new GameObject();
-				instance = gameObject.AddComponent<ToolUseWindow>();
-				gameObject.name = "ToolUseWindow";
+				GameObject go = new GameObject();
+				instance = go.AddComponent<ToolUseWindow>();
+				go.name = "ToolUseWindow";
 			}
 			return instance;
 		}
