@@ -204,9 +204,9 @@ public class skillPreviewWindow : Window
 	{
 		if(instance == null)
 		{
-			GameObject gameObject = new GameObject ();
-			instance = gameObject.AddComponent<skillPreviewWindow> ();
-			gameObject.name = "skillPreviewWindow";
+			GameObject go = new GameObject ();
+			instance = go.AddComponent<skillPreviewWindow> ();
+			go.name = "skillPreviewWindow";
 		}
 		return instance;
 	}
