@@ -157,9 +157,9 @@ public class wingIllusionNewGet : Popup
     {
         if (instance == null)
         {
-            GameObject gameObject = new GameObject();
-            instance = gameObject.AddComponent<wingIllusionNewGet>();
-            gameObject.name = "wingIllusionNewGet";
+            GameObject go = new GameObject();
+            instance = go.AddComponent<wingIllusionNewGet>();
+            go.name = "wingIllusionNewGet";
         }
         return instance;
     }
