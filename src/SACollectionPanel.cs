@@ -36,18 +36,18 @@ public class SACollectionPanel : BasePanel
         lblActivityInfo.overflowMethod = UILabel.Overflow.ShrinkContent;
         lblActivityInfo.SetDimensions(714, 95);
 		lblActivityInfo.name = "lblActivityInfo";
-		lblActivityInfo.effectStyle = 0;
+		lblActivityInfo.effectStyle = UILabel.Effect.None;
         lblActivityInfo.depth = 2;
 
         lblRewardTimes = UICreate.createLabel(gameObject, "", 655, -526, 100, 30 , 20);
-        lblRewardTimes.effectStyle = 0;
+        lblRewardTimes.effectStyle = UILabel.Effect.None;
         lblRewardTimes.name = "lblRewardTimes";
         lblRewardTimes.depth = 3;
 
         lblRemark = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
         lblRemark.fontSize = 18;
         lblRemark.pivot = UIWidget.Pivot.Right;
-        lblRemark.effectStyle = 0;
+        lblRemark.effectStyle = UILabel.Effect.None;
         lblRemark.name = "lblRemark";
         lblRemark.depth = 2;
         lblRemark.transform.localPosition = new Vector3(935, -157);
