@@ -35,7 +35,7 @@ public class SAManyCollectionPanel : BasePanel
         lblActivityInfo.overflowMethod = UILabel.Overflow.ShrinkContent;
         lblActivityInfo.SetDimensions(714, 80);
 		lblActivityInfo.name = "lblActivityInfo";
-		lblActivityInfo.effectStyle = 0;
+		lblActivityInfo.effectStyle = UILabel.Effect.None;
         lblActivityInfo.depth = 2;
         // data may already be set if setData ran before OnStart.
         if (data != null)
@@ -47,7 +47,7 @@ public class SAManyCollectionPanel : BasePanel
         lblRemark = UICreate.createLabel(activityInfoBg.gameObject, remark, 0, 0, 100, 30, 20);
         lblRemark.fontSize = 18;
         lblRemark.pivot = UIWidget.Pivot.Right;
-		lblRemark.effectStyle = 0;
+		lblRemark.effectStyle = UILabel.Effect.None;
 		lblRemark.name = "lblRemark";
         lblRemark.depth = 2;
         lblRemark.transform.localPosition = new Vector3(357, -24);
