@@ -11,7 +11,7 @@ public class LevelAwardWindow : Window
 	private LevelAwardMediator mediator;
 	private UISprite Bg;
 	private UISprite TitleBg;
-	private UILabel T;
+	private UILabel titleLabel;
 	private List<ProtoLvlReward> awardList;
 	private DragList draglist;
 
@@ -46,10 +46,10 @@ public class LevelAwardWindow : Window
 			TitleBg.depth = 1;
 		}
 		//标题文字
-		if(T == null)
+		if(titleLabel == null)
 		{
-			T = UICreate.createLabel(content,"等级奖励",218,17,100,30,20); 
-			T.depth = 3;
+			titleLabel = UICreate.createLabel(content,"等级奖励",218,17,100,30,20); 
+			titleLabel.depth = 3;
 		}
 		//drag
 		if(draglist == null)
