@@ -18,7 +18,7 @@ public class FightNumberEffect : MonoBehaviour
     bool isAdd;
     bool notZero;
     int type;
-    private string _sprintName;
+    private string _spriteName;
     Vector3 localPos = new Vector3(-60f, 0,-200f);
     Vector3 localPos2 = new Vector3(21f, 0,-200f);
     Vector3 localPosFlag = new Vector3(0, 0, -200f);
@@ -53,7 +53,7 @@ public class FightNumberEffect : MonoBehaviour
         // replayed here once they exist.
         if (_needAlert)
         {
-            alert(num, type, _sprintName);
+            alert(num, type, _spriteName);
             _needAlert = false;
         }
     }
@@ -63,14 +63,14 @@ public class FightNumberEffect : MonoBehaviour
     /// spriteType, so it must be within those arrays. A zero num hides the sign and digits and
     /// shows only the label.
     /// </summary>
-    public void alert(int num, int type,string sprintName = null)
+    public void alert(int num, int type,string spriteName = null)
     {
         // Only the last call made before Start() is kept; earlier ones are overwritten.
         if (!isCreate)
         {
             this.num = num;
             this.type = type;
-            _sprintName = sprintName;
+            _spriteName = spriteName;
             _needAlert = true;
         }
         else
@@ -109,11 +109,11 @@ public class FightNumberEffect : MonoBehaviour
                     typeSprite.spriteName = "petYuansu";
                     typeSprite.gameObject.SetActive(true);
                     break;
-                // Other types leave the label hidden; sprintName only changes its sprite name.
+                // Other types leave the label hidden; spriteName only changes its sprite name.
                 default:
-                    if (sprintName != null)
+                    if (spriteName != null)
                     {
-                        typeSprite.spriteName = sprintName;
+                        typeSprite.spriteName = spriteName;
                     }
                     break;
             }
