@@ -378,12 +378,12 @@ public class AreaWindow:Window
 					}
 
             AreaVo vo = null;
-            int num = AreaUtil.listData.Count;
+            int opponentCount = AreaUtil.listData.Count;
             if (NewBieUtil.IsGuiding()) 
             {
                 // Every opponent whose roleId differs from the player's overwrites the guide
                 // target, so the last such entry in the list wins.
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < opponentCount; i++)
                 {
                     vo = AreaUtil.listData[i] as AreaVo;
                     if (vo != null && PlayerData.getInstance().data.roleId != vo.data.roleId) NewBieUtil.curGuideThingID = vo.data.roleId.ToString();
@@ -395,9 +395,9 @@ public class AreaWindow:Window
             // Pads the opponent list to exactly four entries so the list always shows four cells.
             // Example: with 1 opponent, three empty entries get ranks 2, 3 and 4, each computed
             // from the growing Count plus one.
-            if (num < 4)
+            if (opponentCount < 4)
             {
-                for (int i = 1; i <= 4 - num; i++)
+                for (int i = 1; i <= 4 - opponentCount; i++)
                 {
                     vo = new AreaVo();
                     vo.data = new UsData();
@@ -436,34 +436,34 @@ public class AreaWindow:Window
 		{
 			if (AreaUtil.bottomData.Count > 0) {
 				AreaBottomVo vo = null;
-				string tip1 = "";
-				string tip2 = "";
+				string reportLine = "";
+				string reportText = "";
 				// Shows at most the three newest battle reports, one per line; with an empty
 				// report list the label keeps its old text.
 				for (int i=0;i<AreaUtil.bottomData.Count&&i<3;i++) {
 					vo=AreaUtil.bottomData[i];
 			
-					string temp1=TimeTransform.getInstance().transSeconds2(vo.passTime);
+					string passTimeText=TimeTransform.getInstance().transSeconds2(vo.passTime);
 
 				//两个为自己发起的战报
 					if (vo.type==0) {
 						if (vo.isWin) {
 						      if(vo.rankChange)
 							   {
-								tip1=string.Format(LanUtil.getValue("101604"),temp1,vo.name,vo.rank);
+								reportLine=string.Format(LanUtil.getValue("101604"),passTimeText,vo.name,vo.rank);
 							}
 						else{
-							tip1=string.Format(LanUtil.getValue("101607"),temp1,vo.name,vo.rank);
+							reportLine=string.Format(LanUtil.getValue("101607"),passTimeText,vo.name,vo.rank);
 						   }
 					}
 						else
 						{
 							if (vo.rankChange) {
-								tip1=string.Format(LanUtil.getValue("101605"),temp1,vo.name,vo.rank);
+								reportLine=string.Format(LanUtil.getValue("101605"),passTimeText,vo.name,vo.rank);
 							}
 							else
 							{
-								tip1=string.Format(LanUtil.getValue("101608"), temp1,vo.name,vo.rank);
+								reportLine=string.Format(LanUtil.getValue("101608"), passTimeText,vo.name,vo.rank);
 							}
 						}
 					}
@@ -473,26 +473,26 @@ public class AreaWindow:Window
 						if (vo.isWin) {
 							if(vo.rankChange)
 							{
-								tip1=string.Format(LanUtil.getValue("101606"),temp1,vo.name, vo.rank);
+								reportLine=string.Format(LanUtil.getValue("101606"),passTimeText,vo.name, vo.rank);
 							}
 						else{
-							tip1=string.Format(LanUtil.getValue("101610"),temp1,vo.name, vo.rank);
+							reportLine=string.Format(LanUtil.getValue("101610"),passTimeText,vo.name, vo.rank);
 						}
 					}
                         else
                         {
 							if (vo.rankChange) {
-							tip1=string.Format((LanUtil.getValue("101603")),temp1, vo.name, vo.rank);
+							reportLine=string.Format((LanUtil.getValue("101603")),passTimeText, vo.name, vo.rank);
 						   }
 						   else
 						{
-							tip1=string.Format((LanUtil.getValue("101609")),temp1,vo.name,vo.rank);
+							reportLine=string.Format((LanUtil.getValue("101609")),passTimeText,vo.name,vo.rank);
 						   }
 					    }
 				    }
-				tip2+=tip1+"\n";
+				reportText+=reportLine+"\n";
                     }
-                bottomTipText.text=tip2;
+                bottomTipText.text=reportText;
 				}
 		}
 
@@ -519,15 +519,15 @@ public class AreaWindow:Window
 			}
 		}
 
-		public void rByTimeMoneyInfo(int glod)
+		public void rByTimeMoneyInfo(int goldPrice)
 		{
-			bool flag=true;
+			bool dontShowAgain=true;
 			// The confirmation is shown unless the player has stored a true "don't show again"
 			// flag for this key; a missing key counts as not set.
-			if(!NoMoreTipsWindow.tipsDic2.TryGetValue("arealefttime",out flag)||!flag)
+			if(!NoMoreTipsWindow.tipsDic2.TryGetValue("arealefttime",out dontShowAgain)||!dontShowAgain)
 				{
 					NoMoreTipsWindow.boxShow = true;
-					NoMoreTipsWindow.showPopup("arealefttime", string.Format(LanUtil.getValue("110507"),glod), onBuyCallBack,null,LanUtil.getValue("110508"),LanUtil.getValue("110509"));
+					NoMoreTipsWindow.showPopup("arealefttime", string.Format(LanUtil.getValue("110507"),goldPrice), onBuyCallBack,null,LanUtil.getValue("110508"),LanUtil.getValue("110509"));
 				}
 			else
 				{
@@ -548,8 +548,8 @@ public class AreaWindow:Window
 		{
 			leftTimeText.text = LanUtil.getValue("110502") + AreaUtil.left_times.ToString();
 			if (AreaUtil.left_coolTime > 0) {
-				bool flag=true;
-			if(!NoMoreTipsWindow.tipsDic2.TryGetValue("cooltime",out flag)||!flag)
+				bool dontShowAgain=true;
+			if(!NoMoreTipsWindow.tipsDic2.TryGetValue("cooltime",out dontShowAgain)||!dontShowAgain)
 				{
 					NoMoreTipsWindow.boxShow = true;
 					NoMoreTipsWindow.showPopup("cooltime",LanUtil.getValue("101620"),onClearCallBack,null,LanUtil.getValue("110508"),"");
@@ -581,8 +581,8 @@ public class AreaWindow:Window
 		public void judgeTime()
 		{
 			if (AreaUtil.left_coolTime > 0) {
-				bool flag=true;
-			if(!NoMoreTipsWindow.tipsDic2.TryGetValue("cooltime",out flag)||!flag)
+				bool dontShowAgain=true;
+			if(!NoMoreTipsWindow.tipsDic2.TryGetValue("cooltime",out dontShowAgain)||!dontShowAgain)
 				{
 					NoMoreTipsWindow.boxShow = true;
 					NoMoreTipsWindow.showPopup("cooltime",LanUtil.getValue("101620"),onClearCallBack,null,LanUtil.getValue("110508"),"");
