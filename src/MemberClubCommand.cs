@@ -20,10 +20,10 @@ public class MemberClubCommand : SimpleCommand
 			// notification.
 			this.proxy = base.Facade.RetrieveProxy(MemberClubProxy.NAME) as MemberClubProxy;
 		}
-		string str2 = name;
-		if (str2 != null)
+		string notificationName = name;
+		if (notificationName != null)
 		{
-			if (!(str2 == "sMemberClubInfo"))
+			if (!(notificationName == "sMemberClubInfo"))
 			{
 				return;
 			}
