@@ -17,12 +17,12 @@ public class SacrificeCommand : SimpleCommand
 		}
 		string name = notification.Name;
 		object body = notification.Body;
-		string text = name;
-		if (text != null)
+		string notificationName = name;
+		if (notificationName != null)
 		{
-			if (!(text == "sSacrificeBallInfoReq"))
+			if (!(notificationName == "sSacrificeBallInfoReq"))
 			{
-				if (text != "sSacrificeResultInfoReq")
+				if (notificationName != "sSacrificeResultInfoReq")
 				{
 					return;
 				}
