@@ -17,8 +17,7 @@ public class TreasureHuntCommand : SimpleCommand
 		{
 			this.proxy = (base.Facade.RetrieveProxy(TreasureHuntProxy.NAME) as TreasureHuntProxy);
 		}
-		string text = name;
-		switch (text)
+		switch (name)
 		{
 		case "sOpenTreasureHunt":
 			this.proxy.sOpenTreasureHunt();
