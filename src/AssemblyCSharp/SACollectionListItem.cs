@@ -223,9 +223,9 @@ namespace AssemblyCSharp
         {
             // Remaining claims are times minus drawed. The number is shown yellow when positive
             // and red when zero or below.
-            int num = data.times - data.drawed;
-            string str = (num > 0 ? "[ffff00]" : "[ff0000]") + num + "[-]";
-            lblGetAwardCondition.text = data.content + str;
+            int remainingClaims = data.times - data.drawed;
+            string remainingText = (remainingClaims > 0 ? "[ffff00]" : "[ff0000]") + remainingClaims + "[-]";
+            lblGetAwardCondition.text = data.content + remainingText;
         }
 
 		public override void clean ()
