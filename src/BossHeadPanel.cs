@@ -74,8 +74,8 @@ public class BossHeadPanel
 	}
 	private Image addImage(int buffId, int i)
 	{
-		string str = JsonUtil.getString(this.getConfig(), LanUtil.StringProfile(new string[] { buffId.ToString(), ".pic" })) + ".png";
-		string url = UrlManager.GetImagesPath(LanUtil.StringProfile(new string[] { "buff/", str }));
+		string picFile = JsonUtil.getString(this.getConfig(), LanUtil.StringProfile(new string[] { buffId.ToString(), ".pic" })) + ".png";
+		string url = UrlManager.GetImagesPath(LanUtil.StringProfile(new string[] { "buff/", picFile }));
 		Image image = UICreate.createImage(this.buffContain, url, 0, 0, 40, 40);
 		// Icons sit 50 units apart starting at x = -97. For example, slot 2 lands at x = 3.
 		image.setLocation(-97 + i * 50, -61f, 0f);
@@ -110,21 +110,21 @@ public class BossHeadPanel
 		Dictionary<long, List<BossBuffVO>> bossBuffDic = BossBuffControl.Instance.BossBuffDic;
 		if (bossBuffDic.ContainsKey(this._data.roleId))
 		{
-			List<BossBuffVO> list = bossBuffDic[this._data.roleId];
-			for (int i = 0; i < list.Count; i++)
+			List<BossBuffVO> buffs = bossBuffDic[this._data.roleId];
+			for (int i = 0; i < buffs.Count; i++)
 			{
 				Image image;
-				if (this.imageDic.ContainsKey(list[i].buff))
+				if (this.imageDic.ContainsKey(buffs[i].buff))
 				{
-					image = this.imageDic[list[i].buff];
+					image = this.imageDic[buffs[i].buff];
 					image.gameObject.SetActive(true);
 					image.setLocation(-97 + i * 50, -61f, 0f);
 					image.SetName("buff_" + i.ToString());
 				}
 				else
 				{
-					image = this.addImage(list[i].buff, i);
-					this.imageDic.Add(list[i].buff, image);
+					image = this.addImage(buffs[i].buff, i);
+					this.imageDic.Add(buffs[i].buff, image);
 				}
 			}
 		}
@@ -136,14 +136,13 @@ public class BossHeadPanel
 	private void onHeadImageClick(GameObject go)
 	{
 		Dictionary<long, List<BossBuffVO>> bossBuffDic = BossBuffControl.Instance.BossBuffDic;
-		List<BossBuffVO> list = bossBuffDic[this._data.roleId];
-		int num = Convert.ToInt32(go.name.Split(new char[]
+		List<BossBuffVO> buffs = bossBuffDic[this._data.roleId];
+		int slotIndex = Convert.ToInt32(go.name.Split(new char[]
 		{
 			'_'
 		})[1]);
-		BossBuffVO bossBuffVO = list[num];
-		string str = JsonUtil.getString(this.getConfig(), bossBuffVO.buff + ".tip");
-		IntroduceWindow.getInstance(str, bossBuffVO.check_tick).show();
+		BossBuffVO bossBuffVO = buffs[slotIndex];
+		IntroduceWindow.getInstance(JsonUtil.getString(this.getConfig(), bossBuffVO.buff + ".tip"), bossBuffVO.check_tick).show();
 	}
 	public void setHpData(int hp)
 	{
