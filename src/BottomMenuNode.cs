@@ -31,9 +31,9 @@ public class BottomMenuNode
 	private GameObject content;
 	private UISprite bg;
 	private List<string> icons;
-	public BottomMenuNode(GameObject parent, List<string> list)
+	public BottomMenuNode(GameObject parent, List<string> iconList)
 	{
-		this.icons = list;
+		this.icons = iconList;
 		this.content = UICreate.createGameObject(parent, 0f, 0f, 0f);
 		this.bg = UICreate.createUISprite(this.content, "rewardBlcakBg", 0f, 0f, null, null);
 		this.bg.pivot = UIWidget.Pivot.BottomLeft;
@@ -41,60 +41,60 @@ public class BottomMenuNode
 		{
 			// The text after the colon names the button and its "icon_" sprite. onClick and update
 			// look buttons up by this name.
-			string text = this.icons[i].Split(new char[]
+			string buttonName = this.icons[i].Split(new char[]
 			{
 				':'
 			})[1];
-			CustomInlayButton inlayIcon = MainWinUtil.getInlayIcon(this.content, text, "expBtnNormal", "expBtnSelect", string.Empty, 78, 78, 0, 0, true);
+			CustomInlayButton inlayIcon = MainWinUtil.getInlayIcon(this.content, buttonName, "expBtnNormal", "expBtnSelect", string.Empty, 78, 78, 0, 0, true);
 			inlayIcon.setDepth(1);
 			inlayIcon.onClick = new UIEventListener.VoidDelegate(this.onClick);
-			UICreate.createUISprite(inlayIcon.gameObject, "icon_" + text, 0f, 0f, null, null).depth = 2;
+			UICreate.createUISprite(inlayIcon.gameObject, "icon_" + buttonName, 0f, 0f, null, null).depth = 2;
 		}
 	}
 	private void onClick(GameObject g)
 	{
 		// Translates a button name into the module id that "menuOpen" expects. Names with no case
 		// are sent unchanged.
-		string text = g.name;
-		switch (text)
+		string moduleName = g.name;
+		switch (moduleName)
 		{
 		case "rank":
-			text = "ranking";
+			moduleName = "ranking";
 			break;
 		case "talisman":
-			text = "TalismanUpgrade";
+			moduleName = "TalismanUpgrade";
 			break;
 		case "artifact":
-			text = "Artifact";
+			moduleName = "Artifact";
 			break;
 		case "masterpiece":
-			text = "Masterpiece";
+			moduleName = "Masterpiece";
 			break;
 		case "heart":
-			text = "Heart";
+			moduleName = "Heart";
 			break;
 		case "spoor":
-			text = "Spoor";
+			moduleName = "Spoor";
 			break;
 		case "godRing":
-			text = "GodRing";
+			moduleName = "GodRing";
 			break;
 		case "soulweapon":
-			text = "SoulWeapon";
+			moduleName = "SoulWeapon";
 			break;
 		case "instrument":
-			text = "MagicAppliances";
+			moduleName = "MagicAppliances";
 			// Opening the instrument module also resets InstrumentUtil.jump to 0.
 			InstrumentUtil.jump = 0;
 			break;
 		case "fightSoul":
-			text = "FightSoul";
+			moduleName = "FightSoul";
 			break;
 		case "pifeng":
-			text = "PiFeng";
+			moduleName = "PiFeng";
 			break;
 		}
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(text, 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(moduleName, 0, 0, null));
 	}
 	public bool isOpen()
 	{
@@ -130,7 +130,7 @@ public class BottomMenuNode
 	}
 	private void update()
 	{
-		int num = 0;
+		int openCount = 0;
 		for (int i = 0; i < this.icons.Count; i++)
 		{
 			string key = this.icons[i].Split(new char[]
@@ -148,10 +148,10 @@ public class BottomMenuNode
 			this.content.transform.Find(name).gameObject.SetActive(this.isOpen(name));
 			// Only open buttons take a grid slot, 4 per row, each 100 wide and 80 tall. Closed
 			// buttons still get placed, but at the next free slot.
-			this.content.transform.Find(name).GetComponent<CustomInlayButton>().setLocation(50 + num % 4 * 100, num / 4 * 80, -10f);
+			this.content.transform.Find(name).GetComponent<CustomInlayButton>().setLocation(50 + openCount % 4 * 100, openCount / 4 * 80, -10f);
 			if (this.isOpen(name))
 			{
-				num++;
+				openCount++;
 			}
 		}
 		// The ranges of extra tip ids below also light up a group button's badge. They apply only
@@ -205,17 +205,17 @@ public class BottomMenuNode
 			// A missing 1045 entry shows no badge.
 			this.content.transform.Find("friend").GetComponent<CustomInlayButton>().ShowTips((TipsIconVo.tipsStatue.ContainsKey(1045) && TipsIconVo.tipsStatue[1045] == 1) ? true : false);
 		}
-		// More than 4 buttons gives a full 400-wide background, with rows counted from num - 1.
+		// More than 4 buttons gives a full 400-wide background, with rows counted from openCount - 1.
 		// For example, 5 buttons give a height of 100 + 1 * 80 = 180, and 8 buttons give 180.
-		if (num > 4)
+		if (openCount > 4)
 		{
-			num--;
+			openCount--;
 			this.bg.width = 400;
-			this.bg.height = 100 + num / 4 * 80;
+			this.bg.height = 100 + openCount / 4 * 80;
 		}
 		else
 		{
-			this.bg.width = num * 100;
+			this.bg.width = openCount * 100;
 			this.bg.height = 100;
 		}
 		this.bg.transform.localPosition = new Vector3(0f, -50f, 0f);
