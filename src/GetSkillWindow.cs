@@ -235,11 +235,11 @@ public class GetSkillWindow : Window
         lblCopy.text = "[000000]" + string.Format("1/{0}", counts) + "[-]";
         lblManyCopy.text = "[000000]" + string.Format("10/{0}", counts) + "[-]";
 
-        List<int> list = vo.skill_book_id;
-        for (int i = 0; i < list.Count; i++)
+        List<int> skillBookIds = vo.skill_book_id;
+        for (int i = 0; i < skillBookIds.Count; i++)
         {
             GetSkillWindowVO getVO = new GetSkillWindowVO();
-            getVO.id = list[i].ToString();
+            getVO.id = skillBookIds[i].ToString();
             getVO.index = i;
             getVO.isEffect = isEffect;
             itemList[i].SetData(getVO);
@@ -250,18 +250,18 @@ public class GetSkillWindow : Window
     }
 
     /// <summary>
-    /// Stars below num use the lit sprite and the rest use the unlit one. num must be between 0 and
+    /// Stars below starCount use the lit sprite and the rest use the unlit one. starCount must be between 0 and
     /// 9, or starList is indexed out of range.
     /// </summary>
-    public void SetStar(int num)
+    public void SetStar(int starCount)
     {
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < starCount; i++)
         {
             UISlicedSprite skin = starList[i];
             skin.spriteName = "petSoulStar" + 5;
         }
 
-        for (int i = num; i < 9; i++)
+        for (int i = starCount; i < 9; i++)
         {
             UISlicedSprite skin = starList[i];
             skin.spriteName = "petSoulStar" + 0;
@@ -275,12 +275,12 @@ public class GetSkillWindow : Window
     /// </summary>
     public int GetStarNum(int lucky)
     {
-        Dictionary<string, object> dic3 = ConfigManager.getInstance().getMiniJson("pet");
-        List<object> num = JsonUtil.getMiniObject(dic3, "star.each") as List<object>;
+        Dictionary<string, object> petConfig = ConfigManager.getInstance().getMiniJson("pet");
+        List<object> thresholds = JsonUtil.getMiniObject(petConfig, "star.each") as List<object>;
 
-        for (int i = 0; i < num.Count; i++)
+        for (int i = 0; i < thresholds.Count; i++)
         {
-            if ((lucky < Convert.ToInt32(num[i].ToString())))
+            if ((lucky < Convert.ToInt32(thresholds[i].ToString())))
             {
                 return i;
             }
@@ -543,7 +543,7 @@ public class GetSkillWindow : Window
     /// </summary>
     public bool GetLevel()
     {
-        bool flag = false;
+        bool hasRareItem = false;
 
         if (itemList == null)
             return false;
@@ -556,13 +556,13 @@ public class GetSkillWindow : Window
             }
 
             if (itemList[i].toolVO.color >= 4)
-                flag = true;
+                hasRareItem = true;
         }
 
         if (isChoose)
             return false;
 
-        return flag;
+        return hasRareItem;
     }
 
     void onBoxChange(bool isCheck)
