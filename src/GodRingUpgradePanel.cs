@@ -80,18 +80,18 @@ public class GodRingUpgradePanel : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		UIAtlasSimpleBg item = UICreate.createUIAtlasSimpleBg(base.gameObject, UrlManager.ModuleAtlasPath("artifact", "force", "uiatlas"), -53f, -44f, 1, 1);
-		item.depth = 2;
-		cleanList.Add(item);
-		UISprite uISprite = UICreate.createUISprite(base.gameObject, "titleBg4", -17f, -81f);
-		uISprite.SetDimensions(250, 30);
-		uISprite.depth = 1;
-		UIAtlasSimpleBg item2 = UICreate.createUIAtlasSimpleBg(base.gameObject, UrlManager.ModuleAtlasPath("godRing", "prop", "uiatlas"), 0f, -80f, 1, 1);
-		item2.depth = 2;
-		cleanList.Add(item2);
-		UISprite uISprite2 = UICreate.createUISprite(base.gameObject, "promoteBg", -3f, -256f);
-		uISprite2.SetDimensions(322, 480);
-		uISprite2.depth = 1;
+		UIAtlasSimpleBg forceBg = UICreate.createUIAtlasSimpleBg(base.gameObject, UrlManager.ModuleAtlasPath("artifact", "force", "uiatlas"), -53f, -44f, 1, 1);
+		forceBg.depth = 2;
+		cleanList.Add(forceBg);
+		UISprite titleBg = UICreate.createUISprite(base.gameObject, "titleBg4", -17f, -81f);
+		titleBg.SetDimensions(250, 30);
+		titleBg.depth = 1;
+		UIAtlasSimpleBg propBg = UICreate.createUIAtlasSimpleBg(base.gameObject, UrlManager.ModuleAtlasPath("godRing", "prop", "uiatlas"), 0f, -80f, 1, 1);
+		propBg.depth = 2;
+		cleanList.Add(propBg);
+		UISprite promoteBg = UICreate.createUISprite(base.gameObject, "promoteBg", -3f, -256f);
+		promoteBg.SetDimensions(322, 480);
+		promoteBg.depth = 1;
 		lblContinuousClick = UICreate.createLabel(base.gameObject, LanUtil.getValue(110957), -114, -475, 100, 30, 20);
 		lblContinuousClick.effectStyle = UILabel.Effect.None;
 		lblContinuousClick.depth = 2;
@@ -147,7 +147,7 @@ public class GodRingUpgradePanel : MonoBehaviour
 		autoUseBox.name = "autoUseBox";
 		autoUseBox.setLabelColor(Color.white);
 		autoUseBox.onStateChange = onBoxChange;
-		string[] array = new string[3]
+		string[] attemptTexts = new string[3]
 		{
 			"铸炼1次",
 			"铸炼10次",
@@ -155,7 +155,7 @@ public class GodRingUpgradePanel : MonoBehaviour
 		};
 		for (int i = 0; i < 3; i++)
 		{
-			CheckBox checkBox = UICreate.createCheckBox(base.gameObject, array[i], -145 + i * 105 - ((i == 1) ? 5 : 0), -289);
+			CheckBox checkBox = UICreate.createCheckBox(base.gameObject, attemptTexts[i], -145 + i * 105 - ((i == 1) ? 5 : 0), -289);
 			checkBox.name = "box" + i;
 			checkBox.fontSize = 18;
 			checkBox.setLabelColor(Color.white);
@@ -164,11 +164,11 @@ public class GodRingUpgradePanel : MonoBehaviour
 		}
 		for (int i = 0; i < 5; i++)
 		{
-			UISprite uISprite3 = UICreate.createUISprite(base.gameObject, "up_arrow", 22f, -124f - (i + 1) * 20.33f);
-			uISprite3.depth = 3;
-			uISprite3.gameObject.SetActive(value: false);
-			uISprite3.SetDimensions(18, 18);
-			upArrowList.Add(uISprite3);
+			UISprite upArrow = UICreate.createUISprite(base.gameObject, "up_arrow", 22f, -124f - (i + 1) * 20.33f);
+			upArrow.depth = 3;
+			upArrow.gameObject.SetActive(value: false);
+			upArrow.SetDimensions(18, 18);
+			upArrowList.Add(upArrow);
 		}
 		// MAX_LVL is static and rewritten each time a panel starts, so every panel shares the last
 		// value read.
@@ -190,21 +190,21 @@ public class GodRingUpgradePanel : MonoBehaviour
 	/// </summary>
 	private int multiple()
 	{
-		int num = 0;
-		while (num < boxList.Count)
+		int boxIndex = 0;
+		while (boxIndex < boxList.Count)
 		{
-			if (!boxList[num].Selected)
+			if (!boxList[boxIndex].Selected)
 			{
-				num++;
+				boxIndex++;
 				continue;
 			}
 			break;
 		}
-		if (num >= 3)
+		if (boxIndex >= 3)
 		{
-			num = 0;
+			boxIndex = 0;
 		}
-		return multiples[num];
+		return multiples[boxIndex];
 	}
 
 	private void setSelect(GameObject go)
@@ -300,38 +300,38 @@ public class GodRingUpgradePanel : MonoBehaviour
 	/// </summary>
 	private long getLackByGold()
 	{
-		int title = multiple();
+		int attemptCount = multiple();
 		Dictionary<string, object> config = GodRingUtil.getConfig();
 		// Config path is levelUp.<one|ten|fifty>.cost.<level>.0 for the item count; ".1" is the
 		// copper cost. Both are per attempt and scaled by the chosen count.
-		int num = title * JsonUtil.getInt(config, "levelUp." + types[data.select] + ".cost." + data.level + ".0");
+		int itemCost = attemptCount * JsonUtil.getInt(config, "levelUp." + types[data.select] + ".cost." + data.level + ".0");
 		int voInBag = PackListUtil.getInstance().getVoInBag(itemId).counts;
-		int num2 = (num > voInBag) ? (num - voInBag) : 0;
-		int num3 = multiple();
+		int lackItems = (itemCost > voInBag) ? (itemCost - voInBag) : 0;
+		int copperAttemptCount = multiple();
 		Dictionary<string, object> config2 = GodRingUtil.getConfig();
-		int num4 = num3 * JsonUtil.getInt(config2, "levelUp." + types[data.select] + ".cost." + data.level + ".1");
+		int copperCost = copperAttemptCount * JsonUtil.getInt(config2, "levelUp." + types[data.select] + ".cost." + data.level + ".1");
 		// Bound and unbound copper both count toward the copper cost.
 		long ownedCopper = PlayerData.getInstance().data.moneyData.bind_coppper + PlayerData.getInstance().data.moneyData.copper;
-		long lackCopper = (num4 > ownedCopper) ? (num4 - ownedCopper) : 0L;
-		return num2 * MoreUtil.PackVo(itemId).goldPrice + Mathf.CeilToInt(lackCopper / 1000f);
+		long lackCopper = (copperCost > ownedCopper) ? (copperCost - ownedCopper) : 0L;
+		return lackItems * MoreUtil.PackVo(itemId).goldPrice + Mathf.CeilToInt(lackCopper / 1000f);
 	}
 
 	private void setCost()
 	{
-		int title = multiple();
+		int attemptCount = multiple();
 		Dictionary<string, object> config = GodRingUtil.getConfig();
-		int num = title * JsonUtil.getInt(config, "levelUp." + types[data.select] + ".cost." + data.level + ".0");
+		int itemCost = attemptCount * JsonUtil.getInt(config, "levelUp." + types[data.select] + ".cost." + data.level + ".0");
 		// Swaps color 563311 for white in the generated rich text so it reads on the dark
 		// background.
-		lblCost.text = LanUtil.StringProfile(LanUtil.getValue(110391), ToolUtil.makeMaterialString(itemId + "", num, lblCost).Replace("563311", "ffffff"));
+		lblCost.text = LanUtil.StringProfile(LanUtil.getValue(110391), ToolUtil.makeMaterialString(itemId + "", itemCost, lblCost).Replace("563311", "ffffff"));
 		// The collider sits to the right of the label origin so clicks on the item text open its
 		// detail.
 		bc.size = new Vector3(80f, 30f);
 		bc.center = new Vector3(80f, 0f);
-		int title2 = multiple();
+		int copperAttemptCount = multiple();
 		Dictionary<string, object> config2 = GodRingUtil.getConfig();
-		int num2 = title2 * JsonUtil.getInt(config2, "levelUp." + types[data.select] + ".cost." + data.level + ".1");
-		moneyLabel.setText(MoneyConfig.makeMoneyString(num2, 4).Replace("563311", "ffffff"));
+		int copperCost = copperAttemptCount * JsonUtil.getInt(config2, "levelUp." + types[data.select] + ".cost." + data.level + ".1");
+		moneyLabel.setText(MoneyConfig.makeMoneyString(copperCost, 4).Replace("563311", "ffffff"));
 		moneyLabel2.setText(MoneyConfig.makeLongMoneyString(getLackByGold()).Replace("563311", "ffffff"));
 	}
 
@@ -348,8 +348,8 @@ public class GodRingUpgradePanel : MonoBehaviour
 		this.data = data;
 		// At or above the max level, the cost, attempt controls and button are hidden and the bar
 		// is full; setCost is skipped because no next-level cost is needed.
-		bool flag = data.level >= MAX_LVL;
-		if (!flag)
+		bool isMaxLevel = data.level >= MAX_LVL;
+		if (!isMaxLevel)
 		{
 			setCost();
 			// Progress is counted out of a fixed 1000.
@@ -368,17 +368,17 @@ public class GodRingUpgradePanel : MonoBehaviour
 			bar.setValue(1000L);
 			bar.setText(1000 + "/" + 1000);
 		}
-		moneyLabel.gameObject.SetActive(!flag);
-		moneyLabel2.gameObject.SetActive(!flag);
-		lblCost.gameObject.SetActive(!flag);
-		btnUpgrade.gameObject.SetActive(!flag);
-		autoUseBox.gameObject.SetActive(!flag);
-		bar.gameObject.SetActive(!flag);
+		moneyLabel.gameObject.SetActive(!isMaxLevel);
+		moneyLabel2.gameObject.SetActive(!isMaxLevel);
+		lblCost.gameObject.SetActive(!isMaxLevel);
+		btnUpgrade.gameObject.SetActive(!isMaxLevel);
+		autoUseBox.gameObject.SetActive(!isMaxLevel);
+		bar.gameObject.SetActive(!isMaxLevel);
 		foreach (CheckBox box in boxList)
 		{
-			box.gameObject.SetActive(!flag);
+			box.gameObject.SetActive(!isMaxLevel);
 		}
-		lblContinuousClick.gameObject.SetActive(flag);
+		lblContinuousClick.gameObject.SetActive(isMaxLevel);
 		if (data.level < MAX_LVL)
 		{
 			lblProp.text = getPropText(getPropDic(data.level));
@@ -420,8 +420,8 @@ public class GodRingUpgradePanel : MonoBehaviour
 		// Combat power: attack + defence + health/50 + 2×(hit + dodge) + crit + toughness, plus
 		// attack scaled by the player's damage and defence×2 scaled by reduction, all doubled,
 		// then truncated to an int.
-		double num = proDic["attack"] + proDic["defence"] + proDic["health"] / 50f + proDic["hit"] * 2 + proDic["dodge"] * 2 + proDic["crit"] + proDic["toughness"] + proDic["attack"] * PlayerData.getInstance().data.damage + proDic["defence"] * 2 * PlayerData.getInstance().data.reduction;
-		return (int)(num *= 2.0);
+		double force = proDic["attack"] + proDic["defence"] + proDic["health"] / 50f + proDic["hit"] * 2 + proDic["dodge"] * 2 + proDic["crit"] + proDic["toughness"] + proDic["attack"] * PlayerData.getInstance().data.damage + proDic["defence"] * 2 * PlayerData.getInstance().data.reduction;
+		return (int)(force *= 2.0);
 	}
 
 	/// <summary>
@@ -430,25 +430,25 @@ public class GodRingUpgradePanel : MonoBehaviour
 	/// </summary>
 	private Dictionary<string, int> getUpgradeProp()
 	{
-		Dictionary<string, int> dictionary = new Dictionary<string, int>();
+		Dictionary<string, int> gains = new Dictionary<string, int>();
 		foreach (string propString in propStringList)
 		{
-			dictionary.Add(propString, getPropDic(data.level + 1)[propString] - getPropDic(data.level)[propString]);
+			gains.Add(propString, getPropDic(data.level + 1)[propString] - getPropDic(data.level)[propString]);
 		}
-		return dictionary;
+		return gains;
 	}
 
 	private Dictionary<string, int> getPropDic(int lvl)
 	{
-		Dictionary<string, int> dictionary = new Dictionary<string, int>();
+		Dictionary<string, int> props = new Dictionary<string, int>();
 		foreach (string propString in propStringList)
 		{
 			// Key is <ring type>.attr.<level>.<stat>; the ring type comes from the id's position
 			// in ring_list.
-			int @int = JsonUtil.getInt(GodRingUtil.getConfig(), GodRingUtil.getGodRingType(data.id) + ".attr." + lvl + "." + propString);
-			dictionary.Add(propString, @int);
+			int statValue = JsonUtil.getInt(GodRingUtil.getConfig(), GodRingUtil.getGodRingType(data.id) + ".attr." + lvl + "." + propString);
+			props.Add(propString, statValue);
 		}
-		return dictionary;
+		return props;
 	}
 
 	/// <summary>
@@ -457,14 +457,14 @@ public class GodRingUpgradePanel : MonoBehaviour
 	/// </summary>
 	private string getPropText(Dictionary<string, int> propList, bool need = true)
 	{
-		bool flag = false;
+		bool hasLine = false;
 		string text = need ? "" : "[00ff00]";
 		for (int i = 0; i < propStringList.Count; i++)
 		{
 			if (propList.ContainsKey(propStringList[i]) && propList[propStringList[i]] != 0)
 			{
-				text = LanUtil.StringProfile(text, flag ? "\n" : "", propText(propOrderDic[propStringList[i]], need), propList[propStringList[i]] + "");
-				flag = true;
+				text = LanUtil.StringProfile(text, hasLine ? "\n" : "", propText(propOrderDic[propStringList[i]], need), propList[propStringList[i]] + "");
+				hasLine = true;
 			}
 		}
 		return text + "[-]";
