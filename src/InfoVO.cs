@@ -96,10 +96,10 @@ public class InfoVO
 		{
 			for (int j = 0; j < AllList[i].Count; j++)
 			{
-				ProtoBossVO item = AllList[i][j];
-				if (item == null)
+				ProtoBossVO boss = AllList[i][j];
+				if (boss == null)
 				{
-					AllList[i].Remove(item);
+					AllList[i].Remove(boss);
 					// Steps back after a removal so the item that slid into slot j is still
 					// checked.
 					j--;
@@ -116,7 +116,7 @@ public class InfoVO
 	{
 		for (int i = 0; i < data.Count; i++)
 		{
-			bool flag = false;
+			bool isMatched = false;
 			ProtoBossVO protoBossVO = data[i];
 			switch (protoBossVO.floor)
 			{
@@ -142,20 +142,20 @@ public class InfoVO
 						AllList[protoBossVO.floor]
 							.Remove(AllList[protoBossVO.floor][j]);
 					}
-					flag = true;
+					isMatched = true;
 				}
 			}
-			if (!flag)
+			if (!isMatched)
 			{
 				Add(protoBossVO);
 			}
 		}
-		Hashtable hashtable = new Hashtable();
-		hashtable.Add("first", false);
-		hashtable.Add("floor", 0);
+		Hashtable refreshArgs = new Hashtable();
+		refreshArgs.Add("first", false);
+		refreshArgs.Add("floor", 0);
 		// Tells listeners to redraw; floor 0 and first false are sent regardless of the floors
 		// updated.
-		AppFacade.getInstance().SendNotification("rRefreshPage", hashtable);
+		AppFacade.getInstance().SendNotification("rRefreshPage", refreshArgs);
 	}
 
 	/// <summary>
@@ -164,18 +164,18 @@ public class InfoVO
 	/// </summary>
 	public void SetSpecialList(List<ProtoBossVO> data)
 	{
-		Dictionary<string, object> dictionary =
+		Dictionary<string, object> bossConfig =
 			ConfigManager.getInstance().getMiniJson("boss");
 		for (int i = 0; i < data.Count; i++)
 		{
 			ProtoBossVO protoBossVO = data[i];
 			protoBossVO.BossName =
-				JsonUtil.getString(dictionary,
+				JsonUtil.getString(bossConfig,
 				                   string.Format("{0}.name",
 				                                 protoBossVO.BossSort));
 			// Throws if the boss config has no numeric level for this BossSort.
 			protoBossVO.BossLevel =
-				System.Convert.ToInt32(JsonUtil.getString(dictionary,
+				System.Convert.ToInt32(JsonUtil.getString(bossConfig,
 				                                          string.Format(
 				                                          "{0}.level",
 				                                          protoBossVO
@@ -187,23 +187,23 @@ public class InfoVO
 	public void SetAllInfo(List<ProtoBossVO> data)
 	{
 		this.time_tick = GlobalVar.cur_tick;
-		Dictionary<string, object> dictionary =
+		Dictionary<string, object> bossConfig =
 			ConfigManager.getInstance().getMiniJson("boss");
 		for (int i = 0; i < data.Count; i++)
 		{
 			ProtoBossVO protoBossVO = data[i];
 			protoBossVO.BossName =
-				JsonUtil.getString(dictionary,
+				JsonUtil.getString(bossConfig,
 				                   string.Format("{0}.name",
 				                                 protoBossVO.BossSort));
 			protoBossVO.BossLevel =
-				System.Convert.ToInt32(JsonUtil.getString(dictionary,
+				System.Convert.ToInt32(JsonUtil.getString(bossConfig,
 				                                          string.Format(
 				                                          "{0}.level",
 				                                          protoBossVO
 					                                          .BossSort)));
 			protoBossVO.color =
-				System.Convert.ToInt32(JsonUtil.getString(dictionary,
+				System.Convert.ToInt32(JsonUtil.getString(bossConfig,
 				                                          string.Format(
 				                                          "{0}.color",
 				                                          protoBossVO
@@ -220,12 +220,12 @@ public class InfoVO
 			}
 			if (protoBossVO.color == 2)
 			{
-				int num = Convert.ToInt32(JsonUtil.getString(dictionary,
+				int needLevel = Convert.ToInt32(JsonUtil.getString(bossConfig,
 				                                             string.Format(
 				                                             "{0}.needLevel",
 				                                             protoBossVO
 					                                             .BossSort)));
-				if (PlayerData.getInstance().data.lvl < num)
+				if (PlayerData.getInstance().data.lvl < needLevel)
 				{
 					protoBossVO.State = 2;
 				}
