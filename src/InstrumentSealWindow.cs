@@ -263,8 +263,8 @@ public class InstrumentSealWindow : Window
         // Config tables are indexed from zero, so quality 1 maps to qualityIndex 0.
         qualityIndex =(int)hash["quality"]-1;
         sealLv = (int)hash["sealLv"];
-		string str=string.Format("[{0}]Lv."+sealLv.ToString()+"[-]", InstrumentUtil.QuasInt[(int)hash["quality"]]);
-        lblSealLv.text=LanUtil.getValue(112021)+str;
+		string sealLvText=string.Format("[{0}]Lv."+sealLv.ToString()+"[-]", InstrumentUtil.QuasInt[(int)hash["quality"]]);
+        lblSealLv.text=LanUtil.getValue(112021)+sealLvText;
         Hashtable shash =InstrumentUtil.getSealConfig(type, sealLv,qualityIndex);
 
         if (!InstrumentUtil.getActive(index))
@@ -331,7 +331,7 @@ public class InstrumentSealWindow : Window
         handleBtn.gameObject.SetActive(!maxLv);
 		lblTip.gameObject.SetActive(!maxLv&&!autoUseBox.Selected);
 
-        List<object> list = new List<object>();
+        List<object> cellList = new List<object>();
         // The list always holds five cells, one per index 0-4, each with the type
         // InstrumentUtil.getType gives for it.
         for (int j = 0; j <5; j++)
@@ -339,9 +339,9 @@ public class InstrumentSealWindow : Window
             Hashtable dataHash = new Hashtable();
             dataHash["type"] = InstrumentUtil.getType(j);
             dataHash["index"] = j;
-            list.Add(dataHash);
+            cellList.Add(dataHash);
         }
-        dragList.setListData(list);
+        dragList.setListData(cellList);
     }
 	public void loadModel(int type)
 	{
@@ -354,27 +354,27 @@ public class InstrumentSealWindow : Window
     /// Builds one line per stat in propStringList order. Entries from index 7 on come in min/max
     /// pairs and are shown as "min-max" on one line, so i skips the partner.
     /// </summary>
-    public string getPropertyStr(Dictionary<string, int> dic)
+    public string getPropertyStr(Dictionary<string, int> propDic)
     {
-		if(dic.Count==0)
+		if(propDic.Count==0)
 			return "";
-        string  str="";
+        string  propLines="";
 		for (int i = 0; i < InstrumentUtil.propStringList.Count; i++) {
 			Int32 value = 0;
-			if(dic.TryGetValue(InstrumentUtil.propStringList[i],out value)){
+			if(propDic.TryGetValue(InstrumentUtil.propStringList[i],out value)){
                 
                 if (i < 7)
                 {
-                    str += LanUtil.getValue(104902+i) + value + "\n";
+                    propLines += LanUtil.getValue(104902+i) + value + "\n";
                 }
                 else
                 {
                     Int32 value1 = 0;
-                    if (dic.TryGetValue(InstrumentUtil.propStringList[i + 1], out value1))
+                    if (propDic.TryGetValue(InstrumentUtil.propStringList[i + 1], out value1))
                     {
                         // Pairs after index 16 use a different caption than earlier pairs.
-                        string str1 = i > 16 ? LanUtil.getValue(112025) : LanUtil.getValue(112024);
-                        str += LanUtil.getValue(112008+(type-1)) + str1 + value + "-" + value1 + "\n";
+                        string pairCaption = i > 16 ? LanUtil.getValue(112025) : LanUtil.getValue(112024);
+                        propLines += LanUtil.getValue(112008+(type-1)) + pairCaption + value + "-" + value1 + "\n";
                         i++;
                     }
 
@@ -383,10 +383,10 @@ public class InstrumentSealWindow : Window
     
         }
 		// Drops the trailing newline; an empty result stays empty.
-		if(str!=""){
-		    str = str.Substring(0, str.Length - 1);
+		if(propLines!=""){
+		    propLines = propLines.Substring(0, propLines.Length - 1);
 		}
-		return str;
+		return propLines;
     }
 
     /// <summary>
@@ -404,7 +404,7 @@ public class InstrumentSealWindow : Window
         else
         {
             currProLb.transform.localPosition = new Vector3(667, -205);
-            string str = "";
+            string gainLines = "";
             // k counts filled rows and selects the arrow; more than five rows would run past
             // arrowList.
             int k = 0;
@@ -416,7 +416,7 @@ public class InstrumentSealWindow : Window
                 {
                     if (i < 7)
                     {
-                        str += "+" + (value1 - value)+"\n";
+                        gainLines += "+" + (value1 - value)+"\n";
                         arrowList[k].gameObject.SetActive(true);
                     }
                     else
@@ -428,18 +428,18 @@ public class InstrumentSealWindow : Window
                         {
                             // A pair's gain is shown as "+(min gain-max gain)", e.g. 10-15 to
                             // 12-18 shows "+(2-3)".
-                            str += "+(" + (value1 - value) + "-" + (value12 - value11) + ")\n";
+                            gainLines += "+(" + (value1 - value) + "-" + (value12 - value11) + ")\n";
                             arrowList[k].gameObject.SetActive(true); i++;
                         }
                     }
                     k++;
                 }
             }
-            if (str != "")
+            if (gainLines != "")
             {
-                str = str.Substring(0, str.Length - 1);
+                gainLines = gainLines.Substring(0, gainLines.Length - 1);
             }
-            return str;
+            return gainLines;
         }
      }
     /// <summary>
@@ -449,14 +449,14 @@ public class InstrumentSealWindow : Window
     /// </summary>
     void OnHandleClick(GameObject go)
     {
-		bool flag=false;
+		bool sentDirectly=false;
 		if(!autoUseBox.Selected&&costGold>0){
-            bool b = true;
-            if (!NoMoreTipsWindow.tipsDic2.TryGetValue("InstrumentSeal", out b))
+            bool dontShowAgain = true;
+            if (!NoMoreTipsWindow.tipsDic2.TryGetValue("InstrumentSeal", out dontShowAgain))
             {
-                b = false;
+                dontShowAgain = false;
             }
-            if (!b)
+            if (!dontShowAgain)
             {
                 // Marks the request from the popup so sendHandleMsg sets auto_buy even with the
                 // box unchecked.
@@ -468,9 +468,9 @@ public class InstrumentSealWindow : Window
 		}else{
 			isClickNoMore=false;
             sendHandleMsg();
-			flag=true;
+			sentDirectly=true;
 		}
-		if(!flag||maxLv)
+		if(!sentDirectly||maxLv)
             handleBtn.StopContinueClick();
     }
     private void sendHandleMsg()
