@@ -62,11 +62,11 @@ public class FuBenZhenfaPopup : Window
             this.lvl = lvl;
             // Looks up the config entry by the key "id.lvl", for example id 3 at level 2 gives
             // "3.2".
-            Dictionary<string, object> dictionary = AssemblyCSharp.JsonUtil.getMiniObject(AssemblyCSharp.ConfigManager.getInstance().getMiniJson("zhanfa"), id + "." + lvl) as Dictionary<string, object>;
-            lblName.text = dictionary["name"].ToString();
-            lblDesc.text = LanUtil.getValue("102634") + dictionary["desc"];
-            lblDesc2.text = LanUtil.getValue("102635") + dictionary["next"];
-            lblNeed.text = LanUtil.getValue("102636") + dictionary["zhenlin"];
+            Dictionary<string, object> zhenfaConfig = AssemblyCSharp.JsonUtil.getMiniObject(AssemblyCSharp.ConfigManager.getInstance().getMiniJson("zhanfa"), id + "." + lvl) as Dictionary<string, object>;
+            lblName.text = zhenfaConfig["name"].ToString();
+            lblDesc.text = LanUtil.getValue("102634") + zhenfaConfig["desc"];
+            lblDesc2.text = LanUtil.getValue("102635") + zhenfaConfig["next"];
+            lblNeed.text = LanUtil.getValue("102636") + zhenfaConfig["zhenlin"];
         }
     }
 
@@ -88,9 +88,9 @@ public class FuBenZhenfaPopup : Window
     {
         if (instance == null)
         {
-            GameObject gameObject = new GameObject();
-            instance = gameObject.AddComponent<FuBenZhenfaPopup>();
-            gameObject.name = "myAlert";
+            GameObject popupObject = new GameObject();
+            instance = popupObject.AddComponent<FuBenZhenfaPopup>();
+            popupObject.name = "myAlert";
         }
         return instance;
     }
