@@ -130,15 +130,15 @@ public class FashionListItem:DragListCell
 	int GetType(string id)
 	{
 		// typeConfig is set in createChildren, so this must not run before the cell is created.
-		int Count = typeConfig.Count;
+		int groupCount = typeConfig.Count;
 
 		int result = 2;
-		for(int i = 0; i < Count; i++)
+		for(int i = 0; i < groupCount; i++)
 		{
-			List<object> temp = typeConfig[i] as List<object>;
-			for(int j = 0; j < temp.Count; j++)
+			List<object> groupIds = typeConfig[i] as List<object>;
+			for(int j = 0; j < groupIds.Count; j++)
 			{
-				if(temp[j].ToString() == id)
+				if(groupIds[j].ToString() == id)
 					return i;
 			}
 		}
