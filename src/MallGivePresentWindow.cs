@@ -138,39 +138,39 @@ public class MallGivePresentWindow : Window
 	/// </summary>
 	public void setTotalPrice()
 	{
-		int num = this.data.mallData.curr_price;
-		long num2 = 0L;
-		bool flag = false;
-		string str = "ff0000";
+		int unitPrice = this.data.mallData.curr_price;
+		long balance = 0L;
+		bool canAfford = false;
+		string balanceColor = "ff0000";
 		// Only money types 3 and 1 read a balance; any other type leaves the balance at 0, so any
 		// positive total shows as unaffordable.
 		switch (this.data.mallData.money_type)
 		{
 			case 3:
-				num2 = AssemblyCSharp.PlayerData.getInstance().data.moneyData.gold;
+				balance = AssemblyCSharp.PlayerData.getInstance().data.moneyData.gold;
 				break;
 			case 1:
-				num2 = AssemblyCSharp.PlayerData.getInstance().data.moneyData.copper;
+				balance = AssemblyCSharp.PlayerData.getInstance().data.moneyData.copper;
 				break;
 		}
 		// Price times quantity; for example 50 x 3 = 150 against a balance of 120 fails and the
 		// shortfall of 30 is shown.
-		if ((num * this.numInput.text) <= num2)
+		if ((unitPrice * this.numInput.text) <= balance)
 		{
-			flag = true;
-			str = "ffffff";
+			canAfford = true;
+			balanceColor = "ffffff";
 		}
-		if (flag)
+		if (canAfford)
 		{
 			this.restPriceText.text = string.Empty;
 		}
 		else
 		{
-			this.restPriceText.text = string.Format(LanUtil.getValue("100917"), MoneyConfig.MONEY_TYPE_ARR[this.data.mallData.money_type], (num * this.numInput.text) - num2);
+			this.restPriceText.text = string.Format(LanUtil.getValue("100917"), MoneyConfig.MONEY_TYPE_ARR[this.data.mallData.money_type], (unitPrice * this.numInput.text) - balance);
 		}
 		// Shows "total/balance" with the balance in white when affordable and red otherwise, e.g.
 		// "150/[ff0000]120[-]".
-		this.costTotalPriceText.text = (((((num * this.numInput.text).ToString() + "/[" + str + "]") + num2) + "[-]"));
+		this.costTotalPriceText.text = (((((unitPrice * this.numInput.text).ToString() + "/[" + balanceColor + "]") + balance) + "[-]"));
 		this.moneyIcon.spriteName = "money_" + this.data.mallData.money_type;
 	}
 
@@ -180,10 +180,10 @@ public class MallGivePresentWindow : Window
 	/// </summary>
 	public void setTargetName(object data)
 	{
-		AssemblyCSharp.FriendVO _vov = data as AssemblyCSharp.FriendVO;
-		this.nameInput.setText(_vov.name);
+		AssemblyCSharp.FriendVO friend = data as AssemblyCSharp.FriendVO;
+		this.nameInput.setText(friend.name);
 		FriendPopup.instance.destroy();
-		this.checkAlertText(_vov.id);
+		this.checkAlertText(friend.id);
 	}
 
 	private void checkAlertText(long id)
@@ -206,7 +206,7 @@ public class MallGivePresentWindow : Window
 
 	private void checkInput()
 	{
-		bool flag = true;
+		bool isNotFriend = true;
 		string text = string.Empty;
 		List<object> friendList = AssemblyCSharp.PlayerData.getInstance().data.friendList.friendList;
 		// With no friend list loaded the hint is left as it was.
@@ -220,26 +220,26 @@ public class MallGivePresentWindow : Window
 		}
 		else
 		{
-			AssemblyCSharp.FriendVO _vov;
+			AssemblyCSharp.FriendVO friend;
 			int count = friendList.Count;
 			int index = 0;
 			while (index < count)
 			{
-				_vov = friendList[index] as AssemblyCSharp.FriendVO;
-				if (_vov != null)
+				friend = friendList[index] as AssemblyCSharp.FriendVO;
+				if (friend != null)
 				{
 					text = this.nameInput.getText();
 					// The last character of the input text is dropped before comparing, so an
 					// empty input would make Substring throw here.
-					if (_vov.name == text.Substring(0, text.Length - 1))
+					if (friend.name == text.Substring(0, text.Length - 1))
 					{
-						flag = false;
+						isNotFriend = false;
 						break;
 					}
 				}
 				index++;
 			}
-			this.isFriendText.gameObject.SetActive(flag);
+			this.isFriendText.gameObject.SetActive(isNotFriend);
 		}
 	}
 
@@ -263,10 +263,10 @@ public class MallGivePresentWindow : Window
 		}
 		else
 		{
-			int num = this.data.mallData.curr_price;
+			int unitPrice = this.data.mallData.curr_price;
 			// The confirmation names the currency of the item's money_type.
-			string str = string.Format(LanUtil.getValue("100914"), (num * this.numInput.text), MoneyConfig.MONEY_TYPE_ARR[this.data.mallData.money_type], FontConfig.makeColorStr(this.data.name, ToolUtil.QuasInt[this.data.color]), this.numInput.text);
-			MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue("100908"), str, this.nameInput.getText()), new MyAlert.ConfirmCallback(this.sendBuyNoti), string.Empty, null, 0, false, 0x18, 400, 0xfa, null);
+			string purchaseText = string.Format(LanUtil.getValue("100914"), (unitPrice * this.numInput.text), MoneyConfig.MONEY_TYPE_ARR[this.data.mallData.money_type], FontConfig.makeColorStr(this.data.name, ToolUtil.QuasInt[this.data.color]), this.numInput.text);
+			MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue("100908"), purchaseText, this.nameInput.getText()), new MyAlert.ConfirmCallback(this.sendBuyNoti), string.Empty, null, 0, false, 0x18, 400, 0xfa, null);
 		}
 	}
 
@@ -297,9 +297,9 @@ public class MallGivePresentWindow : Window
 	{
 		if (instance == null)
 		{
-			GameObject obj2 = new GameObject();
-			instance = obj2.AddComponent<MallGivePresentWindow>();
-			obj2.name = "MallPresentWindow";
+			GameObject windowObject = new GameObject();
+			instance = windowObject.AddComponent<MallGivePresentWindow>();
+			windowObject.name = "MallPresentWindow";
 		}
 		return instance;
 	}
