@@ -28,14 +28,14 @@ public class MissionRewardsPanel : MonoBehaviour {
 		bg1.SetDimensions(307,157,1);
 		bg1.depth = 2;
 		
-		int hight = 115;
-		UILabel lblBehavior = UICreate.createLabel(gameObject,_behavior,-150,hight,100,30);
+		int rowY = 115;
+		UILabel lblBehavior = UICreate.createLabel(gameObject,_behavior,-150,rowY,100,30);
 		lblBehavior.effectStyle = UILabel.Effect.Outline;
 		lblBehavior.effectDistance = new Vector2(0.6f,0.6f);
 		lblBehavior.color = new Color(0/255f,255/255f,0/255f);
 		lblBehavior.depth = 2;
 		
-		UILabel lblMissionName = UICreate.createLabel(gameObject,"[u]"+_missionName+"[/u]",-105,hight,100,30);
+		UILabel lblMissionName = UICreate.createLabel(gameObject,"[u]"+_missionName+"[/u]",-105,rowY,100,30);
 		lblMissionName.effectStyle = UILabel.Effect.Outline;
 		lblMissionName.effectDistance = new Vector2(0.6f,0.6f);
 		lblMissionName.depth = 2;
@@ -43,16 +43,16 @@ public class MissionRewardsPanel : MonoBehaviour {
 		// The labels on the row are placed by character count, at 18 units per character of the
 		// mission name and 9 per character of the count. For example, a 4-character name puts the
 		// count at x = -28.
-		int _length = _missionName.Length;
-		UILabel lblCompleteNum = UICreate.createLabel(gameObject,_completeNum,-100+(_length*18),hight,100,30);
+		int nameLength = _missionName.Length;
+		UILabel lblCompleteNum = UICreate.createLabel(gameObject,_completeNum,-100+(nameLength*18),rowY,100,30);
 		lblCompleteNum.effectStyle = UILabel.Effect.Outline;
 		lblCompleteNum.effectDistance = new Vector2(0.6f,0.6f);
 		lblCompleteNum.color = new Color(0/255f,255/255f,0/255f);
 		lblCompleteNum.depth = 2;
 		
 		
-		int num = _completeNum.Length;
-		UILabel label = UICreate.createLabel(gameObject,LanUtil.getValue(107514),-100+(_length*18)+(num*9),hight,100,30);
+		int countLength = _completeNum.Length;
+		UILabel label = UICreate.createLabel(gameObject,LanUtil.getValue(107514),-100+(nameLength*18)+(countLength*9),rowY,100,30);
 		label.color = new Color(0/255f,255/255f,0/255f);
 		label.effectStyle = UILabel.Effect.Outline;
 		label.effectDistance = new Vector2(0.6f,0.6f);
@@ -68,8 +68,8 @@ public class MissionRewardsPanel : MonoBehaviour {
 	
 	void Update() {
 		_duration -= Time.deltaTime;
-		int num = (int)_duration;
-		_button.setText(string.Format(LanUtil.getValue(107515),num));
+		int secondsLeft = (int)_duration;
+		_button.setText(string.Format(LanUtil.getValue(107515),secondsLeft));
 		// No return follows the close, so Update keeps running for the rest of this frame, and
 		// OnButtonClick can run twice. Destroy on the same object tolerates that.
 		if (_duration <= 0) {
