@@ -371,16 +371,16 @@ public class MoneyCatWindow : Window
 		// second_sub is used as the index of the next draw tier in money_luck. Past the last tier,
 		// the cost label shows the 112604 text and the VIP and max-award values come from the last
 		// tier.
-		int num = System.Convert.ToInt32(data.second_sub);
+		int tierIndex = System.Convert.ToInt32(data.second_sub);
 		totalCount = data.money_luck.Count;
-		if (num >= totalCount) {
+		if (tierIndex >= totalCount) {
 			lblCost.text = LanUtil.getValue(112604);
 			lblCost.transform.localPosition = new Vector3(595,-463);
-			num = totalCount - 1;
+			tierIndex = totalCount - 1;
 		}else {
 			// The player's balance is shown in red when it is below the cost of this tier.
-			string color = data.money_luck[num].cost <= data.sub_value ? "[f0e3cb]" : "[ff0000]"; 
-			lblCost.text = string.Format(LanUtil.getValue(112605),"[f0e3cb]" + data.money_luck[num].cost + "[-]/",color+data.sub_value+"[-]");
+			string color = data.money_luck[tierIndex].cost <= data.sub_value ? "[f0e3cb]" : "[ff0000]"; 
+			lblCost.text = string.Format(LanUtil.getValue(112605),"[f0e3cb]" + data.money_luck[tierIndex].cost + "[-]/",color+data.sub_value+"[-]");
 			lblCost.transform.localPosition = new Vector3(556,-463);
 		}
 		lblActivityTime.text = string.Format(LanUtil.getValue(112606),TimeTransform.getInstance ().transSeconds10 (data.start_tick),TimeTransform.getInstance ().transSeconds10 (data.stop_tick)).Replace ("3c7002","00ff00");
@@ -390,31 +390,31 @@ public class MoneyCatWindow : Window
 		lblTalk.text = LanUtil.getValue(112607) + data.gold_source_rate[0] + LanUtil.getValue(112608)  + data.gold_source_rate[1] + LanUtil.getValue(112609) ;
 		// VIP level shown: vip_type % 100, plus 1 when vip_type is 100 or more. For example, 7
 		// shows 7 and 105 shows 6.
-		lblNeedVip.text = string.Format(LanUtil.getValue(112610),data.money_luck[num].vip_type % 100 + (data.money_luck[num].vip_type < 100 ? 0:1));
-		int total = data.money_luck[num].rate_info.Count - 1;
+		lblNeedVip.text = string.Format(LanUtil.getValue(112610),data.money_luck[tierIndex].vip_type % 100 + (data.money_luck[tierIndex].vip_type < 100 ? 0:1));
+		int lastRangeIndex = data.money_luck[tierIndex].rate_info.Count - 1;
 		// The top end of the last rate_info range is taken as the largest award. Its digit count
 		// decides how many reels are shown.
-		maxAward = data.money_luck[num].rate_info[total].end;
+		maxAward = data.money_luck[tierIndex].rate_info[lastRangeIndex].end;
 		fishNum.text = "[f0e3cb]" + maxAward + "[-]";
 		InvokeRepeating ("countDown",0,1);
 	}
 	internal void updateData(){
 		// One draw has been used, so the tier moves on before the cost and limits are redrawn.
 		data.second_sub++;
-		int num = System.Convert.ToInt32(data.second_sub);
+		int tierIndex = System.Convert.ToInt32(data.second_sub);
 		totalCount = data.money_luck.Count;
-		if (num >= totalCount) {
+		if (tierIndex >= totalCount) {
 			lblCost.text = LanUtil.getValue(112604);
 			lblCost.transform.localPosition = new Vector3(595,-463);
-			num = totalCount - 1;
+			tierIndex = totalCount - 1;
 		}else {
-			string color = data.money_luck[num].cost <= data.sub_value ? "[f0e3cb]" : "[ff0000]"; 
-			lblCost.text = string.Format(LanUtil.getValue(112605),"[f0e3cb]" + data.money_luck[num].cost + "[-]/",color+data.sub_value+"[-]");
+			string color = data.money_luck[tierIndex].cost <= data.sub_value ? "[f0e3cb]" : "[ff0000]"; 
+			lblCost.text = string.Format(LanUtil.getValue(112605),"[f0e3cb]" + data.money_luck[tierIndex].cost + "[-]/",color+data.sub_value+"[-]");
 			lblCost.transform.localPosition = new Vector3(556,-463);
 		}
-		lblNeedVip.text = string.Format(LanUtil.getValue(112610),data.money_luck[num].vip_type % 100 + (data.money_luck[num].vip_type < 100 ? 0:1));
-		int total = data.money_luck[num].rate_info.Count - 1;
-		maxAward = data.money_luck[num].rate_info[total].end;
+		lblNeedVip.text = string.Format(LanUtil.getValue(112610),data.money_luck[tierIndex].vip_type % 100 + (data.money_luck[tierIndex].vip_type < 100 ? 0:1));
+		int lastRangeIndex = data.money_luck[tierIndex].rate_info.Count - 1;
+		maxAward = data.money_luck[tierIndex].rate_info[lastRangeIndex].end;
 		fishNum.text = "[f0e3cb]" + maxAward + "[-]";
 	}
 	/// <summary>
@@ -422,15 +422,15 @@ public class MoneyCatWindow : Window
 	/// </summary>
 	internal void updateFishData(int leftSource){
 		data.sub_value = leftSource;
-		int num = System.Convert.ToInt32(data.second_sub);
+		int tierIndex = System.Convert.ToInt32(data.second_sub);
 		totalCount = data.money_luck.Count;
-		if (num >= totalCount) {
+		if (tierIndex >= totalCount) {
 			lblCost.text = LanUtil.getValue(112604);
 			lblCost.transform.localPosition = new Vector3(595,-463);
-			num = totalCount - 1;
+			tierIndex = totalCount - 1;
 		}else {
-			string color = data.money_luck[num].cost <= data.sub_value ? "[f0e3cb]" : "[ff0000]"; 
-			lblCost.text = string.Format(LanUtil.getValue(112605),"[f0e3cb]" + data.money_luck[num].cost + "[-]/",color+data.sub_value+"[-]");
+			string color = data.money_luck[tierIndex].cost <= data.sub_value ? "[f0e3cb]" : "[ff0000]"; 
+			lblCost.text = string.Format(LanUtil.getValue(112605),"[f0e3cb]" + data.money_luck[tierIndex].cost + "[-]/",color+data.sub_value+"[-]");
 			lblCost.transform.localPosition = new Vector3(556,-463);
 		}
 	}
