@@ -17,7 +17,7 @@ public class MountWindow : Window
 	public static MountWindow instance;
 	
 	//加个背景
-	GameObject obj1;
+	GameObject backgroundCube;
 
     private MountWindow()
     {
@@ -49,7 +49,7 @@ public class MountWindow : Window
     {
         instance = null;
 		//加个背景
-		GameObject.Destroy(obj1);
+		GameObject.Destroy(backgroundCube);
 
 		if(mountPanel != null) {
 			mountPanel.dispose();
@@ -69,25 +69,25 @@ public class MountWindow : Window
         gameObject.name = "mount";
 
 
-		GameObject buttonListViewObj2 = new GameObject();
-		ButtonList buttonList = buttonListViewObj2.AddComponent<ButtonList>(); buttonListViewObj2.name = "ButtonListForPetMount"; 
-		buttonListViewObj2.layer = content.layer; buttonListViewObj2.transform.parent = content.transform;
-		buttonListViewObj2.gameObject.transform.localPosition = new Vector3(-140, 30, 0);
+		GameObject buttonListObj = new GameObject();
+		ButtonList buttonList = buttonListObj.AddComponent<ButtonList>(); buttonListObj.name = "ButtonListForPetMount"; 
+		buttonListObj.layer = content.layer; buttonListObj.transform.parent = content.transform;
+		buttonListObj.gameObject.transform.localPosition = new Vector3(-140, 30, 0);
 		// Type 16 with "mount" selects which tab set the list builds.
 		buttonList.setType(16, "mount");
 
 		//坐骑的pannel
-		GameObject pannelObj1 = new GameObject ();
-		pannelObj1.name = "petsPanel";
-		mountPanel = pannelObj1.AddComponent<MountPanel>();
-		pannelObj1.layer = content.layer; pannelObj1.transform.parent = content.transform;
-		pannelObj1.transform.localPosition = new Vector3 (0, 28, 0);
+		GameObject panelObj = new GameObject ();
+		panelObj.name = "petsPanel";
+		mountPanel = panelObj.AddComponent<MountPanel>();
+		panelObj.layer = content.layer; panelObj.transform.parent = content.transform;
+		panelObj.transform.localPosition = new Vector3 (0, 28, 0);
 		mountPanel.transform.localScale=Vector3.one;
 		//黑背景
-		obj1 = GameObject.CreatePrimitive(PrimitiveType.Cube);
-		obj1.transform.position = new Vector3(-0.35f, 0.18f, 0.1f);
-		obj1.transform.localScale = new Vector3 (2.1f, 1.1f, 0.1f);
-		obj1.renderer.material.color = Color.gray;
+		backgroundCube = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		backgroundCube.transform.position = new Vector3(-0.35f, 0.18f, 0.1f);
+		backgroundCube.transform.localScale = new Vector3 (2.1f, 1.1f, 0.1f);
+		backgroundCube.renderer.material.color = Color.gray;
 	}
 
     /// <summary>
