@@ -183,9 +183,9 @@ nameBg.SetDimensions(280,30);
 			modelData.fashionList.Add(ToolUtil.PART_WEAPON,equip);		
 		}
 		
-		int num = infoData.equip_list.Count;
+		int equipCount = infoData.equip_list.Count;
 		// At most 12 items are read, matching the 12 slots; extra entries are ignored.
-		for(int i = 0; i < num && i < 12; i++)
+		for(int i = 0; i < equipCount && i < 12; i++)
 		{
 			tempItem = infoData.equip_list[i];
 			
