@@ -255,8 +255,8 @@ public class PetFuseItem : MonoBehaviour
         if(setCall!=null)
         setCall(id);
         // The head icon number comes from pet config "<petTypeID>.headPortrait".
-        int num = JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), vo.petTypeID.ToString() + ".headPortrait");
-        headImage.Url = UrlManager.ModuleAtlasPath("petIcon", num.ToString(), "uiatlas");
+        int headPortraitId = JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), vo.petTypeID.ToString() + ".headPortrait");
+        headImage.Url = UrlManager.ModuleAtlasPath("petIcon", headPortraitId.ToString(), "uiatlas");
         // nameColorValue returns -1 when the aptitude is below every threshold, and indexing
         // nameColor with -1 throws.
         petNameLabel.text = nameColor[nameColorValue(vo.beastAbility)] + vo.petName + "[-]";
