@@ -68,30 +68,30 @@ public class PetForgeSoul : MonoBehaviour, ITabbed
 		content.transform.localPosition = new Vector3(0f, 10.6f, 0f);
 		content.name = "soulDataUI";
 		lblTip = UICreate.createYellowLabel(content, "长按按钮可连续点击", 326, -421, 100, 30, 20);
-		GameObject gameObject = new GameObject();
-		tianSoul = gameObject.AddComponent<PetSoulItem>();
+		GameObject tianSoulObj = new GameObject();
+		tianSoul = tianSoulObj.AddComponent<PetSoulItem>();
 		tianSoul.loadSoulPoolEffect("GUI_chongWu_rongHe_blue", "blue");
-		gameObject.transform.parent = content.transform;
+		tianSoulObj.transform.parent = content.transform;
 		tianSoul.setBtnLabel(LanUtil.getValue("105402"));
-		gameObject.transform.localPosition = new Vector3(113f, -195f, -1f);
-		gameObject.name = "tianSoul";
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		GameObject gameObject2 = new GameObject();
-		diSoul = gameObject2.AddComponent<PetSoulItem>();
+		tianSoulObj.transform.localPosition = new Vector3(113f, -195f, -1f);
+		tianSoulObj.name = "tianSoul";
+		tianSoulObj.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject diSoulObj = new GameObject();
+		diSoul = diSoulObj.AddComponent<PetSoulItem>();
 		diSoul.loadSoulPoolEffect("GUI_chongWu_rongHe_purple", "purple");
-		gameObject2.transform.parent = content.transform;
+		diSoulObj.transform.parent = content.transform;
 		diSoul.setBtnLabel(LanUtil.getValue("105403"));
-		gameObject2.transform.localPosition = new Vector3(345f, -195f, -1f);
-		gameObject2.name = "diSoul";
-		gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-		GameObject gameObject3 = new GameObject();
-		mingSoul = gameObject3.AddComponent<PetSoulItem>();
+		diSoulObj.transform.localPosition = new Vector3(345f, -195f, -1f);
+		diSoulObj.name = "diSoul";
+		diSoulObj.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject mingSoulObj = new GameObject();
+		mingSoul = mingSoulObj.AddComponent<PetSoulItem>();
 		mingSoul.loadSoulPoolEffect("GUI_chongWu_rongHe_red", "red");
-		gameObject3.transform.parent = content.transform;
+		mingSoulObj.transform.parent = content.transform;
 		mingSoul.setBtnLabel(LanUtil.getValue("105404"));
-		gameObject3.transform.localPosition = new Vector3(575f, -195f, -1f);
-		gameObject3.name = "mingSoul";
-		gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
+		mingSoulObj.transform.localPosition = new Vector3(575f, -195f, -1f);
+		mingSoulObj.name = "mingSoul";
+		mingSoulObj.transform.localScale = new Vector3(1f, 1f, 1f);
 		desLab = UICreate.createLabel(content, string.Empty, 0, 0, 100, 30, 20);
 		desLab.alignment = NGUIText.Alignment.Left;
 		desLab.transform.localPosition = new Vector3(50f, -390f, 0f);
@@ -119,8 +119,8 @@ public class PetForgeSoul : MonoBehaviour, ITabbed
 		copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4, true));
 		// The coin label follows the material text: it sits 30 units past the label's right edge,
 		// e.g. x 50 + width 210 + 30 = 290. desLab.text must be set first so its width is current.
-		float num = desLab.transform.localPosition.x + desLab.width + 30f;
-		copperLab.transform.localPosition = new Vector3(num, -390f, 0f);
+		float copperX = desLab.transform.localPosition.x + desLab.width + 30f;
+		copperLab.transform.localPosition = new Vector3(copperX, -390f, 0f);
 		setNeedMoneyLabel();
 		clickDescPanel = content.AddComponent<PetMaterialPanel>();
 		clickDescPanel.setType(2);
@@ -169,8 +169,8 @@ public class PetForgeSoul : MonoBehaviour, ITabbed
 		desLab.text = "[684025]" + LanUtil.getValue("105406") + "[-]" + ToolUtil.makeMaterialString5(needID, needCount, desLab, 2, true);
 		copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4, true));
 		// Same placement as in createUI; it must follow the desLab.text update above.
-		float num = desLab.transform.localPosition.x + desLab.width + 30f;
-		copperLab.transform.localPosition = new Vector3(num, -390f, 0f);
+		float copperX = desLab.transform.localPosition.x + desLab.width + 30f;
+		copperLab.transform.localPosition = new Vector3(copperX, -390f, 0f);
 		setNeedMoneyLabel();
 		moneyCost.gameObject.SetActive(buySomething.Selected);
 		moneylab.gameObject.SetActive(buySomething.Selected);
@@ -219,8 +219,8 @@ public class PetForgeSoul : MonoBehaviour, ITabbed
 			copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4, true));
 			// Material counts changed after a refine, so the text and the coin label's position
 			// are rebuilt in the same order.
-			float num = desLab.transform.localPosition.x + desLab.width + 30f;
-			copperLab.transform.localPosition = new Vector3(num, -390f, 0f);
+			float copperX = desLab.transform.localPosition.x + desLab.width + 30f;
+			copperLab.transform.localPosition = new Vector3(copperX, -390f, 0f);
 		}
 		else
 		{
