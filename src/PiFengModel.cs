@@ -178,10 +178,10 @@ public class PiFengModel:MonoBehaviour
 	{
 		// A cloak can be worn when its id is at most lvl/10 + 1, for example ids 1 to 3 at level
 		// 25.
-		var flag = this.showId <= PiFengWindow.currAct.lvl / 10 + 1;
-		this.lblStatus.text =	string.Format(flag? LanUtil.getValue (110960) :  LanUtil.getValue (110961), LanUtil.getValue (108430+this.showId)) ;
+		var canWear = this.showId <= PiFengWindow.currAct.lvl / 10 + 1;
+		this.lblStatus.text =	string.Format(canWear? LanUtil.getValue (110960) :  LanUtil.getValue (110961), LanUtil.getValue (108430+this.showId)) ;
 		
-		btnWear.enable = flag;
+		btnWear.enable = canWear;
 		btnWear.setText (this.showId==wearId ? LanUtil.getValue("108405"):LanUtil.getValue("108404"));
 	}
 
