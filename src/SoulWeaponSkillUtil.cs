@@ -52,12 +52,12 @@ public class SoulWeaponSkillUtil
         // Levels group into blocks of 10: level 23 gives block 3, step 3. From 70 up a fixed pair
         // of strings is returned.
         int index = lvl / 10 + 1;
-        int num = lvl % 10;
+        int step = lvl % 10;
         if (lvl < 70)
         {
             // A step of 0 uses its own text rather than key 108430.
-            string temp = num == 0 ? LanUtil.getValue(110956) : LanUtil.getValue((108430 + num));
-            return String.Format(LanUtil.getValue("108429"), LanUtil.getValue(108430 + index), temp);
+            string stepText = step == 0 ? LanUtil.getValue(110956) : LanUtil.getValue((108430 + step));
+            return String.Format(LanUtil.getValue("108429"), LanUtil.getValue(108430 + index), stepText);
         }
         else
         {
@@ -67,8 +67,7 @@ public class SoulWeaponSkillUtil
 
     internal static string getSkillName(int skillId)
     {
-        string name = JsonUtil.getString(getSkillData(), "" + skillId + ".name");
-        return name;
+        return JsonUtil.getString(getSkillData(), "" + skillId + ".name");
     }
 
     public static List<int> SkillIDList
@@ -82,8 +81,8 @@ public class SoulWeaponSkillUtil
                 skillList = new List<int>();
                 for (int i = 0; i < 4; i++)
                 {
-                    int num = JsonUtil.getInt(getConfig(), String.Format("skill_activate.{0}.1", i));
-                    skillList.Add(num);
+                    int skillId = JsonUtil.getInt(getConfig(), String.Format("skill_activate.{0}.1", i));
+                    skillList.Add(skillId);
                 }
             }
             return skillList;
@@ -92,18 +91,18 @@ public class SoulWeaponSkillUtil
 
     internal static bool isCanActivate(Proto.Proto51403101 data, int level)
     {
-        int lackA = 0;
-        int lackB = 0;
+        int itemNeed = 0;
+        int copperNeed = 0;
         // Sums costs from the current level through the target level, both ends included.
         for (int i = data.level; i <= level; i++)
         {
-            lackA += JsonUtil.getInt(getConfig(), "cost." + i + ".0");
-            lackB += JsonUtil.getInt(getConfig(), "cost." + i + ".1");
+            itemNeed += JsonUtil.getInt(getConfig(), "cost." + i + ".0");
+            copperNeed += JsonUtil.getInt(getConfig(), "cost." + i + ".1");
         }
 
         long myCopper = PlayerData.getInstance().data.moneyData.bind_coppper + PlayerData.getInstance().data.moneyData.copper;
-        bool item = PackListUtil.getInstance().getVoInBag("201300014").counts >= lackA;
-        bool money = myCopper >= lackB;
-        return item && money;
+        bool hasItems = PackListUtil.getInstance().getVoInBag("201300014").counts >= itemNeed;
+        bool hasMoney = myCopper >= copperNeed;
+        return hasItems && hasMoney;
     }
 }
