@@ -193,16 +193,16 @@ public class TaskCell : ListCell {
 
         // Remaining count = target minus progress, e.g. 10-7 gives 3. Only 1 to 9 gets a digit
         // sprite, since the sprite name is the prefix plus one digit.
-        int num = value.childList[0].value - value.childList[0].progress;
+        int remainingCount = value.childList[0].value - value.childList[0].progress;
         // number is -1 when the type shows no count, so no badge update happens; 0 means a count
         // is shown but has no digit yet.
-        if (number != -1 && number != num)
+        if (number != -1 && number != remainingCount)
         {
             numberSprite.transform.localScale = Vector3.one;
-            if (num < 10 && num > 0)
+            if (remainingCount < 10 && remainingCount > 0)
             {
-                number = num;
-                numberSprite.spriteName = fileNamePrefix + num;
+                number = remainingCount;
+                numberSprite.spriteName = fileNamePrefix + remainingCount;
                 // Pops the badge from 5 times its size back to 1 over half a second to flag the
                 // change.
                 iTween.ScaleFrom(numberSprite.gameObject, Vector3.one * 5, 0.5f);
@@ -210,7 +210,7 @@ public class TaskCell : ListCell {
             else
             {
                 number = -1;
-                DebugManager.Log("TaskCell.setData————数据溢出: " + num);
+                DebugManager.Log("TaskCell.setData————数据溢出: " + remainingCount);
             }
         }
         // At state 4 on a collect quest the hook is stopped.
@@ -278,13 +278,13 @@ public class TaskCell : ListCell {
                     // Dungeon ids are grouped by hundreds, e.g. 20512 / 100 = 205 gives
                     // "fuben_icon_20500"; 206 shares that icon and 208 shares 207's. Any other
                     // group keeps the url set above.
-                    int temp = value.fubenID / 100;
-                    switch (temp)
+                    int fubenGroup = value.fubenID / 100;
+                    switch (fubenGroup)
                     {
                         case 201:
                         case 202:
                         case 203:
-                            url = "fuben_icon_" + temp + "00";
+                            url = "fuben_icon_" + fubenGroup + "00";
                             break;
                         case 205:
                         case 206:
