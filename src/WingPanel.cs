@@ -481,34 +481,34 @@ public class WingPanel :MonoBehaviour ,ITabbed
 		private void SetIsActivity (bool b)
 		{
 			if (b) {
-				UsData data1 = new UsData ();
-				data1.career = PlayerData.getInstance ().data.career;
-				data1.cid = PlayerData.getInstance ().data.cid;
-				data1.srcCid = PlayerData.getInstance ().data.srcCid;
-				data1.category = PlayerData.getInstance ().data.category;
-				data1.nickname = "";
-				data1.hp = 1;
-				data1.kind = AnKind.USER;
-				data1.fashionList = PlayerData.getInstance ().data.fashionList;
-				data1.equipList = PlayerData.getInstance ().data.equipList;
-				data1.wingId = data.wingId;
-				data1.wingLvl = data.wingLvl;
-				data1.talismanId = PlayerData.getInstance ().data.talismanId;
-				data1.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
-				data1.allIntensifyLvl = PlayerData.getInstance ().data.allIntensifyLvl;
-				data1.masterpiece = PlayerData.getInstance().data.masterpiece;
-				data1.spoorId = PlayerData.getInstance().data.spoorId;
-				data1.soulId = PlayerData.getInstance().data.soulId;
-				data1.clothId = PlayerData.getInstance().data.clothId;
-				data1.IsUI = true;
+				UsData modelData = new UsData ();
+				modelData.career = PlayerData.getInstance ().data.career;
+				modelData.cid = PlayerData.getInstance ().data.cid;
+				modelData.srcCid = PlayerData.getInstance ().data.srcCid;
+				modelData.category = PlayerData.getInstance ().data.category;
+				modelData.nickname = "";
+				modelData.hp = 1;
+				modelData.kind = AnKind.USER;
+				modelData.fashionList = PlayerData.getInstance ().data.fashionList;
+				modelData.equipList = PlayerData.getInstance ().data.equipList;
+				modelData.wingId = data.wingId;
+				modelData.wingLvl = data.wingLvl;
+				modelData.talismanId = PlayerData.getInstance ().data.talismanId;
+				modelData.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
+				modelData.allIntensifyLvl = PlayerData.getInstance ().data.allIntensifyLvl;
+				modelData.masterpiece = PlayerData.getInstance().data.masterpiece;
+				modelData.spoorId = PlayerData.getInstance().data.spoorId;
+				modelData.soulId = PlayerData.getInstance().data.soulId;
+				modelData.clothId = PlayerData.getInstance().data.clothId;
+				modelData.IsUI = true;
 				if (rotationPlayer == null) {
-					rotationPlayer = new RotationPlayer (gameObject, "", data1);
+					rotationPlayer = new RotationPlayer (gameObject, "", modelData);
 				}
 				// Career 3 gets a model offset 10 units lower than the other careers in both
 				// layouts.
 				rotationPlayer.setLocation(233,PlayerData.getInstance().data.career == 3 ? -392 : -382,-400);
 				if(isFirstOpen)
-				rotationPlayer.updateModel (data1);
+				rotationPlayer.updateModel (modelData);
 				playerBg.transform.localPosition = new Vector3(237, -386);
 				skillName.transform.localPosition = new Vector3(581, -189);
 				skillBg.setLocation(524, -221, 0);
@@ -516,31 +516,31 @@ public class WingPanel :MonoBehaviour ,ITabbed
 				rightBg.transform.localPosition = new Vector3(684, -287);
 				rightBg.SetDimensions (438, 246);
 			} else {
-				UsData data1 = new UsData ();
-				data1.career = PlayerData.getInstance ().data.career;
-				data1.cid = PlayerData.getInstance ().data.cid;
-				data1.srcCid = PlayerData.getInstance ().data.srcCid;
-				data1.category = PlayerData.getInstance ().data.category;
-				data1.nickname = "";
-				data1.hp = 1;
-				data1.kind = AnKind.USER;
-				data1.fashionList = PlayerData.getInstance ().data.fashionList;
-				data1.equipList = PlayerData.getInstance ().data.equipList;
-				data1.wingId = data.wingId;
-				data1.wingLvl = WingVO.maxLvl;
-				data1.talismanId = PlayerData.getInstance ().data.talismanId;
-				data1.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
-				data1.allIntensifyLvl = PlayerData.getInstance ().data.allIntensifyLvl;
-				data1.masterpiece = PlayerData.getInstance().data.masterpiece;
-				data1.spoorId = PlayerData.getInstance().data.spoorId;
-				data1.soulId = PlayerData.getInstance().data.soulId;
-				data1.clothId = PlayerData.getInstance().data.clothId;
-				data1.IsUI = true;
+				UsData modelData = new UsData ();
+				modelData.career = PlayerData.getInstance ().data.career;
+				modelData.cid = PlayerData.getInstance ().data.cid;
+				modelData.srcCid = PlayerData.getInstance ().data.srcCid;
+				modelData.category = PlayerData.getInstance ().data.category;
+				modelData.nickname = "";
+				modelData.hp = 1;
+				modelData.kind = AnKind.USER;
+				modelData.fashionList = PlayerData.getInstance ().data.fashionList;
+				modelData.equipList = PlayerData.getInstance ().data.equipList;
+				modelData.wingId = data.wingId;
+				modelData.wingLvl = WingVO.maxLvl;
+				modelData.talismanId = PlayerData.getInstance ().data.talismanId;
+				modelData.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
+				modelData.allIntensifyLvl = PlayerData.getInstance ().data.allIntensifyLvl;
+				modelData.masterpiece = PlayerData.getInstance().data.masterpiece;
+				modelData.spoorId = PlayerData.getInstance().data.spoorId;
+				modelData.soulId = PlayerData.getInstance().data.soulId;
+				modelData.clothId = PlayerData.getInstance().data.clothId;
+				modelData.IsUI = true;
 				if (rotationPlayer == null) {
-					rotationPlayer = new RotationPlayer (gameObject, "", data1);
+					rotationPlayer = new RotationPlayer (gameObject, "", modelData);
 				}
 				rotationPlayer.setLocation(226,PlayerData.getInstance().data.career == 3 ? -330 : -320,-200);
-				rotationPlayer.updateModel (data1);
+				rotationPlayer.updateModel (modelData);
 				playerBg.transform.localPosition = new Vector3(223, -320);
 				skillName.transform.localPosition = new Vector3(530, -84);
 				skillBg.setLocation(532, -160, 0);
@@ -560,17 +560,17 @@ public class WingPanel :MonoBehaviour ,ITabbed
 				switch (go.name) {
 						case "activityBtn":
 						case "lvlUpBtn":
-								bool next = false;
+								bool sentDirectly = false;
 								string cost_item_cid = JsonUtil.getString (costItem, "0.0.0");//材料ID
 
 							//判断材料是否足够
 							if (PackListUtil.getInstance ().getVoInBag (cost_item_cid).counts < JsonUtil.getInt (costItem, "0.0.1") && !autoBuyBox.Selected && data.wingLvl == 0) {
 									//如果元宝不足提示会添加购买材料的界面
-									bool b = false;
+									bool dontShowAgain = false;
 									// TryGetValue failing or a false flag both mean the player has
 									// not chosen to skip the prompt, so the popup is shown. If the
 									// flag is true, the click does nothing.
-									if (! (NoMoreTipsWindow.tipsDic2.TryGetValue ("WingLvlUp", out b)) || !b) {
+									if (! (NoMoreTipsWindow.tipsDic2.TryGetValue ("WingLvlUp", out dontShowAgain)) || !dontShowAgain) {
 											// This makes sendLvlUpNotic report autoBuy as 1 when
 											// the player confirms the popup, even though the check
 											// box stays unticked.
@@ -579,18 +579,18 @@ public class WingPanel :MonoBehaviour ,ITabbed
 											// This is the shortfall only. For example, a need of 5
 											// with 2 in the bag asks the player to buy 3, at 3 *
 											// goldPrice.
-											int moneyCount = (JsonUtil.getInt (costItem, "0.0.1") - PackListUtil.getInstance ().getVoInBag (cost_item_cid).counts);
-											int p = moneyCount * vo.goldPrice;
+											int buyCount = (JsonUtil.getInt (costItem, "0.0.1") - PackListUtil.getInstance ().getVoInBag (cost_item_cid).counts);
+											int goldCost = buyCount * vo.goldPrice;
 											NoMoreTipsWindow.boxShow = false;
-											string str = string.Format (LanUtil.getValue ("100525"), p, MoneyConfig.MONEY_TYPE_ARR [3], moneyCount, FontConfig.makeColorStr (vo.name, ToolUtil.QuasInt [vo.color]));
-											NoMoreTipsWindow.showPopup ("WingLvlUp", str, sendLvlUpNotic, null, null, vo.name + LanUtil.getValue (21));
+											string prompt = string.Format (LanUtil.getValue ("100525"), goldCost, MoneyConfig.MONEY_TYPE_ARR [3], buyCount, FontConfig.makeColorStr (vo.name, ToolUtil.QuasInt [vo.color]));
+											NoMoreTipsWindow.showPopup ("WingLvlUp", prompt, sendLvlUpNotic, null, null, vo.name + LanUtil.getValue (21));
 									}
 							} else if (!IsMaterialEnough && !autoBuyBox.Selected  && data.wingLvl != 0) {
 									//如果元宝不足提示会添加购买材料的界面
-									bool b = false;
-									if (! (NoMoreTipsWindow.tipsDic2.TryGetValue ("WingLvlUp", out b)) || !b) {
+									bool dontShowAgain = false;
+									if (! (NoMoreTipsWindow.tipsDic2.TryGetValue ("WingLvlUp", out dontShowAgain)) || !dontShowAgain) {
 											isClickNoMore = true;
-											int p = itemCount * itemVo.goldPrice;
+											int goldCost = itemCount * itemVo.goldPrice;
 											NoMoreTipsWindow.boxShow = false;
 										// Entry "<lvl>.1.1" is the bind-copper cost for this
 										// level. Bound and unbound copper are added together
@@ -598,26 +598,26 @@ public class WingPanel :MonoBehaviour ,ITabbed
 										int bindCopper=JsonUtil.getInt(costItem,data.wingLvl+".1.1");
 										long copper = PlayerData.getInstance().data.moneyData.bind_coppper+PlayerData.getInstance().data.moneyData.copper;
 										if(copper>=bindCopper){
-											string str = string.Format (LanUtil.getValue ("100525"), p, MoneyConfig.MONEY_TYPE_ARR [3], itemCount, FontConfig.makeColorStr (itemName, ToolUtil.QuasInt [itemVo.color]));
-											NoMoreTipsWindow.showPopup ("WingLvlUp", str, sendLvlUpNotic, null, null, itemName + LanUtil.getValue (21));
+											string prompt = string.Format (LanUtil.getValue ("100525"), goldCost, MoneyConfig.MONEY_TYPE_ARR [3], itemCount, FontConfig.makeColorStr (itemName, ToolUtil.QuasInt [itemVo.color]));
+											NoMoreTipsWindow.showPopup ("WingLvlUp", prompt, sendLvlUpNotic, null, null, itemName + LanUtil.getValue (21));
 										}else{
-											string str = "是否花费[FFFF00]{0}元宝[-]购买[00FF00]{1}[-]个[cc00ff]炼羽神水[-]和{2}元宝购买{3}绑定铜钱";
+											string prompt = "是否花费[FFFF00]{0}元宝[-]购买[00FF00]{1}[-]个[cc00ff]炼羽神水[-]和{2}元宝购买{3}绑定铜钱";
 											// Missing copper is priced at 1000 per premium unit
 											// and rounded up. For example, a shortfall of 2500
 											// costs CeilToInt(2.5) = 3.
-											str = string.Format (str, p,itemCount,Mathf.CeilToInt((bindCopper-copper)/1000f),bindCopper-copper);
-											NoMoreTipsWindow.showPopup ("WingLvlUp", str, sendLvlUpNotic, null, null, "材料不足");
+											prompt = string.Format (prompt, goldCost,itemCount,Mathf.CeilToInt((bindCopper-copper)/1000f),bindCopper-copper);
+											NoMoreTipsWindow.showPopup ("WingLvlUp", prompt, sendLvlUpNotic, null, null, "材料不足");
 										}
 									}
 							} else {
 									isClickNoMore = false;
 									sendLvlUpNotic ();
-									next = true;
+									sentDirectly = true;
 							}
 							// Only a request that is actually sent lets the hold-to-repeat
 							// continue. Any popup or blocked path stops continuous clicking, so
 							// held clicks do not pile up popups.
-							if (!next)
+							if (!sentDirectly)
 								lvlUpBtn.StopContinueClick ();
 			
 								break;
@@ -834,30 +834,30 @@ public class WingPanel :MonoBehaviour ,ITabbed
 						// and the absorb effect starts. The absorb effect in turn chains into the
 						// obtain and wing effects through removeEffect.
 						if(IsWingLvlUp()){
-								  int num = jieList.Count;                     
-                                  for (int i = 0; i < num; i++)
+								  int stageCount = jieList.Count;                     
+                                  for (int i = 0; i < stageCount; i++)
                                   {
 										  imageArr[i].setToGray (data.wingLvl < Convert.ToInt32(jieList[i]));
                                   }   
                                   WingVO.lastLvl = data.wingLvl;     
-								UsData data1 = new UsData ();
-								data1.cid = PlayerData.getInstance ().data.cid;
-								data1.srcCid = PlayerData.getInstance ().data.srcCid;
-								data1.category = PlayerData.getInstance ().data.category;
-								data1.nickname = "";
-								data1.hp = 1;
-								data1.kind = AnKind.USER;
-								data1.fashionList = PlayerData.getInstance ().data.fashionList;
-								data1.equipList = PlayerData.getInstance ().data.equipList;
-								data1.wingId = data.wingId;
-								data1.wingLvl = data.wingLvl;
-								data1.IsUI = true;
-								data1.talismanId = PlayerData.getInstance ().data.talismanId;
-								data1.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
-								data1.masterpiece = PlayerData.getInstance().data.masterpiece;
-								data1.spoorId = PlayerData.getInstance().data.spoorId;
-								data1.career = PlayerData.getInstance().data.career;
-								rotationPlayer.updateModel (data1);
+								UsData modelData = new UsData ();
+								modelData.cid = PlayerData.getInstance ().data.cid;
+								modelData.srcCid = PlayerData.getInstance ().data.srcCid;
+								modelData.category = PlayerData.getInstance ().data.category;
+								modelData.nickname = "";
+								modelData.hp = 1;
+								modelData.kind = AnKind.USER;
+								modelData.fashionList = PlayerData.getInstance ().data.fashionList;
+								modelData.equipList = PlayerData.getInstance ().data.equipList;
+								modelData.wingId = data.wingId;
+								modelData.wingLvl = data.wingLvl;
+								modelData.IsUI = true;
+								modelData.talismanId = PlayerData.getInstance ().data.talismanId;
+								modelData.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
+								modelData.masterpiece = PlayerData.getInstance().data.masterpiece;
+								modelData.spoorId = PlayerData.getInstance().data.spoorId;
+								modelData.career = PlayerData.getInstance().data.career;
+								rotationPlayer.updateModel (modelData);
 								LoadManager.getInstance ().LoadSceneUnity3d (UrlManager.ModelPath ("GUI_xianYu_xiShou", "effects/wingEffect"), loadEffectComplete);
 						}
 						if(IsSkillLvlUp()){
@@ -886,23 +886,23 @@ else if (WingVO.currentWingId == 0 || WingVO.currentWingId != data.wingId)
 }
 }
 if(rotationPlayer!=null){
-				UsData data1 = new UsData ();
-				data1.cid = PlayerData.getInstance ().data.cid;
-				data1.srcCid = PlayerData.getInstance ().data.srcCid;
-				data1.category = PlayerData.getInstance ().data.category;
-				data1.nickname = "";
-				data1.hp = 1;
-				data1.kind = AnKind.USER;
-				data1.fashionList = PlayerData.getInstance ().data.fashionList;
-				data1.equipList = PlayerData.getInstance ().data.equipList;
-				data1.wingId = PlayerData.getInstance ().data.wingId;
-				data1.wingLvl =PlayerData.getInstance ().data.wingLvl;
-				data1.talismanId = PlayerData.getInstance ().data.talismanId;
-				data1.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
-				data1.masterpiece = PlayerData.getInstance().data.masterpiece;
-				data1.spoorId = PlayerData.getInstance().data.spoorId;
-				data1.career = PlayerData.getInstance().data.career;
-				rotationPlayer.updateModel (data1);
+				UsData modelData = new UsData ();
+				modelData.cid = PlayerData.getInstance ().data.cid;
+				modelData.srcCid = PlayerData.getInstance ().data.srcCid;
+				modelData.category = PlayerData.getInstance ().data.category;
+				modelData.nickname = "";
+				modelData.hp = 1;
+				modelData.kind = AnKind.USER;
+				modelData.fashionList = PlayerData.getInstance ().data.fashionList;
+				modelData.equipList = PlayerData.getInstance ().data.equipList;
+				modelData.wingId = PlayerData.getInstance ().data.wingId;
+				modelData.wingLvl =PlayerData.getInstance ().data.wingLvl;
+				modelData.talismanId = PlayerData.getInstance ().data.talismanId;
+				modelData.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
+				modelData.masterpiece = PlayerData.getInstance().data.masterpiece;
+				modelData.spoorId = PlayerData.getInstance().data.spoorId;
+				modelData.career = PlayerData.getInstance().data.career;
+				rotationPlayer.updateModel (modelData);
 }
 }
 
@@ -1038,7 +1038,7 @@ private bool IsWingLvlUp()
 /// </summary>
 private void SetGray(){
 	if (isFirstOpen) {
-				for (int num = jieList.Count, i = 0; i < num; i++) {
+				for (int stageCount = jieList.Count, i = 0; i < stageCount; i++) {
 				imageArr [i].setToGray (data.wingLvl < Convert.ToInt32 (jieList [i]));
 												
 				}
@@ -1072,23 +1072,23 @@ private void loadEffectComplete (LoadParam param)
 				// Frame timer intervals: 200 for the unlock animation, 50 for the others.
 				// removeEffect unregisters itself after one run.
 				FrameTimerManager.getInstance ("default").add (200, 0, removeEffect);
-				UsData data1 = new UsData ();
-				data1.cid = PlayerData.getInstance ().data.cid;
-				data1.srcCid = PlayerData.getInstance ().data.srcCid;
-				data1.category = PlayerData.getInstance ().data.category;
-				data1.career = PlayerData.getInstance ().data.career;
-				data1.nickname = "";
-				data1.hp = 1;
-				data1.kind = AnKind.USER;
-				data1.fashionList = PlayerData.getInstance ().data.fashionList;
-				data1.equipList = PlayerData.getInstance ().data.equipList;
-				data1.wingId = lastId;
-				data1.wingLvl = WingVO.maxLvl;
-				data1.IsUI = true;
-				data1.talismanId = PlayerData.getInstance ().data.talismanId;
-				data1.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
+				UsData modelData = new UsData ();
+				modelData.cid = PlayerData.getInstance ().data.cid;
+				modelData.srcCid = PlayerData.getInstance ().data.srcCid;
+				modelData.category = PlayerData.getInstance ().data.category;
+				modelData.career = PlayerData.getInstance ().data.career;
+				modelData.nickname = "";
+				modelData.hp = 1;
+				modelData.kind = AnKind.USER;
+				modelData.fashionList = PlayerData.getInstance ().data.fashionList;
+				modelData.equipList = PlayerData.getInstance ().data.equipList;
+				modelData.wingId = lastId;
+				modelData.wingLvl = WingVO.maxLvl;
+				modelData.IsUI = true;
+				modelData.talismanId = PlayerData.getInstance ().data.talismanId;
+				modelData.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
 				playerModel = new ModelPlayer ();
-        playerModel.init (DataUtils.getUIRootGo, new Vector3 (0, -150, -200), new Vector3 (0, 170, 0), data1,null,1.5f);
+        playerModel.init (DataUtils.getUIRootGo, new Vector3 (0, -150, -200), new Vector3 (0, 170, 0), modelData,null,1.5f);
 				// The temporary model first shows the previously worn wing (lastId). After 3.5 s
 				// it switches to the new wing at max level.
 				Invoke("UpdateModel",3.5f);
@@ -1183,22 +1183,22 @@ private void loadEffectComplete (LoadParam param)
 }
 private ModelPlayer playerModel;
 private void UpdateModel(){
-	        		UsData data1 = new UsData ();
-                    data1.cid = PlayerData.getInstance ().data.cid;
-                    data1.srcCid = PlayerData.getInstance ().data.srcCid;
-                    data1.category = PlayerData.getInstance ().data.category;
-					data1.career = PlayerData.getInstance ().data.career;
-	                data1.nickname = "";
-	                data1.hp = 1;
-	                data1.kind = AnKind.USER;
-	                data1.fashionList = PlayerData.getInstance ().data.fashionList;
-	                data1.equipList = PlayerData.getInstance ().data.equipList;
-	                data1.wingId = data.wingId;
-	                data1.wingLvl = WingVO.maxLvl;
-                    data1.IsUI = true;
-                    data1.talismanId = PlayerData.getInstance ().data.talismanId;
-                    data1.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
-                    playerModel.updateBody (data1);
+	        		UsData modelData = new UsData ();
+                    modelData.cid = PlayerData.getInstance ().data.cid;
+                    modelData.srcCid = PlayerData.getInstance ().data.srcCid;
+                    modelData.category = PlayerData.getInstance ().data.category;
+					modelData.career = PlayerData.getInstance ().data.career;
+	                modelData.nickname = "";
+	                modelData.hp = 1;
+	                modelData.kind = AnKind.USER;
+	                modelData.fashionList = PlayerData.getInstance ().data.fashionList;
+	                modelData.equipList = PlayerData.getInstance ().data.equipList;
+	                modelData.wingId = data.wingId;
+	                modelData.wingLvl = WingVO.maxLvl;
+                    modelData.IsUI = true;
+                    modelData.talismanId = PlayerData.getInstance ().data.talismanId;
+                    modelData.talismanGrade = PlayerData.getInstance ().data.talismanGrade;
+                    playerModel.updateBody (modelData);
 }
 
 /// <summary>
