@@ -51,7 +51,7 @@ namespace AssemblyCSharp
             lblGetAwardCondition = UICreate.createLabel(gameObject, "", -351, 42, 100, CD, 20);
             lblGetAwardCondition.depth = 2;
             lblGetAwardCondition.name = "lblGeAwardCondition";
-            lblGetAwardCondition.effectStyle = 0;
+            lblGetAwardCondition.effectStyle = UILabel.Effect.None;
 
             lblMark = UICreate.createLabel(gameObject, "", 0, 0, 100, CD, 20);
             lblMark.pivot = UIWidget.Pivot.Center;
@@ -79,7 +79,7 @@ namespace AssemblyCSharp
             image = UICreate.create<ToolImage>(gameObject, 117, -14, 0);
             image.name = "image";
             image.gameObject.AddComponent<UIDragPanelContents>();
-            image.cellType = 12;
+            image.cellType = CellType.Cell_Prop;
             image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             image.setPackImageDepth(3);
             image.Value = null;
@@ -87,7 +87,7 @@ namespace AssemblyCSharp
             lblCount = UICreate.createLabel(gameObject, "", 157, -39, 100, CD, 20);
             lblCount.name = "lblCount";
             lblCount.depth = 10;
-            lblCount.effectStyle = 0;
+            lblCount.effectStyle = UILabel.Effect.None;
 		}
         /// <summary>
         /// Claims the reward for this row. The server is told the activity, the reward index and
@@ -177,7 +177,7 @@ namespace AssemblyCSharp
         List<object> lightItemIdList;
         private void setListData()
         {
-            List<object> list = new List<object>();
+            List<object> condItems = new List<object>();
             ToolVO vo;
             // cond is a flat list of triples: item id, bind flag, required count. For example, 9
             // entries give 3 items. A count that is not a multiple of 3 would index past the end.
@@ -190,17 +190,17 @@ namespace AssemblyCSharp
                 vo = MoreUtil.PackVo(vo.id);
                 vo.counts = (int)data.cond[i + 2];
                 vo.bind = (int)data.cond[i + 1];
-                list.Add(vo);
+                condItems.Add(vo);
             }
             for (int i = 0; i < imageList.Count; i++)
             {
                 imageList[i].Clean();
                 UnityEngine.Object.Destroy(imageList[i].gameObject);
             }
-            dragList.setListData(list);
+            dragList.setListData(condItems);
             // Dragging is only enabled when there are more than 4 items, which is more than the
             // visible area holds.
-            dragList.uiDPanel.enabled = list.Count > 4;
+            dragList.uiDPanel.enabled = condItems.Count > 4;
 
             // Only the first reward entry is shown. If there are none, the image keeps whatever it
             // showed before.
