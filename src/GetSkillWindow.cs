@@ -335,7 +335,7 @@ public class GetSkillWindow : Window
         if (!canSend)
             return;
 
-        int a = PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;
+        int ownedCount = PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;
 
         if (!GetLevel())
         {
@@ -369,7 +369,7 @@ public class GetSkillWindow : Window
     /// </summary>
     void JudgeMany(bool isDelay)
     {
-        int a = PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;
+        int ownedCount = PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;
 
         if (PackListUtil.getInstance().getDragInfoVO(needID.ToString()).counts < 10)
         {
@@ -398,10 +398,10 @@ public class GetSkillWindow : Window
 
     void ManyDelay()
     {
-        int a = PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;
+        int ownedCount = PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;
         // Price covers only the missing pages. For example, with 3 pages the shortfall is 7, so
         // the cost is 10 * 7 = 70 gold.
-        MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue(101226), singlePrice * (10 - a), "技能书页*" + (10 - a)), BuyMany, "");
+        MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue(101226), singlePrice * (10 - ownedCount), "技能书页*" + (10 - ownedCount)), BuyMany, "");
     }
 
     void BuyMany()
@@ -657,7 +657,7 @@ public class GetSkillWindowItem : MonoBehaviour
         thingImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         thingImage.showBind = true;
         thingImage.showItemCount = true;
-        thingImage.cellType = 12;
+        thingImage.cellType = CellType.Cell_Prop;
         thingImage.setPackImageDepth(5);
 
         btnChoose = UICreate.createButton(this.gameObject, "选择", 0, -78, 75, 35, 24);
