@@ -266,7 +266,7 @@ public class WingPanel :MonoBehaviour ,ITabbed
 						for (int i = 0; i < 3; i++) {
 								itemImage = UICreate.create<ToolImage> (activityObj, 0f, 0f, 0f);
 								itemImage.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
-								itemImage.cellType = 12;
+								itemImage.cellType = CellType.Cell_Prop;
 								itemImage.name = "ItemImage_" + i;
 								itemImage.setPackImageDepth (NGUITools.CalculateNextDepth (gameObject));
 								itemImage.transform.localPosition = new Vector3 (itemPos [i, 0], itemPos [i, 1] + 20f, 0f);
