@@ -339,19 +339,19 @@ public class FashionListItem:DragListCell
 				break;
 			default:break;
 		}
-		EquipVO value2 ;
-		if(PlayerData.getInstance().data.fashionList.TryGetValue(ToolUtil.PART_CLOTH,out value2))
+		EquipVO wornVO ;
+		if(PlayerData.getInstance().data.fashionList.TryGetValue(ToolUtil.PART_CLOTH,out wornVO))
 		{
-			if(vo.id == value2.id)
+			if(vo.id == wornVO.id)
 			{
 				FashionUtil.showLightBg(gameObject,true);
 				FashionUtil.showPinarelloBg(gameObject,true);
 				return;
 			}
 		}
-		if(PlayerData.getInstance().data.fashionList.TryGetValue(ToolUtil.PART_WEAPON,out value2))
+		if(PlayerData.getInstance().data.fashionList.TryGetValue(ToolUtil.PART_WEAPON,out wornVO))
 		{
-			if(vo.id == value2.id)
+			if(vo.id == wornVO.id)
 			{
 				FashionUtil.showLightBg(gameObject,true);
 				FashionUtil.showPinarelloBg(gameObject,true);
