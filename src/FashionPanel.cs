@@ -311,16 +311,16 @@ public class FashionPanel:MonoBehaviour
 	public void rUpdateItem(string id)
 	{
 		GameObject panel = tabbed.getPanelByIndex(0);
-		ClothPanel item = panel.GetComponent<ClothPanel>();
-		if(item != null)
+		ClothPanel clothPanel = panel.GetComponent<ClothPanel>();
+		if(clothPanel != null)
 		{
-			item.updateSingleItem(id);
+			clothPanel.updateSingleItem(id);
 		}
 		panel = tabbed.getPanelByIndex(1);
-		WeaponPanel item2 = panel.GetComponent<WeaponPanel>();
-		if(item2 != null)
+		WeaponPanel weaponPanel = panel.GetComponent<WeaponPanel>();
+		if(weaponPanel != null)
 		{
-			item2.updateSingleItem(id);
+			weaponPanel.updateSingleItem(id);
 		}
 	}
 	
@@ -367,9 +367,9 @@ public class FashionPanel:MonoBehaviour
 		GameObject titlePanel = tabbed.getPanelByIndex(2);
 		if(titlePanel != null)
 		{
-			TitlePanel temp = titlePanel.GetComponent<TitlePanel>();
-			if(temp != null)
-				temp.dispose();
+			TitlePanel titleView = titlePanel.GetComponent<TitlePanel>();
+			if(titleView != null)
+				titleView.dispose();
 		}
 		if(proPanel != null)
 		{
