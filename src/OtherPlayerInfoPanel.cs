@@ -98,12 +98,12 @@ tempBg.transform.localPosition = new Vector3(btnPos[i - 1, 0],btnPos[i - 1, 1],0
 tempBg.depth = 5;
 equipSpriteList.Add(tempBg); 
 
-UIAtlasSimpleBg tempBg2 = UICreate.createUIAtlasSimpleBg(this.gameObject,
+UIAtlasSimpleBg gridBg = UICreate.createUIAtlasSimpleBg(this.gameObject,
 		UrlManager.ModuleAtlasPath("otherToolIcon","single_grid","uiatlas"),0,0,1,1,0);
-tempBg2.name = "equip_grid";
-tempBg2.depth = 4;
-tempBg2.transform.localPosition = new Vector3(btnPos[i - 1, 0],btnPos[i - 1, 1],0);
-equipGridList.Add(tempBg2);			
+gridBg.name = "equip_grid";
+gridBg.depth = 4;
+gridBg.transform.localPosition = new Vector3(btnPos[i - 1, 0],btnPos[i - 1, 1],0);
+equipGridList.Add(gridBg);			
 			
 		}
 		
@@ -258,24 +258,24 @@ nameBg.SetDimensions(280,30);
 		
 		for(int j = 0; j < data.base_polish.cur_polish_info.equip_polish_info.Count;j++)
 		{
-			EquipWashGroupVO data1 = new EquipWashGroupVO();
-			data1.attribute_type = data.base_polish.cur_polish_info.equip_polish_info[j].attr_type;
-			data1.color = data.base_polish.cur_polish_info.equip_polish_info[j].color;
-			data1.currPro = data.base_polish.cur_polish_info.equip_polish_info[j].cur_value;
-			data1.index = data.base_polish.cur_polish_info.equip_polish_info[j].lock_index;
-			data1.maxPro = data.base_polish.cur_polish_info.equip_polish_info[j].max_value;
-			equip.washInfo.currWashInfo.Add(data1);
+			EquipWashGroupVO washGroup = new EquipWashGroupVO();
+			washGroup.attribute_type = data.base_polish.cur_polish_info.equip_polish_info[j].attr_type;
+			washGroup.color = data.base_polish.cur_polish_info.equip_polish_info[j].color;
+			washGroup.currPro = data.base_polish.cur_polish_info.equip_polish_info[j].cur_value;
+			washGroup.index = data.base_polish.cur_polish_info.equip_polish_info[j].lock_index;
+			washGroup.maxPro = data.base_polish.cur_polish_info.equip_polish_info[j].max_value;
+			equip.washInfo.currWashInfo.Add(washGroup);
 		}
 		
 		for(int j = 0; j < data.base_polish.single_polish_info.equip_polish_info.Count;j++)
 		{
-			EquipWashGroupVO data1 = new EquipWashGroupVO();
-			data1.attribute_type = data.base_polish.single_polish_info.equip_polish_info[j].attr_type;
-			data1.color = data.base_polish.single_polish_info.equip_polish_info[j].color;
-			data1.currPro = data.base_polish.single_polish_info.equip_polish_info[j].cur_value;
-			data1.index = data.base_polish.single_polish_info.equip_polish_info[j].lock_index;
-			data1.maxPro = data.base_polish.single_polish_info.equip_polish_info[j].max_value;
-			equip.washInfo.singleWashInfo.Add(data1);
+			EquipWashGroupVO washGroup = new EquipWashGroupVO();
+			washGroup.attribute_type = data.base_polish.single_polish_info.equip_polish_info[j].attr_type;
+			washGroup.color = data.base_polish.single_polish_info.equip_polish_info[j].color;
+			washGroup.currPro = data.base_polish.single_polish_info.equip_polish_info[j].cur_value;
+			washGroup.index = data.base_polish.single_polish_info.equip_polish_info[j].lock_index;
+			washGroup.maxPro = data.base_polish.single_polish_info.equip_polish_info[j].max_value;
+			equip.washInfo.singleWashInfo.Add(washGroup);
 		}
 		
 		// Each batch entry becomes its own list, keeping the grouping of one batch result.
@@ -283,13 +283,13 @@ nameBg.SetDimensions(280,30);
 		{	List<EquipWashGroupVO> equipList = new List<EquipWashGroupVO>();
 			for(int k = 0; k < data.base_polish.batch_polish_info[j].equip_polish_info.Count;k++)
 			{
-				EquipWashGroupVO data1 = new EquipWashGroupVO();
-				data1.attribute_type = data.base_polish.batch_polish_info[j].equip_polish_info[k].attr_type;
-				data1.color = data.base_polish.batch_polish_info[j].equip_polish_info[k].color;
-				data1.currPro = data.base_polish.batch_polish_info[j].equip_polish_info[k].cur_value;
-				data1.index = data.base_polish.batch_polish_info[j].equip_polish_info[k].lock_index;
-				data1.maxPro = data.base_polish.batch_polish_info[j].equip_polish_info[k].max_value;
-				equipList.Add(data1);
+				EquipWashGroupVO washGroup = new EquipWashGroupVO();
+				washGroup.attribute_type = data.base_polish.batch_polish_info[j].equip_polish_info[k].attr_type;
+				washGroup.color = data.base_polish.batch_polish_info[j].equip_polish_info[k].color;
+				washGroup.currPro = data.base_polish.batch_polish_info[j].equip_polish_info[k].cur_value;
+				washGroup.index = data.base_polish.batch_polish_info[j].equip_polish_info[k].lock_index;
+				washGroup.maxPro = data.base_polish.batch_polish_info[j].equip_polish_info[k].max_value;
+				equipList.Add(washGroup);
 			}
 			equip.washInfo.batchWashInfo.Add(equipList);
 		}
@@ -297,18 +297,18 @@ nameBg.SetDimensions(280,30);
 		equip.superInfo = new List<EquipWashGroupVO>();
 		for(int j = 0; j < data.extras_attr.equip_polish_info.Count;j++)
 		{
-			EquipWashGroupVO data1 = new EquipWashGroupVO();
-			data1.attribute_type = data.extras_attr.equip_polish_info[j].attr_type;
-			data1.color = data.extras_attr.equip_polish_info[j].color;
-			data1.currPro = data.extras_attr.equip_polish_info[j].cur_value;
-			data1.index = data.extras_attr.equip_polish_info[j].lock_index;
+			EquipWashGroupVO washGroup = new EquipWashGroupVO();
+			washGroup.attribute_type = data.extras_attr.equip_polish_info[j].attr_type;
+			washGroup.color = data.extras_attr.equip_polish_info[j].color;
+			washGroup.currPro = data.extras_attr.equip_polish_info[j].cur_value;
+			washGroup.index = data.extras_attr.equip_polish_info[j].lock_index;
 			// The range comes from the config; when no entry exists for this attribute, min and
 			// max keep their defaults.
-			List<object> arr =(JsonUtil.getMiniObject(IntensifyConfig.getConfig(),
-			"13.ex_proper_data." + data1.attribute_type) as List<object>);
-			if(arr!=null)
-			{	data1.minPro = Convert.ToInt32(arr[0]);data1.maxPro = Convert.ToInt32(arr[1]);}
-			equip.superInfo.Add(data1);
+			List<object> proRange =(JsonUtil.getMiniObject(IntensifyConfig.getConfig(),
+			"13.ex_proper_data." + washGroup.attribute_type) as List<object>);
+			if(proRange!=null)
+			{	washGroup.minPro = Convert.ToInt32(proRange[0]);washGroup.maxPro = Convert.ToInt32(proRange[1]);}
+			equip.superInfo.Add(washGroup);
 		}
 	}
 }
