@@ -101,8 +101,8 @@ public class PetFuse : MonoBehaviour, ITabbed
         imgConteng.name = "PetFuseBg";
 
 
-        GameObject item1 = UICreate.createGameObject(content, 0, 0, 0);
-        fuseItem1 = item1.AddComponent<PetFuseItem>();
+        GameObject fuseItemObj1 = UICreate.createGameObject(content, 0, 0, 0);
+        fuseItem1 = fuseItemObj1.AddComponent<PetFuseItem>();
         fuseItem1.transform.localScale = Vector3.one;
         fuseItem1.transform.localPosition = new Vector3(50, -40, -1);
         fuseItem1.id = 1;
@@ -110,8 +110,8 @@ public class PetFuse : MonoBehaviour, ITabbed
         fuseItem1.removeCall = new PetFuseItem.removeCallBack(removeCall);
 
 
-        GameObject item2 = UICreate.createGameObject(content, 0, 0, 0);
-        fuseItem2 = item2.AddComponent<PetFuseItem>();
+        GameObject fuseItemObj2 = UICreate.createGameObject(content, 0, 0, 0);
+        fuseItem2 = fuseItemObj2.AddComponent<PetFuseItem>();
         fuseItem2.transform.localScale = Vector3.one;
         fuseItem2.transform.localPosition = new Vector3(470, -40, -1);
         fuseItem2.id = 2;
