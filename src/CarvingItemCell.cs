@@ -84,8 +84,7 @@ public class CarvingItemCell : DragListCell
 	/// </summary>
 	private string getName(string name)
 	{
-		var tempName = name.Substring(2,name.Length-2) + " * " + name.Substring(0,2);
-		return tempName;
+		return name.Substring(2,name.Length-2) + " * " + name.Substring(0,2);
 	}
 	protected override void setData(System.Object data)
 	{
