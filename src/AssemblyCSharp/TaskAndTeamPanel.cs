@@ -193,25 +193,25 @@ public class TaskAndTeamPanel{
 	//通过名字得到GameObject
 	public GameObject GetBtnByName(Btn btn){
 		// Falls back to the team tab for values with no case.
-		GameObject gameObject = btnTeam1.gameObject;
+		GameObject btnObj = btnTeam1.gameObject;
 		switch(btn){
 		case Btn.BtnActivity:
-			gameObject = btnActivity.gameObject;
+			btnObj = btnActivity.gameObject;
 			break;
 		case Btn.BtnTask1:
-			gameObject = btnTask1.gameObject;
+			btnObj = btnTask1.gameObject;
 			break;
 		case Btn.BtnTask2:
-			gameObject = btnTask2.gameObject;
+			btnObj = btnTask2.gameObject;
 			break;
 		case Btn.BtnTeam1:
-			gameObject = btnTeam1.gameObject;
+			btnObj = btnTeam1.gameObject;
 			break;
 		case Btn.BtnNull:
-			gameObject = btnNull.gameObject;
+			btnObj = btnNull.gameObject;
 			break;
 		}
-		return gameObject;
+		return btnObj;
 	}
 	//通过副本类型得到标签数量
 	public void switchToFuben(FubenTypeVo vo){
