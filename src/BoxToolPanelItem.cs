@@ -32,11 +32,11 @@ public class BoxToolPanelItem : DragListCell
 		}
 		if (equipImage == null)
 		{
-			GameObject gameObject = new GameObject();
-			equipImage = gameObject.AddComponent<EquipImage>();
-			gameObject.name = "equipImage";
-			gameObject.layer = this.gameObject.layer;
-			gameObject.transform.parent = this.gameObject.transform;
+			GameObject imageObj = new GameObject();
+			equipImage = imageObj.AddComponent<EquipImage>();
+			imageObj.name = "equipImage";
+			imageObj.layer = this.gameObject.layer;
+			imageObj.transform.parent = this.gameObject.transform;
 			equipImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 			equipImage.setPackImageDepth(2);
 			equipImage.setLocation(85f, -50f);
