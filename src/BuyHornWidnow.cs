@@ -86,9 +86,9 @@ public class BuyHornWidnow : Window {
 	{
 		if(instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			instance = gameObject.AddComponent<BuyHornWidnow>();
-			gameObject.name = "ToolUseWindow";
+			GameObject windowObject = new GameObject();
+			instance = windowObject.AddComponent<BuyHornWidnow>();
+			windowObject.name = "ToolUseWindow";
 			
 		}
 		return instance;
