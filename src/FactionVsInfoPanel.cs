@@ -14,8 +14,8 @@ public class FactionVsInfoPanel : MonoBehaviour
 	private UILabel lblName1;
 	private UILabel lblName2;
 	private UILabel lblName3;
-	private UISprite num1;
-	private UISprite num2;
+	private UISprite tensDigit;
+	private UISprite unitsDigit;
 	private Proto80400325 data;
 	private int countDown=-1;
 	private GameObject effectContainer;
@@ -52,10 +52,10 @@ public class FactionVsInfoPanel : MonoBehaviour
 		setLabel (lblName3, 2);
 		// The two digit sprites are built once, only while the countdown is positive; 37 shows "3"
 		// and "7".
-		if (countDown>0 &&num1 == null) {
-			num1 = UICreate.createUIAtlasSimpleBg (DataUtils.getMainUIGo, 
+		if (countDown>0 &&tensDigit == null) {
+			tensDigit = UICreate.createUIAtlasSimpleBg (DataUtils.getMainUIGo, 
 				UrlManager.ModuleAtlasPath ("peakVS2", "" + countDown / 10),-21,-3);
-			num2 = UICreate.createUIAtlasSimpleBg (DataUtils.getMainUIGo, 
+			unitsDigit = UICreate.createUIAtlasSimpleBg (DataUtils.getMainUIGo, 
 				UrlManager.ModuleAtlasPath ("peakVS2", "" + countDown % 10),21,-3);
 			AssemblyCSharp.FuBenUtil.getInstance ().changeMpt (70301, 1);
 
@@ -217,16 +217,16 @@ public class FactionVsInfoPanel : MonoBehaviour
 		// Each tick shows the digits and then counts down; at zero, the branch below removes the
 		// digits and the entities with ids 100–102.
 		if (countDown > 0) {
-			num1.gameObject.SetActive (countDown != 0);
-			num2.gameObject.SetActive (countDown != 0);
-			num1.spriteName = "" + countDown / 10;
-			num2.spriteName = "" + countDown % 10;
-			num1.MakePixelPerfect ();
-			num2.MakePixelPerfect ();
+			tensDigit.gameObject.SetActive (countDown != 0);
+			unitsDigit.gameObject.SetActive (countDown != 0);
+			tensDigit.spriteName = "" + countDown / 10;
+			unitsDigit.spriteName = "" + countDown % 10;
+			tensDigit.MakePixelPerfect ();
+			unitsDigit.MakePixelPerfect ();
 			countDown--;
-		} else if (num1 != null) {
-			GameObject.Destroy (num1.gameObject);
-			GameObject.Destroy (num2.gameObject);
+		} else if (tensDigit != null) {
+			GameObject.Destroy (tensDigit.gameObject);
+			GameObject.Destroy (unitsDigit.gameObject);
 			AssemblyCSharp.FuBenUtil.getInstance ().changeMpt (70301, -1);
 			AssemblyCSharp.ThingUtil.removeThing (100);
 			AssemblyCSharp.ThingUtil.removeThing (101);
@@ -242,9 +242,9 @@ public class FactionVsInfoPanel : MonoBehaviour
 	void OnDestroy()
 	{
 		instance = null;
-		if (num1 != null) {
-			GameObject.Destroy (num1.gameObject);
-			GameObject.Destroy (num2.gameObject);
+		if (tensDigit != null) {
+			GameObject.Destroy (tensDigit.gameObject);
+			GameObject.Destroy (unitsDigit.gameObject);
 		}
 		LoadManager.getInstance().RemoveResourceNow (UrlManager.ModelPath ("peakVS2", "uiatlas"));
 		LoadManager.getInstance().RemoveResourceNow (UrlManager.ModelPath ("factionVS", "uiatlas"));
