@@ -190,20 +190,20 @@ public class BuryGodInfoPanel : MonoBehaviour
         else
         {
             Dictionary<string, object> dic = list[data.current_wave - 1] as Dictionary<string, object>;
-            ScData d1 = new ScData();
+            ScData effectData = new ScData();
             // Effect ids are 100 + wave - 1, so wave 3 uses id 102; removeEffect relies on this
             // numbering to find the previous wave's effect.
-            d1.roleId = data.current_wave - 1 + 100;
-            d1.kind = AnKind.EFFECT;
-            d1.category = "sceneEffect";
-            d1.srcCid = dic["src"].ToString();
-            d1.px = int.Parse(dic["px"].ToString());
-            d1.py = int.Parse(dic["py"].ToString());
+            effectData.roleId = data.current_wave - 1 + 100;
+            effectData.kind = AnKind.EFFECT;
+            effectData.category = "sceneEffect";
+            effectData.srcCid = dic["src"].ToString();
+            effectData.px = int.Parse(dic["px"].ToString());
+            effectData.py = int.Parse(dic["py"].ToString());
             // The scale value goes only into z, leaving x and y at 1.
-            d1.scale = new Vector3(1, 1, float.Parse(dic["scale"].ToString()));
-            string[] array = dic["rotation"].ToString().Split(',');
-            d1.rotation = new Vector3(int.Parse(array[0]), int.Parse(array[1]), int.Parse(array[2]));
-            ThingUtil.addEffect(d1);
+            effectData.scale = new Vector3(1, 1, float.Parse(dic["scale"].ToString()));
+            string[] rotationParts = dic["rotation"].ToString().Split(',');
+            effectData.rotation = new Vector3(int.Parse(rotationParts[0]), int.Parse(rotationParts[1]), int.Parse(rotationParts[2]));
+            ThingUtil.addEffect(effectData);
 
             //上一波的效果消失
             removeEffect();
