@@ -227,10 +227,10 @@ public class GodRingUpgradePanel : MonoBehaviour
 		// Costs must be recomputed after the ticks change, because multiple() reads the Selected
 		// flags.
 		setCost();
-		System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
-		hashtable["id"] = data.id;
-		hashtable["select"] = data.select;
-		AppFacade.getInstance().SendNotification("selectUpgradeGodRingWay", hashtable);
+		System.Collections.Hashtable selectArgs = new System.Collections.Hashtable();
+		selectArgs["id"] = data.id;
+		selectArgs["select"] = data.select;
+		AppFacade.getInstance().SendNotification("selectUpgradeGodRingWay", selectArgs);
 	}
 
 	private void onBoxChange(bool state)
@@ -247,8 +247,8 @@ public class GodRingUpgradePanel : MonoBehaviour
 	{
 		if (getLackByGold() > 0 && !autoUseBox.Selected)
 		{
-			bool value = false;
-			if (!NoMoreTipsWindow.tipsDic2.TryGetValue("GodRing", out value) || !value)
+			bool dontShowAgain = false;
+			if (!NoMoreTipsWindow.tipsDic2.TryGetValue("GodRing", out dontShowAgain) || !dontShowAgain)
 			{
 				NoMoreTipsWindow.boxShow = true;
 				NoMoreTipsWindow.showPopup("GodRing", string.Format(LanUtil.getValue(110958), getLackByGold()), autoAndUpgrade, null, LanUtil.getValue(107426), LanUtil.getValue(107427));
@@ -268,12 +268,12 @@ public class GodRingUpgradePanel : MonoBehaviour
 	{
 		// Clears the shared crit counter before each request.
 		GodRingWindow.critCount = 0;
-		System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
-		hashtable["id"] = data.id;
-		hashtable["select"] = data.select;
+		System.Collections.Hashtable upgradeArgs = new System.Collections.Hashtable();
+		upgradeArgs["id"] = data.id;
+		upgradeArgs["select"] = data.select;
 		// The server gets 1 when missing materials may be paid in gold, else 0.
-		hashtable["auto"] = ((!autoUseBox.Selected) ? 0 : 1);
-		AppFacade.getInstance().SendNotification("sUpgradeGodRing", hashtable);
+		upgradeArgs["auto"] = ((!autoUseBox.Selected) ? 0 : 1);
+		AppFacade.getInstance().SendNotification("sUpgradeGodRing", upgradeArgs);
 	}
 
 	public void ClickDetail(GameObject go)
