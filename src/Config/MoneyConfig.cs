@@ -28,30 +28,30 @@ namespace AssemblyCSharp
 			return 0;
 		}
 
-		public static bool isEnoughMoney (long num, int type)
+		public static bool isEnoughMoney (long amount, int type)
 		{
-			return getMoney (type) >= num;
+			return getMoney (type) >= amount;
 		}
 
 		/// <summary>
 		/// The amount in colour, e.g. (500, 3, true) gives "[563311]500[-]", or "[ff0000]500[-]"
 		/// when the player holds less than 500 gold.
 		/// </summary>
-		public static string makeMoneyString (long num, int type = 3, bool checkEnough = false, string color = "563311")
+		public static string makeMoneyString (long amount, int type = 3, bool checkEnough = false, string color = "563311")
 		{
-			if (checkEnough && !isEnoughMoney (num, type))
+			if (checkEnough && !isEnoughMoney (amount, type))
 				color = "ff0000";
-			return FontConfig.makeColorStr (num.ToString (), color);
+			return FontConfig.makeColorStr (amount.ToString (), color);
 		}
 
-		public static string makeMoneyString2 (long num, int type = 4, bool checkEnough = false)
+		public static string makeMoneyString2 (long amount, int type = 4, bool checkEnough = false)
 		{
-			return makeMoneyString (num, type, checkEnough);
+			return makeMoneyString (amount, type, checkEnough);
 		}
 
-		public static string makeLongMoneyString (long num, int type = 3, bool checkEnough = false)
+		public static string makeLongMoneyString (long amount, int type = 3, bool checkEnough = false)
 		{
-			return makeMoneyString (num, type, checkEnough);
+			return makeMoneyString (amount, type, checkEnough);
 		}
 	}
 }
