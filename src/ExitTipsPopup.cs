@@ -87,8 +87,8 @@ public class ExitTipsPopup : Window
 	}
 
 
-	void getX(int num){
-		x = 384 - num * 44;
+	void getX(int iconCount){
+		x = 384 - iconCount * 44;
 	}
 	
 	/// <summary>
