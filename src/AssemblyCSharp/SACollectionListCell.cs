@@ -35,7 +35,7 @@ namespace AssemblyCSharp
 				itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 				itemImage.setBoxColliderPro(new Vector3(), new Vector3(100, PackUtil.packImageHeight, 0f));
 				itemImage.setLocation(40, 3, -1);
-				itemImage.cellType = 12;
+				itemImage.cellType = CellType.Cell_Prop;
 				itemImage.setPackImageDepth(2);
 				itemImage.showItemCount = false;
 				
