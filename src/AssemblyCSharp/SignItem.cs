@@ -263,7 +263,7 @@ namespace AssemblyCSharp
 				// This item id never opens the detail window.
 				if(_data.toolVo.id != "205900004")
 				{
-                	ItemDetailUtil.openDetail(12, _data.toolVo); 
+                	ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, _data.toolVo); 
 				}
             }
         }
