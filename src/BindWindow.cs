@@ -79,7 +79,7 @@ public class BindWindow : Window
         equipImg = UICreate.create<ToolImage>(content, 352, -265);
         equipImg.setPackImageDepth(2);
         equipImg.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-        equipImg.cellType = 12;
+        equipImg.cellType = CellType.Cell_Prop;
 
         btnBind = UICreate.createButton(content, "绑 定", 355, -420);
         btnBind.onClick = onBindClick;
