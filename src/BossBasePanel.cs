@@ -720,7 +720,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
                 if (toolimage[aid] == null)
                     toolimage[aid] = UICreate.create<ToolImage>(gameObject);
                 toolimage[aid].Value = tool;
-                toolimage[aid].cellType = 12;
+                toolimage[aid].cellType = CellType.Cell_Prop;
                 toolimage[aid].setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
                 // Column step 88 and row step 86; e.g. row 1, column 2 goes to (936, -449).
                 toolimage[aid].setLocation(760 + 88 * j, -345 - 86 * i - 18, 0);
@@ -742,7 +742,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
         ToolVO tool = new ToolVO();
         tool = MoreUtil.PackVo("204000001");
         tool.packType = 4;
-        ItemDetailUtil.openDetail(12, tool);
+        ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, tool);
     }
     public void rBossData(int id)
 	{
