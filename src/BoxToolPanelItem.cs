@@ -137,6 +137,6 @@ public class BoxToolPanelItem : DragListCell
 
 	private void ItemClick(GameObject go)
 	{
-		ItemDetailUtil.openDetail(12, toolVO);
+		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVO);
 	}
 }
