@@ -100,7 +100,7 @@ public class BuryGodPanel : MonoBehaviour
             image.showItemCount = false;
             image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             image.setPackImageDepth(1);
-            image.cellType = 12;
+            image.cellType = CellType.Cell_Prop;
         }
         // Centers the reward row, e.g. 4 items at 93 spacing start at -139.5, so they run from
         // -139.5 to 139.5.
