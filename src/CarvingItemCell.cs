@@ -29,7 +29,7 @@ public class CarvingItemCell : DragListCell
 		toolImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		toolImage.setLocation(0, 0, 0);
 		toolImage.setPackImageDepth(3);
-		toolImage.cellType = 12;
+		toolImage.cellType = CellType.Cell_Prop;
 		
 		nameLabel = UICreate.createLabel(this.gameObject, "", 0, 0);
 		nameLabel.depth = 2;
