@@ -381,7 +381,7 @@ public class ChestOpenWindow : Window
 				itemContain.transform.parent = content.transform;
 				
 				ToolImage item = itemContain.AddComponent<ToolImage>();
-				item.cellType = 12;
+				item.cellType = CellType.Cell_Prop;
 				item.showItemCount = false;
 				item.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 				item.setLocation(-162 + i % 5 * 95, -15 - (i / 5) * 95, 0);
