@@ -122,7 +122,7 @@ public class CompoundItemCell:DragListCell{
 		// Sent on every setData, so the details view is refreshed for the selected cell, not
 		// necessarily this one.
 		AppFacade.getInstance ().SendNotification ("CompoundItemClick", CompoundWindow.selectCell.data);
-		toolImage.cellType = 12;
+		toolImage.cellType = CellType.Cell_Prop;
 		vo = MoreUtil.getVoById (data.id.ToString ());
 		// Changes bind on the ToolVO returned by the lookup, which may be an object shared with
 		// other callers.
