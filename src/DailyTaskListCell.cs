@@ -86,7 +86,7 @@ public class DailyTaskListCell : DragListCell
 
         this.itemImage = UICreate.create<ToolImage>(gameObject);
         itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-        itemImage.cellType = 12;
+        itemImage.cellType = CellType.Cell_Prop;
         itemImage.name = "ItemImage";
         itemImage.setPackImageDepth(NGUITools.CalculateNextDepth(this.gameObject));
         itemImage.transform.localPosition = new Vector3(190, 0);
