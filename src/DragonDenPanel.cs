@@ -195,7 +195,7 @@ public class DragonDenPanel:MonoBehaviour
             ti.showItemCount = false;
             ti.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             ti.setPackImageDepth(1);
-			ti.cellType = 12;
+			ti.cellType = CellType.Cell_Prop;
 			
         }
 
