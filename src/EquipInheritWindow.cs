@@ -99,7 +99,7 @@ public class EquipInheritWindow : Window
             baseImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             baseImage.setLocation((200 + i * 300), -140, 0);
             baseImage.setPackImageDepth(3);
-            baseImage.cellType = 12;
+            baseImage.cellType = CellType.Cell_Prop;
             baseImage.showItemCount = false;
             equipList.Add(baseImage);
 
