@@ -103,7 +103,7 @@ public class EquipResolveWindow : Window
                 resultImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
                 resultImage.setLocation(130 + (n * 110), -120 - (i * 100), 0);
                 resultImage.setPackImageDepth(3);
-                resultImage.cellType = 12;//设置成强化才能右键装备
+                resultImage.cellType = CellType.Cell_Prop;//设置成强化才能右键装备
                 resultImage.showItemCount = false;
                 equipList.Add(resultImage);
 
