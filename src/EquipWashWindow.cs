@@ -100,7 +100,7 @@ public class EquipWashWindow : Window
         equipObj.transform.parent = wurusai.transform;
         currentEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		currentEquip.setLocation(355, -120, 0f);
-		currentEquip.cellType = 12;
+		currentEquip.cellType = CellType.Cell_Prop;
 		currentEquip.setPackImageDepth(3);
 		currentEquip.showItemCount = false;
 
