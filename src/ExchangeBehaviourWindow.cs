@@ -291,7 +291,7 @@ public class ExchangeBehaviourWindow : Window {
 						vo = MoreUtil.PackVo(_name);
 						ToolImage toolImage = UICreate.create<ToolImage>(game, 0, 0, 0);
 						toolImage.Value = vo;
-						toolImage.cellType = 12;
+						toolImage.cellType = CellType.Cell_Prop;
 						toolImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);//55  49
 						toolImage.setLocation(0, 0, 0);
 						
