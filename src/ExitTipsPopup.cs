@@ -73,7 +73,7 @@ public class ExitTipsPopup : Window
 				vo2.color = 4;
 			}else{
 				vo2 = MoreUtil.PackVo(item.id.ToString());
-				tool[i].cellType = 12;
+				tool[i].cellType = CellType.Cell_Prop;
 			}
 			vo2.type = JsonUtil.getInt(PackConfig.getConfig(), item.id + ".type");
 			vo2.counts = item.amount;
