@@ -43,7 +43,7 @@ public class FightSoulImage : MonoBehaviour
 		image.name = "image";
 		image.setSize(55, 55);
 		image.setPackImageDepth(3);
-		image.cellType = 12;
+		image.cellType = CellType.Cell_Prop;
 		image.ShowSingleGrid = false;
 		image.gameObject.AddComponent<UIDragPanelContents>();
 		image.Value = Value;
