@@ -294,14 +294,12 @@ namespace AssemblyCSharp
 
 		public static ThingPlayer getThingById(long id)
 		{
-			ThingPlayer thing = _map.get(id.ToString());
-			return thing;
+			return _map.get(id.ToString());
 		}
 
 		public static UserPlayer getUserPlayerById(long id)
 		{
-			UserPlayer userPlayer = _map.getUserPlayer(id.ToString());
-			return userPlayer;
+			return _map.getUserPlayer(id.ToString());
 		}
 		
 		public static void updateUserPet(long masterId,long petId){
