@@ -29,7 +29,7 @@ public class CarvingItemCell : DragListCell
 		toolImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		toolImage.setLocation(0, 0, 0);
 		toolImage.setPackImageDepth(3);
-		toolImage.cellType = 12;
+		toolImage.cellType = CellType.Cell_Prop;
 		
 		nameLabel = UICreate.createLabel(this.gameObject, "", 0, 0);
 		nameLabel.depth = 2;
@@ -84,8 +84,7 @@ public class CarvingItemCell : DragListCell
 	/// </summary>
 	private string getName(string name)
 	{
-		var tempName = name.Substring(2,name.Length-2) + " * " + name.Substring(0,2);
-		return tempName;
+		return name.Substring(2,name.Length-2) + " * " + name.Substring(0,2);
 	}
 	protected override void setData(System.Object data)
 	{

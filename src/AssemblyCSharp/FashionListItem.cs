@@ -130,15 +130,15 @@ public class FashionListItem:DragListCell
 	int GetType(string id)
 	{
 		// typeConfig is set in createChildren, so this must not run before the cell is created.
-		int Count = typeConfig.Count;
+		int groupCount = typeConfig.Count;
 
 		int result = 2;
-		for(int i = 0; i < Count; i++)
+		for(int i = 0; i < groupCount; i++)
 		{
-			List<object> temp = typeConfig[i] as List<object>;
-			for(int j = 0; j < temp.Count; j++)
+			List<object> groupIds = typeConfig[i] as List<object>;
+			for(int j = 0; j < groupIds.Count; j++)
 			{
-				if(temp[j].ToString() == id)
+				if(groupIds[j].ToString() == id)
 					return i;
 			}
 		}
@@ -339,19 +339,19 @@ public class FashionListItem:DragListCell
 				break;
 			default:break;
 		}
-		EquipVO value2 ;
-		if(PlayerData.getInstance().data.fashionList.TryGetValue(ToolUtil.PART_CLOTH,out value2))
+		EquipVO wornVO ;
+		if(PlayerData.getInstance().data.fashionList.TryGetValue(ToolUtil.PART_CLOTH,out wornVO))
 		{
-			if(vo.id == value2.id)
+			if(vo.id == wornVO.id)
 			{
 				FashionUtil.showLightBg(gameObject,true);
 				FashionUtil.showPinarelloBg(gameObject,true);
 				return;
 			}
 		}
-		if(PlayerData.getInstance().data.fashionList.TryGetValue(ToolUtil.PART_WEAPON,out value2))
+		if(PlayerData.getInstance().data.fashionList.TryGetValue(ToolUtil.PART_WEAPON,out wornVO))
 		{
-			if(vo.id == value2.id)
+			if(vo.id == wornVO.id)
 			{
 				FashionUtil.showLightBg(gameObject,true);
 				FashionUtil.showPinarelloBg(gameObject,true);
