@@ -41,13 +41,13 @@ public class BossBuffControl
             }
             else
             {
-                Boolean flag = false;
+                Boolean alreadyAdded = false;
                 for (int i = 0; i < list.Count; i++)
                 {
-                    if (list[i].buff == buffId) flag = true;
+                    if (list[i].buff == buffId) alreadyAdded = true;
                 }
 
-                if (!flag) list.Add(bv);
+                if (!alreadyAdded) list.Add(bv);
             }
         }
         else
