@@ -30,16 +30,16 @@ public class BossSkillMask
 	{
 		maskGo = UICreate.createGameObject(DataUtils.getAnchorUIGo, 0f, 0f, 0f);
 		maskGo.name = "mask";
-		UIPanel uIPanel = maskGo.AddComponent<UIPanel>();
-		uIPanel.depth = 5;
+		UIPanel maskPanel = maskGo.AddComponent<UIPanel>();
+		maskPanel.depth = 5;
 		// z = 100 sets the mask behind other UI, and the panel depth of 5 orders it against the
 		// highlighted icon's panel depth of 20.
 		maskGo.transform.localPosition = new Vector3(0f, 0f, 100f);
 		// The empty click handler still gives the sprite a collider, so clicks over the dimmed
 		// area are absorbed.
-		UISprite uISprite = UICreate.createUISprite(maskGo, "black_bg", 0f, 0f, onClick);
-		uISprite.alpha = 0.3f;
-		uISprite.SetDimensions((int)MainWinUtil.fullScreenWidth, (int)MainWinUtil.fullScreenHeight);
+		UISprite bgSprite = UICreate.createUISprite(maskGo, "black_bg", 0f, 0f, onClick);
+		bgSprite.alpha = 0.3f;
+		bgSprite.SetDimensions((int)MainWinUtil.fullScreenWidth, (int)MainWinUtil.fullScreenHeight);
 	}
 
 	private void onClick(GameObject g)
@@ -101,13 +101,13 @@ public class BossSkillMask
 		EffectUitl.resetShader(tipEffect.transform);
 		for (int i = 0; i < tipEffect.transform.childCount; i++)
 		{
-			GameObject gameObject = tipEffect.transform.GetChild(i).gameObject;
-			if (gameObject != null)
+			GameObject child = tipEffect.transform.GetChild(i).gameObject;
+			if (child != null)
 			{
-				ParticleSystem component = gameObject.GetComponent<ParticleSystem>();
-				if (component != null)
+				ParticleSystem particles = child.GetComponent<ParticleSystem>();
+				if (particles != null)
 				{
-					component.startSize = 0.4f;
+					particles.startSize = 0.4f;
 				}
 			}
 		}
