@@ -239,24 +239,24 @@ public class ButtonList : MonoBehaviour
     /// </summary>
     public static bool isContain(string panelName)
     {
-        bool flag = false;
-        if (dicList == null) return flag;
+        bool found = false;
+        if (dicList == null) return found;
         Dictionary<string, string>.KeyCollection keys;
         foreach (var item in dicList)
         {
             keys = item.Keys;
             // Stops scanning further lists once a match is found in the previous one.
-            if (flag) break;
-            foreach (var str in keys)
+            if (found) break;
+            foreach (var key in keys)
             {
-                if (item[str].ToString() == panelName)
+                if (item[key].ToString() == panelName)
                 {
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
         }
-        return flag;
+        return found;
     }
 
     public void setLocation(float x, float y, float z = 0)
@@ -285,9 +285,9 @@ public class ButtonList : MonoBehaviour
         content.transform.localScale = new Vector3(1, 1);
 
         // Throws if currType was left at -1 or exceeds the lists built in Start.
-        Dictionary<string, string> dictionary = dicList[currType];
+        Dictionary<string, string> tabs = dicList[currType];
 
-        Dictionary<string, string>.KeyCollection keys = dictionary.Keys;
+        Dictionary<string, string>.KeyCollection keys = tabs.Keys;
 
         pageArr = new ArrayList();
 
@@ -306,7 +306,7 @@ public class ButtonList : MonoBehaviour
             button.setText(key);
             // The button name is the target window or page name, and later lookups, selection and
             // red dot matching all go by it.
-            button.name = dictionary[key];
+            button.name = tabs[key];
             button.setLocation(110, count * -80, -10);
             button.setSize(80, 70);
             button.onClick = OnClick;
@@ -314,7 +314,7 @@ public class ButtonList : MonoBehaviour
             // Pages inside shop, mall, daily task and siege store windows are never greyed; other
             // tabs grey out while their function is locked.
             if (currType != (int)ListType.MALL && currType != (int)ListType.SHOP &&
-                currType != (int)ListType.DAILY_TASK && currType != (int)ListType.FACTIONSIEGESTORE) button.SetBtnGray(!MainWinUtil.IsOpenedFunction((dictionary[key]), false));
+                currType != (int)ListType.DAILY_TASK && currType != (int)ListType.FACTIONSIEGESTORE) button.SetBtnGray(!MainWinUtil.IsOpenedFunction((tabs[key]), false));
 
             // A tab shows a red dot when a tip config entry points to its module, the tip count is
             // nonzero and the function is open.
@@ -323,7 +323,7 @@ public class ButtonList : MonoBehaviour
                 modelConfigName = JsonUtil.getString(TipsConfig.getConfig(), "singleTip." + item + ".module");
                 if (string.IsNullOrEmpty(modelConfigName))
                     continue;
-                if (modelConfigName == dictionary[key])
+                if (modelConfigName == tabs[key])
                 {
                     button.ShowTips((TipsIconVo.tipsStatue[item] != 0) && MainWinUtil.IsOpenedFunction(modelConfigName, false));
                 }
@@ -351,8 +351,8 @@ public class ButtonList : MonoBehaviour
     {
         if (pageArr == null) return;
         Button button;
-        int num = pageArr.Count;
-        for (int i = 0; i < num; i++)
+        int tabCount = pageArr.Count;
+        for (int i = 0; i < tabCount; i++)
         {
             button = pageArr[i] as Button;
             // Leaves the rest of the tabs unstyled if any label has not been created yet.
@@ -552,8 +552,8 @@ public class ButtonList : MonoBehaviour
     public void ReSetBtnColor()
     {
         Button button;
-        int num = pageArr.Count;
-        for (int i = 0; i < num; i++)
+        int tabCount = pageArr.Count;
+        for (int i = 0; i < tabCount; i++)
         {
             button = pageArr[i] as Button;
             // Unlike createChildren, this also leaves instance tabs ungreyed.
