@@ -240,14 +240,14 @@ public class FlauntInstrument : BasePanel
         // absolute value; zero falls into the loss branch.
         for (int i = 0; i< tempVO.additionalList.Count; i++)
         {
-            int num = tempVO.additionalList[i];
-            if (num > 0)
+            int additionalValue = tempVO.additionalList[i];
+            if (additionalValue > 0)
             {
-                itemProText.text += string.Format(LanUtil.getValue(112013), InstrumentUtil.getTypeStr(type), num);
+                itemProText.text += string.Format(LanUtil.getValue(112013), InstrumentUtil.getTypeStr(type), additionalValue);
             }
             else
             {
-                itemProText.text += string.Format(LanUtil.getValue(112014), InstrumentUtil.getTypeStr(type), Math.Abs(num));
+                itemProText.text += string.Format(LanUtil.getValue(112014), InstrumentUtil.getTypeStr(type), Math.Abs(additionalValue));
             }
         }
 
