@@ -103,9 +103,9 @@ public class HuntChestOpenWindow : Window
 		// not update while the window stays open.
 		this.lblOwnKey.text = PackListUtil.getInstance().getDragInfoVO("204000005").counts.ToString();
 		this.lblOwnGold.text = PlayerData.getInstance().data.moneyData.gold.ToString();
-		UISprite uISprite = UICreate.createMoneyIcon(this.moneyGroup, 3, 355f, -247f, -0.01f, 0);
-		uISprite.depth = 2;
-		uISprite.name = "moneyIcon";
+		UISprite moneyIcon = UICreate.createMoneyIcon(this.moneyGroup, 3, 355f, -247f, -0.01f, 0);
+		moneyIcon.depth = 2;
+		moneyIcon.name = "moneyIcon";
 		this.moneyBg1 = UICreate.createUISprite(this.moneyGroup, "defaultBaseboard14", 252f, -247f, null, null);
 		this.moneyBg1.SetDimensions(150, 30);
 		this.moneyBg2 = UICreate.createUISprite(this.moneyGroup, "defaultBaseboard14", 412f, -247f, null, null);
@@ -121,8 +121,8 @@ public class HuntChestOpenWindow : Window
 		this.btnDrawOnce.height = 60;
 		this.btnDrawOnce.gameObject.AddComponent<ButtonAvailableUtil>();
 		this.btnDrawOnce.setDepth(1);
-		UIAtlasSimpleBg uIAtlasSimpleBg = UICreate.createUIAtlasSimpleBg(this.btnDrawOnce.gameObject, UrlManager.ModuleAtlasPath("treasureHunt", "one", "uiatlas"), -65f, 0f, 1, 1, 0f);
-		uIAtlasSimpleBg.depth = 2;
+		UIAtlasSimpleBg buttonTitle = UICreate.createUIAtlasSimpleBg(this.btnDrawOnce.gameObject, UrlManager.ModuleAtlasPath("treasureHunt", "one", "uiatlas"), -65f, 0f, 1, 1, 0f);
+		buttonTitle.depth = 2;
 		this.btnDrawOnce.onClick = delegate(GameObject go)
 		{
 			inwindow = true;
@@ -143,8 +143,8 @@ public class HuntChestOpenWindow : Window
 		this.btnDrawTenTimes.height = 60;
 		this.btnDrawTenTimes.gameObject.AddComponent<ButtonAvailableUtil>();
 		this.btnDrawTenTimes.setDepth(1);
-		uIAtlasSimpleBg = UICreate.createUIAtlasSimpleBg(this.btnDrawTenTimes.gameObject, UrlManager.ModuleAtlasPath("treasureHunt", "ten", "uiatlas"), -65f, 0f, 1, 1, 0f);
-		uIAtlasSimpleBg.depth = 2;
+		buttonTitle = UICreate.createUIAtlasSimpleBg(this.btnDrawTenTimes.gameObject, UrlManager.ModuleAtlasPath("treasureHunt", "ten", "uiatlas"), -65f, 0f, 1, 1, 0f);
+		buttonTitle.depth = 2;
 		this.btnDrawTenTimes.onClick = delegate(GameObject go)
 		{
 			inwindow = true;
@@ -157,8 +157,8 @@ public class HuntChestOpenWindow : Window
 		this.btnDrawFiftyTimes.height = 60;
 		this.btnDrawFiftyTimes.gameObject.AddComponent<ButtonAvailableUtil>();
 		this.btnDrawFiftyTimes.setDepth(1);
-		uIAtlasSimpleBg = UICreate.createUIAtlasSimpleBg(this.btnDrawFiftyTimes.gameObject, UrlManager.ModuleAtlasPath("treasureHunt", "fifty", "uiatlas"), -65f, 0f, 1, 1, 0f);
-		uIAtlasSimpleBg.depth = 2;
+		buttonTitle = UICreate.createUIAtlasSimpleBg(this.btnDrawFiftyTimes.gameObject, UrlManager.ModuleAtlasPath("treasureHunt", "fifty", "uiatlas"), -65f, 0f, 1, 1, 0f);
+		buttonTitle.depth = 2;
 		this.btnDrawFiftyTimes.onClick = delegate(GameObject go)
 		{
 			inwindow = true;
@@ -222,15 +222,15 @@ public class HuntChestOpenWindow : Window
 		this.lblSendCopper50.SetDimensions(140, 20);
 		this.lblSendCopper50.effectStyle = UILabel.Effect.None;
 		this.lblSendCopper50.color = new Color32(93, 64, 28, 255);
-		UISprite uISprite2 = UICreate.createMoneyIcon(this.btnDrawTenTimes.gameObject, 3, 38f, 14f, -0.01f, 0);
-		uISprite2.depth = 3;
-		uISprite2.name = "moneyIcon1";
-		uISprite2 = UICreate.createMoneyIcon(this.btnDrawFiftyTimes.gameObject, 3, 38f, 14f, -0.01f, 0);
-		uISprite2.depth = 3;
-		uISprite2.name = "moneyIcon2";
-		uISprite2 = UICreate.createMoneyIcon(this.btnDrawOnce.gameObject, 3, 38f, 14f, -0.01f, 0);
-		uISprite2.depth = 3;
-		uISprite2.name = "moneyIcon3";
+		UISprite costIcon = UICreate.createMoneyIcon(this.btnDrawTenTimes.gameObject, 3, 38f, 14f, -0.01f, 0);
+		costIcon.depth = 3;
+		costIcon.name = "moneyIcon1";
+		costIcon = UICreate.createMoneyIcon(this.btnDrawFiftyTimes.gameObject, 3, 38f, 14f, -0.01f, 0);
+		costIcon.depth = 3;
+		costIcon.name = "moneyIcon2";
+		costIcon = UICreate.createMoneyIcon(this.btnDrawOnce.gameObject, 3, 38f, 14f, -0.01f, 0);
+		costIcon.depth = 3;
+		costIcon.name = "moneyIcon3";
 		// Buttons and money stay hidden until the coroutine finishes, so no draw can start during
 		// the opening effect.
 		base.StartCoroutine(this.openChest());
@@ -287,21 +287,21 @@ public class HuntChestOpenWindow : Window
 			this.voList.Add(voById);
 			if (i < 10)
 			{
-				GameObject gameObject = new GameObject("item" + i.ToString("D2"));
-				UIEffect uIEffect = UICreate.createEffect(this.content, UrlManager.ModelPath("GUI_GoldBoxMoving", "effects/treasureEffect"), 0f, -45f, -4f, null);
-				gameObject.transform.parent = this.content.transform;
-				ToolImage toolImage = gameObject.AddComponent<ToolImage>();
+				GameObject cellObject = new GameObject("item" + i.ToString("D2"));
+				UIEffect movingEffect = UICreate.createEffect(this.content, UrlManager.ModelPath("GUI_GoldBoxMoving", "effects/treasureEffect"), 0f, -45f, -4f, null);
+				cellObject.transform.parent = this.content.transform;
+				ToolImage toolImage = cellObject.AddComponent<ToolImage>();
 				toolImage.cellType = 12;
 				toolImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 				// Five columns 115 apart starting at x -230, rows 92 apart starting at y -15: item
 				// 7 lands at (0, -107).
 				toolImage.setLocation(-230 + i % 5 * 115, -15 - i / 5 * 92, 0f);
-				uIEffect.setLocation(-230 + i % 5 * 115, -15 - i / 5 * 92, -4f);
+				movingEffect.setLocation(-230 + i % 5 * 115, -15 - i / 5 * 92, -4f);
 				toolImage.setDepth(3);
 				this.imageList.Add(toolImage);
-				this.effectList.Add(uIEffect);
+				this.effectList.Add(movingEffect);
 				// Each moving effect removes itself after 1.7 seconds.
-				UnityEngine.Object.Destroy(uIEffect.gameObject, 1.7f);
+				UnityEngine.Object.Destroy(movingEffect.gameObject, 1.7f);
 			}
 		}
 		if (this.type == 1)
@@ -320,31 +320,31 @@ public class HuntChestOpenWindow : Window
 		}
 		else if (this.type == 3)
 		{
-			List<System.Object> list = new List<System.Object>();
+			List<System.Object> pages = new List<System.Object>();
 			// Splits fifty items into five pages of ten for the drag list; assumes at least fifty
 			// items arrived.
 			for (int k = 0; k < 5; k++)
 			{
-				List<ToolVO> list2 = new List<ToolVO>();
+				List<ToolVO> page = new List<ToolVO>();
 				for (int l = k * 10; l < k * 10 + 10; l++)
 				{
-					list2.Add(this.voList[l]);
+					page.Add(this.voList[l]);
 				}
-				list.Add(list2);
+				pages.Add(page);
 			}
-			this.dragList.setListData(list);
+			this.dragList.setListData(pages);
 		}
 		if (this.type == 1)
 		{
 			// Builds the single-draw record line from the item's config colour and name; the
 			// colour value indexes ToolUtil.QuasInt and must be within its range.
-			int num = int.Parse(JsonUtil.getString(PackConfig.getConfig(), string.Concat(new object[]
+			int colorIndex = int.Parse(JsonUtil.getString(PackConfig.getConfig(), string.Concat(new object[]
 			{
 				this.voList[0].id,
 				".color"
 			})));
-			string @string = JsonUtil.getString(PackConfig.getConfig(), this.voList[0].id + ".name");
-			this.lblRecord.text = LanUtil.getValue(110417) + ToolUtil.QuasInt[num] + "]" + @string + "[-]";
+			string itemName = JsonUtil.getString(PackConfig.getConfig(), this.voList[0].id + ".name");
+			this.lblRecord.text = LanUtil.getValue(110417) + ToolUtil.QuasInt[colorIndex] + "]" + itemName + "[-]";
 		}
 		base.closeBtn.gameObject.SetActive(true);
 		this.btnDrawOnce.gameObject.SetActive(true);
@@ -380,11 +380,11 @@ public class HuntChestOpenWindow : Window
 			equipWashGroupVO.index = data.extras_attr.equip_polish_info[i].lock_index;
 			// Min and max come from config entry 13 for the attribute type; when missing, they
 			// keep their defaults.
-			List<System.Object> list = JsonUtil.getMiniObject(IntensifyConfig.getConfig(), "13.ex_proper_data." + equipWashGroupVO.attribute_type) as List<System.Object>;
-			if (list != null)
+			List<System.Object> valueRange = JsonUtil.getMiniObject(IntensifyConfig.getConfig(), "13.ex_proper_data." + equipWashGroupVO.attribute_type) as List<System.Object>;
+			if (valueRange != null)
 			{
-				equipWashGroupVO.minPro = Convert.ToInt32(list[0]);
-				equipWashGroupVO.maxPro = Convert.ToInt32(list[1]);
+				equipWashGroupVO.minPro = Convert.ToInt32(valueRange[0]);
+				equipWashGroupVO.maxPro = Convert.ToInt32(valueRange[1]);
 			}
 			equip.superInfo.Add(equipWashGroupVO);
 		}
@@ -422,9 +422,9 @@ public class HuntChestOpenWindow : Window
 	{
 		if (HuntChestOpenWindow.instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			HuntChestOpenWindow.instance = gameObject.AddComponent<HuntChestOpenWindow>();
-			gameObject.name = "ChestOpenWindow";
+			GameObject windowObject = new GameObject();
+			HuntChestOpenWindow.instance = windowObject.AddComponent<HuntChestOpenWindow>();
+			windowObject.name = "ChestOpenWindow";
 		}
 		return HuntChestOpenWindow.instance;
 	}
