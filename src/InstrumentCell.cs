@@ -16,7 +16,7 @@ public class InstrumentCell : DragListCell
 	
 	private UIAtlasSimpleBg titleBg;
 	private UIAtlasSimpleBg itemBg;
-	private UIAtlasSimpleBg name;
+	private UIAtlasSimpleBg nameImage;
 
 	private UISprite smeltTip;
 	private UISprite sealTip;
@@ -53,8 +53,8 @@ public class InstrumentCell : DragListCell
 
 	protected override void createChildren()
 	{
-		UISprite base2 = UICreate.createUISprite(gameObject, "defaultBaseboard3", 0, 9f);
-		base2.SetDimensions (295, 418);
+		UISprite baseboard = UICreate.createUISprite(gameObject, "defaultBaseboard3", 0, 9f);
+		baseboard.SetDimensions (295, 418);
 		boxCollider = NGUITools.AddWidgetCollider(gameObject);
 		boxCollider.center = Vector3.zero;
 		// Collider is 300 by 475, larger than the 295 by 418 baseboard so the margins also take
@@ -69,9 +69,9 @@ public class InstrumentCell : DragListCell
 		UIEventListener.Get(gameObject);
 		// Lets dragging the card scroll the enclosing list.
 		gameObject.AddComponent<UIDragPanelContents>();
-		name = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("instrument", "dun_name", "uiatlas")
+		nameImage = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("instrument", "dun_name", "uiatlas")
 		                            , 0, 191, 1, 1, 0);
-		name.depth = titleBg1.depth + 1;
+		nameImage.depth = titleBg1.depth + 1;
 		
 		titleBg = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("instrument", "bg", "uiatlas"),
 		                                         0, -78, 1, 1, 0);
@@ -138,8 +138,8 @@ public class InstrumentCell : DragListCell
 		
 		info = data["info"] as ProtoMagicAppliancesInfo;
 		string path = JsonUtil.getString(InstrumentUtil.getConfig(), info.type + ".name");
-		this.name.Url = UrlManager.ModuleAtlasPath("instrument", path + "_name", "uiatlas");
-		name.MakePixelPerfect();
+		this.nameImage.Url = UrlManager.ModuleAtlasPath("instrument", path + "_name", "uiatlas");
+		nameImage.MakePixelPerfect();
 
 		string srcId = JsonUtil.getString(InstrumentUtil.getConfig(), info.type + ".srcId");
 		// The effect is created once per cell; later calls only swap its url when the type
@@ -202,21 +202,21 @@ public class InstrumentCell : DragListCell
 	/// </summary>
 	private string getPropertyStr(System.Collections.Generic.List<int> additionals)
 	{
-		string str1 = "";
+		string propertyText = "";
 		for (int i = 0; i < additionals.Count; i++)
 		{
 			int value = additionals[i];
 			if (value > 0)
 			{
-				str1 += string.Format(LanUtil.getValue(112013), InstrumentUtil.getTypeStr(info.type), value);
+				propertyText += string.Format(LanUtil.getValue(112013), InstrumentUtil.getTypeStr(info.type), value);
 			}
 			else if (value < 0)
 			{
-				str1 += string.Format(LanUtil.getValue(112014), InstrumentUtil.getTypeStr(info.type), Mathf.Abs(value));
+				propertyText += string.Format(LanUtil.getValue(112014), InstrumentUtil.getTypeStr(info.type), Mathf.Abs(value));
 			}
 			
 		}
-		return str1;
+		return propertyText;
 	}
 	
 	private void onSmeltClick(GameObject obj)
