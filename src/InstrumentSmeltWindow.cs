@@ -7,7 +7,7 @@ using Proto;
 
 public class InstrumentSmeltWindow : Window
 {
-    private UIAtlasSimpleBg name;
+    private UIAtlasSimpleBg nameImage;
     private UIAtlasSimpleBg force;
 
     private UISprite nameBg;
@@ -94,8 +94,8 @@ public class InstrumentSmeltWindow : Window
         nameBg = UICreate.createUISprite(gameObject, "titleBg1", 345, -152);
         nameBg.SetDimensions(313, 31);
         nameBg.depth = 1;
-        name = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("instrument", "dun_name", "uiatlas"), 345, -152, 1, 1, 0);
-        name.depth = 2;
+        nameImage = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("instrument", "dun_name", "uiatlas"), 345, -152, 1, 1, 0);
+        nameImage.depth = 2;
         lblLv = UICreate.createLabel(gameObject, "Lv.0", 475, -156, 100, 30, 20);
         lblLv.effectStyle = UILabel.Effect.None;
         lblLv.pivot = UIWidget.Pivot.Right;
@@ -232,8 +232,8 @@ public class InstrumentSmeltWindow : Window
         type = (int)hash["type"];
         index = InstrumentUtil.SelectIndex;
         string smeltName = JsonUtil.getString(InstrumentUtil.getConfig(), type + ".name");
-        name.Url = UrlManager.ModuleAtlasPath("instrument", (smeltName + "_name"), "uiatlas");
-        name.MakePixelPerfect();
+        nameImage.Url = UrlManager.ModuleAtlasPath("instrument", (smeltName + "_name"), "uiatlas");
+        nameImage.MakePixelPerfect();
         smeltLv = (int)hash["smeltLv"];
         // QuasInt gives the NGUI colour code for the quality. "[-]" closes the colour, so only
         // "Lv.N" is tinted.
@@ -313,8 +313,8 @@ public class InstrumentSmeltWindow : Window
     /// </summary>
     private void refreshList(List<InstrumentVO> list, int index = 1)
     {
-        bool equal = index == 1;
-        if (equal)
+        bool isItemList = index == 1;
+        if (isItemList)
             itemsList.Clear();
         else
             materialList.Clear();
@@ -323,12 +323,12 @@ public class InstrumentSmeltWindow : Window
         {
             InstrumentVO instrumentVO = new InstrumentVO();
             instrumentVO = list[i];
-            if (equal)
+            if (isItemList)
                 itemsList.Add(instrumentVO);
             else
                 materialList.Add(instrumentVO);
         }
-        if (equal)
+        if (isItemList)
         {
             dragItems.setListData(itemsList);
         }
@@ -384,28 +384,28 @@ public class InstrumentSmeltWindow : Window
     /// </summary>
     private void OnLeftRightClick(GameObject go)
     {
-        int i = index;
+        int targetIndex = index;
         switch (go.name)
         {
             case "left_Arrow":
-                i--;
-                if (i < 0)
+                targetIndex--;
+                if (targetIndex < 0)
                     return;
                 break;
             case "right_Arrow":
-                i++;
-                if (i > 4)
+                targetIndex++;
+                if (targetIndex > 4)
                     return;
                 break;
         }
-        Hashtable hash = InstrumentUtil.getSmeltHash(i);
+        Hashtable hash = InstrumentUtil.getSmeltHash(targetIndex);
         if (hash != null)
         {
             // Only active slots can be selected. An inactive slot shows a message and the
             // selection stays the same.
-            if (InstrumentUtil.getActive(i))
+            if (InstrumentUtil.getActive(targetIndex))
             {
-                InstrumentUtil.SelectIndex = i;
+                InstrumentUtil.SelectIndex = targetIndex;
                 AppFacade.getInstance().SendNotification("InstrumentSmeltInfo", hash);
             }
             else
@@ -437,8 +437,8 @@ public class InstrumentSmeltWindow : Window
                     {
                         // Pairs past position 16 take label 112025, earlier pairs take 112024. The
                         // row reads as the type label, then this label, then value1 "-" value2.
-                        string str = i > 16 ? LanUtil.getValue(112025) : LanUtil.getValue(112024);
-                        returnValue += LanUtil.getValue(112008 + (type - 1)) + str + value1 + "-" + value2 + "\n";
+                        string rangeLabel = i > 16 ? LanUtil.getValue(112025) : LanUtil.getValue(112024);
+                        returnValue += LanUtil.getValue(112008 + (type - 1)) + rangeLabel + value1 + "-" + value2 + "\n";
                         // Skips the second entry of the pair, which has already been printed as
                         // the upper bound.
                         i++;
@@ -568,14 +568,14 @@ public class InstrumentSmeltWindow : Window
     {
         // The check boxes are named "1", "2", "4" and "8" to match the CheckType values, so
         // parsing the name gives the flag bit directly.
-        int i = int.Parse(go.gameObject.name);
+        int checkBit = int.Parse(go.gameObject.name);
         if (state)
         {
-            category |= (CheckType)i;
+            category |= (CheckType)checkBit;
         }
         else
         {
-            category ^= (CheckType)i;
+            category ^= (CheckType)checkBit;
         }
     }
 
@@ -661,10 +661,10 @@ public class InstrumentSmeltWindow : Window
         if (InstrumentUtil.jump == 0)
             AppFacade.getInstance().SendNotification("sInstrumentInfo");
         base.destroy();
-        if (name != null)
+        if (nameImage != null)
         {
-            name.Clean();
-            name = null;
+            nameImage.Clean();
+            nameImage = null;
         }
         if (force != null)
         {
