@@ -306,8 +306,8 @@ public class ItemDetailWindow : Window
 		// detail view.
 		if (this._data.type == 3005)
 		{
-			GameObject gameObject = new GameObject();
-			this.wingIllusionItem = gameObject.AddComponent<WingIllusionItem>();
+			GameObject wingObject = new GameObject();
+			this.wingIllusionItem = wingObject.AddComponent<WingIllusionItem>();
 			this.wingIllusionItem.transform.parent = base.transform;
 			this.wingIllusionItem.transform.localPosition = new Vector3(0f, 0f, 0f);
 			this.wingIllusionItem.name = "wingIllusionItem";
@@ -324,8 +324,8 @@ public class ItemDetailWindow : Window
 					UnityEngine.Object.Destroy(this.fashionTooltip.gameObject);
 					this.fashionTooltip = null;
 				}
-				GameObject gameObject2 = new GameObject();
-				this.fashionTooltip = gameObject2.AddComponent<FashionItem>();
+				GameObject fashionObject = new GameObject();
+				this.fashionTooltip = fashionObject.AddComponent<FashionItem>();
 				this.fashionTooltip.transform.parent = base.transform;
                 this.fashionTooltip.transform.localPosition = new Vector3(0f, 0f, 0f);
 				this.fashionTooltip.name = "FashionItem";
@@ -334,21 +334,21 @@ public class ItemDetailWindow : Window
 				// The trigger box is 200 by 180 at (120, -270), the same for the fashion, mount
 				// and egg views. Touches on it are matched by targetName in RayControl, but the
 				// fashion view leaves targetName empty.
-				this.boxCollider = NGUITools.AddWidgetCollider(gameObject2);
+				this.boxCollider = NGUITools.AddWidgetCollider(fashionObject);
                 this.boxCollider.center = new Vector3(120f, -270f, -10f);
                 this.boxCollider.isTrigger = true;
 				this.boxCollider.size = new Vector3(200f, 180f, 0f);
 			}
 			else if (ToolUtil.isMountEquip(this._data.id))
 			{
-				GameObject gameObject3 = new GameObject();
-				this.mountEquip = gameObject3.AddComponent<MountEquipItem>();
+				GameObject mountEquipObject = new GameObject();
+				this.mountEquip = mountEquipObject.AddComponent<MountEquipItem>();
 				this.mountEquip.transform.parent = base.transform;
 				this.mountEquip.transform.localPosition = new Vector3(0f, 0f, -100f);
 				this.mountEquip.transform.localScale = Vector3.one;
 				this.mountEquip.name = "mountEquip";
 				this.mountEquip.setDatas(this._data, this);
-				this.boxCollider = NGUITools.AddWidgetCollider(gameObject3);
+				this.boxCollider = NGUITools.AddWidgetCollider(mountEquipObject);
 				this.boxCollider.center = new Vector3(120f, -270f, -10f);
 				this.boxCollider.isTrigger = true;
 				this.boxCollider.size = new Vector3(200f, 180f, 0f);
@@ -356,10 +356,10 @@ public class ItemDetailWindow : Window
 			}
 			else
 			{
-				GameObject gameObject4 = new GameObject();
-				this.equipTooltip = gameObject4.AddComponent<EquipItem>();
-				gameObject4.transform.parent = base.transform;
-				gameObject4.transform.localPosition = new Vector3(0f, 0f, -0.1f);
+				GameObject equipObject = new GameObject();
+				this.equipTooltip = equipObject.AddComponent<EquipItem>();
+				equipObject.transform.parent = base.transform;
+				equipObject.transform.localPosition = new Vector3(0f, 0f, -0.1f);
 				this.equipTooltip.name = "EquipItem";
 				this.equipTooltip.transform.localScale = new Vector3(1f, 1f, 1f);
 				this.equipTooltip.setDatas(this._data, this);
@@ -367,18 +367,18 @@ public class ItemDetailWindow : Window
 		}
 		else if (this._data is InstrumentVO)
 		{
-			GameObject gameObject5 = new GameObject();
-			this.instrumentTooltip = gameObject5.AddComponent<InstrumentItem>();
-			gameObject5.transform.parent = base.transform;
-			gameObject5.transform.localPosition = new Vector3(0f, 0f, -0.1f);
+			GameObject instrumentObject = new GameObject();
+			this.instrumentTooltip = instrumentObject.AddComponent<InstrumentItem>();
+			instrumentObject.transform.parent = base.transform;
+			instrumentObject.transform.localPosition = new Vector3(0f, 0f, -0.1f);
 			this.instrumentTooltip.name = "InstrumentItem";
 			this.instrumentTooltip.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.instrumentTooltip.setDatas(this._data, this);
 		}
 		else if (this._data.type == 3002)
 		{
-			GameObject gameObject6 = new GameObject();
-			this.eggTooltip = gameObject6.AddComponent<PetEggItem>();
+			GameObject eggObject = new GameObject();
+			this.eggTooltip = eggObject.AddComponent<PetEggItem>();
 			this.eggTooltip.transform.parent = base.transform;
 			this.eggTooltip.transform.localPosition = new Vector3(0f, 0f, -50f);
 			this.eggTooltip.name = "PetEggItem";
@@ -387,21 +387,21 @@ public class ItemDetailWindow : Window
 			// The egg view moves the window itself: x = -w/2 and y = h/2 + 10 centre it
 			// horizontally. For example, w = 358 puts x at -179.
 			this.setLocation(-this.w / 2, this.h / 2 + 10, -10f);
-			this.boxCollider = NGUITools.AddWidgetCollider(gameObject6);
+			this.boxCollider = NGUITools.AddWidgetCollider(eggObject);
             this.boxCollider.center = new Vector3(120f, -270f, -10f);
             this.boxCollider.isTrigger = true;
 			this.boxCollider.size = new Vector3(200f, 180f, 0f);
 			this.targetName = "PetEggItem";
-			UIEventListener uIEventListener = gameObject6.AddComponent<UIEventListener>();
-			uIEventListener.onPress = new UIEventListener.BoolDelegate(this.petEggOnPress);
-			uIEventListener.onClick = new UIEventListener.VoidDelegate(this.petEggOnclick);
+			UIEventListener eggListener = eggObject.AddComponent<UIEventListener>();
+			eggListener.onPress = new UIEventListener.BoolDelegate(this.petEggOnPress);
+			eggListener.onClick = new UIEventListener.VoidDelegate(this.petEggOnclick);
 		}
 		else
 		{
 			if (this._data.type == 3003)
 			{
-				GameObject gameObject7 = new GameObject();
-				this.giftTooltip = gameObject7.AddComponent<GiftPackitem>();
+				GameObject giftObject = new GameObject();
+				this.giftTooltip = giftObject.AddComponent<GiftPackitem>();
                 this.giftTooltip.transform.parent = base.transform;
                 this.giftTooltip.transform.localPosition = new Vector3(0f, 0f, -0.1f);
 				this.giftTooltip.name = "GiftPackitem";
@@ -410,8 +410,8 @@ public class ItemDetailWindow : Window
 			}
 			else if (this._data.type == 3004)
 			{
-				GameObject gameObject8 = new GameObject();
-				this.giftWindow = gameObject8.AddComponent<GiftWindow>();
+				GameObject giftWindowObject = new GameObject();
+				this.giftWindow = giftWindowObject.AddComponent<GiftWindow>();
                 this.giftWindow.transform.parent = base.transform;
                 this.giftWindow.transform.localPosition = new Vector3(0f, 0f, -0.1f);
 				this.giftWindow.name = "GiftPackitem";
@@ -420,10 +420,10 @@ public class ItemDetailWindow : Window
 			}
 			else if (this._data is PropsVO || this._data is KeepsakeVO)
 			{
-				GameObject gameObject9 = new GameObject();
-				this.itemTooltip = gameObject9.AddComponent<NormalItem>();
-				gameObject9.transform.parent = base.transform;
-				gameObject9.transform.localPosition = new Vector3(0f, 0f, -0.1f);
+				GameObject itemObject = new GameObject();
+				this.itemTooltip = itemObject.AddComponent<NormalItem>();
+				itemObject.transform.parent = base.transform;
+				itemObject.transform.localPosition = new Vector3(0f, 0f, -0.1f);
 				this.itemTooltip.name = "NormalItem";
 				this.itemTooltip.transform.localScale = new Vector3(1f, 1f, 1f);
 				this.itemTooltip.setDatas(this._data, this);
@@ -1147,7 +1147,7 @@ public class ItemDetailWindow : Window
 		PackUtil.getInstance().useThing(this._data);
 	}
 
-	private void onUseClick(GameObject gameObject)
+	private void onUseClick(GameObject go)
 	{
 		string id = this._data.id;
 		if (id != null)
@@ -1178,7 +1178,7 @@ public class ItemDetailWindow : Window
 		this.destroy();
 	}
 
-	private void onWearClick(GameObject gameObject)
+	private void onWearClick(GameObject go)
 	{
 		if (MainWinUtil.IsOpenedFunction("MagicAppliances", false))
 		{
@@ -1188,18 +1188,18 @@ public class ItemDetailWindow : Window
 		else
 		{
 			int instrumentOpenLevel = InstrumentUtil.getOpenLevel();
-			string text = instrumentOpenLevel.ToString();
+			string levelText = instrumentOpenLevel.ToString();
 			// Open levels above 1000 are split into two parts for display: 2035 becomes 2 and 35
 			// in string 107538. Values of 1000 and below are shown as plain numbers.
 			if (instrumentOpenLevel > 1000)
 			{
-				text = string.Format(LanUtil.getValue(107538), instrumentOpenLevel / 1000, instrumentOpenLevel % 1000);
+				levelText = string.Format(LanUtil.getValue(107538), instrumentOpenLevel / 1000, instrumentOpenLevel % 1000);
 			}
-			OperateAlert.getInstance().show(string.Format(LanUtil.getValue(112034), text));
+			OperateAlert.getInstance().show(string.Format(LanUtil.getValue(112034), levelText));
 		}
 	}
 
-	private void onSmeltClick(GameObject gameObject)
+	private void onSmeltClick(GameObject go)
 	{
 		if (MainWinUtil.IsOpenedFunction("MagicAppliances", false))
 		{
@@ -1211,12 +1211,12 @@ public class ItemDetailWindow : Window
 		else
 		{
 			int instrumentOpenLevel = InstrumentUtil.getOpenLevel();
-			string text = instrumentOpenLevel.ToString();
+			string levelText = instrumentOpenLevel.ToString();
 			if (instrumentOpenLevel > 1000)
 			{
-				text = string.Format(LanUtil.getValue(107538), instrumentOpenLevel / 1000, instrumentOpenLevel % 1000);
+				levelText = string.Format(LanUtil.getValue(107538), instrumentOpenLevel / 1000, instrumentOpenLevel % 1000);
 			}
-			OperateAlert.getInstance().show(string.Format(LanUtil.getValue(112034), text));
+			OperateAlert.getInstance().show(string.Format(LanUtil.getValue(112034), levelText));
 		}
 	}
 
@@ -1226,14 +1226,14 @@ public class ItemDetailWindow : Window
 		this.destroy();
 	}
 
-	private void onForgeClick(GameObject gameObject)
+	private void onForgeClick(GameObject go)
 	{
 		PlayerEquipBase.selectIndex = this._data.index;
 		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("equipintensify", 0, 0, null));
 		this.destroy();
 	}
 
-	private void onEquipClick(GameObject gameObject)
+	private void onEquipClick(GameObject go)
 	{
 		PackUtil.getInstance().useThing(this._data);
 		this.destroy();
@@ -1298,11 +1298,11 @@ public class ItemDetailWindow : Window
 		}
 		case 38:
 		{
-			Hashtable hashtable2 = new Hashtable();
-			hashtable2["opt"] = 0;
-			hashtable2["item_index"] = this._data.index;
-			AppFacade.getInstance().SendNotification("sTakeOutTreasureunt", hashtable2);
-			AppFacade.getInstance().SendNotification("sTreasureHuntStockInfo", hashtable2);
+			Hashtable huntStockParams = new Hashtable();
+			huntStockParams["opt"] = 0;
+			huntStockParams["item_index"] = this._data.index;
+			AppFacade.getInstance().SendNotification("sTakeOutTreasureunt", huntStockParams);
+			AppFacade.getInstance().SendNotification("sTreasureHuntStockInfo", huntStockParams);
 			break;
 		}
 		case 30:
@@ -1335,7 +1335,7 @@ public class ItemDetailWindow : Window
 		this.destroy();
 	}
 
-	private void onEquipOffClick(GameObject gameObject)
+	private void onEquipOffClick(GameObject go)
 	{
 		Hashtable hashtable = new Hashtable();
 		hashtable.Add("packType", this._data.packType);
@@ -1352,7 +1352,7 @@ public class ItemDetailWindow : Window
 		this.destroy();
 	}
 
-	private void onWriteMailClick(GameObject gameObject)
+	private void onWriteMailClick(GameObject go)
 	{
 		if (this._data.bind == 2)
 		{
@@ -1370,7 +1370,7 @@ public class ItemDetailWindow : Window
 		}
 	}
 
-	private void onDropClick(GameObject gameObject)
+	private void onDropClick(GameObject go)
 	{
 		ToolVO data = PackListUtil.getInstance().getData(this._data.index);
 		// The type is read from the pack entry at _data.index, not from _data. For wing illusions,
@@ -1407,7 +1407,7 @@ public class ItemDetailWindow : Window
 		this.destroy();
 	}
 
-	private void onFlauntClick(GameObject gameObject)
+	private void onFlauntClick(GameObject go)
 	{
 		// Players below level 2 get a notice instead of a flaunt, and the popup closes in both
 		// cases.
@@ -1472,7 +1472,7 @@ public class ItemDetailWindow : Window
 		}
 	}
 
-	private void onShopSaleClick(GameObject gameObject)
+	private void onShopSaleClick(GameObject go)
 	{
 		Hashtable hashtable = new Hashtable();
 		hashtable.Add("packType", this._data.packType);
@@ -1482,7 +1482,7 @@ public class ItemDetailWindow : Window
 		this.destroy();
 	}
 
-	private void onShopBuyClick(GameObject gameObject)
+	private void onShopBuyClick(GameObject go)
 	{
 		ShopBuyWindow.getInstance().showWindow(this._data);
 		this.destroy();
@@ -1503,7 +1503,7 @@ public class ItemDetailWindow : Window
 		this.destroy();
 	}
 
-	private void onChengShopBuyClick(GameObject gameObject)
+	private void onChengShopBuyClick(GameObject go)
 	{
 		ShopBuyWindow.getInstance().showWindow(this._data);
 		// Window types 35 and 37 keep the shop-buy mode that showWindow set. The other "ChengShop"
@@ -1513,20 +1513,20 @@ public class ItemDetailWindow : Window
 		this.destroy();
 	}
 
-	private void onShopBuybackClick(GameObject gameObject)
+	private void onShopBuybackClick(GameObject go)
 	{
 		AppFacade.getInstance().SendNotification("sBuyback", this._data.shopData.index);
 		this.destroy();
 	}
 
-	private void onShopFactionClick(GameObject gameObject)
+	private void onShopFactionClick(GameObject go)
 	{
 		FactionShopUtil.onItemClick((this._data).id);
 
 		this.destroy();
 	}
 
-	private void onAuctionSaleClick(GameObject gameObject)
+	private void onAuctionSaleClick(GameObject go)
 	{
 		// Equipment holding any regular or special jewels cannot be put up for auction.
 		if (this._data is EquipVO && ((this._data as EquipVO).jewel_list.Count > 0 || (this._data as EquipVO).specialJewel.Count > 0))
@@ -1541,43 +1541,43 @@ public class ItemDetailWindow : Window
 		}
 	}
 
-	private void onAuctionBuyClick(GameObject gameObject)
+	private void onAuctionBuyClick(GameObject go)
 	{
 		OnBuyWindow.getInstance().showWindow(this._data);
 		this.destroy();
 	}
 
-	private void onAuctionGetBackClick(GameObject gameObject)
+	private void onAuctionGetBackClick(GameObject go)
 	{
 		AppFacade.getInstance().SendNotification("sGetBackAuctionItem", this._data.auctionData.market_index);
 		this.destroy();
 	}
 
-	private void onAuctionContinueClick(GameObject gameObject)
+	private void onAuctionContinueClick(GameObject go)
 	{
 		OnContinueWindow.getInstance().showWindow(this._data);
 		this.destroy();
 	}
 
-	private void onMallBuyClick(GameObject gameObject)
+	private void onMallBuyClick(GameObject go)
 	{
 		MallBuyWindow.getInstance().showWindow(this._data);
 		this.destroy();
 	}
 
-	private void onMallGiftClick(GameObject gameObject)
+	private void onMallGiftClick(GameObject go)
 	{
 		MallGivePresentWindow.getInstance().showWindow(this._data);
 		this.destroy();
 	}
 
-	private void onFashionClick(GameObject gameObject)
+	private void onFashionClick(GameObject go)
 	{
 		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("tipsWindow", 0, 0, null));
 		this.destroy();
 	}
 
-	private void onFashionVIPShow(GameObject gameObject)
+	private void onFashionVIPShow(GameObject go)
 	{
 		// A vipType of 0 falls back to index 103.
 		VipDataCenter.vipIndex = ((this._data.vipType != 0) ? this._data.vipType : 103);
@@ -1631,16 +1631,16 @@ public class ItemDetailWindow : Window
 		}
 		else if (go.name == "unInlayBtn")
 		{
-			Hashtable hashtable2 = new Hashtable();
-			hashtable2["operate"] = 2;
-			hashtable2["jewel_src_id"] = int.Parse(this._data.id);
-			hashtable2["src_bind"] = this._data.bind;
-			hashtable2["jewel_des_id"] = 0;
-			hashtable2["id"] = int.Parse(InlayWindow.currentVo.id);
-			hashtable2["index"] = InlayWindow.currentVo.index;
-			hashtable2["type"] = InlayWindow.currentVo.packType;
-			hashtable2["isSpecial"] = InlayWindow.isSpecial;
-			AppFacade.getInstance().SendNotification("sRemoveJewel", hashtable2);
+			Hashtable removeJewelParams = new Hashtable();
+			removeJewelParams["operate"] = 2;
+			removeJewelParams["jewel_src_id"] = int.Parse(this._data.id);
+			removeJewelParams["src_bind"] = this._data.bind;
+			removeJewelParams["jewel_des_id"] = 0;
+			removeJewelParams["id"] = int.Parse(InlayWindow.currentVo.id);
+			removeJewelParams["index"] = InlayWindow.currentVo.index;
+			removeJewelParams["type"] = InlayWindow.currentVo.packType;
+			removeJewelParams["isSpecial"] = InlayWindow.isSpecial;
+			AppFacade.getInstance().SendNotification("sRemoveJewel", removeJewelParams);
 		}
 		InlayWindow.isSpecial = 0;
 	}
