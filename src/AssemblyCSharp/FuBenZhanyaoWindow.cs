@@ -170,9 +170,9 @@ namespace AssemblyCSharp
 						{
 							// Stars are spaced about 29.7 units apart from -29: x = -29, 0, 30 for
 							// i = 0, 1, 2.
-							UIAtlasSimpleBg uIAtlasSimpleBg = UICreate.createUIAtlasSimpleBg(picStarGroove.gameObject, UrlManager.ModuleAtlasPath("FengMoLu", "star", "uiatlas"), -29 + (int)(29.7f * i), 2f, 1, 1, 0f);
-							uIAtlasSimpleBg.depth = 2;
-							starList.Add(uIAtlasSimpleBg);
+							UIAtlasSimpleBg star = UICreate.createUIAtlasSimpleBg(picStarGroove.gameObject, UrlManager.ModuleAtlasPath("FengMoLu", "star", "uiatlas"), -29 + (int)(29.7f * i), 2f, 1, 1, 0f);
+							star.depth = 2;
+							starList.Add(star);
 						}
 						else
 						{
@@ -630,9 +630,9 @@ namespace AssemblyCSharp
                 {
                     break;
                 }
-                UIAtlasSimpleBg item = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("FengMoLu", "yellow_arrow", "uiatlas"), 703 + 92 * i, -493f, 1, 1, 0f);
-                item.setDepth(1);
-                otherPicList.Add(item);
+                UIAtlasSimpleBg arrow = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("FengMoLu", "yellow_arrow", "uiatlas"), 703 + 92 * i, -493f, 1, 1, 0f);
+                arrow.setDepth(1);
+                otherPicList.Add(arrow);
             }
             // lblOwnStar is reassigned here; from now on it refers to the total-star label that
             // awardInfo updates.
@@ -668,28 +668,28 @@ namespace AssemblyCSharp
         }
         private void showDetail(GameObject go)
         {
-            int num = 0;
-            // Finds the clicked station by the name set in setData; if none matches, num ends at
+            int levelIndex = 0;
+            // Finds the clicked station by the name set in setData; if none matches, levelIndex ends at
             // the list count and the lookups below throw.
-            for (; num < this.stationList.Count; num++)
+            for (; levelIndex < this.stationList.Count; levelIndex++)
             {
-                if (go.name == this.stationList[num].name)
+                if (go.name == this.stationList[levelIndex].name)
                 {
                     break;
                 }
             }
             // Writes server state into the cached config dictionary in place, so the values stay
             // until the next click overwrites them.
-            List<object> list = configData[this.currChapter.ToString()] as List<object>;
-            Dictionary<string, object> dictionary = list[num] as Dictionary<string, object>;
-            dictionary["is_passed"] = this.levelDataList[num].is_passed;
-            dictionary["first_id"] = this.levelDataList[num].first_id;
-            dictionary["first_name"] = this.levelDataList[num].first_name;
-            dictionary["is_started"] = this.levelDataList[num].is_started;
-            dictionary["best_tick"] = this.levelDataList[num].best_tick;
-            dictionary["chapter"] = this.currChapter;
-            dictionary["level"] = num + 1;
-            LevelDetail.getInstance().showWindow(this.stationList[num].gameObject, dictionary);
+            List<object> chapterLevels = configData[this.currChapter.ToString()] as List<object>;
+            Dictionary<string, object> levelConfig = chapterLevels[levelIndex] as Dictionary<string, object>;
+            levelConfig["is_passed"] = this.levelDataList[levelIndex].is_passed;
+            levelConfig["first_id"] = this.levelDataList[levelIndex].first_id;
+            levelConfig["first_name"] = this.levelDataList[levelIndex].first_name;
+            levelConfig["is_started"] = this.levelDataList[levelIndex].is_started;
+            levelConfig["best_tick"] = this.levelDataList[levelIndex].best_tick;
+            levelConfig["chapter"] = this.currChapter;
+            levelConfig["level"] = levelIndex + 1;
+            LevelDetail.getInstance().showWindow(this.stationList[levelIndex].gameObject, levelConfig);
         }
         private void chestClick(GameObject go)
         {
@@ -729,19 +729,19 @@ namespace AssemblyCSharp
                 level.destroy();
             }
             this.stationList.Clear();
-            foreach (CustomInlayButton current in this.chestList)
+            foreach (CustomInlayButton chest in this.chestList)
             {
-                if (current != null)
+                if (chest != null)
                 {
-                    current.dispose();
+                    chest.dispose();
                 }
             }
             this.chestList.Clear();
-            foreach (UIAtlasSimpleBg current2 in this.otherPicList)
+            foreach (UIAtlasSimpleBg pic in this.otherPicList)
             {
-                if (current2 != null)
+                if (pic != null)
                 {
-                    current2.Clean();
+                    pic.Clean();
                 }
             }
             this.otherPicList.Clear();
@@ -789,8 +789,8 @@ namespace AssemblyCSharp
 			}
             else
             {
-                int num = 0;
-                bool flag = false;
+                int starLevel = 0;
+                bool hasFrontier = false;
                 FuBenZhanyaoWindow.Level.setNoSelect();
                 for (int index = 0; index < this.levelDataList.Count; index++)
                 {
@@ -799,13 +799,13 @@ namespace AssemblyCSharp
                     Vector3 position = new Vector3(this.positionPoints[this.currChapter - 1, index, 0], this.positionPoints[this.currChapter - 1, index, 1]);
                     if (this.levelDataList[index].is_started == 0)
                     {
-                        num = -1;
+                        starLevel = -1;
                     }
                     else
                     {
-                        num = this.levelDataList[index].start_level;
+                        starLevel = this.levelDataList[index].start_level;
                     }
-                    this.stationList[index].setData(position, this.indexArr[index], num, this.levelDataList[index].is_passed == 1);
+                    this.stationList[index].setData(position, this.indexArr[index], starLevel, this.levelDataList[index].is_passed == 1);
                     this.stationList[index].name = string.Concat(new object[]
                     {
                         "level",
@@ -818,12 +818,12 @@ namespace AssemblyCSharp
                     if (index < this.levelDataList.Count - 1 && this.levelDataList[index].is_started == 1 && this.levelDataList[index + 1].is_started ==0)
                     {
                         this.stationList[index].setSelect();
-                        flag = true;
+                        hasFrontier = true;
                     }
                 }
                 // With no frontier, such as when all are started, the first started but not passed
                 // stage is highlighted instead.
-                if (!flag)
+                if (!hasFrontier)
                 {
                     for (int index = 0; index < this.levelDataList.Count; index++)
                     {
@@ -872,25 +872,25 @@ namespace AssemblyCSharp
         /// </summary>
         public void awardInfo(Proto50400933 msg)
         {
-            int num = 0;
+            int drawnMask = 0;
             this.chestCanOpen = 0;
-            foreach (CustomInlayButton current in this.chestList)
+            foreach (CustomInlayButton chest in this.chestList)
             {
-                current.setSpriteName("chest_close", "chest_close", "chest_close", "FengMoLu");
-                current.setSize(48, 40);
+                chest.setSpriteName("chest_close", "chest_close", "chest_close", "FengMoLu");
+                chest.setSize(48, 40);
             }
             for (int i = 0; i < msg.drawed_star.Count; i++)
             {
-                // Example: 20 / 4 - 3 = 2, so the third chest opens and bit 2 is set in num.
-                int num2 = msg.drawed_star[i] / 4 - 3;
-                num += 1 << num2;
-                this.chestList[num2].setSpriteName("chest_open", "chest_open", "chest_open", "FengMoLu");
-                this.chestList[num2].setSize(56, 50);
+                // Example: 20 / 4 - 3 = 2, so the third chest opens and bit 2 is set in drawnMask.
+                int chestIndex = msg.drawed_star[i] / 4 - 3;
+                drawnMask += 1 << chestIndex;
+                this.chestList[chestIndex].setSpriteName("chest_open", "chest_open", "chest_open", "FengMoLu");
+                this.chestList[chestIndex].setSize(56, 50);
             }
             this.lblOwnStar.text = string.Format(LanUtil.getValue(108023), msg.total_star);
-            foreach (UIEffect current2 in this.effectList)
+            foreach (UIEffect oldEffect in this.effectList)
             {
-                UnityEngine.Object.Destroy(current2.gameObject);
+                UnityEngine.Object.Destroy(oldEffect.gameObject);
             }
             this.effectList.Clear();
             // Sets one bit for each threshold reached. 21 stars gives 21 / 4 - 2 = 3 loops, mask
@@ -901,7 +901,7 @@ namespace AssemblyCSharp
             }
             // Earned minus claimed leaves the chests that can still be opened; each one gets a
             // glow effect.
-            this.chestCanOpen -= num;
+            this.chestCanOpen -= drawnMask;
             for (int i = 0; i < 4; i++)
             {
                 if ((this.chestCanOpen >> i) % 2 == 1)
