@@ -261,13 +261,13 @@ public class LoopTaskWindow : Window {
     }
 	
 	//刷星
-	private void refreshStar(int num) {
+	private void refreshStar(int starCount) {
 		for(int i = 0; i < this.listStar.Count; i++) {
-			if(i < num) {
+			if(i < starCount) {
 				this.listStar[i].color = Color.white;
 				// Replays the effect on each lit star only when the count rises after a first
 				// refresh; toggling off then on restarts it.
-				if(star != 0 && num > star) // 点亮一个加载一个特效
+				if(star != 0 && starCount > star) // 点亮一个加载一个特效
 				{
 					listStar[i].transform.GetChild(0).gameObject.SetActive(false);
 					listStar[i].transform.GetChild(0).gameObject.SetActive(true);
@@ -275,7 +275,7 @@ public class LoopTaskWindow : Window {
 			}else
 				this.listStar[i].color = new Color(0, 1, 1);
 		}
-		star = num;
+		star = starCount;
 
 		//计算奖励
 		if(star < 4)
