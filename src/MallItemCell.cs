@@ -164,39 +164,39 @@ public class MallItemCell : AssemblyCSharp.DragListCell
 		this.buyLimitText.text = string.Empty;
 		for (int j = 0; j < this.mallVO.typeList.Count; j++)
 		{
-			int num2 = this.mallVO.typeList[j];
-			string str = string.Empty;
+			int typeCode = this.mallVO.typeList[j];
+			string tagName = string.Empty;
 			// Codes 1001 to 1003 pick a tag image; tags beyond the three slots are dropped.
-			if ((num2 >= 1001) && (num2 <= 1003))
+			if ((typeCode >= 1001) && (typeCode <= 1003))
 			{
-				switch (num2)
+				switch (typeCode)
 				{
 					case 1001:
-						str = "hot";
+						tagName = "hot";
 						break;
 
 					case 1002:
-						str = "discount";
+						tagName = "discount";
 						break;
 
 					case 1003:
-						str = "push";
+						tagName = "push";
 						break;
 				}
 				if (j < this.typeImageArr.Count)
 				{
-					this.typeImageArr[j].Url = UrlManager.ModuleAtlasPath("mall", str, "uiatlas");
+					this.typeImageArr[j].Url = UrlManager.ModuleAtlasPath("mall", tagName, "uiatlas");
 				}
 			}
-			else if ((num2 >= 1008) && (num2 <= 1017))
+			else if ((typeCode >= 1008) && (typeCode <= 1017))
 			{
 				// Codes 1008 to 1017 map to required VIP levels 1 to 10; for example 1010 needs
 				// level 3.
-				int num3 = (num2 - 1008) + 1;
+				int requiredVipLevel = (typeCode - 1008) + 1;
 				// The player's level is vipType mod 100 plus 1, e.g. vipType 102 gives 3; vipType
 				// 0 always counts as too low.
-				int num4 = (AssemblyCSharp.PlayerData.getInstance().data.vipType % 100) + 1;
-				if ((num3 > num4) || (AssemblyCSharp.PlayerData.getInstance().data.vipType == 0))
+				int playerVipLevel = (AssemblyCSharp.PlayerData.getInstance().data.vipType % 100) + 1;
+				if ((requiredVipLevel > playerVipLevel) || (AssemblyCSharp.PlayerData.getInstance().data.vipType == 0))
 				{
 					this.itemVIPLimitText.text = "[ff0000]";
 				}
@@ -204,7 +204,7 @@ public class MallItemCell : AssemblyCSharp.DragListCell
 				{
 					this.itemVIPLimitText.text = "[ffffff]";
 				}
-				this.itemVIPLimitText.text += string.Format(LanUtil.getValue(100932), num3);
+				this.itemVIPLimitText.text += string.Format(LanUtil.getValue(100932), requiredVipLevel);
 			}
 			// With no limit type the text is cleared; codes 1006 and 1007 choose which limit
 			// wording to show with left and max counts.
@@ -212,11 +212,11 @@ public class MallItemCell : AssemblyCSharp.DragListCell
 			{
 				this.buyLimitText.text = string.Empty;
 			}
-			else if (num2 == 1006)
+			else if (typeCode == 1006)
 			{
 				this.buyLimitText.text = string.Format(LanUtil.getValue(100933), this.mallVO.left_num, this.mallVO.max_num);
 			}
-			else if (num2 == 1007)
+			else if (typeCode == 1007)
 			{
 				this.buyLimitText.text = string.Format(LanUtil.getValue(100934), this.mallVO.left_num, this.mallVO.max_num);
 			}
