@@ -368,11 +368,11 @@ public class MasterpieceSoulPropPanel : MonoBehaviour {
 	/// 0 and damage 0, gives 200.
 	/// </summary>
 	private int getForce(Dictionary<string,int> proDic){
-		double num = 0;
+		double force = 0;
 		
-		num += (proDic["attack"]+proDic["defence"]+(proDic["health"]/50f)+(proDic["hit"]*2)+(proDic["dodge"]*2)+proDic["crit"]+proDic["toughness"]+(proDic["attack"]*PlayerData.getInstance().data.damage)+(proDic["defence"]*2*PlayerData.getInstance().data.reduction));
-		num = num*2;
-		return (int)num;
+		force += (proDic["attack"]+proDic["defence"]+(proDic["health"]/50f)+(proDic["hit"]*2)+(proDic["dodge"]*2)+proDic["crit"]+proDic["toughness"]+(proDic["attack"]*PlayerData.getInstance().data.damage)+(proDic["defence"]*2*PlayerData.getInstance().data.reduction));
+		force = force*2;
+		return (int)force;
 	}
 	
 	/// <summary>
@@ -389,9 +389,9 @@ public class MasterpieceSoulPropPanel : MonoBehaviour {
 	private Dictionary<string,int> getPropDic(int lvl){		
 		Dictionary<string,int> propDic = new Dictionary<string, int>();
 		foreach(string key in propStringList){
-			Dictionary<string,object> dic = MasterpieceUtil.getConfig();
+			Dictionary<string,object> masterpieceConfig = MasterpieceUtil.getConfig();
 			// Attribute rows are indexed by lvl-1; a missing key is read as 0 through JsonUtil.
-			int val = JsonUtil.getInt(dic,"skill."+act.id+".attr."+(lvl-1) +"."+key);
+			int val = JsonUtil.getInt(masterpieceConfig,"skill."+act.id+".attr."+(lvl-1) +"."+key);
 			propDic.Add(key,val);
 		}
 		return propDic;
@@ -399,7 +399,7 @@ public class MasterpieceSoulPropPanel : MonoBehaviour {
 	
 	//若need参数为false，则不是要显示需求值，而是要显示加成值
 	private string getPropText(Dictionary<string,int> propList,bool need = true){
-		string str = LanUtil.StringProfile(
+		return LanUtil.StringProfile(
 			need?"":"[00ff00]",
 			(propList["health"]!=0)?LanUtil.StringProfile(propText(2,need),propList["health"].ToString(),"\n"):"",
 			(propList["attack"]!=0)?LanUtil.StringProfile(propText(3,need),propList["attack"].ToString(),"\n"):"",
@@ -409,7 +409,6 @@ public class MasterpieceSoulPropPanel : MonoBehaviour {
 			(propList["hit"]!=0)?LanUtil.StringProfile(propText(7,need),propList["hit"].ToString(),"\n"):"",
 			(propList["dodge"]!=0)?LanUtil.StringProfile(propText(8,need),propList["dodge"].ToString()):"",
 		"[-]");
-		return str;
 	}
 	
 	private string propText(int index,bool need){
