@@ -106,9 +106,9 @@ public class MountEquipItem : BasePanel {
 		UISprite title = UICreate.createUISprite(separatorSprite2.gameObject, "titleBg1" , 0, -19, null, null);
 		title.SetDimensions(237, 30);
 		title.name = "title";
-		UILabel text = UICreate.createNormalLabel(title.gameObject, "基础属性", 0, 0, 237, 30, 20);
-		text.pivot = UIWidget.Pivot.Center;
-		text.transform.localPosition = new Vector3(0, -1, 0);
+		UILabel titleLabel = UICreate.createNormalLabel(title.gameObject, "基础属性", 0, 0, 237, 30, 20);
+		titleLabel.pivot = UIWidget.Pivot.Center;
+		titleLabel.transform.localPosition = new Vector3(0, -1, 0);
 
 		itemProText = UICreate.createYellowLabel (uiPanel.gameObject, "", 0, 0, 100, 30, 20);//基础属性
 		itemProText.pivot = UIWidget.Pivot.TopLeft;
@@ -121,9 +121,9 @@ public class MountEquipItem : BasePanel {
 		separatorSprite3.SetDimensions (237, 30);
 		separatorSprite3.gameObject.SetActive(false);
 		separatorSprite3.name = "separatorSprite3";
-		text = UICreate.createNormalLabel(separatorSprite3.gameObject, "极品属性", 0, 0, 237, 30, 20);
-		text.pivot = UIWidget.Pivot.Center;
-		text.transform.localPosition = new Vector3(0, -1, 0);
+		titleLabel = UICreate.createNormalLabel(separatorSprite3.gameObject, "极品属性", 0, 0, 237, 30, 20);
+		titleLabel.pivot = UIWidget.Pivot.Center;
+		titleLabel.transform.localPosition = new Vector3(0, -1, 0);
 
 		itemSuperProText = UICreate.createLabel (uiPanel.gameObject, "", 0, 0, 100, 30, 20);//极品属性
 		itemSuperProText.pivot = UIWidget.Pivot.TopLeft;
@@ -137,9 +137,9 @@ public class MountEquipItem : BasePanel {
 		separatorSprite6.SetDimensions (237, 30);
 		separatorSprite6.name = "separatorSprite6";
 		separatorSprite6.gameObject.SetActive(false);
-		text = UICreate.createNormalLabel(separatorSprite6.gameObject, "洗练属性", 0, 0, 237, 30, 20);
-		text.pivot = UIWidget.Pivot.Center;
-		text.transform.localPosition = new Vector3(0, -1, 0);
+		titleLabel = UICreate.createNormalLabel(separatorSprite6.gameObject, "洗练属性", 0, 0, 237, 30, 20);
+		titleLabel.pivot = UIWidget.Pivot.Center;
+		titleLabel.transform.localPosition = new Vector3(0, -1, 0);
 
 		itemWashLabel = UICreate.createLabel(uiPanel.gameObject, "", 0, 0, 100, 30, 20);
 		itemWashLabel.pivot = UIWidget.Pivot.TopLeft;
@@ -153,9 +153,9 @@ public class MountEquipItem : BasePanel {
 		separatorSprite4.SetDimensions (237, 30);
 		separatorSprite4.name = "separatorSprite4";
 		separatorSprite4.gameObject.SetActive(false);
-		text = UICreate.createNormalLabel(separatorSprite4.gameObject, "镶嵌属性", 0, 0, 237, 30, 20);
-		text.pivot = UIWidget.Pivot.Center;
-		text.transform.localPosition = new Vector3(0, -1, 0);
+		titleLabel = UICreate.createNormalLabel(separatorSprite4.gameObject, "镶嵌属性", 0, 0, 237, 30, 20);
+		titleLabel.pivot = UIWidget.Pivot.Center;
+		titleLabel.transform.localPosition = new Vector3(0, -1, 0);
 
 		itemInlayLabel = UICreate.createLabel(uiPanel.gameObject, "", 0, 0, 100, 30, 20);
 		itemInlayLabel.pivot = UIWidget.Pivot.TopLeft;
@@ -554,14 +554,14 @@ public class MountEquipItem : BasePanel {
 	/// the set bonus are colored; the rest are grey (7f7f7f). Index 0 of partLabel is skipped.
 	/// </summary>
 	private string AllEquipSameWithThis(int color){
-		string str = "";
+		string partsText = "";
 		//装备是否满足穿
 		for(int i = 1 ; i < ToolUtil.partLabel.Length ; i++){
 			if (IntensifyUtil.GetPropertyNameByPart(i) == ProType){
 				if (tempVO.packType == 1) {
 					if(tempVO.suitInfo.upper_is_suit == 1 || tempVO.suitInfo.count == 6)
 					{
-						str = str + FontConfig.makeColorStr (ToolUtil.partLabel[i] , ToolUtil.QuasIntLight[color]) + " ";
+						partsText = partsText + FontConfig.makeColorStr (ToolUtil.partLabel[i] , ToolUtil.QuasIntLight[color]) + " ";
 					}else{
 						// In packType 1, when the set is not complete, a part counts if the
 						// equipped item there has color at least 4, level at least 20, and the
@@ -569,20 +569,20 @@ public class MountEquipItem : BasePanel {
 						// exactly equal when is_min_level is 0.
 						if(PlayerInfoUtil.equipList.ContainsKey(i) && PlayerInfoUtil.equipList[i].color >= 4 && PlayerInfoUtil.equipList[i].use_lvl >= 20 && PlayerInfoUtil.equipList[i].color == tempVO.suitInfo.color && (tempVO.suitInfo.is_min_level != 0 ? PlayerInfoUtil.equipList[i].use_lvl >= tempVO.suitInfo.level : PlayerInfoUtil.equipList[i].use_lvl == tempVO.suitInfo.level))
 						{
-							str = str + FontConfig.makeColorStr (ToolUtil.partLabel[i] , ToolUtil.QuasIntLight[color]) + " ";
+							partsText = partsText + FontConfig.makeColorStr (ToolUtil.partLabel[i] , ToolUtil.QuasIntLight[color]) + " ";
 						}else{
-							str = str  + "[7f7f7f]" + ToolUtil.partLabel[i] + "[-] ";
+							partsText = partsText  + "[7f7f7f]" + ToolUtil.partLabel[i] + "[-] ";
 						}
 					}
 				} else {
 					if (i == ToolUtil.getEquipsPart (tempVO.id))
-						str = str + FontConfig.makeColorStr (ToolUtil.partLabel [i], ToolUtil.QuasIntLight [color]) + " ";
+						partsText = partsText + FontConfig.makeColorStr (ToolUtil.partLabel [i], ToolUtil.QuasIntLight [color]) + " ";
 					else
-						str = str + "[7f7f7f]" + ToolUtil.partLabel [i] + "[-] ";
+						partsText = partsText + "[7f7f7f]" + ToolUtil.partLabel [i] + "[-] ";
 				}
 			}
 		}
-		return str;
+		return partsText;
 	}
 
 	/// <summary>
@@ -591,31 +591,31 @@ public class MountEquipItem : BasePanel {
 	/// flag, and a null config returns empty.
 	/// </summary>
 	private string SetSuitPro(List<object> config){
-		string str = "";
+		string suitText = "";
 		if(config == null)return "";
 		for(int i = 0 ; i < config.Count ; i++){
 			if(tempVO.suitInfo.upper_is_suit == 0 && tempVO.suitInfo.count < 6){
 				if(i == 0){
-					str = str + (tempVO.suitInfo.count < 3 ? "[7f7f7f]" : "[f313ec]") + string.Format(LanUtil.getValue(100562) , "3") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "[-]";
+					suitText = suitText + (tempVO.suitInfo.count < 3 ? "[7f7f7f]" : "[f313ec]") + string.Format(LanUtil.getValue(100562) , "3") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "[-]";
 				}else if(i == 1){
-					str = str + (tempVO.suitInfo.count < 6 ? "[7f7f7f]" : "[f313ec]") + string.Format(LanUtil.getValue(100562) , "6") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "%[-]";
+					suitText = suitText + (tempVO.suitInfo.count < 6 ? "[7f7f7f]" : "[f313ec]") + string.Format(LanUtil.getValue(100562) , "6") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "%[-]";
 				}
 			}else if(tempVO.suitInfo.upper_is_suit == 1){
 				if(i == 0){
-					str = str + "[7f7f7f]" + string.Format(LanUtil.getValue(100562) , "3") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "[-]" + LanUtil.getValue("108154");
+					suitText = suitText + "[7f7f7f]" + string.Format(LanUtil.getValue(100562) , "3") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "[-]" + LanUtil.getValue("108154");
 				}else if(i == 1){
-					str = str + "[f313ec]" + string.Format(LanUtil.getValue(100562) , "6") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "%[-]";
+					suitText = suitText + "[f313ec]" + string.Format(LanUtil.getValue(100562) , "6") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "%[-]";
 				}
 			}else if(tempVO.suitInfo.count == 6){
 				if(i == 0){
-					str = str + "[f313ec]" + string.Format(LanUtil.getValue(100562) , "3") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "[-]";
+					suitText = suitText + "[f313ec]" + string.Format(LanUtil.getValue(100562) , "3") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "[-]";
 				}else if(i == 1){
-					str = str + "[f313ec]" + string.Format(LanUtil.getValue(100562) , "6") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "%[-]";
+					suitText = suitText + "[f313ec]" + string.Format(LanUtil.getValue(100562) , "6") + "  "  + IntensifyUtil.switchProStringToName(JsonUtil.getString(config , i + ".0")) + "+" + JsonUtil.getFloat(config , i + ".1") + "%[-]";
 				}
 			}
 			if(i == config.Count - 1)break;
-			str += "\n";
+			suitText += "\n";
 		}
-		return str;
+		return suitText;
 	}
 }
