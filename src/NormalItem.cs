@@ -59,9 +59,7 @@ public class NormalItem : BasePanel
 
 	public void initComponet()
 	{
-		float num = 179f;
-		float num2 = -32f;
-		this.nameBg = UICreate.createUISprite(base.gameObject, "titleBg8", num, num2, null, null);
+		this.nameBg = UICreate.createUISprite(base.gameObject, "titleBg8", 179f, -32f, null, null);
 		this.nameBg.SetDimensions(291, 30);
 		this.nameBg.name = "nameBg";
 		this.nameBg.depth = 0;
