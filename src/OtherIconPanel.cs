@@ -453,9 +453,9 @@ public class AwardPanel : OtherIconPanel
     }
     void refreshGameBox()
     {
-        List<object> list = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("sdkContact"), "gameBox49.market") as List<object>;
-        if (list == null) return;
-        if (!list.Contains(Convert.ToInt64(ServerConfig.market))) return;
+        List<object> gameBoxMarkets = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("sdkContact"), "gameBox49.market") as List<object>;
+        if (gameBoxMarkets == null) return;
+        if (!gameBoxMarkets.Contains(Convert.ToInt64(ServerConfig.market))) return;
         CustomInlayButton btn = GetIconByName("gameBox");
         if (MainWinUtil.isOpenGameBox)
         {
@@ -485,8 +485,8 @@ public class AwardPanel : OtherIconPanel
         }
         // The hashtable must hold an int under "award_num"; a missing key or other boxed type
         // throws on the cast.
-        int num =  (int)hashtable["award_num"];
-        btn.ShowTips(num > 0);
+        int awardCount =  (int)hashtable["award_num"];
+        btn.ShowTips(awardCount > 0);
         SetTipsData();        
     }
     public void updateWelfareIcon(object data)
@@ -532,7 +532,7 @@ public class AwardPanel : OtherIconPanel
         }   
     }
 
-    public void ShowLvAwardIcon(int num)
+    public void ShowLvAwardIcon(int awardCount)
     {        
          CustomInlayButton btn = GetIconByName("LevelAward");
          if (MainWinUtil.IsOpenedFunction("LevelAward"))
@@ -542,7 +542,7 @@ public class AwardPanel : OtherIconPanel
                  btn = addNewIcon("LevelAward");
                  if (btn == null) return;
              }
-             btn.ShowTips(num>0);
+             btn.ShowTips(awardCount>0);
          }
          else
          {
