@@ -57,9 +57,9 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 		// Two rows of five gives the ten cells that CleanSkill and SetSkillData index from 0 to 9.
 		for (int i = 0; i < 2; i++) {						
 			for (int j = 0; j < 5; j++) {
-				GameObject obj1 = UICreate.createGameObject (skillGroup, j * 122, -i * 88, 0);
-				petSkillCellList.Add (obj1.AddComponent<PetSkillCell2> ());
-				obj1.name = "skill_" + index;
+				GameObject cellObject = UICreate.createGameObject (skillGroup, j * 122, -i * 88, 0);
+				petSkillCellList.Add (cellObject.AddComponent<PetSkillCell2> ());
+				cellObject.name = "skill_" + index;
 				index++;
 			}
 		}
