@@ -256,30 +256,30 @@ public class PlayerEquipBase : MonoBehaviour, ITabbed
     /// </summary>
     public bool isCanInheritShow(EquipVO vo)
     {
-        bool flag = true;
+        bool canShow = true;
         if (PlayerEquipPanel.type == HandleType.Inherit)
         {
             if (EquipInheritWindow.baseVo != null)
             {
                 if (EquipInheritWindow.inheritVo == null)
-                    flag = isCanPut(EquipInheritWindow.baseVo, vo);
+                    canShow = isCanPut(EquipInheritWindow.baseVo, vo);
                 else
-                    flag = isCanPut(EquipInheritWindow.baseVo, vo) && EquipInheritWindow.inheritVo != vo;
+                    canShow = isCanPut(EquipInheritWindow.baseVo, vo) && EquipInheritWindow.inheritVo != vo;
             }
             else
-                flag = (vo.intensifyLevel >= 1 || vo.luckValue >= 1) || vo.isWashed();
+                canShow = (vo.intensifyLevel >= 1 || vo.luckValue >= 1) || vo.isWashed();
         }
-        return flag;
+        return canShow;
     }
     public bool isCanQuenching(EquipVO vo)
     {
-        bool flag = true;
+        bool canQuench = true;
         if (PlayerEquipPanel.type == HandleType.Quenching)
         {
             // Quench only lists items whose use level is above 10, so level 10 itself is excluded.
-            flag = vo.use_lvl > 10;
+            canQuench = vo.use_lvl > 10;
         }
-        return flag;
+        return canQuench;
     }
     public virtual void init()
     {
@@ -321,12 +321,12 @@ public class PlayerEquipBase : MonoBehaviour, ITabbed
                 }
                 else if(type == 2)
                 {
-                    List<object> list = PackListUtil.getInstance().GetEquipOnPack();
-                    for (int j = 0, m = list.Count; j < m; j++)
+                    List<object> packEquips = PackListUtil.getInstance().GetEquipOnPack();
+                    for (int j = 0, m = packEquips.Count; j < m; j++)
                     {
-                        if ((list[j] as ToolVO).index == index)
+                        if ((packEquips[j] as ToolVO).index == index)
                         {
-                            listData.equipVo = list[j] as EquipVO;
+                            listData.equipVo = packEquips[j] as EquipVO;
                             this.dragList.getTileList.cellList[i].setValue(listData);
                             break;
                         }
@@ -383,38 +383,38 @@ public class PlayerEquipBase : MonoBehaviour, ITabbed
     public List<object> GetEquipOnPack()
     {
         this.equipList.Clear();
-        List<object> list = PackListUtil.getInstance().GetEquipOnPack();
-        for (int i = 0; i < list.Count; i++)
+        List<object> packEquips = PackListUtil.getInstance().GetEquipOnPack();
+        for (int i = 0; i < packEquips.Count; i++)
         {
-            if (!isCanInheritShow(list[i] as EquipVO))
+            if (!isCanInheritShow(packEquips[i] as EquipVO))
                 continue;
-            if (ToolUtil.isMountEquip((list[i] as EquipVO).id))
+            if (ToolUtil.isMountEquip((packEquips[i] as EquipVO).id))
                 continue;
             if (PlayerEquipPanel.type == HandleType.Bind)
             {
                 // The pack bind view also drops items of another career. The worn bind view checks
                 // only the bind state.
-                if ((list[i] as EquipVO).bind != 0 || (list[i] as EquipVO).career != PlayerData.getInstance().data.career )
+                if ((packEquips[i] as EquipVO).bind != 0 || (packEquips[i] as EquipVO).career != PlayerData.getInstance().data.career )
                     continue;
             }
-            if (PlayerEquipPanel.type == HandleType.Upgrade && !UpgradeEquipWindow.isCanUpgrade(list[i] as EquipVO))
+            if (PlayerEquipPanel.type == HandleType.Upgrade && !UpgradeEquipWindow.isCanUpgrade(packEquips[i] as EquipVO))
                 continue;
-            if (PlayerEquipPanel.type == HandleType.ToOrange && !PlayerEquipPanel.isCanToOrange(list[i] as EquipVO))
+            if (PlayerEquipPanel.type == HandleType.ToOrange && !PlayerEquipPanel.isCanToOrange(packEquips[i] as EquipVO))
                 continue;
-            if (PlayerEquipPanel.type == HandleType.ToFine && !PlayerEquipPanel.isCanToFine(list[i] as EquipVO))
+            if (PlayerEquipPanel.type == HandleType.ToFine && !PlayerEquipPanel.isCanToFine(packEquips[i] as EquipVO))
                 continue;
-            if (PlayerEquipPanel.type == HandleType.Wash && !EquipWashWindow.isCanWash(list[i] as EquipVO))
+            if (PlayerEquipPanel.type == HandleType.Wash && !EquipWashWindow.isCanWash(packEquips[i] as EquipVO))
                 continue;
             if (PlayerEquipPanel.type == HandleType.Resolve && NewBieUtil.IsGuiding("EquipResolve"))
             {
                 // During the resolve tutorial, pack items below use level 20 are hidden.
-                if((list[i] as EquipVO).use_lvl < 20)
+                if((packEquips[i] as EquipVO).use_lvl < 20)
                     continue;
             }
-            if (PlayerEquipPanel.type == HandleType.ToGold && !PlayerEquipPanel.isCanToGold(list[i] as EquipVO))
+            if (PlayerEquipPanel.type == HandleType.ToGold && !PlayerEquipPanel.isCanToGold(packEquips[i] as EquipVO))
                 continue;
             EquipListData listData = new EquipListData();
-            listData.equipVo = list[i] as EquipVO;
+            listData.equipVo = packEquips[i] as EquipVO;
             listData.type = PlayerEquipPanel.type;
             this.equipList.Add(listData);
         }
