@@ -221,7 +221,7 @@ public class RechargeLuckyWindow : Window
 		lblActivityRule.text = string.Format(LanUtil.getValue (111908), msg.content);
 		// With no awards the earlier list is left as it was.
 		if (msg.awards.Count > 0) {
-			List<object> a = new List<object>();
+			List<object> awardVos = new List<object>();
 			for (int i=0; i<msg.awards.Count; i++) {
 				var item = msg.awards[i];
 				ToolVO vo = new ToolVO ();
@@ -232,9 +232,9 @@ public class RechargeLuckyWindow : Window
 				vo.index = item.index;
 				vo.counts = item.amount;
 				vo.bind = item.bind;
-				a.Add(vo);
+				awardVos.Add(vo);
 			}
-			finalAwards.setListData (a);
+			finalAwards.setListData (awardVos);
 		}
 		// Ticks once a second starting now; the first tick redraws the label from awardsTick.
 		InvokeRepeating ("countDown", 0, 1);
@@ -245,8 +245,8 @@ public class RechargeLuckyWindow : Window
 		// A zero or negative tick leaves the stored value and the label unchanged.
 		if (_awardsTick > 0) {
 			awardsTick = _awardsTick;
-			string str = awardsStatus > 0 ? LanUtil.getValue (111912) : LanUtil.getValue (111900);
-			lblCountDown.text = str + TimeTransform.getInstance().transSeconds1(awardsTick,true);
+			string countDownPrefix = awardsStatus > 0 ? LanUtil.getValue (111912) : LanUtil.getValue (111900);
+			lblCountDown.text = countDownPrefix + TimeTransform.getInstance().transSeconds1(awardsTick,true);
 		}
 	}
 	
