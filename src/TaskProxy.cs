@@ -170,12 +170,12 @@ public class TaskProxy: Proxy
         TaskUpdateVO vo = new TaskUpdateVO(msg.task_info.task_id, msg.cmd, msg.task_info.status);
 
 
-        int num = msg.task_info.cond_list.Count;
-        for (int i = 0; i < num; i++)
+        int condCount = msg.task_info.cond_list.Count;
+        for (int i = 0; i < condCount; i++)
         {
-            ProtoTaskCond b = msg.task_info.cond_list[i];
+            ProtoTaskCond cond = msg.task_info.cond_list[i];
             // Pushed conditions carry no final value, so 0 is passed for it.
-            vo.addNode(b.index, b.value, 0);
+            vo.addNode(cond.index, cond.value, 0);
         }
         TaskControl.getInstance().update(vo);
         SendNotification("updateTask", vo);
@@ -201,51 +201,51 @@ public class TaskProxy: Proxy
     {
         Proto51400325 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400325)) as Proto51400325;
 
-        List<TaskVO> re = new List<TaskVO>();
+        List<TaskVO> tasks = new List<TaskVO>();
 
-        ProtoTaskInfo a;
-        int num = msg.task_list.Count;
-        for (int i = 0; i < num; i++)
+        ProtoTaskInfo taskInfo;
+        int taskCount = msg.task_list.Count;
+        for (int i = 0; i < taskCount; i++)
         {
-            a = msg.task_list[i];
-            TaskVO vo = new TaskVO(a.task_id, a.status);
-            int num2;
-            ProtoTaskCond b;
-            int num3 = a.cond_list.Count;
-            for (num2 = 0; num2 < num3; ++num2)
+            taskInfo = msg.task_list[i];
+            TaskVO vo = new TaskVO(taskInfo.task_id, taskInfo.status);
+            int condIndex;
+            ProtoTaskCond cond;
+            int condCount = taskInfo.cond_list.Count;
+            for (condIndex = 0; condIndex < condCount; ++condIndex)
             {
-                b = a.cond_list[num2];
+                cond = taskInfo.cond_list[condIndex];
 
-                vo.childList.Add(new NodeValue(b.index, b.value, b.final_value));
+                vo.childList.Add(new NodeValue(cond.index, cond.value, cond.final_value));
             }
 
-            re.Add(vo);
+            tasks.Add(vo);
 
             // A non-zero treasury scene sets the dig route; with several such tasks the last one
             // in the list wins.
-            if (a.treasury_scene != 0)
+            if (taskInfo.treasury_scene != 0)
             {
-                AutoRouteVO vo2 = new AutoRouteVO();
-                vo2.action = RolePlayer.SCENE;
-                vo2.sceneId = a.treasury_scene;
-                vo2.absolute = new Vector2(a.treasury_location.pixel_x, a.treasury_location.pixel_y);
-                TaskUtil.QuartetDigRouteVo = vo2;
+                AutoRouteVO digRoute = new AutoRouteVO();
+                digRoute.action = RolePlayer.SCENE;
+                digRoute.sceneId = taskInfo.treasury_scene;
+                digRoute.absolute = new Vector2(taskInfo.treasury_location.pixel_x, taskInfo.treasury_location.pixel_y);
+                TaskUtil.QuartetDigRouteVo = digRoute;
             }
             // Same type 6 handling as the push path; suppress_process needs two entries once
             // non-empty.
-            if (a.type == 6)
+            if (taskInfo.type == 6)
             {
-                TaskUtil.quartetChaseTime = a.murderer_time;
-                if (a.suppress_process.Count > 0)
+                TaskUtil.quartetChaseTime = taskInfo.murderer_time;
+                if (taskInfo.suppress_process.Count > 0)
                 {
-                    TaskUtil.quartetCurrProgress = a.suppress_process[0];
-                    TaskUtil.quartetTotalProgress = a.suppress_process[1];
+                    TaskUtil.quartetCurrProgress = taskInfo.suppress_process[0];
+                    TaskUtil.quartetTotalProgress = taskInfo.suppress_process[1];
                 }
             }
 
         }
-        TaskControl.getInstance().setData(re);
-        SendNotification("rTaskList", re);
+        TaskControl.getInstance().setData(tasks);
+        SendNotification("rTaskList", tasks);
 
     }
 
@@ -277,20 +277,20 @@ public class TaskProxy: Proxy
     {
         Proto51400329 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400329)) as Proto51400329;
 
-        List<TaskVO> re = new List<TaskVO>();
+        List<TaskVO> tasks = new List<TaskVO>();
 
-        ProtoTaskInfo a;
-        int num = msg.task_list.Count;
-        for (int i = 0; i < num; i++)
+        ProtoTaskInfo taskInfo;
+        int taskCount = msg.task_list.Count;
+        for (int i = 0; i < taskCount; i++)
         {
-            a = msg.task_list[i];
-            TaskVO vo = new TaskVO(a.task_id, a.status);
-            vo.type = a.type;
+            taskInfo = msg.task_list[i];
+            TaskVO vo = new TaskVO(taskInfo.task_id, taskInfo.status);
+            vo.type = taskInfo.type;
             
-            re.Add(vo);
+            tasks.Add(vo);
 
         }
-        SendNotification("rNpcTaskList", re);
+        SendNotification("rNpcTaskList", tasks);
     }
 
     void onGetNewBieStep(object evt)
