@@ -95,15 +95,15 @@ public class TopWarRankWindow : Window
 		// A missing "myRank" key would make this unboxing throw.
 		myRankIndex = (int)hashtable["myRank"];
 		myRank.text = string.Format (LanUtil.getValue (107260), hashtable["myRank"].ToString());
-		List<object> array = hashtable["list"] as List<object>;
-		if (array == null)return;
+		List<object> rankList = hashtable["list"] as List<object>;
+		if (rankList == null)return;
 		if (isAddNewData == 1) {
 			// An empty next page shows an alert instead of changing the list.
-			if (array.Count <= 0) {
+			if (rankList.Count <= 0) {
 				OperateAlert.getInstance().show(LanUtil.getValue(7));
 			}
-			AddNewDatas(array);
-		} else dragList.setListData(array);
+			AddNewDatas(rankList);
+		} else dragList.setListData(rankList);
 	}
 
 	public void AddNewDatas(List<object> arr){
