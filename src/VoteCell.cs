@@ -61,10 +61,10 @@ public class VoteCell : DragListCell
 		strList = new List<object>();
 		// Bet amounts come from the "voteMoney" array in the config and are kept as strings so
 		// both dropdowns can list them; a missing array throws here.
-		List<object> list = JsonUtil.getMiniObject(config, "voteMoney") as List<object>;
-		int len = list.Count;
+		List<object> voteMoneys = JsonUtil.getMiniObject(config, "voteMoney") as List<object>;
+		int len = voteMoneys.Count;
 		for(int i = 0; i < len; i++){
-			strList.Add(list[i].ToString());
+			strList.Add(voteMoneys[i].ToString());
 		}
 		
 		title = LanUtil.getValue(107592);
@@ -423,10 +423,10 @@ public class VoteCell : DragListCell
 	/// follow the grid's cellHeight.
 	/// </summary>
 	private void OnDefencerClick(GameObject go){
-		int num = labelList.IndexOf(go.GetComponent<UILabel>());
+		int rowIndex = labelList.IndexOf(go.GetComponent<UILabel>());
 		
-		MenuPopUpList.getInstance().showWindow(MenuPopUpList.T_DEFAULT , defencerVoList[num]);
-		MenuPopUpList.getInstance().gameObject.transform.localPosition = new Vector3(-30, 60-num*30, 0);
+		MenuPopUpList.getInstance().showWindow(MenuPopUpList.T_DEFAULT , defencerVoList[rowIndex]);
+		MenuPopUpList.getInstance().gameObject.transform.localPosition = new Vector3(-30, 60-rowIndex*30, 0);
 	}
 	
 	public override void clean (){
