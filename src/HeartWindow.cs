@@ -11,8 +11,8 @@ public class HeartWindow : Window
 {
 	private SimpleBg bg;
 	private UIAtlasSimpleBg title;
-	private UIAtlasSimpleBg num1;
-	private UIAtlasSimpleBg num2;
+	private UIAtlasSimpleBg tensImage;
+	private UIAtlasSimpleBg unitsImage;
 	private UISprite blackFrame;
 	private CustomInlayButton btnLeft;
 	private CustomInlayButton btnRight;
@@ -84,12 +84,12 @@ public class HeartWindow : Window
 		UIAtlasSimpleBg levelBg = UICreate.createUIAtlasSimpleBg (content, UrlManager.ModuleAtlasPath("heart", "level", "uiatlas"), 374, -115, 1, 1);
 		levelBg.depth = 1;
 		cleanList.Add (levelBg);
-		num1 = UICreate.createUIAtlasSimpleBg (levelBg.gameObject, UrlManager.ModuleAtlasPath("heart", "1", "uiatlas"), -41, 0, 1, 1);
-		num1.depth = 1;
-		cleanList.Add(num1);
-		num2 = UICreate.createUIAtlasSimpleBg (levelBg.gameObject, UrlManager.ModuleAtlasPath("heart", "0", "uiatlas"), 0, 0, 1, 1);
-		num2.depth = 2;
-		cleanList.Add(num2);
+		tensImage = UICreate.createUIAtlasSimpleBg (levelBg.gameObject, UrlManager.ModuleAtlasPath("heart", "1", "uiatlas"), -41, 0, 1, 1);
+		tensImage.depth = 1;
+		cleanList.Add(tensImage);
+		unitsImage = UICreate.createUIAtlasSimpleBg (levelBg.gameObject, UrlManager.ModuleAtlasPath("heart", "0", "uiatlas"), 0, 0, 1, 1);
+		unitsImage.depth = 2;
+		cleanList.Add(unitsImage);
 
 		// Slots sit 139 px apart starting at x = -208, giving x = -208, -69, 70 and 209 for slots
 		// 0 to 3.
@@ -199,10 +199,10 @@ public class HeartWindow : Window
 		// At max level the level is shown one lower, with the units image replaced by "10". For
 		// level 70 this gives "7" and "10".
 		int lvl = (data.is_max_level == 1) ? data.level - 1 : data.level;
-		num1.Url = UrlManager.ModuleAtlasPath ("heart", (lvl / 10 + 1).ToString(), "uiatlas");
-		num2.Url = UrlManager.ModuleAtlasPath ("heart", (lvl % 10).ToString(), "uiatlas");
+		tensImage.Url = UrlManager.ModuleAtlasPath ("heart", (lvl / 10 + 1).ToString(), "uiatlas");
+		unitsImage.Url = UrlManager.ModuleAtlasPath ("heart", (lvl % 10).ToString(), "uiatlas");
 		if (data.is_max_level == 1)
-			num2.Url = UrlManager.ModuleAtlasPath ("heart", 10.ToString(), "uiatlas");
+			unitsImage.Url = UrlManager.ModuleAtlasPath ("heart", 10.ToString(), "uiatlas");
 	}
 
 	internal void setSkillData (Proto51403102 msg)
