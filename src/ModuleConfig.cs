@@ -325,8 +325,8 @@ public class ModuleConfig
         {
             // Each window gets its own new GameObject; the component added to it is what gets
             // stored, not the GameObject.
-            GameObject gameObject = new GameObject();
-            moduleDic[name] = gameObject.AddComponent(moduleDic[name] as System.Type);
+            GameObject windowObject = new GameObject();
+            moduleDic[name] = windowObject.AddComponent(moduleDic[name] as System.Type);
         }
         return moduleDic[name] as Popup;
     }
