@@ -50,12 +50,12 @@ public class MyAuctionListItem : DragListCell
 		this.itemNameText.effectDistance = FontConfig.stroke_1;
 		this.itemNameText.effectColor = FontConfig.itemnameColor;
 		this.itemNameText.transform.localPosition = new Vector3(130f, 0f, 0f);
-		GameObject gameObject = new GameObject();
-		this.itemImage = gameObject.AddComponent<PackImage>();
-		gameObject.name = "itemImage";
+		GameObject imageObject = new GameObject();
+		this.itemImage = imageObject.AddComponent<PackImage>();
+		imageObject.name = "itemImage";
 		this.itemImage.ShowSingleGrid = true;
-		gameObject.layer = base.gameObject.layer;
-		gameObject.transform.parent = base.gameObject.transform;
+		imageObject.layer = base.gameObject.layer;
+		imageObject.transform.parent = base.gameObject.transform;
 		this.itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		this.itemImage.setLocation(-22f, 0f, -1f);
 		this.leftTimeLabel = UICreate.createLabel(base.gameObject, string.Empty, 0, 0, 100, 30, 20);
