@@ -147,11 +147,11 @@ public class NewBieFuben : Popup
 		if(instance == null)
 		{
 
-			GameObject gameObject = new GameObject();
-			instance = gameObject.AddComponent<NewBieFuben>();
-			gameObject.name = "NewBieFuben";
-			gameObject.transform.localScale=Vector3.one;
-			gameObject.transform.localPosition = new Vector3(0, 0, -200);
+			GameObject windowObject = new GameObject();
+			instance = windowObject.AddComponent<NewBieFuben>();
+			windowObject.name = "NewBieFuben";
+			windowObject.transform.localScale=Vector3.one;
+			windowObject.transform.localPosition = new Vector3(0, 0, -200);
 		}
 		return instance;
 	}
