@@ -64,10 +64,10 @@ public class OnBuyWindow : Window
 		this.title = UICreate.createLabel(this.titleBg.gameObject, LanUtil.getValue(100306), -25, 0, 100, 30, 20);
 		this.title.fontSize = 22;
 		this.title.depth = 2;
-		GameObject gameObject = new GameObject();
-		this.itemImage = gameObject.AddComponent<ToolImage>();
-		gameObject.name = "itemImage";
-		gameObject.transform.parent = this.content.transform;
+		GameObject imageObject = new GameObject();
+		this.itemImage = imageObject.AddComponent<ToolImage>();
+		imageObject.name = "itemImage";
+		imageObject.transform.parent = this.content.transform;
 		this.itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		this.itemImage.setLocation(75f, -60f, 0f);
 		this.itemImage.setPackImageDepth(3);
@@ -167,9 +167,9 @@ public class OnBuyWindow : Window
 	{
 		if (OnBuyWindow.instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			OnBuyWindow.instance = gameObject.AddComponent<OnBuyWindow>();
-			gameObject.name = "OnBuyWindow";
+			GameObject windowObject = new GameObject();
+			OnBuyWindow.instance = windowObject.AddComponent<OnBuyWindow>();
+			windowObject.name = "OnBuyWindow";
 		}
 		return OnBuyWindow.instance;
 	}
