@@ -299,15 +299,15 @@ public class FuBenOverPopup : Popup
 		/// <summary>
 		/// 显示通关条件
 		/// </summary>
-		private void ShowPassCondition(int num, int start_x, int y, int gap, string str)
+		private void ShowPassCondition(int starCount, int start_x, int y, int gap, string str)
 		{
 			UISprite star;
-			for (int i = 0; i < num; i++) {
+			for (int i = 0; i < starCount; i++) {
 				star = UICreate.createUISprite (content, "star_1", start_x + i * gap, y, null, atlas);
 				star.SetDimensions (28, 27);
 			}
 			
-			UILabel lbl = UICreate.createLabel (content, str, start_x + num * gap, y, 100, 30, 20);
+			UILabel lbl = UICreate.createLabel (content, str, start_x + starCount * gap, y, 100, 30, 20);
 			lbl.color = Color.white;
 			lbl.effectStyle = UILabel.Effect.None;
 			lbl.effectColor = new Color (67/255.0f, 9/255.0f, 139/255.0f);
