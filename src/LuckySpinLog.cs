@@ -51,9 +51,9 @@ public class LuckySpinLog : MonoBehaviour
         lblRecord.gameObject.GetComponent<chatLinkEvent>().SetLuckyList();
     }
 
-    public void SetData(int num)
+    public void SetData(int spinsLeft)
     {
-        lblSpinTime.text = string.Format("剩余转盘次数:{0}", num);
+        lblSpinTime.text = string.Format("剩余转盘次数:{0}", spinsLeft);
     }
 
     /// <summary>
