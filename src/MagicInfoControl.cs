@@ -79,8 +79,7 @@ public class MagicInfoControl
     /// <returns></returns>
     List<object> GetFubenGrade()
     {
-        List<object> list = JsonUtil.getMiniObject(config, string.Format("{0}.grade", configId)) as List<object>;
-        return list;
+        return JsonUtil.getMiniObject(config, string.Format("{0}.grade", configId)) as List<object>;
     }
 
     /// <summary>
