@@ -1000,10 +1000,10 @@ public class MainPanel
             topRightPanel.CreateReward();
     }
 
-    internal void ShowLvAwardIcon(int num)
+    internal void ShowLvAwardIcon(int awardCount)
     {
         if (AwardPanel.instance != null)
-            AwardPanel.instance.ShowLvAwardIcon(num);
+            AwardPanel.instance.ShowLvAwardIcon(awardCount);
     }
 
     internal void IsShowWealthyIcon()
