@@ -200,10 +200,10 @@ public class MasterpieceWindow:Window {
 		masterpieceModel.showModel();
 	}
 
-	internal void refreshTalentDrug (int num)
+	internal void refreshTalentDrug (int drugUsed)
 	{
 		// Updates the cached count before refreshing, since refreshLabel reads data.drug_used.
-		data.drug_used = num;
+		data.drug_used = drugUsed;
 		if(MasterpieceTalent.instance != null) MasterpieceTalent.instance.refreshLabel();
 		masterpiecePanel.refreshProp();
 	}
