@@ -67,12 +67,12 @@ public class PlayFunPanel : OtherIconPanel {
 
 
 
-	internal void ShowHeartTips (bool flag){
+	internal void ShowHeartTips (bool showTips){
 		
 		for(int m=0;m<iconList.Count;m++){
 			// Every icon named "heart" gets the tip toggled, not just the first.
 			if(iconList[m].name =="heart"){
-				iconList[m].ShowTips(flag);
+				iconList[m].ShowTips(showTips);
 			}
 		}
 	}
