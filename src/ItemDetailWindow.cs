@@ -1203,7 +1203,7 @@ public class ItemDetailWindow : Window
 	{
 		if (MainWinUtil.IsOpenedFunction("MagicAppliances", false))
 		{
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2, null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE, null));
 			InstrumentUtil.jump = 1;
 			AppFacade.getInstance().SendNotification("sInstrumentInfo");
 			this.destroy();
@@ -1229,7 +1229,7 @@ public class ItemDetailWindow : Window
 	private void onForgeClick(GameObject go)
 	{
 		PlayerEquipBase.selectIndex = this._data.index;
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("equipintensify", 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("equipintensify", 0, ModuleParam.ACTION_AUTO, null));
 		this.destroy();
 	}
 
@@ -1249,7 +1249,7 @@ public class ItemDetailWindow : Window
         case 28:
 	        // Bind values 2 and 4 are refused for the faction warehouse before the per-item check
 	        // runs.
-	        if (this._data.bind == 2 || this._data.bind == 4)
+	        if (this._data.bind == ToolUtil.BINDED || this._data.bind == ToolUtil.BINDED_FOREVER)
 	        {
 		        OperateAlert.getInstance().show(LanUtil.getValue(110057));
 	        }
@@ -1266,7 +1266,7 @@ public class ItemDetailWindow : Window
 		case 29:
 			if (!PutInAndTakeOut.isSingleItem(this._data, "sPutInTrade"))
 			{
-				if (this._data.bind != 2)
+				if (this._data.bind != ToolUtil.BINDED)
 					PutInAndTakeOut.getInstance().showWindow(this._data, "sPutInTrade", 1, true);
 				else
 					OperateAlert.getInstance().show(LanUtil.getValue(110448));
@@ -1314,7 +1314,7 @@ public class ItemDetailWindow : Window
 			{
 				if (!PutInAndTakeOut.isSingleItem(this._data, "sTakeOutTrade"))
 				{
-					if (this._data.bind != 2)
+					if (this._data.bind != ToolUtil.BINDED)
 						PutInAndTakeOut.getInstance().showWindow(this._data, "sTakeOutTrade", 2, true);
 					else
 						OperateAlert.getInstance().show(LanUtil.getValue(110448));
@@ -1354,7 +1354,7 @@ public class ItemDetailWindow : Window
 
 	private void onWriteMailClick(GameObject go)
 	{
-		if (this._data.bind == 2)
+		if (this._data.bind == ToolUtil.BINDED)
 		{
 			OperateAlert.getInstance().show(LanUtil.getValue(110020));
 			this.destroy();
@@ -1573,7 +1573,7 @@ public class ItemDetailWindow : Window
 
 	private void onFashionClick(GameObject go)
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("tipsWindow", 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("tipsWindow", 0, ModuleParam.ACTION_AUTO, null));
 		this.destroy();
 	}
 
@@ -1581,8 +1581,8 @@ public class ItemDetailWindow : Window
 	{
 		// A vipType of 0 falls back to index 103.
 		VipDataCenter.vipIndex = ((this._data.vipType != 0) ? this._data.vipType : 103);
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("vip", 0, 0, null));
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fashion", -1, 2, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("vip", 0, ModuleParam.ACTION_AUTO, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fashion", -1, ModuleParam.ACTION_CLOSE, null));
 		this.destroy();
 	}
 
@@ -1595,7 +1595,7 @@ public class ItemDetailWindow : Window
 	{
 		destroy();
 		NewBieUtil.closeAllWin();
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("accrualRechareWindow", 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("accrualRechareWindow", 0, ModuleParam.ACTION_AUTO, null));
 	}
 
 	private void onTopWarClick(GameObject go)
@@ -1603,7 +1603,7 @@ public class ItemDetailWindow : Window
 		destroy();
 		NewBieUtil.closeAllWin();
 		ActivityWindow.activityId = 100000030;
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", 0, ModuleParam.ACTION_AUTO, null));
 	}
 
 	private void onInlayBtnClick(GameObject go)
@@ -1693,7 +1693,7 @@ public class ItemDetailWindow : Window
 		{
 			this.destroy();
 			CompoundWindow.defaultType = 1;
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("CompoundWindow", 0, 0, null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("CompoundWindow", 0, ModuleParam.ACTION_AUTO, null));
 		}
 	}
 
@@ -1703,8 +1703,8 @@ public class ItemDetailWindow : Window
 		{
 			if (MainWinUtil.isOpenMountEquip)
 			{
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2, null));
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MECompound", 0, 1, null));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE, null));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MECompound", 0, ModuleParam.ACTION_OPEN, null));
 			}
 			else
 			{
@@ -1718,7 +1718,7 @@ public class ItemDetailWindow : Window
 		if (MainWinUtil.IsOpenedFunction("EquipResolve", true))
 		{
 			this.destroy();
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("EquipResolve", 0, 0, null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("EquipResolve", 0, ModuleParam.ACTION_AUTO, null));
 		}
 	}
 
