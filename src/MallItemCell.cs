@@ -124,7 +124,7 @@ public class MallItemCell : AssemblyCSharp.DragListCell
 		// Money type 2 forces bind value 2 and a different image cell type.
 		if (this.toolData.mallData.money_type == 2)
 		{
-			this.toolData.bind = 2;
+			this.toolData.bind = ToolUtil.BINDED;
 			this.itemImage.cellType = 0x11;
 		}
 		this.itemImage.Value = this.toolData;
