@@ -360,7 +360,7 @@ public class PlayerEquipBase : MonoBehaviour, ITabbed
                     continue;
                 if (PlayerEquipPanel.type == HandleType.Bind)
                 {
-                    if (PlayerInfoUtil.equipList[i].bind != 0)
+                    if (PlayerInfoUtil.equipList[i].bind != ToolUtil.UN_BIND)
                         continue;
                 }
                 if (PlayerEquipPanel.type == HandleType.ToGold && !PlayerEquipPanel.isCanToGold(PlayerInfoUtil.equipList[i]))
@@ -394,7 +394,7 @@ public class PlayerEquipBase : MonoBehaviour, ITabbed
             {
                 // The pack bind view also drops items of another career. The worn bind view checks
                 // only the bind state.
-                if ((packEquips[i] as EquipVO).bind != 0 || (packEquips[i] as EquipVO).career != PlayerData.getInstance().data.career )
+                if ((packEquips[i] as EquipVO).bind != ToolUtil.UN_BIND || (packEquips[i] as EquipVO).career != PlayerData.getInstance().data.career )
                     continue;
             }
             if (PlayerEquipPanel.type == HandleType.Upgrade && !UpgradeEquipWindow.isCanUpgrade(packEquips[i] as EquipVO))
