@@ -137,9 +137,9 @@ namespace AssemblyCSharp
                         return;
 					case "factionListWindow":
 						if(PlayerData.getInstance().data.factionVo.hasFaction)
-							AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("faction",0,1));
+							AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("faction",0,ModuleParam.ACTION_OPEN));
 						else
-							AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionListWindow",0,1));
+							AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionListWindow",0,ModuleParam.ACTION_OPEN));
 						return;	
 					case "InstrumentSmelt":
 					case "InstrumentSeal":
@@ -218,7 +218,7 @@ namespace AssemblyCSharp
 							NewBieUtil.closeAllWin();
 							// This line is not part of the else branch: it runs for every menu,
 							// including "activity" and "PayWindow".
-							AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam(menu,0,0));
+							AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam(menu,0,ModuleParam.ACTION_AUTO));
 					}
 				}
 			}
@@ -468,7 +468,7 @@ namespace AssemblyCSharp
 					if(PlayerData.getInstance().data.lvl >= 2)
 					{
 						NewBieUtil.closeAllWin();
-						AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("otherPlayerInfo",0,0));
+						AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("otherPlayerInfo",0,ModuleParam.ACTION_AUTO));
 					}
 				};
 			}
