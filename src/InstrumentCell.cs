@@ -226,7 +226,7 @@ public class InstrumentCell : DragListCell
 			// The selected index is set before opening so the smelt window knows which artifact to
 			// use.
 			InstrumentUtil.SelectIndex = index;
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleName.InstrumentSmelt, 0, 0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleName.InstrumentSmelt, 0, ModuleParam.ACTION_AUTO));
 		}
 	}
 	
@@ -235,7 +235,7 @@ public class InstrumentCell : DragListCell
 		if (active)
 		{
 			InstrumentUtil.SelectIndex = index;
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleName.InstrumentSeal, 0, 0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleName.InstrumentSeal, 0, ModuleParam.ACTION_AUTO));
 		}
 	}
 	
