@@ -186,95 +186,95 @@ public class OtherIconPanel
         switch (ai.name)
         {
             case "zhanyaofengmo":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenZhanYao", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenZhanYao", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "duplicate":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenList", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenList", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "activity":
                 (ai as CustomInlayButton).ShowTips(false);
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "challenge":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("area", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("area", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "training":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Training", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Training", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "npcShop":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("shop", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("shop", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "sacrifice":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SacrificeWindow", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SacrificeWindow", 0, ModuleParam.ACTION_AUTO));
                 AppFacade.getInstance().SendNotification("sClickTipIcon", TipsIconVo.GetModuleIdByName("sacrifice"));
                 break;
             case "download":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("updateResourceBg", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("updateResourceBg", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "panic":
                 (ai as CustomInlayButton).ShowTips(false);
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying", 0, ModuleParam.ACTION_AUTO));
                 AppFacade.getInstance().SendNotification("sClickTipIcon", TipsIconVo.GetModuleIdByName("panic"));
                 break;
             case "welfare":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("welfare", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("welfare", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "LevelAward":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("LevelAward", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("LevelAward", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "onLineRewards":                
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("OnlineAwardWindow", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("OnlineAwardWindow", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "aiFuben":
                 AIFuBenUtil.openAIFuBen();
                 break;            
             case "talisman":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TalismanUpgrade", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TalismanUpgrade", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "ZhenMo":
                 if (MainWinUtil.isOpenMonsterTower)
-                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MagicTower", 0, 0));
+                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MagicTower", 0, ModuleParam.ACTION_AUTO));
                 break;
             case extremeVIP:
                 AppFacade.getInstance().SendNotification("sClickTipIcon", TipsIconVo.GetModuleIdByName(extremeVIP));
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("ExtremeVIP", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("ExtremeVIP", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "artifact":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Artifact", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Artifact", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "masterpiece":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Masterpiece", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Masterpiece", 0, ModuleParam.ACTION_AUTO));
                 break;
             case gameBox:
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("DownloadGetGift", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("DownloadGetGift", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "100000047":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Hunter", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Hunter", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "heart":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Heart", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Heart", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "spoor":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Spoor", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Spoor", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "godRing":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodRing", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodRing", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "soulweapon":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SoulWeapon", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SoulWeapon", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "pifeng":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFeng", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFeng", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "fightSoul":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("FightSoul", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("FightSoul", 0, ModuleParam.ACTION_AUTO));
                 break;
              case "instrument":
                 InstrumentUtil.jump = 0;
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MagicAppliances", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MagicAppliances", 0, ModuleParam.ACTION_AUTO));
                 break;
             case "spanLadder":
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpanLadder", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpanLadder", 0, ModuleParam.ACTION_AUTO));
                 break;
         }
         // Every click closes the panel and recomputes the surface badge, even for names with no
