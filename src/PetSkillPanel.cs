@@ -75,7 +75,7 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 		//设置按钮
 		btnGetSkill = UICreate.createButton (gameObject, "获得技能", 449, -394, 125, 52, 24);
 		btnGetSkill.onClick = (GameObject go) => {				
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("GetSkillWindow", 0, 0, null));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("GetSkillWindow", 0, ModuleParam.ACTION_AUTO, null));
 		};		
 				
 
@@ -84,12 +84,12 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 		
 		btnMixSkill = UICreate.createButton (gameObject, "技能合成", 599, -394, 125, 52, 24);
 		btnMixSkill.onClick = (GameObject go) => {				
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("MixSkillWindow", 0, 0, null));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("MixSkillWindow", 0, ModuleParam.ACTION_AUTO, null));
 		};	
 		
 		btnAllSkill = UICreate.createButton (gameObject, "技能图鉴", 91, -394, 125, 52, 24);
 		btnAllSkill.onClick = (GameObject go) => {				
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("AllSkillPanel", 0, 0, null));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("AllSkillPanel", 0, ModuleParam.ACTION_AUTO, null));
 		};		
 		UIAtlasSimpleBg upBg = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("pet", "currentBook", "uiatlas"), 340, -262, 1, 1);
 		upBg.setDepth (4);
