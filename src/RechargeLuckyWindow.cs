@@ -173,7 +173,7 @@ public class RechargeLuckyWindow : Window
 	
 	private void OnCloseClick(GameObject go) 
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, 2));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, ModuleParam.ACTION_CLOSE));
 	}
 	
 	private void onChargeClick(GameObject go)
@@ -262,14 +262,14 @@ public class RechargeLuckyWindow : Window
 		} else if (awardsStatus == 0) {
 			AppFacade.getInstance().SendNotification("sRechargeLuckyInfo");
 		} else if (awardsStatus == 1) {
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, ModuleParam.ACTION_CLOSE));
 			OperateAlert.getInstance().show (LanUtil.getValue (111913));
 		}
 		
 		// This check runs even while time remains, so clearing the flag closes the window on the
 		// next tick.
 		if(!RechargeLuckyUtil.showRechargeLucky){
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, ModuleParam.ACTION_CLOSE));
 			OperateAlert.getInstance().show (LanUtil.getValue (111913));
 		}
 	}
