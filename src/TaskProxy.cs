@@ -400,7 +400,7 @@ public class TaskProxy: Proxy
 
             if (msg.status == 1)
             {
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk",0,1));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk",0,ModuleParam.ACTION_OPEN));
             }
 
 
@@ -420,7 +420,7 @@ public class TaskProxy: Proxy
             {
                 TaskUtil.QuartetDigRouteVo = new AutoRouteVO() { action = RolePlayer.SCENE, sceneId = msg.scene_id, absolute = new Vector2(msg.coord_x, msg.coord_y) };
                 TaskUtil.quartUIType = 2;
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow",0,1));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow",0,ModuleParam.ACTION_OPEN));
 
             }
 
