@@ -221,7 +221,7 @@ public class VoteCell : DragListCell
 		// open at once.
 		TowardsWelkinWindow.instance.destroy();
 		
-		AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam("TowardsWelkinRankWin" , 0 , 1));//反射实现
+		AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam("TowardsWelkinRankWin" , 0 , ModuleParam.ACTION_OPEN));//反射实现
 	}
 	private void OnAttackClick(GameObject go){
 		MenuListVO vo = new MenuListVO();
@@ -276,7 +276,7 @@ public class VoteCell : DragListCell
 		ht["type"] = 1;
 		AppFacade.getInstance().SendNotification("s_AskWatch"  ,ht);
 		
-		AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam("TowardsWelkinWindow" , 0 , 0));//反射实现
+		AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam("TowardsWelkinWindow" , 0 , ModuleParam.ACTION_AUTO));//反射实现
 		
 		
 	}
