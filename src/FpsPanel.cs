@@ -80,7 +80,7 @@ public class FpsPanel : MonoBehaviour {
 			moreButton.setText ("缩起");
 		else
 			moreButton.setText ("展开");
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("test",0,0));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("test",0,ModuleParam.ACTION_AUTO));
 	}
 
 	/// <summary>
