@@ -223,7 +223,7 @@ public class FriendPanel : MonoBehaviour,ITabbed {
             if (MainWinUtil.IsOpenedFunction("22000", true))
             {
                 FuBenListWindow.SelectFuBenId = 22000;
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenList", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenList", 0, ModuleParam.ACTION_AUTO));
             }
         };
 	}
