@@ -77,7 +77,7 @@ using UnityEngine;
                 b.size = new Vector3(350, 36, 0);
                 UIEventListener.Get(imgBox.gameObject).onPress = onClick;
             }
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("welfare", -1, 2, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("welfare", -1, ModuleParam.ACTION_CLOSE, null));
             AppFacade.getInstance().SendNotification("hideAllMainPanel", 2);
 			// Checks the scene every 30 frames.
 			FrameTimerManager.getInstance("default").add(30, 0, check, null);
@@ -169,12 +169,12 @@ using UnityEngine;
 
 			isOpen = true;
 			if(g.name=="box3"){
-				AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam ("FirstCharge", 0, 0));
+				AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam ("FirstCharge", 0, ModuleParam.ACTION_AUTO));
 			}else if(g.name=="box2"){
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet",0,0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet",0,ModuleParam.ACTION_AUTO));
 			}else if(g.name=="box1"){
 				SettingWindow.tabIndex = 1;
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow",0,0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow",0,ModuleParam.ACTION_AUTO));
 			} 
 			destroy();
 		}
