@@ -80,11 +80,11 @@ using UnityEngine;
 			// Note that "box2" opens skills and "box1" opens the settings tab 1.
 			if (obj.name == "box2")
 			{
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("skill", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("skill", 0, ModuleParam.ACTION_AUTO));
 			}else if(obj.name == "box1")
 			{
 				SettingWindow.tabIndex = 1;
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow", 0, ModuleParam.ACTION_AUTO));
 			} 
 			destroy ();
 		}
