@@ -109,7 +109,7 @@ public class GodRingProxy:Proxy
 	private void rWearGodRing(object evt)
 	{
 		if (((ByteCode)evt).getErrorCode() != 0) { return; }
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("GodRing",0,1));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("GodRing",0,ModuleParam.ACTION_OPEN));
 	}
 	
 	private void aShowCastingMoreTips(object evt)
@@ -153,7 +153,7 @@ public class GodRingProxy:Proxy
 	/// </summary>
 	private void gotoGodRing()
 	{
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("GodRing",0,1));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("GodRing",0,ModuleParam.ACTION_OPEN));
 		// The id to select is set before ring info is requested, so it is in place when the reply
 		// is handled.
 		GodRingWindow.selectId = ringId;
