@@ -214,7 +214,7 @@ public class GodsentMarriageWindow : Window
     {
         // Closing goes through the menu notification instead of destroy(), so the window is not
         // torn down here.
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodsentMarriageWindow", 0, 2));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodsentMarriageWindow", 0, ModuleParam.ACTION_CLOSE));
     }
     // 确定天赐/结婚 按钮
     private void OnConfirmBtn(GameObject go)
