@@ -249,7 +249,7 @@ public class HookPanel : BasePanel
 	}
 
 	private void OnHookBtnClick(UnityEngine.GameObject go) {
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow", -1, 2, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow", -1, ModuleParam.ACTION_CLOSE, null));
 		HookControl.Instance.Reset(false);
 		HookControl.Instance.Start();
 	}
