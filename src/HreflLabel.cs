@@ -31,8 +31,8 @@ public class HreflLabel : MonoBehaviour
 	
     void onDecClickHandler(GameObject go){
 
-		AppFacade.getInstance().SendNotification ( "menuOpen" ,  new ModuleParam("itemDetail", -1, 2));
-		AppFacade.getInstance().SendNotification ( "menuOpen" , new ModuleParam("TipsPanel", -1, 2) );
+		AppFacade.getInstance().SendNotification ( "menuOpen" ,  new ModuleParam("itemDetail", -1, ModuleParam.ACTION_CLOSE));
+		AppFacade.getInstance().SendNotification ( "menuOpen" , new ModuleParam("TipsPanel", -1, ModuleParam.ACTION_CLOSE) );
 		
 	}
     // When clicked, we will try to compare the mouse position to the bounds or each letter
@@ -61,7 +61,7 @@ public class HreflLabel : MonoBehaviour
 			   PlayerData.getInstance().data.sceneId != 40104)
 			return;
 		
-		AppFacade.getInstance().SendNotification("menuOpen" ,  new ModuleParam("OPENBOX", 0 , 2 ) );
+		AppFacade.getInstance().SendNotification("menuOpen" ,  new ModuleParam("OPENBOX", 0 , ModuleParam.ACTION_CLOSE ) );
 		
 		string strRegex = @"((http|ftp|https)://)(([a-zA-Z0-9\._-]+\.[a-zA-Z]{2,6})|([0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}))(:[0-9]{1,4})*(/[a-zA-Z0-9\&%_\./-~-]*)?";
 		Regex re = new Regex(strRegex);
