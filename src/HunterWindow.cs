@@ -63,7 +63,7 @@ public class HunterWindow: Window
 		enter.MakePixelPerfect();
 		
 		this.rank = UICreate.createUISprite (content, "rank",  800f, -492f, (go) => {
-			AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam(ModuleName.HunterRank, 0, 0));
+			AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam(ModuleName.HunterRank, 0, ModuleParam.ACTION_AUTO));
 		}, atlas);
 		rank.SetDimensions (108, 112);
 		rank.depth = 1;
@@ -72,7 +72,7 @@ public class HunterWindow: Window
 		
 		// The award button sits at x 1000, to the right of shop at 900.
 		this.award = UICreate.createUISprite (content, "award", 1000f, -492f, (go) => {
-			AppFacade.getInstance ().SendNotification ("menuOpen",new ModuleParam(ModuleName.HunterAward, 0, 0));
+			AppFacade.getInstance ().SendNotification ("menuOpen",new ModuleParam(ModuleName.HunterAward, 0, ModuleParam.ACTION_AUTO));
 		}, atlas);
 		award.SetDimensions (108, 112);
 		award.depth = 1;
@@ -80,7 +80,7 @@ public class HunterWindow: Window
 		award.MakePixelPerfect();
 		
 		this.shop = UICreate.createUISprite (content, "shop",  900f, -492f, (go) => {
-			AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam(ModuleName.HunterShop, 0, 0));
+			AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam(ModuleName.HunterShop, 0, ModuleParam.ACTION_AUTO));
 		}, atlas);
 		shop.SetDimensions (108, 112);
 		shop.depth = 1;
