@@ -150,8 +150,8 @@ public class InstrumentProxy : Proxy
 		// pushes the list; 1 and 2 open the refine or seal panel directly and push nothing.
 		if(InstrumentUtil.jump==0)
 		{
-			SendNotification("menuOpen", new ModuleParam ("pack", 0, 2));
-			SendNotification("menuOpen", new ModuleParam ("MagicAppliances", 0, 1));
+			SendNotification("menuOpen", new ModuleParam ("pack", 0, ModuleParam.ACTION_CLOSE));
+			SendNotification("menuOpen", new ModuleParam ("MagicAppliances", 0, ModuleParam.ACTION_OPEN));
 			SendNotification("rInstrumentInfo",InstrumentList);
 		}
 		else if(InstrumentUtil.jump == 1)
