@@ -36,13 +36,13 @@ public class KeyBorad : MonoBehaviour
 
         if (Input.GetKey(KeyCode.LeftShift) && Input.GetKeyUp(KeyCode.T))
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("test", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("test", 0, ModuleParam.ACTION_AUTO, null));
         }
 		
  		//神魔来袭
 		if (Input.GetKey(KeyCode.LeftShift) && Input.GetKeyUp(KeyCode.B))
 		{
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("BossMainWindow", 0, 0, null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("BossMainWindow", 0, ModuleParam.ACTION_AUTO, null));
 		}
         // F1 toggles the OnGUI box where any guide function name can be typed in and started.
         if (Input.GetKeyUp(KeyCode.F1))
@@ -75,19 +75,19 @@ public class KeyBorad : MonoBehaviour
         // 心法
         if (Input.GetKeyUp(KeyCode.F5)&& Input.GetKey(KeyCode.LeftControl))
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Heart", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Heart", 0, ModuleParam.ACTION_AUTO, null));
         }
         
         // 器魂
         if (Input.GetKeyUp(KeyCode.F6)&& Input.GetKey(KeyCode.LeftControl))
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Artifact", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Artifact", 0, ModuleParam.ACTION_AUTO, null));
         }
         
         // 圣器
         if (Input.GetKeyUp(KeyCode.F7)&& Input.GetKey(KeyCode.LeftControl))
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Masterpiece", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Masterpiece", 0, ModuleParam.ACTION_AUTO, null));
         }
 
 		if(Input.GetKeyUp(KeyCode.F9))
@@ -97,7 +97,7 @@ public class KeyBorad : MonoBehaviour
 
        if (Input.GetKeyUp(KeyCode.F10))
        {
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpanRank", 0, 0, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpanRank", 0, ModuleParam.ACTION_AUTO, null));
        }
 
        if (Input.GetKeyUp(KeyCode.F11))
@@ -107,7 +107,7 @@ public class KeyBorad : MonoBehaviour
 		
 		if (Input.GetKeyUp(KeyCode.F12))
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying", 0, ModuleParam.ACTION_AUTO, null));
 		}
     }
 
