@@ -101,7 +101,7 @@ public class KillPeopleTalk : MonoBehaviour
         UIEventListener.Get(myGameObject.gameObject).onClick = (btn) =>
         {
             DramaControl.instance.canMove = true;
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, 2));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, ModuleParam.ACTION_CLOSE));
             Destroy(gameObject);
         };
 
@@ -113,7 +113,7 @@ public class KillPeopleTalk : MonoBehaviour
             Proto10401402 protoObj = new Proto10401402();
             protoObj.sort = Convert.ToInt32(GetMaterialId());
             DramaControl.instance.canMove = true;
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, 2));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, ModuleParam.ACTION_CLOSE));
             AppFacade.getInstance().SendNotification("sSendMaterial", protoObj);
             Destroy(gameObject);
         };
