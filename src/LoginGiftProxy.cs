@@ -82,7 +82,7 @@ using AssemblyCSharp;
                 if (LoginGiftDataCenter.showWin && PlayerData.getInstance().data.sceneId/10000 != 6)
                 {
                     LoginGiftDataCenter.showWin = false;
-                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("LoginGiftWindow", 0, 1, new MyVector(UnityEngine.Vector3.zero)));
+                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("LoginGiftWindow", 0, ModuleParam.ACTION_OPEN, new MyVector(UnityEngine.Vector3.zero)));
                 }
 			}
 		}
