@@ -70,7 +70,7 @@ public class LoopTaskConfirmPanel : MonoBehaviour
 	{
 		// Both answers close the NPC talk menu; only Yes at level 32 or above opens the loop task
 		// window, and the panel always destroys itself.
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk",-1,2));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk",-1,ModuleParam.ACTION_CLOSE));
 		
 		if (g.name == "Yes")
 			if (PlayerData.getInstance().data.lvl >= 32) AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("loopTaskWindow"));
