@@ -63,7 +63,7 @@ public class LuckyShopWindow: Window
 	{
 		if (!RechargeLuckyUtil.showRechargeLucky)
 		{
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleName.LuckyShop, 0, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleName.LuckyShop, 0, ModuleParam.ACTION_CLOSE));
 			OperateAlert.getInstance().show(LanUtil.getValue(111913));
 		}
 	}
@@ -87,7 +87,7 @@ public class LuckyShopWindow: Window
 
 		if (!RechargeLuckyUtil.showRechargeLucky)
 		{
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleName.RechargeLucky, 0, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleName.RechargeLucky, 0, ModuleParam.ACTION_CLOSE));
 			OperateAlert.getInstance().show(LanUtil.getValue(111913));
 		}
 	}
