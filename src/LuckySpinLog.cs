@@ -76,6 +76,6 @@ public class LuckySpinLog : MonoBehaviour
 
     public void ClickBtn(GameObject go)
     {
-        AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("PayWindow",0,0,null));
+        AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("PayWindow",0,ModuleParam.ACTION_AUTO,null));
     }
 }
