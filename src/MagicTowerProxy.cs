@@ -28,7 +28,7 @@ public class MagicTowerProxy : Proxy
         // shows its own alert.
         if (MagicInfoControl.Instance.FubenTeam())
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenTeam", 0, 0, null));   
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenTeam", 0, ModuleParam.ACTION_AUTO, null));   
         }
     }
 
