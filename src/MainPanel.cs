@@ -1210,7 +1210,7 @@ public class MainPanel
                 }
 
                 if (ThingUtil.isWatchStatue && (TowardsWelkinVO.timeNotices).obj_value > 0)//显示预约结束倒数
-                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, 1));
+                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, ModuleParam.ACTION_OPEN));
             }
         }
     }
