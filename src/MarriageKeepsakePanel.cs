@@ -108,7 +108,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
             {
                 OtherPlayerData.currentWantLookRoleID = PlayerData.getInstance().data.roleId;
                 OtherPlayerData.lookType = 2;
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, 0, null));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, ModuleParam.ACTION_AUTO, null));
             };
         }
         if (rightSprite == null)
@@ -134,7 +134,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
                 if (data == null) return;
                 OtherPlayerData.currentWantLookRoleID = data.partner_id;
                 OtherPlayerData.lookType = 2;
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, 0, null));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, ModuleParam.ACTION_AUTO, null));
             };          
         }
         if (intimacyImage == null)
@@ -151,7 +151,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
             {
                 if (data == null) return;
                 MarryUtil.selectedUserId = data.partner_id; // 对方角色id    
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseFlowerWindow", 0, 0, null));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseFlowerWindow", 0, ModuleParam.ACTION_AUTO, null));
             };
         }
         if (intimacyLabel == null)
@@ -506,7 +506,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
     {
         long npot = PlayerData.getInstance().data.moneyData.copper + PlayerData.getInstance().data.moneyData.bind_coppper;
         AppFacade.getInstance().SendNotification("sDivorce");
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodsentMarriageWindow", 0, 2, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodsentMarriageWindow", 0, ModuleParam.ACTION_CLOSE, null));
     }
 
     private void OnMendMarriageButton(GameObject go)
@@ -514,7 +514,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
         // This static flag tells GodsentMarriageWindow to open for marriage repair. Mode 1 is
         // passed as well.
         GodsentMarriageWindow.isMendMarry = true;
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodsentMarriageWindow", 0, 1, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodsentMarriageWindow", 0, ModuleParam.ACTION_OPEN, null));
     }
 
     private void OnConsumePropTextClick(GameObject go)
