@@ -50,7 +50,7 @@ public class MarryProxy : Proxy
 	{
 		if (((ByteCode)bc).getErrorCode () != 0)
 			return;
-		SendNotification ("menuOpen", new ModuleParam ("GodsentMarriageWindow", 0, 1));
+		SendNotification ("menuOpen", new ModuleParam ("GodsentMarriageWindow", 0, ModuleParam.ACTION_OPEN));
 	}
 
 	private void aMarry (object bc)
