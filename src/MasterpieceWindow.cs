@@ -72,7 +72,7 @@ public class MasterpieceWindow:Window {
 			if(null != masterpieceModel.masterpiece){
 				masterpieceModel.masterpiece.SetActive(false);
 			}
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MasterpieceTalent",0,1));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MasterpieceTalent",0,ModuleParam.ACTION_OPEN));
 		};
 
 		btnSoul = UICreate.createUIAtlasSimpleBg(content,UrlManager.ModuleAtlasPath("masterpiece","MasterpieceSoul","uiatlas"),84,-461,1,1);
@@ -89,7 +89,7 @@ public class MasterpieceWindow:Window {
 			if(null != masterpieceModel.masterpiece){
 				masterpieceModel.masterpiece.SetActive(false);
 			}
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MasterpieceSoul",0,1));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MasterpieceSoul",0,ModuleParam.ACTION_OPEN));
 		};
 		
 	}
