@@ -105,7 +105,7 @@ public class MenuPopUpList : MonoBehaviour
 			case "checkInfoBtn":
 				OtherPlayerData.currentWantLookRoleID = vo.roleID;
 				OtherPlayerData.lookType = 2;
-				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("otherPlayerInfo", 0, 0));
+				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("otherPlayerInfo", 0, ModuleParam.ACTION_AUTO));
 				break;
 			case "assignBtn":
 				AppFacade.getInstance ().SendNotification ("sPeakAssignTeamer", vo.roleID);
