@@ -98,7 +98,7 @@ public class MountEquipWindow : Window
 
 	private void onCompound(GameObject go)
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MECompound", 0, 0));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MECompound", 0, ModuleParam.ACTION_AUTO));
 	}
 
 	/// <summary>Shows or hides the worn side.</summary>
