@@ -47,7 +47,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 		
 		// Only the error code is read. The body is ignored and the MountIllusion module is opened
 		// through the menu notification.
-		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("MountIllusion", 0, 0, null));
+		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("MountIllusion", 0, ModuleParam.ACTION_AUTO, null));
 	}
 	
 	private void rSelectMountIllusion(object bc){
