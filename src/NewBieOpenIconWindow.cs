@@ -98,7 +98,7 @@ public class NewBieOpenIconWindow : MonoBehaviour {
 		if (mainCamera!=null){
 			uiCamera=mainCamera.GetComponent<UICamera>();
 		}
-        if (NpcTalkPopup.instance!=null) AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, 2));
+        if (NpcTalkPopup.instance!=null) AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, ModuleParam.ACTION_CLOSE));
 		AppFacade.getInstance().SendNotification ("hideTaskTishi", false);
 		gameObject.SetActive (true);
 		isShow = true;
