@@ -114,7 +114,7 @@ public class NewBieSkill : Popup {
 	{
 		destroy ();
 		NewBieUtil.closeAllWin ();
-		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("skill", 0, 1));
+		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("skill", 0, ModuleParam.ACTION_OPEN));
 	}
 
 	public override void destroy ()
