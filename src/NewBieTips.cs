@@ -83,7 +83,7 @@ public class NewBieTips : Window {
 
 	private void Click(GameObject go)
 	{
-		AppFacade.getInstance ().SendNotification("menuOpen",new ModuleParam("shop",0,0));
+		AppFacade.getInstance ().SendNotification("menuOpen",new ModuleParam("shop",0,ModuleParam.ACTION_AUTO));
 		destroy ();
 	}
 	public void showWindow(string _id,string _tip)
