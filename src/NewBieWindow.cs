@@ -200,7 +200,7 @@ public class NewBieWindow : MonoBehaviour
 			nextVO = null;
 			isDestory = false;
 			AppFacade.getInstance().SendNotification("hideTaskTishi", false);
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, ModuleParam.ACTION_CLOSE));
 			this.gameObject.SetActive(true);
 			// Placed 30 above the newest popup depth so the guide covers any open window.
 			uiPanelDepth = PopupUtil.getNewDepth() + 30;
