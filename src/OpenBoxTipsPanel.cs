@@ -24,6 +24,6 @@ public class OpenBoxTipsPanel : Window
 	private void onGo(GameObject go)
 	{
 		destroy();
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("OPENBOX", 0, 0));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("OPENBOX", 0, ModuleParam.ACTION_AUTO));
 	}
 }
