@@ -116,7 +116,7 @@ public class PackUtil
 						return;
 					}
 					AppFacade.getInstance().SendNotification("sUseQuartetMapGood", data.index);
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
 				} else if (isQuartetChase(data)) {
 					if (!TaskUtil.IsOpenQuartetTask) {
 						OperateAlert.getInstance().show("该功能暂未开启");
@@ -124,8 +124,8 @@ public class PackUtil
 					}
 					TaskUtil.quartUIType = 3;
 					TaskUtil.quartUIQuality = (data as ToolVO).color;
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, 0));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, ModuleParam.ACTION_AUTO));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
 				} else if (isJump(data)) {
 				} else {
 					List<string> currentList = null;
@@ -238,29 +238,29 @@ public class PackUtil
 				return true;
 			}
 			if((data as ToolVO).winIndex == 1100){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("playerInfo", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("playerInfo", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 1200){
 				if(MainWinUtil.IsOpenedFunction("skill")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "skill", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "skill", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 1400){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "fashion", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "fashion", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 1401){
 				FashionBoxDataControl.Instance.packIndex = (data as ToolVO).index;
 				FashionBoxDataControl.Instance.fashionIndex = ToolUtil.GetFashionIndex((data as ToolVO).id);
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "pack", 0, 2));
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "FashionBox", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "pack", 0, ModuleParam.ACTION_CLOSE));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "FashionBox", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if ((data as ToolVO).winIndex == 1600){
 				if(MainWinUtil.IsOpenedFunction("wingWindow")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingWindow", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingWindow", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
@@ -275,48 +275,48 @@ public class PackUtil
 				return true;
 			}
 			if((data as ToolVO).winIndex == 2100){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "pack", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "pack", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 2200){
 				if(MainWinUtil.IsOpenedFunction("equipintensify")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "equipintensify", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "equipintensify", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 2300){
 				if(MainWinUtil.IsOpenedFunction("equipupgrade")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "equipupgrade", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "equipupgrade", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 2350){
 				if(MainWinUtil.IsOpenedFunction("EquipToOrange")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "EquipToOrange", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "EquipToOrange", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 2500){
 				if(MainWinUtil.IsOpenedFunction("equipwash")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "equipwash", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "equipwash", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 2600){
 				if(MainWinUtil.IsOpenedFunction("EquipInlay")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "EquipInlay", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "EquipInlay", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 2700){
 				if(MainWinUtil.IsOpenedFunction("EquipInherit")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("EquipInherit", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("EquipInherit", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 3100){
 				if(MainWinUtil.IsOpenedFunction("cutePet")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
@@ -326,7 +326,7 @@ public class PackUtil
 				if(MainWinUtil.IsOpenedFunction("cutePet", false) && lvl >= pet_lvl_grow && MainWinUtil.IsOpenedFunction("PetGrowUp")){
 					isPackUse = true;
 					PetPanelIndex = 1;
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, ModuleParam.ACTION_AUTO));
 				}else {
 					OperateAlert.getInstance().show(LanUtil.getValue(102108));
 				}
@@ -336,7 +336,7 @@ public class PackUtil
 				if(MainWinUtil.IsOpenedFunction("CompoundWindow"))
 				{
 					CompoundWindow .defaultType = 2;
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("CompoundWindow", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("CompoundWindow", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
@@ -345,7 +345,7 @@ public class PackUtil
 				if(MainWinUtil.IsOpenedFunction("PetForgeSoul",false) && lvl >= pet_lvl_lianhun ){
 					isPackUse = true;
 					PetPanelIndex = 2;
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, ModuleParam.ACTION_AUTO));
 				}else {
 					OperateAlert.getInstance().show(LanUtil.getValue(102109));
 				};
@@ -355,7 +355,7 @@ public class PackUtil
 				if(MainWinUtil.IsOpenedFunction("PetFuse",false)){
 					isPackUse = true;
 					PetPanelIndex = 3;
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, ModuleParam.ACTION_AUTO));
 				}else {
 					OperateAlert.getInstance().show(LanUtil.getValue(102108));
 				};
@@ -365,7 +365,7 @@ public class PackUtil
 				if(MainWinUtil.IsOpenedFunction("PetSkillPanel",false)){
 					isPackUse = true;
 					PetPanelIndex = 5;
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, ModuleParam.ACTION_AUTO));
 				}else {
 					OperateAlert.getInstance().show(LanUtil.getValue(102135));
 				};
@@ -376,7 +376,7 @@ public class PackUtil
 					isPackUse = true;
 					PetPanelIndex = 3;
 					PetsPanel.isSecond = false;
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "cutePet", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
@@ -384,63 +384,63 @@ public class PackUtil
 				if(!MainWinUtil.isOpenEvolution){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("PetEvolution")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PetEvolution", 0, 1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PetEvolution", 0, ModuleParam.ACTION_OPEN));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 3200){
 				if(MainWinUtil.IsOpenedFunction("mount",false)){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("mount", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("mount", 0, ModuleParam.ACTION_AUTO));
 				}else {
 					OperateAlert.getInstance().show(LanUtil.getValue(102111));
 				};
 				return true;
 			}
 			if((data as ToolVO).winIndex == 4100){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("mail", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("mail", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 4200){
 				if(MainWinUtil.IsOpenedFunction("friend",false)){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("friend", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("friend", 0, ModuleParam.ACTION_AUTO));
 				}else {
 					OperateAlert.getInstance().show(LanUtil.getValue(102113));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 4300){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("auction", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("auction", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 5100){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("ranking", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("ranking", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 5200){
 				if(MainWinUtil.isOpenRank){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("achievement", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("achievement", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 6100){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 6200){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 6300){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 6400){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 6500){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, 0));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, ModuleParam.ACTION_AUTO));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 7300){
@@ -451,7 +451,7 @@ public class PackUtil
 				ht.Add("count",1);
 				ht.Add("id",data.id);
 				AppFacade.getInstance().SendNotification("sUsePackItem", ht);
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
 				
 				// The vip window is scheduled through the frame timer instead of being opened in
 				// this call, after the item use and pack close have been sent.
@@ -471,7 +471,7 @@ public class PackUtil
 					isPackUse = true;
 					shopIndex = ShopConfig.DRUG;
 					ShowWin.getInstance().showCoexistWins("shop","packView", 5);
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));//打开合体的商城，并关闭背包
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));//打开合体的商城，并关闭背包
 				}
 				return true;
 			}
@@ -482,7 +482,7 @@ public class PackUtil
 					isPackUse = true;
 					shopIndex = ShopConfig.INTENSIFY;
 					ShowWin.getInstance().showCoexistWins("shop","packView", 5);
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));//打开合体的商城，并关闭背包
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));//打开合体的商城，并关闭背包
 				}
 				return true;
 			}
@@ -490,27 +490,27 @@ public class PackUtil
 				if(!MainWinUtil.isOpenTreasure){
 					OperateAlert.getInstance().show(LanUtil.getValue(110494));
 				}else if(MainWinUtil.IsOpenedFunction("Treasure")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Treasure", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Treasure", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 8400){//帮派召集
 				if(PlayerData.getInstance().data.factionVo.hasFaction){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("factionsiegeaction", 0, 1));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("factionsiegeaction", 0, ModuleParam.ACTION_OPEN));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
 				}
 				return true;
 			}
 			if((data as ToolVO).winIndex == 8500){//结拜
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Sworn", 0, 1));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Sworn", 0, ModuleParam.ACTION_OPEN));
 				return true;
 			}
 			if((data as ToolVO).winIndex == 8600){
 				if(!MainWinUtil.isOpenTreasureHunt){
 					OperateAlert.getInstance().show(LanUtil.getValue(111805));
 				}else if(MainWinUtil.IsOpenedFunction("TreasureHunt")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
 					AppFacade.getInstance().SendNotification("sOpenTreasureHunt");
 				}
 				return true;
@@ -520,7 +520,7 @@ public class PackUtil
 				if(!MainWinUtil.isOpenTalisman){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("TalismanUpgrade")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TalismanUpgrade", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TalismanUpgrade", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
@@ -528,7 +528,7 @@ public class PackUtil
 				if(!MainWinUtil.isOpenTalisman){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("TalismanSoul")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TalismanSoul", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TalismanSoul", 0, ModuleParam.ACTION_AUTO));
 				}
 				return true;
 			}
@@ -549,8 +549,8 @@ public class PackUtil
 					// Drops the last digit of the id to preset the window, e.g. 1234567 becomes
 					// 1234560.
 					ArtifactWindow.presetId = (Convert.ToInt32((data as ToolVO).id) / 10) * 10;
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Artifact", 0, 1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Artifact", 0, ModuleParam.ACTION_OPEN));
 				}
 				return true;
 			}
@@ -558,8 +558,8 @@ public class PackUtil
 				if(!MainWinUtil.isOpenMasterpiece){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("Masterpiece")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Masterpiece", 0, 1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Masterpiece", 0, ModuleParam.ACTION_OPEN));
 				}
 				return true;
 			}
@@ -568,15 +568,15 @@ public class PackUtil
 				if(!MainWinUtil.isOpenHeart){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("Heart")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Heart", 0, 1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Heart", 0, ModuleParam.ACTION_OPEN));
 				}
 				return true;
 			}
 
 			if((data as ToolVO).winIndex == 1007){//神装绑定
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("EquipBind", 0, 1));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("EquipBind", 0, ModuleParam.ACTION_OPEN));
 				return true;
 			}
 
@@ -584,8 +584,8 @@ public class PackUtil
 				if(!MainWinUtil.isOpenSpoor){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("Spoor")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Spoor", 0, 1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Spoor", 0, ModuleParam.ACTION_OPEN));
 				}
 				return true;
 			}
@@ -608,8 +608,8 @@ public class PackUtil
 					// This one id opens the GodRing window; any other ring is worn directly if the
 					// career matches.
 					if(data.id.Equals("201300019")){
-						AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-						AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodRing", 0, 1));
+						AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+						AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodRing", 0, ModuleParam.ACTION_OPEN));
 					}else{
 						// selectId is set before the wear request so the window can show the ring
 						// being worn.
@@ -631,8 +631,8 @@ public class PackUtil
 				if(!MainWinUtil.isOpenSoulWeapon){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("SoulWeapon")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SoulWeapon", 0, 1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SoulWeapon", 0, ModuleParam.ACTION_OPEN));
 				}
 				return true;
 			}
@@ -641,7 +641,7 @@ public class PackUtil
 				if(!MainWinUtil.isOpenInstrument){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("MagicAppliances")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
 					// jump selects which page the instrument window opens on; 0 here and 2 for the
 					// soul crystal below.
 					InstrumentUtil.jump = 0;
@@ -654,7 +654,7 @@ public class PackUtil
 				if(!MainWinUtil.isOpenInstrument){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("MagicAppliances")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
 					InstrumentUtil.jump = 2;
 					AppFacade.getInstance().SendNotification("sInstrumentInfo");
 				}
@@ -665,8 +665,8 @@ public class PackUtil
 				if(!MainWinUtil.isOpenPiFeng){
 					OperateAlert.getInstance().show(LanUtil.getValue(110963));
 				}else if(MainWinUtil.IsOpenedFunction("PiFeng")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFeng", 0, 1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFeng", 0, ModuleParam.ACTION_OPEN));
 				}
 				return true;
 			}
@@ -677,9 +677,9 @@ public class PackUtil
 				}else if(PiFengWindow.currAct.lvl < 10){
 					OperateAlert.getInstance().show(LanUtil.getValue(112403));
 				}else if(MainWinUtil.IsOpenedFunction("PiFengCarving")){
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, 2));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFeng", 0, 1));
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFengCarving", 0, 1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0, ModuleParam.ACTION_CLOSE));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFeng", 0, ModuleParam.ACTION_OPEN));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFengCarving", 0, ModuleParam.ACTION_OPEN));
 				}
 				return true;
 			}
@@ -697,23 +697,23 @@ public class PackUtil
 		if((data as ToolVO).winIndex == 1400){
 			isPackUse = true;
 			fashionPanelIndex = 0;
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "fashion", 0, 0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "fashion", 0, ModuleParam.ACTION_AUTO));
 		}
 		if((data as ToolVO).winIndex == 1401){
 			isPackUse = true;
 			fashionPanelIndex = 1;
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "fashion", 0, 0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "fashion", 0, ModuleParam.ACTION_AUTO));
 		}
 		if((data as ToolVO).winIndex == 1402){
 			isPackUse = true;
 			fashionPanelIndex = 2;
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "fashion", 0, 0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( "fashion", 0, ModuleParam.ACTION_AUTO));
 		}
 	}
 
 	public void OpenVIP()
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("vip", 0, 0));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("vip", 0, ModuleParam.ACTION_AUTO));
 	}
 
 	private bool isTreasureMap(IToolVO data) {
