@@ -39,9 +39,9 @@ public class PackViewWindow : Window
 			base.destroy ();
 			
 			// Reopens the shop windows that were pushed aside while this list was shown.
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("shop",-1,2,null));
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pointsshopwindow", -1, 2, null));
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("factionShop", -1, 2, null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("shop",-1,ModuleParam.ACTION_CLOSE,null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pointsshopwindow", -1, ModuleParam.ACTION_CLOSE, null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("factionShop", -1, ModuleParam.ACTION_CLOSE, null));
 			AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
 			if(WriteMailPane.instance != null){
 				WriteMailPane.instance.SetLocalPos();
