@@ -246,6 +246,6 @@ public class PeakTeamCell : MonoBehaviour
     private void plus(GameObject g)
     {
         if(PeakVSData.isLeader)
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("peakVsRequest", 0, 0));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("peakVsRequest", 0, ModuleParam.ACTION_AUTO));
     }
 }
