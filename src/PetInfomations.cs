@@ -597,10 +597,10 @@ public class PetInfomations : MonoBehaviour, ITabbed
     {
         // The evolution window is opened first, and then the pet window is closed through the same
         // menuOpen notification, using -1.
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PetEvolution", 0, 0, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PetEvolution", 0, ModuleParam.ACTION_AUTO, null));
 
         //应策划需求，进入精灵进化界面需要关闭精灵界面
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet", -1, 0, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet", -1, ModuleParam.ACTION_AUTO, null));
     }
     private void onFreeLifeHandler(GameObject go)
     {
