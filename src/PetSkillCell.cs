@@ -80,7 +80,7 @@ public class PetSkillCell : MonoBehaviour {
 			FlauntVO flVO = new FlauntVO();
 			flVO.type = 70001;
 			flVO.petskillvo = petSkillInfoVO;
-			AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam("flaunt",0,0));
+			AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam("flaunt",0,ModuleParam.ACTION_AUTO));
 			AppFacade.getInstance().SendNotification ("rGetFlauntInfo",flVO);
 		}
 	}
