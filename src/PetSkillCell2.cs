@@ -136,7 +136,7 @@ public class PetSkillCell2 : DragListCell
 		FlauntVO flVO = new FlauntVO ();
 		flVO.type = 70001;
 		flVO.petskillvo = info;
-		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("flaunt", 0, 0));
+		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("flaunt", 0, ModuleParam.ACTION_AUTO));
 		AppFacade.getInstance ().SendNotification ("rGetFlauntInfo", flVO);
 	}
 }
