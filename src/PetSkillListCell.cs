@@ -137,7 +137,7 @@ private Vector3 drapPosition;
 			
 			EatUtil.selectSkillVo = petSkillInfoVO;
 			
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("flaunt",0,0));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("flaunt",0,ModuleParam.ACTION_AUTO));
 			AppFacade.getInstance().SendNotification ("rGetFlauntInfo",flVO);
         }
     }
