@@ -80,7 +80,7 @@ public class PetSkillPackCell : MonoBehaviour {
 				
 				EatUtil.removeSkillVo = petSkillInfoVO;
 				
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("flaunt",0,0));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("flaunt",0,ModuleParam.ACTION_AUTO));
 				AppFacade.getInstance().SendNotification ("rGetFlauntInfo",flVO);
             }
         }
