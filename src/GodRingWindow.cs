@@ -83,7 +83,7 @@ public class GodRingWindow : Window {
         UIEventListener.Get(mask.gameObject).onClick = (GameObject go) => {
             if (MainWinUtil.IsOpenedFunction("CompoundWindow")) {
                 CompoundWindow.defaultType = 3;
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("CompoundWindow", (int)MainWinUtil.FunctionType.compound, 1));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("CompoundWindow", (int)MainWinUtil.FunctionType.compound, ModuleParam.ACTION_OPEN));
             }
         };
 
