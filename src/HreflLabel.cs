@@ -89,7 +89,7 @@ public class HreflLabel : MonoBehaviour
 				if( !ModuleConfig.getInstance().getModule(url.Split('_')[0], true).isShow ){
 					NewBieUtil.closeAllWin();
 					
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(url.Split('_')[0],0,1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(url.Split('_')[0],0,ModuleParam.ACTION_OPEN));
 				}
 
 	        }else{
