@@ -150,8 +150,8 @@ public class ItemDetailWindow : Window
 		// buttons and tooltip draw over the background.
 		getParent().GetComponent<UIPanel>().depth = PopupUtil.getNewDepth();
 		content.name = "itemDetail";
-		UIPanel uIPanel = content.AddComponent<UIPanel>();
-		uIPanel.depth = getParentDepth() + 3;
+		UIPanel contentPanel = content.AddComponent<UIPanel>();
+		contentPanel.depth = getParentDepth() + 3;
 		if (base.gameObject.transform.parent != null)
 		{
 			this.listener = UIEventListener.Get(base.gameObject.transform.parent.gameObject);
