@@ -403,8 +403,7 @@ public class HuntChestOpenWindow : Window
 		{
 			while (enumerator.MoveNext())
 			{
-				UIAtlasSimpleBg current = enumerator.Current;
-				current.Clean();
+				enumerator.Current.Clean();
 			}
 		}
 		this.cleanList.Clear();
