@@ -74,7 +74,7 @@ public class FpsPanel : MonoBehaviour {
 	/// <summary>
 	/// Toggles the detail lines; the button text flips between expand and collapse.
 	/// </summary>
-	void onMoreClick(GameObject gameObject){
+	void onMoreClick(GameObject go){
 		showMore = !showMore;
 		if(showMore)
 			moreButton.setText ("缩起");
