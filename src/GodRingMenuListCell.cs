@@ -54,7 +54,7 @@ public class GodRingMenuListCell : DragListCell
         }
     }
     
-    private void onAllClick(GameObject gameObject)
+    private void onAllClick(GameObject go)
     {
         GodRingWindow.getInstance().selectGodRing(data.id);
     }
