@@ -656,7 +656,7 @@ public class IntensifyWindow : Window
     }
 
     //单次强化
-    private void onOneBtnClick(GameObject gameObject)
+    private void onOneBtnClick(GameObject go)
     {
         int allGold = (int)currData["allGold"];
         // Without auto-buy and with materials lacking, the request needs a confirmation, and a
@@ -683,7 +683,7 @@ public class IntensifyWindow : Window
         }
     }
 
-    private void onOneKeyBtnClick(GameObject gameObject)
+    private void onOneKeyBtnClick(GameObject go)
     {
         // This shares the global half-second click throttle with other windows, so a fast second
         // click anywhere is ignored.
