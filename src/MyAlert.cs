@@ -223,7 +223,7 @@ public class MyAlert : Window
         }
     }
 
-    private void onBtnClick(GameObject gameObject)
+    private void onBtnClick(GameObject go)
     {
         if (callback != null)
         {
@@ -235,7 +235,7 @@ public class MyAlert : Window
         destroy();
     }
 
-    private void onCancelBtnClick(GameObject gameObject)
+    private void onCancelBtnClick(GameObject go)
     {
         if (closeBack != null)
         {
