@@ -86,12 +86,12 @@ public class MyAuctionListItem : DragListCell
 		this.list_bg.depth = -1;
 	}
 
-	private void onGetBackClick(GameObject gameObject)
+	private void onGetBackClick(GameObject go)
 	{
 		AppFacade.getInstance().SendNotification("sGetBackAuctionItem", this.auctionData.market_index);
 	}
 
-	private void onContinueClick(GameObject gameObject)
+	private void onContinueClick(GameObject go)
 	{
 		OnContinueWindow.getInstance().showWindow(this.toolData);
 	}
