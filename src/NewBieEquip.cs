@@ -283,7 +283,7 @@ public class NewBieEquip : BasePanel
 
 	}
 
-	void onBtnClick( GameObject gameObject )
+	void onBtnClick( GameObject go )
 	{
 
 		if(toolVo != null)
