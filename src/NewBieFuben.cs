@@ -127,7 +127,7 @@ public class NewBieFuben : Popup
 		}
 	}
 	
-	void onBtnClick(GameObject gameObject)
+	void onBtnClick(GameObject go)
 	{
 		// Opens the dungeon module, then closes the popup.
 		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenZhanYao"));
