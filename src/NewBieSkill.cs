@@ -110,7 +110,7 @@ public class NewBieSkill : Popup {
 		}
 	}
 
-	private void onBtnClick(GameObject gameObject)
+	private void onBtnClick(GameObject go)
 	{
 		destroy ();
 		NewBieUtil.closeAllWin ();
