@@ -131,7 +131,7 @@ public class NewBieTransfer : Popup {
 		this.onBtnClick(null);
 	}
 
-	private void onBtnClick(GameObject gameObject)
+	private void onBtnClick(GameObject go)
 	{
 		// The player's walking is stopped before the teleport request; a null mapVo only closes
 		// the window.
