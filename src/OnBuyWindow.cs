@@ -121,7 +121,7 @@ public class OnBuyWindow : Window
 		this.costTotalPriceText.text = LanUtil.getValue("100307") + "     " + (this.data.auctionData.price * this.data.auctionData.counts).ToString();
 	}
 
-	private void onBtnClick(GameObject gameObject)
+	private void onBtnClick(GameObject go)
 	{
 		this.sendBuyNoti();
 	}
