@@ -235,7 +235,7 @@ public class OnSaleWindow : Window
 		costTotalPriceText.text = LanUtil.getValue ("100307") + (lastGold * _data.counts);
 	}
 
-	private void onBtnClick (GameObject gameObject)
+	private void onBtnClick (GameObject go)
 	{
 		// A unit price below 2 or a count below 0 is rejected with a warning and nothing is sent.
 		// Convert.ToInt32 throws on non-numeric text.
@@ -259,7 +259,7 @@ public class OnSaleWindow : Window
 		}
 	}
 
-	private void onCancelBtnClick (GameObject gameObject)
+	private void onCancelBtnClick (GameObject go)
 	{
 		destroy ();
 	}
