@@ -196,7 +196,7 @@ public class PackWindow : Window , IToolLock,ICoolDown
 			PackListUtil.getInstance().update(vo);
 		    updateItems(vo);
 		}
-		private void onAddClick(GameObject gameObject){
+		private void onAddClick(GameObject go){
 			Hashtable obj = new Hashtable();
             obj.Add("packType", 2);
 			obj.Add("index",1);
@@ -204,7 +204,7 @@ public class PackWindow : Window , IToolLock,ICoolDown
 			AppFacade.getInstance().SendNotification("sSellItem",obj);
 		}
 		
-		private void onDelClick(GameObject gameObject){
+		private void onDelClick(GameObject go){
 			Hashtable obj = new Hashtable();
             obj.Add("packType", 2);
 			obj.Add("index",0);
@@ -212,11 +212,11 @@ public class PackWindow : Window , IToolLock,ICoolDown
 			AppFacade.getInstance().SendNotification("sDropPackItem",obj);
 		}
 		
-		private void onLockClick(GameObject gameObject){
+		private void onLockClick(GameObject go){
             GlobalVar.coolManager.startCoolDown(100012001.ToString(), 250, 1, 250);
 		}
 		
-		private void onCoolClick(GameObject gameObject){
+		private void onCoolClick(GameObject go){
 			Hashtable obj = new Hashtable();
             obj.Add("packType", 2);
 			obj.Add("index",2);
