@@ -166,7 +166,7 @@ public class FuBenOverPopup : Popup
 						vo = MoreUtil.PackVo (data.item [i].id.ToString ());
 						// Any nonzero bind value from the server is shown as bind 2, and zero
 						// stays unbound.
-						vo.bind = data.item [i].bind == 0 ? 0 : 2; //修改使用原有绑定属性而不是固定为绑定
+						vo.bind = data.item [i].bind == ToolUtil.UN_BIND ? ToolUtil.UN_BIND : ToolUtil.BINDED; //修改使用原有绑定属性而不是固定为绑定
 						vo.counts = data.item [i].amount;
 						ToolImage toolImage = UICreate.create<ToolImage> (toolContainer.content.gameObject, 0, 0, 0);
 						toolImage.Value = vo;
