@@ -134,7 +134,7 @@ public class MyAuctionListItem : DragListCell
 		// A fresh item object built from the listing id; binding is cleared and the count copied
 		// so the icon shows the listed stack.
 		this.toolData = MoreUtil.PackVo(this.auctionData.id);
-		this.toolData.bind = 0;
+		this.toolData.bind = ToolUtil.UN_BIND;
 		this.toolData.counts = this.auctionData.counts;
 		// Wash details are applied only to equipment that came with equipInfo; other items skip
 		// this.
