@@ -294,7 +294,7 @@ public class NewBieEquip : BasePanel
 				// bind is 2. Other props are used only if the bag slot at their index still holds
 				// the same id.
 				if (GodRingUtil.getGodRingType (int.Parse (toolVo.id)) != 0) {
-					if(toolVo.bind!=2)
+					if(toolVo.bind!=ToolUtil.BINDED)
 					{
 						Hashtable data = new Hashtable ();
 						data ["id"] = toolVo.id;
