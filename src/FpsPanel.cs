@@ -74,13 +74,13 @@ public class FpsPanel : MonoBehaviour {
 	/// <summary>
 	/// Toggles the detail lines; the button text flips between expand and collapse.
 	/// </summary>
-	void onMoreClick(GameObject gameObject){
+	void onMoreClick(GameObject go){
 		showMore = !showMore;
 		if(showMore)
 			moreButton.setText ("缩起");
 		else
 			moreButton.setText ("展开");
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("test",0,0));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("test",0,ModuleParam.ACTION_AUTO));
 	}
 
 	/// <summary>

@@ -1000,10 +1000,10 @@ public class MainPanel
             topRightPanel.CreateReward();
     }
 
-    internal void ShowLvAwardIcon(int num)
+    internal void ShowLvAwardIcon(int awardCount)
     {
         if (AwardPanel.instance != null)
-            AwardPanel.instance.ShowLvAwardIcon(num);
+            AwardPanel.instance.ShowLvAwardIcon(awardCount);
     }
 
     internal void IsShowWealthyIcon()
@@ -1210,7 +1210,7 @@ public class MainPanel
                 }
 
                 if (ThingUtil.isWatchStatue && (TowardsWelkinVO.timeNotices).obj_value > 0)//显示预约结束倒数
-                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, 1));
+                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, ModuleParam.ACTION_OPEN));
             }
         }
     }

@@ -50,12 +50,12 @@ public class MyAuctionListItem : DragListCell
 		this.itemNameText.effectDistance = FontConfig.stroke_1;
 		this.itemNameText.effectColor = FontConfig.itemnameColor;
 		this.itemNameText.transform.localPosition = new Vector3(130f, 0f, 0f);
-		GameObject gameObject = new GameObject();
-		this.itemImage = gameObject.AddComponent<PackImage>();
-		gameObject.name = "itemImage";
+		GameObject imageObject = new GameObject();
+		this.itemImage = imageObject.AddComponent<PackImage>();
+		imageObject.name = "itemImage";
 		this.itemImage.ShowSingleGrid = true;
-		gameObject.layer = base.gameObject.layer;
-		gameObject.transform.parent = base.gameObject.transform;
+		imageObject.layer = base.gameObject.layer;
+		imageObject.transform.parent = base.gameObject.transform;
 		this.itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		this.itemImage.setLocation(-22f, 0f, -1f);
 		this.leftTimeLabel = UICreate.createLabel(base.gameObject, string.Empty, 0, 0, 100, 30, 20);
@@ -86,12 +86,12 @@ public class MyAuctionListItem : DragListCell
 		this.list_bg.depth = -1;
 	}
 
-	private void onGetBackClick(GameObject gameObject)
+	private void onGetBackClick(GameObject go)
 	{
 		AppFacade.getInstance().SendNotification("sGetBackAuctionItem", this.auctionData.market_index);
 	}
 
-	private void onContinueClick(GameObject gameObject)
+	private void onContinueClick(GameObject go)
 	{
 		OnContinueWindow.getInstance().showWindow(this.toolData);
 	}
@@ -134,7 +134,7 @@ public class MyAuctionListItem : DragListCell
 		// A fresh item object built from the listing id; binding is cleared and the count copied
 		// so the icon shows the listed stack.
 		this.toolData = MoreUtil.PackVo(this.auctionData.id);
-		this.toolData.bind = 0;
+		this.toolData.bind = ToolUtil.UN_BIND;
 		this.toolData.counts = this.auctionData.counts;
 		// Wash details are applied only to equipment that came with equipInfo; other items skip
 		// this.

@@ -110,11 +110,11 @@ public class NewBieSkill : Popup {
 		}
 	}
 
-	private void onBtnClick(GameObject gameObject)
+	private void onBtnClick(GameObject go)
 	{
 		destroy ();
 		NewBieUtil.closeAllWin ();
-		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("skill", 0, 1));
+		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("skill", 0, ModuleParam.ACTION_OPEN));
 	}
 
 	public override void destroy ()

@@ -57,9 +57,9 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 		// Two rows of five gives the ten cells that CleanSkill and SetSkillData index from 0 to 9.
 		for (int i = 0; i < 2; i++) {						
 			for (int j = 0; j < 5; j++) {
-				GameObject obj1 = UICreate.createGameObject (skillGroup, j * 122, -i * 88, 0);
-				petSkillCellList.Add (obj1.AddComponent<PetSkillCell2> ());
-				obj1.name = "skill_" + index;
+				GameObject cellObject = UICreate.createGameObject (skillGroup, j * 122, -i * 88, 0);
+				petSkillCellList.Add (cellObject.AddComponent<PetSkillCell2> ());
+				cellObject.name = "skill_" + index;
 				index++;
 			}
 		}
@@ -75,7 +75,7 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 		//设置按钮
 		btnGetSkill = UICreate.createButton (gameObject, "获得技能", 449, -394, 125, 52, 24);
 		btnGetSkill.onClick = (GameObject go) => {				
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("GetSkillWindow", 0, 0, null));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("GetSkillWindow", 0, ModuleParam.ACTION_AUTO, null));
 		};		
 				
 
@@ -84,12 +84,12 @@ public class PetSkillPanel:MonoBehaviour,ITabbed
 		
 		btnMixSkill = UICreate.createButton (gameObject, "技能合成", 599, -394, 125, 52, 24);
 		btnMixSkill.onClick = (GameObject go) => {				
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("MixSkillWindow", 0, 0, null));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("MixSkillWindow", 0, ModuleParam.ACTION_AUTO, null));
 		};	
 		
 		btnAllSkill = UICreate.createButton (gameObject, "技能图鉴", 91, -394, 125, 52, 24);
 		btnAllSkill.onClick = (GameObject go) => {				
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("AllSkillPanel", 0, 0, null));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("AllSkillPanel", 0, ModuleParam.ACTION_AUTO, null));
 		};		
 		UIAtlasSimpleBg upBg = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("pet", "currentBook", "uiatlas"), 340, -262, 1, 1);
 		upBg.setDepth (4);

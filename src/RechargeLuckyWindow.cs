@@ -173,7 +173,7 @@ public class RechargeLuckyWindow : Window
 	
 	private void OnCloseClick(GameObject go) 
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, 2));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, ModuleParam.ACTION_CLOSE));
 	}
 	
 	private void onChargeClick(GameObject go)
@@ -221,7 +221,7 @@ public class RechargeLuckyWindow : Window
 		lblActivityRule.text = string.Format(LanUtil.getValue (111908), msg.content);
 		// With no awards the earlier list is left as it was.
 		if (msg.awards.Count > 0) {
-			List<object> a = new List<object>();
+			List<object> awardVos = new List<object>();
 			for (int i=0; i<msg.awards.Count; i++) {
 				var item = msg.awards[i];
 				ToolVO vo = new ToolVO ();
@@ -232,9 +232,9 @@ public class RechargeLuckyWindow : Window
 				vo.index = item.index;
 				vo.counts = item.amount;
 				vo.bind = item.bind;
-				a.Add(vo);
+				awardVos.Add(vo);
 			}
-			finalAwards.setListData (a);
+			finalAwards.setListData (awardVos);
 		}
 		// Ticks once a second starting now; the first tick redraws the label from awardsTick.
 		InvokeRepeating ("countDown", 0, 1);
@@ -245,8 +245,8 @@ public class RechargeLuckyWindow : Window
 		// A zero or negative tick leaves the stored value and the label unchanged.
 		if (_awardsTick > 0) {
 			awardsTick = _awardsTick;
-			string str = awardsStatus > 0 ? LanUtil.getValue (111912) : LanUtil.getValue (111900);
-			lblCountDown.text = str + TimeTransform.getInstance().transSeconds1(awardsTick,true);
+			string countDownPrefix = awardsStatus > 0 ? LanUtil.getValue (111912) : LanUtil.getValue (111900);
+			lblCountDown.text = countDownPrefix + TimeTransform.getInstance().transSeconds1(awardsTick,true);
 		}
 	}
 	
@@ -262,14 +262,14 @@ public class RechargeLuckyWindow : Window
 		} else if (awardsStatus == 0) {
 			AppFacade.getInstance().SendNotification("sRechargeLuckyInfo");
 		} else if (awardsStatus == 1) {
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, ModuleParam.ACTION_CLOSE));
 			OperateAlert.getInstance().show (LanUtil.getValue (111913));
 		}
 		
 		// This check runs even while time remains, so clearing the flag closes the window on the
 		// next tick.
 		if(!RechargeLuckyUtil.showRechargeLucky){
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam ("RechargeLucky", 0, ModuleParam.ACTION_CLOSE));
 			OperateAlert.getInstance().show (LanUtil.getValue (111913));
 		}
 	}
