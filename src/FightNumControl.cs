@@ -16,8 +16,8 @@ public class FightNumControl
 		// sets it back.
 		if(canShow){
 			canShow = false;
-			FightingNum num1 = numList[0];
-			ChangeFighting.GetInstance().ShowChange(num1.curFight, num1.changeFight, true);
+			FightingNum next = numList[0];
+			ChangeFighting.GetInstance().ShowChange(next.curFight, next.changeFight, true);
 			numList.RemoveAt(0);
 		}
 	}
@@ -26,8 +26,8 @@ public class FightNumControl
 	{
 		if(numList.Count>=1)
 		{
-			FightingNum num = numList[0];
-			ChangeFighting.GetInstance().ShowChange(num.curFight, num.changeFight, true);
+			FightingNum next = numList[0];
+			ChangeFighting.GetInstance().ShowChange(next.curFight, next.changeFight, true);
 			numList.RemoveAt(0);
 		}
 		else
