@@ -44,10 +44,10 @@ public class VIPSprite : MonoBehaviour
 
         // Types under 100 show their last two digits; 100 and above add one, so 105 shows 6 and
         // 200 shows 1.
-        int num = vipType % 100 + (vipType < 100 ? 0 : 1);
+        int shownNumber = vipType % 100 + (vipType < 100 ? 0 : 1);
         
         // Type 0 shows the plain badge and leaves the number sprite unchanged.
-        if (num == 0)
+        if (shownNumber == 0)
         {
             vipSprite.spriteName = "vip0";
         }
@@ -55,7 +55,7 @@ public class VIPSprite : MonoBehaviour
         {
 
             vipSprite.spriteName = "vip1";
-            typeNum.spriteName = "v-" + num;
+            typeNum.spriteName = "v-" + shownNumber;
         }
 
         vipSprite.MakePixelPerfect();
