@@ -120,8 +120,8 @@ public class AuctionTypeCell : DragListCell
 		}
 		else
 		{
-			int num =subItemList.Count;
-			for(int i=0;i<num;i++)
+			int itemCount =subItemList.Count;
+			for(int i=0;i<itemCount;i++)
 			{
 				subItemList[i].Clean();
 				subItemList[i] =null;
@@ -133,8 +133,8 @@ public class AuctionTypeCell : DragListCell
 
 	private void  CreateSubTypeBtn ()
 	{
-		int num = subDataList.Count;
-		for (int i=0; i < num; i++)
+		int subCount = subDataList.Count;
+		for (int i=0; i < subCount; i++)
 		{
 			// Each sub-item sits 55 below the previous one, which equals the shift step
 			// AuctionPanel uses per sub-item.
