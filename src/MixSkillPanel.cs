@@ -67,17 +67,17 @@ public class MixSkillPanel : Window
         int count = 0;
         // Clips the content to the inner 346-high background.
         scontainer.content.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, -153f, w, 346);
-        Dictionary<string, object> dic3 = ConfigManager.getInstance().getMiniJson("pet");
-        List<object> list = JsonUtil.getMiniObject(dic3, "skillBook.id") as List<object>;
-        int num = 0;
+        Dictionary<string, object> petConfig = ConfigManager.getInstance().getMiniJson("pet");
+        List<object> list = JsonUtil.getMiniObject(petConfig, "skillBook.id") as List<object>;
+        int groupY = 0;
 
         // Each group is stacked below the previous one: rows * 100 plus a 54 header. For example,
         // a group of 7 books takes 2 rows, so it uses 254 units.
         for (int i = 0; i < list.Count; i++)
         {
-            int lin = GetLine(list[i] as List<object>);
-            GameObject bg = UICreate.createGameObject(scontainer.content.gameObject, 0, num);
-            num -= (lin * 100) + 54;
+            int rowCount = GetLine(list[i] as List<object>);
+            GameObject bg = UICreate.createGameObject(scontainer.content.gameObject, 0, groupY);
+            groupY -= (rowCount * 100) + 54;
             MixSkillPanelItem item = bg.AddComponent<MixSkillPanelItem>();
             item.name = "cell_" + count;
             item.SetData(list[i] as List<object>, count);
@@ -90,11 +90,11 @@ public class MixSkillPanel : Window
     /// </summary>
     public int GetLine(List<object> list)
     {
-        int lin = list.Count;
-        int a = lin / 5;
-        int b = lin % 5;
-        if (b != 0)
-            a += 1;
-        return a;
+        int bookCount = list.Count;
+        int rowCount = bookCount / 5;
+        int rest = bookCount % 5;
+        if (rest != 0)
+            rowCount += 1;
+        return rowCount;
     }
 }
