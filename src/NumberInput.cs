@@ -10,7 +10,7 @@ public class NumberInput : Window
 	public static IntCallback confirmHandle;
 	private UILabel inputText;
 	private int numberTime;
-	private int num;
+	private int inputValue;
 
 	protected override void OnStart()
 	{
@@ -30,14 +30,14 @@ public class NumberInput : Window
 	{
 		this.setSize(358, 319);
 		base.bg.spriteName = "defaultBaseboard0";
-		UISprite uISprite = UICreate.createUISprite(this.content, "defaultBaseboard10", 179f, -109f, null, null);
-		uISprite.depth = -1;
-		uISprite.SetDimensions(317, 282);
-		UISprite uISprite2 = UICreate.createUISprite(this.content, "defaultBaseboard6", 179f, -132f, null, null);
-		uISprite2.SetDimensions(307, 225);
-		UISprite uISprite3 = UICreate.createUISprite(this.content, "ComboBox_defaultImage", 179f, 5f, null, null);
-		uISprite3.SetDimensions(271, 37);
-		this.inputText = UICreate.createLabel(uISprite3.gameObject, "0", 0, 0, 100, 30, 20);
+		UISprite panelBg = UICreate.createUISprite(this.content, "defaultBaseboard10", 179f, -109f, null, null);
+		panelBg.depth = -1;
+		panelBg.SetDimensions(317, 282);
+		UISprite keysBg = UICreate.createUISprite(this.content, "defaultBaseboard6", 179f, -132f, null, null);
+		keysBg.SetDimensions(307, 225);
+		UISprite inputBg = UICreate.createUISprite(this.content, "ComboBox_defaultImage", 179f, 5f, null, null);
+		inputBg.SetDimensions(271, 37);
+		this.inputText = UICreate.createLabel(inputBg.gameObject, "0", 0, 0, 100, 30, 20);
 		this.inputText.fontSize = 36;
 		this.inputText.transform.localPosition = new Vector3(-130f, -3f, 0f);
 		// Lays out digits 1-9 as a 3x3 grid, 75 px apart across and 74 px down. For i=5: x =
@@ -52,23 +52,23 @@ public class NumberInput : Window
 			button.onClick = new UIEventListener.VoidDelegate(this.OnNumberClick);
 			button.labelColor = Color.white;
 		}
-		Button button2 = UICreate.createButton(this.content, "", 291, -58, 71, 69, 24);
-		button2.styleName = "NumberInput";
-		button2.name = "del";
-		button2.onClick = new UIEventListener.VoidDelegate(this.OnClick);
-		button2.labelColor = Color.white;
-		UISprite uISprite4 = UICreate.createUISprite(button2.gameObject, "numberArrow", 0f, 0f, null, null);
-		uISprite4.depth = 1;
-		Button button3 = UICreate.createButton(this.content, LanUtil.getValue(11), 291, -132, 71, 69, 30);
-		button3.styleName = "NumberInput";
-		button3.name = "ok";
-		button3.onClick = new UIEventListener.VoidDelegate(this.OnClick);
-		button3.labelColor = Color.white;
-		Button button4 = UICreate.createButton(this.content, "0", 291, -206, 71, 69, 36);
-		button4.styleName = "NumberInput";
-		button4.name = "0";
-		button4.onClick = new UIEventListener.VoidDelegate(this.OnNumberClick);
-		button4.labelColor = Color.white;
+		Button delButton = UICreate.createButton(this.content, "", 291, -58, 71, 69, 24);
+		delButton.styleName = "NumberInput";
+		delButton.name = "del";
+		delButton.onClick = new UIEventListener.VoidDelegate(this.OnClick);
+		delButton.labelColor = Color.white;
+		UISprite arrowSprite = UICreate.createUISprite(delButton.gameObject, "numberArrow", 0f, 0f, null, null);
+		arrowSprite.depth = 1;
+		Button okButton = UICreate.createButton(this.content, LanUtil.getValue(11), 291, -132, 71, 69, 30);
+		okButton.styleName = "NumberInput";
+		okButton.name = "ok";
+		okButton.onClick = new UIEventListener.VoidDelegate(this.OnClick);
+		okButton.labelColor = Color.white;
+		Button zeroButton = UICreate.createButton(this.content, "0", 291, -206, 71, 69, 36);
+		zeroButton.styleName = "NumberInput";
+		zeroButton.name = "0";
+		zeroButton.onClick = new UIEventListener.VoidDelegate(this.OnNumberClick);
+		zeroButton.labelColor = Color.white;
 	}
 
 	private void OnClick(GameObject go)
@@ -82,33 +82,33 @@ public class NumberInput : Window
 				// an empty label.
 				if (text.Length < 2)
 				{
-					this.num = 0;
+					this.inputValue = 0;
 					this.inputText.text = "0";
 					break;
 				}
-				int num = text.Length - 1;
+				int lastIndex = text.Length - 1;
 				this.numberTime--;
 				if (this.numberTime == 0)
 				{
-					num--;
+					lastIndex--;
 					this.numberTime = 3;
 				}
-				// The value is held in num and the label is only redrawn from it, so dropping the
+				// The value is held in inputValue and the label is only redrawn from it, so dropping the
 				// last digit is integer division by 10.
-				this.num /= 10;
-				// The "###,###" format puts in the group separators itself, so the local num and
+				this.inputValue /= 10;
+				// The "###,###" format puts in the group separators itself, so the local lastIndex and
 				// numberTime do not change the label.
-				this.inputText.text = this.num.ToString("###,###");
+				this.inputText.text = this.inputValue.ToString("###,###");
 				break;
 			}
 		case "ok":
 		{
 			// Parses the shown text with the commas removed. When the value is 0 the callback is
 			// skipped, but the window still closes.
-			int s = int.Parse(this.inputText.text.Replace(",", ""));
-			if (this.num != 0 && NumberInput.confirmHandle != null)
+			int enteredValue = int.Parse(this.inputText.text.Replace(",", ""));
+			if (this.inputValue != 0 && NumberInput.confirmHandle != null)
 			{
-				NumberInput.confirmHandle(s);
+				NumberInput.confirmHandle(enteredValue);
 			}
 			this.destroy();
 			return;
@@ -126,8 +126,8 @@ public class NumberInput : Window
 		{
 			return;
 		}
-		this.num = this.num * 10 + int.Parse(number.name);
-		this.inputText.text = this.num.ToString("###,###");
+		this.inputValue = this.inputValue * 10 + int.Parse(number.name);
+		this.inputText.text = this.inputValue.ToString("###,###");
 		// "###,###" formats 0 as an empty string, so a leading zero would leave the label empty.
 		// In that case the pressed digit is shown instead.
 		if (this.inputText.text == string.Empty)
