@@ -77,9 +77,9 @@ public class NumberKeyBoard : MonoBehaviour
 		{
 			return;
 		}
-		int num = System.Convert.ToInt32(go.name);
+		int digit = System.Convert.ToInt32(go.name);
 		// A leading zero is ignored, so the string never starts with "0".
-		if (num == 0 && this.Inputstr == string.Empty)
+		if (digit == 0 && this.Inputstr == string.Empty)
 		{
 			return;
 		}
