@@ -58,22 +58,22 @@ public class NumberWheel : Window
 		this.setBGStyle("defaultBaseboard0");
 		this.leftPanel = new GameObject();
 		this.leftPanel.transform.parent = this.content.transform;
-		UIScrollView uIScrollView = this.leftPanel.AddComponent<UIScrollView>();
-		uIScrollView.movement = UIScrollView.Movement.Vertical;
+		UIScrollView scrollView = this.leftPanel.AddComponent<UIScrollView>();
+		scrollView.movement = UIScrollView.Movement.Vertical;
 		this.leftPanel.name = "leftPanel";
 		this.resetLocationLeft();
 		this.leftPanel.GetComponent<UIPanel>().depth = this.getParentDepth() + 1;
 		this.middlePanel = new GameObject();
 		this.middlePanel.transform.parent = this.content.transform;
-		uIScrollView = this.middlePanel.AddComponent<UIScrollView>();
-		uIScrollView.movement = UIScrollView.Movement.Vertical;
+		scrollView = this.middlePanel.AddComponent<UIScrollView>();
+		scrollView.movement = UIScrollView.Movement.Vertical;
 		this.middlePanel.name = "middlePanel";
 		this.resetLocationmiddle();
 		this.middlePanel.GetComponent<UIPanel>().depth = this.getParentDepth() + 1;
 		this.rightPanel = new GameObject();
 		this.rightPanel.transform.parent = this.content.transform;
-		uIScrollView = this.rightPanel.AddComponent<UIScrollView>();
-		uIScrollView.movement = UIScrollView.Movement.Vertical;
+		scrollView = this.rightPanel.AddComponent<UIScrollView>();
+		scrollView.movement = UIScrollView.Movement.Vertical;
 		this.rightPanel.name = "rightPanel";
 		this.resetLocationRight();
 		this.rightPanel.GetComponent<UIPanel>().depth = this.getParentDepth() + 1;
@@ -96,22 +96,22 @@ public class NumberWheel : Window
 	{
 		// Splits maxNumber into digits. For 347 that is 3, 4, 7. Values of 1000 or more give a
 		// hundreds digit above 9, which has no cell.
-		int num = this.maxNumber / 100;
-		int num2 = this.maxNumber % 100 / 10;
-		int num3 = this.maxNumber % 100 % 10;
+		int hundreds = this.maxNumber / 100;
+		int tens = this.maxNumber % 100 / 10;
+		int units = this.maxNumber % 100 % 10;
 		if (this.leftPanel != null)
 		{
 			// Each cell is 80 px tall, and the panel starts at y=5, so digit d sits at y = 5+80d.
 			// Digit 3 is at 245.
-			SpringPanel.Begin(this.uipLeft.gameObject, new Vector3(30f, 5 + 80 * num, 0f), 15f);
+			SpringPanel.Begin(this.uipLeft.gameObject, new Vector3(30f, 5 + 80 * hundreds, 0f), 15f);
 		}
 		if (this.middlePanel != null)
 		{
-			SpringPanel.Begin(this.uipMiddle.gameObject, new Vector3(125f, 5 + 80 * num2, 0f), 15f);
+			SpringPanel.Begin(this.uipMiddle.gameObject, new Vector3(125f, 5 + 80 * tens, 0f), 15f);
 		}
 		if (this.rightPanel != null)
 		{
-			SpringPanel.Begin(this.uipRight.gameObject, new Vector3(215f, 5 + 80 * num3, 0f), 15f);
+			SpringPanel.Begin(this.uipRight.gameObject, new Vector3(215f, 5 + 80 * units, 0f), 15f);
 		}
 		// The wheels spring to maxNumber, so the starting selection is the maximum.
 		NumberWheel.selectValue = this.maxNumber;
@@ -137,18 +137,18 @@ public class NumberWheel : Window
 		this.uipLeft.baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
 		this.uipLeft.clipSoftness = new Vector2(1f, 1f);
 		this.leftGrid = new GameObject();
-		UIGrid uIGrid = this.leftGrid.AddComponent<UIGrid>();
-		uIGrid.cellWidth = 70f;
-		uIGrid.cellHeight = 80f;
-		uIGrid.arrangement = UIGrid.Arrangement.Vertical;
+		UIGrid grid = this.leftGrid.AddComponent<UIGrid>();
+		grid.cellWidth = 70f;
+		grid.cellHeight = 80f;
+		grid.arrangement = UIGrid.Arrangement.Vertical;
 		this.leftGrid.name = "leftGrid";
 		this.leftGrid.transform.parent = this.leftPanel.transform;
 		this.leftGrid.transform.localPosition = new Vector3(0f, -30f, -1f);
 		this.leftGrid.transform.localScale = Vector3.one;
-		UICenterOnChild uICenterOnChild = this.leftGrid.AddComponent<UICenterOnChild>();
-		UIScrollView component = this.leftPanel.GetComponent<UIScrollView>();
+		UICenterOnChild centerOnChild = this.leftGrid.AddComponent<UICenterOnChild>();
+		UIScrollView scrollView = this.leftPanel.GetComponent<UIScrollView>();
 		// Every wheel reports to the same handler, which then checks all three wheels.
-		component.onDragFinished = (UIScrollView.OnDragFinished)Delegate.Combine(component.onDragFinished, new UIScrollView.OnDragFinished(this.DragFinishedEvent));
+		scrollView.onDragFinished = (UIScrollView.OnDragFinished)Delegate.Combine(scrollView.onDragFinished, new UIScrollView.OnDragFinished(this.DragFinishedEvent));
 		for (int i = 0; i < 10; i++)
 		{
 			this.CreateNumberWheel(this.leftGrid, this.leftPanel, i.ToString());
@@ -164,17 +164,17 @@ public class NumberWheel : Window
 		this.uipMiddle.baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
 		this.uipMiddle.clipSoftness = new Vector2(1f, 1f);
 		this.middleGrid = new GameObject();
-		UIGrid uIGrid = this.middleGrid.AddComponent<UIGrid>();
-		uIGrid.cellWidth = 70f;
-		uIGrid.cellHeight = 80f;
-		uIGrid.arrangement = UIGrid.Arrangement.Vertical;
+		UIGrid grid = this.middleGrid.AddComponent<UIGrid>();
+		grid.cellWidth = 70f;
+		grid.cellHeight = 80f;
+		grid.arrangement = UIGrid.Arrangement.Vertical;
 		this.middleGrid.name = "middleGrid";
 		this.middleGrid.transform.parent = this.middlePanel.transform;
 		this.middleGrid.transform.localPosition = new Vector3(0f, -30f, -1f);
 		this.middleGrid.transform.localScale = Vector3.one;
-		UICenterOnChild uICenterOnChild = this.middleGrid.AddComponent<UICenterOnChild>();
-		UIScrollView component = this.middlePanel.GetComponent<UIScrollView>();
-		component.onDragFinished = (UIScrollView.OnDragFinished)Delegate.Combine(component.onDragFinished, new UIScrollView.OnDragFinished(this.DragFinishedEvent));
+		UICenterOnChild centerOnChild = this.middleGrid.AddComponent<UICenterOnChild>();
+		UIScrollView scrollView = this.middlePanel.GetComponent<UIScrollView>();
+		scrollView.onDragFinished = (UIScrollView.OnDragFinished)Delegate.Combine(scrollView.onDragFinished, new UIScrollView.OnDragFinished(this.DragFinishedEvent));
 		for (int i = 0; i < 10; i++)
 		{
 			this.CreateNumberWheel(this.middleGrid, this.middlePanel, i.ToString());
@@ -190,41 +190,41 @@ public class NumberWheel : Window
 		this.uipRight.baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
 		this.uipRight.clipSoftness = new Vector2(1f, 1f);
 		this.rightGrid = new GameObject();
-		UIGrid uIGrid = this.rightGrid.AddComponent<UIGrid>();
-		uIGrid.cellWidth = 70f;
-		uIGrid.cellHeight = 80f;
-		uIGrid.arrangement = UIGrid.Arrangement.Vertical;
+		UIGrid grid = this.rightGrid.AddComponent<UIGrid>();
+		grid.cellWidth = 70f;
+		grid.cellHeight = 80f;
+		grid.arrangement = UIGrid.Arrangement.Vertical;
 		this.rightGrid.name = "rightGrid";
 		this.rightGrid.transform.parent = this.rightPanel.transform;
 		this.rightGrid.transform.localPosition = new Vector3(0f, -30f, -1f);
 		this.rightGrid.transform.localScale = Vector3.one;
-		UICenterOnChild uICenterOnChild = this.rightGrid.AddComponent<UICenterOnChild>();
-		UIScrollView component = this.rightPanel.GetComponent<UIScrollView>();
-		component.onDragFinished = (UIScrollView.OnDragFinished)Delegate.Combine(component.onDragFinished, new UIScrollView.OnDragFinished(this.DragFinishedEvent));
+		UICenterOnChild centerOnChild = this.rightGrid.AddComponent<UICenterOnChild>();
+		UIScrollView scrollView = this.rightPanel.GetComponent<UIScrollView>();
+		scrollView.onDragFinished = (UIScrollView.OnDragFinished)Delegate.Combine(scrollView.onDragFinished, new UIScrollView.OnDragFinished(this.DragFinishedEvent));
 		for (int i = 0; i < 10; i++)
 		{
 			this.CreateNumberWheel(this.rightGrid, this.rightPanel, i.ToString());
 		}
 	}
 
-	private void CreateNumberWheel(GameObject parent, GameObject panel, string num)
+	private void CreateNumberWheel(GameObject parent, GameObject panel, string digitText)
 	{
-		GameObject gameObject = UICreate.createGameObject(parent, 0f, 0f, 0f);
-		gameObject.name = num;
+		GameObject cell = UICreate.createGameObject(parent, 0f, 0f, 0f);
+		cell.name = digitText;
 		// Cells are placed at y=32 here, but UIGrid repositions them at 80 px steps.
-		gameObject.transform.localPosition = new Vector3(0f, 32f, 0f);
-		BoxCollider boxCollider = gameObject.AddComponent<BoxCollider>();
+		cell.transform.localPosition = new Vector3(0f, 32f, 0f);
+		BoxCollider boxCollider = cell.AddComponent<BoxCollider>();
 		boxCollider.size = new Vector3(70f, 80f, 0f);
 		boxCollider.center = new Vector3(31f, 0f, 0f);
-		UISlicedSprite uISlicedSprite = UICreate.createSlicedSprite(gameObject, "wheelBg", MyUISettings.atlas3, 0f, 0f, -0.01f, 0);
-		uISlicedSprite.name = "bg";
-		uISlicedSprite.pivot = UIWidget.Pivot.Left;
-		uISlicedSprite.SetDimensions(70, 80);
-		uISlicedSprite.transform.localPosition = Vector3.zero;
-		UILabel uILabel = UICreate.createLabel(gameObject, num, 18, 0, 100, 30, 20);
-		uILabel.fontSize = 50;
-		UIDragScrollView uIDragScrollView = gameObject.AddComponent<UIDragScrollView>();
-		uIDragScrollView.scrollView = panel.GetComponent<UIScrollView>();
+		UISlicedSprite bgSprite = UICreate.createSlicedSprite(cell, "wheelBg", MyUISettings.atlas3, 0f, 0f, -0.01f, 0);
+		bgSprite.name = "bg";
+		bgSprite.pivot = UIWidget.Pivot.Left;
+		bgSprite.SetDimensions(70, 80);
+		bgSprite.transform.localPosition = Vector3.zero;
+		UILabel digitLabel = UICreate.createLabel(cell, digitText, 18, 0, 100, 30, 20);
+		digitLabel.fontSize = 50;
+		UIDragScrollView dragScrollView = cell.AddComponent<UIDragScrollView>();
+		dragScrollView.scrollView = panel.GetComponent<UIScrollView>();
 	}
 
 	private void DragFinishedEvent()
@@ -249,37 +249,34 @@ public class NumberWheel : Window
 
 	private void changePage()
 	{
-		Transform transform = this.leftPanel.transform;
-		float num = DataUtils.absFloat(transform.localPosition.y);
-		Transform transform2 = this.middlePanel.transform;
-		float num2 = DataUtils.absFloat(transform2.localPosition.y);
-		Transform transform3 = this.rightPanel.transform;
-		float num3 = DataUtils.absFloat(transform3.localPosition.y);
-		int num4 = 0;
-		int num5 = 0;
-		int num6 = 0;
-		int num7 = 0;
+		float leftY = DataUtils.absFloat(this.leftPanel.transform.localPosition.y);
+		float middleY = DataUtils.absFloat(this.middlePanel.transform.localPosition.y);
+		float rightY = DataUtils.absFloat(this.rightPanel.transform.localPosition.y);
+		int hundreds = 0;
+		int tens = 0;
+		int units = 0;
+		int pickedValue = 0;
 		for (int i = 0; i < 10; i++)
 		{
 			// A wheel counts as resting on digit i only within 5 px of 5+80i. If no digit matches,
 			// that wheel reads as 0.
-			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - num) < 5f)
+			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - leftY) < 5f)
 			{
-				num4 = i;
+				hundreds = i;
 			}
-			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - num2) < 5f)
+			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - middleY) < 5f)
 			{
-				num5 = i;
+				tens = i;
 			}
-			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - num3) < 5f)
+			if (DataUtils.absFloat(DataUtils.absInt(5 + 80 * i) - rightY) < 5f)
 			{
-				num6 = i;
+				units = i;
 			}
 		}
-		num7 = num4 * 100 + num5 * 10 + num6;
-		NumberWheel.selectValue = num7;
+		pickedValue = hundreds * 100 + tens * 10 + units;
+		NumberWheel.selectValue = pickedValue;
 		// A picked value above the maximum is capped to maxNumber. minNumber is never checked.
-		if (num7 > this.maxNumber)
+		if (pickedValue > this.maxNumber)
 		{
 			NumberWheel.selectValue = this.maxNumber;
 		}
@@ -298,7 +295,7 @@ public class NumberWheel : Window
 		base.show();
 	}
 
-	private void onCancelBtnClick(GameObject gameObject)
+	private void onCancelBtnClick(GameObject go)
 	{
 		this.destroy();
 	}
@@ -308,14 +305,11 @@ public class NumberWheel : Window
 		if (this.leftPanel != null)
 		{
 			this.leftPanel.transform.localPosition = new Vector3(30f, 5f, 0f);
-			UIPanel component = this.leftPanel.GetComponent<UIPanel>();
-			component.baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
+			this.leftPanel.GetComponent<UIPanel>().baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
 			this.middlePanel.transform.localPosition = new Vector3(125f, 5f, 0f);
-			UIPanel component2 = this.middlePanel.GetComponent<UIPanel>();
-			component2.baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
+			this.middlePanel.GetComponent<UIPanel>().baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
 			this.rightPanel.transform.localPosition = new Vector3(215f, 5f, 0f);
-			UIPanel component3 = this.rightPanel.GetComponent<UIPanel>();
-			component3.baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
+			this.rightPanel.GetComponent<UIPanel>().baseClipRegion = new Vector4(33f, -30f, 74f, 82f);
 		}
 	}
 
@@ -339,9 +333,9 @@ public class NumberWheel : Window
 	{
 		if (NumberWheel.instance == null)
 		{
-			GameObject thisSelf = new GameObject();
-			NumberWheel.instance = thisSelf.AddComponent<NumberWheel>();
-			thisSelf.name = "NumberWheel";
+			GameObject wheelObject = new GameObject();
+			NumberWheel.instance = wheelObject.AddComponent<NumberWheel>();
+			wheelObject.name = "NumberWheel";
 		}
 		return NumberWheel.instance;
 	}
