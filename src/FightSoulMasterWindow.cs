@@ -31,8 +31,7 @@ public class FightSoulMasterWindow : Window
 		base.closeBtn.gameObject.SetActive(false);
 		getParent().GetComponent<UIPanel>().depth = PopupUtil.getNewDepth();
 		content.name = "itemDetail";
-		UIPanel uIPanel = content.AddComponent<UIPanel>();
-		uIPanel.depth = getParentDepth() + 3;
+		content.AddComponent<UIPanel>().depth = getParentDepth() + 3;
 		if (base.gameObject.transform.parent != null)
 		{
 			// Clicking the parent object, behind the window, closes it.
@@ -85,19 +84,19 @@ public class FightSoulMasterWindow : Window
 	{
 		// Type 0 shows the first tier name, marked as not active; e.g. type 3 reads language key
 		// 108433.
-		int num = 108430 + ((type == 0) ? 1 : type);
-		itemNameText.text = $"[eb01bd]内丹精通·{LanUtil.getValue(num)}阶[-]";
+		int tierNameKey = 108430 + ((type == 0) ? 1 : type);
+		itemNameText.text = $"[eb01bd]内丹精通·{LanUtil.getValue(tierNameKey)}阶[-]";
 		lblDisable.gameObject.SetActive(type == 0);
 		// Current bonus is the third entry of the tier row at index type - 1, or row 0 when type
 		// is 0; e.g. a value of 0.05 shows as 5%.
-		float @float = JsonUtil.getFloat(FightSoulUtil.config, "upgrade_add_rate." + ((type == 0) ? type : (type - 1)) + ".2");
-		string text = $"[ff8000]精通效果:[-]\n[00ff00]当前所有内丹+{@float * 100f}%[-]";
+		float bonusRate = JsonUtil.getFloat(FightSoulUtil.config, "upgrade_add_rate." + ((type == 0) ? type : (type - 1)) + ".2");
+		string text = $"[ff8000]精通效果:[-]\n[00ff00]当前所有内丹+{bonusRate * 100f}%[-]";
 		// Tiers 1 to 4 also show the next tier's bonus; type 0 shows none, since row 0 is already
 		// shown as its current bonus.
 		if (type > 0 && type < 5)
 		{
-			@float = JsonUtil.getFloat(FightSoulUtil.config, "upgrade_add_rate." + type + ".2");
-			text += $"\n[ff8000]下一级效果:[-]\n[00ff00]当前所有内丹+{@float * 100f}%[-]";
+			bonusRate = JsonUtil.getFloat(FightSoulUtil.config, "upgrade_add_rate." + type + ".2");
+			text += $"\n[ff8000]下一级效果:[-]\n[00ff00]当前所有内丹+{bonusRate * 100f}%[-]";
 		}
 		// Below tier 5 the first entry of row type is shown as the soul level needed to reach the
 		// next tier.
@@ -115,9 +114,9 @@ public class FightSoulMasterWindow : Window
 	{
 		if (instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			instance = gameObject.AddComponent<FightSoulMasterWindow>();
-			gameObject.name = "FightSoulMasterWindow";
+			GameObject windowObject = new GameObject();
+			instance = windowObject.AddComponent<FightSoulMasterWindow>();
+			windowObject.name = "FightSoulMasterWindow";
 		}
 		return instance;
 	}
