@@ -44,28 +44,28 @@ public class DemonPanel : MonoBehaviour
             }
         }
         this.list = new List<DemonCell>();
-        GameObject target = UICreate.createGameObject(base.gameObject, 0f, 0f, 0f);
-        target.name = "DemonAll";
+        GameObject cellRoot = UICreate.createGameObject(base.gameObject, 0f, 0f, 0f);
+        cellRoot.name = "DemonAll";
         for (int j = 0; j < 4; j++)
         {
             // Cells are placed 222 units apart starting at x = -328. The three divider lines sit
             // halfway between them, at -217 + 222k.
-            DemonCell item = UICreate.create<DemonCell>(target, -328 + (j * 0xde), 46f, 0f);
-            item.type = j + 1;
-            item.name = "cell" + j.ToString();
-            this.list.Add(item);
-            UIEventListener.Get(item.gameObject).onClick = new UIEventListener.VoidDelegate(this.onChange);
+            DemonCell cell = UICreate.create<DemonCell>(cellRoot, -328 + (j * 0xde), 46f, 0f);
+            cell.type = j + 1;
+            cell.name = "cell" + j.ToString();
+            this.list.Add(cell);
+            UIEventListener.Get(cell.gameObject).onClick = new UIEventListener.VoidDelegate(this.onChange);
             if (j == this.index)
             {
                 // Selecting the default cell while the list is being built runs onChange before
                 // the remaining cells exist. onChange only touches the clicked cell, so this
                 // ordering works.
-                this.onChange(item.gameObject);
+                this.onChange(cell.gameObject);
             }
         }
         for (int k = 0; k < 3; k++)
         {
-            this.line[k] = UICreate.createUIAtlasSimpleBg(target, UrlManager.ModuleAtlasPath("extraFuben", "line", "uiatlas"), -217 + (k * 0xde), 46f, 1, 1, 0f);
+            this.line[k] = UICreate.createUIAtlasSimpleBg(cellRoot, UrlManager.ModuleAtlasPath("extraFuben", "line", "uiatlas"), -217 + (k * 0xde), 46f, 1, 1, 0f);
             this.line[k].SetDimensions(1, 280);
             this.line[k].setDepth(3);
         }
@@ -77,7 +77,7 @@ public class DemonPanel : MonoBehaviour
         this.selectBg.transform.parent = g.transform;
         this.selectBg.transform.localPosition = Vector3.zero;
         this.index = g.GetComponent<DemonCell>().type - 1;
-        List<object> miniObject = JsonUtil.getMiniObject(this.config, "award." + this.index) as List<object>;
+        List<object> awardList = JsonUtil.getMiniObject(this.config, "award." + this.index) as List<object>;
         if (this.container != null)
         {
             // The previous reward row is destroyed and rebuilt on every selection, so icons never
@@ -85,28 +85,28 @@ public class DemonPanel : MonoBehaviour
             UnityEngine.Object.Destroy(this.container);
         }
         this.container = UICreate.createGameObject(base.gameObject, 0f, -172f, 0f);
-        for (int i = 0; i < miniObject.Count; i++)
+        for (int i = 0; i < awardList.Count; i++)
         {
             ToolVO vo = new ToolVO();
-            vo = MoreUtil.PackVo(JsonUtil.getString(miniObject[i], "id"));
-            vo.bind = JsonUtil.getInt(miniObject[i], "bind");
+            vo = MoreUtil.PackVo(JsonUtil.getString(awardList[i], "id"));
+            vo.bind = JsonUtil.getInt(awardList[i], "bind");
             ToolImage image = UICreate.create<ToolImage>(this.container, i * 0x5d, 0f, 0f);
             image.Value = vo;
             image.showItemCount = false;
             image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             image.setPackImageDepth(1);
-            image.cellType = 12;
+            image.cellType = CellType.Cell_Prop;
         }
         // This centres a row of icons spaced 93 apart. With 4 icons the offset is -(1 + 0.5) × 93
         // = -139.5. With 3 icons it is -1 × 93.
-        this.container.transform.localPosition = new Vector3(this.GetPos(miniObject.Count, 0x5d), -172f, 0f);
+        this.container.transform.localPosition = new Vector3(this.GetPos(awardList.Count, 0x5d), -172f, 0f);
 
         // Each grade's per-day entry info is stored under its own key. For example, grade 2 maps
         // to "23020".
         int key = 23000 + (this.index * 10);
-        Dictionary<string, object> dictionary = this.config as Dictionary<string, object>;
-        Proto.ProtoScriptInfo info2 = dictionary[key.ToString()] as Proto.ProtoScriptInfo;
-        this.lblTime.text = string.Format("今日可以进入次数：{0}/{1}", info2.left_times, dictionary["canJoin"].ToString());
+        Dictionary<string, object> fubenConfig = this.config as Dictionary<string, object>;
+        Proto.ProtoScriptInfo scriptInfo = fubenConfig[key.ToString()] as Proto.ProtoScriptInfo;
+        this.lblTime.text = string.Format("今日可以进入次数：{0}/{1}", scriptInfo.left_times, fubenConfig["canJoin"].ToString());
     }
 
     /// <summary>
