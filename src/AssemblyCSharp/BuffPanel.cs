@@ -49,12 +49,12 @@ public class BuffPanel
 	}
 	private UILabel AddLabel(GameObject go)
 	{
-		UILabel uILabel = UICreate.createLabel(go, string.Empty, 0, 0, 100, 30, 20);
-		uILabel.pivot = UIWidget.Pivot.Center;
-		uILabel.transform.localPosition = new Vector3(0f, 34f, 0f);
-		uILabel.color = Color.red;
-		uILabel.text = string.Empty;
-		return uILabel;
+		UILabel timeLabel = UICreate.createLabel(go, string.Empty, 0, 0, 100, 30, 20);
+		timeLabel.pivot = UIWidget.Pivot.Center;
+		timeLabel.transform.localPosition = new Vector3(0f, 34f, 0f);
+		timeLabel.color = Color.red;
+		timeLabel.text = string.Empty;
+		return timeLabel;
 	}
 	private Vector2 getNextPos(int index)
 	{
@@ -62,15 +62,15 @@ public class BuffPanel
 	}
 	private void refreshPos()
 	{
-		int num = 0;
+		int index = 0;
 		using (Dictionary<int, Image>.Enumerator enumerator = this.allImage.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				KeyValuePair<int, Image> current = enumerator.Current;
-				Vector2 nextPos = this.getNextPos(num);
+				Vector2 nextPos = this.getNextPos(index);
 				current.Value.setLocation(nextPos.x, nextPos.y, 0f);
-				num++;
+				index++;
 			}
 		}
 	}
@@ -87,34 +87,34 @@ public class BuffPanel
 				KeyValuePair<int, Image> current = enumerator.Current;
 				if (current.Value.gameObject == go)
 				{
-					string str = JsonUtil.getString(this.getConfig(), current.Key + ".tip");
-					BuffVo voById = this.getVoById(current.Key);
-					if (voById == null)
+					string tip = JsonUtil.getString(this.getConfig(), current.Key + ".tip");
+					BuffVo buffVo = this.getVoById(current.Key);
+					if (buffVo == null)
 					{
 						continue;
 					}
-					object[] args = new object[voById.valueList.Count];
-					for (int i = 0; i < voById.valueList.Count; i++)
+					object[] args = new object[buffVo.valueList.Count];
+					for (int i = 0; i < buffVo.valueList.Count; i++)
 					{
-						args[i] = voById.valueList[i];
+						args[i] = buffVo.valueList[i];
 					}
 					if (args.Length > 0)
 					{
-						str = string.Format(str, args);
+						tip = string.Format(tip, args);
 					}
 					long time = -1L;
 					// Buff 5011 gets a fixed suffix and no timer. Other buffs show a countdown
 					// unless endTime is -1.
-					if (voById.buffId == 5011)
+					if (buffVo.buffId == 5011)
 					{
-						str += LanUtil.getValue(110965);
+						tip += LanUtil.getValue(110965);
 					}
-					else if (voById.endTime != -1L)
+					else if (buffVo.endTime != -1L)
 					{
-						str += LanUtil.getValue(100754);
-						time = voById.endTime;
+						tip += LanUtil.getValue(100754);
+						time = buffVo.endTime;
 					}
-					IntroduceWindow.getInstance(str, time).show();
+					IntroduceWindow.getInstance(tip, time).show();
 					break;
 				}
 			}
@@ -154,7 +154,7 @@ public class BuffPanel
 		for (int i = 0; i < datalist.Count; i++)
 		{
 			BuffVo buffVo = datalist[i];
-			string str = JsonUtil.getString(this.getConfig(), LanUtil.StringProfile(new string[] { buffVo.buffId.ToString(), ".pic" })) + ".png";
+			string picName = JsonUtil.getString(this.getConfig(), LanUtil.StringProfile(new string[] { buffVo.buffId.ToString(), ".pic" })) + ".png";
 			// haveTime is the remaining seconds until endTime, counted from the current tick. The
 			// (int) cast truncates endTime before the subtraction.
 			if (JsonUtil.getString(this.getConfig(), LanUtil.StringProfile(new string[] { buffVo.buffId.ToString(), ".timeOverpic" })) != null && FuBenUtil.isKillPeople())
@@ -162,7 +162,7 @@ public class BuffPanel
 				buffVo.isOverPic = true;
 				buffVo.haveTime = (int)buffVo.endTime - GlobalVar.cur_tick;
 			}
-			string url = UrlManager.GetImagesPath(LanUtil.StringProfile(new string[] { "buff/", str }));
+			string url = UrlManager.GetImagesPath(LanUtil.StringProfile(new string[] { "buff/", picName }));
 			Image image = null;
 			if (this.allImage.TryGetValue(buffVo.buffId, out image))
 			{
@@ -179,8 +179,8 @@ public class BuffPanel
 				// new here or was cached earlier.
 				if (buffVo.isOverPic && FuBenUtil.isKillPeople())
 				{
-					UILabel value = this.AddLabel(image.gameObject);
-					this.allLabel.Add(buffVo.buffId, value);
+					UILabel timeLabel = this.AddLabel(image.gameObject);
+					this.allLabel.Add(buffVo.buffId, timeLabel);
 				}
 				this.allImage.Add(buffVo.buffId, image);
 			}
@@ -195,7 +195,7 @@ public class BuffPanel
 	}
 	private void CountDown(List<BuffVo> list)
 	{
-		bool flag = false;
+		bool hasTimeLeft = false;
 		using (List<BuffVo>.Enumerator enumerator = list.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -205,12 +205,12 @@ public class BuffPanel
 				{
 					if (current.haveTime > 0)
 					{
-						flag = true;
+						hasTimeLeft = true;
 					}
 				}
 			}
 		}
-		if (flag)
+		if (hasTimeLeft)
 		{
 			this.buffPanelCountDown.Open();
 		}
@@ -225,7 +225,7 @@ public class BuffPanel
 	/// </summary>
 	public void CountTime()
 	{
-		bool flag = false;
+		bool hasTimeLeft = false;
 		foreach (BuffVo current in this.data)
 		{
 			if (current.isOverPic)
@@ -234,11 +234,11 @@ public class BuffPanel
 				{
 					current.haveTime = current.haveTime - 1;
 					this.allLabel[current.buffId].text = TimeTransform.getInstance().transSeconds12(current.haveTime);
-					flag = true;
+					hasTimeLeft = true;
 				}
 			}
 		}
-		if (!flag)
+		if (!hasTimeLeft)
 		{
 			this.buffPanelCountDown.Close();
 		}
