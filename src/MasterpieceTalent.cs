@@ -42,10 +42,10 @@ public class MasterpieceTalent : Window {
 		bg.pivot = UIWidget.Pivot.Top;
 		bg.transform.localPosition = new Vector3 (0, 100);
 		bg.SetDimensions (355, 348);
-		UISprite tempAtlas1 = UICreate.createUISprite (base.gameObject, "defaultBaseboard10", 0, -60);
-		tempAtlas1.SetDimensions (310, 210);
-		UISprite tempAtlas2 = UICreate.createUISprite (base.gameObject, "defaultBaseboard6", 0, -16);
-		tempAtlas2.SetDimensions (288, 107);
+		UISprite outerBoard = UICreate.createUISprite (base.gameObject, "defaultBaseboard10", 0, -60);
+		outerBoard.SetDimensions (310, 210);
+		UISprite innerBoard = UICreate.createUISprite (base.gameObject, "defaultBaseboard6", 0, -16);
+		innerBoard.SetDimensions (288, 107);
 
 		lblTitle = UICreate.createLabel(base.gameObject,"资质丹",-26, 65, 100 , 30, 20);
 		lblTitle.name = "lblTitle";
@@ -119,14 +119,14 @@ public class MasterpieceTalent : Window {
 	public void refreshLabel(){
 		int beginLv = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_begin");
 		if(lblCost != null){
-			int num = 0;
+			int cost = 0;
 			// At MAX_LVL the "+1" would point past the last tier row, so the max-level branch
 			// drops it.
 			if(MasterpieceWindow.currAct.lvl < MasterpiecePanel.MAX_LVL)
-				num = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 + 1 - beginLv)+".2");
+				cost = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 + 1 - beginLv)+".2");
 			else
-				num = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 - beginLv)+".2");
-			lblCost.text = LanUtil.StringProfile(new string[]{"[52360b]"+LanUtil.getValue(110391),ToolUtil.makeMaterialString("201300018",num,lblCost,2,true)});
+				cost = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 - beginLv)+".2");
+			lblCost.text = LanUtil.StringProfile(new string[]{"[52360b]"+LanUtil.getValue(110391),ToolUtil.makeMaterialString("201300018",cost,lblCost,2,true)});
 			// Collider sits right of the label's origin so clicks land on the material text, which
 			// opens the item detail.
 			bc.center = new Vector3(100,0);
@@ -134,17 +134,17 @@ public class MasterpieceTalent : Window {
 		}
 
 		if(lblTitle != null) {
-			int maxNum = 0;
+			int maxUses = 0;
 			if(MasterpieceWindow.currAct.lvl < MasterpiecePanel.MAX_LVL)
-				maxNum = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 + 1 - beginLv)+".3");
+				maxUses = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 + 1 - beginLv)+".3");
 			else
-				maxNum = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 - beginLv)+".3");
-			lblSate.text = string.Format("[252922](当前已使用个数:{0}/{1})",MasterpieceWindow.data.drug_used,maxNum);
+				maxUses = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 - beginLv)+".3");
+			lblSate.text = string.Format("[252922](当前已使用个数:{0}/{1})",MasterpieceWindow.data.drug_used,maxUses);
 			// The next-tier cap is shown only while a further tier exists. Row "+2" is one past
 			// the current tier's row.
 			if(MasterpieceWindow.currAct.lvl + 10 < MasterpiecePanel.MAX_LVL){
-				int num2 = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 + 2 - beginLv)+".3");
-				lblSate.text += string.Format("\n下一等阶可使用个数:{0}[-]",num2);
+				int nextMaxUses = JsonUtil.getInt(MasterpieceUtil.getConfig(),"drug_used."+(MasterpieceWindow.currAct.lvl/10 + 2 - beginLv)+".3");
+				lblSate.text += string.Format("\n下一等阶可使用个数:{0}[-]",nextMaxUses);
 			}
 		}
 
