@@ -55,9 +55,9 @@ public class OnContinueWindow : Window
 		this.cutoff = UICreate.createUISprite(this.onSaleBG.gameObject, "cutoffRule", 0f, 84f, null, null);
 		this.cutoff.depth = 1;
 		this.cutoff.SetDimensions(282, 2);
-		UISprite uISprite = UICreate.createUISprite(this.onSaleBG.gameObject, "defaultBaseboard6", 0f, 8f, null, null);
-		uISprite.depth = 0;
-		uISprite.SetDimensions(272, 0x90);
+		UISprite innerBg = UICreate.createUISprite(this.onSaleBG.gameObject, "defaultBaseboard6", 0f, 8f, null, null);
+		innerBg.depth = 0;
+		innerBg.SetDimensions(272, 0x90);
 		this.titleSprite = UICreate.createUISprite(this.imageContain.gameObject, "titleBg7", 172f, -35f, null, null);
 		this.titleSprite.SetDimensions(286, 30);
 		this.titleSprite.depth = 1;
@@ -65,12 +65,12 @@ public class OnContinueWindow : Window
 		this.titleLabel = UICreate.createColorLabel(this.titleSprite.gameObject, LanUtil.getValue(100315), -25, 0, 100, 30, 20);
 		this.titleLabel.depth = 2;
 		this.titleLabel.fontSize = 22;
-		GameObject gameObject = new GameObject();
-		this.itemImage = gameObject.AddComponent<ToolImage>();
-		gameObject.name = "itemImage";
+		GameObject imageObject = new GameObject();
+		this.itemImage = imageObject.AddComponent<ToolImage>();
+		imageObject.name = "itemImage";
 		this.itemImage.ShowSingleGrid = true;
-		gameObject.layer = this.content.layer;
-		gameObject.transform.parent = this.content.transform;
+		imageObject.layer = this.content.layer;
+		imageObject.transform.parent = this.content.transform;
 		this.itemImage.setSize(65, 65);
 		this.itemImage.setLocation(75f, -50f, 0f);
 		this.itemImage.showItemCount = false;
@@ -106,18 +106,18 @@ public class OnContinueWindow : Window
 		this.broadcastBox = UICreate.createCheckBox(this.content, "checkbox", 0, 0);
 		this.broadcastBox.setLocation(55, -317, 0);
 		this.broadcastBox.transform.localScale = new Vector3(120f, 22f, 1f);
-		Button button = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 0x18);
-		button.setText(LanUtil.getValue("100203"));
-		button.setLocation(90, -265, -10);
-		button.setSize(85, 40);
-		button.setDepth(2);
-		button.onClick = new UIEventListener.VoidDelegate(this.onBtnClick);
-		Button button2 = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 0x18);
-		button2.setText(LanUtil.getValue("100204"));
-		button2.setLocation(255, -265, -10);
-		button2.setSize(85, 40);
-		button2.setDepth(2);
-		button2.onClick = new UIEventListener.VoidDelegate(this.onCancelBtnClick);
+		Button okButton = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 0x18);
+		okButton.setText(LanUtil.getValue("100203"));
+		okButton.setLocation(90, -265, -10);
+		okButton.setSize(85, 40);
+		okButton.setDepth(2);
+		okButton.onClick = new UIEventListener.VoidDelegate(this.onBtnClick);
+		Button cancelButton = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 0x18);
+		cancelButton.setText(LanUtil.getValue("100204"));
+		cancelButton.setLocation(255, -265, -10);
+		cancelButton.setSize(85, 40);
+		cancelButton.setDepth(2);
+		cancelButton.onClick = new UIEventListener.VoidDelegate(this.onCancelBtnClick);
 	}
 
 	public void showWindow(ToolVO Value)
@@ -153,7 +153,7 @@ public class OnContinueWindow : Window
 		this.costTotalPriceText.text = LanUtil.getValue("100307") + (this.priceInput.text * this.data.auctionData.counts).ToString();
 	}
 
-	private void onBtnClick(GameObject gameObject)
+	private void onBtnClick(GameObject go)
 	{
 		Hashtable hashtable = new Hashtable();
 		hashtable.Add("market_index", this.data.auctionData.market_index);
@@ -166,7 +166,7 @@ public class OnContinueWindow : Window
 		this.destroy();
 	}
 
-	private void onCancelBtnClick(GameObject gameObject)
+	private void onCancelBtnClick(GameObject go)
 	{
 		this.destroy();
 	}
@@ -175,9 +175,9 @@ public class OnContinueWindow : Window
 	{
 		if (OnContinueWindow.instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			OnContinueWindow.instance = gameObject.AddComponent<OnContinueWindow>();
-			gameObject.name = "OnContinueWindow";
+			GameObject windowObject = new GameObject();
+			OnContinueWindow.instance = windowObject.AddComponent<OnContinueWindow>();
+			windowObject.name = "OnContinueWindow";
 		}
 		return OnContinueWindow.instance;
 	}
