@@ -56,9 +56,9 @@ public class PetEggItem : BasePanel
 
 	public void initComponet()
 	{
-		float num = 179f;
-		float num2 = -32f;
-		this.nameBg = UICreate.createUISprite(base.gameObject, "titleBg8", num, num2, null, null);
+		float nameBgX = 179f;
+		float nameBgY = -32f;
+		this.nameBg = UICreate.createUISprite(base.gameObject, "titleBg8", nameBgX, nameBgY, null, null);
 		this.nameBg.SetDimensions(291, 30);
 		this.nameBg.name = "nameBg";
 		this.nameBg.depth = 0;
@@ -144,19 +144,19 @@ public class PetEggItem : BasePanel
 			this.itemLvlText.text = ToolUtil.BIND_TYPE_ARR[data.bind];
 			// The aptitude comes from the item's pack config entry; if the key is absent, the
 			// aptitude text stays empty.
-			Dictionary<string, object> dictionary = JsonUtil.getMiniObject(PackConfig.getConfig(), data.id) as Dictionary<string, object>;
-			string text = "";
-			object obj;
-			if (dictionary.TryGetValue(PetEggItem.aptitudeStr, out obj))
+			Dictionary<string, object> packEntry = JsonUtil.getMiniObject(PackConfig.getConfig(), data.id) as Dictionary<string, object>;
+			string aptitude = "";
+			object aptitudeValue;
+			if (packEntry.TryGetValue(PetEggItem.aptitudeStr, out aptitudeValue))
 			{
-				text = obj.ToString();
+				aptitude = aptitudeValue.ToString();
 			}
 			this.itemDesText.text = string.Concat(new string[]
 			                                      {
 				data.des,
 				"\n",
 				LanUtil.getValue(105467),
-				text
+				aptitude
 			});
 			if (data.sysPrice > 0)
 			{
