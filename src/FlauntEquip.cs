@@ -262,24 +262,24 @@ public class FlauntEquip : BasePanel
 
 		Proto10001 vProto = MsgUtil.unSerialize(message.msg, typeof(Proto10001)) as Proto10001;
 
-		EquipVO data2 = MoreUtil.equip(vProto.item_id.ToString()) as EquipVO;
-		data2.bind = vProto.bind_status;
-		data2.intensifyLevel = vProto.refine_level;
-		data2.jewel_list = vProto.jewel_lists;
-		data2.specialJewel = vProto.special_jewels;
-		SetEquipWashInfo(data2,vProto);
-		itemImage.Value = data2;
-		itemCareerLabel.text = LanUtil.StringProfile(LanUtil.getValue(100585), ToolUtil.career[data2.career]);
-		itemPartText.text = LanUtil.StringProfile(LanUtil.getValue(100557), ToolUtil.partLabel[data2.part]);
-		itemNameText.text = ToolUtil.getEquipItemName(data2);
-		itemLvlText.text = LanUtil.getValue("100546") + data2.use_lvl;
+		EquipVO equip = MoreUtil.equip(vProto.item_id.ToString()) as EquipVO;
+		equip.bind = vProto.bind_status;
+		equip.intensifyLevel = vProto.refine_level;
+		equip.jewel_list = vProto.jewel_lists;
+		equip.specialJewel = vProto.special_jewels;
+		SetEquipWashInfo(equip,vProto);
+		itemImage.Value = equip;
+		itemCareerLabel.text = LanUtil.StringProfile(LanUtil.getValue(100585), ToolUtil.career[equip.career]);
+		itemPartText.text = LanUtil.StringProfile(LanUtil.getValue(100557), ToolUtil.partLabel[equip.part]);
+		itemNameText.text = ToolUtil.getEquipItemName(equip);
+		itemLvlText.text = LanUtil.getValue("100546") + equip.use_lvl;
 		itemGradeText.transform.localPosition = new Vector3(32, containMAXHeight, 0f);
 
-		int itemPart = ToolUtil.getEquipsPart(data2.id);
+		int itemPart = ToolUtil.getEquipsPart(equip.id);
 
-		if (data2.color >= 5)
+		if (equip.color >= 5)
 		{
-			itemWearLvlText.text = string.Format(LanUtil.getValue(100588), data2.use_lvl - data2.wearLvl);
+			itemWearLvlText.text = string.Format(LanUtil.getValue(100588), equip.use_lvl - equip.wearLvl);
 		}
 		else itemWearLvlText.text = "";
 
@@ -290,7 +290,7 @@ public class FlauntEquip : BasePanel
 			tempOldEquipScore = IntensifyUtil.GetForce(tempOldEquip);
 		}
 
-		equipScore = IntensifyUtil.GetForce(data2);
+		equipScore = IntensifyUtil.GetForce(equip);
 		if (tempOldEquip != null)
 		{
 			if (equipScore > tempOldEquipScore)
@@ -328,45 +328,45 @@ public class FlauntEquip : BasePanel
 		separatorSprite2.transform.localPosition = new Vector3(183f, containMAXHeight, 0);
 		containMAXHeight = containMAXHeight - 40;
 		itemProText.text = "[643a1f]";
-		if (data2.attack_min > 0)
+		if (equip.attack_min > 0)
 		{
 			itemProText.text += IntensifyUtil.switchProStringToName("attack") +
-				"：" + get3LengthStrByStr(data2.attack_min + "-" + data2.attack_max) + equipDetail(data2, "attack") + "\n";
+				"：" + get3LengthStrByStr(equip.attack_min + "-" + equip.attack_max) + equipDetail(equip, "attack") + "\n";
 		}
-		if (data2.defence_min > 0)
+		if (equip.defence_min > 0)
 		{
 			itemProText.text += IntensifyUtil.switchProStringToName("defence") +
-				"：" + get3LengthStrByStr(data2.defence_min + "-" + data2.defence_max) + equipDetail(data2, "defence") + "\n";
+				"：" + get3LengthStrByStr(equip.defence_min + "-" + equip.defence_max) + equipDetail(equip, "defence") + "\n";
 		}
-		if (data2.hp > 0)
+		if (equip.hp > 0)
 		{
 			itemProText.text += IntensifyUtil.switchProStringToName("health") +
-				"：" + get3LengthStrByStr(data2.hp.ToString()) + equipDetail(data2, "health") + "\n";
+				"：" + get3LengthStrByStr(equip.hp.ToString()) + equipDetail(equip, "health") + "\n";
 		}
 		itemProText.transform.localPosition = new Vector3(32, containMAXHeight, 0f);
 		containMAXHeight -= (int)itemProText.printedSize.y - 10;
 
 		// The special section is shown only when the first special attribute has a nonzero value;
 		// its separator title is activated and positioned once the list height is known.
-		if (data2.superInfo.Count > 0 && data2.superInfo[0].currPro != 0) 
+		if (equip.superInfo.Count > 0 && equip.superInfo[0].currPro != 0) 
 		{
 			separatorSprite3.gameObject.SetActive(true);
 			separatorSprite3.transform.localPosition = new Vector3(183f, containMAXHeight, 0f);
 			containMAXHeight = containMAXHeight - 20;
 			itemSuperProText.gameObject.SetActive(true);
 			itemSuperProText.text = "[643a1f]";
-			for (int k = 0; k < data2.superInfo.Count; k++) 
+			for (int k = 0; k < equip.superInfo.Count; k++) 
 			{
-				EquipWashGroupVO item = data2.superInfo[k];
+				EquipWashGroupVO item = equip.superInfo[k];
 				itemSuperProText.text += IntensifyUtil.switchProStringToName(item.attribute_type) + ":" + item.currPro 
 					+ "（" + item.minPro + "-" + item.maxPro + "）";
-				if (k < data2.superInfo.Count - 1) itemSuperProText.text += "\n";
+				if (k < equip.superInfo.Count - 1) itemSuperProText.text += "\n";
 			}
 			itemSuperProText.transform.localPosition = new Vector3(32, containMAXHeight, 0f);
 			containMAXHeight = containMAXHeight - (int)itemSuperProText.printedSize.y - 14;
 		}
 
-		if (data2.isWashed()) 
+		if (equip.isWashed()) 
 		{
 			separatorSprite6.gameObject.SetActive(true);
 			separatorSprite6.transform.localPosition = new Vector3(183f, containMAXHeight, 0f);
@@ -374,9 +374,9 @@ public class FlauntEquip : BasePanel
 			itemWashLabel.gameObject.SetActive(true);
 			itemWashLabel.transform.localPosition = new Vector3(32, containMAXHeight, 0f);
 			itemWashLabel.text = "[643a1f]";
-			for (int k = 0; k < data2.washInfo.currWashInfo.Count; k++) 
+			for (int k = 0; k < equip.washInfo.currWashInfo.Count; k++) 
 			{
-				EquipWashGroupVO item = data2.washInfo.currWashInfo[k];
+				EquipWashGroupVO item = equip.washInfo.currWashInfo[k];
 				// Non-positive rerolled values are skipped, but the k%2 pairing still counts them,
 				// so a skipped entry can shift where the line breaks fall.
 				if (item.currPro <= 0) continue;
@@ -388,12 +388,12 @@ public class FlauntEquip : BasePanel
 			}
 			// An odd count leaves the last line without a trailing newline, so it gets a different
 			// spacing adjustment.
-			if (data2.washInfo.currWashInfo.Count % 2 == 0)
+			if (equip.washInfo.currWashInfo.Count % 2 == 0)
 				containMAXHeight -= (int)itemWashLabel.printedSize.y - 10;
 			else containMAXHeight = containMAXHeight - (int)itemWashLabel.printedSize.y - 13;
 		}
 
-		if (data2.jewel_list.Count > 0) 
+		if (equip.jewel_list.Count > 0) 
 		{
 			separatorSprite4.gameObject.SetActive(true);
 			separatorSprite4.transform.localPosition = new Vector3(183f, containMAXHeight, 0f);
@@ -401,23 +401,23 @@ public class FlauntEquip : BasePanel
 			itemInlayLabel.gameObject.SetActive(true);
 			itemInlayLabel.transform.localPosition = new Vector3(32, containMAXHeight, 0f);
 			itemInlayLabel.text = "[643a1f]";
-			for (int k = 0; k < data2.jewel_list.Count; k++) 
+			for (int k = 0; k < equip.jewel_list.Count; k++) 
 			{
-				ToolVO vo = MoreUtil.getVoById(data2.jewel_list[k].obj_id.ToString());
+				ToolVO vo = MoreUtil.getVoById(equip.jewel_list[k].obj_id.ToString());
 				itemInlayLabel.text += vo.name + "     ";
 				for (int l = 0; l < vo.proList.Count; l++) 
 				{
 					List<object> attr = vo.proList[l] as List<object>;
 					itemInlayLabel.text += IntensifyUtil.switchProStringToName(attr[0].ToString()) + "：" + attr[1];
 				}
-    			if (k < data2.jewel_list.Count - 1) itemInlayLabel.text += "\n";
+    			if (k < equip.jewel_list.Count - 1) itemInlayLabel.text += "\n";
 			}
 			containMAXHeight = containMAXHeight - (int)itemInlayLabel.printedSize.y;
 		}
 
 		// With only special gems the gem label is reused with a heading text, and the special gem
 		// entries below are appended to it.
-		if (data2.jewel_list.Count <= 0 && data2.specialJewel.Count > 0)
+		if (equip.jewel_list.Count <= 0 && equip.specialJewel.Count > 0)
 		{
 			containMAXHeight -= 5;
 			itemInlayLabel.gameObject.SetActive(true);
@@ -426,12 +426,12 @@ public class FlauntEquip : BasePanel
 			containMAXHeight -= 24;
 		}
 
-		for (int k = 0; k < data2.specialJewel.Count; k++)
+		for (int k = 0; k < equip.specialJewel.Count; k++)
 		{
 			// Slots with obj_id 0 are skipped; each filled slot adds one 24-unit line.
-			if (data2.specialJewel[k].obj_id != 0)
+			if (equip.specialJewel[k].obj_id != 0)
 			{
-				ToolVO vo = MoreUtil.getVoById(data2.specialJewel[k].obj_id.ToString());
+				ToolVO vo = MoreUtil.getVoById(equip.specialJewel[k].obj_id.ToString());
 				itemInlayLabel.text += "\n" + vo.name + "     ";
 				for (int l = 0; l < vo.proList.Count; l++)
 				{
@@ -486,10 +486,10 @@ public class FlauntEquip : BasePanel
 		itemPriceText.transform.localPosition = new Vector3(32, containMAXHeight - 10, 0f);
 		downBtn.setLocation(270, containMAXHeight - 18, -10);
 		upBtn.setLocation(305, containMAXHeight - 17, -10);
-		if (data2.sysPrice > 0)
+		if (equip.sysPrice > 0)
 		{
-			itemPriceText.text = LanUtil.getValue(105501) + "    " + data2.sysPrice;
-			moneySprite.spriteName = "money_" + data2.sellMoneyType;
+			itemPriceText.text = LanUtil.getValue(105501) + "    " + equip.sysPrice;
+			moneySprite.spriteName = "money_" + equip.sellMoneyType;
 			moneySprite.MakePixelPerfect();
 			moneySprite.transform.localPosition = new Vector3(97, containMAXHeight - 20, 0);
 			moneySprite.gameObject.SetActive(true);
@@ -513,17 +513,17 @@ public class FlauntEquip : BasePanel
 		// Stars encode the refine level in tiers of ten: the first level%10 stars use tier
 		// level/10+1 and the rest use tier level/10. For example level 23 shows 3 stars of
 		// "petSoulStar3" and 7 of "petSoulStar2".
-		int refine_level = data2.intensifyLevel;
+		int refine_level = equip.intensifyLevel;
 		for (int m = 0; m < 10; m++)
 		{
-			int k = refine_level / 10;
+			int tier = refine_level / 10;
 			if (m < refine_level % 10)
 			{
-				spriteList[m].spriteName = LanUtil.StringProfile("petSoulStar", (k + 1).ToString());
+				spriteList[m].spriteName = LanUtil.StringProfile("petSoulStar", (tier + 1).ToString());
 			}
 			else
 			{
-				spriteList[m].spriteName = LanUtil.StringProfile("petSoulStar", k.ToString());
+				spriteList[m].spriteName = LanUtil.StringProfile("petSoulStar", tier.ToString());
 			}
 		}
 	}
@@ -536,13 +536,13 @@ public class FlauntEquip : BasePanel
 	private string equipDetail(ToolVO tempVO, string pro)
 	{
 		EquipVO vo = tempVO as EquipVO;
-		string temp = "";
+		string bonusText = "";
 		if (IntensifyConfig.getConfig() != null)
 		{
 			List<string> tArr = IntensifyUtil.getProString();
 			System.Collections.Generic.Dictionary<string, object> grovalConfig = JsonUtil.getMiniObject(IntensifyConfig.getConfig(), "1") as System.Collections.Generic.Dictionary<string, object>;
-			int num = (JsonUtil.getMiniObject(grovalConfig, "refine_result") as List<object>).Count;
-			for (int i = 0; i < num; i++)
+			int resultCount = (JsonUtil.getMiniObject(grovalConfig, "refine_result") as List<object>).Count;
+			for (int i = 0; i < resultCount; i++)
 			{
 				if (JsonUtil.getInt(grovalConfig, "refine_result." + i + ".equip_part") == vo.part)
 				{
@@ -562,7 +562,7 @@ public class FlauntEquip : BasePanel
 							}
 							else
 							{
-								temp += HtmlUtil.Color("+" + DataUtils.absInt(p1 - p2), "1f9fbb");
+								bonusText += HtmlUtil.Color("+" + DataUtils.absInt(p1 - p2), "1f9fbb");
 								break;
 							}
 						}
@@ -571,7 +571,7 @@ public class FlauntEquip : BasePanel
 				}
 			}
 		}
-		return temp;
+		return bonusText;
 	}
 
 	/// <summary>
