@@ -119,12 +119,12 @@ public class HeartPropertyPanel : MonoBehaviour
 
         for (int i = 0; i < 10; i++)
         {
-            UISprite star1 = UICreate.createUISprite(gameObject, "petSoulStar0", 0, 0);
-            star1.transform.localPosition = new Vector3(-123 + i * 27, -297);
-            star1.SetDimensions(28, 28);
-            star1.depth = 3;
-            star1.name = "star" + i;
-            starList.Add(star1);
+            UISprite star = UICreate.createUISprite(gameObject, "petSoulStar0", 0, 0);
+            star.transform.localPosition = new Vector3(-123 + i * 27, -297);
+            star.SetDimensions(28, 28);
+            star.depth = 3;
+            star.name = "star" + i;
+            starList.Add(star);
         }
         
 
@@ -156,8 +156,8 @@ public class HeartPropertyPanel : MonoBehaviour
 	{
 		if (getLackByGold() > 0 && !autoUseBox.Selected)
 		{
-			bool flag = false;
-			if (!NoMoreTipsWindow.tipsDic2.TryGetValue("masterpiece", out flag) || !flag)
+			bool noMoreTips = false;
+			if (!NoMoreTipsWindow.tipsDic2.TryGetValue("masterpiece", out noMoreTips) || !noMoreTips)
 			{
                 NoMoreTipsWindow.boxShow = true;
                 NoMoreTipsWindow.showPopup("masterpiece", string.Format(LanUtil.getValue(110958), getLackByGold()), autoAndUpgrade, null, LanUtil.getValue(107426), LanUtil.getValue(107427));
@@ -184,7 +184,7 @@ public class HeartPropertyPanel : MonoBehaviour
 	{
 		ToolVO toolVo = new ToolVO();
 		toolVo = MoreUtil.PackVo("201300014");
-		toolVo.packType = 4;
+		toolVo.packType = (int)PackIndex.Material;
 		ItemDetailUtil.openDetail(12, toolVo);
 	}
 
@@ -293,8 +293,8 @@ public class HeartPropertyPanel : MonoBehaviour
             // The target is read from config by row (lastLvl / 10 + 1) and slot (lastLvl % 10),
             // then shifted by -820 and +25 into this panel's local space. JSON numbers arrive as
             // long, hence the casts.
-            List<object> l = JsonUtil.getMiniObject(HeartUtil.getConfig(), ((lastLvl / 10) + 1) + ".position." + (lastLvl % 10)) as List<object>;
-            Vector3 des = new Vector3((long)l[0] - 820, (long)l[1] + 25);
+            List<object> coords = JsonUtil.getMiniObject(HeartUtil.getConfig(), ((lastLvl / 10) + 1) + ".position." + (lastLvl % 10)) as List<object>;
+            Vector3 des = new Vector3((long)coords[0] - 820, (long)coords[1] + 25);
 
             iTween.MoveTo(starEffect.gameObject, iTween.Hash("position", des, "time", 0.4f, "islocal", true));
 
@@ -360,13 +360,13 @@ public class HeartPropertyPanel : MonoBehaviour
 	/// </summary>
 	private int getForce(Dictionary<string, int> proDic)
 	{
-        double force = 0;
+        double fightPower = 0;
 
-        force += proDic["attack"] + proDic["defence"] + proDic["health"] / 50f + proDic["hit"] * 2 + proDic["dodge"] * 2 + proDic["crit"] + proDic["toughness"] + proDic["attack"] * PlayerData.getInstance().data.damage +
+        fightPower += proDic["attack"] + proDic["defence"] + proDic["health"] / 50f + proDic["hit"] * 2 + proDic["dodge"] * 2 + proDic["crit"] + proDic["toughness"] + proDic["attack"] * PlayerData.getInstance().data.damage +
                  (proDic["defence"] * 2) * PlayerData.getInstance().data.reduction;
 
-        force *= 2;
-		return (int)(force);
+        fightPower *= 2;
+		return (int)(fightPower);
 	}
 
 	/// <summary>
