@@ -45,9 +45,9 @@ public class MasterpiecePanel : MonoBehaviour {
 	/// </summary>
 	private int lastLvl=0;
 	void Start(){
-		UIAtlasSimpleBg bg = UICreate.createUIAtlasSimpleBg (gameObject, UrlManager.ModuleAtlasPath ("artifact", "force", "uiatlas"), -53, -44);
-		bg.depth = 2;
-		cleanList.Add (bg);
+		UIAtlasSimpleBg forceBg = UICreate.createUIAtlasSimpleBg (gameObject, UrlManager.ModuleAtlasPath ("artifact", "force", "uiatlas"), -53, -44);
+		forceBg.depth = 2;
+		cleanList.Add (forceBg);
 
 		UISprite titlebg = UICreate.createUISprite (gameObject, "titleBg4", -1, -85);
 		titlebg.SetDimensions (276, 34);
@@ -321,11 +321,11 @@ public class MasterpiecePanel : MonoBehaviour {
 	int getForce(Dictionary<string, int> proDic){
 		// Example, with damage and reduction at 0: attack 100, defence 50, health 1000, hit 10,
 		// dodge 10, crit 5, toughness 5 gives (100+50+20+20+20+5+5)*2 = 440.
-		double num=0;
-		num +=  proDic["attack"] + proDic["defence"] + proDic["health"] / 50f  + proDic["hit"] * 2  + proDic["dodge"] * 2 + 
+		double fightPower=0;
+		fightPower +=  proDic["attack"] + proDic["defence"] + proDic["health"] / 50f  + proDic["hit"] * 2  + proDic["dodge"] * 2 + 
 			proDic["crit"]  + proDic["toughness"] + proDic["attack"]*PlayerData.getInstance().data.damage + proDic["defence"]*2*PlayerData.getInstance().data.reduction;
-		num*=2;
-		return (int)num;
+		fightPower*=2;
+		return (int)fightPower;
 	}
 
 	//获取当前阶进阶所需属性
