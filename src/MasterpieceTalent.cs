@@ -107,7 +107,7 @@ public class MasterpieceTalent : Window {
 	{
 		ToolVO vo = new ToolVO ();
 		vo = MoreUtil.PackVo ("201300018");
-		vo.packType = 4;
+		vo.packType = (int)PackIndex.Material;
 		ItemDetailUtil.openDetail(12,vo);
 	}
 
