@@ -188,13 +188,13 @@ public class PackListContainer : MonoBehaviour
 	}
 
 	/// <summary>0 nothing chosen, -1 leave the sale mode, more: the number chosen.</summary>
-	public void updateSale (int s)
+	public void updateSale (int saleCount)
 	{
 		if (saleBtn == null)
 			return;
-		if (s == 0) {
+		if (saleCount == 0) {
 			saleBtn.setText (LanUtil.getValue (100204));
-		} else if (s == -1) {
+		} else if (saleCount == -1) {
 			saleBtn.setText (LanUtil.getValue (100223));
 			PackUtil.getInstance ().isAllSale = false;
 			PackUtil.getInstance ().allSaleList.Clear ();
