@@ -217,8 +217,8 @@ public class PetProtect : MonoBehaviour, ITabbed
         petModelName = MountAndPetDataCenter.currentSelectPetModel.ToString();
         if (currentPetVO == null) return;
         config = ConfigManager.getInstance().getMiniJson("pet");
-        ProtoBaseBeastInfo vo = MountAndPetDataCenter._petDetailInfoDic[currentPetVO.petID];
-        if (vo.guard == 1)
+        ProtoBaseBeastInfo beastInfo = MountAndPetDataCenter._petDetailInfoDic[currentPetVO.petID];
+        if (beastInfo.guard == 1)
         {
             btnProtect.setText("取消守护");
         }
@@ -257,24 +257,24 @@ public class PetProtect : MonoBehaviour, ITabbed
     private void SetText()
     {
         //获取技能加的百分比
-        int num = 0;
+        int skillRate = 0;
         for (int i = 0; i < currentPetVO.skillList.Count;i++)
         {
-            num = currentPetVO.skillList[i].transform + num;
+            skillRate = currentPetVO.skillList[i].transform + skillRate;
         }
         //获得资质转化率
-        float ab_num = currentPetVO.ability_trans_rate;
+        float abilityRate = currentPetVO.ability_trans_rate;
         // nameColorValue returns -1 when the aptitude is below every threshold, and indexing
         // nameColor with -1 throws. The six colour tags line up with thresholds 0 to 5.
         lblPetName.text = nameColor[nameColorValue(currentPetVO.beastAbility)] + currentPetVO.petName + "[-]";
         lblBeastAbility.text = string.Format("资质:{0}", currentPetVO.beastAbility);
-        lblChange.text = string.Format("属性转化率:{0}%(资质)+{1}%(技能)", Mathf.CeilToInt(ab_num), num);
+        lblChange.text = string.Format("属性转化率:{0}%(资质)+{1}%(技能)", Mathf.CeilToInt(abilityRate), skillRate);
         lblActtack.text = string.Format("攻击:     {0}\n暴击:     {1}\n命中:     {2}\n元素攻击:{3}", currentPetVO.attack, currentPetVO.crite, currentPetVO.hit, currentPetVO.elementAtack);
 
         // Both rates are percentages, so their sum is divided by 100. Example: aptitude 12.4 plus
         // skills 8 gives 0.204, and attack 500 shows as CeilToInt(102.0) = 102. The rate line
         // above shows CeilToInt(12.4) = 13, so the two labels can disagree by the rounding.
-        float rate = (ab_num+num)/100;
+        float rate = (abilityRate+skillRate)/100;
         lblNextAttack.text = string.Format("{0}\n{1}\n{2}\n{3}", Mathf.CeilToInt(currentPetVO.attack * rate), Mathf.CeilToInt(currentPetVO.crite * rate), Mathf.CeilToInt(currentPetVO.hit * rate), Mathf.CeilToInt(currentPetVO.elementAtack * rate));
     }
     private void SetModel()
@@ -328,7 +328,7 @@ public class PetProtect : MonoBehaviour, ITabbed
         // Five skills make one page, so 6 skills give CeilToInt(1.2) = 2 pages. skillList is
         // static and only ever grows, so stale ids from earlier pets still count toward the page
         // total.
-        int _num = Mathf.CeilToInt(skillList.Count / 5f);
+        int pageCount = Mathf.CeilToInt(skillList.Count / 5f);
         switch (go.name)
         {
             case "left_Arrow":
@@ -338,7 +338,7 @@ public class PetProtect : MonoBehaviour, ITabbed
                 }
                 break;
             case "right_Arrow":
-                if (pageIndex < _num - 1)
+                if (pageIndex < pageCount - 1)
                 {
                     pageIndex++;
                 }
@@ -453,17 +453,17 @@ public class PetProtect : MonoBehaviour, ITabbed
         return phase;
     }
 
-    void LoadMountEffects(string petModelName)
+    void LoadMountEffects(string modelName)
     {
         Dictionary<string, object> curConifg = MountEvolutionConfig.getPetConfig();
         if (curConifg == null) return;
-        List<object> petPoint = JsonUtil.getMiniObject(curConifg, petModelName + ".petPoint") as List<object>;
+        List<object> petPoint = JsonUtil.getMiniObject(curConifg, modelName + ".petPoint") as List<object>;
         for (int i = 0; i < petPoint.Count; ++i)
         {
             EffectVO vo = new EffectVO();
-            List<object> temp = petPoint[i] as List<object>;
-            vo.point = temp[0].ToString();
-            vo.effect = "GUI_" + temp[1].ToString();
+            List<object> pointEntry = petPoint[i] as List<object>;
+            vo.point = pointEntry[0].ToString();
+            vo.effect = "GUI_" + pointEntry[1].ToString();
             
             LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(vo.effect, "mounts/effects"), LoadMountEffectsCompelete, vo, null, null, (int)LoadType.FORVER);
         }
