@@ -59,17 +59,17 @@ public class PiFengPanel : MonoBehaviour
 	private UIEffect starEffect;
 	private void Start()
 	{
-        UIAtlasSimpleBg _simple = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("artifact", "force"), -53,-40,1,1,0);
-        _simple.depth = 2;
-        this.cleanList.Add(_simple);
+        UIAtlasSimpleBg forceBg = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("artifact", "force"), -53,-40,1,1,0);
+        forceBg.depth = 2;
+        this.cleanList.Add(forceBg);
 
-        UISprite _titleBg = UICreate.createUISprite(this.gameObject, "titleBg4", -10, -80);
-        _titleBg.SetDimensions(250, 34);
-        _titleBg.depth = 1;
+        UISprite titleBg = UICreate.createUISprite(this.gameObject, "titleBg4", -10, -80);
+        titleBg.SetDimensions(250, 34);
+        titleBg.depth = 1;
 
-        UIAtlasSimpleBg _prop = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("artifact", "prop"), 2, -79, 1,1, 0);
-        _prop.depth = 2;
-        this.cleanList.Add(_prop);
+        UIAtlasSimpleBg propBg = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("artifact", "prop"), 2, -79, 1,1, 0);
+        propBg.depth = 2;
+        this.cleanList.Add(propBg);
         this.lblContinuousClick = UICreate.createLabel(this.gameObject, LanUtil.getValue(110957), -114, -480, 100, 30, 20);
         this.lblContinuousClick.effectStyle = UILabel.Effect.None;
         this.lblContinuousClick.depth = 2;
@@ -124,20 +124,20 @@ public class PiFengPanel : MonoBehaviour
         // Ten stars, one per step inside a tier: rank % 10 of them are lit, so rank 23 lights 3.
         for (int i = 0; i < 10; i++)
         {
-        	UISprite _star = UICreate.createUISprite(this.gameObject,"petSoulStar0",0,0);
-        	_star.transform.localPosition=new Vector3(-123+i*27,-300,0);
-            _star.SetDimensions(28, 28);
-            _star.depth = 3;
-            _star.name="star"+i;
-        	this.starList.Add(_star);
+        	UISprite star = UICreate.createUISprite(this.gameObject,"petSoulStar0",0,0);
+        	star.transform.localPosition=new Vector3(-123+i*27,-300,0);
+            star.SetDimensions(28, 28);
+            star.depth = 3;
+            star.name="star"+i;
+        	this.starList.Add(star);
         }
         for (int j = 0; j < 7; j++)
         {
-        	UISprite _upArrow=UICreate.createUISprite(this.gameObject,"up_arrow",22,-115-j*20.33f);
-            _upArrow.depth = 3;
-            _upArrow.gameObject.SetActive(false);
-            _upArrow.SetDimensions(18, 18);
-        	this.upArrowList.Add(_upArrow);
+        	UISprite upArrow=UICreate.createUISprite(this.gameObject,"up_arrow",22,-115-j*20.33f);
+            upArrow.depth = 3;
+            upArrow.gameObject.SetActive(false);
+            upArrow.SetDimensions(18, 18);
+        	this.upArrowList.Add(upArrow);
         }
         // Read here, so any max-rank check that runs before Start sees 0.
         PiFengPanel.MAX_LVL=JsonUtil.getInt(PiFengUtil.getConfig(), "max_lvl");
@@ -168,10 +168,10 @@ public class PiFengPanel : MonoBehaviour
         }
         if (this.getLackByGold() > 0L && !this.autoUseBox.Selected)
         {
-            bool flag = false;
+            bool noMoreTips = false;
             // The tip is skipped only when "masterpiece" is stored as true in tipsDic2; a missing
             // key counts as "show again".
-            if (!NoMoreTipsWindow.tipsDic2.TryGetValue("masterpiece", out flag) || !flag)
+            if (!NoMoreTipsWindow.tipsDic2.TryGetValue("masterpiece", out noMoreTips) || !noMoreTips)
             {
                 NoMoreTipsWindow.boxShow = true;
                 NoMoreTipsWindow.showPopup("masterpiece", string.Format(LanUtil.getValue(110958), this.getLackByGold()), new NoMoreTipsWindow.OKCallback(this.autoAndUpgrade), null, LanUtil.getValue(107426), LanUtil.getValue(107427));
@@ -205,10 +205,10 @@ public class PiFengPanel : MonoBehaviour
     #region 点击法阵材料显示物品详细信息
     public void ClickDetail(GameObject go)
     {
-        ToolVO _tVo = new ToolVO();
-        _tVo = MoreUtil.PackVo("201300027");
-        _tVo.packType = 4;
-        AssemblyCSharp.ItemDetailUtil.openDetail(12, _tVo);
+        ToolVO toolVo = new ToolVO();
+        toolVo = MoreUtil.PackVo("201300027");
+        toolVo.packType = (int)PackIndex.Material;
+        AssemblyCSharp.ItemDetailUtil.openDetail(12, toolVo);
     }
     #endregion
 
@@ -233,12 +233,12 @@ public class PiFengPanel : MonoBehaviour
         int capstoneCounts = PackListUtil.getInstance().getVoInBag("201300027").counts;
         int capstoneLack = (reqCount > capstoneCounts) ? (reqCount - capstoneCounts) : 0;
 
-        int num2 = JsonUtil.getInt(PiFengUtil.getConfig(), "cost." + this.act.lvl + ".money.3");
+        int costCopper = JsonUtil.getInt(PiFengUtil.getConfig(), "cost." + this.act.lvl + ".money.3");
         // Bound and unbound coins count as one pool against the coin cost.
-        long gold = PlayerData.getInstance().data.moneyData.bind_coppper + PlayerData.getInstance().data.moneyData.copper;
-        long num4 = (num2 > gold) ? num2 - gold : 0L;
-        // num4 / 1000f is a float divide, so a coin shortfall of 1 still costs 1 gold.
-        return (capstoneLack * MoreUtil.PackVo("201300027").goldPrice) + Mathf.CeilToInt(num4 / 1000f);
+        long ownedCopper = PlayerData.getInstance().data.moneyData.bind_coppper + PlayerData.getInstance().data.moneyData.copper;
+        long lackCopper = (costCopper > ownedCopper) ? costCopper - ownedCopper : 0L;
+        // lackCopper / 1000f is a float divide, so a coin shortfall of 1 still costs 1 gold.
+        return (capstoneLack * MoreUtil.PackVo("201300027").goldPrice) + Mathf.CeilToInt(lackCopper / 1000f);
     }
     #endregion
 
@@ -258,8 +258,8 @@ public class PiFengPanel : MonoBehaviour
             this.lblCost.text = LanUtil.StringProfile(new string[] { LanUtil.getValue(110391), ToolUtil.makeMaterialString("201300027", reqCount, this.lblCost, 2, true).Replace("563311", "ffffff") });
             this.bc.size = new Vector3(80, 30f);
             this.bc.center = new Vector3(80f, (0f) );
-            int num2 = JsonUtil.getInt(PiFengUtil.getConfig(), "cost." + this.act.lvl + ".money.3");
-            this.moneyLabel.setText(MoneyConfig.makeMoneyString(num2, 4, true, "563311").Replace("563311", "ffffff"));
+            int costCopper = JsonUtil.getInt(PiFengUtil.getConfig(), "cost." + this.act.lvl + ".money.3");
+            this.moneyLabel.setText(MoneyConfig.makeMoneyString(costCopper, 4, true, "563311").Replace("563311", "ffffff"));
             this.moneyLabel2.setText(MoneyConfig.makeLongMoneyString(getLackByGold(), 3, true).Replace("563311", "ffffff"));
             // Progress inside a rank is on a fixed 0..1000 scale; act.process is taken as already
             // within it.
@@ -335,8 +335,7 @@ public class PiFengPanel : MonoBehaviour
 
     private Dictionary<string, int> getCurrPropDic(int lvl)
     {
-        Dictionary<string, int>  dic = this.getPropDic(lvl);
-        return dic;
+        return this.getPropDic(lvl);
     }
     internal void refreshProp()
     {
@@ -373,21 +372,21 @@ public class PiFengPanel : MonoBehaviour
     /// </summary>
     private int getForce(Dictionary<string, int> proDic)
     {
-        double num = 0.0;
-        num += ((((((proDic["attack"] + proDic["defence"]) + (proDic["health"] / 50f)) + (proDic["hit"] * 2)) + (proDic["dodge"] * 2)) + proDic["crit"]) + proDic["toughness"]) + (proDic["attack"] * PlayerData.getInstance().data.damage) + (proDic["defence"] * 2 * PlayerData.getInstance().data.reduction);
-        return (int)(num*2);
+        double fightPower = 0.0;
+        fightPower += ((((((proDic["attack"] + proDic["defence"]) + (proDic["health"] / 50f)) + (proDic["hit"] * 2)) + (proDic["dodge"] * 2)) + proDic["crit"]) + proDic["toughness"]) + (proDic["attack"] * PlayerData.getInstance().data.damage) + (proDic["defence"] * 2 * PlayerData.getInstance().data.reduction);
+        return (int)(fightPower*2);
     }
     #endregion
 
     #region 获取 提升属性
     private Dictionary<string, int> getUpgradeProp()
     {
-        Dictionary<string, int> _pDic=new Dictionary<string,int>();
+        Dictionary<string, int> propDic=new Dictionary<string,int>();
         foreach (string str in propStringList)
         {
-            _pDic.Add(str, this.getPropDic(act.lvl+1)[str]-this.getPropDic(act.lvl)[str]);
+            propDic.Add(str, this.getPropDic(act.lvl+1)[str]-this.getPropDic(act.lvl)[str]);
         }
-        return _pDic;
+        return propDic;
     }
     #endregion
 
@@ -398,13 +397,13 @@ public class PiFengPanel : MonoBehaviour
     /// </summary>
     private Dictionary<string, int> getPropDic(int lvl)
     {
-        Dictionary<string, int> _pDic=new Dictionary<string,int>();
+        Dictionary<string, int> propDic=new Dictionary<string,int>();
         foreach (string str in propStringList)
         {
-            int _int = JsonUtil.getInt(PiFengUtil.getConfig(), "attr." + str + "."+lvl);
-            _pDic.Add(str, _int);
+            int value = JsonUtil.getInt(PiFengUtil.getConfig(), "attr." + str + "."+lvl);
+            propDic.Add(str, value);
         }
-        return _pDic;
+        return propDic;
     }
     #endregion
 
