@@ -945,9 +945,9 @@ public class SDKInterface : MonoBehaviour
         {
             // direction must hold two space-separated floats; fewer parts or non-numeric text
             // throws.
-            string[] Vector = direction.Split(' ');
-            Joystick.position.x = float.Parse(Vector[0]);
-            Joystick.position.y = float.Parse(Vector[1]);
+            string[] parts = direction.Split(' ');
+            Joystick.position.x = float.Parse(parts[0]);
+            Joystick.position.y = float.Parse(parts[1]);
         }
     }
 
@@ -1025,10 +1025,10 @@ public class SDKInterface : MonoBehaviour
                 {
                     using (StreamReader sr = new StreamReader(serverLogPath))
                     {
-                        string str = sr.ReadLine();
-                        if (string.IsNullOrEmpty(str))
+                        string savedSign = sr.ReadLine();
+                        if (string.IsNullOrEmpty(savedSign))
                             return ServerConfig.sign;
-                        return str;
+                        return savedSign;
                     }
                 }
                 catch (Exception)
