@@ -44,13 +44,13 @@ public class SkillWindow : Window {
         skilldesPanel = UICreate.create<SkillDesPanel>(this.gameObject, 800, -178, 0);
         skilldesPanel.gameObject.name = "SkillDesPanel";
 
-        GameObject g = new GameObject();
-        ButtonList be = g.AddComponent<ButtonList>();
-        g.name = "ButtonList";
-        g.layer = this.content.layer;
-        g.transform.parent = this.content.transform;
-        be.gameObject.transform.localPosition = new Vector3(-140, 30, 0);
-        be.setType(9, "skill");
+        GameObject buttonListObject = new GameObject();
+        ButtonList buttonList = buttonListObject.AddComponent<ButtonList>();
+        buttonListObject.name = "ButtonList";
+        buttonListObject.layer = this.content.layer;
+        buttonListObject.transform.parent = this.content.transform;
+        buttonList.gameObject.transform.localPosition = new Vector3(-140, 30, 0);
+        buttonList.setType(9, "skill");
 
 
 
@@ -124,12 +124,12 @@ public class SkillWindow : Window {
         skillSchemeGO.name = "schemeGO";
         skillSchemeGO.transform.localPosition = new Vector3(123, -478, 0);
 
-        UISprite nnn_dw_back = UICreate.createUISprite(skillSchemeGO, "titleBg3", 210, 114);
-        nnn_dw_back.SetDimensions(436, 36);
-        nnn_dw_back.depth = 1;
+        UISprite schemeTitleBg = UICreate.createUISprite(skillSchemeGO, "titleBg3", 210, 114);
+        schemeTitleBg.SetDimensions(436, 36);
+        schemeTitleBg.depth = 1;
 
-        UISprite suit_name = UICreate.createUISprite(nnn_dw_back.gameObject, "skillSet", 0, 0);
-        suit_name.depth = nnn_dw_back.depth + 1;
+        UISprite schemeTitle = UICreate.createUISprite(schemeTitleBg.gameObject, "skillSet", 0, 0);
+        schemeTitle.depth = schemeTitleBg.depth + 1;
         for (int i = 0; i < 4; i++) {
             UISprite bg = UICreate.createUISprite(skillSchemeGO, "defaultBaseboard4", i * 140, 31);
             bg.SetDimensions(130, 118);
@@ -231,8 +231,7 @@ public class SkillWindow : Window {
     /// </summary>
     void onClickArrowsHandler(GameObject go) {
         ActivityIcon icon = go.GetComponent<CustomInlayButton>();
-        string key = icon.name;
-        switch (key) {
+        switch (icon.name) {
             case "rightArrows":
                 currentPage++;
                 if (currentPage <= totalPage) {
@@ -289,13 +288,13 @@ public class SkillWindow : Window {
     }
 
     public void UpdateSkillEquipState(int skillID) {
-        bool flag = SkillDataCenter.HasEquipped(skillID);
+        bool isEquipped = SkillDataCenter.HasEquipped(skillID);
         SkillListCell cell = null;
         if (skillDic.TryGetValue(skillID, out cell)) {
-            cell.Equip(flag);
+            cell.Equip(isEquipped);
         }
         if (skillID == SkillWindow.selectedSkillID) {
-            skilldesPanel.Equip(flag);
+            skilldesPanel.Equip(isEquipped);
         }
     }
 
