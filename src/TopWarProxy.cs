@@ -77,9 +77,9 @@ public class TopWarProxy : Proxy {
 			Hashtable hashtable = new Hashtable();
 			hashtable["myRank"] = data.my_rank;
 
-			List<object> array = new List<object>();
-			int l = data.peak_war_list.Count;
-			for(int i = 0; i < l; i++){
+			List<object> rankList = new List<object>();
+			int rankCount = data.peak_war_list.Count;
+			for(int i = 0; i < rankCount; i++){
 				ProtoPeakWarRank ppw = new ProtoPeakWarRank();
 				ppw.rank = data.peak_war_list[i].rank;
 				ppw.role_id = data.peak_war_list[i].role_id;
@@ -87,9 +87,9 @@ public class TopWarProxy : Proxy {
 				ppw.kill_amount = data.peak_war_list[i].kill_amount;
 				ppw.floor = data.peak_war_list[i].floor;
 				ppw.exploit = data.peak_war_list[i].exploit;
-				array.Add(ppw);
+				rankList.Add(ppw);
 			}
-			hashtable["list"] = array;
+			hashtable["list"] = rankList;
 			AppFacade.getInstance().SendNotification("rGetTopWarRank",hashtable);
 		}
 	}
