@@ -514,9 +514,9 @@ public class TreasureContainer : MonoBehaviour
         
         // With page 0, the whole stock is laid out across every registered cell, and no background
         // is reset.
-        var num = 0;
+        var pageStart = 0;
         int end = packHT.Count;
-        var num2 = 0;
+        var nextIndex = 0;
         int end2 = cellList.Count;
         if (page>0)
         {
@@ -525,29 +525,29 @@ public class TreasureContainer : MonoBehaviour
             end2 = page * perPageNum;
             // First slot index of the page: page 3 starts at 40. Stock entries and "cell"/"bg"
             // keys share this global index.
-            num = (page - 1) * perPageNum;
+            pageStart = (page - 1) * perPageNum;
             // Number of stock entries left from this page on. It is clamped to 0..perPageNum, so a
             // page past the end of the stock fills no cells and only hides them.
-            var n = packHT.Count - num;
-            n = n > perPageNum ? perPageNum : n;
+            var leftCount = packHT.Count - pageStart;
+            leftCount = leftCount > perPageNum ? perPageNum : leftCount;
             // With 45 stock entries, page 3 fills slots 40..44 and hides slots 45..59.
-            end = num + (n < 0 ? 0 : n);
-            num2 = num;
+            end = pageStart + (leftCount < 0 ? 0 : leftCount);
+            nextIndex = pageStart;
         }
         int bgType = 1;
         int i;
         // Stock entries are read by integer key, so TreasureUtil.treasureStock must be keyed
         // 0..Count-1. A gap in the keys gives a null value and an empty cell.
-        for (i = num2; i < end; i++)
+        for (i = nextIndex; i < end; i++)
         {
             setCellValue("cell" + i, packHT[i] as IToolVO, windowType);
-            setBgData(num2, bgType, i);
-            num2++;
+            setBgData(nextIndex, bgType, i);
+            nextIndex++;
         }
 
         // Hides every slot past the last stock entry. Only when currDataIndex is 0 is the
         // background split: indexes above 199 get type 0, all others type 2.
-        for (i = num2; i < end2; i++)
+        for (i = nextIndex; i < end2; i++)
         {
             setCellVisible("cell" + i, false);
             if (currDataIndex == 0)
@@ -561,10 +561,10 @@ public class TreasureContainer : MonoBehaviour
             {
                 bgType = 1;
             }
-            // Here the slot index and num2 advance together. The last argument is true only on the
+            // Here i and nextIndex advance together. The last argument is true only on the
             // slot whose index equals packCounts.
-            setBgData(i, bgType, num2, num2 == PackListUtil.getInstance().packCounts);
-            num2++;
+            setBgData(i, bgType, nextIndex, nextIndex == PackListUtil.getInstance().packCounts);
+            nextIndex++;
         }
         setPackItemLock();
     }
@@ -941,7 +941,7 @@ public class TreasureListCell : DragListCell
         lblItemType.depth = 3;
     }
     
-    void onAllClick(GameObject gameObject)
+    void onAllClick(GameObject go)
     {
         
     }
@@ -1039,7 +1039,7 @@ public class TreasureListCell : DragListCell
                 // column 1, row 1.
                 packImage.setLocation(-75 + (i % 6)*100, 10 - (i / 6) * 90,0);
                 packImage.setPackImageDepth(3);
-                packImage.cellType = 12;
+                packImage.cellType = CellType.Cell_Prop;
                 packImage.Value = item.Value[i];
                 imageList.Add(packImage);
             }
