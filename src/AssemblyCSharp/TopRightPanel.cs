@@ -523,15 +523,15 @@ public class TopRightPanel
 
     /// <summary>
     /// showingList holds the serving activity ids whose icons were created here. Ids no longer in
-    /// numList lose their icon, and new ids get one.
+    /// servingIds lose their icon, and new ids get one.
     /// </summary>
     internal void UpdateSAIcon(object body)
     {
-        List<int> numList = body as List<int>;
+        List<int> servingIds = body as List<int>;
         string btnRes;
         for (int i = 0; i < showingList.Count; i++)
         {
-            if (!numList.Contains(showingList[i]))
+            if (!servingIds.Contains(showingList[i]))
             {
                 btnRes = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + showingList[i]);
                 if (getIconByName(btnRes) != null)
@@ -544,9 +544,9 @@ public class TopRightPanel
             }
         }
 
-        for (int i = 0; i < numList.Count; i++)
+        for (int i = 0; i < servingIds.Count; i++)
         {
-            btnRes = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + numList[i]);
+            btnRes = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + servingIds[i]);
             CustomInlayButton btn = getIconByName(btnRes);
             // Only newly created icons are recorded and flashed. Existing ones are just shown
             // again.
@@ -554,7 +554,7 @@ public class TopRightPanel
             {
                 btn = addNewIcon(btnRes, 2);
                 btn.playEffects(true);
-                showingList.Add(numList[i]);
+                showingList.Add(servingIds[i]);
             }
             else btn.gameObject.SetActive(true);
         }
@@ -1675,10 +1675,10 @@ public class TopRightPanel
         if (btn == null && playFunPanel != null) btn = playFunPanel.GetIconByName(iconName);
         if (btn == null && iconName == "festivalServerActivity")
         {
-            int num = showingList.Find(delegate(int i) { return i >= 5; });
+            int festivalId = showingList.Find(delegate(int i) { return i >= 5; });
             // Find returns 0 when no id matches, so 0 means there is no festival icon.
-            if (num == 0) return;
-            iconName = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + num);
+            if (festivalId == 0) return;
+            iconName = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + festivalId);
             if (getIconByName(iconName) != null) getIconByName(iconName).ShowTips(isShow);
             else DebugManager.LogError("other festival icon is null");
         }
@@ -1732,11 +1732,11 @@ public class TopRightPanel
     /// </summary>
     BaseVo RandomPoint()
     {
-        BaseVo b = new BaseVo();
-        b.sceneId = 10400;
-        b.posX = 6526 + UnityEngine.Random.Range(-300, 300);
-        b.posY = 6056 + UnityEngine.Random.Range(-300, 300);
-        return b;
+        BaseVo point = new BaseVo();
+        point.sceneId = 10400;
+        point.posX = 6526 + UnityEngine.Random.Range(-300, 300);
+        point.posY = 6056 + UnityEngine.Random.Range(-300, 300);
+        return point;
     }
 
 
