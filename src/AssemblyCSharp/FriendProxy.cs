@@ -113,18 +113,18 @@ namespace AssemblyCSharp
 
 		public void sReplyRequest(List<long> roleId)
 		{
-			Proto10100408 proto10100408 = new Proto10100408();
+			Proto10100408 replyCmd = new Proto10100408();
 			// Only the first id is sent, so an empty list throws and any further ids are dropped.
-			proto10100408.role_id.Add(roleId[0]);
-			proto10100408.oper_type = (int)FriendType.agree;
-			con.sendMsg<Proto10100408>(proto10100408);
+			replyCmd.role_id.Add(roleId[0]);
+			replyCmd.oper_type = (int)FriendType.agree;
+			con.sendMsg<Proto10100408>(replyCmd);
 		}
 
 		public void sInvite(long roleId)
 		{
-			Proto10100405 proto10100405 = new Proto10100405();
-			proto10100405.role_id = roleId;
-			con.sendMsg(proto10100405);
+			Proto10100405 inviteCmd = new Proto10100405();
+			inviteCmd.role_id = roleId;
+			con.sendMsg(inviteCmd);
 		}
 
 		private void sDel (object result, int type)
@@ -359,11 +359,11 @@ namespace AssemblyCSharp
 //####################################################################################
 		public void sGoToFoe (long id)
 		{
-			Proto10401305 proto10401305 = new Proto10401305 ();
+			Proto10401305 transmitCmd = new Proto10401305 ();
 			FoeId = id;
-			proto10401305.flag = 1;
-			proto10401305.role_id = PlayerData.getInstance ().data.roleId;
-			con.sendMsg<Proto10401305> (proto10401305);
+			transmitCmd.flag = (int)GotoFoeFlagType.QUERY;
+			transmitCmd.role_id = PlayerData.getInstance ().data.roleId;
+			con.sendMsg<Proto10401305> (transmitCmd);
 		}
 		/// <summary>
 		/// On QUERY with uses left, a confirm dialog leads to sTransmitFoe. With no uses left, only
@@ -405,9 +405,9 @@ namespace AssemblyCSharp
 
 		private void sGetFoesPos ()
 		{
-			Proto10100157 proto10100157 = new Proto10100157 ();
-			proto10100157.role_id = FoeId;
-			con.sendMsg<Proto10100157> (proto10100157);
+			Proto10100157 foePosCmd = new Proto10100157 ();
+			foePosCmd.role_id = FoeId;
+			con.sendMsg<Proto10100157> (foePosCmd);
 			cost = 0;
 		}
 
@@ -419,37 +419,37 @@ namespace AssemblyCSharp
 		{
 			if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto50100157 proto = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50100157)) as Proto50100157;
-				Proto10401305 proto10401305 = new Proto10401305 ();
-				proto10401305.flag = (int)GotoFoeFlagType.CONFIRM;
-				proto10401305.role_id = PlayerData.getInstance ().data.roleId;
-				proto10401305.scene_id =(int) proto.scene_id;
-				proto10401305.pixel_x = proto.pixel_x;
-				proto10401305.pixel_y = proto.pixel_y;
-				con.sendMsg<Proto10401305> (proto10401305);
+				Proto10401305 transmitCmd = new Proto10401305 ();
+				transmitCmd.flag = (int)GotoFoeFlagType.CONFIRM;
+				transmitCmd.role_id = PlayerData.getInstance ().data.roleId;
+				transmitCmd.scene_id =(int) proto.scene_id;
+				transmitCmd.pixel_x = proto.pixel_x;
+				transmitCmd.pixel_y = proto.pixel_y;
+				con.sendMsg<Proto10401305> (transmitCmd);
 				FoeId = 0;
 			}
 		}
 		//Three kind of functions about give strength：give strength; donation；repulsion;
 		public void sSendPower (long id)
 		{
-			Proto10100160 proto10100160 = new Proto10100160 ();
-			proto10100160.target_id = id;
-			con.sendMsg<Proto10100160> (proto10100160);
+			Proto10100160 powerCmd = new Proto10100160 ();
+			powerCmd.target_id = id;
+			con.sendMsg<Proto10100160> (powerCmd);
 		}
 
 		public void sSendAuto (long id)
 		{
-			Proto10100160 proto10100160 = new Proto10100160 ();
+			Proto10100160 powerCmd = new Proto10100160 ();
 			// The target is always 0, whatever id is passed.
-			proto10100160.target_id = 0;
-			con.sendMsg<Proto10100160> (proto10100160);
+			powerCmd.target_id = 0;
+			con.sendMsg<Proto10100160> (powerCmd);
 		}
 
 		public void sGetAuto (long id)
 		{
-			Proto10100161 proto10100161 = new Proto10100161 ();
-			proto10100161.type = (int)AutoType.DENOUCE;
-			con.sendMsg<Proto10100161> (proto10100161);
+			Proto10100161 autoCmd = new Proto10100161 ();
+			autoCmd.type = (int)AutoType.DENOUCE;
+			con.sendMsg<Proto10100161> (autoCmd);
 		}
 
 		private void rGetPower (object bc)
