@@ -146,9 +146,9 @@ namespace AssemblyCSharp
 
             // The collider is 230 wide and centred on the label, so the whole row is clickable and
             // not just the percentage text.
-            BoxCollider boxCollider = lblOwnBuilding.gameObject.AddComponent<BoxCollider>();
-            boxCollider.center = Vector3.zero;
-            boxCollider.size = new Vector3(230, lblOwnBuilding.height);
+            BoxCollider ownBuildingCollider = lblOwnBuilding.gameObject.AddComponent<BoxCollider>();
+            ownBuildingCollider.center = Vector3.zero;
+            ownBuildingCollider.size = new Vector3(230, lblOwnBuilding.height);
             UIEventListener.Get(lblOwnBuilding.gameObject).onClick = rote;
             lblOwnMonster = UICreate.createLabel(gameObject, "", 180, -141, 100, 30);
             lblOwnMonster.color = Color.green;
@@ -161,34 +161,34 @@ namespace AssemblyCSharp
             lblEnemyBuilding.color = Color.red;
             lblEnemyBuilding.transform.localPosition = new Vector3(125, -173, 0);
 
-            BoxCollider boxCollider1 = lblEnemyBuilding.gameObject.AddComponent<BoxCollider>();
-            boxCollider1.center = Vector3.zero;
-            boxCollider1.size = new Vector3(230, lblEnemyBuilding.height);
+            BoxCollider enemyBuildingCollider = lblEnemyBuilding.gameObject.AddComponent<BoxCollider>();
+            enemyBuildingCollider.center = Vector3.zero;
+            enemyBuildingCollider.size = new Vector3(230, lblEnemyBuilding.height);
             UIEventListener.Get(lblEnemyBuilding.gameObject).onClick = rote;
             lblEnemyMonster = UICreate.createLabel(gameObject, "", 180, -173, 100, 30);
             lblEnemyMonster.color = Color.red;
 
             lblPoint1 = UICreate.createLabel(gameObject, LanUtil.getValue(211706), 25, -217, 100, 30);
             lblPoint1.name = "point1";
-            BoxCollider boxCollider2 = lblPoint1.gameObject.AddComponent<BoxCollider>();
+            BoxCollider point1Collider = lblPoint1.gameObject.AddComponent<BoxCollider>();
             // The point labels are left-aligned at x 25, so the collider is moved 100 right to
             // cover the row up to the state text.
-            boxCollider2.center = new Vector3(100, 0);
-            boxCollider2.size = new Vector3(204, lblPoint1.height);
+            point1Collider.center = new Vector3(100, 0);
+            point1Collider.size = new Vector3(204, lblPoint1.height);
             UIEventListener.Get(lblPoint1.gameObject).onClick = rote;
 
             lblPoint2 = UICreate.createLabel(gameObject, LanUtil.getValue(211715), 25, -247, 100, 30);
             lblPoint2.name = "point2";
-            BoxCollider boxCollider3 = lblPoint2.gameObject.AddComponent<BoxCollider>();
-            boxCollider3.center = new Vector3(100, 0);
-            boxCollider3.size = new Vector3(204, lblPoint2.height);
+            BoxCollider point2Collider = lblPoint2.gameObject.AddComponent<BoxCollider>();
+            point2Collider.center = new Vector3(100, 0);
+            point2Collider.size = new Vector3(204, lblPoint2.height);
             UIEventListener.Get(lblPoint2.gameObject).onClick = rote;
 
             lblPoint3 = UICreate.createLabel(gameObject, LanUtil.getValue(211716), 25, -277, 100, 30);
             lblPoint3.name = "point3";
-            BoxCollider boxCollider4 = lblPoint3.gameObject.AddComponent<BoxCollider>();
-            boxCollider4.center = new Vector3(100, 0);
-            boxCollider4.size = new Vector3(204, lblPoint3.height);
+            BoxCollider point3Collider = lblPoint3.gameObject.AddComponent<BoxCollider>();
+            point3Collider.center = new Vector3(100, 0);
+            point3Collider.size = new Vector3(204, lblPoint3.height);
             UIEventListener.Get(lblPoint3.gameObject).onClick = rote;
 
             // Every point starts with the 211709 text, the value that setPoints uses for state 0.
