@@ -15,11 +15,11 @@ namespace AssemblyCSharp
 		{
 			if (this.itemImage == null)
 			{
-				GameObject gameObject = new GameObject();
-				this.itemImage = gameObject.AddComponent<LockImage>();
-				gameObject.name = "itemImage";
-				gameObject.layer = base.gameObject.layer;
-				gameObject.transform.parent = base.gameObject.transform;
+				GameObject imageObject = new GameObject();
+				this.itemImage = imageObject.AddComponent<LockImage>();
+				imageObject.name = "itemImage";
+				imageObject.layer = base.gameObject.layer;
+				imageObject.transform.parent = base.gameObject.transform;
 				this.itemImage.setSize(PackUtil.packBgWidth, PackUtil.packBgWidth);
 				this.itemImage.setPackImageDepth(3);
 				this.itemImage.setLocation(0f, 0f, -1f);
