@@ -507,8 +507,7 @@ class EffectManager
 			if( skillBuff.avatar!= null )
 				return skillBuff;
 		}
-		SkillBuff e = new SkillBuff(eId, sId);
-		return e;
+		return new SkillBuff(eId, sId);
 	}
 
 	
