@@ -571,8 +571,7 @@ namespace  AssemblyCSharp
 
 		public int getDinstance(Vector2 target){
 			Vector2 rolePoint = _player.currentPoint;
-			int dis = (int)Vector2.Distance(rolePoint, target);
-			return dis;
+			return (int)Vector2.Distance(rolePoint, target);
 		}
 		
 		//是否可以消耗
