@@ -107,8 +107,7 @@ namespace AssemblyCSharp
 
         private static ArrayList getPath(Vector2 startPoint, Vector2 endPoint)
         {
-            ArrayList path = nav.FindPath(startPoint, endPoint);
-            return path;
+            return nav.FindPath(startPoint, endPoint);
         }
 
         public static bool canMove()
