@@ -13,7 +13,7 @@ public class PeakVsTopbar : MonoBehaviour
 	
 	public static PeakVsTopbar instance;
 	
-	private UISprite num1,num2;
+	private UISprite tensDigit,onesDigit;
 	private MemberCell cell1,cell2,cell3,cell4,cell5,cell6;
 	private Proto80101502 data;
 	
@@ -32,10 +32,10 @@ public class PeakVsTopbar : MonoBehaviour
 	void Start ()
 	{
 		UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("peakVS2","head","uiatlas"), 0f, -3);
-		// num1 holds the tens digit and num2 the ones digit of left_tick; the sprite names are the
+		// tensDigit holds the tens digit and onesDigit the ones digit of left_tick; the sprite names are the
 		// digit characters.
-		num1 = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("peakVS2","5","uiatlas"), -21, -3);
-		num2 = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("peakVS2","7","uiatlas"), 21, -3);
+		tensDigit = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("peakVS2","5","uiatlas"), -21, -3);
+		onesDigit = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("peakVS2","7","uiatlas"), 21, -3);
 		
 		cell1 = UICreate.create<MemberCell>(gameObject, -480, 0);
 		cell2 = UICreate.create<MemberCell>(gameObject, -311, 0);
@@ -110,10 +110,10 @@ public class PeakVsTopbar : MonoBehaviour
 			// When left_tick is 0, both digits are hidden and the tick still drops to -1, which
 			// stops the countdown. For example, 12 shows as "1" and "2".
 			if(data != null && data.left_tick > -1){
-				num1.gameObject.SetActive(data.left_tick != 0);
-				num2.gameObject.SetActive(data.left_tick != 0);
-				num1.spriteName = (data.left_tick / 10) + "";
-				num2.spriteName = (data.left_tick % 10) + "";
+				tensDigit.gameObject.SetActive(data.left_tick != 0);
+				onesDigit.gameObject.SetActive(data.left_tick != 0);
+				tensDigit.spriteName = (data.left_tick / 10) + "";
+				onesDigit.spriteName = (data.left_tick % 10) + "";
 				// The ready-go sound and window fire on the last tick only while fight_state is 1.
 				if(data.left_tick  ==  1 && data.fight_state == 1){
 					AudioManager.play("readygo",false);
