@@ -46,7 +46,7 @@ public class AIFuBenProxy : Proxy
 	{
 		// Only a zero error code updates the data; on error the window receives no notification
 		// and keeps its old values.
-		if ( ((ByteCode)bc).getErrorCode() == 0 )
+		if ( ((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS )
 		{
 			Proto50101201 pro =  MsgUtil.unSerialize( ((ByteCode)bc).getBody(),typeof(Proto50101201) ) as Proto50101201;
 			AIFuBenData.getInstance().best_difficuty = pro.best_difficuty;
