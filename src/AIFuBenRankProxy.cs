@@ -39,7 +39,7 @@ public class AIFuBenRankProxy : Proxy
 	/// window shows the player's own row.</summary>
 	void rRankData (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407801 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407801)) as Proto51407801;
 		List<object> rows = new List<object> ();
 		foreach (ProtoAIFuBenRank row in rep.rankData) {
@@ -52,7 +52,7 @@ public class AIFuBenRankProxy : Proxy
 
 	void rReward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		AIFuBenData.getInstance ().isHasReward = false;
 		SendNotification ("R_AIFUBEN_REWARD");
 	}
