@@ -250,7 +250,7 @@ public class AIFuBenRankWindow : Window
                 gameObject.transform.parent = content.transform;
                 image.setSize(PackUtil.packImageWidth,PackUtil.packImageHeight);
                 image.setLocation(670 + j * 82, -((i + 1)*106) + 30,-0.1f);
-                image.cellType = 12;
+                image.cellType = CellType.Cell_Prop;
                 this.rewardList.Add(image);
                 image.Value = vo;
                 image.setPackImageDepth(2);
@@ -268,7 +268,7 @@ public class AIFuBenRankWindow : Window
                     gameObject.transform.parent = content.transform;
                     image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
                     image.setLocation(400 + j * 106, -530, -0.1f);
-                    image.cellType = 12;
+                    image.cellType = CellType.Cell_Prop;
                     this.rewardList.Add(image);
                     // Both icons share the same vo instance.
                     image.Value = vo;
