@@ -36,14 +36,14 @@ public class AchievementProxy : Proxy
 
 	void rGetAchievementInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407101 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407101)) as Proto51407101;
 		AppFacade.getInstance ().SendNotification ("rGetAchievementInfo", toTable (data.ach_list, data.pro_value));
 	}
 
 	void rGetAchievementAward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407102 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407102)) as Proto51407102;
 		AppFacade.getInstance ().SendNotification ("rGetAchievementAward");
 		AppFacade.getInstance ().SendNotification ("rGetAchievementInfo", toTable (data.ach_list, data.pro_value));
