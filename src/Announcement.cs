@@ -146,7 +146,7 @@ public class Announcement : BasePanel
 				// Icons are spaced 82 units apart from x=224, e.g. the third reward sits at 224 +
 				// 2*82 = 388.
 				image.setLocation( 224 + i * 82 , -488.0f , 0 );
-				image.cellType = 12;
+				image.cellType = CellType.Cell_Prop;
 				image.Value =vo;
 				image.setPackImageDepth(2);
 				rewardList.Add(image);
