@@ -71,7 +71,7 @@ public class AreaProxy : Proxy
 
 	void rGetAreaInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407301 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407301)) as Proto51407301;
 		AreaUtil.rank = rep.rank;
 		AreaUtil.fighting = rep.fighting;
@@ -108,14 +108,14 @@ public class AreaProxy : Proxy
 
 	void rGetAreaTimeMoney (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407302 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407302)) as Proto51407302;
 		SendNotification ("rGetAreaTimeMoney", rep.gold);
 	}
 
 	void rGetAreaTime (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407303 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407303)) as Proto51407303;
 		AreaUtil.left_times = rep.left_times;
 		SendNotification ("rGetAreaTime");
@@ -125,19 +125,19 @@ public class AreaProxy : Proxy
 	/// brings the arena window back (FuBenUtil.updateScene).</summary>
 	void rFightArea (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		AreaUtil.isBeginGame = true;
 	}
 
 	void rAreaReward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		AreaUtil.have_reward = false;
 	}
 
 	void rGetAreaCoolTime (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407307 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407307)) as Proto51407307;
 		AreaUtil.left_coolTime = rep.left_coolTime;
 		SendNotification ("rGetAreaCoolTime");
@@ -147,7 +147,7 @@ public class AreaProxy : Proxy
 	/// when it opens.</summary>
 	void aAreaDoubleKill (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto81407301 push = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto81407301)) as Proto81407301;
 		DoubleKillVo vo = new DoubleKillVo ();
 		vo.winNmae = push.winNmae;
