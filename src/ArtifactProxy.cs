@@ -59,28 +59,28 @@ public class ArtifactProxy : Proxy
     {
 		// Replies with a non-zero error code are dropped with no notification, so the view keeps
 		// its old state.
-		if (((ByteCode)bc).getErrorCode() != 0) return;
+		if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS) return;
         Proto51401701 req = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51401701)) as Proto51401701;
         AppFacade.getInstance().SendNotification("rGetArtifactInfo", req.magic_info);
     }
 
     void rUseArtifact(object bc)
     {
-		if (((ByteCode)bc).getErrorCode() != 0) return;
+		if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS) return;
         Proto51401705 req = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51401705)) as Proto51401705;
         AppFacade.getInstance().SendNotification("rUserArtifactFragment", req.magic_info);
     }
 
     void rSetAutoUse(object bc)
     {
-		if (((ByteCode)bc).getErrorCode() != 0) return;
+		if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS) return;
         Proto51401706 req = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51401706)) as Proto51401706;
         AppFacade.getInstance().SendNotification("rSetAutoUseFragment", req.magic_info);
     }
 
     void aArtifactCanActivate(object bc)
     {
-		if (((ByteCode)bc).getErrorCode() != 0) return;
+		if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS) return;
         Proto81401511 req = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto81401511)) as Proto81401511;
         // Replaces the whole list with the IDs from the push.
         ArtifactUtil.activeIdList = req.magic_id;
