@@ -46,7 +46,7 @@ namespace AssemblyCSharp
 		}
 		private void rGetTowardsWelkinQualification(object evt)
 		{
-			if (((ByteCode)evt).getErrorCode() == 0)
+			if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50401201 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50401201)) as Proto50401201;
 
@@ -81,7 +81,7 @@ namespace AssemblyCSharp
 
 		private void rGetActivityListInfo(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50100201 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100201)) as Proto50100201;
 				Hashtable hashTmp = new Hashtable();
@@ -133,7 +133,7 @@ namespace AssemblyCSharp
 		
 		private void rGetActivityInfo(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50100202 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100202)) as Proto50100202;
 				Hashtable hashTmp = new Hashtable();
@@ -191,7 +191,7 @@ namespace AssemblyCSharp
 		
 		private void rClickActivity(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50100203 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100203)) as Proto50100203;
 				
@@ -204,7 +204,7 @@ namespace AssemblyCSharp
 		
 		private void rExtremeVIP(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50100204 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100204)) as Proto50100204;
 				
@@ -221,7 +221,7 @@ namespace AssemblyCSharp
 
 		private void r49YouQQ(object evt)
 		{
-			if (((ByteCode)evt).getErrorCode() == 0)
+			if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto81401202 dat = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto81401202)) as Proto81401202;
 				ExtremeVIPWindow.qq = dat.qq;
@@ -233,7 +233,7 @@ namespace AssemblyCSharp
 
 		private void ActivityState(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto81401201 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto81401201)) as Proto81401201;
 				Hashtable hashTmp = new Hashtable();
