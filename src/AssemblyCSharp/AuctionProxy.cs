@@ -103,7 +103,7 @@ namespace AssemblyCSharp
 
         private void rAuctionOnSale(object evt)
         {
-            if (((ByteCode) evt).getErrorCode() == 0)
+            if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 this.SendNotification("rAuctionOnSale");
             }
@@ -199,7 +199,7 @@ namespace AssemblyCSharp
 
         private void rGetBackAuctionItem(object evt)
         {
-            if (((ByteCode) evt).getErrorCode() == 0)
+            if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 this.SendNotification("rGetBackAuctionItem");
             }
@@ -218,7 +218,7 @@ namespace AssemblyCSharp
 
         private void rContinueAuctionItem(object evt)
         {
-            if (((ByteCode) evt).getErrorCode() == 0)
+            if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 this.SendNotification("rContinueAuctionItem");
             }
@@ -234,7 +234,7 @@ namespace AssemblyCSharp
 
         private void rGetLastAuctionPrice(object evt)
         {
-            if (((ByteCode) evt).getErrorCode() == 0)
+            if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto50100507 local1 = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto.Proto50100507)) as Proto.Proto50100507;
                 Hashtable body = new Hashtable();
@@ -255,7 +255,7 @@ namespace AssemblyCSharp
 
         private void rGetBackAllAuctionItem(object evt)
         {
-            if (((ByteCode) evt).getErrorCode() == 0)
+            if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 this.SendNotification("rGetBackAllAuctionItem");
             }
