@@ -23,7 +23,7 @@ namespace AssemblyCSharp
                 go.AddComponent<UIDragPanelContents>();
 
                 ToolImage item = (go.AddComponent<ToolImage>());
-                item.cellType = 12;
+                item.cellType = CellType.Cell_Prop;
                 item.showItemCount = false;
                 item.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
                 // The grid is 95 units apart. Example: i=7 gives column 2, row 1, placed at (28,
