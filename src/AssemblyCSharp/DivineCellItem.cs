@@ -26,7 +26,7 @@ namespace AssemblyCSharp
                 itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
                 itemImage.setPackImageDepth(2);
                 itemImage.setLocation(0, 0, -1);			
-                itemImage.cellType = 7; 
+                itemImage.cellType = EnumCellType.DIVINE; 
             }
         }
 		public void setVo(ToolVO vo, bool showCounts = false)
