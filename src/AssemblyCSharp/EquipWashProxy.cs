@@ -67,7 +67,7 @@ namespace AssemblyCSharp
 
 		void rEquipWashInfo (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0) return;
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 			Proto51404401 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404401)) as Proto51404401;
 			Hashtable table = new Hashtable ();
 			table ["id"] = res.id;
@@ -79,7 +79,7 @@ namespace AssemblyCSharp
 
 		void rWashEquip (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0) return;
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 			Proto51404402 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404402)) as Proto51404402;
 			Hashtable table = new Hashtable ();
 			table ["id"] = res.id;
@@ -90,7 +90,7 @@ namespace AssemblyCSharp
 
 		void rEquipWashSave (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0) return;
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 			Proto51404403 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404403)) as Proto51404403;
 			Hashtable table = new Hashtable ();
 			table ["id"] = res.id;
