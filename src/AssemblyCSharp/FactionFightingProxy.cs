@@ -48,7 +48,7 @@ namespace AssemblyCSharp
         {
             // After a successful sign-up both rankings are fetched again from page 1, since the
             // player's own row and guild may only now appear.
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 SendNotification("rRegisterFactionFighting");
                 sGetFactionFightingFactionList(1);
@@ -65,7 +65,7 @@ namespace AssemblyCSharp
         //进入帮派争霸活动返回
         private void rEnterFactionFighting(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 // Opens the activity menu before notifying, so listeners of rEnterFactionFighting
                 // see the menu already open.
@@ -88,7 +88,7 @@ namespace AssemblyCSharp
         /// </summary>
         private void rGetFactionFightingPlayerList(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto50400306 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400306)) as Proto50400306;
                 Hashtable data = new Hashtable();
@@ -138,7 +138,7 @@ namespace AssemblyCSharp
         //请求帮派争霸帮派列表返回
         private void rGetFactionFightingFactionList(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto50400307 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400307)) as Proto50400307;
                 Hashtable data = new Hashtable();
@@ -186,7 +186,7 @@ namespace AssemblyCSharp
         }
         private void rOpenFactionFightingWindow(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto50400308 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400308)) as Proto50400308;
                 Hashtable data = new Hashtable();
@@ -205,7 +205,7 @@ namespace AssemblyCSharp
         }
         private void rGetFactionFightingAward(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 SendNotification("rGetFactionFightingAward");
             }
@@ -219,7 +219,7 @@ namespace AssemblyCSharp
         }
         private void rCloseFactionFightingWindow(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 SendNotification("rCloseFactionFightingWindow");
             }
@@ -233,7 +233,7 @@ namespace AssemblyCSharp
         }
         private void rGetFactionFightingState(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto50400311 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400311)) as Proto50400311;
                 // Only open_flag is passed on, not the whole reply.
@@ -244,7 +244,7 @@ namespace AssemblyCSharp
         //帮派争霸结果广播
         private void onFactionFightingResultListNoti(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
 				Proto80400336 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80400336)) as Proto80400336;
                 Hashtable data = new Hashtable();
@@ -265,7 +265,7 @@ namespace AssemblyCSharp
         //进入帮派争霸
         private void onEnterFactionFighting(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
 				Proto80400337 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80400337)) as Proto80400337;
                 // Each entry into a duel replaces fightingData with a new object, so health and
@@ -300,7 +300,7 @@ namespace AssemblyCSharp
         //对战结果广播
         private void onFactionFightingResult(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto80400338 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80400338)) as Proto80400338;
                 switch (a.result_state)
@@ -344,7 +344,7 @@ namespace AssemblyCSharp
         //接受对手单挑广播
         private void onAcceptFactionFightingPlayer(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto80400339 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80400339)) as Proto80400339;
                 FactionFightingCountDownWindow.getInstance().showWindow(a.left_time);
@@ -354,7 +354,7 @@ namespace AssemblyCSharp
         //更新战斗数据
         private void onUpdateFighterData(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto80400340 a = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80400340)) as Proto80400340;
                 // Health updates can come before onEnterFactionFighting, so a blank record is
