@@ -39,7 +39,7 @@ namespace AssemblyCSharp
         {
             // A failed purchase is dropped without a notification, so the cell keeps its old
             // remaining count.
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto50101607 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50101607)) as Proto50101607;
                 Hashtable ht = new Hashtable();
@@ -51,7 +51,7 @@ namespace AssemblyCSharp
 
         private void rGetFactionSiegeStoreInfo(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
 
                 Proto50101606 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50101606)) as Proto50101606;
