@@ -38,7 +38,7 @@ namespace AssemblyCSharp
 
         void onEnroll(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 getMyTeamInfo();
                 OperateAlert.getInstance().show("报名成功");
             }
@@ -46,7 +46,7 @@ namespace AssemblyCSharp
 
         void onBid(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 // Opens the bid menu, then asks for the scheme list again so the window can show
                 // the new bet.
                 SendNotification("menuOpen", new ModuleParam("factionVsBid", 0, 0));
@@ -57,7 +57,7 @@ namespace AssemblyCSharp
 
         void onMyBidInfo(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 Proto50101525 msg = MsgUtil.unSerialize(bc.getBody(), typeof(Proto50101525)) as Proto50101525;
                 SendNotification("rFactionMyBidInfo", msg.bet_list);
             }
@@ -65,7 +65,7 @@ namespace AssemblyCSharp
 
         void onMyRecord(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 Proto50401709 msg = MsgUtil.unSerialize(bc.getBody(), typeof(Proto50401709)) as Proto50401709;
                 SendNotification("rFactionMyRecord", msg);
             }
@@ -73,7 +73,7 @@ namespace AssemblyCSharp
 
         void onWorthRank(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 Proto50401708 msg = MsgUtil.unSerialize(bc.getBody(), typeof(Proto50401708)) as Proto50401708;
                 SendNotification("rFactionWorthRank", msg);
             }
@@ -81,7 +81,7 @@ namespace AssemblyCSharp
 
         void onScoreRank(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 Proto50401707 msg = MsgUtil.unSerialize(bc.getBody(), typeof(Proto50401707)) as Proto50401707;
                 SendNotification("rFactionScoreRank", msg);
             }
@@ -89,14 +89,14 @@ namespace AssemblyCSharp
 
         void onBidList(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 Proto50101522 msg = MsgUtil.unSerialize(bc.getBody(), typeof(Proto50101522)) as Proto50101522;
                 SendNotification("rFactionBidList", msg.copper);
             }
         }
         void onOtherInfo(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 Proto50401710 msg = MsgUtil.unSerialize(bc.getBody(), typeof(Proto50401710)) as Proto50401710;
                 SendNotification("rOtherFactionInfo", msg);
             }
@@ -117,7 +117,7 @@ namespace AssemblyCSharp
 
         void onGetSchemeList(object data) {
             ByteCode bc = data as ByteCode;
-            if (bc.getErrorCode() == 0) {
+            if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 Proto50401704 msg = MsgUtil.unSerialize(bc.getBody(), typeof(Proto50401704)) as Proto50401704;
                 SendNotification("rFactionVsSchemeList", msg);
             }
