@@ -34,7 +34,7 @@ namespace AssemblyCSharp
 
 		private void onFashionLevel (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () == 0) {
+			if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto81400606 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto81400606)) as Proto81400606;
 				FashionUtil.msg = msg;
 				SendNotification ("updateFashionLevel", msg);
@@ -106,7 +106,7 @@ namespace AssemblyCSharp
 		// Replies with a non-zero error code are dropped.
 		private void rFashionInfo (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404801 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404801)) as Proto51404801;
 			List<object> list = new List<object> ();
@@ -120,7 +120,7 @@ namespace AssemblyCSharp
 
 		private void rSaveFashion (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404802 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404802)) as Proto51404802;
 			SendNotification ("updateSingleItem", keepFashion (msg.fashion).id);
@@ -128,7 +128,7 @@ namespace AssemblyCSharp
 
 		private void rChangeFashionToForever (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404804 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404804)) as Proto51404804;
 			SendNotification ("updateSingleItem", keepFashion (msg.fashion).id);
@@ -136,7 +136,7 @@ namespace AssemblyCSharp
 
 		private void rDressOffFashion (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404809 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404809)) as Proto51404809;
 			SendNotification ("updateSingleItem", keepFashion (msg.fashion).id);
@@ -145,7 +145,7 @@ namespace AssemblyCSharp
 		/// <summary>The price the fashion cells read from FashionUtil when clicked.</summary>
 		private void rFashionPrice (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404810 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404810)) as Proto51404810;
 			PackUpdateVO vo;
@@ -157,7 +157,7 @@ namespace AssemblyCSharp
 
 		private void rTitleInfo (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404805 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404805)) as Proto51404805;
 			List<object> list = new List<object> ();
@@ -171,7 +171,7 @@ namespace AssemblyCSharp
 
 		private void rChooseTitle (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404806 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404806)) as Proto51404806;
 			SendNotification ("setCurrentTitleImage", toTitleVo (msg.title));
@@ -179,7 +179,7 @@ namespace AssemblyCSharp
 
 		private void rDropTitle (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404807 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404807)) as Proto51404807;
 			SendNotification ("setCurrentTitleImage", toTitleVo (msg.title));
@@ -187,7 +187,7 @@ namespace AssemblyCSharp
 
 		private void rOneTitle (object bc)
 		{
-			if (((ByteCode)bc).getErrorCode () != 0)
+			if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 				return;
 			Proto51404808 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404808)) as Proto51404808;
 			TitleVo vo = toTitleVo (msg.title);
