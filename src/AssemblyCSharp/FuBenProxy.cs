@@ -586,7 +586,7 @@ namespace AssemblyCSharp
 		private void onMoupTime(object evt)
 		{
 			// No message is shown on a non-zero error code. The reply is simply ignored.
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50400912 msg = (Proto50400912)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400912));
 				// With no sweeps left, a localized alert is shown and the sweep windows stay
@@ -616,7 +616,7 @@ namespace AssemblyCSharp
 		
 		private void onMoupFastTime(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50400913 msg = (Proto50400913)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400913));
 				// use_tick is formatted as a duration and placed into the prompt. Confirming sends
@@ -627,7 +627,7 @@ namespace AssemblyCSharp
 		
 		private void onMoupMoney(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51401207 p = (Proto51401207)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51401207));
 				// The gold cost from the server is placed into the prompt. Confirming sends
@@ -638,7 +638,7 @@ namespace AssemblyCSharp
 		
 		private void onUseMoney(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50400919 msg = (Proto50400919)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400919));
 				// The title takes the instance name from the "fuben" config, keyed as "<id>.name".
@@ -665,7 +665,7 @@ namespace AssemblyCSharp
 		
 		private void onAddTimes(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				// A non-zero FuBenUtil.fuBenId means the purchase came from an entry attempt, so
 				// the entry is retried now. Otherwise only a notice is shown.
@@ -700,7 +700,7 @@ namespace AssemblyCSharp
 		
 		private void onAddStrength(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				OperateAlert.getInstance().show("购买成功");
 				// The list is fetched again so the instance list shows the new strength.
@@ -710,7 +710,7 @@ namespace AssemblyCSharp
 		
 		private void onMopupAward(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 			}
 		}
@@ -780,7 +780,7 @@ namespace AssemblyCSharp
 		
 		private void onResonseTeam(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				// The team menu opens only when the confirm dialog's choice was 1.
 				if(FubenTeamConfirm.choose == 1)
@@ -790,7 +790,7 @@ namespace AssemblyCSharp
 		
 		private void onDissolveTeam(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				OperateAlert.getInstance().show(LanUtil.getValue("102333"));
 				SendNotification("menuOpen", new ModuleParam("fuBenTeam", -1, 0));
@@ -799,7 +799,7 @@ namespace AssemblyCSharp
 		
 		private void onMopupLeftTimes(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51401208 msg = (Proto51401208)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51401208));
 				SendNotification("rMopupLeftTimes", msg.script_info);
@@ -808,7 +808,7 @@ namespace AssemblyCSharp
 		
 		private void onFubenLeftTimes(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50400914 msg = (Proto50400914)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400914));
 				SendNotification("rFubenLeftTimes", msg);
@@ -817,7 +817,7 @@ namespace AssemblyCSharp
 		
 		private void onGetQuartetBuff(object evt)
 		{
-			if (((ByteCode)evt).getErrorCode() == 0)
+			if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50400940 msg = (Proto50400940)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400940));
 				if (msg.result != 0)
@@ -837,7 +837,7 @@ namespace AssemblyCSharp
 		
 		private void rJump(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50400112 msg = (Proto50400112)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400112));
 				// Speed arrives scaled by 100, so a base_speed of 250 becomes 2.5.
@@ -860,7 +860,7 @@ namespace AssemblyCSharp
 		
 		private void onAvatarList(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
                 Proto50100416 msg = (Proto50100416)MsgUtil.unSerialize((((ByteCode)evt).getBody()), 
                     typeof(Proto50100416));
@@ -881,7 +881,7 @@ namespace AssemblyCSharp
 		
 		private void onMopupInfo(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51401201 msg = (Proto51401201)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51401201));
 				// The sweep menu is opened before the info is sent, so its mediator can receive
@@ -893,7 +893,7 @@ namespace AssemblyCSharp
 		
 		private void onMopup(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51401202 msg = (Proto51401202)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51401202));
 				SendNotification("rFubenMopup", msg.left_tick);
@@ -902,14 +902,14 @@ namespace AssemblyCSharp
 		
 		private void onStopMopup(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 			}
 		}
 		
 		private void onFastMopup(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51401203 msg = (Proto51401203)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51401203));
 				// Normal and fast sweeps both report their remaining ticks through the same
@@ -955,7 +955,7 @@ namespace AssemblyCSharp
 		
 		private void onGetZhanyaoAward(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				SendNotification("rGetZhanyaoAward");
 			}
@@ -1188,7 +1188,7 @@ namespace AssemblyCSharp
 		
 		private void onIntoScene(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
                 // A single entry countdown panel is created. It is skipped for zhu-xian instances.
                 if (FubenCountDownPanel2.instance == null && !FuBenUtil.isZhuXianFuBen())
@@ -1198,13 +1198,13 @@ namespace AssemblyCSharp
 		
 		private void onPause(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 				PauseAndExit.instance.setState(1);
 		}
 		
 		private void onStart(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 				PauseAndExit.instance.setState(2);
 		}
 		
@@ -1411,7 +1411,7 @@ namespace AssemblyCSharp
         //隐藏BOSS出现
         public void onHiddenBossShow(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto80400930 msg = (Proto80400930)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80400930));
                 ImageAlert.show("zangshengu",150);
@@ -1580,7 +1580,7 @@ namespace AssemblyCSharp
         //Faction_Siege_Action_Scene信息
         private void onFactionSiegeActionPanelInfo(object obj)
         {
-            if (((ByteCode)obj).getErrorCode() == 0)
+            if (((ByteCode)obj).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto80401401 msg = (Proto.Proto80401401)MsgUtil.unSerialize(((ByteCode)obj).getBody(), typeof(Proto.Proto80401401));
                 if (FactionSiegeActionScenePanel.Instance != null)
@@ -1637,7 +1637,7 @@ namespace AssemblyCSharp
         //玩家石化信息
         public void onChangeStone(object obj)
         {
-            if (((ByteCode)obj).getErrorCode() == 0)
+            if (((ByteCode)obj).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto80400924 msg = (Proto.Proto80400924)MsgUtil.unSerialize(((ByteCode)obj).getBody(), typeof(Proto.Proto80400924));
                 ThingPlayer thing = ThingUtil.getThingById(msg.role_id);
@@ -1673,7 +1673,7 @@ namespace AssemblyCSharp
         //石化倒计时信息
         public void onChangeStoneTime(object obj)
         {
-            if (((ByteCode)obj).getErrorCode() == 0)
+            if (((ByteCode)obj).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto80400925 msg = (Proto.Proto80400925)MsgUtil.unSerialize(((ByteCode)obj).getBody(), typeof(Proto.Proto80400925));
                 // A remaining time of 1 clears the countdown panel instead of showing a value.
@@ -1692,7 +1692,7 @@ namespace AssemblyCSharp
         //是否杀到士兵
         public void KillPeople(object obj)
         {
-            if (((ByteCode)obj).getErrorCode() == 0)
+            if (((ByteCode)obj).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto80401411 msg = (Proto.Proto80401411)MsgUtil.unSerialize(((ByteCode)obj).getBody(), typeof(Proto.Proto80401411));
                 // The data is stored in the static field, so the panel can use it if it opens
@@ -1713,7 +1713,7 @@ namespace AssemblyCSharp
         //杀士兵气泡信息
         public void onGetBall(object obj)
         {
-            if (((ByteCode)obj).getErrorCode() == 0)
+            if (((ByteCode)obj).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto80401412 msg = (Proto.Proto80401412)MsgUtil.unSerialize(((ByteCode)obj).getBody(), typeof(Proto.Proto80401412));
                 KillPeopleTalk.buff = msg.sort;
@@ -1722,7 +1722,7 @@ namespace AssemblyCSharp
 
         public void aMateEnterCoupleFuben(object obj)
         {
-			if(((ByteCode)obj).getErrorCode()==0)
+			if(((ByteCode)obj).getErrorCode()==ErrorCode.SUCCESS)
 			{
 				// The cancel button is turned on before the prompt opens. Confirming goes through
 				// sureClick.
@@ -1740,7 +1740,7 @@ namespace AssemblyCSharp
         //四象拯救美女数量信息
         public void onQuartetRescueKeyNum(object obj)
         {
-            if (((ByteCode)obj).getErrorCode() == 0)
+            if (((ByteCode)obj).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto80400931 msg = (Proto.Proto80400931)MsgUtil.unSerialize(((ByteCode)obj).getBody(), typeof(Proto.Proto80400931));
                 TaskUtil.quartetRescueKeyNum = msg.key_num;
@@ -1760,7 +1760,7 @@ namespace AssemblyCSharp
         //四象逃离BUFF物品信息
         public void onQuartetEscapeBuffInfo(object obj)
         {
-            if (((ByteCode)obj).getErrorCode() == 0)
+            if (((ByteCode)obj).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto80400932 msg = (Proto.Proto80400932)MsgUtil.unSerialize(((ByteCode)obj).getBody(), typeof(Proto.Proto80400932));
                 List<ScData> buffList = new List<ScData>();
