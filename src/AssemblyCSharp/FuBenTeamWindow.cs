@@ -534,7 +534,7 @@ namespace AssemblyCSharp
 				
 				image.showItemCount = false;
 				
-				image.cellType = 12;
+				image.cellType = CellType.Cell_Prop;
 				
 				image.setLocation(i%3*85,-(i/3*75));
 			}
