@@ -19,7 +19,7 @@ namespace AssemblyCSharp
                 item.transform.parent = this.transform;
                 item.AddComponent<UIDragPanelContents>();
                 ToolImage tool = item.AddComponent<ToolImage>();
-                tool.cellType = 12;
+                tool.cellType = CellType.Cell_Prop;
                 tool.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
                 // Columns are 115 apart from x=-230, and rows are 92 apart from y=-15. For
                 // example, i=7 goes to (0, -107).
