@@ -31,7 +31,7 @@ namespace AssemblyCSharp
         {
             // Replies with a nonzero error code are dropped, so the panel keeps showing its last
             // data.
-            if (((ByteCode)msg).getErrorCode() == 0)
+            if (((ByteCode)msg).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto.Proto50101407 proto = MsgUtil.unSerialize(((ByteCode)msg).getBody(), typeof(Proto.Proto50101407)) as Proto.Proto50101407;
                 MarryUtil.isMarried = proto.partner_id != 0;
@@ -44,7 +44,7 @@ namespace AssemblyCSharp
         //婚戒离婚的返回消息
         private void onDivorce(object msg)
         {
-            if (((ByteCode)msg).getErrorCode() == 0)
+            if (((ByteCode)msg).getErrorCode() == ErrorCode.SUCCESS)
             {
                 // On a successful divorce, the marriage module opens and the local married state
                 // and keepsake id are cleared. After that, the panel builds the unmarried layout.
