@@ -67,7 +67,7 @@ namespace AssemblyCSharp
 
 		public void rMountainKingSummon(object evt)
 		{
-			if ((evt as ByteCode).getErrorCode() == 0)
+			if ((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto.Proto80401603 vo = MsgUtil.unSerialize ((evt as ByteCode).getBody (), typeof(Proto.Proto80401603)) as Proto.Proto80401603;
 
@@ -87,7 +87,7 @@ namespace AssemblyCSharp
 
 		public void rGetMountainKingRank (object evt)
 		{
-			if ((evt as ByteCode).getErrorCode () == 0) {
+			if ((evt as ByteCode).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto.Proto50401604 vo = MsgUtil.unSerialize ((evt as ByteCode).getBody (), typeof(Proto.Proto50401604)) as Proto.Proto50401604;
 				Hashtable data = new Hashtable ();
 				 
@@ -143,7 +143,7 @@ namespace AssemblyCSharp
 
 		public void rGetMountainKingOver(object evt)
 		{
-			if ((evt as ByteCode).getErrorCode() == 0)
+			if ((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto.Proto80401604 vo = MsgUtil.unSerialize ((evt as ByteCode).getBody (), typeof(Proto.Proto80401604)) as Proto.Proto80401604;
 				MountainKingAlert.getInstance().showWinner(vo.win_camp);
@@ -162,7 +162,7 @@ namespace AssemblyCSharp
 
 		public void rMountainKingMorale (object evt)
 		{
-			if ((evt as ByteCode).getErrorCode () == 0) {
+			if ((evt as ByteCode).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto.Proto80401602 vo = MsgUtil.unSerialize ((evt as ByteCode).getBody (), typeof(Proto.Proto80401602)) as Proto.Proto80401602;
 				if(MountainKingRankPanel.instance!=null)
 					MountainKingRankPanel.getInstance().MoraleData = vo;
@@ -171,7 +171,7 @@ namespace AssemblyCSharp
 
 		public void rEnterMountainKingScene (object evt)
 		{
-			if ((evt as ByteCode).getErrorCode () == 0) {
+			if ((evt as ByteCode).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto.Proto50401601 vo = MsgUtil.unSerialize ((evt as ByteCode).getBody (), typeof(Proto.Proto50401601)) as Proto.Proto50401601;
 				AppFacade.getInstance().SendNotification("showMiniMap", true);
 
@@ -210,7 +210,7 @@ namespace AssemblyCSharp
 
 		public void rMountainKingInfo (object evt)
 		{
-			if ((evt as ByteCode).getErrorCode () == 0) {
+			if ((evt as ByteCode).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto.Proto80401601 vo = MsgUtil.unSerialize ((evt as ByteCode).getBody (), typeof(Proto.Proto80401601)) as Proto.Proto80401601;
 
 				// With no info panel open, the message is stored in infoMsg so it can be read
@@ -250,7 +250,7 @@ namespace AssemblyCSharp
 
 		public void rMountainKingScoreGet (object evt)
 		{
-			if ((evt as ByteCode).getErrorCode () == 0) {
+			if ((evt as ByteCode).getErrorCode () == ErrorCode.SUCCESS) {
 				Proto.Proto80100505 vo = MsgUtil.unSerialize ((evt as ByteCode).getBody (), typeof(Proto.Proto80100505)) as Proto.Proto80100505;
 				switch(vo.oper_type)
 				{
