@@ -21,7 +21,7 @@ namespace AssemblyCSharp
 			image.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 			image.setLocation (w / 2f, -h / 2f, 0f);
 			image.setPackImageDepth (2);
-			image.cellType = 12;
+			image.cellType = CellType.Cell_Prop;
 		}
 
 		protected override void setData (object obj)
