@@ -52,7 +52,7 @@ namespace AssemblyCSharp
         /// </summary>
         public void copperNotEnough(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto81400109 data = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto81400109)) as Proto81400109;
                 PackUtil.OperData = data;
@@ -130,7 +130,7 @@ namespace AssemblyCSharp
 
         private void rUseDail(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto51400116 data = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51400116)) as Proto51400116;
                 Hashtable obj = new Hashtable();
@@ -156,7 +156,7 @@ namespace AssemblyCSharp
         /// </summary>
         private void rGetDailInfo(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto51400115 data = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51400115)) as Proto51400115;
                 PackUpdateVO uVO;
@@ -202,7 +202,7 @@ namespace AssemblyCSharp
         /// </summary>
         private void rGetPackInfo(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 // player data
                 Proto51400101 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400101)) as Proto51400101;
@@ -542,7 +542,7 @@ namespace AssemblyCSharp
         }
         private void rGetPackCellOpenInfo(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto51400102 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400102)) as Proto51400102;
                 Hashtable obj = new Hashtable();
@@ -566,7 +566,7 @@ namespace AssemblyCSharp
         }
         private void rOpenPackCell(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto51400103 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400103)) as Proto51400103;
                 // Only the slot count is updated here. The newly opened cell's contents are
@@ -583,7 +583,7 @@ namespace AssemblyCSharp
         }
         private void rPackSort(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
             }
         }
@@ -614,7 +614,7 @@ namespace AssemblyCSharp
         }
         private void rUsePackItem(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto51400106 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400106)) as Proto51400106;
                 // The notification is sent before the item is looked up. The lookup depends on the
@@ -649,7 +649,7 @@ namespace AssemblyCSharp
         }
         private void rDropPackItem(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
             }
             else
@@ -667,7 +667,7 @@ namespace AssemblyCSharp
         }
         private void rLockItem(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
             }
             else
@@ -690,7 +690,7 @@ namespace AssemblyCSharp
         }
         private void rSellItem(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 this.SendNotification("rSellItem");
                 this.SendNotification("sBuybackList");
@@ -874,7 +874,7 @@ namespace AssemblyCSharp
         }
         private void onChangeRoleName(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 OperateAlert.getInstance().show(LanUtil.getValue(110463));
                 ChangeNamePopUp.getInstance().destroy();
@@ -935,7 +935,7 @@ namespace AssemblyCSharp
         /// </summary>
         private void updateMoney(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto81400103 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto81400103)) as Proto81400103;
                 PlayerData.getInstance().data.moneyData.gold = data.gold;
@@ -953,7 +953,7 @@ namespace AssemblyCSharp
         }
         private void saleAllSuccess(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() == 0)
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             {
                 PackUtil.getInstance().allSaleList.Clear();
                 AppFacade.getInstance().SendNotification("onBagSelected", -1);
