@@ -57,7 +57,7 @@ namespace AssemblyCSharp
 		{
 			// A nonzero error code ends the handler silently, so the view is not refreshed and no
 			// alert is shown.
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				getMyTeamInfo();
 				OperateAlert.getInstance().show("报名成功");
@@ -66,14 +66,14 @@ namespace AssemblyCSharp
 
 		void onMyTeamInfo(object data)
 		{
-			if((data as ByteCode).getErrorCode() != 0)return;
+			if((data as ByteCode).getErrorCode() != ErrorCode.SUCCESS)return;
 			Proto50101501 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101501)) as Proto50101501;
 			SendNotification("rPeakMyTeamInfo",body);
 		}
 
 		void onCreateTeam(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				// The team info request is sent before the create panel opens, so the new team
 				// data arrives through rPeakMyTeamInfo.
@@ -85,41 +85,41 @@ namespace AssemblyCSharp
 
 		void onDissolutionTeam(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 				getMyTeamInfo();
 		}
 
 		void onExitTeam(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 				getMyTeamInfo();
 		}
 		void onResponseJoinTeam(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 				getRequestList();
 		}
 
 		void onAssignmentTeamer(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 				getMyTeamInfo();
 		}
 
 		void onKickedTeamer(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 				getMyTeamInfo();
 		}
 		void onGetTeamInfo(object data)
 		{
-			if((data as ByteCode).getErrorCode() != 0)return;
+			if((data as ByteCode).getErrorCode() != ErrorCode.SUCCESS)return;
 			Proto50101510 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101510)) as Proto50101510;
 			SendNotification("rPeakTeamInfo",body);
 		}
 		void onJoinTeam(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				OperateAlert.getInstance().show("申请成功，请等待对方确认");
 				SendNotification("rPeakJoinTeam");
@@ -127,7 +127,7 @@ namespace AssemblyCSharp
 		}
 		void onInvite(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				OperateAlert.getInstance().show("邀请已发送");
 			}
@@ -135,7 +135,7 @@ namespace AssemblyCSharp
 		}
 		void onResponseInvite(object data)
 		{
-			if((data as ByteCode).getErrorCode() != 0)
+			if((data as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
 			{
 			}
 		}
@@ -148,7 +148,7 @@ namespace AssemblyCSharp
 		}
 		void onGetTeamList(object data)
 		{
-			if((data as ByteCode).getErrorCode() != 0)return;
+			if((data as ByteCode).getErrorCode() != ErrorCode.SUCCESS)return;
 			Proto50101503 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101503)) as Proto50101503;
 			// Only the team_list field is forwarded, so listeners receive the list and not the
 			// whole reply.
@@ -156,7 +156,7 @@ namespace AssemblyCSharp
 		}
 		void onGetDivision(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50101509 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101509)) as Proto50101509;
 				SendNotification("rPeakDivisionInfo",body);
@@ -164,7 +164,7 @@ namespace AssemblyCSharp
 		}
 		void onGetRequestList(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50101505 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101505)) as Proto50101505;
 				SendNotification("rPeakRequestList",body);
@@ -172,7 +172,7 @@ namespace AssemblyCSharp
 		}
 		void onBid(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				SendNotification("menuOpen", new ModuleParam("peakVsBid",0,0));
 				OperateAlert.getInstance().show("下注成功");
@@ -182,7 +182,7 @@ namespace AssemblyCSharp
 		}
 		void onMyBidInfo(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50101518 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101518)) as Proto50101518;
 				SendNotification("rPeakMyBidInfo",body.bet_list);
@@ -190,7 +190,7 @@ namespace AssemblyCSharp
 		}
 		void onMyRecord(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50101520 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101520)) as Proto50101520;
 				SendNotification("rPeakMyRecord",body);
@@ -198,7 +198,7 @@ namespace AssemblyCSharp
 		}
 		void onWorthRank(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50101521 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101521)) as Proto50101521;
 				SendNotification("rPeakWorthRank",body.ranker_list);
@@ -206,7 +206,7 @@ namespace AssemblyCSharp
 		}
 		void onBidList (object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50101522 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101522)) as Proto50101522;
 				// Listeners get the copper field; PeakVsBidMediator casts it to List<int>, so the
@@ -236,7 +236,7 @@ namespace AssemblyCSharp
 		}
 		void onCombatResultList(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50101519 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101519)) as Proto50101519;
 				SendNotification("rPeakCombatResult",body);
@@ -244,7 +244,7 @@ namespace AssemblyCSharp
 		}
 		void onGetSchemeList(object data)
 		{
-			if((data as ByteCode).getErrorCode() == 0)
+			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto50101516 body =  MsgUtil.unSerialize((data as ByteCode).getBody(),typeof(Proto50101516)) as Proto50101516;
 				
