@@ -50,7 +50,7 @@ public class TopWarProxy : Proxy {
 		ByteCode byteCode = bc as ByteCode;
 		// Replies with a nonzero error code are dropped, so no panel update or notification
 		// follows.
-		if (byteCode.getErrorCode () == 0) {
+		if (byteCode.getErrorCode () == ErrorCode.SUCCESS) {
 			Proto50401302 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto50401302)) as Proto50401302;
 			// If the panel is not open the info reply is discarded and is not kept for later.
 			if(TopWarPanel.instance != null) TopWarPanel.instance.SetData(data);
@@ -71,7 +71,7 @@ public class TopWarProxy : Proxy {
 	}
 	private void rGetTopWarRank(object bc){
 		ByteCode byteCode = bc as ByteCode;
-		if (byteCode.getErrorCode () == 0) {
+		if (byteCode.getErrorCode () == ErrorCode.SUCCESS) {
 			Proto50401303 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto50401303)) as Proto50401303;
 			// The window reads the keys "myRank" and "list", so both names must stay as they are.
 			Hashtable hashtable = new Hashtable();
@@ -107,7 +107,7 @@ public class TopWarProxy : Proxy {
 	/// </summary>
 	private void ReadGoNextFloor(object bc){
 		ByteCode byteCode = bc as ByteCode;
-		if (byteCode.getErrorCode () == 0) {
+		if (byteCode.getErrorCode () == ErrorCode.SUCCESS) {
 			Proto80401302 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto80401302)) as Proto80401302;
 			if(TopWarPanel.instance != null) TopWarPanel.instance.GoNextFloorTip(data.left_sec);
 		}
@@ -117,7 +117,7 @@ public class TopWarProxy : Proxy {
 	/// </summary>
 	private void BackLastFloor(object bc){
 		ByteCode byteCode = bc as ByteCode;
-		if (byteCode.getErrorCode () == 0) {
+		if (byteCode.getErrorCode () == ErrorCode.SUCCESS) {
 			Proto80401303 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto80401303)) as Proto80401303;
 			// The format text from LanUtil receives the floor as its only argument.
 			OperateAlert.getInstance().show(string.Format(LanUtil.getValue(107262),data.floor));
