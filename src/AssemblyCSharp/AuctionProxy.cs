@@ -48,20 +48,19 @@ namespace AssemblyCSharp
         {
             // Replies with a non-zero error code are dropped silently, so listeners get no
             // notification.
-            int errorCode = ((ByteCode) evt).getErrorCode();
-            if (errorCode == 0)
+            if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
             {
-                Proto.Proto50100501 local1 = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto.Proto50100501)) as Proto.Proto50100501;
+                Proto.Proto50100501 reply = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto.Proto50100501)) as Proto.Proto50100501;
                 Hashtable body = new Hashtable();
                 List<object> list = new List<object>();
-                body["sort_type"] = local1.sort_type;
-                body["main_type"] = local1.main_type;
-                body["sub_type"] = local1.sub_type;
-                body["currPage"] = local1.page_index;
-                body["totalPage"] = local1.total_page;
-                for (int i = 0; i < local1.market_set.Count; i++)
+                body["sort_type"] = reply.sort_type;
+                body["main_type"] = reply.main_type;
+                body["sub_type"] = reply.sub_type;
+                body["currPage"] = reply.page_index;
+                body["totalPage"] = reply.total_page;
+                for (int i = 0; i < reply.market_set.Count; i++)
                 {
-                    Proto.ProtoMarketItem item = local1.market_set[i];
+                    Proto.ProtoMarketItem item = reply.market_set[i];
                     AuctionBrowseVO vo = new AuctionBrowseVO();
                     vo.id = item.item_id.ToString();
                     vo.counts = item.item_amount;
@@ -126,7 +125,7 @@ namespace AssemblyCSharp
         private void rAuctionOnBuy(object evt)
         {
             int errorCode = ((ByteCode) evt).getErrorCode();
-            if (errorCode == 0)
+            if (errorCode == ErrorCode.SUCCESS)
             {
                 this.SendNotification("rAuctionOnBuy");
             }
@@ -157,17 +156,16 @@ namespace AssemblyCSharp
 
         private void rMyAuctionInfo(object evt)
         {
-            int errorCode = ((ByteCode) evt).getErrorCode();
-            if (errorCode == 0)
+            if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
             {
-                Proto.Proto50100504 local1 = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto.Proto50100504)) as Proto.Proto50100504;
+                Proto.Proto50100504 reply = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto.Proto50100504)) as Proto.Proto50100504;
                 Hashtable body = new Hashtable();
-                body["currPage"] = local1.page_index;
-                body["totalPage"] = local1.total_page;
+                body["currPage"] = reply.page_index;
+                body["totalPage"] = reply.total_page;
                 List<object> list = new List<object>();
-                for (int i = 0; i < local1.onsell_set.Count; i++)
+                for (int i = 0; i < reply.onsell_set.Count; i++)
                 {
-                    Proto.ProtoMarketItem item = local1.onsell_set[i];
+                    Proto.ProtoMarketItem item = reply.onsell_set[i];
                     AuctionBrowseVO vo = new AuctionBrowseVO();
                     vo.id = item.item_id.ToString();
                     vo.counts = item.item_amount;
@@ -236,12 +234,12 @@ namespace AssemblyCSharp
         {
             if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
             {
-                Proto.Proto50100507 local1 = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto.Proto50100507)) as Proto.Proto50100507;
+                Proto.Proto50100507 reply = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto.Proto50100507)) as Proto.Proto50100507;
                 Hashtable body = new Hashtable();
-                body["last_copper"] = local1.last_copper;
-                body["last_gold"] = local1.last_gold;
+                body["last_copper"] = reply.last_copper;
+                body["last_gold"] = reply.last_gold;
                 // The fee_per field is passed on to listeners under the key "tax".
-                body["tax"] = local1.fee_per;
+                body["tax"] = reply.fee_per;
                 this.SendNotification("rGetLastAuctionPrice", body);
             }
         }
