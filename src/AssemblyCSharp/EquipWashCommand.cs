@@ -20,10 +20,9 @@ namespace AssemblyCSharp
         public override void Execute(INotification notification)
         {
             object body = notification.Body;
-            string name = notification.Name;
 
             // Notification names that are not listed are ignored.
-            switch (name)
+            switch (notification.Name)
             {
                 case "sEquipWash":
                     proxy.sWashEquip(body);
