@@ -18,9 +18,8 @@ namespace AssemblyCSharp
 		public override void Execute(INotification notification)
 		{
 			object body = notification.Body;
-			string NotifyName = notification.Name;
 			// Names that are not listed are ignored.
-			switch (NotifyName) {
+			switch (notification.Name) {
 			case "rUpdateFashionTime":
 				proxy.rUpdateFashionTime(body);
 				break;
