@@ -124,11 +124,11 @@ public class AllSkillPanel : Window
 	public int GetLine( List<object> list) {
 		
 		int len = list.Count;
-		int pLine = len / 5;
-		int yu = len % 5;
-		if(yu != 0) pLine ++;
+		int rowCount = len / 5;
+		int rest = len % 5;
+		if(rest != 0) rowCount ++;
 		
-		return pLine;
+		return rowCount;
 		
 	}
 
