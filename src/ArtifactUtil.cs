@@ -73,8 +73,8 @@ public class ArtifactUtil
 	{
 		// Drops the last digit of the artifact ID and adds the part number, e.g. 1230, part 3
 		// gives 1233.
-		int i = Convert.ToInt32 (artifactId) / 10 * 10 + part;
-		return getPackArtifactIdList (artifactId).Contains (i);
+		int partArtifactId = Convert.ToInt32 (artifactId) / 10 * 10 + part;
+		return getPackArtifactIdList (artifactId).Contains (partArtifactId);
 	}
 
 	private static List<UISprite> imageList = new List<UISprite> ();
