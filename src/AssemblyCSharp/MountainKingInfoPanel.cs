@@ -219,8 +219,7 @@ namespace AssemblyCSharp
             // The walk is skipped entirely if either thing with id 100 or 101 exists.
             for (int i = 0; i < 2; i++)
             {
-                ThingPlayer tmp = ThingUtil.getThingById(100 + i);
-                if (tmp != null) return;
+                if (ThingUtil.getThingById(100 + i) != null) return;
             }
             // The base rows are renamed on every click, because which build entry counts as ours
             // depends on the player's camp. Camp 1 owns build1 and any other camp owns build2.
