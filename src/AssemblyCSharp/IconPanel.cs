@@ -72,8 +72,8 @@ namespace AssemblyCSharp
 			CustomInlayButton btn = iconList [0];
 			for (int i = 0; i < iconList.Count; i++) {
 				btn = iconList [i];
-				IconVo iv = btn.data as IconVo;
-				if (iv.type == ICON_TEAM) {
+				IconVo iconVo = btn.data as IconVo;
+				if (iconVo.type == ICON_TEAM) {
 					break;
 				}
 			}
