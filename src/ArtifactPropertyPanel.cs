@@ -222,12 +222,12 @@ public class ArtifactPropertyPanel: MonoBehaviour
 			// "80/150".
 			object maxDegree = (JsonUtil.getMiniObject(ArtifactUtil.getConfig(),data.magic_id+".process_lvl") as List<object>)[data.level];
 			// Stored as long so the casts below match the config numbers at level 0.
-			object maxDegree2 = 0L;
+			object prevMaxDegree = 0L;
 			if (data.level > 0)
-			    maxDegree2 = (JsonUtil.getMiniObject(ArtifactUtil.getConfig(),data.magic_id+".process_lvl") as List<object>)[data.level - 1];
-			bar.setMax((long)maxDegree - (long)maxDegree2);
-			bar.setValue(data.degree - (long)maxDegree2);
-			bar.setText((data.degree - (long)maxDegree2) + "/" + ((long)maxDegree - (long)maxDegree2));
+			    prevMaxDegree = (JsonUtil.getMiniObject(ArtifactUtil.getConfig(),data.magic_id+".process_lvl") as List<object>)[data.level - 1];
+			bar.setMax((long)maxDegree - (long)prevMaxDegree);
+			bar.setValue(data.degree - (long)prevMaxDegree);
+			bar.setText((data.degree - (long)prevMaxDegree) + "/" + ((long)maxDegree - (long)prevMaxDegree));
 			bar.gameObject.SetActive(true);
 
 			Dictionary<string, int> currPropList = getPropList (partDic,magicDic,lastPropDic);
