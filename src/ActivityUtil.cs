@@ -35,37 +35,37 @@ public class ActivityUtil
 	public static string switchConditionToString(string condition)
 	{
 		// An unknown condition gives an empty string.
-		string temp = "";
+		string conditionText = "";
 		switch(condition)
 		{
 		case "level":
-			temp = LanUtil.getValue("101116");
+			conditionText = LanUtil.getValue("101116");
 			break;
 		case "team":
-			temp = LanUtil.getValue("101117");
+			conditionText = LanUtil.getValue("101117");
 			break;
 		}
-		return temp;
+		return conditionText;
 	}
 
 
 	/** 判断条件是否满足*/
 	public static bool switchConditionEnough(string condition, int min, int max)
 	{
-		bool temp = false;
+		bool isEnough = false;
 		switch(condition)
 		{
 		case "level":
 			// The range check is inclusive at both ends. For example, min 30 and max 40 accept
 			// levels 30 and 40.
 			if (PlayerData.getInstance().data.lvl >= min && PlayerData.getInstance().data.lvl <= max)
-				temp = true;
+				isEnough = true;
 			break;
 		case "team":
 			// "team", like any unknown condition, always reports false.
 			break;
 		}
-		return temp;
+		return isEnough;
 	}
 
 
