@@ -106,12 +106,12 @@ public class ArtifactUtil
 	{
 		// count advances once per frame; at 30 frames per second one sine period lasts roundTime
 		// seconds.
-		float temp = (float)Math.Sin (count++ / 30f * 2 * Math.PI/roundTime);
+		float alpha = (float)Math.Sin (count++ / 30f * 2 * Math.PI/roundTime);
 		// Maps the sine from [-1,1] to [0,1], then to [minAlpha, maxAlpha].
-		temp = temp / 2 + 0.5f;
-		temp = temp * (maxAlpha - minAlpah) + minAlpah;
+		alpha = alpha / 2 + 0.5f;
+		alpha = alpha * (maxAlpha - minAlpah) + minAlpah;
 		foreach (UISprite sp in imageList) {
-			sp.alpha = temp;
+			sp.alpha = alpha;
 				}
 	}
 
