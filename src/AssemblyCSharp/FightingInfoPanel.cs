@@ -313,10 +313,10 @@ namespace AssemblyCSharp
 		/// </summary>
 		public string ShowPersent (float hp, float maxHp)
 		{
-			int temp = (int)(((float)hp / (float)maxHp) * 100);
-			temp = temp < 1 ? 1 : temp;
-			temp = temp > 100 ? 100 : temp;
-			return (hp == 0 ? "0" : temp.ToString ()) + "%";
+			int percent = (int)(((float)hp / (float)maxHp) * 100);
+			percent = percent < 1 ? 1 : percent;
+			percent = percent > 100 ? 100 : percent;
+			return (hp == 0 ? "0" : percent.ToString ()) + "%";
 		}
 
 		public void setLocation (int x, int y, int z = 0)
