@@ -641,26 +641,26 @@ namespace AssemblyCSharp
 	
 		private void dragChange(GameObject g)
 		{
-			Dictionary<string,object> temp = draglist.getSelectedValue() as Dictionary<string,object>;
+			Dictionary<string,object> entry = draglist.getSelectedValue() as Dictionary<string,object>;
 			
-			lblName.text = temp["name"].ToString();
+			lblName.text = entry["name"].ToString();
 			
 			// Entries without a "grade" field hide all difficulty buttons and refresh the rewards
 			// at the current grade.
-			bool b = JsonUtil.getString(temp,"grade")!=null;
+			bool hasGrade = JsonUtil.getString(entry,"grade")!=null;
 			
-			btnNormal.gameObject.SetActive(b);
+			btnNormal.gameObject.SetActive(hasGrade);
 			
-			btnDifficult.gameObject.SetActive(b);
+			btnDifficult.gameObject.SetActive(hasGrade);
 
-			btnHell.gameObject.SetActive(b);
+			btnHell.gameObject.SetActive(hasGrade);
 
-			btnNightmare.gameObject.SetActive(b);
+			btnNightmare.gameObject.SetActive(hasGrade);
 
-			if(b==false)
+			if(hasGrade==false)
 				onClick(null);
 
-			else if(b == true){
+			else if(hasGrade == true){
 				if(grade == 0){
 					onClick(btnNormal.gameObject);
 				}else if(grade == 1){
