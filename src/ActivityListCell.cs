@@ -180,9 +180,9 @@ public class ActivityListCell : DragListCell {
 		var conditionType = JsonUtil.getString(currCondition, "type");
 		var minimum = JsonUtil.getInt(currCondition, "minimum");
 		var maximum = JsonUtil.getInt(currCondition, "maximum");
-        var _condition = "ffffff";
-		if (!ActivityUtil.switchConditionEnough(conditionType, minimum, maximum)) _condition = "ff0000"; //设置颜色
-		conditionsText.text += "[" + _condition + "]" + string.Format(ActivityUtil.switchConditionToString(conditionType),
+        var conditionColor = "ffffff";
+		if (!ActivityUtil.switchConditionEnough(conditionType, minimum, maximum)) conditionColor = "ff0000"; //设置颜色
+		conditionsText.text += "[" + conditionColor + "]" + string.Format(ActivityUtil.switchConditionToString(conditionType),
 			ConvertText(minimum) + "[-]"
         );
         // A finish_times of zero or less means unlimited, shown with text 101119 and no
