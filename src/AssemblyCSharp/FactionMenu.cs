@@ -260,12 +260,12 @@ namespace AssemblyCSharp {
 
 		//自动排版
 		private void autoPos(){
-			int _y = 0;
+			int row = 0;
 			for (int i = 0; i < buttonList.Count; i ++) {
 				if(NGUITools.GetActive(buttonList[i].gameObject)){
-					buttonList[i].setLocation (BTN_WIDTH/2 , -BTN_HEIGHT * _y - _y);
+					buttonList[i].setLocation (BTN_WIDTH/2 , -BTN_HEIGHT * row - row);
 					buttonList[i].setNormalState();
-					_y++;
+					row++;
 				}
 			}
 		}
