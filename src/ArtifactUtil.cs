@@ -60,10 +60,10 @@ public class ArtifactUtil
 	{
 		List<object> art = ArtifactUtil.getPackArtifactItem (data.magic_id);
 		for (int i = 1; i <= art.Count; i++) {
-			int count = (art [i - 1] as ToolVO).counts;
+			int ownedCount = (art [i - 1] as ToolVO).counts;
 			// True when an owned fragment is for a part not yet gained, or for any part once
 			// active.
-			if (count > 0 && (!data.part.Contains (i) || data.active == 1))
+			if (ownedCount > 0 && (!data.part.Contains (i) || data.active == 1))
 				return true;
 		}
 		return false;
