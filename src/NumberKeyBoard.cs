@@ -151,9 +151,9 @@ public class NumberKeyBoard : MonoBehaviour
 	{
 		if (NumberKeyBoard.instance == null)
 		{
-			GameObject thisSelf = new GameObject();
-			NumberKeyBoard.instance = thisSelf.AddComponent<NumberKeyBoard>();
-			thisSelf.name = "NumberKeyBoard";
+			GameObject keyBoardObject = new GameObject();
+			NumberKeyBoard.instance = keyBoardObject.AddComponent<NumberKeyBoard>();
+			keyBoardObject.name = "NumberKeyBoard";
 		}
 		return NumberKeyBoard.instance;
 	}
