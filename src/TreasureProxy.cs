@@ -576,7 +576,7 @@ public class TreasureContainer : MonoBehaviour
         var isUpdate = false;
         var type = -1;
         bool needUpdate = false;
-        PackUpdateVO t;
+        PackUpdateVO packUpdate;
         IToolVO toolVO;
         PackImage img;
         bool isDel;
@@ -584,8 +584,8 @@ public class TreasureContainer : MonoBehaviour
         {
             foreach (var v in vo.uList)
             {
-                t =v;
-                type = t.packType;
+                packUpdate =v;
+                type = packUpdate.packType;
                 // Only updates for pack type 6 touch the treasure stock. All other pack types are
                 // ignored.
                 if (type != 6)
@@ -593,19 +593,19 @@ public class TreasureContainer : MonoBehaviour
                     continue;
                 }
                 PLUUpdateItem pVo = new PLUUpdateItem();
-                pVo.data = t;
+                pVo.data = packUpdate;
                 toolVO = PackListUtil.getInstance().fillProp(pVo);
-                TreasureUtil.treasureStock[t.index] = toolVO;
-                img = getCellValueByIndex(t.index);
+                TreasureUtil.treasureStock[packUpdate.index] = toolVO;
+                img = getCellValueByIndex(packUpdate.index);
                 if (img != null)
                 {
                     // If the slot is already on screen, its value is replaced in place. A full
                     // re-layout is only needed when no cell shows that index.
-                    img.Value = TreasureUtil.treasureStock[t.index] as IToolVO;
+                    img.Value = TreasureUtil.treasureStock[packUpdate.index] as IToolVO;
                 }
                 else
                 {
-                    isUpdate = ToolUtil.getItemPackType(t.id) == currDataIndex ? true : isUpdate;
+                    isUpdate = ToolUtil.getItemPackType(packUpdate.id) == currDataIndex ? true : isUpdate;
                     if (isCurrType || isUpdate) needUpdate = true;
                 }
             }
@@ -614,20 +614,20 @@ public class TreasureContainer : MonoBehaviour
         {
             foreach (var v in vo.uList)
             {
-                t = v;
-                (TreasureUtil.treasureStock[t.index] as IToolVO).counts -= t.count;
-                if ((TreasureUtil.treasureStock[t.index] as IToolVO).counts <= 0)
-                    TreasureUtil.treasureStock[t.index] = null;
-                img = getCellValueByIndex(t.index);
+                packUpdate = v;
+                (TreasureUtil.treasureStock[packUpdate.index] as IToolVO).counts -= packUpdate.count;
+                if ((TreasureUtil.treasureStock[packUpdate.index] as IToolVO).counts <= 0)
+                    TreasureUtil.treasureStock[packUpdate.index] = null;
+                img = getCellValueByIndex(packUpdate.index);
                 // An update without an id takes the id from the cell that is on screen. If no cell
                 // shows the index, the update is skipped.
-                if (img != null && t.id == null)
+                if (img != null && packUpdate.id == null)
                 {
-                    t.id = img.Value.id;
+                    packUpdate.id = img.Value.id;
                 }
-                if (t == null || t.id == null) continue;
-                isUpdate = ToolUtil.getItemPackType(t.id) == currDataIndex ? true : isUpdate;
-                isDel = delCellValueByIndex(t.index, t.count);
+                if (packUpdate == null || packUpdate.id == null) continue;
+                isUpdate = ToolUtil.getItemPackType(packUpdate.id) == currDataIndex ? true : isUpdate;
+                isDel = delCellValueByIndex(packUpdate.index, packUpdate.count);
                 if ((isCurrType || isUpdate) && isDel) needUpdate = true;
             }
         }
