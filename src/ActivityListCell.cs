@@ -238,12 +238,12 @@ public class ActivityListCell : DragListCell {
 	/// values print as is.
 	/// </summary>
 	public string ConvertText(int lvl) {
-		var c = lvl/1000;
-		var l = lvl% 1000;
-		if (c > 0) {
-			return string.Format ("{0}转{1}", c,l);
+		var rebirth = lvl/1000;
+		var level = lvl% 1000;
+		if (rebirth > 0) {
+			return string.Format ("{0}转{1}", rebirth,level);
 		}
-		return  l.ToString ();
+		return  level.ToString ();
 	}
 
     public int index {
