@@ -34,13 +34,13 @@ public class AllSkillPanelItem : MonoBehaviour
 		//初始化 item
 		int len = list.Count;
 		
-		int pLine = len / 5;
-		int yu = len % 5;
+		int rowCount = len / 5;
+		int rest = len % 5;
 		int index = 0;
 		// Full rows are laid out first; any remainder fills a final partial row starting at the
 		// left.
-		if (yu == 0) {
-			for (int k = 0; k < pLine; k ++) {
+		if (rest == 0) {
+			for (int k = 0; k < rowCount; k ++) {
 				for (int j = 0; j < 5; j ++) {
 			   		GameObject itemGO = UICreate.createGameObject(this.gameObject, 0, 0, 0);
 					// Columns sit at x -200 to 200; rows start 75 below the title and are 100
@@ -56,7 +56,7 @@ public class AllSkillPanelItem : MonoBehaviour
 			}
 		} else {
 			int k = 0;
-			for (k = 0; k < pLine; k ++) {
+			for (k = 0; k < rowCount; k ++) {
 				for (int j = 0; j < 5; j ++) {
 			   		GameObject itemGO = UICreate.createGameObject(this.gameObject, 0, 0, 0);
 					itemGO.transform.localPosition = new Vector3((j-2)*100, -75 - (k*100),0);
@@ -69,8 +69,8 @@ public class AllSkillPanelItem : MonoBehaviour
 			 	}
 			}
 			
-			k = pLine;
-			for (int j = 0; j < yu; j ++)
+			k = rowCount;
+			for (int j = 0; j < rest; j ++)
 		  	{
 		   		GameObject itemGO = UICreate.createGameObject(this.gameObject, 0, 0, 0);
 				itemGO.transform.localPosition = new Vector3((j-2)*100, -75 - (k*100),0);
