@@ -78,8 +78,8 @@ namespace AssemblyCSharp
 				// stays on.
 				CustomInlayButton btn;
 				int i = 0;
-				int l = iconList == null ? 0 : iconList.Count;
-				for(;i<l;i++){
+				int iconCount = iconList == null ? 0 : iconList.Count;
+				for(;i<iconCount;i++){
 					btn = iconList[i];
 					btn.gameObject.SetActive(b);
 				}
@@ -100,8 +100,8 @@ namespace AssemblyCSharp
 		
 		private void refreshCurrentState(){
 			int i = 0;
-			int l = iconList.Count;
-			for(;i<l;i++){
+			int iconCount = iconList.Count;
+			for(;i<iconCount;i++){
 				iconList[i].gameObject.SetActive(!isHide);
 			}
 			// The RIGHT type shows the right arrow while expanded and the left one while
