@@ -1322,19 +1322,19 @@ namespace AssemblyCSharp
         //检测是否捡完掉落物
         private void checkPick()
         {
-            bool bb = false;
+            bool hasDrop = false;
             Dictionary<string, ThingPlayer> things = ThingUtil.things();
             foreach (KeyValuePair<string, ThingPlayer> t in things)
             {
-                DropItemThing pt = t.Value as DropItemThing;
-                if (pt != null)
+                DropItemThing dropItem = t.Value as DropItemThing;
+                if (dropItem != null)
                 {
-                    bb = true;
+                    hasDrop = true;
                     break;
                 }
             }
             //捡完自动退出
-            if (!bb)
+            if (!hasDrop)
             {
                 FrameTimerManager.getInstance("default").remove(checkPick);
                 FrameTimerManager.getInstance("default").add(150, 1, checkExit);
@@ -1352,10 +1352,10 @@ namespace AssemblyCSharp
             Dictionary<string, ThingPlayer> things = ThingUtil.things();
             foreach (KeyValuePair<string, ThingPlayer> t in things)
             {
-                DropItemThing pt = t.Value as DropItemThing;
-                if (pt != null)
+                DropItemThing dropItem = t.Value as DropItemThing;
+                if (dropItem != null)
                 {
-                    pt.pickup();
+                    dropItem.pickup();
                 }
             }
         }
