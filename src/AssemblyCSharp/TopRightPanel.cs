@@ -251,10 +251,10 @@ public class TopRightPanel
     /// <summary>
     /// Despite the name, true shows the setting and mail icons and false hides them.
     /// </summary>
-    internal void IsHideSettingIcon(bool p)
+    internal void IsHideSettingIcon(bool isShow)
     {
-        settingIcon.gameObject.SetActive(p);
-        mailIcon.gameObject.SetActive(p);
+        settingIcon.gameObject.SetActive(isShow);
+        mailIcon.gameObject.SetActive(isShow);
     }
 
     /// <summary>
@@ -1856,17 +1856,17 @@ public class TopRightPanel
     /// <summary>
     /// Hiding removes and destroys the icon, so showing it again builds a new one.
     /// </summary>
-    internal void showMemberClubIcon(bool p)
+    internal void showMemberClubIcon(bool isShow)
     {
         CustomInlayButton icon = getIconByName("memberClub");
-        if (p)
+        if (isShow)
         {
             if (icon ==null)
             {
                 icon = addNewIcon("memberClub", 2);
             }
-            else icon.gameObject.SetActive(p);
-            isOpenMemberClub = p;
+            else icon.gameObject.SetActive(isShow);
+            isOpenMemberClub = isShow;
             refreshIconPos();
 
         }
@@ -1879,24 +1879,24 @@ public class TopRightPanel
     /// Only the flag changes when the icon does not exist yet. showMenu and IconOpenSwitch read the
     /// flag later.
     /// </summary>
-    internal void showLoveGiftIcon(bool p)
+    internal void showLoveGiftIcon(bool isShow)
     {
-        if (getIconByName("loveGift") != null) getIconByName("loveGift").gameObject.SetActive(p);
-        isOpenLoveGift = p;
+        if (getIconByName("loveGift") != null) getIconByName("loveGift").gameObject.SetActive(isShow);
+        isOpenLoveGift = isShow;
         refreshIconPos();
     }
 
-    internal void showBindGiftIcon(bool p)
+    internal void showBindGiftIcon(bool isShow)
     {
         CustomInlayButton icon = getIconByName("bindGift");
-        if (p)
+        if (isShow)
         {
             if (icon == null)
             {
                 icon = addNewIcon("bindGift", 2);
             }
-            else icon.gameObject.SetActive(p);
-            isOpenBindGift = p;
+            else icon.gameObject.SetActive(isShow);
+            isOpenBindGift = isShow;
             refreshIconPos();
 
         }
@@ -2051,16 +2051,16 @@ public class TopRightPanel
         else icon = addNewIcon("limitedSale", 2);
         refreshIconPos();
     }
-    internal void showLimitedSaleTips(bool p)
+    internal void showLimitedSaleTips(bool isShow)
     {
         CustomInlayButton icon = getIconByName("limitedSale");
-        if (icon != null) icon.ShowTips(p);
+        if (icon != null) icon.ShowTips(isShow);
     }
 
-    internal void showMoneyCatTip(bool p)
+    internal void showMoneyCatTip(bool isShow)
     {
         CustomInlayButton icon = getIconByName("moneyCat");
-        if (icon != null) icon.ShowTips(p);
+        if (icon != null) icon.ShowTips(isShow);
     }
 
 
