@@ -103,17 +103,17 @@ public class AuctionTypeCell : DragListCell
 	/// Selecting sends the main type with sub type 0, meaning the whole category; the hash tells
 	/// the panel how far to shift the cells below.
 	/// </summary>
-	public void selected(bool s)
+	public void selected(bool isSelected)
 	{
 		Hashtable hash = new Hashtable();
-		hash.Add("select",s ? 1 : 0);
+		hash.Add("select",isSelected ? 1 : 0);
 		hash.Add("count",subDataList.Count);
-		isSelect = s;
+		isSelect = isSelected;
 		AuctionPanel.mainType = int.Parse(type);
 		AuctionPanel.subType = 0;
 		AppFacade.getInstance().SendNotification("ClickAuctionMainType",hash);
-		if(signSprite) signSprite.spriteName = s? "reduce":"plus";
-		if (s)
+		if(signSprite) signSprite.spriteName = isSelected? "reduce":"plus";
+		if (isSelected)
 		{
 
 			CreateSubTypeBtn ();
