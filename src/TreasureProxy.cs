@@ -836,15 +836,15 @@ public class TreasureContainer : MonoBehaviour
         }
     }
 
-    public void updateSale(int s)
+    public void updateSale(int saleCount)
     {
         // 0 shows the confirm label, -1 leaves sale mode and clears the sale locks, and any other
         // value shows the sell-all label.
-        if (s == 0)
+        if (saleCount == 0)
         {
             saleBtn.setText(LanUtil.getValue(100204));
         }
-        else if (s == -1)
+        else if (saleCount == -1)
         {
             saleBtn.setText(LanUtil.getValue(100223));
             PackUtil.getInstance().isAllSale = false;
