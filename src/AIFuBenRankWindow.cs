@@ -387,6 +387,6 @@ public class AIFuBenRankWindow : Window
 
         base.destroy();
         // Sent after teardown so the dungeon menu opens once this window is gone.
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBen",0,0));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBen",0,ModuleParam.ACTION_AUTO));
     }
 }
