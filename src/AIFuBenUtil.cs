@@ -91,20 +91,20 @@ public class AIFuBenUtil
 	
 	public static void openAIFuBen()
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBen", 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBen", 0, ModuleParam.ACTION_AUTO, null));
 	}
 
 	public static void openAIFuBenRank(bool isSingle)
 	{
 		AppFacade.getInstance().SendNotification("S_AIFUBEN_RANKDATA", isSingle ? 0 : 1);		
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBenRank", 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBenRank", 0, ModuleParam.ACTION_AUTO, null));
 	}
 
 	public static void openAIFuBenTeam(int model = 0)
 	{
 		FuBenTeamWindow.selectedId = int.Parse(AIFuBenData.getInstance().fubenID);
 		FuBenTeamWindow.grade = model;
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenTeam", 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenTeam", 0, ModuleParam.ACTION_AUTO, null));
 	}
 
 	public static bool isAiFuBen(int sceneId)
