@@ -628,7 +628,7 @@ public class ActivityWindow : Window
                 AppFacade.getInstance().SendNotification("sClickActivity", 100000002);
                 break;
             case 100000005:
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("factionProtect", 0, 1));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("factionProtect", 0, ModuleParam.ACTION_OPEN));
                 break;
             case 100000006:
                 AppFacade.getInstance().SendNotification("sClickActivity", 100000006);
@@ -670,7 +670,7 @@ public class ActivityWindow : Window
                 WorldMapUtil.moveTo(WorldMapUtil.endPoint);
                 break;
             case 100000034://攻城战
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("factionsiegeaction", 0, 1));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("factionsiegeaction", 0, ModuleParam.ACTION_OPEN));
                 break;
             case 100000038:
                 BossMainWindow.currentSelect = 4;
