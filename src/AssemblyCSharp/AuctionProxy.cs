@@ -144,7 +144,7 @@ namespace AssemblyCSharp
             // Selects the usual mall tab and closes every window before the mall opens.
             MallWindow.selectIndex = MallConfig.USUAL;
             NewBieUtil.closeAllWin();
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, 1, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0, ModuleParam.ACTION_OPEN, null));
         }
 
         public void sMyAuctionInfo(int p)
