@@ -54,8 +54,8 @@ namespace AssemblyCSharp
 
 			// The fashion module is opened first and the mall after it, so the mall ends up on
 			// top.
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fashion",-1,2));
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Mall",0,0));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fashion",-1,ModuleParam.ACTION_CLOSE));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Mall",0,ModuleParam.ACTION_AUTO));
 		}
 
 		public override void dispose ()
