@@ -69,7 +69,7 @@ namespace AssemblyCSharp
             {
                 // Opens the activity menu before notifying, so listeners of rEnterFactionFighting
                 // see the menu already open.
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, 2, null));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, ModuleParam.ACTION_CLOSE, null));
                 SendNotification("rEnterFactionFighting");
             }
         }
@@ -293,7 +293,7 @@ namespace AssemblyCSharp
                 // Must run after fightingData is filled, because isInFightingScene only sets up
                 // the duel view when fightingData is not null.
                 FactionFightingUtil.isInFightingScene();
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("faction", 0, 2, null));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("faction", 0, ModuleParam.ACTION_CLOSE, null));
             }
         }
 
