@@ -51,16 +51,16 @@ namespace AssemblyCSharp
 			// do nothing.
 			switch (_data ["res"].ToString ()) {
 			case "factionShop":
-				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("factionShop", 0, 1, null));
+				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("factionShop", 0, ModuleParam.ACTION_OPEN, null));
 				break;
 			case "factionDonate":
-				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("factionDonate", 0, 1, null));
+				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("factionDonate", 0, ModuleParam.ACTION_OPEN, null));
 				break;
 			case "factionBonfire":
 				AppFacade.getInstance ().SendNotification ("sEnterFactionBorFire");
 				break;
 			case "factionGuard":
-				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("factionProtect", 0, 1, null));
+				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("factionProtect", 0, ModuleParam.ACTION_OPEN, null));
 				break;
 			case "factionReasure":
 				break;
@@ -74,14 +74,14 @@ namespace AssemblyCSharp
 				}
 				break;
 			case "factionExpress":
-					AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("FECarInfoWindow", 0, 0, null));
+					AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("FECarInfoWindow", 0, ModuleParam.ACTION_AUTO, null));
 				break;
 			case "factionFight":
-				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("factionsiegeaction", 0, 1, null));
+				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("factionsiegeaction", 0, ModuleParam.ACTION_OPEN, null));
 				break;
 			case "factionWarehouse":
 				if(FactionUtil.warehouseOpen){
-					AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("FactionWarehouse", 0, 0, null));
+					AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("FactionWarehouse", 0, ModuleParam.ACTION_AUTO, null));
 				}else{
 					// The locked-warehouse message takes the value of text entry 110053, parsed as
 					// an integer, as its argument.
