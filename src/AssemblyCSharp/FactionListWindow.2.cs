@@ -195,7 +195,7 @@ public class FactionListWindow : FactionListBase
 	}
 	private void onCreateBtnClick(GameObject btn)
 	{
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionCreate",0,1,null));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionCreate",0,ModuleParam.ACTION_OPEN,null));
 	}
 
 	/// <summary>
