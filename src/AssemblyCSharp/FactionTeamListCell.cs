@@ -47,7 +47,7 @@ namespace AssemblyCSharp{
 		/// </summary>
 		private void onInfo(GameObject g)
 		{
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("peakVsTeamInfo",0,0));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("peakVsTeamInfo",0,ModuleParam.ACTION_AUTO));
 			AppFacade.getInstance().SendNotification ("sPeakTeamInfo",(data as ProtoTravelTeam).team_id);
 		}
 
