@@ -49,7 +49,7 @@ namespace AssemblyCSharp
             if (bc.getErrorCode() == ErrorCode.SUCCESS) {
                 // Opens the bid menu, then asks for the scheme list again so the window can show
                 // the new bet.
-                SendNotification("menuOpen", new ModuleParam("factionVsBid", 0, 0));
+                SendNotification("menuOpen", new ModuleParam("factionVsBid", 0, ModuleParam.ACTION_AUTO));
                 OperateAlert.getInstance().show("下注成功");
                 getSchemeList();
             }
@@ -111,7 +111,7 @@ namespace AssemblyCSharp
             Proto80400324 msg = MsgUtil.unSerialize(((ByteCode)data).getBody(), typeof(Proto80400324)) as Proto80400324;
             // Stored before the menu opens so that the result window can read it when it builds.
             FactionVSData.combatResultData = msg;
-            SendNotification("menuOpen", new ModuleParam("factionRaceResult", 0, 1));
+            SendNotification("menuOpen", new ModuleParam("factionRaceResult", 0, ModuleParam.ACTION_OPEN));
             
         }
 
