@@ -363,7 +363,7 @@ namespace AssemblyCSharp
         {
             MarryUtil.selectedUserId = (this.data as FriendVO).id;
 
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseFlowerWindow", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseFlowerWindow", 0, ModuleParam.ACTION_AUTO, null));
         }
 
         /// <summary>
