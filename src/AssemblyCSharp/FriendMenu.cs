@@ -222,7 +222,7 @@ public class FriendMenu : BasePanel
 		if (vo != null) {
 			switch (btn.name) {
 			case "chatPrivateBtn":
-				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("friend", 0, 2));
+				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("friend", 0, ModuleParam.ACTION_CLOSE));
                 PrivateChatVO chatVo = new PrivateChatVO();
                 chatVo.roleID = vo.id.ToString();
                 chatVo.roleName = vo.name;
@@ -241,14 +241,14 @@ public class FriendMenu : BasePanel
 				break;
 			case "emailBtn":
 				WriteMailPane.sendNameStr = vo.name;
-				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("writeMail", 0, 0));
+				AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("writeMail", 0, ModuleParam.ACTION_AUTO));
 				break;
 			case "checkInfoBtn":			
 				OtherPlayerData.currentWantLookRoleID = vo.id;
 				OtherPlayerData.lookType = 2;
 
                 if (FriendWindow.instance) FriendWindow.instance.SetButtonListShow(false);
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, ModuleParam.ACTION_AUTO));
 
                 break;
 			case "addBlackBtn":
@@ -281,7 +281,7 @@ public class FriendMenu : BasePanel
 						sceneId = vo.sceneId
 					};
 					WorldMapUtil.moveTo (WorldMapUtil.endPoint);
-					AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("friend", -1, 2));
+					AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("friend", -1, ModuleParam.ACTION_CLOSE));
 				}
 				break;
 			}
