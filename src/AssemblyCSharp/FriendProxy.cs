@@ -381,7 +381,7 @@ namespace AssemblyCSharp
 					} else
 						OperateAlert.getInstance ().show (LanUtil.getValue("100080"));
 				} else if (proto.flag == 3) {
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("friend", -1, 2, null));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("friend", -1, ModuleParam.ACTION_CLOSE, null));
 				}
 			}
 		}
