@@ -202,9 +202,9 @@ namespace AssemblyCSharp
 			// Closing returns to a menu: id 20300 opens the fuBenZhanYao module, and every other
 			// id opens fuBenList.
 			if (FuBenMopupWindow.selectedId == 20300) {
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenZhanYao",0,0));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenZhanYao",0,ModuleParam.ACTION_AUTO));
 			}else{
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenList",0,1));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenList",0,ModuleParam.ACTION_OPEN));
 			}
 		}
 	}
