@@ -605,8 +605,8 @@ namespace AssemblyCSharp
 			// This fixes which entry the sweep window selects when it opens, before both menus are
 			// opened.
 			FuBenMopupWindow.selectedId = 20300;
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenMopup", 0, 0));
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenZhanYao", 0, 0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenMopup", 0, ModuleParam.ACTION_AUTO));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenZhanYao", 0, ModuleParam.ACTION_AUTO));
 		}
 		
 		private void onMopup()
@@ -784,7 +784,7 @@ namespace AssemblyCSharp
 			{
 				// The team menu opens only when the confirm dialog's choice was 1.
 				if(FubenTeamConfirm.choose == 1)
-					SendNotification("menuOpen", new ModuleParam("fuBenTeam", 0, 1));
+					SendNotification("menuOpen", new ModuleParam("fuBenTeam", 0, ModuleParam.ACTION_OPEN));
 			}
 		}
 		
@@ -793,7 +793,7 @@ namespace AssemblyCSharp
 			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				OperateAlert.getInstance().show(LanUtil.getValue("102333"));
-				SendNotification("menuOpen", new ModuleParam("fuBenTeam", -1, 0));
+				SendNotification("menuOpen", new ModuleParam("fuBenTeam", -1, ModuleParam.ACTION_AUTO));
 			}
 		}
 		
@@ -886,7 +886,7 @@ namespace AssemblyCSharp
 				Proto51401201 msg = (Proto51401201)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51401201));
 				// The sweep menu is opened before the info is sent, so its mediator can receive
 				// "rFubenMopupInfo".
-				SendNotification("menuOpen", new ModuleParam("fuBenMopup", 0,1));
+				SendNotification("menuOpen", new ModuleParam("fuBenMopup", 0,ModuleParam.ACTION_OPEN));
 				SendNotification("rFubenMopupInfo",msg);
 			}
 		}
@@ -1115,7 +1115,7 @@ namespace AssemblyCSharp
             // always sent.
             if (!FuBenUtil.isNormalScene())
             {
-                SendNotification("menuOpen", new ModuleParam("fubenOver", 0, 1));
+                SendNotification("menuOpen", new ModuleParam("fubenOver", 0, ModuleParam.ACTION_OPEN));
             }
 			SendNotification("rFubenResult", msg);
 			// The counter and the first-tick flag are reset, so the next instance starts a fresh
@@ -1183,7 +1183,7 @@ namespace AssemblyCSharp
 		private void onCloseTeamWindow(object evt)
 		{
 			OperateAlert.getInstance().show(LanUtil.getValue("102334"));
-			SendNotification("menuOpen", new ModuleParam("fuBenTeam",-1, 2));
+			SendNotification("menuOpen", new ModuleParam("fuBenTeam",-1, ModuleParam.ACTION_CLOSE));
 		}
 		
 		private void onIntoScene(object evt)
@@ -1527,9 +1527,9 @@ namespace AssemblyCSharp
             // The window opens in mode 2 when the time has run out or the choice is already made.
             // Otherwise it opens in mode 1.
             if (t.left_time == 0 || t.is_ok == 1)
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fubenFiveWindow", 0, 2));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fubenFiveWindow", 0, ModuleParam.ACTION_CLOSE));
             else
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fubenFiveWindow", 0, 1));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fubenFiveWindow", 0, ModuleParam.ACTION_OPEN));
             // The selection data is sent 5 frames later, so the window opened above can receive
             // it.
             FrameTimerManager.getInstance("default").add(5, 1, delegate
