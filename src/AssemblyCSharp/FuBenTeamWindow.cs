@@ -610,7 +610,7 @@ namespace AssemblyCSharp
 
 		private void onRecruit(GameObject go)
 		{
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenRecruit" , 0 , 0));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenRecruit" , 0 , ModuleParam.ACTION_AUTO));
 		}
 
 		private void onStartFuben(GameObject go)
