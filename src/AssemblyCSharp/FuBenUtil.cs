@@ -139,7 +139,7 @@ namespace AssemblyCSharp
 			vo.sceneId = sceneId;
 			vo.fubenExitState = 1;
 			if (sceneId == FuBenUtil.SHUSHAN) {
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("shuShan", -1, 2));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("shuShan", -1, ModuleParam.ACTION_CLOSE));
 				vo.fubenExitState = 3;
 				vo.showFuBenPanelIndex = 1;
 				AppFacade.getInstance().SendNotification("hideTopMenu", false);
@@ -158,7 +158,7 @@ namespace AssemblyCSharp
 				vo.showFuBenPanelIndex = 4;
 				AppFacade.getInstance().SendNotification("fubenEnter", vo);
 				AppFacade.getInstance().SendNotification("fubenButton", vo);
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("faction", -1, 2));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("faction", -1, ModuleParam.ACTION_CLOSE));
 
 				TopRightPanel.instance.IsOpen = false;
 				TopRightPanel.instance.OpenActivityPanel();
@@ -182,7 +182,7 @@ namespace AssemblyCSharp
             {
                 FuBenUtil.fuBenId = AREA;
                 isInArea = true;
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("area", 0, 2));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("area", 0, ModuleParam.ACTION_CLOSE));
                 AppFacade.getInstance().SendNotification("hideTopMenu", false);
                 AppFacade.getInstance().SendNotification("showFightingInfoPanel");
                 if (GlobalVar.player != null)
@@ -229,7 +229,7 @@ namespace AssemblyCSharp
                 {
                     if (NpcTalkPopup.instance == null)
                     {
-                        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("area", 0, 1));
+                        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("area", 0, ModuleParam.ACTION_OPEN));
                     }
                 }
                 vo.showFuBenPanelIndex = 0;
@@ -467,7 +467,7 @@ namespace AssemblyCSharp
             }
             else if (AIFuBenUtil.isAiFuBen(sceneId))
             {
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBen", 0, 2));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBen", 0, ModuleParam.ACTION_CLOSE));
 				AppFacade.getInstance().SendNotification("sFubenInfo");
 				AppFacade.getInstance().SendNotification("hideTopMenu", false);
 				vo.showFuBenPanelIndex = 1;
@@ -486,7 +486,7 @@ namespace AssemblyCSharp
                 TaskAndTeamPanel.instance.Hide(false);
             }
 			else if (isZhenMoFuben()) {
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MagicTower", 0, 2));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MagicTower", 0, ModuleParam.ACTION_CLOSE));
 				AppFacade.getInstance().SendNotification("sFubenInfo");
 				AppFacade.getInstance().SendNotification("hideTopMenu", false);
 				AppFacade.getInstance().SendNotification("showMiniMap", true);
@@ -498,7 +498,7 @@ namespace AssemblyCSharp
 			}
             else if (sceneId == GONG_BOSS || sceneId == LIPUSH_BOSS)
             {
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("BossMainWindow", -1, 2));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("BossMainWindow", -1, ModuleParam.ACTION_CLOSE));
                 vo.fubenExitState = 3;
                 vo.showFuBenPanelIndex = 1;
                 AppFacade.getInstance().SendNotification("hideTopMenu", false);               
@@ -538,7 +538,7 @@ namespace AssemblyCSharp
                 vo.fubenExitState = 3;
                 AppFacade.getInstance().SendNotification("fubenEnter", vo);
                 AppFacade.getInstance().SendNotification("fubenButton", vo);
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Hunter", 0, 2));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Hunter", 0, ModuleParam.ACTION_CLOSE));
             }
             else if(isDemon())
             {
@@ -586,7 +586,7 @@ namespace AssemblyCSharp
                 // delayHook is scheduled 120 frames ahead, if FrameTimerManager counts frames. It
                 // removes itself after starting the hook, so it runs once.
                 FrameTimerManager.getInstance().add(120, 0, delayHook);
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpanLadder", 0, 2));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpanLadder", 0, ModuleParam.ACTION_CLOSE));
                 AppFacade.getInstance().SendNotification("hideTopMenu", false);
                 AppFacade.getInstance().SendNotification("HideSettingIcon",false);
                 AppFacade.getInstance().SendNotification("showSpanLadderFightPanel");
