@@ -27,7 +27,7 @@ namespace AssemblyCSharp
 					mData.type = type;
 					ShowWin.getInstance().showCoexistWins("CompareWindow","itemDetail", mVO, mData);
 				} else {
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",0,1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",0,ModuleParam.ACTION_OPEN));
 					ItemDetailWindow win = ModuleConfig.getInstance().getModule("itemDetail", true) as ItemDetailWindow;
 					if(win != null)
 						win.setData(type,vo);
@@ -42,7 +42,7 @@ namespace AssemblyCSharp
 					mData.type = type;
 					ShowWin.getInstance().showCoexistWins("CompareWindow","itemDetail", mVO, mData);
 				} else {
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",0,1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",0,ModuleParam.ACTION_OPEN));
 					ItemDetailWindow win = ModuleConfig.getInstance().getModule("itemDetail", true) as ItemDetailWindow;
 					if(win != null)
 						win.setData(type,vo);
@@ -70,7 +70,7 @@ namespace AssemblyCSharp
 					ShowWin.getInstance().showCoexistWins("CompareWindow","itemDetail", mVO, mData);
 					
 				} else {
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",0,1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",0,ModuleParam.ACTION_OPEN));
 					ItemDetailWindow win = ModuleConfig.getInstance().getModule("itemDetail", true) as ItemDetailWindow;
 					if(win != null)
 						win.setData(type,vo);
@@ -78,7 +78,7 @@ namespace AssemblyCSharp
 			} else if(isCooling(vo)) {
 				OperateAlert.getInstance().show(LanUtil.getValue(110456));
 			} else {
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",0,1));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",0,ModuleParam.ACTION_OPEN));
 				ItemDetailWindow win = ModuleConfig.getInstance().getModule("itemDetail", true) as ItemDetailWindow;
 				if(win != null)
 					win.setData(type,vo);
