@@ -100,7 +100,7 @@ namespace AssemblyCSharp
                 if (MainWinUtil.isOpenCharge)
                 {
                     AudioUtil.playClickBtnSound();
-                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, 0, null));
+                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, ModuleParam.ACTION_AUTO, null));
                 }
                 else
                 {
@@ -115,7 +115,7 @@ namespace AssemblyCSharp
 			btnVIP.onClick = delegate (GameObject go)
 			{
 				AudioUtil.playClickBtnSound();
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("vip", 0, 0, null));				
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("vip", 0, ModuleParam.ACTION_AUTO, null));				
 			};						
 			
 			//轨迹List
