@@ -48,7 +48,7 @@ namespace AssemblyCSharp
             {
                 // On a successful divorce, the marriage module opens and the local married state
                 // and keepsake id are cleared. After that, the panel builds the unmarried layout.
-                SendNotification("menuOpen", new ModuleParam("marriage", -1, 2, null));
+                SendNotification("menuOpen", new ModuleParam("marriage", -1, ModuleParam.ACTION_CLOSE, null));
                 MarryUtil.isMarried = false;
                 MarryUtil.keepsakeId = 0;
             }
