@@ -156,7 +156,7 @@ namespace AssemblyCSharp
 				// 40010 is the battle scene id also passed to changeMpt on entry. The ranking
 				// window reopens only when the player is still in that scene.
 				if(PlayerData.getInstance().data.sceneId==40010)
-					AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam("mountainKingWindow", 0, 0, null));
+					AppFacade.getInstance().SendNotification ("menuOpen", new ModuleParam("mountainKingWindow", 0, ModuleParam.ACTION_AUTO, null));
 			}
 		}
 
