@@ -182,7 +182,7 @@ namespace AssemblyCSharp
 
 		void OnRankClick(GameObject go)
 		{
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("mountainKingWindow", 0, 0, null));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("mountainKingWindow", 0, ModuleParam.ACTION_AUTO, null));
 		}
 
 
