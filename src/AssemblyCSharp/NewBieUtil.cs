@@ -517,9 +517,9 @@ namespace AssemblyCSharp
 			if (MallBuyWindow.instance != null) MallBuyWindow.getInstance().destroy();
 			if (GlobalVar.player != null) GlobalVar.player.cancelAutoPath();
 			if (chatMsgData.isOpenChatWindow) AppFacade.getInstance().SendNotification("chatOpenClose", 0);
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, 2));
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("area", -1, 2));
-			if (ShuShanWindow.IsOpen) AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("shuShan", -1, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, ModuleParam.ACTION_CLOSE));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("area", -1, ModuleParam.ACTION_CLOSE));
+			if (ShuShanWindow.IsOpen) AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("shuShan", -1, ModuleParam.ACTION_CLOSE));
 			PopupUtil.closeAllWin();
 			if (MyAlert.isWinShow) MyAlert.getInstance().destroy();
 		}
@@ -659,9 +659,9 @@ namespace AssemblyCSharp
 		public static void closeOtherWin ()
 		{
 			if (chatMsgData.isOpenChatWindow) AppFacade.getInstance().SendNotification("chatOpenClose", 0);
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, 2));
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow", -1, 2));
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenMopup", -1, 2));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, ModuleParam.ACTION_CLOSE));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow", -1, ModuleParam.ACTION_CLOSE));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenMopup", -1, ModuleParam.ACTION_CLOSE));
 		}
 
 		public static void destory ()
