@@ -59,7 +59,7 @@ namespace AssemblyCSharp
 					AppFacade.getInstance().SendNotification("S_ChangeWing", 1001);
 					break;
 				case 1:
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("FirstCharge", 0, 0));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("FirstCharge", 0, ModuleParam.ACTION_AUTO));
 					break;
 				}
 				UnityEngine.Object.Destroy(this.gameObject);
