@@ -25,7 +25,7 @@ namespace AssemblyCSharp
 				public void rUpdateFashionTime (object bc)
 				{	
 						AppFacade.getInstance ().SendNotification ("menuOpen", 
-			                                           new ModuleParam ("noticewindow",0,0));
+			                                           new ModuleParam ("noticewindow",0,ModuleParam.ACTION_AUTO));
 				}
 
 
