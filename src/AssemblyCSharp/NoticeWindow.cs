@@ -35,7 +35,7 @@ namespace AssemblyCSharp
 		}
 		private void showNoticeTips(GameObject btn){
                  AppFacade.getInstance().SendNotification("menuOpen", 
-			                                           new ModuleParam("fashionauto", 0, 0));
+			                                           new ModuleParam("fashionauto", 0, ModuleParam.ACTION_AUTO));
 			    
                  // Destroys only this component, leaving its game object and icon in the scene.
                  UnityEngine.Object.Destroy(this);
