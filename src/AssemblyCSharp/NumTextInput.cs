@@ -64,7 +64,7 @@ namespace AssemblyCSharp
 		public void numClick (GameObject go)
 		{
 			NumberInput.confirmHandle = onKeyInput;
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam (ModuleParam.NUMBER_INPUT, 0, 1));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam (ModuleParam.NUMBER_INPUT, 0, ModuleParam.ACTION_OPEN));
 		}
 
 		private void onKeyInput (int v)
