@@ -125,7 +125,7 @@ public class OtherFactionListWindow:FactionListBase
 		// open together.
 		dispose();
 
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("faction",0,1,null));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("faction",0,ModuleParam.ACTION_OPEN,null));
 	}
 		public override void destroy ()
 		{
