@@ -78,7 +78,7 @@ namespace AssemblyCSharp
 				// The team info request is sent before the create panel opens, so the new team
 				// data arrives through rPeakMyTeamInfo.
 				getMyTeamInfo();
-				SendNotification("menuOpen", new ModuleParam("peakVsCreateTeam",0,0));
+				SendNotification("menuOpen", new ModuleParam("peakVsCreateTeam",0,ModuleParam.ACTION_AUTO));
 				OperateAlert.getInstance().show("战队创建成功");
 			}
 		}
@@ -144,7 +144,7 @@ namespace AssemblyCSharp
 				// No error code is checked here, so every change push requests team info again and
 				// opens the join-team module with -1.
 				getMyTeamInfo();
-				SendNotification("menuOpen", new ModuleParam("peakVsJoinTeam",-1,0));
+				SendNotification("menuOpen", new ModuleParam("peakVsJoinTeam",-1,ModuleParam.ACTION_AUTO));
 		}
 		void onGetTeamList(object data)
 		{
@@ -174,7 +174,7 @@ namespace AssemblyCSharp
 		{
 			if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
-				SendNotification("menuOpen", new ModuleParam("peakVsBid",0,0));
+				SendNotification("menuOpen", new ModuleParam("peakVsBid",0,ModuleParam.ACTION_AUTO));
 				OperateAlert.getInstance().show("下注成功");
 				// After a bet, the schedule is requested again so the page shows the new bet.
 				getSchemeList();
@@ -232,7 +232,7 @@ namespace AssemblyCSharp
 			// The result is stored in PeakVSData before the result module opens, so that module
 			// can read it when it starts.
 			PeakVSData.combatResultData = body;
-			SendNotification("menuOpen", new ModuleParam("peakVsResult",0,1));
+			SendNotification("menuOpen", new ModuleParam("peakVsResult",0,ModuleParam.ACTION_OPEN));
 		}
 		void onCombatResultList(object data)
 		{
@@ -283,7 +283,7 @@ namespace AssemblyCSharp
 			// PeakVsCombatWindow reads pairData as it starts and sets it back to null when it is
 			// destroyed.
 			PeakVSData.pairData = body;
-			SendNotification("menuOpen", new ModuleParam("peakVsCombatInfo",0,0));
+			SendNotification("menuOpen", new ModuleParam("peakVsCombatInfo",0,ModuleParam.ACTION_AUTO));
 
 		}
 		//请求加入提示
