@@ -818,7 +818,7 @@ public class TopRightPanel
                     if (refreshList[i].state == (int)LimitedOfferType.STARTPACKAGE)
                     {
                         removeActivityIcon(getIconByName("panic"));
-                        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying", -1, 2, null));
+                        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying", -1, ModuleParam.ACTION_CLOSE, null));
                     }
                     continue;
                 }
