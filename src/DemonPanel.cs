@@ -140,7 +140,7 @@ public class DemonPanel : MonoBehaviour
             FuBenTeamWindow.selectedId = 23000;
             FuBenTeamWindow.grade = this.index;
             FuBenTeamWindow.myData = this.config as Dictionary<string, object>;
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenTeam", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenTeam", 0, ModuleParam.ACTION_AUTO, null));
         }
     }
 
@@ -192,7 +192,7 @@ public class DemonPanel : MonoBehaviour
     {
         if (MainWinUtil.isOpenCharge)
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, ModuleParam.ACTION_AUTO, null));
         }
         else
         {
