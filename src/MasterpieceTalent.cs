@@ -92,7 +92,7 @@ public class MasterpieceTalent : Window {
 		// Closing goes through the "menuOpen" notification rather than destroy(), so the menu
 		// system owns teardown.
 		UIEventListener.Get(btnClose.gameObject).onClick = delegate {
-			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam("MasterpieceTalent",0,2));
+			AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam("MasterpieceTalent",0,ModuleParam.ACTION_CLOSE));
 		};
 
 		refreshLabel();
