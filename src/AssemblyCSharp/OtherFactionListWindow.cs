@@ -25,10 +25,10 @@ public class OtherFactionListWindow:FactionListBase
 		{
 			if(instance == null)
 			{
-				GameObject g = new GameObject();
-				instance = g.AddComponent<OtherFactionListWindow>();
-				g.name = "OtherFactionListWindow";
-				g.transform.localPosition = new Vector3(0,0,-5);
+				GameObject windowObject = new GameObject();
+				instance = windowObject.AddComponent<OtherFactionListWindow>();
+				windowObject.name = "OtherFactionListWindow";
+				windowObject.transform.localPosition = new Vector3(0,0,-5);
 			}
 			return instance;
 		}
