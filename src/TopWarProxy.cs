@@ -32,8 +32,8 @@ public class TopWarProxy : Proxy {
 	/// 进入绝巅之战
 	/// </summary>
 	public void sEnterTopWar(){
-		BaseCmd bc = new BaseCmd(10401301);
-		con.sendMsg<BaseCmd> (bc);
+		BaseCmd cmd = new BaseCmd(10401301);
+		con.sendMsg<BaseCmd> (cmd);
 	}
 	private void rEnterTopWar(object bc){
 		
@@ -43,8 +43,8 @@ public class TopWarProxy : Proxy {
 	/// 获取绝巅之战信息
 	/// </summary>
 	public void sGetTopWarInfo(){
-		BaseCmd bc = new BaseCmd(10401302);
-		con.sendMsg<BaseCmd> (bc);
+		BaseCmd cmd = new BaseCmd(10401302);
+		con.sendMsg<BaseCmd> (cmd);
 	}
 	private void rGetTopWarInfo(object bc){
 		ByteCode byteCode = bc as ByteCode;
@@ -61,13 +61,13 @@ public class TopWarProxy : Proxy {
 	/// 获取排行榜数据
 	/// </summary>
 	public void sGetTopWarRank(int is_fresh){
-		Proto10401303 bc = new Proto10401303();
-		bc.is_fresh = is_fresh;
+		Proto10401303 cmd = new Proto10401303();
+		cmd.is_fresh = is_fresh;
 		// is_fresh 1 gives isAddNewData 0, so the list is replaced; is_fresh 0 gives 1, so the
 		// next page is appended. This flag must be set before the send so it is ready when the
 		// reply arrives.
 		TopWarRankWindow.isAddNewData = is_fresh ^ 1;
-		con.sendMsg<Proto10401303> (bc);
+		con.sendMsg<Proto10401303> (cmd);
 	}
 	private void rGetTopWarRank(object bc){
 		ByteCode byteCode = bc as ByteCode;
@@ -98,8 +98,8 @@ public class TopWarProxy : Proxy {
 	/// 离开绝巅神殿
 	/// </summary>
 	public void sExitTopWar(){
-		BaseCmd bc = new BaseCmd(10401304);
-		con.sendMsg<BaseCmd> (bc);
+		BaseCmd cmd = new BaseCmd(10401304);
+		con.sendMsg<BaseCmd> (cmd);
 	}
 
 	/// <summary>
