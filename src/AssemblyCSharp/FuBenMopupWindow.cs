@@ -162,7 +162,7 @@ namespace AssemblyCSharp
 				vo.counts=data.item_list[i].amount;
 				ToolImage tool=UICreate.create<ToolImage>(awardContainer,0,0);
 				tool.Value=vo;
-				tool.cellType=12;
+				tool.cellType=CellType.Cell_Prop;
 				tool.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 				// Grid of 5 columns at 90 by 82: item 7 sits at (180, -82).
 				tool.setLocation(i%5*90,-(i/5)*82);
