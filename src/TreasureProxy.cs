@@ -423,26 +423,26 @@ public class TreasureContainer : MonoBehaviour
         // after the last call. Until then setPackItemsData finds no cells and returns.
         if (listItemIndex < maxPage) return;
         WarehouseItem item;
-        List<PackImage> celllist;
-        List<PackCellImage> bgarr;
+        List<PackImage> pageCells;
+        List<PackCellImage> pageBgs;
         // Cell names are keys that are unique across pages. A name that is already registered is
         // skipped, not replaced, so a second pass adds nothing.
-        var count = dragList.getTileList.cellList.Count; int count1;
+        var pageCount = dragList.getTileList.cellList.Count; int listCount;
         int i;
-        for (int k = 0; k < count; k++)
+        for (int k = 0; k < pageCount; k++)
         {
             item = dragList.getTileList.cellList[k] as WarehouseItem;
-            celllist = item.celllist;
-            count1 = celllist.Count;
-            for (i = 0; i < count1; i++)
+            pageCells = item.celllist;
+            listCount = pageCells.Count;
+            for (i = 0; i < listCount; i++)
             {
-                if (!cellList.ContainsKey(celllist[i].name)) cellList.Add(celllist[i].name, celllist[i]);
+                if (!cellList.ContainsKey(pageCells[i].name)) cellList.Add(pageCells[i].name, pageCells[i]);
             }
-            bgarr = item.bgarr;
-            count1 = bgarr.Count;
-            for (i = 0; i < count1; i++)
+            pageBgs = item.bgarr;
+            listCount = pageBgs.Count;
+            for (i = 0; i < listCount; i++)
             {
-                if (!bgArr.ContainsKey(bgarr[i].name)) bgArr.Add(bgarr[i].name, bgarr[i]);
+                if (!bgArr.ContainsKey(pageBgs[i].name)) bgArr.Add(pageBgs[i].name, pageBgs[i]);
             }
         }
         setPackItemsData(cellClickType, 1);
@@ -488,15 +488,15 @@ public class TreasureContainer : MonoBehaviour
         if (!item.isInit())
         {
             item.initThisPage();
-            List<PackImage> celllist = item.celllist;
-            for (int i = 0; i < celllist.Count; i++)
+            List<PackImage> pageCells = item.celllist;
+            for (int i = 0; i < pageCells.Count; i++)
             {
-                if (!cellList.ContainsKey(celllist[i].name)) cellList.Add(celllist[i].name, celllist[i]);
+                if (!cellList.ContainsKey(pageCells[i].name)) cellList.Add(pageCells[i].name, pageCells[i]);
             }
-            List<PackCellImage> bgarr = item.bgarr;
-            for (int i = 0; i < bgarr.Count; i++)
+            List<PackCellImage> pageBgs = item.bgarr;
+            for (int i = 0; i < pageBgs.Count; i++)
             {
-                if (!bgArr.ContainsKey(bgarr[i].name)) bgArr.Add(bgarr[i].name, bgarr[i]);
+                if (!bgArr.ContainsKey(pageBgs[i].name)) bgArr.Add(pageBgs[i].name, pageBgs[i]);
             }
             setPackItemsData(cellClickType, pageIndex);
         }
