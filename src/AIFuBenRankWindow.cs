@@ -250,7 +250,7 @@ public class AIFuBenRankWindow : Window
                 gameObject.transform.parent = content.transform;
                 image.setSize(PackUtil.packImageWidth,PackUtil.packImageHeight);
                 image.setLocation(670 + j * 82, -((i + 1)*106) + 30,-0.1f);
-                image.cellType = 12;
+                image.cellType = CellType.Cell_Prop;
                 this.rewardList.Add(image);
                 image.Value = vo;
                 image.setPackImageDepth(2);
@@ -268,7 +268,7 @@ public class AIFuBenRankWindow : Window
                     gameObject.transform.parent = content.transform;
                     image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
                     image.setLocation(400 + j * 106, -530, -0.1f);
-                    image.cellType = 12;
+                    image.cellType = CellType.Cell_Prop;
                     this.rewardList.Add(image);
                     // Both icons share the same vo instance.
                     image.Value = vo;
@@ -387,6 +387,6 @@ public class AIFuBenRankWindow : Window
 
         base.destroy();
         // Sent after teardown so the dungeon menu opens once this window is gone.
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBen",0,0));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("aiFuBen",0,ModuleParam.ACTION_AUTO));
     }
 }

@@ -60,10 +60,10 @@ public class ArtifactUtil
 	{
 		List<object> art = ArtifactUtil.getPackArtifactItem (data.magic_id);
 		for (int i = 1; i <= art.Count; i++) {
-			int count = (art [i - 1] as ToolVO).counts;
+			int ownedCount = (art [i - 1] as ToolVO).counts;
 			// True when an owned fragment is for a part not yet gained, or for any part once
 			// active.
-			if (count > 0 && (!data.part.Contains (i) || data.active == 1))
+			if (ownedCount > 0 && (!data.part.Contains (i) || data.active == 1))
 				return true;
 		}
 		return false;
@@ -73,8 +73,8 @@ public class ArtifactUtil
 	{
 		// Drops the last digit of the artifact ID and adds the part number, e.g. 1230, part 3
 		// gives 1233.
-		int i = Convert.ToInt32 (artifactId) / 10 * 10 + part;
-		return getPackArtifactIdList (artifactId).Contains (i);
+		int partArtifactId = Convert.ToInt32 (artifactId) / 10 * 10 + part;
+		return getPackArtifactIdList (artifactId).Contains (partArtifactId);
 	}
 
 	private static List<UISprite> imageList = new List<UISprite> ();
@@ -106,12 +106,12 @@ public class ArtifactUtil
 	{
 		// count advances once per frame; at 30 frames per second one sine period lasts roundTime
 		// seconds.
-		float temp = (float)Math.Sin (count++ / 30f * 2 * Math.PI/roundTime);
+		float alpha = (float)Math.Sin (count++ / 30f * 2 * Math.PI/roundTime);
 		// Maps the sine from [-1,1] to [0,1], then to [minAlpha, maxAlpha].
-		temp = temp / 2 + 0.5f;
-		temp = temp * (maxAlpha - minAlpah) + minAlpah;
+		alpha = alpha / 2 + 0.5f;
+		alpha = alpha * (maxAlpha - minAlpah) + minAlpah;
 		foreach (UISprite sp in imageList) {
-			sp.alpha = temp;
+			sp.alpha = alpha;
 				}
 	}
 

@@ -103,25 +103,25 @@ public class AuctionTypeCell : DragListCell
 	/// Selecting sends the main type with sub type 0, meaning the whole category; the hash tells
 	/// the panel how far to shift the cells below.
 	/// </summary>
-	public void selected(bool s)
+	public void selected(bool isSelected)
 	{
 		Hashtable hash = new Hashtable();
-		hash.Add("select",s ? 1 : 0);
+		hash.Add("select",isSelected ? 1 : 0);
 		hash.Add("count",subDataList.Count);
-		isSelect = s;
+		isSelect = isSelected;
 		AuctionPanel.mainType = int.Parse(type);
 		AuctionPanel.subType = 0;
 		AppFacade.getInstance().SendNotification("ClickAuctionMainType",hash);
-		if(signSprite) signSprite.spriteName = s? "reduce":"plus";
-		if (s)
+		if(signSprite) signSprite.spriteName = isSelected? "reduce":"plus";
+		if (isSelected)
 		{
 
 			CreateSubTypeBtn ();
 		}
 		else
 		{
-			int num =subItemList.Count;
-			for(int i=0;i<num;i++)
+			int itemCount =subItemList.Count;
+			for(int i=0;i<itemCount;i++)
 			{
 				subItemList[i].Clean();
 				subItemList[i] =null;
@@ -133,8 +133,8 @@ public class AuctionTypeCell : DragListCell
 
 	private void  CreateSubTypeBtn ()
 	{
-		int num = subDataList.Count;
-		for (int i=0; i < num; i++)
+		int subCount = subDataList.Count;
+		for (int i=0; i < subCount; i++)
 		{
 			// Each sub-item sits 55 below the previous one, which equals the shift step
 			// AuctionPanel uses per sub-item.

@@ -77,9 +77,9 @@ public class NumberKeyBoard : MonoBehaviour
 		{
 			return;
 		}
-		int num = System.Convert.ToInt32(go.name);
+		int digit = System.Convert.ToInt32(go.name);
 		// A leading zero is ignored, so the string never starts with "0".
-		if (num == 0 && this.Inputstr == string.Empty)
+		if (digit == 0 && this.Inputstr == string.Empty)
 		{
 			return;
 		}
@@ -151,9 +151,9 @@ public class NumberKeyBoard : MonoBehaviour
 	{
 		if (NumberKeyBoard.instance == null)
 		{
-			GameObject thisSelf = new GameObject();
-			NumberKeyBoard.instance = thisSelf.AddComponent<NumberKeyBoard>();
-			thisSelf.name = "NumberKeyBoard";
+			GameObject keyBoardObject = new GameObject();
+			NumberKeyBoard.instance = keyBoardObject.AddComponent<NumberKeyBoard>();
+			keyBoardObject.name = "NumberKeyBoard";
 		}
 		return NumberKeyBoard.instance;
 	}

@@ -32,8 +32,8 @@ public class TopWarProxy : Proxy {
 	/// 进入绝巅之战
 	/// </summary>
 	public void sEnterTopWar(){
-		BaseCmd bc = new BaseCmd(10401301);
-		con.sendMsg<BaseCmd> (bc);
+		BaseCmd cmd = new BaseCmd(10401301);
+		con.sendMsg<BaseCmd> (cmd);
 	}
 	private void rEnterTopWar(object bc){
 		
@@ -43,14 +43,14 @@ public class TopWarProxy : Proxy {
 	/// 获取绝巅之战信息
 	/// </summary>
 	public void sGetTopWarInfo(){
-		BaseCmd bc = new BaseCmd(10401302);
-		con.sendMsg<BaseCmd> (bc);
+		BaseCmd cmd = new BaseCmd(10401302);
+		con.sendMsg<BaseCmd> (cmd);
 	}
 	private void rGetTopWarInfo(object bc){
 		ByteCode byteCode = bc as ByteCode;
 		// Replies with a nonzero error code are dropped, so no panel update or notification
 		// follows.
-		if (byteCode.getErrorCode () == 0) {
+		if (byteCode.getErrorCode () == ErrorCode.SUCCESS) {
 			Proto50401302 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto50401302)) as Proto50401302;
 			// If the panel is not open the info reply is discarded and is not kept for later.
 			if(TopWarPanel.instance != null) TopWarPanel.instance.SetData(data);
@@ -61,25 +61,25 @@ public class TopWarProxy : Proxy {
 	/// 获取排行榜数据
 	/// </summary>
 	public void sGetTopWarRank(int is_fresh){
-		Proto10401303 bc = new Proto10401303();
-		bc.is_fresh = is_fresh;
+		Proto10401303 cmd = new Proto10401303();
+		cmd.is_fresh = is_fresh;
 		// is_fresh 1 gives isAddNewData 0, so the list is replaced; is_fresh 0 gives 1, so the
 		// next page is appended. This flag must be set before the send so it is ready when the
 		// reply arrives.
 		TopWarRankWindow.isAddNewData = is_fresh ^ 1;
-		con.sendMsg<Proto10401303> (bc);
+		con.sendMsg<Proto10401303> (cmd);
 	}
 	private void rGetTopWarRank(object bc){
 		ByteCode byteCode = bc as ByteCode;
-		if (byteCode.getErrorCode () == 0) {
+		if (byteCode.getErrorCode () == ErrorCode.SUCCESS) {
 			Proto50401303 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto50401303)) as Proto50401303;
 			// The window reads the keys "myRank" and "list", so both names must stay as they are.
 			Hashtable hashtable = new Hashtable();
 			hashtable["myRank"] = data.my_rank;
 
-			List<object> array = new List<object>();
-			int l = data.peak_war_list.Count;
-			for(int i = 0; i < l; i++){
+			List<object> rankList = new List<object>();
+			int rankCount = data.peak_war_list.Count;
+			for(int i = 0; i < rankCount; i++){
 				ProtoPeakWarRank ppw = new ProtoPeakWarRank();
 				ppw.rank = data.peak_war_list[i].rank;
 				ppw.role_id = data.peak_war_list[i].role_id;
@@ -87,9 +87,9 @@ public class TopWarProxy : Proxy {
 				ppw.kill_amount = data.peak_war_list[i].kill_amount;
 				ppw.floor = data.peak_war_list[i].floor;
 				ppw.exploit = data.peak_war_list[i].exploit;
-				array.Add(ppw);
+				rankList.Add(ppw);
 			}
-			hashtable["list"] = array;
+			hashtable["list"] = rankList;
 			AppFacade.getInstance().SendNotification("rGetTopWarRank",hashtable);
 		}
 	}
@@ -98,8 +98,8 @@ public class TopWarProxy : Proxy {
 	/// 离开绝巅神殿
 	/// </summary>
 	public void sExitTopWar(){
-		BaseCmd bc = new BaseCmd(10401304);
-		con.sendMsg<BaseCmd> (bc);
+		BaseCmd cmd = new BaseCmd(10401304);
+		con.sendMsg<BaseCmd> (cmd);
 	}
 
 	/// <summary>
@@ -107,7 +107,7 @@ public class TopWarProxy : Proxy {
 	/// </summary>
 	private void ReadGoNextFloor(object bc){
 		ByteCode byteCode = bc as ByteCode;
-		if (byteCode.getErrorCode () == 0) {
+		if (byteCode.getErrorCode () == ErrorCode.SUCCESS) {
 			Proto80401302 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto80401302)) as Proto80401302;
 			if(TopWarPanel.instance != null) TopWarPanel.instance.GoNextFloorTip(data.left_sec);
 		}
@@ -117,7 +117,7 @@ public class TopWarProxy : Proxy {
 	/// </summary>
 	private void BackLastFloor(object bc){
 		ByteCode byteCode = bc as ByteCode;
-		if (byteCode.getErrorCode () == 0) {
+		if (byteCode.getErrorCode () == ErrorCode.SUCCESS) {
 			Proto80401303 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto80401303)) as Proto80401303;
 			// The format text from LanUtil receives the floor as its only argument.
 			OperateAlert.getInstance().show(string.Format(LanUtil.getValue(107262),data.floor));

@@ -423,26 +423,26 @@ public class TreasureContainer : MonoBehaviour
         // after the last call. Until then setPackItemsData finds no cells and returns.
         if (listItemIndex < maxPage) return;
         WarehouseItem item;
-        List<PackImage> celllist;
-        List<PackCellImage> bgarr;
+        List<PackImage> pageCells;
+        List<PackCellImage> pageBgs;
         // Cell names are keys that are unique across pages. A name that is already registered is
         // skipped, not replaced, so a second pass adds nothing.
-        var count = dragList.getTileList.cellList.Count; int count1;
+        var pageCount = dragList.getTileList.cellList.Count; int listCount;
         int i;
-        for (int k = 0; k < count; k++)
+        for (int k = 0; k < pageCount; k++)
         {
             item = dragList.getTileList.cellList[k] as WarehouseItem;
-            celllist = item.celllist;
-            count1 = celllist.Count;
-            for (i = 0; i < count1; i++)
+            pageCells = item.celllist;
+            listCount = pageCells.Count;
+            for (i = 0; i < listCount; i++)
             {
-                if (!cellList.ContainsKey(celllist[i].name)) cellList.Add(celllist[i].name, celllist[i]);
+                if (!cellList.ContainsKey(pageCells[i].name)) cellList.Add(pageCells[i].name, pageCells[i]);
             }
-            bgarr = item.bgarr;
-            count1 = bgarr.Count;
-            for (i = 0; i < count1; i++)
+            pageBgs = item.bgarr;
+            listCount = pageBgs.Count;
+            for (i = 0; i < listCount; i++)
             {
-                if (!bgArr.ContainsKey(bgarr[i].name)) bgArr.Add(bgarr[i].name, bgarr[i]);
+                if (!bgArr.ContainsKey(pageBgs[i].name)) bgArr.Add(pageBgs[i].name, pageBgs[i]);
             }
         }
         setPackItemsData(cellClickType, 1);
@@ -488,15 +488,15 @@ public class TreasureContainer : MonoBehaviour
         if (!item.isInit())
         {
             item.initThisPage();
-            List<PackImage> celllist = item.celllist;
-            for (int i = 0; i < celllist.Count; i++)
+            List<PackImage> pageCells = item.celllist;
+            for (int i = 0; i < pageCells.Count; i++)
             {
-                if (!cellList.ContainsKey(celllist[i].name)) cellList.Add(celllist[i].name, celllist[i]);
+                if (!cellList.ContainsKey(pageCells[i].name)) cellList.Add(pageCells[i].name, pageCells[i]);
             }
-            List<PackCellImage> bgarr = item.bgarr;
-            for (int i = 0; i < bgarr.Count; i++)
+            List<PackCellImage> pageBgs = item.bgarr;
+            for (int i = 0; i < pageBgs.Count; i++)
             {
-                if (!bgArr.ContainsKey(bgarr[i].name)) bgArr.Add(bgarr[i].name, bgarr[i]);
+                if (!bgArr.ContainsKey(pageBgs[i].name)) bgArr.Add(pageBgs[i].name, pageBgs[i]);
             }
             setPackItemsData(cellClickType, pageIndex);
         }
@@ -514,9 +514,9 @@ public class TreasureContainer : MonoBehaviour
         
         // With page 0, the whole stock is laid out across every registered cell, and no background
         // is reset.
-        var num = 0;
+        var pageStart = 0;
         int end = packHT.Count;
-        var num2 = 0;
+        var nextIndex = 0;
         int end2 = cellList.Count;
         if (page>0)
         {
@@ -525,29 +525,29 @@ public class TreasureContainer : MonoBehaviour
             end2 = page * perPageNum;
             // First slot index of the page: page 3 starts at 40. Stock entries and "cell"/"bg"
             // keys share this global index.
-            num = (page - 1) * perPageNum;
+            pageStart = (page - 1) * perPageNum;
             // Number of stock entries left from this page on. It is clamped to 0..perPageNum, so a
             // page past the end of the stock fills no cells and only hides them.
-            var n = packHT.Count - num;
-            n = n > perPageNum ? perPageNum : n;
+            var leftCount = packHT.Count - pageStart;
+            leftCount = leftCount > perPageNum ? perPageNum : leftCount;
             // With 45 stock entries, page 3 fills slots 40..44 and hides slots 45..59.
-            end = num + (n < 0 ? 0 : n);
-            num2 = num;
+            end = pageStart + (leftCount < 0 ? 0 : leftCount);
+            nextIndex = pageStart;
         }
         int bgType = 1;
         int i;
         // Stock entries are read by integer key, so TreasureUtil.treasureStock must be keyed
         // 0..Count-1. A gap in the keys gives a null value and an empty cell.
-        for (i = num2; i < end; i++)
+        for (i = nextIndex; i < end; i++)
         {
             setCellValue("cell" + i, packHT[i] as IToolVO, windowType);
-            setBgData(num2, bgType, i);
-            num2++;
+            setBgData(nextIndex, bgType, i);
+            nextIndex++;
         }
 
         // Hides every slot past the last stock entry. Only when currDataIndex is 0 is the
         // background split: indexes above 199 get type 0, all others type 2.
-        for (i = num2; i < end2; i++)
+        for (i = nextIndex; i < end2; i++)
         {
             setCellVisible("cell" + i, false);
             if (currDataIndex == 0)
@@ -561,10 +561,10 @@ public class TreasureContainer : MonoBehaviour
             {
                 bgType = 1;
             }
-            // Here the slot index and num2 advance together. The last argument is true only on the
+            // Here i and nextIndex advance together. The last argument is true only on the
             // slot whose index equals packCounts.
-            setBgData(i, bgType, num2, num2 == PackListUtil.getInstance().packCounts);
-            num2++;
+            setBgData(i, bgType, nextIndex, nextIndex == PackListUtil.getInstance().packCounts);
+            nextIndex++;
         }
         setPackItemLock();
     }
@@ -576,7 +576,7 @@ public class TreasureContainer : MonoBehaviour
         var isUpdate = false;
         var type = -1;
         bool needUpdate = false;
-        PackUpdateVO t;
+        PackUpdateVO packUpdate;
         IToolVO toolVO;
         PackImage img;
         bool isDel;
@@ -584,8 +584,8 @@ public class TreasureContainer : MonoBehaviour
         {
             foreach (var v in vo.uList)
             {
-                t =v;
-                type = t.packType;
+                packUpdate =v;
+                type = packUpdate.packType;
                 // Only updates for pack type 6 touch the treasure stock. All other pack types are
                 // ignored.
                 if (type != 6)
@@ -593,19 +593,19 @@ public class TreasureContainer : MonoBehaviour
                     continue;
                 }
                 PLUUpdateItem pVo = new PLUUpdateItem();
-                pVo.data = t;
+                pVo.data = packUpdate;
                 toolVO = PackListUtil.getInstance().fillProp(pVo);
-                TreasureUtil.treasureStock[t.index] = toolVO;
-                img = getCellValueByIndex(t.index);
+                TreasureUtil.treasureStock[packUpdate.index] = toolVO;
+                img = getCellValueByIndex(packUpdate.index);
                 if (img != null)
                 {
                     // If the slot is already on screen, its value is replaced in place. A full
                     // re-layout is only needed when no cell shows that index.
-                    img.Value = TreasureUtil.treasureStock[t.index] as IToolVO;
+                    img.Value = TreasureUtil.treasureStock[packUpdate.index] as IToolVO;
                 }
                 else
                 {
-                    isUpdate = ToolUtil.getItemPackType(t.id) == currDataIndex ? true : isUpdate;
+                    isUpdate = ToolUtil.getItemPackType(packUpdate.id) == currDataIndex ? true : isUpdate;
                     if (isCurrType || isUpdate) needUpdate = true;
                 }
             }
@@ -614,20 +614,20 @@ public class TreasureContainer : MonoBehaviour
         {
             foreach (var v in vo.uList)
             {
-                t = v;
-                (TreasureUtil.treasureStock[t.index] as IToolVO).counts -= t.count;
-                if ((TreasureUtil.treasureStock[t.index] as IToolVO).counts <= 0)
-                    TreasureUtil.treasureStock[t.index] = null;
-                img = getCellValueByIndex(t.index);
+                packUpdate = v;
+                (TreasureUtil.treasureStock[packUpdate.index] as IToolVO).counts -= packUpdate.count;
+                if ((TreasureUtil.treasureStock[packUpdate.index] as IToolVO).counts <= 0)
+                    TreasureUtil.treasureStock[packUpdate.index] = null;
+                img = getCellValueByIndex(packUpdate.index);
                 // An update without an id takes the id from the cell that is on screen. If no cell
                 // shows the index, the update is skipped.
-                if (img != null && t.id == null)
+                if (img != null && packUpdate.id == null)
                 {
-                    t.id = img.Value.id;
+                    packUpdate.id = img.Value.id;
                 }
-                if (t == null || t.id == null) continue;
-                isUpdate = ToolUtil.getItemPackType(t.id) == currDataIndex ? true : isUpdate;
-                isDel = delCellValueByIndex(t.index, t.count);
+                if (packUpdate == null || packUpdate.id == null) continue;
+                isUpdate = ToolUtil.getItemPackType(packUpdate.id) == currDataIndex ? true : isUpdate;
+                isDel = delCellValueByIndex(packUpdate.index, packUpdate.count);
                 if ((isCurrType || isUpdate) && isDel) needUpdate = true;
             }
         }
@@ -836,15 +836,15 @@ public class TreasureContainer : MonoBehaviour
         }
     }
 
-    public void updateSale(int s)
+    public void updateSale(int saleCount)
     {
         // 0 shows the confirm label, -1 leaves sale mode and clears the sale locks, and any other
         // value shows the sell-all label.
-        if (s == 0)
+        if (saleCount == 0)
         {
             saleBtn.setText(LanUtil.getValue(100204));
         }
-        else if (s == -1)
+        else if (saleCount == -1)
         {
             saleBtn.setText(LanUtil.getValue(100223));
             PackUtil.getInstance().isAllSale = false;
@@ -941,7 +941,7 @@ public class TreasureListCell : DragListCell
         lblItemType.depth = 3;
     }
     
-    void onAllClick(GameObject gameObject)
+    void onAllClick(GameObject go)
     {
         
     }
@@ -1039,7 +1039,7 @@ public class TreasureListCell : DragListCell
                 // column 1, row 1.
                 packImage.setLocation(-75 + (i % 6)*100, 10 - (i / 6) * 90,0);
                 packImage.setPackImageDepth(3);
-                packImage.cellType = 12;
+                packImage.cellType = CellType.Cell_Prop;
                 packImage.Value = item.Value[i];
                 imageList.Add(packImage);
             }

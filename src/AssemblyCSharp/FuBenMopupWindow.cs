@@ -162,7 +162,7 @@ namespace AssemblyCSharp
 				vo.counts=data.item_list[i].amount;
 				ToolImage tool=UICreate.create<ToolImage>(awardContainer,0,0);
 				tool.Value=vo;
-				tool.cellType=12;
+				tool.cellType=CellType.Cell_Prop;
 				tool.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 				// Grid of 5 columns at 90 by 82: item 7 sits at (180, -82).
 				tool.setLocation(i%5*90,-(i/5)*82);
@@ -202,9 +202,9 @@ namespace AssemblyCSharp
 			// Closing returns to a menu: id 20300 opens the fuBenZhanYao module, and every other
 			// id opens fuBenList.
 			if (FuBenMopupWindow.selectedId == 20300) {
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenZhanYao",0,0));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenZhanYao",0,ModuleParam.ACTION_AUTO));
 			}else{
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenList",0,1));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenList",0,ModuleParam.ACTION_OPEN));
 			}
 		}
 	}

@@ -534,7 +534,7 @@ namespace AssemblyCSharp
 				
 				image.showItemCount = false;
 				
-				image.cellType = 12;
+				image.cellType = CellType.Cell_Prop;
 				
 				image.setLocation(i%3*85,-(i/3*75));
 			}
@@ -610,7 +610,7 @@ namespace AssemblyCSharp
 
 		private void onRecruit(GameObject go)
 		{
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenRecruit" , 0 , 0));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenRecruit" , 0 , ModuleParam.ACTION_AUTO));
 		}
 
 		private void onStartFuben(GameObject go)
@@ -641,26 +641,26 @@ namespace AssemblyCSharp
 	
 		private void dragChange(GameObject g)
 		{
-			Dictionary<string,object> temp = draglist.getSelectedValue() as Dictionary<string,object>;
+			Dictionary<string,object> entry = draglist.getSelectedValue() as Dictionary<string,object>;
 			
-			lblName.text = temp["name"].ToString();
+			lblName.text = entry["name"].ToString();
 			
 			// Entries without a "grade" field hide all difficulty buttons and refresh the rewards
 			// at the current grade.
-			bool b = JsonUtil.getString(temp,"grade")!=null;
+			bool hasGrade = JsonUtil.getString(entry,"grade")!=null;
 			
-			btnNormal.gameObject.SetActive(b);
+			btnNormal.gameObject.SetActive(hasGrade);
 			
-			btnDifficult.gameObject.SetActive(b);
+			btnDifficult.gameObject.SetActive(hasGrade);
 
-			btnHell.gameObject.SetActive(b);
+			btnHell.gameObject.SetActive(hasGrade);
 
-			btnNightmare.gameObject.SetActive(b);
+			btnNightmare.gameObject.SetActive(hasGrade);
 
-			if(b==false)
+			if(hasGrade==false)
 				onClick(null);
 
-			else if(b == true){
+			else if(hasGrade == true){
 				if(grade == 0){
 					onClick(btnNormal.gameObject);
 				}else if(grade == 1){

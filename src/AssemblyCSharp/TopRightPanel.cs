@@ -523,15 +523,15 @@ public class TopRightPanel
 
     /// <summary>
     /// showingList holds the serving activity ids whose icons were created here. Ids no longer in
-    /// numList lose their icon, and new ids get one.
+    /// servingIds lose their icon, and new ids get one.
     /// </summary>
     internal void UpdateSAIcon(object body)
     {
-        List<int> numList = body as List<int>;
+        List<int> servingIds = body as List<int>;
         string btnRes;
         for (int i = 0; i < showingList.Count; i++)
         {
-            if (!numList.Contains(showingList[i]))
+            if (!servingIds.Contains(showingList[i]))
             {
                 btnRes = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + showingList[i]);
                 if (getIconByName(btnRes) != null)
@@ -544,9 +544,9 @@ public class TopRightPanel
             }
         }
 
-        for (int i = 0; i < numList.Count; i++)
+        for (int i = 0; i < servingIds.Count; i++)
         {
-            btnRes = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + numList[i]);
+            btnRes = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + servingIds[i]);
             CustomInlayButton btn = getIconByName(btnRes);
             // Only newly created icons are recorded and flashed. Existing ones are just shown
             // again.
@@ -554,7 +554,7 @@ public class TopRightPanel
             {
                 btn = addNewIcon(btnRes, 2);
                 btn.playEffects(true);
-                showingList.Add(numList[i]);
+                showingList.Add(servingIds[i]);
             }
             else btn.gameObject.SetActive(true);
         }
@@ -818,7 +818,7 @@ public class TopRightPanel
                     if (refreshList[i].state == (int)LimitedOfferType.STARTPACKAGE)
                     {
                         removeActivityIcon(getIconByName("panic"));
-                        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying", -1, 2, null));
+                        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying", -1, ModuleParam.ACTION_CLOSE, null));
                     }
                     continue;
                 }
@@ -1675,10 +1675,10 @@ public class TopRightPanel
         if (btn == null && playFunPanel != null) btn = playFunPanel.GetIconByName(iconName);
         if (btn == null && iconName == "festivalServerActivity")
         {
-            int num = showingList.Find(delegate(int i) { return i >= 5; });
+            int festivalId = showingList.Find(delegate(int i) { return i >= 5; });
             // Find returns 0 when no id matches, so 0 means there is no festival icon.
-            if (num == 0) return;
-            iconName = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + num);
+            if (festivalId == 0) return;
+            iconName = JsonUtil.getString(ServingActivityConfig.getConfig(), "icon." + festivalId);
             if (getIconByName(iconName) != null) getIconByName(iconName).ShowTips(isShow);
             else DebugManager.LogError("other festival icon is null");
         }
@@ -1732,11 +1732,11 @@ public class TopRightPanel
     /// </summary>
     BaseVo RandomPoint()
     {
-        BaseVo b = new BaseVo();
-        b.sceneId = 10400;
-        b.posX = 6526 + UnityEngine.Random.Range(-300, 300);
-        b.posY = 6056 + UnityEngine.Random.Range(-300, 300);
-        return b;
+        BaseVo point = new BaseVo();
+        point.sceneId = 10400;
+        point.posX = 6526 + UnityEngine.Random.Range(-300, 300);
+        point.posY = 6056 + UnityEngine.Random.Range(-300, 300);
+        return point;
     }
 
 
@@ -1856,17 +1856,17 @@ public class TopRightPanel
     /// <summary>
     /// Hiding removes and destroys the icon, so showing it again builds a new one.
     /// </summary>
-    internal void showMemberClubIcon(bool p)
+    internal void showMemberClubIcon(bool isShow)
     {
         CustomInlayButton icon = getIconByName("memberClub");
-        if (p)
+        if (isShow)
         {
             if (icon ==null)
             {
                 icon = addNewIcon("memberClub", 2);
             }
-            else icon.gameObject.SetActive(p);
-            isOpenMemberClub = p;
+            else icon.gameObject.SetActive(isShow);
+            isOpenMemberClub = isShow;
             refreshIconPos();
 
         }
@@ -1879,24 +1879,24 @@ public class TopRightPanel
     /// Only the flag changes when the icon does not exist yet. showMenu and IconOpenSwitch read the
     /// flag later.
     /// </summary>
-    internal void showLoveGiftIcon(bool p)
+    internal void showLoveGiftIcon(bool isShow)
     {
-        if (getIconByName("loveGift") != null) getIconByName("loveGift").gameObject.SetActive(p);
-        isOpenLoveGift = p;
+        if (getIconByName("loveGift") != null) getIconByName("loveGift").gameObject.SetActive(isShow);
+        isOpenLoveGift = isShow;
         refreshIconPos();
     }
 
-    internal void showBindGiftIcon(bool p)
+    internal void showBindGiftIcon(bool isShow)
     {
         CustomInlayButton icon = getIconByName("bindGift");
-        if (p)
+        if (isShow)
         {
             if (icon == null)
             {
                 icon = addNewIcon("bindGift", 2);
             }
-            else icon.gameObject.SetActive(p);
-            isOpenBindGift = p;
+            else icon.gameObject.SetActive(isShow);
+            isOpenBindGift = isShow;
             refreshIconPos();
 
         }
@@ -2051,16 +2051,16 @@ public class TopRightPanel
         else icon = addNewIcon("limitedSale", 2);
         refreshIconPos();
     }
-    internal void showLimitedSaleTips(bool p)
+    internal void showLimitedSaleTips(bool isShow)
     {
         CustomInlayButton icon = getIconByName("limitedSale");
-        if (icon != null) icon.ShowTips(p);
+        if (icon != null) icon.ShowTips(isShow);
     }
 
-    internal void showMoneyCatTip(bool p)
+    internal void showMoneyCatTip(bool isShow)
     {
         CustomInlayButton icon = getIconByName("moneyCat");
-        if (icon != null) icon.ShowTips(p);
+        if (icon != null) icon.ShowTips(isShow);
     }
 
 
