@@ -147,7 +147,7 @@ public class FirstChargeWindow : Window
 
             _image.setPackImageDepth(5);
             _image.setSize(PackUtil.packImageWidth,PackUtil.packImageHeight);
-            _image.cellType = 12;
+            _image.cellType = CellType.Cell_Prop;
 
             imageArr.Add(_image);
             #endregion

@@ -125,7 +125,7 @@ public class FiveElementsPanel : MonoBehaviour
             ti.showItemCount = false;
             ti.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             ti.setPackImageDepth(1);
-			ti.cellType = 12;
+			ti.cellType = CellType.Cell_Prop;
 			
         }
         // Centres the reward row on x = 0 once the count is known.

@@ -170,7 +170,7 @@ public class FuBenOverPopup : Popup
 						vo.counts = data.item [i].amount;
 						ToolImage toolImage = UICreate.create<ToolImage> (toolContainer.content.gameObject, 0, 0, 0);
 						toolImage.Value = vo;
-						toolImage.cellType=12;
+						toolImage.cellType=CellType.Cell_Prop;
 						toolImage.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 						toolImage.setLocation (i * 115, 28, 0);
 						alphaControl [i] = toolImage.gameObject.AddComponent<UIPanel> ();

@@ -28,7 +28,7 @@ public class GiveFlowerCell : MonoBehaviour
 		image.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 		image.setLocation (0f, 60f, 0f);
 		image.setPackImageDepth (2);
-		image.cellType = 12;
+		image.cellType = CellType.Cell_Prop;
 		nameLabel = UICreate.createLabel (gameObject, "", 0, -10, 220, 30, 22);
 		nameLabel.name = "name";
 		nameLabel.pivot = UIWidget.Pivot.Center;

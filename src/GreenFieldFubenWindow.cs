@@ -44,7 +44,7 @@ public class GreenFieldFubenWindow:Window
             vo = MoreUtil.PackVo(idList[i].ToString());
             ToolImage ti = UICreate.create<ToolImage>(content, 0, 0, 0);
             ti.Value = vo;
-            ti.cellType = 12;
+            ti.cellType = CellType.Cell_Prop;
             ti.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             ti.setLocation(81 + i * 80, -393, 0);
         }

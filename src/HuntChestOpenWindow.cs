@@ -291,7 +291,7 @@ public class HuntChestOpenWindow : Window
 				UIEffect movingEffect = UICreate.createEffect(this.content, UrlManager.ModelPath("GUI_GoldBoxMoving", "effects/treasureEffect"), 0f, -45f, -4f, null);
 				cellObject.transform.parent = this.content.transform;
 				ToolImage toolImage = cellObject.AddComponent<ToolImage>();
-				toolImage.cellType = 12;
+				toolImage.cellType = CellType.Cell_Prop;
 				toolImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 				// Five columns 115 apart starting at x -230, rows 92 apart starting at y -15: item
 				// 7 lands at (0, -107).

@@ -23,7 +23,7 @@ public class HunterAwardItem : DragListCell
         thingImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         thingImage.showBind = true;
         thingImage.showItemCount = false;
-        thingImage.cellType = 12;
+        thingImage.cellType = CellType.Cell_Prop;
         thingImage.setPackImageDepth(5);
         thingImage.setBoxColliderPro(Vector3.zero, Vector3.zero);
     }

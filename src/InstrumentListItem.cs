@@ -34,7 +34,7 @@ public class InstrumentListItem : DragListCell
 			this.itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 			this.itemImage.enable = false;
 			this.itemImage.setLocation (40, 3, -1);
-			this.itemImage.cellType = 12;
+			this.itemImage.cellType = CellType.Cell_Prop;
 			this.itemImage.setPackImageDepth(1 + 1);
 			itemBg = UICreate.createImageGrid(itemImage.gameObject, 0,0);
 			itemBg.depth = 1;

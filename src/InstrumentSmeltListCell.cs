@@ -57,7 +57,7 @@ public class InstrumentSmeltListCell : DragListCell {
 		    listData = data as InstrumentVO;
 			// Any data that is not an InstrumentVO leaves the icon and name unchanged.
 			if(listData==null)return;
-			toolImage.cellType=12;
+			toolImage.cellType=CellType.Cell_Prop;
 			toolImage.Value = listData;
 			nameLabel.text=ToolUtil.getItemNameWithColor(listData);
 			

@@ -573,7 +573,7 @@ public class IntensifyWindow : Window
         }
         //设置当前装备
         currentEquip.Value = currEquip;
-        currentEquip.cellType = 12;
+        currentEquip.cellType = CellType.Cell_Prop;
 
         //设置下一等级装备
         EquipVO equip = new EquipVO();
@@ -585,7 +585,7 @@ public class IntensifyWindow : Window
         equip.specialJewel = currEquip.specialJewel;
         equip.superInfo = this.currEquip.superInfo;
         equip.luckValue = this.currEquip.luckValue;
-        nextEquip.cellType = 12;
+        nextEquip.cellType = CellType.Cell_Prop;
         equip.bind = currEquip.bind;
         nextEquip.Value = equip;
     }

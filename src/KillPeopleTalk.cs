@@ -126,7 +126,7 @@ public class KillPeopleTalk : MonoBehaviour
             ti.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             ti.showBind = true;
             ti.showItemCount = true;
-            ti.cellType = 12;
+            ti.cellType = CellType.Cell_Prop;
             ti.setPackImageDepth(5);
             toolList.Add(ti);
         }

@@ -75,7 +75,7 @@ public class LevelAwardItem : DragListCell
 			vo.bind = bc.items[j].bind;
 			image.setPackImageDepth(5);
 			image.setSize(PackUtil.packImageWidth,PackUtil.packImageHeight);
-			image.cellType = 12;
+			image.cellType = CellType.Cell_Prop;
 			image.setLocation(-68+j*82,0,0);
 			image.Value = vo;
 			imageArr.Add(image);

@@ -19,7 +19,7 @@ public class LimitedSaleListItem : DragListCell
         image = img.AddComponent<ToolImage>();
         image.cellType = -1;
         // The second assignment wins; the cell type ends up 12.
-        image.cellType = 12;
+        image.cellType = CellType.Cell_Prop;
         image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         image.setLocation(0, 0, 0);
         image.setPackImageDepth(2);

@@ -99,7 +99,7 @@ public class LoginGiftListCell : DragListCell {
             }
             else {
                 toolVO = MoreUtil.PackVo(item.id.ToString());
-                tool[i].cellType = 12;
+                tool[i].cellType = CellType.Cell_Prop;
             }
             toolVO.type = JsonUtil.getInt(PackConfig.getConfig(),item.id+".type");
             toolVO.counts = item.amount;

@@ -320,7 +320,7 @@ public class LoopTaskWindow : Window {
 			ToolImage item1 = UICreate.create<ToolImage>(this.container3, 308 - msg.extra_item.Count * 83 / 2 + i * 83,-180);//ItemCell
             item1.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 			item1.showBind = true;
-			item1.cellType = 12;
+			item1.cellType = CellType.Cell_Prop;
 			item1.setPackImageDepth(2);
             ToolVO vo = new ToolVO();
             vo = MoreUtil.PackVo(msg.extra_item[i].id.ToString());
@@ -336,7 +336,7 @@ public class LoopTaskWindow : Window {
         {
 			ToolImage item2 = UICreate.create<ToolImage>(this.container3, 588 + i * 83,-310);//ItemCell
             item2.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-			item2.cellType = 12;
+			item2.cellType = CellType.Cell_Prop;
 			item2.setPackImageDepth(2);
             ToolVO vo = new ToolVO();
             vo = MoreUtil.PackVo(msg.task_award_item[i].id.ToString());

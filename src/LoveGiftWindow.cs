@@ -76,7 +76,7 @@ public class LoveGiftWindow : Window {
             tool.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             tool.setLocation(414 + i * 84.75f, -335, 0);
             tool.ShowSingleGrid = false;
-            tool.cellType = 12;
+            tool.cellType = CellType.Cell_Prop;
             tool.setPackImageDepth(2);
             tool.gameObject.SetActive(false);
             imageList.Add(tool);

@@ -74,7 +74,7 @@ public class MagicTowerWindow : Window
 			ToolImage image = UICreate.create<ToolImage>(content, 470 + i * 82, -200, 0);
 			image.name = "award" + i;
 			image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-			image.cellType = 12;
+			image.cellType = CellType.Cell_Prop;
 			image.Value = tool;
 			awardImages.Add(image);
 		}

@@ -25,7 +25,7 @@ public class MainItemCell : DragListCell {
         packImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         packImage.setLocation(0, 0, 0);
         packImage.setPackImageDepth(3);
-        packImage.cellType = 12;
+        packImage.cellType = CellType.Cell_Prop;
         packImage.gameObject.AddComponent<UIDragPanelContents>();
 
 

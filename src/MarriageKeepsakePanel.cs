@@ -268,7 +268,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
             keepsakeSprite.name = "keepsakeSprite";
             keepsakeSprite.showBind = true;
             keepsakeSprite.showItemCount = false;
-            keepsakeSprite.cellType = 12;
+            keepsakeSprite.cellType = CellType.Cell_Prop;
             keepsakeSprite.setLocation(691, -185, 0);
             keepsakeSprite.setPackImageDepth(3);
         }

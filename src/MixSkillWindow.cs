@@ -79,7 +79,7 @@ public class MixSkillWindow : Window
         toolSkillImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         toolSkillImage.showBind = true;
         toolSkillImage.isCountLabelShow = true;
-        toolSkillImage.cellType = 12;
+        toolSkillImage.cellType = CellType.Cell_Prop;
         toolSkillImage.can_click = false;
         toolSkillImage.setBoxColliderPro(Vector3.zero, new Vector3(100, 100, 1));
         toolSkillImage.setPackImageDepth(5);
@@ -384,7 +384,7 @@ public class BottomItem : MonoBehaviour
         thingImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         thingImage.showBind = true;
         thingImage.showItemCount = false;
-        thingImage.cellType = 12;
+        thingImage.cellType = CellType.Cell_Prop;
         thingImage.setPackImageDepth(5);
         gameObject.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
         UIEventListener.Get(gameObject).onClick = OnClickBtn;
@@ -471,7 +471,7 @@ public class LeftItem : DragListCell
         thingImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         thingImage.showBind = true;
         thingImage.isCountLabelShow = true;
-        thingImage.cellType = 12;
+        thingImage.cellType = CellType.Cell_Prop;
         thingImage.setBoxColliderPro(Vector3.zero, new Vector3(100, 100, 1));
         thingImage.setPackImageDepth(5);
 

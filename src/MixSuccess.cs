@@ -62,7 +62,7 @@ public class MixSuccess : Window
 		thingImage.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 		thingImage.showBind = true;
 		thingImage.showItemCount = false;
-		thingImage.cellType = 12;
+		thingImage.cellType = CellType.Cell_Prop;
 		thingImage.setPackImageDepth (5);
 		thingImage.setLocation (0, 19, 0);
 		

@@ -23,7 +23,7 @@ public class MountEquipListItem : DragListCell
 		image.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 		image.setLocation (50, -h / 2f, 0f);
 		image.setPackImageDepth (2);
-		image.cellType = 12;
+		image.cellType = CellType.Cell_Prop;
 		nameLabel = UICreate.createLabel (gameObject, "", 95, -30, 170, 30, 20);
 		nameLabel.name = "name";
 		putInBtn = UICreate.createButton (gameObject, LanUtil.getValue ("放入"), 200, -70, 90, 40, 20);

@@ -64,7 +64,7 @@ public class MountEquipWindow : Window
 		EquipImage image = go.AddComponent<EquipImage>();
 		image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		image.setLocation(x, y, 0);
-		image.cellType = 12;
+		image.cellType = CellType.Cell_Prop;
 		image.Value = vo;
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.size = new Vector3(PackUtil.packBgSize, PackUtil.packBgSize, 0);

@@ -61,7 +61,7 @@ public class NewBieTips : Window {
 		m_tips_text.effectStyle = UILabel.Effect.None; ;
 		//奇遇奖励格子
 		award = UICreate.create<ToolImage> (this.gameObject);
-		award.cellType = 12;
+		award.cellType = CellType.Cell_Prop;
 		award.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 		award.setLocation (220, -102, 0);
 

@@ -528,7 +528,7 @@ public class NpcTalkPopup : Popup
             toolImage.Value = vo;
             toolImage.setSize(PackUtil.packImageWidth,PackUtil.packImageHeight);
             toolImage.counts = obj.count;
-            toolImage.cellType = 12;
+            toolImage.cellType = CellType.Cell_Prop;
             toolImage.ShowSingleGrid = true;
             gap ++;
         }

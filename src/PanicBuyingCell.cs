@@ -55,7 +55,7 @@ public class PanicBuyingCell : DragListCell
         {
             img = UICreate. create<ToolImage>(this.gameObject, 0, 34);
             img.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-            img.cellType = 12;
+            img.cellType = CellType.Cell_Prop;
             ToolVO itemVO = new ToolVO();
             itemVO = MoreUtil.PackVo(data.item_id.ToString());
             itemVO.bind = data.item_bind;

@@ -32,7 +32,7 @@ public class PetFuseAddItem : MonoBehaviour
         thingImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         thingImage.showBind = true;
         thingImage.showItemCount = false;
-        thingImage.cellType = 12;
+        thingImage.cellType = CellType.Cell_Prop;
         thingImage.setPackImageDepth(5);
 
         // The button sits 91 units below the slot centre so it clears the label placed at -57.

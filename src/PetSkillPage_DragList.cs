@@ -58,7 +58,7 @@ public class PetSkillPageItem:DragListCell
 		thingImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		thingImage.showBind = true;
 		thingImage.isCountLabelShow = true;
-		thingImage.cellType = 12;		
+		thingImage.cellType = CellType.Cell_Prop;		
 		thingImage.can_click=false;
 		
 		thingImage.setBoxColliderPro(Vector3.zero,new Vector3(100,100,1));

@@ -77,7 +77,7 @@ public class PlayerDeadWindow3 : Window
 		toolImg = UICreate.create<ToolImage> (content, 87, -105);
 		toolImg.Value = MoreUtil.PackVo("200000016");
 		toolImg.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-		toolImg.cellType = 12;
+		toolImg.cellType = CellType.Cell_Prop;
 		toolImg.showItemCount = false;
 		// The item icon is hidden only for the POINT revive type.
 		toolImg.gameObject.SetActive(revialType!=POINT);

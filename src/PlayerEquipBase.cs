@@ -138,7 +138,7 @@ public class EquipListCell : DragListCell
                 }
             }
         }
-        this.equipImage.cellType = 12;
+        this.equipImage.cellType = CellType.Cell_Prop;
         this.equipImage.Value = this.listData.equipVo;
         // equipVo is read without a null check here, so every list entry must carry an item.
         this.shieldSprite.gameObject.SetActive(listData.equipVo.career != PlayerData.getInstance().data.career);

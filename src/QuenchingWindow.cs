@@ -50,7 +50,7 @@ public class QuenchingWindow : Window
 		go.transform.parent = content.transform;
 		resultImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		resultImage.setLocation(355, -260, 0);
-		resultImage.cellType = 12;
+		resultImage.cellType = CellType.Cell_Prop;
 		resultImage.setPackImageDepth(3);
 
 		quenchBtn = UICreate.createButton(content, "", 0, 0, 125, 60, 24);
@@ -72,7 +72,7 @@ public class QuenchingWindow : Window
 		go.transform.parent = slotContent.transform;
 		image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		image.setLocation(100 + (putList.Count - 1) * 90, -120, 0);
-		image.cellType = 12;
+		image.cellType = CellType.Cell_Prop;
 		image.setPackImageDepth(3);
 		image.Value = vo;
 		slotImages.Add(image);

@@ -19,7 +19,7 @@ public class ResolveImage : DragListCell
         image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         image.setLocation(0, 0, 0);
         image.setPackImageDepth(3);
-        image.cellType = 12;
+        image.cellType = CellType.Cell_Prop;
         // Lets a drag that starts on the icon scroll the surrounding DragList.
         image.gameObject.AddComponent<UIDragPanelContents>();
         nameLabel = UICreate.createLabel(gameObject, "", 0, 0);

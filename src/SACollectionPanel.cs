@@ -151,7 +151,7 @@ public class SACollectionPanel : BasePanel
             ToolImage image = UICreate.create<ToolImage>(gameObject, x + 100 * i / 3, -244, 0);
             image.name = "image" + i.ToString("D2");
             image.gameObject.AddComponent<UIDragPanelContents>();
-            image.cellType = 12;
+            image.cellType = CellType.Cell_Prop;
             image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             image.setPackImageDepth(3);
             image.showItemCount = false;
@@ -187,7 +187,7 @@ public class SACollectionPanel : BasePanel
             ToolImage image = UICreate.create<ToolImage>(gameObject, x + 100 * i, -433, 0);
             image.name = "award image";
             image.gameObject.AddComponent<UIDragPanelContents>();
-            image.cellType = 12;
+            image.cellType = CellType.Cell_Prop;
             image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             image.Value = vo;
             image.setPackImageDepth(3);

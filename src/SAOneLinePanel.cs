@@ -222,7 +222,7 @@ public class SAOneLinePanel : BasePanel {
             image.name = "image" + i.ToString("D2");
             // Lets the icons pass drags on to the parent panel.
             image.gameObject.AddComponent<UIDragPanelContents>();
-            image.cellType = 12;
+            image.cellType = CellType.Cell_Prop;
             image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             image.setPackImageDepth(3);
             image.Value = list[i];

@@ -130,7 +130,7 @@ public class SLAwardPreview : BasePanel
             image.setLocation(-5 + i * 100, -2);
 
             image.setPackImageDepth(3);
-            image.cellType = 12;
+            image.cellType = CellType.Cell_Prop;
             image.Value = vo;
 
             image.gameObject.AddComponent<UIDragPanelContents>();

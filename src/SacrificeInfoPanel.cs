@@ -93,7 +93,7 @@ public class SacrificeInfoPanel : MonoBehaviour
 		this.awardImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		this.awardImage.transform.localPosition = new UnityEngine.Vector3(0f, -185f, 0f);
 		this.awardImage.setPackImageDepth(NGUITools.CalculateNextDepth(base.gameObject));
-		this.awardImage.cellType = 12;
+		this.awardImage.cellType = CellType.Cell_Prop;
 		this.awardImage.name = "AwardImage";
 	}
 

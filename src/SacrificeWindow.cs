@@ -322,7 +322,7 @@ public class prizeListPreviewCell : DragListCell
 		itemImage.name = "itemImage";
 		itemImage.setSize(PackUtil.packImageWidth,PackUtil.packImageHeight);
 		itemImage.setPackImageDepth(2);
-		itemImage.cellType = 12;
+		itemImage.cellType = CellType.Cell_Prop;
 	}
 	
 	/// <summary>

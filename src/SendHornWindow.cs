@@ -22,7 +22,7 @@ public class SendHornWindow : Window
 		ToolImage hornImage = UICreate.create<ToolImage>(content, 60, -70, 0);
 		hornImage.name = "hornImage";
 		hornImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-		hornImage.cellType = 12;
+		hornImage.cellType = CellType.Cell_Prop;
 		hornImage.Value = hornVo;
 
 		msgInput = UICreate.createUIInput(content, true, 110, -70, 260, 30);

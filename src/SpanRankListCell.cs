@@ -61,7 +61,7 @@ public class SpanRankListCell : MonoBehaviour
 		itemImage.setLocation(0, 0, 0);
 		itemImage.ShowSingleGrid = false;
 		itemImage.showItemCount = false;
-		itemImage.cellType = 12;
+		itemImage.cellType = CellType.Cell_Prop;
 		itemImage.setPackImageDepth(2);
 	}
 	void OnDestroy()

@@ -30,7 +30,7 @@ public class SpanRankListItem : DragListCell {
 			// be touched.
 			itemImage.setBoxColliderPro(Vector3.zero, new Vector3(100, PackUtil.packImageHeight));
 			itemImage.setLocation(40, 3, -1);
-			itemImage.cellType = 12;
+			itemImage.cellType = CellType.Cell_Prop;
 			itemImage.setPackImageDepth(2);
 
 			itemBg = UICreate.createImageGrid(itemImage.gameObject, 0, 0);

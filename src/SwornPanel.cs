@@ -350,7 +350,7 @@ public class SwornPanel:MonoBehaviour,ITabbed
 				image.setSize(PackUtil.packImageWidth,PackUtil.packImageHeight);
 				image.setLocation(203,-109);
 				image.setPackImageDepth(5);
-				image.cellType = 12;
+				image.cellType = CellType.Cell_Prop;
 				image.Value = vo;
 				checkBox = UICreate.createCheckBox(MyAlert.getInstance().gameObject,LanUtil.getValue("100205"),33,-201);
 				

@@ -107,7 +107,7 @@ public class ToGoldWindow : Window
 		b.transform.parent = content.transform;
 		currentEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		currentEquip.setLocation(190, -137, 0);
-		currentEquip.cellType = 12;
+		currentEquip.cellType = CellType.Cell_Prop;
 		currentEquip.setPackImageDepth(3);
 		currentEquip.showItemCount = false;
 		
@@ -140,7 +140,7 @@ public class ToGoldWindow : Window
 		nextEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		nextEquip.setLocation(500, -137, 0);
 		nextEquip.setPackImageDepth(3);
-		nextEquip.cellType = 12;
+		nextEquip.cellType = CellType.Cell_Prop;
 		nextEquip.showItemCount = false;
 		
 		materialText = UICreate.createLabel(content, "", 0, 0, 100, 30, 20);

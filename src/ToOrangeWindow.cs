@@ -101,7 +101,7 @@ public class ToOrangeWindow : Window
         currentEquip.gameObject.transform.parent = emi.transform;
         currentEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         currentEquip.setLocation(190, -137, 0);
-        currentEquip.cellType = 12;
+        currentEquip.cellType = CellType.Cell_Prop;
         currentEquip.setPackImageDepth(3);
         currentEquip.showItemCount = false;
         label = UICreate.createYellowLabel1(emi, LanUtil.getValue(100571), 150, -190);
@@ -133,7 +133,7 @@ public class ToOrangeWindow : Window
         nextEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         nextEquip.setLocation(500, -137, 0);
         nextEquip.setPackImageDepth(3);
-        nextEquip.cellType = 12;
+        nextEquip.cellType = CellType.Cell_Prop;
         nextEquip.showItemCount = false;
 
         materialText = UICreate.createLabel(emi, "", 0, 0, 100, 30, 20);

@@ -71,7 +71,7 @@ public class TradeWindow : Window
             packImage.name = "cell" + i;
             packImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             packImage.setPackImageDepth(1);
-            packImage.cellType = 12;
+            packImage.cellType = CellType.Cell_Prop;
             oppositeTradeItemList.Add(packImage);
         }
 

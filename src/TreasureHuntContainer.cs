@@ -1380,7 +1380,7 @@ public class TreasureHuntListCell:DragListCell {
 				// Icons are laid out six per row, 98.5 units apart and 90 units between rows.
 				toolImage.setLocation( -113+i%6*98.5f, 10-(i/6)*90, 0);
 				toolImage.setPackImageDepth(3);
-				toolImage.cellType =12;
+				toolImage.cellType =CellType.Cell_Prop;
 
 				toolImage.Value=pair.Value[i];
 

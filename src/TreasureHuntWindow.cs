@@ -288,7 +288,7 @@ public class TreasureHuntWindow:Window {
 			itemImage.setLocation( 121 + 94 * ( i % 3 ) , -151 - 90 * ( i / 3 ) , 0 );
 			itemImage.ShowSingleGrid = false;
 			itemImage.showItemCount = false;
-			itemImage.cellType = 12;
+			itemImage.cellType = CellType.Cell_Prop;
 			itemImage.setPackImageDepth( 2 );
 			ToolVO vo = MoreUtil.getVoById( list[i].ToString() );
 			// This sets bind on the VO that getVoById returned before it is shown.

@@ -168,7 +168,7 @@ public class TreasurePavilionWindow : Window
 						image.setLocation (80 + (i - 3) * 100, -169, 0);
 						image.ShowSingleGrid = false;	
 						image.gameObject.AddComponent<UIDragPanelContents> ();
-						image.cellType = 12;
+						image.cellType = CellType.Cell_Prop;
 						image.setPackImageDepth (2);
 						imageList.Add (image);
 						UIAtlasSimpleBg bg11 = UICreate.createUIAtlasSimpleBg (image.gameObject, UrlManager.ModuleAtlasPath("treasure","small_grid","uiatlas"), 0f, 0f, 1, 1);
@@ -180,7 +180,7 @@ public class TreasurePavilionWindow : Window
 				PackageImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 				PackageImage.setLocation (285, -265, 0);	
 				PackageImage.setPackImageDepth (2);
-				PackageImage.cellType = 12;
+				PackageImage.cellType = CellType.Cell_Prop;
 				
 				/*******左下角次数字样_固定显示在原始位置*/
 				frequencyLabel1 = UICreate.createLabel (content, "", 0, 0);

@@ -294,7 +294,7 @@ public class TreasureWindow : Window {
             info.setLocation(posArr[i, 0], posArr[i, 1]);
             info.ShowSingleGrid = false;
             info.showItemCount = false;
-            info.cellType = 12;
+            info.cellType = CellType.Cell_Prop;
             info.setPackImageDepth(2);
             object obj = edgeList[i];
             ToolVO bsvo = MoreUtil.getVoById(obj.ToString());
@@ -315,7 +315,7 @@ public class TreasureWindow : Window {
             info.setLocation(518.5f + 105 * i, -213);
             info.showItemCount = false;
             info.usePackSize = false;
-            info.cellType = 12;
+            info.cellType = CellType.Cell_Prop;
             info.setPackImageDepth(2);
             // The first two slots use indexes 0 and 1. The third uses 1 + career, so career 1
             // reads index 2 and career 2 reads index 3. This local t hides the field of the same

@@ -30,7 +30,7 @@ public class TrialsChooseAwardPanel : MonoBehaviour
 		awardImage = UICreate.create<ToolImage>(gameObject, 0, 0, 0);
 		awardImage.name = "awardImage";
 		awardImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-		awardImage.cellType = 12;
+		awardImage.cellType = CellType.Cell_Prop;
 	}
 
 	/// <summary>The chosen award, from the server.</summary>

@@ -101,7 +101,7 @@ public class UpdateReBgWindow : Window
             imgRender.transform.parent = content.transform;
             img1.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             img1.setLocation(180 + j * 96, -441, -0.1f);
-            img1.cellType = 12;
+            img1.cellType = CellType.Cell_Prop;
             rewardList.Add(img1);
             img1.Value = vo;
             img1.setPackImageDepth(2);

@@ -110,7 +110,7 @@ public class UpgradeEquipWindow : Window
         ecObj.transform.parent = sgs.transform;
         currentEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         currentEquip.setLocation(190, -137);
-        currentEquip.cellType = 12;
+        currentEquip.cellType = CellType.Cell_Prop;
         currentEquip.setPackImageDepth(3);
         currentEquip.showItemCount = false;
         label = UICreate.createYellowLabel(sgs, LanUtil.getValue(100571), 150, -190, 100, 30, 20);
@@ -143,7 +143,7 @@ public class UpgradeEquipWindow : Window
         nextEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
         nextEquip.setLocation(500, -137);
         nextEquip.setPackImageDepth(3);
-        nextEquip.cellType = 12;
+        nextEquip.cellType = CellType.Cell_Prop;
         nextEquip.showItemCount = false;
 
 

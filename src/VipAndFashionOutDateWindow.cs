@@ -40,7 +40,7 @@ public class VipAndFashionOutDateWindow : Window
 		itemImage = UICreate.create<ToolImage>(content, w / 2, -60, 0);
 		itemImage.name = "itemImage";
 		itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-		itemImage.cellType = 12;
+		itemImage.cellType = CellType.Cell_Prop;
 
 		priceLabel = UICreate.createLabel(content, "", 0, 0, 100, 30, 20);
 		priceLabel.name = "priceLabel";

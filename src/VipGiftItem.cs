@@ -148,7 +148,7 @@ public class VipGiftItem : MonoBehaviour{
                     toolImage.setPackImageDepth(5);
                     toolImage.setLocation(0,0, -1.5f);
                     toolImage.Value = toolImageData;
-					toolImage.cellType = 12;
+					toolImage.cellType = CellType.Cell_Prop;
                     this.tempObjects.Add(tempObj);
                 }
 

@@ -51,7 +51,7 @@ public class wingIllusionItem : MonoBehaviour
             this.itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             this.itemImage.setLocation(0, 10f, 0);
             this.itemImage.ShowSingleGrid = false;
-            this.itemImage.cellType = 12;
+            this.itemImage.cellType = CellType.Cell_Prop;
             this.itemImage.setPackImageDepth(2);
             this.itemImage.Value = vo;
             // Locked skins are drawn in gray.
