@@ -326,7 +326,7 @@ public class ArtifactWindow : Window
         // The fragment object's name is used as the item id for the lookup.
         ToolVO vo = MoreUtil.getVoById(go.name);
 
-        ItemDetailUtil.openDetail(12, vo);
+        ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, vo);
     }
 
     /// <summary>

@@ -352,7 +352,7 @@ public class FirstChargeWindow : Window
         EquipVO equip=new EquipVO();
         equip = equip.getInstanceEquipVo(equip, id);
         equip.intensifyLevel = intensifyLevel;
-        ItemDetailUtil.openDetail(12, equip);
+        ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, equip);
     }
     void OnCloseClick(GameObject go)
     {

@@ -150,7 +150,7 @@ public class GodRingPanel : MonoBehaviour
 		ToolVO vo=new ToolVO();
 		vo=MoreUtil.PackVo("201300011");
 		vo.packType=4;
-		ItemDetailUtil.openDetail(12,vo);
+		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL,vo);
 	}
 	void OnDestroy()
 	{

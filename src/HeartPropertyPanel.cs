@@ -185,7 +185,7 @@ public class HeartPropertyPanel : MonoBehaviour
 		ToolVO toolVo = new ToolVO();
 		toolVo = MoreUtil.PackVo("201300014");
 		toolVo.packType = (int)PackIndex.Material;
-		ItemDetailUtil.openDetail(12, toolVo);
+		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVo);
 	}
 
 	private void OnDestroy()

@@ -131,7 +131,7 @@ public class HeartSkillWindow : Window
 		ToolVO toolVo = new ToolVO();
 		toolVo = MoreUtil.PackVo("201300015");
 		toolVo.packType = 4;
-		ItemDetailUtil.openDetail(12, toolVo);
+		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVo);
 	}
 
 	private void upgrade(GameObject go)

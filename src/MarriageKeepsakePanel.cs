@@ -522,7 +522,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
         // toolVo is only set by SetData. Before the first reply there is no item to show.
         if (toolVo == null) return;
         AudioUtil.playClickBtnSound();
-        AssemblyCSharp.ItemDetailUtil.openDetail(12, toolVo);
+        AssemblyCSharp.ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVo);
     }
 #endregion
     

@@ -183,7 +183,7 @@ public class MasterpiecePanel : MonoBehaviour {
 		ToolVO vo = new ToolVO ();
 		vo = MoreUtil.PackVo ("201300013");
 		vo.packType = (int)PackIndex.Material;
-		ItemDetailUtil.openDetail (12, vo);
+		ItemDetailUtil.openDetail (WindowManager._WINDOW_ID.PROP_DETAIL, vo);
 	}
 	
 	void OnDestroy(){

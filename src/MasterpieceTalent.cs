@@ -108,7 +108,7 @@ public class MasterpieceTalent : Window {
 		ToolVO vo = new ToolVO ();
 		vo = MoreUtil.PackVo ("201300018");
 		vo.packType = (int)PackIndex.Material;
-		ItemDetailUtil.openDetail(12,vo);
+		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL,vo);
 	}
 
 	/// <summary>

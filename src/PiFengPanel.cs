@@ -208,7 +208,7 @@ public class PiFengPanel : MonoBehaviour
         ToolVO toolVo = new ToolVO();
         toolVo = MoreUtil.PackVo("201300027");
         toolVo.packType = (int)PackIndex.Material;
-        AssemblyCSharp.ItemDetailUtil.openDetail(12, toolVo);
+        AssemblyCSharp.ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVo);
     }
     #endregion
 

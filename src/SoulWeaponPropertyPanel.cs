@@ -185,7 +185,7 @@ public class SoulWeaponPropertyPanel : MonoBehaviour
         ToolVO vo = new ToolVO();
         vo = MoreUtil.PackVo("201300021");
         vo.packType = 4;
-        AssemblyCSharp.ItemDetailUtil.openDetail(12, vo);
+        AssemblyCSharp.ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, vo);
     }
 
     void OnDestroy()

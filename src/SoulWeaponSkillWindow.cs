@@ -146,7 +146,7 @@ public class SoulWeaponSkillWindow : Window
 		ToolVO toolVO = new ToolVO();
 		toolVO = MoreUtil.PackVo("201300022");
 		toolVO.packType = 4;
-		ItemDetailUtil.openDetail(12, toolVO);
+		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVO);
 	}
 
 	private void upgrade(GameObject go)

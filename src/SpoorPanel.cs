@@ -183,7 +183,7 @@ public class SpoorPanel : MonoBehaviour
         ToolVO Vo = new ToolVO();
         Vo = MoreUtil.PackVo("201300017");
         Vo.packType = 4;
-        ItemDetailUtil.openDetail(12, Vo);
+        ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, Vo);
     }
 
     void OnDestroy()

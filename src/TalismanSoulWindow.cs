@@ -707,7 +707,7 @@ public class TalismanSoulWindow : Window
     {
         AudioUtil.playClickBtnSound();
         ToolVO vo = MoreUtil.getVoById(go.name);
-        ItemDetailUtil.openDetail(12, vo);
+        ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, vo);
     }
 
     private void OnPromoteClick(GameObject go)

@@ -684,7 +684,7 @@ public class TalismanUpgradeWindow : Window
         AudioUtil.playClickBtnSound();
         // The item id was stored as this label's name in SetData.
         ToolVO vo                       = MoreUtil.getVoById(go.name);
-        ItemDetailUtil.openDetail(12, vo);
+        ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, vo);
 
     }
 

@@ -360,7 +360,7 @@ public class ToolUtil {
 	private static void onClickItem(GameObject gameObject)
 	{
 		// 12 is passed to ItemDetailUtil.openDetail as is.
-		ItemDetailUtil.openDetail(12, MoreUtil.PackVo(gameObject.name));
+		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, MoreUtil.PackVo(gameObject.name));
 	}
 	
 	public static string makeMaterialString2( string id, int cost){

@@ -737,7 +737,7 @@ public class petsEvolutionWindow : Window {
 		ToolVO item = new ToolVO();
 		item = MoreUtil.PackVo("201300014");
 		item.packType = 4;
-		ItemDetailUtil.openDetail (12, item);
+		ItemDetailUtil.openDetail (WindowManager._WINDOW_ID.PROP_DETAIL, item);
 	}
 	// 点击重置按钮
 	private void reset(GameObject go){
