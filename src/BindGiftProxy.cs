@@ -36,7 +36,7 @@ public class BindGiftProxy : Proxy
         ByteCode byteCode = evt as ByteCode;
         // Replies with a nonzero error code are dropped silently, so no notification follows a
         // failed request.
-        if (byteCode.getErrorCode() != 0) return;
+        if (byteCode.getErrorCode() != ErrorCode.SUCCESS) return;
         Proto50100091 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto50100091)) as Proto50100091;
         SendNotification("rBindGiftInfo", data);
     }
@@ -44,7 +44,7 @@ public class BindGiftProxy : Proxy
     private void aShowBindGift(object evt)
     {
         ByteCode byteCode = evt as ByteCode;
-        if (byteCode.getErrorCode() != 0) return;
+        if (byteCode.getErrorCode() != ErrorCode.SUCCESS) return;
         Proto80100091 data = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto80100091)) as Proto80100091;
         // Broadcasts a bool saying whether the bind-gift icon should be shown; only status 1
         // counts as true.

@@ -64,7 +64,7 @@ public class BossProxy : Proxy
 
 	void rBossData (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407401 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407401)) as Proto51407401;
 		InfoVO.Instance.Clear ();
 		InfoVO.Instance.SetAllInfo (rep.boss_list);
@@ -72,7 +72,7 @@ public class BossProxy : Proxy
 
 	void rEnterBossPage (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407402 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407402)) as Proto51407402;
 		InfoVO.Instance.Clear ();
 		InfoVO.Instance.SetAllInfo (rep.boss_list);
@@ -84,7 +84,7 @@ public class BossProxy : Proxy
 	/// <summary>InfoVO.RefreshInfo tells "rRefreshPage" itself.</summary>
 	void rRefreshPage (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407403 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407403)) as Proto51407403;
 		InfoVO.Instance.RefreshInfo (rep.boss_list);
 	}
@@ -92,14 +92,14 @@ public class BossProxy : Proxy
 	/// <summary>The bosses of the scene the role is sent to, which its boss panel lists.</summary>
 	void rEnterScene (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407404 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407404)) as Proto51407404;
 		InfoVO.Instance.SetSpecialList (rep.boss_list);
 	}
 
 	void rCreatePanel (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407405 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407405)) as Proto51407405;
 		InfoVO.Instance.SetSpecialList (rep.boss_list);
 		SendNotification ("rCreatePanel");

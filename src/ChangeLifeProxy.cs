@@ -28,7 +28,7 @@ public class ChangeLifeProxy : PureMVC.Patterns.Proxy
 
 	private void rEnterChangeLife (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () == 0) {
+		if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 			Proto51402701 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402701)) as Proto51402701;
 			SendNotification ("rEnterChangeLife", msg);
 		}
@@ -41,7 +41,7 @@ public class ChangeLifeProxy : PureMVC.Patterns.Proxy
 
 	private void rDoChangeLife (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () == 0) {
+		if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 			Proto51402702 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402702)) as Proto51402702;
 			SendNotification ("rDoChangeLife", msg);
 		}
@@ -54,7 +54,7 @@ public class ChangeLifeProxy : PureMVC.Patterns.Proxy
 
 	private void rEnterExchange (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () == 0) {
+		if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 			Proto51402704 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402704)) as Proto51402704;
 			SendNotification ("rEnterExchange", msg);
 		}
@@ -67,7 +67,7 @@ public class ChangeLifeProxy : PureMVC.Patterns.Proxy
 
 	private void rDoExchange (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () == 0) {
+		if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 			Proto51402703 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402703)) as Proto51402703;
 			SendNotification ("rDoExchange", msg);
 		}
@@ -83,7 +83,7 @@ public class ChangeLifeProxy : PureMVC.Patterns.Proxy
 
 	private void rQuickBuy (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () == 0) {
+		if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 			Proto51402705 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402705)) as Proto51402705;
 			SendNotification ("rQuickBuy", msg);
 		}

@@ -92,35 +92,35 @@ public class ChatProxy : Proxy
 
 	void rSendMsgPublic (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405301 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405301)) as Proto51405301;
 		AppFacade.getInstance ().SendNotification ("chatMsgNormal", msg.chat_info);
 	}
 
 	void rSendMsgPrivate (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405302 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405302)) as Proto51405302;
 		AppFacade.getInstance ().SendNotification ("chatMsgPrivate", msg.chat_info);
 	}
 
 	void rSendFlaunt (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405305 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405305)) as Proto51405305;
 		AppFacade.getInstance ().SendNotification ("chatMsgNormal", msg.chat_info);
 	}
 
 	void rSendHorn (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405307 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405307)) as Proto51405307;
 		AppFacade.getInstance ().SendNotification ("chatMsgHorn", msg.chat_info);
 	}
 
 	void rGetFlauntInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405306 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405306)) as Proto51405306;
 		FlauntVO vo = new FlauntVO ();
 		vo.type = msg.type;

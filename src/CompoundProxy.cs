@@ -26,7 +26,7 @@ public class CompoundProxy:Proxy
 	private void rGetCompoundInfo(object bc)
 	{
 		// Replies with a nonzero error code are dropped, and no notification is sent.
-		if (((ByteCode)bc ).getErrorCode ()==0) {
+		if (((ByteCode)bc ).getErrorCode ()==ErrorCode.SUCCESS) {
 						Proto51401601 data = MsgUtil.unSerialize(((ByteCode)bc).getBody (),typeof(Proto51401601)) as Proto51401601;
 			AppFacade.getInstance ().SendNotification ("rGetCompoundInfo", data);
 				}
@@ -46,7 +46,7 @@ public class CompoundProxy:Proxy
 	}
 	private void rCompoundItem(object bc)
 	{
-		if (((ByteCode)bc ).getErrorCode ()==0) {
+		if (((ByteCode)bc ).getErrorCode ()==ErrorCode.SUCCESS) {
 						Proto51401602 data = MsgUtil.unSerialize(((ByteCode)bc).getBody (),typeof(Proto51401602)) as Proto51401602;
 			// Only shop type and item id are passed on; other reply fields are left out.
 			Hashtable ht = new Hashtable();

@@ -52,13 +52,13 @@ public class CornucopiaProxy : Proxy
 
 	void rEnterGameCor (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("menuOpen", new ModuleParam ("fubenCornucopia", 0, ModuleType.WINDOW));
 	}
 
 	void rCorRank (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rCorRank");
 	}
 }

@@ -79,7 +79,7 @@ public class CustomServiceProxy : Proxy
 
 	void rOpenFeedBack (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405701 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405701)) as Proto51405701;
 		Hashtable data = new Hashtable ();
 		data ["type"] = msg.type;
@@ -91,21 +91,21 @@ public class CustomServiceProxy : Proxy
 
 	void rOpenReply (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405702 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405702)) as Proto51405702;
 		SendNotification ("rOpenReply", new List<object> (msg.record_list));
 	}
 
 	void rSubmitFb (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405703 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405703)) as Proto51405703;
 		SendNotification ("rSubmitFb", msg.code);
 	}
 
 	void rReadReply (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405704 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405704)) as Proto51405704;
 		Hashtable data = new Hashtable ();
 		data ["list"] = new List<object> (msg.record_list);
@@ -114,13 +114,13 @@ public class CustomServiceProxy : Proxy
 
 	void rDelReply (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rDelReply");
 	}
 
 	void rAssess (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405706 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405706)) as Proto51405706;
 		Hashtable data = new Hashtable ();
 		data ["id"] = msg.id;

@@ -246,7 +246,7 @@ public class CutePetProxy : Proxy
 	/// <summary>The pets go to the pet window's list, and the whole reply to the evolution window.</summary>
 	private void rPetLists (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51400502 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400502)) as Proto51400502;
 		petsEvolutionWindow.setData (msg);
@@ -256,7 +256,7 @@ public class CutePetProxy : Proxy
 	/// <summary>The details are the shown pet's (MountAndPetDataCenter.currentVO) for the pet tabs.</summary>
 	private void rPetDetailInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51405001 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405001)) as Proto51405001;
 		PetDetailInfoVO vo = new PetDetailInfoVO ();
@@ -293,7 +293,7 @@ public class CutePetProxy : Proxy
 
 	private void rChangePetName (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		SendNotification ("enableChangeNameBtn");
 	}
@@ -301,7 +301,7 @@ public class CutePetProxy : Proxy
 	/// <summary>The pets that are left.</summary>
 	private void rReleasePet (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51405004 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405004)) as Proto51405004;
 		SendNotification ("rGetPetLIst", keepPets (msg.beast_set));
@@ -310,7 +310,7 @@ public class CutePetProxy : Proxy
 	/// <summary>The pets with the shown one's new state.</summary>
 	private void rPetFightORrest (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51405005 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405005)) as Proto51405005;
 		SendNotification ("rGetPetLIst", keepPets (msg.beast_set));
@@ -329,7 +329,7 @@ public class CutePetProxy : Proxy
 	/// <summary>The growth's info and its promotion are answered alike (Proto51405006).</summary>
 	private void sendGrowUp (object bc, string name)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51405006 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405006)) as Proto51405006;
 		PetGrowUpVO vo = new PetGrowUpVO ();
@@ -358,7 +358,7 @@ public class CutePetProxy : Proxy
 	/// <summary>The soul's info and its refining are answered alike (Proto51405007).</summary>
 	private void sendSoul (object bc, string name)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51405007 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405007)) as Proto51405007;
 		PetSoulVO vo = new PetSoulVO ();
@@ -376,7 +376,7 @@ public class CutePetProxy : Proxy
 
 	private void rPetFuse (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		SendNotification ("rFusePetSuss");
 	}
@@ -384,7 +384,7 @@ public class CutePetProxy : Proxy
 	/// <summary>The feeding window's slots and progress, as a bought pill's reply gives them.</summary>
 	private void rFuseWindowData (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51405027 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405027)) as Proto51405027;
 		Proto51400522 data = new Proto51400522 ();
@@ -405,7 +405,7 @@ public class CutePetProxy : Proxy
 
 	private void rCreatePetSkill (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51400510 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400510)) as Proto51400510;
 		if (GetSkillWindow.instance != null)
@@ -414,7 +414,7 @@ public class CutePetProxy : Proxy
 
 	private void rGetLuck (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51400513 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400513)) as Proto51400513;
 		if (GetSkillWindow.instance != null)
@@ -423,7 +423,7 @@ public class CutePetProxy : Proxy
 
 	private void rBuyFuse (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51400522 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400522)) as Proto51400522;
 		if (PetFuseAddWindow.instance != null)
@@ -432,7 +432,7 @@ public class CutePetProxy : Proxy
 
 	private void rPetEggFuse (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51400525 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400525)) as Proto51400525;
 		SendNotification ("rPetEggFuse", msg);

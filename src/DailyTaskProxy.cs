@@ -15,7 +15,7 @@ public class DailyTaskProxy:PureMVC.Patterns.Proxy
 
     public void rDailyTaskInfo(object data)
     {
-        if(((ByteCode)data).getErrorCode() == 0)
+        if(((ByteCode)data).getErrorCode() == ErrorCode.SUCCESS)
         {
             AppFacade.getInstance().SendNotification("LRefreshDailyTaskInfo");
         }

@@ -36,7 +36,7 @@ public class DeliveryProxy : Proxy
     void rEnterSelfDelivery(object bc)
     {
         ByteCode bcc = bc as ByteCode;
-        if (bcc.getErrorCode() == 0)
+        if (bcc.getErrorCode() == ErrorCode.SUCCESS)
         {             
             AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, 2));
         }
@@ -55,7 +55,7 @@ public class DeliveryProxy : Proxy
     void rStartDelivery(object bc)
     {
         ByteCode bcc = bc as ByteCode;
-        if (bcc.getErrorCode() == 0)
+        if (bcc.getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto50401522 pb = MsgUtil.unSerialize(bcc.getBody(), typeof(Proto50401522)) as Proto50401522;
             HookControl.Instance.HookChange();
@@ -74,7 +74,7 @@ public class DeliveryProxy : Proxy
     void rOpenCarChoose(object evt)
     {
         ByteCode bcc = evt as ByteCode;
-        if (bcc.getErrorCode() == 0)
+        if (bcc.getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto50401523 pb = MsgUtil.unSerialize(bcc.getBody(), typeof(Proto50401523)) as Proto50401523;
             AppFacade.getInstance().SendNotification("r_OpenCarChooseWin", pb.left_times);
@@ -87,7 +87,7 @@ public class DeliveryProxy : Proxy
     void UpdateInfo(object bc)
     {
         ByteCode bcc = bc as ByteCode;
-        if (bcc.getErrorCode() == 0)
+        if (bcc.getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400373 pb = MsgUtil.unSerialize(bcc.getBody(), typeof(Proto80400373)) as Proto80400373;
             // Progress pushes go to FactionExpressTipPanel, not DeliveryPanel.
@@ -98,7 +98,7 @@ public class DeliveryProxy : Proxy
     void PlayCompleteEffect(object bc)
     {
         ByteCode bcc = bc as ByteCode;
-        if (bcc.getErrorCode() == 0)
+        if (bcc.getErrorCode() == ErrorCode.SUCCESS)
         {
             AppFacade.getInstance().SendNotification("EndingDelivery");
             HookControl.Instance.Stop();

@@ -24,7 +24,7 @@ public class DownloadGetGiftProxy : Proxy
 
 	void rGetGameBox (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		AppFacade.getInstance ().SendNotification ("rGetGameBox");
 	}
 }

@@ -49,31 +49,31 @@ public class DragonRoadProxy : Proxy
 
 	void rBeginDragonRoad (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rBeginDragonRoad");
 	}
 
 	void rEnterDragonRoad (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("menuOpen", new ModuleParam ("fubenDragonRoad", 0, ModuleType.WINDOW));
 	}
 
 	void rDragonBoatDice (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rDragonBoatDice");
 	}
 
 	void rGetWardDragonroad (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rGetWardDragonroad");
 	}
 
 	void rClearCoolTimeRoad (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rUpdateCd");
 	}
 }

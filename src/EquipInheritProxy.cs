@@ -32,7 +32,7 @@ public class EquipInheritProxy : Proxy
 
 	void rEquipInherit (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51404201 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404201)) as Proto51404201;
 		AppFacade.getInstance ().SendNotification ("rEquipInherit", res.itemId);
 	}

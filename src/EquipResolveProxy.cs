@@ -53,14 +53,14 @@ public class EquipResolveProxy : Proxy
 
 	void rResolveEquip (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51404301 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404301)) as Proto51404301;
 		AppFacade.getInstance ().SendNotification ("r_ResolveEquip", res.item_list);
 	}
 
 	void rEquipBind (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		AppFacade.getInstance ().SendNotification ("rEquipBind");
 	}
 }

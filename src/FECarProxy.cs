@@ -39,7 +39,7 @@ public class FECarProxy : PureMVC.Patterns.Proxy
 
 	void rFECarPositionInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51406203 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406203)) as Proto51406203;
 		UsData vo = new UsData ();

@@ -18,7 +18,7 @@ public class FERankProxy:Proxy
 	{
 		ByteCode message=(ByteCode)obj;
 		// A nonzero error code leaves both the previous list and the window untouched.
-		if(message.getErrorCode()!=0)
+		if(message.getErrorCode()!=ErrorCode.SUCCESS)
 		{
 			return;
 		}

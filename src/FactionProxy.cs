@@ -281,7 +281,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 
 	private void rCrystalFactionList (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () == 0) {
+		if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 			Proto50100633 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50100633)) as Proto50100633;
 			SendNotification ("rCrystal_FactionList", msg);
 		}
@@ -289,7 +289,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 
 	private void rFactionList (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405901 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405901)) as Proto51405901;
 		List<object> list = new List<object> ();
 		foreach (ProtoFaction item in msg.list) {
@@ -313,7 +313,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 	/// </summary>
 	private void rJoinInFaction (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405902 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405902)) as Proto51405902;
 		if (msg.index == 0) return;
 		FactionVo vo = PlayerData.getInstance ().data.factionVo;
@@ -326,7 +326,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 	/// <summary>The new guild is the role's: the guild window opens over the list.</summary>
 	private void rCreateFaction (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405904 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405904)) as Proto51405904;
 		FactionVo vo = PlayerData.getInstance ().data.factionVo;
 		vo.hasFaction = true;
@@ -337,13 +337,13 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 
 	private void rFactionDonate (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rFactionDonate");
 	}
 
 	private void rGetFactionShopInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405908 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405908)) as Proto51405908;
 		List<object> list = new List<object> ();
 		foreach (ProtoFactionShopItem item in msg.list) {
@@ -366,7 +366,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 	/// <summary>The skills' levels as (skill id, level) pairs; the donation left to spend.</summary>
 	private void rFactionSkill (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405910 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405910)) as Proto51405910;
 		FactionUtil.currentDonate = msg.currentDonate;
 		Hashtable ht = new Hashtable ();
@@ -376,7 +376,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 
 	private void rLearnFactionSkill (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405911 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405911)) as Proto51405911;
 		FactionUtil.currentDonate = msg.currentDonate;
 		Hashtable ht = new Hashtable ();
@@ -387,7 +387,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 
 	private void rMemberManager (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405912 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405912)) as Proto51405912;
 		List<object> list = new List<object> ();
 		foreach (ProtoFactionMember item in msg.list) {
@@ -409,7 +409,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 	/// <summary>The hall shows the role's guild as the role data holds it.</summary>
 	private void rMyFactionInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405913 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405913)) as Proto51405913;
 		FactionVo vo = PlayerData.getInstance ().data.factionVo;
 		vo.index = msg.index;
@@ -428,7 +428,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 
 	private void rFactionLog (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405917 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405917)) as Proto51405917;
 		List<object> list = new List<object> ();
 		foreach (ProtoFactionLog item in msg.list) {
@@ -442,7 +442,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 
 	private void rSalaryFaction (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405931 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405931)) as Proto51405931;
 		SendNotification ("rSalaryFaction", msg.hasSalary);
 	}
@@ -450,7 +450,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 	/// <summary>What is left to donate today of each money, and the day's limits.</summary>
 	private void rDonateLeft (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405932 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405932)) as Proto51405932;
 		FactionUtil.donateCopperLeft = msg.donateCopperLeft;
 		FactionUtil.donateGlodLeft = msg.donateGlodLeft;
@@ -462,7 +462,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 	/// <summary>The guard's state and mode, asked for or after it is opened.</summary>
 	private void rFactionProtectWinInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405935 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405935)) as Proto51405935;
 		Hashtable ht = new Hashtable ();
 		ht ["state"] = msg.state;
@@ -472,7 +472,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 
 	private void rFactionProtectRank (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405938 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405938)) as Proto51405938;
 		FactionWarUtil.totalPage = msg.totalPage;
 		List<object> list = new List<object> ();
@@ -489,7 +489,7 @@ public class FactionProxy : PureMVC.Patterns.Proxy
 	/// <summary>The guild is renamed: the rename window closes.</summary>
 	private void rRenameFaction (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		ChangeNamePopUp.getInstance ().destroy ();
 	}
 

@@ -50,7 +50,7 @@ public class FactionSiegeActionProxy : PureMVC.Patterns.Proxy
 	/// </summary>
 	private void onLeaderStatue (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () == 0) {
+		if (((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS) {
 			Proto80401402 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto80401402)) as Proto80401402;
 			StatueRespectPopup.CallShowStatu (msg);
 		}

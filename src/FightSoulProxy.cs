@@ -45,7 +45,7 @@ public class FightSoulProxy : Proxy
 
     private void rFightSoulInfo(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
             return;
 
         Proto51403410 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51403410)) as Proto51403410;
@@ -53,7 +53,7 @@ public class FightSoulProxy : Proxy
     }
     private void rFightSoulRefine(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
             return;
 
         Proto51403411 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51403411)) as Proto51403411;
@@ -61,7 +61,7 @@ public class FightSoulProxy : Proxy
     }
     private void rFightSoulUpgrade(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
             return;
 
         Proto51403412 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51403412)) as Proto51403412;

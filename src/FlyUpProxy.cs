@@ -32,7 +32,7 @@ public class FlyUpProxy : Proxy
 	// Replies with a non-zero error code are dropped.
 	private void rFlyUpInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		SendNotification (NotiConst.R_FLY_UP_INFO);
 	}

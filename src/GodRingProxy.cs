@@ -87,7 +87,7 @@ public class GodRingProxy:Proxy
 	{
 		// A non-zero error code drops the response with no notification, so listeners see only
 		// successful replies.
-		if (((ByteCode)evt).getErrorCode() != 0) { return; }
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) { return; }
 		Proto51403301 proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403301)) as Proto51403301;
         // The server's ring id list is stored globally before the notification goes out, so
         // handlers of "rGodRingInfo" can read it.
@@ -100,7 +100,7 @@ public class GodRingProxy:Proxy
 	/// <param name="evt">Evt.</param>
 	private void rUpgradeGodRing(object evt)
 	{
-		if (((ByteCode)evt).getErrorCode() != 0) { return; }
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) { return; }
 		Proto51403303 proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403303)) as Proto51403303;
 		SendNotification("rUpgradeGodRing",proto);
 	}
@@ -108,13 +108,13 @@ public class GodRingProxy:Proxy
 
 	private void rWearGodRing(object evt)
 	{
-		if (((ByteCode)evt).getErrorCode() != 0) { return; }
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) { return; }
 		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("GodRing",0,ModuleParam.ACTION_OPEN));
 	}
 	
 	private void aShowCastingMoreTips(object evt)
 	{
-		if (((ByteCode)evt).getErrorCode() != 0) { return; }
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) { return; }
 		Proto81400110 proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto81400110)) as Proto81400110;
 		SendNotification("aShowCastingMoreTips",proto);
 	}
@@ -124,7 +124,7 @@ public class GodRingProxy:Proxy
 	/// <param name="evt">Evt.</param>
 	private void aShowRebirth(object evt)
 	{
-		if (((ByteCode)evt).getErrorCode() != 0) { return; }
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) { return; }
 		Proto81400112 proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto81400112)) as Proto81400112;
 		
 		UserPlayer target = ThingUtil.getThingById(proto.target_id) as UserPlayer;
@@ -138,7 +138,7 @@ public class GodRingProxy:Proxy
 	/// <param name="evt">Evt.</param>
 	private void aShowNewGodRing(object evt)
 	{
-		if (((ByteCode)evt).getErrorCode() != 0) { return; }
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) { return; }
 		Proto81400113 proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto81400113)) as Proto81400113;
 		// The id is kept so gotoGodRing, called later from the window, can select this ring.
 		ringId = proto.ring_id;

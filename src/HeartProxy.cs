@@ -54,7 +54,7 @@ public class HeartProxy : PureMVC.Patterns.Proxy
 	{
 		ByteCode bytes = bc as ByteCode;
 		// A reply with a non-zero error code is dropped without sending any notification.
-		if (bytes.getErrorCode() != 0)
+		if (bytes.getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto.Proto51403101 msg = MsgUtil.unSerialize(bytes.getBody(), typeof(Proto.Proto51403101)) as Proto.Proto51403101;
 		AppFacade.getInstance().SendNotification("rHeartInfo", msg);
@@ -63,7 +63,7 @@ public class HeartProxy : PureMVC.Patterns.Proxy
 	private void rHeartSkillInfo(object bc)
 	{
 		ByteCode bytes = bc as ByteCode;
-		if (bytes.getErrorCode() != 0)
+		if (bytes.getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto.Proto51403102 msg = MsgUtil.unSerialize(bytes.getBody(), typeof(Proto.Proto51403102)) as Proto.Proto51403102;
 		AppFacade.getInstance().SendNotification("rHeartSkillInfo", msg);
@@ -72,7 +72,7 @@ public class HeartProxy : PureMVC.Patterns.Proxy
     private void rHeartSkillUpdate(object bc)
     {
         ByteCode bytes = bc as ByteCode;
-        if (bytes.getErrorCode() != 0)
+        if (bytes.getErrorCode() != ErrorCode.SUCCESS)
             return;
 
         // This reply has no body, so listeners must request fresh data themselves.

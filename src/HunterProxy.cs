@@ -60,7 +60,7 @@ public class HunterProxy : Proxy
 
     private void rGetShopInfo(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51403002 pb = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51403002)) as Proto51403002;
             AppFacade.getInstance().SendNotification("rGetHunterShop",pb);
@@ -73,7 +73,7 @@ public class HunterProxy : Proxy
     /// </summary>
     private void rPanelTool(object bc)
     {
-        if (((ByteCode) bc).getErrorCode() == 0)
+        if (((ByteCode) bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80403001 pb = MsgUtil.unSerialize(((ByteCode) bc).getBody(), typeof(Proto80403001)) as Proto80403001;
             var list = new List<object>();
@@ -100,7 +100,7 @@ public class HunterProxy : Proxy
     /// </summary>
     private void rPanelScore(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80403002 pb = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80403002)) as Proto80403002;
             var list = new List<object>();
@@ -128,7 +128,7 @@ public class HunterProxy : Proxy
     /// </summary>
     private void rPanelBackTool(object bc)
     {
-        if (((ByteCode) bc).getErrorCode() == 0)
+        if (((ByteCode) bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto50403003 pb = MsgUtil.unSerialize(((ByteCode) bc).getBody(), typeof(Proto50403003)) as Proto50403003;
             var list = new List<object>();
@@ -189,7 +189,7 @@ public class HunterProxy : Proxy
 
     private void rRankWindow(object bc)
     {
-        if (((ByteCode) bc).getErrorCode() == 0)
+        if (((ByteCode) bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto50403004 pb = MsgUtil.unSerialize(((ByteCode) bc).getBody(), typeof(Proto50403004)) as Proto50403004;
             SendNotification("rGetHunterRank",pb);
@@ -198,7 +198,7 @@ public class HunterProxy : Proxy
 
     private void rTips(object bc)
     {
-        if (((ByteCode) bc).getErrorCode() == 0)
+        if (((ByteCode) bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             if (HunterPanel.instance != null) HunterPanel.instance.ShowBigLabel();
         }

@@ -39,7 +39,7 @@ public class  InlayProxy:Proxy{
 	}
 
 	private void rInlayEquip(object evt){
-		if(((ByteCode)evt).getErrorCode() == 0){
+		if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS){
             Proto51400617 msg=MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto51400617)) as Proto51400617;
 			// A failed server result sends no notification at all, while a transport error sends 0
 			// so the window refreshes its current equipment.

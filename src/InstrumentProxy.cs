@@ -96,7 +96,7 @@ public class InstrumentProxy : Proxy
 	private void rInstrumentInfo(object evt)
 	{
 		// Failed replies are dropped and no notification is sent.
-		if(((ByteCode)evt).getErrorCode()!=0)return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS)return;
 
 		Proto51403801 proto= MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto51403801)) as Proto51403801;
 		// The shared list is emptied and rebuilt on every reply, so any holder of the list sees
@@ -166,7 +166,7 @@ public class InstrumentProxy : Proxy
 
 	private void rInstrumentSmelt(object evt)
 	{
-		if(((ByteCode)evt).getErrorCode()!=0)return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS)return;
 
 		Proto51403802 proto= MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto51403802)) as Proto51403802;
 		SendNotification("rInstrumentSmelt",proto);
@@ -174,7 +174,7 @@ public class InstrumentProxy : Proxy
 
 	private void rInstrumentSeal(object evt)
 	{
-		if(((ByteCode)evt).getErrorCode()!=0)return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS)return;
 
 		Proto51403803 proto= MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto51403803)) as Proto51403803;
 		SendNotification("rInstrumentSeal",proto);
@@ -182,7 +182,7 @@ public class InstrumentProxy : Proxy
 
 	private void rInstrumentWear(object evt)
 	{
-		if(((ByteCode)evt).getErrorCode()!=0)return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS)return;
 
 		Proto51403804 proto= MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto51403804)) as Proto51403804;
 
@@ -196,7 +196,7 @@ public class InstrumentProxy : Proxy
 	}
 	private void aShowNewInstrument(object evt)
 	{
-		if(((ByteCode)evt).getErrorCode()!=0)
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS)
 		{
 
 		}

@@ -46,7 +46,7 @@ public class IntensifyProxy : Proxy
 
 	void rGetIntensifyEquipInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51404001 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404001)) as Proto51404001;
 		// The window reads the material costs as id/count tables.
 		List<Hashtable> costItem = new List<Hashtable> ();
@@ -68,7 +68,7 @@ public class IntensifyProxy : Proxy
 
 	void rIntensifyEquip (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51404002 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404002)) as Proto51404002;
 		Hashtable table = new Hashtable ();
 		table ["packType"] = res.packType;

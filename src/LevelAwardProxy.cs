@@ -37,7 +37,7 @@ public class LevelAwardProxy:PureMVC.Patterns.Proxy
 	{
 		// Replies with a nonzero error code are dropped silently, so the window keeps its previous
 		// state.
-		if((bc as ByteCode).getErrorCode() == 0)
+		if((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 		{
 			Proto51401451 p= MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto51401451)) as Proto51401451;
 			List<ProtoLvlReward> list = new List<ProtoLvlReward>();
@@ -66,7 +66,7 @@ public class LevelAwardProxy:PureMVC.Patterns.Proxy
 	/// </summary>
 	private void rGetAward(object bc)
 	{
-		if((bc as ByteCode).getErrorCode() == 0)
+		if((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 		{
 			Proto51401452 p = MsgUtil.unSerialize((bc as ByteCode).getBody(),typeof(Proto51401452)) as Proto51401452;
 			AppFacade.getInstance().SendNotification("r_GetLvAward",p.level);
@@ -78,7 +78,7 @@ public class LevelAwardProxy:PureMVC.Patterns.Proxy
 	/// </summary>
 	private void OpenIcon(object bc)
 	{
-		if((bc as ByteCode).getErrorCode() == 0)
+		if((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 		{
 			Proto81401406 p = MsgUtil.unSerialize((bc as ByteCode).getBody(),typeof(Proto81401406)) as Proto81401406;
 			// enable 0 hides the level reward entry in the main window; any other value shows it.

@@ -37,7 +37,7 @@ using AssemblyCSharp;
 		
 		private void rIsHaveLoginGift(object evt)
 		{
-			if((evt as ByteCode).getErrorCode() == 0)
+			if((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51400119 p = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto51400119)) as Proto51400119;
 				
@@ -68,7 +68,7 @@ using AssemblyCSharp;
 		
 		private void rObtainLoginGift(object evt)
 		{
-			if((evt as ByteCode).getErrorCode() == 0)
+			if((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51400117 p = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto51400117)) as Proto51400117;
 				
@@ -96,7 +96,7 @@ using AssemblyCSharp;
 		
 		private void rGetLoginGift(object evt)
 		{
-			if((evt as ByteCode).getErrorCode() == 0)
+			if((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51400118 p = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto51400118)) as Proto51400118;
 				

@@ -31,14 +31,14 @@ public class LoveGiftProxy : Proxy {
     }
 
     void rLoveGiftInfo(object evt) {
-        if ((evt as ByteCode).getErrorCode() != 0)
+        if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto51401806 data = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto.Proto51401806)) as Proto.Proto51401806;
         SendNotification("rLoveGiftInfo", data);
     }
 
     private void aShowLoveGift(object evt) {
-        if ((evt as ByteCode).getErrorCode() != 0)
+        if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto81401805 data = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto.Proto81401805)) as Proto.Proto81401805;
         // Sent as a bool: only show == 1 shows the icon.

@@ -47,7 +47,7 @@ public class LuckySpinProxy : Proxy {
     //返回信息
     void rGetInfo(object evt)
     {
-        if ((evt as ByteCode).getErrorCode() == 0)
+        if ((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto.Proto50101801 data = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto.Proto50101801)) as Proto.Proto50101801;
 
@@ -60,9 +60,9 @@ public class LuckySpinProxy : Proxy {
     void rLottery(object evt)
     {
         // A failed draw frees the click lock; a success leaves it to the window.
-        if ((evt as ByteCode).getErrorCode() != 0)
+        if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
             LuckySpinConfig.canClick = true;
-        if ((evt as ByteCode).getErrorCode() == 0)
+        if ((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto.Proto50101802 data = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto.Proto50101802)) as Proto.Proto50101802;
 
@@ -74,7 +74,7 @@ public class LuckySpinProxy : Proxy {
     //返回日志
     void rLog(object evt)
     {
-        if ((evt as ByteCode).getErrorCode() == 0)
+        if ((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto.Proto81400911 data = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto.Proto81400911)) as Proto.Proto81400911;
 
@@ -86,7 +86,7 @@ public class LuckySpinProxy : Proxy {
     //刷新图标
     void rRefreshIcon(object evt)
     {
-        if ((evt as ByteCode).getErrorCode() == 0)
+        if ((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto.Proto81400912 data = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto.Proto81400912)) as Proto.Proto81400912;
             LuckySpinConfig.openList = data.state;

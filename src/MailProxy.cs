@@ -57,7 +57,7 @@ public class MailProxy : PureMVC.Patterns.Proxy
 	/// </summary>
 	private void serverDeleteMail(object bc)
 	{
-		if (((ByteCode)bc).getErrorCode() == 0) 
+		if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS) 
 		{
 			sMailList();
 		}
@@ -117,7 +117,7 @@ public class MailProxy : PureMVC.Patterns.Proxy
 	private void rSubmitAttachment(object bc)
 	{
 		// Failed claims send no notification and request no list.
-		if (((ByteCode)bc).getErrorCode() == 0) 
+		if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS) 
 		{
 			sMailList();
 
@@ -137,7 +137,7 @@ public class MailProxy : PureMVC.Patterns.Proxy
 
 	private void rSubmitAllAttachment (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode() == 0) 
+		if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS) 
 		{
 			sMailList();
 		}
@@ -171,7 +171,7 @@ public class MailProxy : PureMVC.Patterns.Proxy
 	 */
 	private void rDeleteMail(object bc)
 	{
-		if (((ByteCode)bc).getErrorCode() == 0) 
+		if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS) 
 		{
 			// A reply with nothing pending changes no local data and sends no notification.
 			if(tempDeleteMail != null)
@@ -231,7 +231,7 @@ public class MailProxy : PureMVC.Patterns.Proxy
 	private void rSendMail(object bc)
 	{
 		// The result is sent on as 1 for success and 0 for any error code.
-		if ((bc as ByteCode).getErrorCode() == 0) 
+		if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS) 
 		{
 			AppFacade.getInstance().SendNotification ("rSendMail",1);
 		}
@@ -244,7 +244,7 @@ public class MailProxy : PureMVC.Patterns.Proxy
 	
 	private void newMail(object bc)
 	{
-		if ((bc as ByteCode).getErrorCode() == 0) 
+		if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS) 
 		{
 			AppFacade.getInstance().SendNotification("haveNewMail");
 			sMailList ();

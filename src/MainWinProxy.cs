@@ -48,7 +48,7 @@ public class MainWinProxy : Proxy
 	/// download icon.</summary>
 	void rResourceRewardState (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407904 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407904)) as Proto51407904;
 		AutoUpdateUtil.hasDownReward = rep.state == 1;
 		SendNotification ("rResourceRewardState", rep.state);
@@ -57,7 +57,7 @@ public class MainWinProxy : Proxy
 	/// <summary>The reward taken: its new state, then the window's buttons and tip follow it.</summary>
 	void rResourceRewardGet (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407905 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407905)) as Proto51407905;
 		AutoUpdateUtil.hasDownReward = rep.state == 1;
 		SendNotification ("rResourceRewardState", rep.state);
@@ -66,7 +66,7 @@ public class MainWinProxy : Proxy
 
 	void aTipsStatue (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto81407901 push = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto81407901)) as Proto81407901;
 		foreach (ProtoPairObj tip in push.tips) {
 			TipsIconVo.tipsStatue [tip.obj_id] = tip.obj_value;

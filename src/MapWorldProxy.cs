@@ -60,7 +60,7 @@ public class MapWorldProxy : Proxy
 
 	void rSceneChanged (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rSceneChanged");
 	}
 }

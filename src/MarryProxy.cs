@@ -48,14 +48,14 @@ public class MarryProxy : Proxy
 
 	private void rRequestMarry (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		SendNotification ("menuOpen", new ModuleParam ("GodsentMarriageWindow", 0, ModuleParam.ACTION_OPEN));
 	}
 
 	private void aMarry (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto80101401 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto80101401)) as Proto80101401;
 		new CoupleRide ().playEffect (msg);

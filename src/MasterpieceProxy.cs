@@ -73,32 +73,32 @@ public class MasterpieceProxy: PureMVC.Patterns.Proxy{
 	/// Replies with a non-zero error code are dropped, and no notification is sent for them.
 	/// </summary>
 	private void rMasterpieceInfo(object bc){
-		if(((ByteCode)bc).getErrorCode()!=0) return;
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS) return;
 		var res=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51401707)) as Proto51401707;
 		AppFacade.getInstance().SendNotification("rMasterPieceInfo",res);
 	}
 
 	private void rUpgradeMasterpiece(object bc){
-		if(((ByteCode)bc).getErrorCode()!=0) return;
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS) return;
 		var res=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51401708)) as Proto51401708;
 		// Only fairy_info is forwarded, so listeners receive a ProtoFairyAct.
 		AppFacade.getInstance().SendNotification("rUpgradeMasterpiece",res.fairy_info);
 	}
 
 	private void rWearMasterpiece(object bc){
-		if(((ByteCode)bc).getErrorCode()!=0) return;
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS) return;
 		var res=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51401709)) as Proto51401709;
 		AppFacade.getInstance().SendNotification("rWearMasterpiece",res.select_icon);
 	}
 
 	private void rUseTalentDrug(object bc){
-		if(((ByteCode)bc).getErrorCode()!=0) return;
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS) return;
 		var res=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51401710)) as Proto51401710;
 		AppFacade.getInstance().SendNotification("rUseTalentDrug",res.drug_used);
 	}
 
 	private void rUpgradeMasterpieceSoul(object bc){
-		if(((ByteCode)bc).getErrorCode()!=0) return;
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS) return;
 		var res=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51401711)) as Proto51401711;
 		AppFacade.getInstance().SendNotification("rMasterpieceSoul",res.skill_info);
 	}

@@ -27,7 +27,7 @@ public class MemberClubProxy : Proxy
 	private void rMemberClubInfo(object evt)
 	{
 		// Replies with a non-zero error code are dropped without any notification.
-		if (((ByteCode) evt).getErrorCode() == 0)
+		if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
 		{
 			Proto51400205 body = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto51400205)) as Proto51400205;
 			base.SendNotification("rMemberClubInfo", body);
@@ -36,7 +36,7 @@ public class MemberClubProxy : Proxy
 
 	private void aShowMemberClub(object evt)
 	{
-		if (((ByteCode) evt).getErrorCode() == 0)
+		if (((ByteCode) evt).getErrorCode() == ErrorCode.SUCCESS)
 		{
 			Proto81401203 body = MsgUtil.unSerialize(((ByteCode) evt).getBody(), typeof(Proto81401203)) as Proto81401203;
 			// Only status 1 turns the club icon on; any other value sends false.

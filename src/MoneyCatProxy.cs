@@ -73,7 +73,7 @@ public class MoneyCatProxy: Proxy
     {
         // Replies with a non-zero error code are dropped silently, so no notification reaches the
         // view.
-        if((data as ByteCode).getErrorCode() == 0)
+        if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400007 proto = MsgUtil.unSerialize((data as ByteCode).getBody(), typeof(Proto51400007)) as Proto51400007;
 
@@ -86,7 +86,7 @@ public class MoneyCatProxy: Proxy
     /// </summary>
     internal void rMoneyCatConvert(object data)
     {
-        if((data as ByteCode).getErrorCode() == 0)
+        if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400016 proto = MsgUtil.unSerialize((data as ByteCode).getBody(), typeof(Proto51400016)) as Proto51400016;
             AppFacade.getInstance().SendNotification("rMoneyCatConvert", proto);
@@ -98,7 +98,7 @@ public class MoneyCatProxy: Proxy
     /// </summary>
     internal void rMoneyCatSlot(object data)
     {
-        if((data as ByteCode).getErrorCode() == 0)
+        if((data as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400017 proto = MsgUtil.unSerialize((data as ByteCode).getBody(), typeof(Proto51400017)) as Proto51400017;
             AppFacade.getInstance().SendNotification("rMoneyCatSlot", proto);
@@ -107,7 +107,7 @@ public class MoneyCatProxy: Proxy
     
     internal void aMoneyCatIcon(object bc)
     {
-        if((bc as ByteCode).getErrorCode() == 0)
+        if((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400120 proto = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto80400120)) as Proto80400120;
             // The index is only updated while the event is open. A close push keeps the last
@@ -125,7 +125,7 @@ public class MoneyCatProxy: Proxy
     
     internal void aMoneyCatTip(object bc)
     {
-        if((bc as ByteCode).getErrorCode() == 0)
+        if((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400121 proto = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto80400121)) as Proto80400121;
             
@@ -139,7 +139,7 @@ public class MoneyCatProxy: Proxy
     /// </summary>
     internal void aMoneyCatRecord(object bc)
     {
-        if((bc as ByteCode).getErrorCode() == 0)
+        if((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400122 proto = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto80400122)) as Proto80400122;
             // Only the record list is forwarded. The mediator casts it to

@@ -49,7 +49,7 @@ public class MountEquipProxy : Proxy
 
 	void rEquipCompound (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51404504 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404504)) as Proto51404504;
 		SendNotification ("rEquipCompound", res.id);
 	}

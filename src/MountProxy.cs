@@ -34,7 +34,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 	
 	private void rRefreshMountIllusionData(object bc){
 		// A nonzero error code drops the reply. Listeners get no notification on failure.
-		if(((ByteCode)bc).getErrorCode()!=0)
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS)
 			return;
 		
 		Proto80400604 info=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto80400604))as Proto80400604; 
@@ -42,7 +42,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 	}
 	
 	private void rOpenMountIllusionWindow(object bc){
-		if(((ByteCode)bc).getErrorCode()!=0)
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS)
 			return;
 		
 		// Only the error code is read. The body is ignored and the MountIllusion module is opened
@@ -51,7 +51,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 	}
 	
 	private void rSelectMountIllusion(object bc){
-		if(((ByteCode)bc).getErrorCode()!=0)
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS)
 			return;
 
 		Proto51400409 info=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51400409))as Proto51400409; 
@@ -60,7 +60,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 	}
 
 	private void rMountIllusionInfo(object bc){
-		if(((ByteCode)bc).getErrorCode()!=0)
+		if(((ByteCode)bc).getErrorCode()!=ErrorCode.SUCCESS)
 			return;
 
 		Proto51400406 info=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51400406))as Proto51400406; 
@@ -76,7 +76,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 	}
 
 	private void rMountInfo(object bc) {
-		if(((ByteCode)bc).getErrorCode() == 0) {
+		if(((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS) {
 			Proto51400401 data = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51400401)) as Proto51400401;
 			// The four fields are copied into a view object, so listeners never see the proto
 			// type.
@@ -112,7 +112,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 	}
 
 	private void rMountEvolution(object bc) {
-		if(((ByteCode)bc).getErrorCode() == 0) {
+		if(((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS) {
 			Proto51400402 data = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51400402)) as Proto51400402;
 			AppFacade.getInstance ().SendNotification ("rMountEvolution", data);
 		}
@@ -126,7 +126,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 
     private void rSitonMount(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             // The notification carries no body. Listeners must already know the rider state.
             AppFacade.getInstance().SendNotification("rSitonMount");
@@ -147,7 +147,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 
     private void rGetoffMount(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             AppFacade.getInstance().SendNotification("rGetOffMount");
         }
@@ -171,7 +171,7 @@ public class MountProxy : PureMVC.Patterns.Proxy {
 
     private void rChooseMount(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
 
             AppFacade.getInstance().SendNotification("rChooseMount");

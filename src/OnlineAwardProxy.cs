@@ -32,14 +32,14 @@ public class OnlineAwardProxy : Proxy
 
 	void rGetOnlineAwardInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406601 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406601)) as Proto51406601;
 		sendAwardState (data.left_time, data.award_num);
 	}
 
 	void rGetOnlineAward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406602 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406602)) as Proto51406602;
 		sendAwardState (data.left_time, data.award_num);
 	}

@@ -51,28 +51,28 @@ public class OpenBoxProxy : Proxy
 
 	void rOpenBoxInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407201 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407201)) as Proto51407201;
 		SendNotification ("R_OPENBOX_INFO", rep.score);
 	}
 
 	void rOpenBoxReward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407202 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407202)) as Proto51407202;
 		SendNotification ("R_OPENBOX_REWARD", rep.score);
 	}
 
 	void rOpenBoxReward2 (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407203 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407203)) as Proto51407203;
 		SendNotification ("R_OPENBOX_REWARD2", rep.score);
 	}
 
 	void rOpenBoxMultiReward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51407206 rep = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51407206)) as Proto51407206;
 		SendNotification ("R_OPENBOX_MULTIREWARD", rep.score);
 	}

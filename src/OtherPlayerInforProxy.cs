@@ -35,7 +35,7 @@ public class OtherPlayerInforProxy : Proxy
 	private void rOtherPetInfo(System.Object bc)
 	{
 		// Replies with a nonzero error code are dropped, and no notification is sent.
-		if (((ByteCode)bc).getErrorCode()==0)
+		if (((ByteCode)bc).getErrorCode()==ErrorCode.SUCCESS)
         {
             Proto50100031 userData;
 			userData = MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto50100031)) as Proto50100031;
@@ -53,7 +53,7 @@ public class OtherPlayerInforProxy : Proxy
 	}
 	private void rOtherInfo(System.Object bc)
 	{
-		if (((ByteCode)bc).getErrorCode()==0)
+		if (((ByteCode)bc).getErrorCode()==ErrorCode.SUCCESS)
         {
 			Proto50100156 infoData;
 			infoData = MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto50100156)) as Proto50100156;

@@ -56,7 +56,7 @@ public class PifengProxy : Proxy
 	{
 		// Error replies are dropped without notifying, so the view gets no refresh for a failed
 		// request.
-		if (((ByteCode) bc).getErrorCode() != 0) return;
+		if (((ByteCode) bc).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto51401720 proto=MsgUtil.unSerialize (((ByteCode)bc).getBody(), typeof(Proto51401720)) as Proto51401720;
         AppFacade.getInstance().SendNotification("rPiFengInfo", proto);
         // Seeds the shared current state only on the first info reply; later replies change it
@@ -69,21 +69,21 @@ public class PifengProxy : Proxy
 
 	private void rUpgradePiFeng(object bc)
 	{
-		if (((ByteCode) bc).getErrorCode() != 0) return;
+		if (((ByteCode) bc).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto51401721 proto=MsgUtil.unSerialize (((ByteCode)bc).getBody(), typeof(Proto51401721)) as Proto51401721;
 		AppFacade.getInstance().SendNotification("rUpgradePiFeng", proto);
 	}
 	
 	private void rWearPiFeng(object bc)
 	{
-		if (((ByteCode) bc).getErrorCode() != 0) return;
+		if (((ByteCode) bc).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto51401723 proto=MsgUtil.unSerialize (((ByteCode)bc).getBody(), typeof(Proto51401723)) as Proto51401723;
 		AppFacade.getInstance().SendNotification("rWearPiFeng", proto.shape);
 	}
 
 	private void rUpgradePiFengCorving(object bc)
 	{
-		if (((ByteCode) bc).getErrorCode() != 0) return;
+		if (((ByteCode) bc).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto51401722 proto=MsgUtil.unSerialize (((ByteCode)bc).getBody(), typeof(Proto51401722)) as Proto51401722;
 		AppFacade.getInstance().SendNotification("rPifengCarving", proto);
 	}

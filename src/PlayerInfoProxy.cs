@@ -50,7 +50,7 @@ public class PlayerInfoProxy : Proxy
 	// Replies with a non-zero error code are dropped.
 	private void rGetPlayerPropertyInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51405101 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405101)) as Proto51405101;
 		PlayerData.getInstance ().data.fighting = msg.force;
@@ -60,14 +60,14 @@ public class PlayerInfoProxy : Proxy
 
 	private void rGetonEquip (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		SendNotification ("rGetonEquip");
 	}
 
 	private void rGetoffEquip (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		SendNotification ("rGetoffEquip");
 	}

@@ -26,7 +26,7 @@ public class PropSaleProxy : Proxy
     public void rPropSaleIconShow(object evt) {
         // A reply with a non-zero error code is dropped without any notification, so the view
         // stays as it was.
-        if (((ByteCode)evt).getErrorCode()==0)
+        if (((ByteCode)evt).getErrorCode()==ErrorCode.SUCCESS)
         {
             Proto.Proto80103701 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto80103701)) as Proto.Proto80103701;
             // Status 1 means the sale icon can be clicked; any other value sends false.
@@ -51,7 +51,7 @@ public class PropSaleProxy : Proxy
     }
 
     private void rOpenPropSale(object evt) {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto.Proto51403701 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51403701)) as Proto.Proto51403701;
             AppFacade.getInstance().SendNotification("rOpenPropSale", data);
@@ -60,7 +60,7 @@ public class PropSaleProxy : Proxy
 
     private void rBuyThings(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto.Proto51403703 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51403703)) as Proto.Proto51403703;
             AppFacade.getInstance().SendNotification("rBuyThings",data);
@@ -68,7 +68,7 @@ public class PropSaleProxy : Proxy
     }
 
     private void rSelectPage(object evt) {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto.Proto51403702 data = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51403702)) as Proto.Proto51403702;
             AppFacade.getInstance().SendNotification("rSelectPage", data);

@@ -33,7 +33,7 @@ public class  QuenchingProxy:Proxy{
 	private void rQuenchingItem(object bc){
 		
 		// On an error code nothing is sent, so the window receives no reply for that request.
-		if(((ByteCode)bc).getErrorCode() == 0){
+		if(((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS){
             Proto51400618 msg=MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51400618)) as Proto51400618;
 			Hashtable data=new Hashtable();
 			data["id"]=msg.item_id;

@@ -34,7 +34,7 @@ public class RankingProxy : Proxy{
 	private void rGetHangList(object evt){
 		Proto50100701 bytes;
 		// Replies with a non-zero error code are dropped without any notification.
-		if(((ByteCode)evt).getErrorCode() == 0) {
+		if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
 			bytes = MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto50100701)) as Proto50100701;
 			Hashtable datas = new Hashtable();
 			List<object> rankRecoards = new List<object>();
@@ -106,7 +106,7 @@ public class RankingProxy : Proxy{
 	}
 	private void rGetSingleInfo(object evt){
 		Proto50100702 bytes;
-		if(((ByteCode)evt).getErrorCode() == 0) {
+		if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
 			bytes = MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto50100702)) as Proto50100702;
 
 			SendNotification("rSetRankingModel",bytes);

@@ -36,7 +36,7 @@ class RebateProxy : Proxy
     private void rEnterRebateInfo(Object body)
     {
         // A non-zero error code is dropped silently, and the window keeps its placeholder text.
-        if (((ByteCode)body).getErrorCode() == 0)
+        if (((ByteCode)body).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400007 data = MsgUtil.unSerialize(((ByteCode)body).getBody(),typeof(Proto51400007)) as Proto51400007;
             AppFacade.getInstance().SendNotification("rEnterRebateInfo", data.act_detail);

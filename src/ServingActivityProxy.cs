@@ -38,7 +38,7 @@ using UnityEngine;
         /// </summary>
         private void rDrawLimitedSale(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 var proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51400013)) as Proto51400013;
                 MainWinUtil.OpenFunction("limitedSale", proto.result == 0);
@@ -55,7 +55,7 @@ using UnityEngine;
 
         private void aShowLimitedSaleIcon(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 var proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400117)) as Proto80400117;
                 // The server decides the limited-sale entry's visibility. open == 0 also sends a
@@ -68,7 +68,7 @@ using UnityEngine;
         }
         private void aLimitedSaleAward(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 var proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400118)) as Proto80400118;
                 // This is kept in a static as well as broadcast, so windows opened later can still
@@ -90,7 +90,7 @@ using UnityEngine;
         //一战成名(重刷界面)
         private void showButtonsTips(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 Proto80400108 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400108)) as Proto80400108;
                 // Each notice is sent to the window for its own priority, so a single message can
@@ -107,7 +107,7 @@ using UnityEngine;
         //图标下载
         private void ShowIcon(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 var proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400100)) as Proto80400100;
                 List<int> list = new List<int>();
@@ -127,7 +127,7 @@ using UnityEngine;
         //请求冲杀枪械抢购信息
         private void rPanicInfo(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 var proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50101301)) as Proto50101301;
                 AppFacade.getInstance().SendNotification("rPanicInfo", proto);
@@ -139,7 +139,7 @@ using UnityEngine;
         {
             // A successful purchase triggers a fresh info request, so the panel shows updated
             // stock from the server.
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 sPanicInfo();
             }
@@ -201,7 +201,7 @@ using UnityEngine;
 
         private void rOpenActivity(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() != 0) return;
+            if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) return;
             var proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400007)) as Proto51400007;
 
             // Priority 6 is the limited sale (LIMITED_SALE). It has no window in getOpenedSAWin,
@@ -214,13 +214,13 @@ using UnityEngine;
 
         private void rDrawActivity(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() != 0) return;
+            if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) return;
             var proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400008)) as Proto51400008;
         }
 
         private void rGetActivityPanelInfo(object evt)
         {
-            if (((ByteCode)evt).getErrorCode() != 0) return;
+            if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS) return;
 
             var proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400009)) as Proto51400009;
             // Routing uses only the first entry's priority, so the list is assumed to hold one
@@ -275,7 +275,7 @@ using UnityEngine;
 
         private void rGetServerFlag(object bc)
         {
-            if (((ByteCode)bc).getErrorCode() == 0)
+            if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
             {
                 var proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50100101)) as Proto50100101;
                 AppFacade.getInstance().SendNotification("rGetServerFlag", proto.server_flag);

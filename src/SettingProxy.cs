@@ -52,7 +52,7 @@ public class SettingProxy : PureMVC.Patterns.Proxy
 	/// <summary>The kept settings replace HookUtil's; a list the server leaves empty keeps its default.</summary>
 	private void rHookingInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406405 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406405)) as Proto51406405;
 		if (msg.lifeAndMagic.Count == HookUtil.lifeAndMagic.Length)
 			HookUtil.lifeAndMagic = msg.lifeAndMagic.ToArray ();

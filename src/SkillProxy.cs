@@ -26,7 +26,7 @@ public class SkillProxy : PureMVC.Patterns.Proxy
     void rSkillList(object bc)
     {
         //50400701
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             var Proto50400701 = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50400701)) as Proto50400701;
 
@@ -79,7 +79,7 @@ public class SkillProxy : PureMVC.Patterns.Proxy
     }
     void rSchemeList(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             var Proto50400702 = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50400702)) as Proto50400702;
             SkillDataCenter.UpdateSchemeSkill(Proto50400702.skill_list);
@@ -113,7 +113,7 @@ public class SkillProxy : PureMVC.Patterns.Proxy
 
     public void rSkillUpgrade(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             var msg = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50400711)) as Proto50400711;
             SkillDataCenter.savvy = msg.savvy;

@@ -71,7 +71,7 @@ public class SoulWeaponProxy : Proxy
     {
         ByteCode byteCode = bc as ByteCode;
         // Replies carrying an error code are dropped with no notification sent.
-        if (byteCode.getErrorCode() != 0)
+        if (byteCode.getErrorCode() != ErrorCode.SUCCESS)
         {
             return;
         }
@@ -82,7 +82,7 @@ public class SoulWeaponProxy : Proxy
     private void rSoulWeaponSkillInfo(object bc)
     {
         ByteCode byteCode = bc as ByteCode;
-        if (byteCode.getErrorCode() != 0)
+        if (byteCode.getErrorCode() != ErrorCode.SUCCESS)
         {
             return;
         }

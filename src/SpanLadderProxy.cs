@@ -80,7 +80,7 @@ public class SpanLadderProxy : Proxy
 	// Replies with a non-zero error code are dropped.
 	private void rSpanLadderMyInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto50102000 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50102000)) as Proto50102000;
 		SendNotification ("rSpanLadderMyInfo", msg);
@@ -88,7 +88,7 @@ public class SpanLadderProxy : Proxy
 
 	private void rSpanLadderRanking (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto50102001 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50102001)) as Proto50102001;
 		SendNotification ("rSpanLadderRanking", msg);
@@ -96,7 +96,7 @@ public class SpanLadderProxy : Proxy
 
 	private void rSpanLadderAward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto50102002 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50102002)) as Proto50102002;
 		SendNotification ("rSpanLadderAward", msg);
@@ -104,7 +104,7 @@ public class SpanLadderProxy : Proxy
 
 	private void rSpanLadderDrawAward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto50102003 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50102003)) as Proto50102003;
 		SendNotification ("rSpanLadderDrawAward", msg);
@@ -112,7 +112,7 @@ public class SpanLadderProxy : Proxy
 
 	private void rSpanLadderMatch (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto50102004 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50102004)) as Proto50102004;
 		SendNotification ("rSpanLadderMatch", msg);
@@ -120,7 +120,7 @@ public class SpanLadderProxy : Proxy
 
 	private void rSpanLadderHistory (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto50102006 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50102006)) as Proto50102006;
 		SendNotification ("rSpanLadderHistory", msg);
@@ -131,7 +131,7 @@ public class SpanLadderProxy : Proxy
 	/// </summary>
 	private void aSpanLadderResult (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto80102001 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto80102001)) as Proto80102001;
 		SLResultWindow.getInstance ().showWindow (msg);
@@ -142,7 +142,7 @@ public class SpanLadderProxy : Proxy
 	/// </summary>
 	private void aSpanLadderFightInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		SpanLadderUtil.fightInfoData = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto80102002)) as Proto80102002;
 	}
@@ -152,7 +152,7 @@ public class SpanLadderProxy : Proxy
 	/// </summary>
 	private void aSpanLadderFightPlayers (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		SpanLadderUtil.fightPlayersData = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto80102003)) as Proto80102003;
 		SendNotification ("updateSpanLadderFightInfo");

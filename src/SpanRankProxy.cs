@@ -64,7 +64,7 @@ public class SpanRankProxy:Proxy
     /// </summary>
     private void rSpanRankInfo (object bc)
     {
-        if ((bc as ByteCode).getErrorCode () != 0)
+        if ((bc as ByteCode).getErrorCode () != ErrorCode.SUCCESS)
             return;
         Proto50100041 msg = MsgUtil.unSerialize ((bc as ByteCode).getBody (), typeof(Proto.Proto50100041)) as Proto.Proto50100041;
         AppFacade.getInstance ().SendNotification ("rSpanRankInfo", msg);
@@ -72,7 +72,7 @@ public class SpanRankProxy:Proxy
 
     private void rSpanActivityInfo (object bc)
     {
-        if ((bc as ByteCode).getErrorCode () != 0)
+        if ((bc as ByteCode).getErrorCode () != ErrorCode.SUCCESS)
             return;
         Proto50100042 msg = MsgUtil.unSerialize ((bc as ByteCode).getBody (), typeof(Proto.Proto50100042)) as Proto.Proto50100042;
         AppFacade.getInstance ().SendNotification ("rSpanActivityInfo", msg);
@@ -80,7 +80,7 @@ public class SpanRankProxy:Proxy
 
     private void rOpenSpanRank (object bc)
     {
-        if ((bc as ByteCode).getErrorCode () != 0)
+        if ((bc as ByteCode).getErrorCode () != ErrorCode.SUCCESS)
             return;
         Proto80100001 msg = MsgUtil.unSerialize ((bc as ByteCode).getBody (), typeof(Proto.Proto80100001)) as Proto.Proto80100001;
         AppFacade.getInstance ().SendNotification ("aOpenSpanRANK", msg);
@@ -91,7 +91,7 @@ public class SpanRankProxy:Proxy
 
     private void rCloseSpanRank (object bc)
     {
-        if ((bc as ByteCode).getErrorCode () != 0)
+        if ((bc as ByteCode).getErrorCode () != ErrorCode.SUCCESS)
             return;
         Proto80100002 msg = MsgUtil.unSerialize ((bc as ByteCode).getBody (), typeof(Proto.Proto80100002)) as Proto.Proto80100002;
         AppFacade.getInstance ().SendNotification ("aCloseSpanRANK", msg);

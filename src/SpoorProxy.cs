@@ -71,14 +71,14 @@ public class SpoorProxy : Proxy
     {
         // Every reply handler returns early on a nonzero error code, so a failed request sends no
         // notification at all.
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
         {
             return;
         }
     }
     private void rWearSpoor(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
         {
             return;
         }
@@ -88,7 +88,7 @@ public class SpoorProxy : Proxy
 
     private void rSetSpoorIllusion(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
         {
             return;
         }
@@ -98,7 +98,7 @@ public class SpoorProxy : Proxy
 
     private void rSpoorInfo(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
         {
             return;
         }
@@ -108,7 +108,7 @@ public class SpoorProxy : Proxy
 
     private void rSpoorIllusionInfo(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
         {
             return;
         }
@@ -118,7 +118,7 @@ public class SpoorProxy : Proxy
 
     private void aNewGetSpoorIllsuion(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() != 0)
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
         {
             return;
         }

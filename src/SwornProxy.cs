@@ -76,35 +76,35 @@ public class SwornProxy:Proxy
 	}
 	private void rOpenSwornPanel(System.Object evt)
 	{
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto50101702 buff = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto50101702)) as Proto50101702;
 		AppFacade.getInstance().SendNotification("rOpenSwornPanel",buff);
 	}
 	private void rChangeOath(System.Object evt){
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 	}
 	private void rPartCompany(System.Object evt){
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 		SwornUtil.isSworned = false;
 	}
 	private void rOpenSwornMissionPanel(System.Object evt){
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto50101707 buff = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto50101707)) as Proto50101707;
 		AppFacade.getInstance().SendNotification("rOpenSwornMissionPanel",buff);
 	}
 	private void aSwornID(System.Object evt){
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto80100104 data = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto80100104)) as Proto80100104;
 		// Any non-zero brother_id means the player is in a group.
 		SwornUtil.isSworned = data.brother_id!=0;
 	}
 	private void aSwornIsRejected(System.Object evt){
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto80100105 data = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto80100105)) as Proto80100105;
 		OperateAlert.getInstance().show(string.Format(LanUtil.getValue(110703),data.role_name));
 	}
 	private void aPopSwornConfirmPanel(System.Object evt){
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 		// All windows close before the story scene and the confirm panel appear; only one confirm
 		// panel is created.
 		PopupUtil.closeAllWin();
@@ -112,7 +112,7 @@ public class SwornProxy:Proxy
 		if(SwornConfirmPanel.instance==null) UICreate.create<SwornConfirmPanel>(DataUtils.getMainUIGo);
 	}
 	private void aMissionComplete(System.Object evt){
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto80100107 data = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto80100107)) as Proto80100107;
 		HookControl.Instance.Stop();
 		// Opens the sworn menu on the mission tab; the window reads openIndex when it builds its
@@ -121,7 +121,7 @@ public class SwornProxy:Proxy
 		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Sworn",0,1));
 	}
 	private void aPartCompany(System.Object evt){
-		if((evt as ByteCode).getErrorCode() != 0) return;
+		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
 		Proto80100108 data = MsgUtil.unSerialize((evt as ByteCode).getBody(),typeof(Proto80100108)) as Proto80100108;
 		OperateAlert.getInstance().show(string.Format(LanUtil.getValue(110740),data.leaver_name));
 		// Reopens the group panel only while still in a group with at least three members;

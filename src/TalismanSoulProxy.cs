@@ -57,7 +57,7 @@ public class TalismanSoulProxy : Proxy
 	// Replies with a non-zero error code are dropped.
 	private void rGetTalismanInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51404701 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404701)) as Proto51404701;
 		List<object> list = new List<object> ();
@@ -68,7 +68,7 @@ public class TalismanSoulProxy : Proxy
 
 	private void rActivityTalisman (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51404702 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404702)) as Proto51404702;
 		SendNotification ("rActivityTalismanSoul", TalismanData.ToVo (msg.talisman, false));
@@ -76,7 +76,7 @@ public class TalismanSoulProxy : Proxy
 
 	private void rSoulTalisman (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51404703 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404703)) as Proto51404703;
 		Hashtable table = new Hashtable ();
@@ -92,7 +92,7 @@ public class TalismanSoulProxy : Proxy
 
 	private void rChangeTalisman (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51404704 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404704)) as Proto51404704;
 		SendNotification ("rChangeTalisman", msg.isPut);

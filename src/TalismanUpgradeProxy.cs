@@ -47,7 +47,7 @@ public class TalismanUpgradeProxy : Proxy
 	// Replies with a non-zero error code are dropped.
 	private void rGetTalismanUpgradeInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51404601 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404601)) as Proto51404601;
 		List<object> list = new List<object> ();
@@ -58,7 +58,7 @@ public class TalismanUpgradeProxy : Proxy
 
 	private void rActivityTalismanUpgrade (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51404602 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404602)) as Proto51404602;
 		SendNotification ("rActivityTalismanUpgrade", TalismanData.ToVo (msg.talisman, true));
@@ -66,7 +66,7 @@ public class TalismanUpgradeProxy : Proxy
 
 	private void rUpgradeTalisman (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51404603 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404603)) as Proto51404603;
 		Hashtable table = new Hashtable ();

@@ -262,7 +262,7 @@ public class TaskProxy: Proxy
     void onSubmitTask(object evt)
     {
         // The gift effect plays on success and its failure variant on any error code.
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             NpcTalkPopup.FlyGift(true);
         else
             NpcTalkPopup.FlyGift(false);
@@ -304,7 +304,7 @@ public class TaskProxy: Proxy
         Proto51400338 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400338)) as Proto51400338;
 
         // The message is unserialized before the error check, but the roll only runs on success.
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             TrialsDicePanel.instance.roll(msg.value);
         }
@@ -322,7 +322,7 @@ public class TaskProxy: Proxy
                 TrialsChooseAwardPanel.instance.selectAward(msg.item);
         }
 
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             if (msg.type != 3)
             {
@@ -341,7 +341,7 @@ public class TaskProxy: Proxy
     /// </summary>
     void onLoopTaskState(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400343 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400343)) as Proto51400343;
 
@@ -389,7 +389,7 @@ public class TaskProxy: Proxy
 
     void onQuarterTaskState(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400360 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400360)) as Proto51400360;
 
@@ -413,7 +413,7 @@ public class TaskProxy: Proxy
 
     void onQuarterMapUse(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400362 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400362)) as Proto51400362;
             if (msg.scene_id != 0)
@@ -431,7 +431,7 @@ public class TaskProxy: Proxy
     void onQuarterMapDig(object evt)
     {
 
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400363 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400363)) as Proto51400363;
             if (msg.result == 1)
@@ -441,7 +441,7 @@ public class TaskProxy: Proxy
     }
     void onLoopTaskInfo(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400344 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400344)) as Proto51400344;
             SendNotification("rLoopTaskInfo", msg);
@@ -450,7 +450,7 @@ public class TaskProxy: Proxy
 
     void onTrialTaskInfo(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400347 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400347)) as Proto51400347;
 
@@ -489,7 +489,7 @@ public class TaskProxy: Proxy
 
     void onFinishAll(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             SendNotification("menuOpen", new ModuleParam("loopTaskWindow", -1));
     }
 
@@ -498,13 +498,13 @@ public class TaskProxy: Proxy
     /// </summary>
     void onFinishAllTrial(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
             sTrialTaskInfo();
     }
 
     void onRefreshStar(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             sLoopTaskInfo();
         }
@@ -512,7 +512,7 @@ public class TaskProxy: Proxy
 
     void onChangeRoleName(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             CreateRolePanel.getInstance().destroy();
 

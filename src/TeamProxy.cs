@@ -80,49 +80,49 @@ public class TeamProxy : Proxy
 
 	void rTeamInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto50100301 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50100301)) as Proto50100301;
 		setTeam (msg.leader_id, msg.mem_list, msg.team_state);
 	}
 
 	void rFubenTeamInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto50100401 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto50100401)) as Proto50100401;
 		setTeam (msg.leader_id, msg.mem_list, msg.team_state);
 	}
 
 	void rCreateTeam (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405602 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405602)) as Proto51405602;
 		setTeam (msg.leader_id, msg.mem_list, msg.team_state);
 	}
 
 	void rTeamOut (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405604 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405604)) as Proto51405604;
 		setTeam (msg.leader_id, msg.mem_list, msg.team_state);
 	}
 
 	void rExitTeam (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405605 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405605)) as Proto51405605;
 		setTeam (msg.leader_id, msg.mem_list, msg.team_state);
 	}
 
 	void rInviteToTeam (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405606 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405606)) as Proto51405606;
 		setTeam (msg.leader_id, msg.mem_list, msg.team_state);
 	}
 
 	void rApplyToTeam (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51405607 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51405607)) as Proto51405607;
 		setTeam (msg.leader_id, msg.mem_list, msg.team_state);
 	}

@@ -41,7 +41,7 @@ public class ToFineProxy : PureMVC.Patterns.Proxy
     private void rToFine(object bc)
     {
         // Only a zero error code sends r_ToFine, so a failure never reaches the window from here.
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto51400625 data = (MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51400625)) as Proto51400625);
             AppFacade.getInstance().SendNotification("r_ToFine", data.aim_item_id);

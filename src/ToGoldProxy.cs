@@ -34,7 +34,7 @@ public class ToGoldProxy : Proxy
     private void rToGold(object bc)
     {
         // Replies with a non-zero error code send no notification, so the window is not told.
-        if ((bc as ByteCode).getErrorCode() == 0)
+        if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto.Proto51400626 proto = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto.Proto51400626)) as Proto.Proto51400626;
             AppFacade.getInstance().SendNotification("r_ToGold", (int)proto.aim_item_id);

@@ -33,7 +33,7 @@ public class ToOrangeProxy : Proxy
 		ByteCode bc = obj as ByteCode;
 		// Nonzero error codes are dropped without notifying, so the window gets no reply on
 		// failure.
-		if (bc.getErrorCode() == 0)
+		if (bc.getErrorCode() == ErrorCode.SUCCESS)
 		{
 			Proto51400622 p = MsgUtil.unSerialize(bc.getBody(), typeof(Proto51400622)) as Proto51400622;
 			AppFacade.getInstance().SendNotification("r_ToOrange", p.aim_item_id);

@@ -61,7 +61,7 @@ public class TowardsWelkinProxy : Proxy
     private void rEnterTowardsWelkin(object bc)
     {
         AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, 2, null));
-        if ((bc as ByteCode).getErrorCode() == 0)
+        if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
         }
     }
@@ -103,7 +103,7 @@ public class TowardsWelkinProxy : Proxy
     /// </summary>
     private void rGetVoteInfo(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto50401204 _Proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50401204)) as Proto50401204;
             VoteData _data = new VoteData();
@@ -205,7 +205,7 @@ public class TowardsWelkinProxy : Proxy
     private void UpdateAttackerInfo(object bc)
     {
         // Server push with the full attacker queue; the lists are replaced, not merged.
-        if ((bc as ByteCode).getErrorCode() == 0)
+        if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80401201 _Proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80401201)) as Proto80401201;
             int _Length = _Proto.attackers.Count;
@@ -272,7 +272,7 @@ public class TowardsWelkinProxy : Proxy
     /// <param name="bc"></param>
     private void rGetRankingInfo(object bc)
     {
-        if ((bc as ByteCode).getErrorCode() == 0)
+        if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto50401205 _Proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50401205)) as Proto50401205;
             int _Length = _Proto.rank_info.Count;
@@ -304,7 +304,7 @@ public class TowardsWelkinProxy : Proxy
     /// <param name="bc"></param>
     private void UpdateMyStatue(object bc)
     {
-        if ((bc as ByteCode).getErrorCode() == 0)
+        if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80401202 _Proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80401202)) as Proto80401202;
             // State 2 selects exit state 6 and also opens the betting and ranking windows; every
@@ -345,7 +345,7 @@ public class TowardsWelkinProxy : Proxy
 
     private void rAskWatch(object bc)
     {
-        if ((bc as ByteCode).getErrorCode() == 0)
+        if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
 
         }
@@ -353,7 +353,7 @@ public class TowardsWelkinProxy : Proxy
 
     private void TimeNotices(object bc)
     {
-        if ((bc as ByteCode).getErrorCode() == 0)
+        if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80401203 _Proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80401203)) as Proto80401203;
             // Type and time are carried in a pair object: obj_id holds the notice type and
@@ -368,7 +368,7 @@ public class TowardsWelkinProxy : Proxy
 
     private void SuccessPrompt(object bc)
     {
-        if ((bc as ByteCode).getErrorCode() == 0)
+        if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80401204 _Proto =  MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80401204)) as Proto80401204;
             switch (_Proto.type)

@@ -103,7 +103,7 @@ public class TradeProxy : Proxy
     //收到是否交易请求答复
     private void rInviteeOpenTrade(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto51402402 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51402402)) as Proto.Proto51402402;
         if (msg.condition != 0)
@@ -119,7 +119,7 @@ public class TradeProxy : Proxy
     //收到放入物品请求返回
     private void rPutInTrade(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto51402403 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51402403)) as Proto.Proto51402403;
         AppFacade.getInstance().SendNotification("rPutInTrade", getVoListFromProtoItemList(msg.item_list));
@@ -128,7 +128,7 @@ public class TradeProxy : Proxy
     //收到拿出物品请求返回
     private void rTakeOutTrade(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto51402404 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51402404)) as Proto.Proto51402404;
         AppFacade.getInstance().SendNotification("rTakeOutTrade", getVoListFromProtoItemList(msg.item_list));
@@ -137,7 +137,7 @@ public class TradeProxy : Proxy
     //收到锁定交易返回
     private void rLockTrade(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             AppFacade.getInstance().SendNotification("rLockTrade");
             // Set only after the server confirms, so a failed lock leaves the local state
@@ -149,7 +149,7 @@ public class TradeProxy : Proxy
     // 80400241 - 通知交易邀请者要求交易的角色 - 10-14-01
     private void aNoticeTradeInvitee(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto80400241 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto80400241)) as Proto.Proto80400241;
         // Shows a removable trade icon for the requester and remembers them so the response can be
@@ -166,7 +166,7 @@ public class TradeProxy : Proxy
     // 80400242 - 通知交易被邀请者有要求交易的角色 - 10-14-02
     private void aNoticeTradeInviter(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto80400242 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto80400242)) as Proto.Proto80400242;
         // respone_type 0 means declined, so the stored partner is cleared; otherwise the window
@@ -189,7 +189,7 @@ public class TradeProxy : Proxy
     // 80400243 - 交易请求被拒绝(广播) - 10-14-03
     private void aTradeRequestIsRejected(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
         {
         }
     }
@@ -197,7 +197,7 @@ public class TradeProxy : Proxy
     // 80400244 - 通知客户端去掉交易图标(广播) - 10-14-04
     private void aDisappearTradeIcon(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         AppFacade.getInstance().SendNotification("sRemoveIcon", IconPanel.ICON_TRADE);
     }
@@ -205,7 +205,7 @@ public class TradeProxy : Proxy
     // 80400245 - 交易取消(广播) - 10-14-05
     private void aCancelTrade(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, 2, null));
     }
@@ -213,7 +213,7 @@ public class TradeProxy : Proxy
     // 80400246 - 对方放入交易列表物品(广播) - 10-14-06
     private void aPutInTrade(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto80400246 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto80400246)) as Proto.Proto80400246;
         AppFacade.getInstance().SendNotification("aPutInTrade", getVoListFromProtoItemList(msg.item_list));
@@ -222,7 +222,7 @@ public class TradeProxy : Proxy
     // 80400247 - 对方拿出交易列表物品(广播) - 10-14-07
     private void aTakeOutTrade(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         Proto.Proto80400247 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto80400247)) as Proto.Proto80400247;
         AppFacade.getInstance().SendNotification("aTakeOutTrade", getVoListFromProtoItemList(msg.item_list));
@@ -231,7 +231,7 @@ public class TradeProxy : Proxy
     // 80400249 - 激活交易(广播) - 10-14-09
     private void aAtivateTradeButton(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         AppFacade.getInstance().SendNotification("aAtivateTradeButton");
     }
@@ -240,7 +240,7 @@ public class TradeProxy : Proxy
     private void aTradeSuccess(object evt)
     {
         // The bag is reloaded before the window closes so the traded items are reflected in it.
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
 		AppFacade.getInstance().SendNotification("sGetPackInfo",2);
         AppFacade.getInstance().SendNotification("aTradeSuccess");
@@ -250,7 +250,7 @@ public class TradeProxy : Proxy
     // 80400251 - 对方已经锁定(广播) - 10-14-011
     private void aOppositeLock(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() != 0)
+        if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
         AppFacade.getInstance().SendNotification("aOppositeLock");
     }

@@ -56,7 +56,7 @@ public class TrainingProxy : Proxy
 	// Replies with a non-zero error code are dropped.
 	private void rYungong (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51402201 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402201)) as Proto51402201;
 		SendNotification ("rYungong", msg);
@@ -64,7 +64,7 @@ public class TrainingProxy : Proxy
 
 	private void rShougong (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51402203 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402203)) as Proto51402203;
 		SendNotification ("rShougong", msg);
@@ -72,7 +72,7 @@ public class TrainingProxy : Proxy
 
 	private void rXianqiExchange (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51402204 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402204)) as Proto51402204;
 		SendNotification ("rXianqiExchange", msg);
@@ -80,7 +80,7 @@ public class TrainingProxy : Proxy
 
 	private void rTrainingInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51402205 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51402205)) as Proto51402205;
 		SendNotification ("rTrainingInfo", msg);

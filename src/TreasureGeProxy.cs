@@ -54,7 +54,7 @@ public class TreasureGeProxy : Proxy
 	// Replies with a non-zero error code are dropped.
 	private void rGetTreasureInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51400154 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400154)) as Proto51400154;
 		SendNotification ("rGetTreasureInfo", msg);
@@ -62,7 +62,7 @@ public class TreasureGeProxy : Proxy
 
 	private void rRefurbishTreasure (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51400155 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400155)) as Proto51400155;
 		SendNotification ("rRefurbishTreasure", msg);
@@ -70,7 +70,7 @@ public class TreasureGeProxy : Proxy
 
 	private void rBuyTreasure (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto51400156 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51400156)) as Proto51400156;
 		SendNotification ("rBuyTreasure", msg);
@@ -82,7 +82,7 @@ public class TreasureGeProxy : Proxy
 	/// </summary>
 	private void rRefurbishInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0)
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS)
 			return;
 		Proto80100120 msg = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto80100120)) as Proto80100120;
 		TreasurePavilionWindow._data120 = msg;

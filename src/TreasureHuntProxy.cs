@@ -84,7 +84,7 @@ public class TreasureHuntProxy:Proxy {
 
 	private void rOpenTreasureHunt(object evt) {
 		// Any nonzero error code drops the reply silently, so no window or notification follows.
-		if(((ByteCode)evt).getErrorCode()!=0) return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS) return;
 		Proto51403501 msg = (Proto51403501)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403501));
 		// The open reply is cached in TreasureHuntUtil before menuOpen, so the module can read it
 		// while it builds.
@@ -95,7 +95,7 @@ public class TreasureHuntProxy:Proxy {
 	}
 	
 	private void rDrawHuntOnce(object evt) {
-		if(((ByteCode)evt).getErrorCode()!=0) return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS) return;
 		Proto51403502 msg = (Proto51403502)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403502));
 		// The second argument tells HuntChestOpenWindow the draw size: 1 for one draw, 2 for ten,
 		// 3 for fifty.
@@ -103,35 +103,35 @@ public class TreasureHuntProxy:Proxy {
 	}
 	
 	private void rDrawHuntTen(object evt) {
-		if(((ByteCode)evt).getErrorCode()!=0) return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS) return;
 		Proto51403503 msg = (Proto51403503)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403503));
 
 		HuntChestOpenWindow.getInstance().showWindow(msg.item_list,2);
 	}
 	
 	private void rDrawHuntFifty(object evt) {
-		if(((ByteCode)evt).getErrorCode()!=0) return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS) return;
 		Proto51403504 msg = (Proto51403504)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403504));
 
 		HuntChestOpenWindow.getInstance().showWindow(msg.item_list,3);
 	}
 	
 	private void rTreasureHuntRecord(object evt) {
-		if(((ByteCode)evt).getErrorCode()!=0) return;
+		if(((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS) return;
 		Proto51403505 msg = (Proto51403505)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403505));
 
 		SendNotification("rTreasureHuntRecord", msg.record_list);
 	}
 
     public void rBraveShop(object evt) {
-        if (((ByteCode)evt).getErrorCode() == 0) {
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
             Proto51403508 p = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto51403508)) as Proto51403508;
             SendNotification("rBraveShop", p);
         }
     }
 
     public void rBraveItem(object evt) { // 请求最新数据
-        if ((evt as ByteCode).getErrorCode() == 0) {
+        if ((evt as ByteCode).getErrorCode() == ErrorCode.SUCCESS) {
             // A successful purchase carries no shop state, so the whole shop is requested again to
             // refresh it.
             sOpenBraveShop(); // 重新请求
@@ -139,7 +139,7 @@ public class TreasureHuntProxy:Proxy {
     }
 
     private void aTreasureHuntRecord(object evt) { 
-        if (((ByteCode)evt).getErrorCode()!=0) return;
+        if (((ByteCode)evt).getErrorCode()!=ErrorCode.SUCCESS) return;
 		Proto81400903 msg = (Proto81400903)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto81400903));
 
 		// Pushed records go to the same notification as requested ones, and listeners cannot tell

@@ -84,14 +84,14 @@ public class TreasureProxy : Proxy {
 
 	private void rTreasureItemPanelInfo(object evt) {
 		// A reply with a non-zero error code is dropped without notifying the view.
-		if ((evt as ByteCode).getErrorCode() != 0)
+		if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto51400902 item = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto51400902)) as Proto51400902;
 		SendNotification("rTreasurePanelInfo", item);
 	}
 
 	private void rDrawOnce(object evt) {
-		if ((evt as ByteCode).getErrorCode() != 0) {
+		if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) {
 			return;
 		}
 		Proto51400903 item = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto51400903)) as Proto51400903;
@@ -101,7 +101,7 @@ public class TreasureProxy : Proxy {
 	}
 
 	private void rDrawTenTimes(object evt) {
-		if ((evt as ByteCode).getErrorCode() != 0)
+		if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 
 		Proto51400904 item = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto51400904)) as Proto51400904;
@@ -109,7 +109,7 @@ public class TreasureProxy : Proxy {
 	}
 
 	private void rDrawFiftyTimes(object evt) {
-		if ((evt as ByteCode).getErrorCode() != 0)
+		if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 
 		// The fifty-draw reply is parsed as Proto51400903, the same type as the single draw.
@@ -118,7 +118,7 @@ public class TreasureProxy : Proxy {
 	}
 
 	private void rTreasureRecord(object evt) {
-		if ((evt as ByteCode).getErrorCode() != 0)
+		if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto51400908 item = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto51400908)) as Proto51400908;
 
@@ -126,7 +126,7 @@ public class TreasureProxy : Proxy {
 	}
 
 	private void aTreasureRecord(object evt) {
-		if ((evt as ByteCode).getErrorCode() != 0)
+		if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto81400901 item = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto81400901)) as Proto81400901;
 		// Pushed records share the "rTreasureRecord" notification, so the window handles them like
@@ -134,7 +134,7 @@ public class TreasureProxy : Proxy {
 		SendNotification("rTreasureRecord", item.record_list);
 	}
 	private void aFreeDrawLeftTime(object evt) {
-		if ((evt as ByteCode).getErrorCode() != 0)
+		if ((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto81400902 item = MsgUtil.unSerialize((evt as ByteCode).getBody(), typeof(Proto81400902)) as Proto81400902;
 		SendNotification("aFreeDrawLeftTime", item.left_time);

@@ -38,7 +38,7 @@ public class UpgradeEquipProxy : Proxy
 
 	void rUpgradeEquip (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51404102 res = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51404102)) as Proto51404102;
 		AppFacade.getInstance ().SendNotification ("rUpgradeEquip", res.newId);
 	}

@@ -65,25 +65,25 @@ public class WarehouseProxy :Proxy{
 	/// keeps its old contents.
 	/// </summary>
 	public void rWarehouseInfo (object evt) {
-		if (((ByteCode)evt).getErrorCode() != 0)
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto51402901 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto51402901)) as Proto51402901;
 		SendNotification("rWarehouseInfo",msg);
 	}
 
 	void rPutInWarehouse(object evt){
-		if (((ByteCode)evt).getErrorCode() != 0){
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS){
 		}
 	}
 
 	void rSortWarehouse(object evt){
-		if (((ByteCode)evt).getErrorCode() != 0)
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		SendNotification("rSortWarehouse");
 	}
 
 	void rEnableWarehouse(object evt){
-		if (((ByteCode)evt).getErrorCode() != 0)
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto51402905 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(),typeof(Proto51402905)) as Proto51402905;
 		// vip_type is shown minus 99, so a vip_type of 102 displays as 3 and picks text 110471,
@@ -92,7 +92,7 @@ public class WarehouseProxy :Proxy{
 	}
 
 	void rTakeOutWarehouse(object evt){
-		if (((ByteCode)evt).getErrorCode() != 0){
+		if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS){
 		}
 	}
 	

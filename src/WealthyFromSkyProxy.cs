@@ -48,7 +48,7 @@ public class WealthyFromSkyProxy : Proxy {
 	//50101101 取富翁登场数据  
 	private void rGetWealthyInfo(object bc)
 	{
-		if(((ByteCode)bc).getErrorCode () == 0)
+		if(((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS)
 		{
 			Proto50101101 msg = MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto50101101)) as Proto50101101;
 			WealthyData.prizerList = msg.rank_list;
@@ -64,7 +64,7 @@ public class WealthyFromSkyProxy : Proxy {
 
 	private void IsShowIcon(object bc)
 	{
-		if(((ByteCode)bc).getErrorCode () == 0)
+		if(((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS)
 		{
 
 		}
@@ -80,7 +80,7 @@ public class WealthyFromSkyProxy : Proxy {
 	//推送最新榜单信息  很久以前的推送，暂未使用
 	private void rGetNewInfo(object bc)
 	{
-		if(((ByteCode)bc).getErrorCode () == 0)
+		if(((ByteCode)bc).getErrorCode () == ErrorCode.SUCCESS)
 		{
 			Proto80101102 msg = MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto80101102)) as Proto80101102;
 		}

@@ -87,7 +87,7 @@ public class WelfareProxy : Proxy
 
 	void rGetWelfareItems (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406501 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406501)) as Proto51406501;
 		List<SignVo> list = new List<SignVo> ();
 		foreach (ProtoWelfareSign sign in data.sign_list) {
@@ -105,7 +105,7 @@ public class WelfareProxy : Proxy
 
 	void rGetWelfare (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406502 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406502)) as Proto51406502;
 		WelfareUtil.currentIndex = data.index;
 		WelfareUtil.award = data.award;
@@ -115,7 +115,7 @@ public class WelfareProxy : Proxy
 
 	void rGetWelfareIndex (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406503 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406503)) as Proto51406503;
 		WelfareUtil.currentIndex = data.index;
 		WelfareUtil.award = data.award;
@@ -124,27 +124,27 @@ public class WelfareProxy : Proxy
 
 	void rGetActivityData (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		AppFacade.getInstance ().SendNotification ("rGetActivityData");
 	}
 
 	void rGetAllExpRestoreInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406506 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406506)) as Proto51406506;
 		showRestore (data.exp_restore);
 	}
 
 	void rGetOneExpRestore (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406507 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406507)) as Proto51406507;
 		showRestore (data.exp_restore);
 	}
 
 	void rGetAllExpRestore (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406508 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406508)) as Proto51406508;
 		showRestore (data.exp_restore);
 	}
@@ -157,14 +157,14 @@ public class WelfareProxy : Proxy
 
 	void rGetGiftPackList (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406509 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406509)) as Proto51406509;
 		setGiftPackList (data.gift_pack);
 	}
 
 	void rGetGiftByCode (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406510 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406510)) as Proto51406510;
 		setGiftPackList (data.gift_pack);
 	}

@@ -37,7 +37,7 @@ public class WingProxy:Proxy{
 	
 	private void rGetWingInfo(System.Object evt){
 		ByteCode bc = (ByteCode)evt;
-		if (bc.getErrorCode()==0)
+		if (bc.getErrorCode()==ErrorCode.SUCCESS)
 		{
 			Proto51401901 pb = MsgUtil.unSerialize(bc.getBody(), typeof(Proto51401901)) as Proto51401901;
 			
@@ -77,7 +77,7 @@ public class WingProxy:Proxy{
 	
 	private void rLvlUpWing(System.Object evt){
 		ByteCode bc = (ByteCode)evt;
-		if (bc.getErrorCode()==0)
+		if (bc.getErrorCode()==ErrorCode.SUCCESS)
 		{
 			Proto51401902 pb = MsgUtil.unSerialize(bc.getBody(), typeof(Proto51401902)) as Proto51401902;
 			
@@ -103,7 +103,7 @@ public class WingProxy:Proxy{
 	} 
 	private void rChangeWing(System.Object evt){
 		ByteCode bc = (ByteCode)evt;
-		if (bc.getErrorCode()==0)
+		if (bc.getErrorCode()==ErrorCode.SUCCESS)
 		{
 
 		}
@@ -111,7 +111,7 @@ public class WingProxy:Proxy{
 	//首次获得翅膀
 	private void firstEquipWing(System.Object evt){
 		ByteCode be=(ByteCode)evt;
-		if(be.getErrorCode()==0){
+		if(be.getErrorCode()==ErrorCode.SUCCESS){
 			Proto80401304 pb=MsgUtil.unSerialize(be.getBody(),typeof(Proto80401304)) as Proto80401304;
 			GlobalVar.fullscreenEffect  = new FirstEquipWingEffect (UrlManager.ModelPath("wingAnimationGRP","effects/newbie"),140,pb.wing_id);
 		}
@@ -148,7 +148,7 @@ public class WingProxy:Proxy{
 	private void rWingIllusionInfo (System.Object bc)
 	{
 		ByteCode b = (ByteCode)bc;
-		if(b.getErrorCode() != 0)
+		if(b.getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto51401904 pb = MsgUtil.unSerialize(b.getBody(), typeof(Proto51401904)) as Proto51401904;
 		// When the illusion window is closed, the reply only opens it and the wing window; pb is
@@ -166,7 +166,7 @@ public class WingProxy:Proxy{
 	private void rSelectWingIllusion (System.Object bc)
 	{
 		ByteCode b = (ByteCode)bc;
-		if(b.getErrorCode() != 0)
+		if(b.getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto51401905 pb = MsgUtil.unSerialize(b.getBody(), typeof(Proto51401905)) as Proto51401905;
 		AppFacade.getInstance().SendNotification("rSelectWingIllusion", pb.id);
@@ -177,7 +177,7 @@ public class WingProxy:Proxy{
 	private void rRefreshWingIllusionData (System.Object bc)
 	{
 		ByteCode b = (ByteCode)bc;
-		if(b.getErrorCode() != 0)
+		if(b.getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		Proto80401306 pb = MsgUtil.unSerialize(b.getBody(), typeof(Proto80401306)) as Proto80401306;
 		AppFacade.getInstance().SendNotification("refreshWingIllusiondata", pb);
@@ -186,7 +186,7 @@ public class WingProxy:Proxy{
 	public void rGetWingPro(System.Object bc)
 	{
 		ByteCode b = (ByteCode)bc;
-		if(b.getErrorCode() == 0)
+		if(b.getErrorCode() == ErrorCode.SUCCESS)
 		{
 			Proto81400607 p = MsgUtil.unSerialize(b.getBody(), typeof(Proto81400607)) as Proto81400607;
 			// The shared property table is cleared, then refilled from the server pairs, and a
@@ -207,7 +207,7 @@ public class WingProxy:Proxy{
 	private void rOpenWingIllusionWindow (System.Object bc)
 	{
 		ByteCode b = (ByteCode)bc;
-		if(b.getErrorCode() != 0)
+		if(b.getErrorCode() != ErrorCode.SUCCESS)
 			return;
 		// The body is decoded but not used; the reply only opens the illusion and pack windows.
 		Proto80103201 pb = MsgUtil.unSerialize(b.getBody(), typeof(Proto80103201)) as Proto80103201;

@@ -33,14 +33,14 @@ public class WonderActivityProxy : Proxy
 
 	void rGetWonderActivityInfo (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406901 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406901)) as Proto51406901;
 		AppFacade.getInstance ().SendNotification ("L_RefleshWonderActivityPanel", data.award_states);
 	}
 
 	void rGetWonderActivityAward (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		Proto51406902 data = MsgUtil.unSerialize (((ByteCode)bc).getBody (), typeof(Proto51406902)) as Proto51406902;
 		AppFacade.getInstance ().SendNotification ("L_RefleshWonderActivityPanel", data.award_states);
 	}

@@ -24,7 +24,7 @@ public class WorldBossProxy : Proxy
 
 	void rEnterWorldBoss (object bc)
 	{
-		if (((ByteCode)bc).getErrorCode () != 0) return;
+		if (((ByteCode)bc).getErrorCode () != ErrorCode.SUCCESS) return;
 		SendNotification ("rEnterWorldBoss");
 	}
 }

@@ -53,7 +53,7 @@ public class petsEvolutionProxy : Proxy
 	{
 		// Replies with a nonzero error code are dropped, so the view gets no notification on
 		// failure.
-		if((bc as ByteCode).getErrorCode() != 0) return;	
+		if((bc as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;	
 		Proto51400527 msg = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto51400527)) as Proto51400527;
 		
 		AppFacade.getInstance().SendNotification ("rResetBtn", msg);
@@ -62,7 +62,7 @@ public class petsEvolutionProxy : Proxy
 	//进化按钮返回
 	private void rEvolutionBtn(object bc)
 	{
-		if((bc as ByteCode).getErrorCode() != 0) return;	
+		if((bc as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;	
 		Proto51400528 msg = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto51400528)) as Proto51400528;
 
 		AppFacade.getInstance().SendNotification ("rEvolutionBtn", msg);
@@ -71,7 +71,7 @@ public class petsEvolutionProxy : Proxy
 	//选择精灵后界面刷新
 	private void rChoosePet(object bc)
 	{
-		if((bc as ByteCode).getErrorCode() != 0) return;	
+		if((bc as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;	
 		Proto51400529 msg = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto51400529)) as Proto51400529;
 		
 		// The notification name differs from the handler name; listeners must subscribe to

@@ -59,7 +59,7 @@ namespace AssemblyCSharp
         #region 稀有商城
 
         private void rMallItemPrice(object evt){
-            if (((ByteCode)evt).getErrorCode() == 0){
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS){
                 Proto.Proto50100024 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto50100024)) as Proto.Proto50100024;
                 Proto.ProtoMallItem info = msg.shop_item;
 
@@ -109,7 +109,7 @@ namespace AssemblyCSharp
         }
 
         private void rGetShopInfo(object evt) {
-            if (((ByteCode)evt).getErrorCode() == 0) {
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
                 Proto.Proto50100012 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto50100012)) as Proto.Proto50100012;
                 List<object> reListData = new List<object>();
                 for (int i = 0; i < msg.shop_set.Count; i++) {
@@ -145,7 +145,7 @@ namespace AssemblyCSharp
         }
 
         private void rShopBuy(object evt) {
-            if (((ByteCode)evt).getErrorCode() == 0) {
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
                 SendNotification("rShopBuy");
             }
         }
@@ -161,7 +161,7 @@ namespace AssemblyCSharp
         /// current.
         /// </summary>
         private void rBuyback(object evt) {
-            if (((ByteCode)evt).getErrorCode() == 0) {
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
                 SendNotification("rBuyback");
                 sBuybackList();
             }
@@ -211,7 +211,7 @@ namespace AssemblyCSharp
         }
 
         public void rGetNpcShopInfo(object evt) {
-            if (((ByteCode)evt).getErrorCode() == 0) {
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
                 Proto.Proto51401601 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51401601)) as Proto.Proto51401601;
                 List<object> reListData = new List<object>();
                 bool isBuyBack = false;
@@ -265,7 +265,7 @@ namespace AssemblyCSharp
         }
 
         public void rBuyNpcShopItem(object evt) {
-            if (((ByteCode)evt).getErrorCode() == 0) {
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
                 Proto.Proto51401602 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51401602)) as Proto.Proto51401602;
                 Hashtable hash = new Hashtable();
                 hash["type"] = msg.shop_type;
@@ -295,7 +295,7 @@ namespace AssemblyCSharp
         #endregion
         #region 回购列表
         private void rBuybackList(object evt) {
-            if (((ByteCode)evt).getErrorCode() == 0) {
+            if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS) {
 
                 Proto.Proto51400133 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51400133)) as Proto.Proto51400133;
                 List<object> reListData = new List<object>();

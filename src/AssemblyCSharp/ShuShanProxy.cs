@@ -40,7 +40,7 @@ namespace AssemblyCSharp {
         }
         private void OnShuShanInfoNoti(object evt) {
             var byteCode = (ByteCode)evt;
-            if (byteCode.getErrorCode() == 0) {
+            if (byteCode.getErrorCode() == ErrorCode.SUCCESS) {
                 var info = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto80401101)) as Proto80401101;
                 // The data is stored before the notification goes out, so listeners read fresh
                 // data.
@@ -75,7 +75,7 @@ namespace AssemblyCSharp {
 		//仇杀记录信息
 		private void rVendettaRecordInfo(object evt) {
 			var byteCode = (ByteCode)evt;
-			if (byteCode.getErrorCode() == 0) {
+			if (byteCode.getErrorCode() == ErrorCode.SUCCESS) {
 				var p = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto.Proto50401103)) as Proto.Proto50401103;
 				var table = new System.Collections.Hashtable();
 				table["kill_myself_list"] = p.kill_myself_list;

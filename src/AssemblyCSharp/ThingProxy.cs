@@ -99,7 +99,7 @@ class ThingProxy : Proxy
     {
         // The use-all-medicine tip is suppressed in scene "60100", the same scene that suppresses
         // level-up effects.
-        if (((ByteCode)bc).getErrorCode() == 0 && MapConfig.currSceneId != "60100")
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS && MapConfig.currSceneId != "60100")
         {
             Proto80400230 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400230)) as Proto80400230;
             NewBieTips.Instance.showWindow(proto.item_id.ToString(), LanUtil.getValue(110438));
@@ -112,7 +112,7 @@ class ThingProxy : Proxy
     /// <param name="bc"></param>
     private void WatchingStatue(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400222 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400222)) as Proto80400222;
             // Any state other than 0 turns watch mode on. The two branches differ only in exit
@@ -219,7 +219,7 @@ class ThingProxy : Proxy
      */
     private void onUpdatePet(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80100103 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80100103)) as Proto80100103;
             int updateType = proto.update_type;
@@ -243,7 +243,7 @@ class ThingProxy : Proxy
     private void onUseMedicine(object bc)
     {
 
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
         }
     }
@@ -987,7 +987,7 @@ class ThingProxy : Proxy
      */
     private void rUpdateForce(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400206 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400206)) as Proto80400206;
             //只有主角才进行赋值
@@ -1560,7 +1560,7 @@ class ThingProxy : Proxy
     /// <param name="evt"></param>
     private void UpdateWing(object evt)
     {
-        if (((ByteCode)evt).getErrorCode() == 0)
+        if (((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80401301 proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80401301)) as Proto80401301;
             UserPlayer player = ThingUtil.getThingById(proto.fighter_id) as UserPlayer;
@@ -1593,7 +1593,7 @@ class ThingProxy : Proxy
     /// <param name="bc"></param>
     private void onKillShow(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400229 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400229)) as Proto80400229;
             // The same killer is announced only once in a row; role_id is static, so this holds
@@ -1690,7 +1690,7 @@ class ThingProxy : Proxy
     /// <param name="bc"></param>
     private void onCanCollect(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto50401403 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50401403)) as Proto50401403;
             // State 0 means gathering is not allowed and nothing happens.
@@ -1712,7 +1712,7 @@ class ThingProxy : Proxy
     /// <param name="bc"></param>
     private void onSpeakLabel(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400234 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400234)) as Proto80400234;
 
@@ -1726,7 +1726,7 @@ class ThingProxy : Proxy
     /// <param name="bc"></param>
     private void onShowHideBoss(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400235 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400235)) as Proto80400235;
             if (proto.flag == 1)
@@ -1772,7 +1772,7 @@ class ThingProxy : Proxy
     /// <param name="bc"></param>
     private void ShowImageAlert(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400927 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400927)) as Proto80400927;
             ImageAlert.show(proto.notify_type.ToString(), 150);
@@ -1782,7 +1782,7 @@ class ThingProxy : Proxy
     //增加bossBuff
     private void AddBossBuff(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400237 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400237)) as Proto80400237;
             BossBuffControl.Instance.AddBuff(proto.fighter_id, proto.buff_id, proto.last, proto.check_tick);
@@ -1792,7 +1792,7 @@ class ThingProxy : Proxy
     //移除bossBuff
     private void RemoveBossBuff(object bc)
     {
-        if (((ByteCode)bc).getErrorCode() == 0)
+        if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
             Proto80400238 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto80400238)) as Proto80400238;
             BossBuffControl.Instance.RemoveBuff(proto.fighter_id, proto.buff_id);

@@ -74,7 +74,7 @@ namespace AssemblyCSharp
 		//返回刮刮卡信息
 		private void rScratchCardInfo(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51403901 protoInfo = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403901)) as Proto51403901;
 				SendNotification("rGetScratchprizeInfo", protoInfo);
@@ -84,7 +84,7 @@ namespace AssemblyCSharp
 		//返回奖池预览
 		private void rPrizeListPreview(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51403902 protoList = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403902)) as Proto51403902;
 				prizeListPreviewWindow.prizeList.Clear();
@@ -103,7 +103,7 @@ namespace AssemblyCSharp
 		{
 			// On an error reply the window's click lock is released so the player can try again.
 			// The same holds for full scratch and reshuffle.
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51403903 protoPrize = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403903)) as Proto51403903;
 				SendNotification("rScratchPrize", protoPrize);
@@ -117,7 +117,7 @@ namespace AssemblyCSharp
 		//返回一键刮取
 		private void rAllScratchBtn(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51403904 proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403904)) as Proto51403904;
 				SendNotification("rAllScratch",proto);
@@ -131,7 +131,7 @@ namespace AssemblyCSharp
 		//返回洗牌
 		private void rChangeBtn(object evt)
 		{
-			if(((ByteCode)evt).getErrorCode() == 0)
+			if(((ByteCode)evt).getErrorCode() == ErrorCode.SUCCESS)
 			{
 				Proto51403905 proto = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51403905)) as Proto51403905;
 				SendNotification("rChange", proto);
