@@ -221,7 +221,7 @@ public class AuctionPanel : MonoBehaviour, ITabbed
 	
 	private void onSellClick(GameObject gameObject)
 	{
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("packView",0,0));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("packView",0,ModuleParam.ACTION_AUTO));
 		PackViewWindow packWindow = ModuleConfig.getInstance().getModule("packView", true) as PackViewWindow;
 		if(packWindow!=null)
 		{

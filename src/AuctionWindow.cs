@@ -81,7 +81,7 @@ public class AuctionWindow : Window
         LoadManager.getInstance().removeResource(UrlManager.ModelPath("auction", "uiatlas"));
         // After the mediator is removed, the notification reopens the pack view.
         AppFacade.getInstance().RemoveMediator(this.mediator.MediatorName);
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("packView", -1, 2, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("packView", -1, ModuleParam.ACTION_CLOSE, null));
     }
 
 

@@ -519,7 +519,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
             {
                 AppFacade.getInstance().SendNotification("sEnterScene", hs);
                 // Reopens the boss window on tab index 2 right after the enter request.
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("BossMainWindow", -1, 2));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("BossMainWindow", -1, ModuleParam.ACTION_CLOSE));
             }
             else
             {

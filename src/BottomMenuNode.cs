@@ -94,7 +94,7 @@ public class BottomMenuNode
 			moduleName = "PiFeng";
 			break;
 		}
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(moduleName, 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(moduleName, 0, ModuleParam.ACTION_AUTO, null));
 	}
 	public bool isOpen()
 	{

@@ -40,7 +40,7 @@ public class CardEndTip : Window
 		pay.setDepth(2);
         pay.onClick = (go) =>
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, ModuleParam.ACTION_AUTO, null));
         };
 		
 		bb = UICreate.createUISprite(gameObject, "defaultBaseboard10", 264, -119);

@@ -111,9 +111,9 @@ public class CarvingWindow : Window
 			if (MainWinUtil.IsOpenedFunction ("CompoundWindow")) 
 			{
 				CompoundWindow.defaultType = 4;
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("CompoundWindow",0, 0));
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFeng",0, 2));
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFengCarving",0, 2));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("CompoundWindow",0, ModuleParam.ACTION_AUTO));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFeng",0, ModuleParam.ACTION_CLOSE));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PiFengCarving",0, ModuleParam.ACTION_CLOSE));
 			}
 		};
 		

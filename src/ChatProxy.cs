@@ -126,7 +126,7 @@ public class ChatProxy : Proxy
 		vo.type = msg.type;
 		vo.msg = msg.msg;
 		// the window hears the detail once it is open, as the pet skills open it
-		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("flaunt", 0, 0));
+		AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("flaunt", 0, ModuleParam.ACTION_AUTO));
 		AppFacade.getInstance ().SendNotification ("rGetFlauntInfo", vo);
 	}
 }

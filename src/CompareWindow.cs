@@ -137,7 +137,7 @@ public class CompareWindow:Window
 		public override void destroy ()
 		{
 			base.destroy ();
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",-1,2,null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("itemDetail",-1,ModuleParam.ACTION_CLOSE,null));
 		}
 		
 		

@@ -38,7 +38,7 @@ public class DeliveryProxy : Proxy
         ByteCode bcc = bc as ByteCode;
         if (bcc.getErrorCode() == ErrorCode.SUCCESS)
         {             
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, 2));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, ModuleParam.ACTION_CLOSE));
         }
     }
     #endregion

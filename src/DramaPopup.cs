@@ -29,7 +29,7 @@ public class DramaPopup : MonoBehaviour
 		}
 		instance.dramaID = id;
 		instance.onPlayEnd = null;
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", 0, 1));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", 0, ModuleParam.ACTION_OPEN));
 	}
 
 	/// <summary>The script's lines, "(u)" replaced by the player's name; null when it has none.</summary>

@@ -332,7 +332,7 @@ public class ExchangeBehaviourWindow : Window {
 							AppFacade.getInstance().SendNotification("sQuickBuy", System.Convert.ToInt32(name));
 				}
 				private void firme(){
-					AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("PayWindow",0,0,null));
+					AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("PayWindow",0,ModuleParam.ACTION_AUTO,null));
 				}
 				private void close(){
 					

@@ -311,28 +311,28 @@ public class ExpPanel : MonoBehaviour {
 
 			if(icon.name == "ExpRole"){
 				if (NewBieUtil.IsGuiding())
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( NewBieUtil.curGuideFun , 0 , 1, pos));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam( NewBieUtil.curGuideFun , 0 , ModuleParam.ACTION_OPEN, pos));
 				else
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("playerInfo", 0 , 1 , pos ));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("playerInfo", 0 , ModuleParam.ACTION_OPEN , pos ));
 			} else if(icon.name == "ExpPack"){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0 , 1 , pos ));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack", 0 , ModuleParam.ACTION_OPEN , pos ));
 			} else if(icon.name == "ExpEquip") {
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("equipintensify", 0 , 1 , pos ));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("equipintensify", 0 , ModuleParam.ACTION_OPEN , pos ));
 			} else if(icon.name == "ExpPet"){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet", 0 , 1 , pos ));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet", 0 , ModuleParam.ACTION_OPEN , pos ));
 			} else if(icon.name == "ExpFaction"){
 				FactionUtil.targetPos = pos;
 				FactionUtil.clickFactionIcon();
 				AppFacade.getInstance().SendNotification("sClickTipIcon", TipsIconVo.GetModuleIdByName("faction"));
 			} else if(icon.name == "ExpMall"){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0 , 1 , pos ));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall", 0 , ModuleParam.ACTION_OPEN , pos ));
 			} else if(icon.name == "ExpRank"){
 				if (MainWinUtil.IsOpenedFunction("ranking",false))
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("ranking", 0 , 1 , pos ));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("ranking", 0 , ModuleParam.ACTION_OPEN , pos ));
 				else
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("achievement", 0 , 1 , pos ));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("achievement", 0 , ModuleParam.ACTION_OPEN , pos ));
 			} else if(icon.name == "ExpAuction"){
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("auction", 0 , 1 , pos ));
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("auction", 0 , ModuleParam.ACTION_OPEN , pos ));
 			}
 		}
 	}

@@ -36,7 +36,7 @@ public class FERankProxy:Proxy
 			vo.py=resMsg.rank_set[j].pixel_y;
 			FactionExpressUtil.lastRankList.Add(vo);
 		}
-		ModuleParam param=new ModuleParam("factionExpressRankWindow",0,0,null);
+		ModuleParam param=new ModuleParam("factionExpressRankWindow",0,ModuleParam.ACTION_AUTO,null);
 		// The list must be filled before this notification, because the view reads it once in
 		// CreateSubviews.
 		AppFacade.getInstance().SendNotification("menuOpen",param);

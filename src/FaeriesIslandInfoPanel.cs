@@ -159,7 +159,7 @@ public class FaeriesIslandInfoPanel : MonoBehaviour {
 
     void onShop(GameObject g)
     {
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("HonorShop", 0, 0));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("HonorShop", 0, ModuleParam.ACTION_AUTO));
     }
 
     void OnDestroy()

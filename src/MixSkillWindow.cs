@@ -85,7 +85,7 @@ public class MixSkillWindow : Window
         toolSkillImage.setPackImageDepth(5);
         toolSkillImage.onClick = delegate(GameObject go)
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MixSkillPanel", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MixSkillPanel", 0, ModuleParam.ACTION_AUTO, null));
         };
 
         mixBtn = UICreate.createButton(wurusai, "合成", 331, -289, 125, 60, 24);

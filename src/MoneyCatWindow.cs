@@ -350,7 +350,7 @@ public class MoneyCatWindow : Window
 		// Closing is ignored while the spin effect is still cycling.
 		if (isShowEffect)
 			return;
-		AppFacade.getInstance ().SendNotification ("menuOpen",new ModuleParam("MoneyCat",0,2));
+		AppFacade.getInstance ().SendNotification ("menuOpen",new ModuleParam("MoneyCat",0,ModuleParam.ACTION_CLOSE));
 	}
 	/// <summary>
 	/// The first call adds a new MoneyCatNumTween to every reel object and appends it to tweenList.

@@ -194,7 +194,7 @@ public class PetFuseItem : MonoBehaviour
         // while currentVO is set, so currentVO is not null here.
         updateBtn.onClick = (GameObject go) =>
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("UpdateFuse", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("UpdateFuse", 0, ModuleParam.ACTION_AUTO, null));
             PetFuseAddWindow.petId = currentVO.petID;
             AppFacade.getInstance().SendNotification("sClickTipIcon", 1040);
         };
@@ -204,7 +204,7 @@ public class PetFuseItem : MonoBehaviour
         petEggBtn = UICreate.createButton(gameObject, "Button_defaultImage", 115, -97, 116, 44);
         petEggBtn.onClick = (GameObject go) =>
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("UseEggFuse", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("UseEggFuse", 0, ModuleParam.ACTION_AUTO, null));
             PetFuseEggWindow.petId = currentVO.petID;
             AppFacade.getInstance().SendNotification("sClickTipIcon", 1040);
         };

@@ -91,7 +91,7 @@ public class PointsShopWindow : Window
         // down.
         AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
         // Reopens the pack view once the shop closes.
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("packView", -1, 2, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("packView", -1, ModuleParam.ACTION_CLOSE, null));
         if (moneyIcon != null)
         {
             GameObject.Destroy(moneyIcon);

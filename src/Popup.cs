@@ -259,7 +259,7 @@ public class Popup : MonoBehaviour
     {
         // Marks the window being closed so its destroy skips the shrink animation.
         MainWinUtil.currentCloseingWindowName = MainWinUtil.preWindowName;
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(MainWinUtil.preWindowName, -1, 2));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(MainWinUtil.preWindowName, -1, ModuleParam.ACTION_CLOSE));
     }
 
     public virtual void show(int index)

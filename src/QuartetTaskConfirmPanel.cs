@@ -47,9 +47,9 @@ public class QuartetTaskConfirmPanel : MonoBehaviour
 
 	private void onClick(GameObject g)
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, 2));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, ModuleParam.ACTION_CLOSE));
 		if (g.name == "Yes")
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, 0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, ModuleParam.ACTION_AUTO));
 		Destroy(gameObject);
 	}
 

@@ -236,7 +236,7 @@ public class RankingWindow : Window
             // next.
             if (RankModelPanel.instance != null) RankModelPanel.instance.SetModelVisible(false);
             MarryUtil.selectedUserId = currRoleId;
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseFlowerWindow", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseFlowerWindow", 0, ModuleParam.ACTION_AUTO, null));
         }
     }
 

@@ -378,7 +378,7 @@ public class ReadMailPane : Window {
 		// The sender name is passed through a static field. WriteMailPane reads it while building
 		// its window.
 		WriteMailPane.sendNameStr = sendName.text;
-		AppFacade.getInstance().SendNotification("menuOpen" , new ModuleParam("writeMail",0,0));
+		AppFacade.getInstance().SendNotification("menuOpen" , new ModuleParam("writeMail",0,ModuleParam.ACTION_AUTO));
 		destroy();
 	}
 	private void deleteMail(UnityEngine.GameObject go){

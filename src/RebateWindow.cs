@@ -124,8 +124,8 @@ public class RebateWindow : Window
         // those arguments. When charging is disabled, only an alert is shown.
         if (MainWinUtil.isOpenCharge)
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, 2, null));
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, 1, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, ModuleParam.ACTION_CLOSE, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, ModuleParam.ACTION_OPEN, null));
         }
         else
         {

@@ -114,7 +114,7 @@ public class SACollectionPanel : BasePanel
             if (!string.IsNullOrEmpty(temp)
                 && (MainWinUtil.IsOpenedFunction(temp, true) || temp == "PayWindow"))
             {
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(temp, 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(temp, 0, ModuleParam.ACTION_AUTO));
             }
         }
     }

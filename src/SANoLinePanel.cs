@@ -80,7 +80,7 @@ public class SANoLinePanel : BasePanel {
         {
             dispose();
             // config["link"] must be present for activities that can have draw_flag 2.
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(config["link"] as string, 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(config["link"] as string, 0, ModuleParam.ACTION_AUTO, null));
         }
     }
 

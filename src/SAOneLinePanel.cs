@@ -132,7 +132,7 @@ public class SAOneLinePanel : BasePanel {
             }
             // PayWindow opens even without the function-open check.
             if (!string.IsNullOrEmpty(linkHash) && (MainWinUtil.IsOpenedFunction(linkHash, true) || linkHash == "PayWindow"))
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(linkHash, 0, 0, null));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(linkHash, 0, ModuleParam.ACTION_AUTO, null));
         }
     }
 

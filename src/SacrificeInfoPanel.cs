@@ -166,7 +166,7 @@ public class SacrificeInfoPanel : MonoBehaviour
 		if (MainWinUtil.isOpenCharge)
 		{
 			NewBieUtil.closeAllWin();
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, 0, null));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow", 0, ModuleParam.ACTION_AUTO, null));
 		}
 		else
 		{

@@ -63,7 +63,7 @@ using UnityEngine;
                 MainWinUtil.OpenFunction("limitedSale", proto.open == 1);
                 AppFacade.getInstance().SendNotification("aShowLimitedSaleIcon");
                 if (proto.open == 0)
-                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("limitedSale", 0, 2, null));
+                    AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("limitedSale", 0, ModuleParam.ACTION_CLOSE, null));
             }
         }
         private void aLimitedSaleAward(object bc)

@@ -40,7 +40,7 @@ public class SettingWindow : Window
 
 	private void onCustomService(GameObject go)
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleParam.CUSTOMSERVICE, 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(ModuleParam.CUSTOMSERVICE, 0, ModuleParam.ACTION_AUTO, null));
 	}
 
 	private void onTabClick(GameObject go)

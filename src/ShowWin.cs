@@ -49,8 +49,8 @@ public class ShowWin
 
 	private void openBoth()
 	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(leftName, 0, 1));
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(rightName, 0, 1));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(leftName, 0, ModuleParam.ACTION_OPEN));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(rightName, 0, ModuleParam.ACTION_OPEN));
 		// The windows build themselves on their first frames, so their data and places follow a
 		// few frames later.
 		FrameTimerManager.getInstance("default").add(3, 1, arrange);

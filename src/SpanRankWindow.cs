@@ -186,7 +186,7 @@ public class SpanRankWindow:Window
             AppFacade.getInstance ().SendNotification ("sSpanRankInfo", currPage);
             break;
         case "btnRecharge":
-            AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("PayWindow", 0, 0));
+            AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("PayWindow", 0, ModuleParam.ACTION_AUTO));
             break;
         }
     }
@@ -202,7 +202,7 @@ public class SpanRankWindow:Window
 
     private void OnCloseClick (GameObject go)
     {
-        AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("SpanRank",0,2));
+        AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("SpanRank",0,ModuleParam.ACTION_CLOSE));
     }
 
     override public void destroy ()

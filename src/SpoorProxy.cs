@@ -128,7 +128,7 @@ public class SpoorProxy : Proxy
         SpoorUtil.newGetId = msg.illusion_id;
         // The look screen is opened with 1 as its last argument, while a click in the trail window
         // passes 0.
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpoorIllusion", 0, 1));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpoorIllusion", 0, ModuleParam.ACTION_OPEN));
         AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack"));
     }
 

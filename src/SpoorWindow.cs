@@ -82,7 +82,7 @@ public class SpoorWindow : Window
 
     void gotoSpoorIllusion(GameObject go)
     {
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpoorIllusion", 0, 0));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SpoorIllusion", 0, ModuleParam.ACTION_AUTO));
         spoorModel.hideSpoor();
     }
 

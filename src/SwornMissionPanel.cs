@@ -206,7 +206,7 @@ public class SwornMissionPanel:MonoBehaviour,ITabbed
 			HookControl.Instance.Stop();
 			// The move runs on a frame timer, after the menu notification below has been sent.
 			FrameTimerManager.getInstance("default").add(3,30,moveTo);
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Sworn",0,2));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Sworn",0,ModuleParam.ACTION_CLOSE));
 		}
 		private void moveTo()
 		{

@@ -313,7 +313,7 @@ public class SwornPanel:MonoBehaviour,ITabbed
 		lblInstruction.gameObject.AddComponent<HreflLabel>();
 	}
 	private void closeWindow(GameObject go){
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Sworn",0,2));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Sworn",0,ModuleParam.ACTION_CLOSE));
 	}
 	private void onBtnClick(GameObject go)
 	{
@@ -421,7 +421,7 @@ public class SwornPanel:MonoBehaviour,ITabbed
 	private void partComany()
 	{
 		AppFacade.getInstance().SendNotification("sPartCompany");
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Sworn",0,2));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Sworn",0,ModuleParam.ACTION_CLOSE));
 	}
 	/// <summary>
 	/// memberCount is taken before setUIData strips the local player, so it counts the full list

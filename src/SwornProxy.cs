@@ -118,7 +118,7 @@ public class SwornProxy:Proxy
 		// Opens the sworn menu on the mission tab; the window reads openIndex when it builds its
 		// tabs.
 		SwornUtil.openIndex = 1;
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Sworn",0,1));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Sworn",0,ModuleParam.ACTION_OPEN));
 	}
 	private void aPartCompany(System.Object evt){
 		if((evt as ByteCode).getErrorCode() != ErrorCode.SUCCESS) return;
@@ -127,6 +127,6 @@ public class SwornProxy:Proxy
 		// Reopens the group panel only while still in a group with at least three members;
 		// otherwise opens the sworn menu.
 		if(SwornUtil.isSworned&&SwornUtil.memberCount>=3)AppFacade.getInstance().SendNotification("sOpenSwornPanel");
-		else AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Sworn",0,2));
+		else AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Sworn",0,ModuleParam.ACTION_CLOSE));
 	}
 }

@@ -48,7 +48,7 @@ public class TWEndWindow :Window
 	}
 
 	void OnRanking(GameObject go) {
-		AppFacade.getInstance ().SendNotification ("menuOpen",new ModuleParam("TowardsWelkinRankWin", 0, 1, null));
+		AppFacade.getInstance ().SendNotification ("menuOpen",new ModuleParam("TowardsWelkinRankWin", 0, ModuleParam.ACTION_OPEN, null));
 		// The ranking window is opened before this popup is destroyed.
 		destroy ();
 	}

@@ -83,7 +83,7 @@ public class TaskDoneTip : Window
 					// otherwise a notice is shown and the panel stays.
 					if(MainWinUtil.IsOpenedFunction("DailyTaskWindow")) {
 						destroy();
-						 AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam("DailyTaskWindow",0,0));
+						 AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam("DailyTaskWindow",0,ModuleParam.ACTION_AUTO));
 					}else{
 						OperateAlert.getInstance().show(LanUtil.getValue(102133));
 					}
@@ -92,7 +92,7 @@ public class TaskDoneTip : Window
 			case "hookBtn": {
 					if(MainWinUtil.IsOpenedFunction("greenFieldWindow")) {
 						destroy();
-						 AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam("greenFieldWindow",0,0));
+						 AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam("greenFieldWindow",0,ModuleParam.ACTION_AUTO));
 					}else{
 						OperateAlert.getInstance().show(LanUtil.getValue(102134));
 					}
@@ -101,7 +101,7 @@ public class TaskDoneTip : Window
 			case "bossBtn": {
 					if(MainWinUtil.IsOpenedFunction("shuShan")) {
 						destroy();
-						 AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam("shuShan",0,0));
+						 AppFacade.getInstance().SendNotification ("menuOpen",new ModuleParam("shuShan",0,ModuleParam.ACTION_AUTO));
 					}else{
 						OperateAlert.getInstance().show(LanUtil.getValue(102135));
 					}

@@ -97,7 +97,7 @@ public class TaskPanel : MonoBehaviour {
 					switch (task.subType ) {
 						case 306:
 							TaskUtil.quartUIType = 1;
-							AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, 0));
+							AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, ModuleParam.ACTION_AUTO));
 							break;
 						case 307:					
 							Hashtable pack = PackListUtil.getInstance().getDataProvides(0);
@@ -119,7 +119,7 @@ public class TaskPanel : MonoBehaviour {
 									}
 								}
 							}
-							AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, 1));
+							AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, ModuleParam.ACTION_OPEN));
 							break;
 						case 310:							
 							// The dungeon prompt only appears while the first child objective has
@@ -301,7 +301,7 @@ public class TaskPanel : MonoBehaviour {
 		TaskVO vo = TaskControl.getInstance().getTaskVO(int.Parse(g.transform.name));
 		 
 		if (vo.traceVO.openStr !=null && vo.state == 3) {
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam(vo.traceVO.openStr.Split(',')[0],0,0));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam(vo.traceVO.openStr.Split(',')[0],0,ModuleParam.ACTION_AUTO));
 		} else if (vo.isFuben && vo.fubenID!=0 && vo.state == 3) {
 			AppFacade.getInstance().SendNotification("sDramaFubenStart",vo.fubenID);
 		} else {
@@ -329,7 +329,7 @@ public class TaskPanel : MonoBehaviour {
 							}
 						}else{
 							TaskUtil.quartUIType = 2;
-							AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, 0));
+							AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, ModuleParam.ACTION_AUTO));
 						}
 						return;
 					case 308:
@@ -342,7 +342,7 @@ public class TaskPanel : MonoBehaviour {
 								}
 							}
 						}
-						AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, 0));
+						AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("QuartetTaskWindow", 0, ModuleParam.ACTION_AUTO));
 						return;	
 					case 310:
 						MyAlert.getInstance().showWindow(LanUtil.getValue(112514),delegate(){
@@ -377,7 +377,7 @@ public class TaskPanel : MonoBehaviour {
 			TaskTrackVO tv = vo.traceVO;
 			string thingId = vo.traceVO.routeVO.thingId.ToString();
 			if (tv.openStr !=null) {
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam(tv.openStr.Split(',')[0],0,0));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam(tv.openStr.Split(',')[0],0,ModuleParam.ACTION_AUTO));
 			} else {
 				if (vo.state==3 && vo.subType == 306)
 					tv.routeVO.action = RolePlayer.NONE;

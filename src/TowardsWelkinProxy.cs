@@ -60,7 +60,7 @@ public class TowardsWelkinProxy : Proxy
     /// </summary>
     private void rEnterTowardsWelkin(object bc)
     {
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, 2, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, ModuleParam.ACTION_CLOSE, null));
         if ((bc as ByteCode).getErrorCode() == ErrorCode.SUCCESS)
         {
         }
@@ -194,7 +194,7 @@ public class TowardsWelkinProxy : Proxy
         }
         else
         {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, 2, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, ModuleParam.ACTION_CLOSE, null));
         }
     }
 
@@ -317,8 +317,8 @@ public class TowardsWelkinProxy : Proxy
                 _vo.fubenExitState = 6;
                 _vo.showFuBenPanelIndex = 1;//exitButton1
                 //打开投票 界面
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, 2, null));
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinRankWin", 0, 2, null));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, ModuleParam.ACTION_CLOSE, null));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinRankWin", 0, ModuleParam.ACTION_CLOSE, null));
             }
             else
             {

@@ -88,7 +88,7 @@ public class TowardsWelkinRankWin : Window
     private void OnCheckVote(GameObject go)
     {
         destroy();
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, 1, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow", 0, ModuleParam.ACTION_OPEN, null));
     }
 
     /// <summary>

@@ -111,7 +111,7 @@ public class TradeProxy : Proxy
             PopupUtil.closeAllWin();
             // The third ModuleParam argument selects the action: 1 here and 0 in the inviter path
             // open the window, 2 closes it.
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, 1, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, ModuleParam.ACTION_OPEN, null));
         }
 
     }
@@ -180,7 +180,7 @@ public class TradeProxy : Proxy
         else
         {
             PopupUtil.closeAllWin();
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, ModuleParam.ACTION_AUTO, null));
             TradeUtil.traderId = msg.role_id;
             TradeUtil.traderName = msg.role_name;
         }
@@ -207,7 +207,7 @@ public class TradeProxy : Proxy
     {
         if (((ByteCode)evt).getErrorCode() != ErrorCode.SUCCESS)
             return;
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, 2, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, ModuleParam.ACTION_CLOSE, null));
     }
 
     // 80400246 - 对方放入交易列表物品(广播) - 10-14-06
@@ -244,7 +244,7 @@ public class TradeProxy : Proxy
             return;
 		AppFacade.getInstance().SendNotification("sGetPackInfo",2);
         AppFacade.getInstance().SendNotification("aTradeSuccess");
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, 2, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Trade", 0, ModuleParam.ACTION_CLOSE, null));
     }
 
     // 80400251 - 对方已经锁定(广播) - 10-14-011

@@ -90,7 +90,7 @@ public class TreasureHuntProxy:Proxy {
 		// while it builds.
 		TreasureHuntUtil.msg = msg;
 
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TreasureHunt", 0, 1, null));	  
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TreasureHunt", 0, ModuleParam.ACTION_OPEN, null));	  
 		SendNotification("rOpenTreasureHunt", msg);
 	}
 	

@@ -241,7 +241,7 @@ public class TreasureHuntWindow:Window {
 		BoxCollider box = previewBtn.gameObject.AddComponent<BoxCollider>();
 		box.size = new UnityEngine.Vector3( 71 , 37 );
 		UIEventListener.Get( box.gameObject ).onClick = ( UnityEngine.GameObject go ) => {
-			AppFacade.getInstance().SendNotification( "menuOpen" , new ModuleParam( "TreasureHuntPreview" , 0 , 0 ) );
+			AppFacade.getInstance().SendNotification( "menuOpen" , new ModuleParam( "TreasureHuntPreview" , 0 , ModuleParam.ACTION_AUTO ) );
 		};
 
 		tempWareh = UICreate.createUIAtlasSimpleBg( imageContain , UrlManager.ModuleAtlasPath( "treasureHunt" , "getReward" , "uiatlas" ) , 88 , -468 , 1 , 1 , 0f );
@@ -259,7 +259,7 @@ public class TreasureHuntWindow:Window {
 		box = tempWareh.gameObject.AddComponent<BoxCollider>();
 		box.size = new UnityEngine.Vector3( 85 , 80 );
 		UIEventListener.Get( box.gameObject ).onClick = ( UnityEngine.GameObject go ) => {
-			AppFacade.getInstance().SendNotification( "menuOpen" , new ModuleParam( "TreasureHuntStock" , 0 , 0 ) );
+			AppFacade.getInstance().SendNotification( "menuOpen" , new ModuleParam( "TreasureHuntStock" , 0 , ModuleParam.ACTION_AUTO ) );
 		};
 
 		moneyBg1 = UICreate.createUISprite( imageContain , "defaultBaseboard14" , 710 , -522 );
@@ -321,13 +321,13 @@ public class TreasureHuntWindow:Window {
 	}
 
 	void onBraveClick( UnityEngine.GameObject go ) {
-		AppFacade.getInstance().SendNotification( "menuOpen" , new ModuleParam( "BraveShop" , 0 , 0 ) );
+		AppFacade.getInstance().SendNotification( "menuOpen" , new ModuleParam( "BraveShop" , 0 , ModuleParam.ACTION_AUTO ) );
 	}
 
 	void OnCloseClick( UnityEngine.GameObject go ) {
 		// Closing goes through "menuOpen" with mode 2 for this module, not by destroying the
 		// window directly.
-		AppFacade.getInstance().SendNotification( "menuOpen" , new ModuleParam( "TreasureHunt" , 0 , 2 ) );
+		AppFacade.getInstance().SendNotification( "menuOpen" , new ModuleParam( "TreasureHunt" , 0 , ModuleParam.ACTION_CLOSE ) );
 	}
 
 	void setMoneyLabel() {

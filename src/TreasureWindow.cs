@@ -230,7 +230,7 @@ public class TreasureWindow : Window {
         BoxCollider col = preview.gameObject.AddComponent<BoxCollider>();
         col.size = new Vector3(84,80);
         UIEventListener.Get(col.gameObject).onClick = (GameObject go) => {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TreasurePreview", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TreasurePreview", 0, ModuleParam.ACTION_AUTO, null));
         };
 
         //暂存仓库
@@ -247,7 +247,7 @@ public class TreasureWindow : Window {
         col = tempWareh.gameObject.AddComponent<BoxCollider>();
         col.size = new Vector3(85,80);
         UIEventListener.Get(col.gameObject).onClick = (GameObject go) => {
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TreasureStock", 0, 0, null));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TreasureStock", 0, ModuleParam.ACTION_AUTO, null));
         };
 
         cutoffline = UICreate.createUIAtlasSimpleBg(imageContain, UrlManager.ModuleAtlasPath("treasure", "cut_off_line", "uiatlas"),185, -404);
@@ -357,7 +357,7 @@ public class TreasureWindow : Window {
     }
 
     private void OnCloseClick(GameObject go) {
-        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Treasure", 0, 2, null));
+        AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Treasure", 0, ModuleParam.ACTION_CLOSE, null));
     }
 
     private void setMoneyLabel() {

@@ -60,7 +60,7 @@ public class WeaponEffectPanel : MonoBehaviour {
 		DramaControl.getInstance().canMove = false;
 		AppFacade.getInstance().SendNotification("hideAllMainPanel",2);
 
-		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("LoginGiftWindow",-1,0,null));
+		AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("LoginGiftWindow",-1,ModuleParam.ACTION_AUTO,null));
 
 		// The player's role id is kept in filterList for the whole sequence; onOver sets it back
 		// to null.

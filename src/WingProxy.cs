@@ -155,8 +155,8 @@ public class WingProxy:Proxy{
 		// passed on only when the window is already open.
 		if(wingIllusionWindow.instance == null)
 		{
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingIllusion",0,0));
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingWindow",-1,0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingIllusion",0,ModuleParam.ACTION_AUTO));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingWindow",-1,ModuleParam.ACTION_AUTO));
 		}else
 			AppFacade.getInstance().SendNotification("rGetWingIllusion", pb);
 	}
@@ -211,7 +211,7 @@ public class WingProxy:Proxy{
 			return;
 		// The body is decoded but not used; the reply only opens the illusion and pack windows.
 		Proto80103201 pb = MsgUtil.unSerialize(b.getBody(), typeof(Proto80103201)) as Proto80103201;
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingIllusion",0,1));
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack",0,2));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingIllusion",0,ModuleParam.ACTION_OPEN));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("pack",0,ModuleParam.ACTION_CLOSE));
 	}
 }

@@ -171,7 +171,7 @@ public class WriteMailPane : Window {
 		
 		// If a pack view was opened alongside, it is reopened on its own when this window closes.
 		if(pack != null){
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("packView",-1,0));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("packView",-1,ModuleParam.ACTION_AUTO));
 			pack = null;
 		}
 		setLocation(-w/2 , h/2  , -10f);

@@ -54,6 +54,6 @@ public class chatLinkEvent : MonoBehaviour
 		if (roleId == PlayerData.getInstance().data.roleId) return;
 		OtherPlayerData.currentWantLookRoleID = roleId;
 		OtherPlayerData.lookType = 2;
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, 0));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, ModuleParam.ACTION_AUTO));
 	}
 }

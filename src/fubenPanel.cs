@@ -606,7 +606,7 @@ public class FubenPanel  {
                 fourxiangPanel = UICreate.create<FourXiangInfoPanel>(content,0,-70,0);
                 // Showing the four-symbol panel also opens the boss main window through a menu
                 // notification. This happens only when the panel is first created.
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("BossMainWindow", -1, 2));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("BossMainWindow", -1, ModuleParam.ACTION_CLOSE));
             }
         }
     }

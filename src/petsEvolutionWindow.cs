@@ -834,7 +834,7 @@ public class petsEvolutionWindow : Window {
 	// 窗口关闭时
 	public override void onClose(GameObject gameobject){
 		destroy ();
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet", 0, 1));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet", 0, ModuleParam.ACTION_OPEN));
 	}
 	
 	public override void destroy(){

@@ -235,7 +235,7 @@ public class scratchCardWindow : Window {
 		RightBgCollider.size = new Vector3(125,110);
 
 		UIEventListener.Get(RightBgCollider.gameObject).onClick = delegate { 
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("prizeListPreview",0,0));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("prizeListPreview",0,ModuleParam.ACTION_AUTO));
 		};
 		#endregion
 		

@@ -210,9 +210,9 @@ public class wingIllusionWindow : Window {
         UIEventListener.Get(returnWingLblol.gameObject).onClick = (btnObj) =>
         {
             //打开翅膀界面
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingWindow", 0, 0));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingWindow", 0, ModuleParam.ACTION_AUTO));
             //把本界面缓存显示调真
-            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingIllusion", -1, 0));
+            AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("wingIllusion", -1, ModuleParam.ACTION_AUTO));
         };
 
 		wingIllusionId = JsonUtil.getMiniObject(config, "illusion_wing_id") as List<object>; 

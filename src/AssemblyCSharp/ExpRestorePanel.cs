@@ -239,7 +239,7 @@ namespace AssemblyCSharp
 			}
 			else
 			{
-                ModuleParam param = new ModuleParam("PayWindow", 0, 0, null);
+                ModuleParam param = new ModuleParam("PayWindow", 0, ModuleParam.ACTION_AUTO, null);
 				AppFacade.getInstance().SendNotification("menuOpen", param);
 			}
 		}

@@ -88,18 +88,18 @@ namespace AssemblyCSharp{
 			}
 		public static void rHasFaction(){
 			if(PlayerData.getInstance().data.factionVo.hasFaction){
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("faction",0,1,targetPos));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("faction",0,ModuleParam.ACTION_OPEN,targetPos));
 			}else{
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionListWindow",0,1,targetPos));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionListWindow",0,ModuleParam.ACTION_OPEN,targetPos));
 			}
 			isClickIcon=false;
 		}
 		public static void rCreateFaction(){
 			// All three menus are sent in this fixed order, so keep the order if the set of
 			// windows changes.
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionCreate",-1,2,null));
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionListWindow",0,2,null));
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("faction",0,0,null));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionCreate",-1,ModuleParam.ACTION_CLOSE,null));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("factionListWindow",0,ModuleParam.ACTION_CLOSE,null));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("faction",0,ModuleParam.ACTION_AUTO,null));
         }
 		public static void rFactionList(Hashtable result){
 			if(result==null)return;

@@ -109,7 +109,7 @@ public class FashionListItem:DragListCell
 	void onBtnClick(GameObject go)
 	{
 		FashionUtil.tipsVo = _data;
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("tipsWindow", 0, 0, null));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("tipsWindow", 0, ModuleParam.ACTION_AUTO, null));
 	}
 
 	bool IsSpecialFashion(string id)

@@ -1035,7 +1035,7 @@ namespace AssemblyCSharp
 					if(PlayerData.getInstance().data.lvl >=NewBieUtil.openWarehouse){
 						WarehouseUtil.openOnNpc = true;
 						MainWinUtil.OpenFunction("Warehouse", true);
-						AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Warehouse",0,0));
+						AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("Warehouse",0,ModuleParam.ACTION_AUTO));
 					}else
 						OperateAlert.getInstance().show(JsonUtil.getString(MainWinUtil.GetModuleConfig(),"Warehouse.1"));
 					
@@ -1063,7 +1063,7 @@ namespace AssemblyCSharp
 				{
 					//所有NPC任务系统入口走相同接口
 					PopupUtil.closeAllWin();
-					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseTaskWindow",0,1));
+					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("chooseTaskWindow",0,ModuleParam.ACTION_OPEN));
 					return;
 				}
 				
@@ -1095,7 +1095,7 @@ namespace AssemblyCSharp
 					}
 					
 					if (!NewBieUtil.IsGuiding() && !NewBieWindow.isShow)
-						AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("npcTalk",0,1));
+						AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("npcTalk",0,ModuleParam.ACTION_OPEN));
 					else if(FpsPanel.isShow) NGUIDebug.Log(NewBieUtil.curGuideFun);
 					if(FightConfig.selectedId == FactionExpressNPC_ID){
 						FECarChooseView.GetInstance().Show();

@@ -45,11 +45,11 @@ namespace AssemblyCSharp
             // type selects the destination: 0 is the dungeon list, 1 is the boss window, and 2 is
             // the boss window opened on tab 2.
             if ((data as ProtoBackDropAct).type == 0)
-                AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenList",0,1)); 
+                AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("fuBenList",0,ModuleParam.ACTION_OPEN)); 
             if ((data as ProtoBackDropAct).type == 1)
-                AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("BossMainWindow",0,1));
+                AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("BossMainWindow",0,ModuleParam.ACTION_OPEN));
             if ((data as ProtoBackDropAct).type == 2)
-                AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("BossMainWindow",2,1));
+                AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("BossMainWindow",2,ModuleParam.ACTION_OPEN));
         }
         protected override void setData(object v)
         {

@@ -183,7 +183,7 @@ public class ShuShanInfoPanel : MonoBehaviour {
     //仇杀记录按钮
     public void OnVendettaRecordIconClick(GameObject go) {
 		AudioUtil.playClickBtnSound();
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("VendettaRecord", 0, 0));
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("VendettaRecord", 0, ModuleParam.ACTION_AUTO));
 	}
 
     //飞头像

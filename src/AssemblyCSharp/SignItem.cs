@@ -272,7 +272,7 @@ namespace AssemblyCSharp
 		// With recharge turned off, only a notice is shown.
 		if(MainWinUtil.isOpenCharge)
 		{
-			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("PayWindow",0,0,null));
+			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("PayWindow",0,ModuleParam.ACTION_AUTO,null));
 		}
 		else
 		{

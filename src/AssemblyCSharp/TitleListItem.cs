@@ -136,7 +136,7 @@ namespace AssemblyCSharp
 		{
 			if (vo.type == 1 && vo.is_current == 0)
 			{ 
-				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("titleauto",0,0,null));
+				AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam("titleauto",0,ModuleParam.ACTION_AUTO,null));
 			}
             TitleWindow.addData(vo);
 			TitlePanel.getInstance().clearCheckStatus();

@@ -122,7 +122,7 @@ namespace AssemblyCSharp
 			{
 					dataList.RemoveAt (0);
 					if (dataList.Count != 0) {
-							AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("titleauto", 0, 1));
+							AppFacade.getInstance ().SendNotification ("menuOpen", new ModuleParam ("titleauto", 0, ModuleParam.ACTION_OPEN));
 					} else
 							isShowing = false;
 			}
