@@ -357,10 +357,10 @@ public class MainPanel
     /// <summary>
     /// 显示隐藏任务与队伍
     /// </summary>
-    /// <param name="isHide"></param>
-    public void hideTaskAndTeam(bool isHide = false)
+    /// <param name="isShow"></param>
+    public void showTaskAndTeam(bool isShow = false)
     {
-        taskAndTeamPanel.show(isHide);
+        taskAndTeamPanel.show(isShow);
     }
 
     public void updateNpcHp(AnData data)
@@ -467,13 +467,13 @@ public class MainPanel
     {
         if (s.showFuBenPanelIndex == 2)
         {
-            hideTaskAndTeam(false);
+            showTaskAndTeam(false);
             FubenRankUtil.showFactionWarPanel(true);
         }
         else
         {
             FubenRankUtil.showFactionWarPanel(false);
-            hideTaskAndTeam(true);
+            showTaskAndTeam(true);
         }
         taskAndTeamPanel.switchToFuben(s);
     }
@@ -483,13 +483,13 @@ public class MainPanel
         // Index 6 selects the mountain-king rank panel. Any other value hides it.
         if (s.showFuBenPanelIndex == 6)
         {
-            hideTaskAndTeam(false);
+            showTaskAndTeam(false);
             FubenRankUtil.showMountainKingPanel(true);
         }
         else
         {
             FubenRankUtil.showMountainKingPanel(false);
-            hideTaskAndTeam(true);
+            showTaskAndTeam(true);
         }
         taskAndTeamPanel.switchToFuben(s);
     }
@@ -498,13 +498,13 @@ public class MainPanel
     {
         if (s.showFuBenPanelIndex == 2)
         {
-            hideTaskAndTeam(false);
+            showTaskAndTeam(false);
             FubenRankUtil.showPanel(true);
         }
         else
         {
             FubenRankUtil.showPanel(false);
-            hideTaskAndTeam(true);
+            showTaskAndTeam(true);
         }
         taskAndTeamPanel.switchToFuben(s);
     }

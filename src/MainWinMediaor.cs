@@ -144,7 +144,7 @@ public class MainWinMediaor : Mediator
 			view.showTopMenu ((bool)body);
 			break;
 		case "hideTaskAndTeam":
-			view.hideTaskAndTeam ((bool)body);
+			view.showTaskAndTeam ((bool)body);
 			break;
 		case "hideTaskTeam":
 			view.hideTaskTeam ((bool)body);
