@@ -607,9 +607,9 @@ public class MainPanel
 
     }
 
-    public void hideTaskTeam(bool hide)
+    public void showTaskTeam(bool isShow)
     {
-        taskAndTeamPanel.show(hide);
+        taskAndTeamPanel.show(isShow);
     }
     public void hideHookIcon(int hide)
     {

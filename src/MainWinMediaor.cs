@@ -147,7 +147,7 @@ public class MainWinMediaor : Mediator
 			view.showTaskAndTeam ((bool)body);
 			break;
 		case "hideTaskTeam":
-			view.hideTaskTeam ((bool)body);
+			view.showTaskTeam ((bool)body);
 			break;
 		case "hideTaskTishi":
 			view.hideTaskTishi ((bool)body);
