@@ -152,7 +152,7 @@ namespace AssemblyCSharp
 				AppFacade.getInstance().SendNotification("fubenEnter", vo);
 				AppFacade.getInstance().SendNotification("fubenButton", vo);
 				AppFacade.getInstance().SendNotification("showMiniMap", false);
-				TaskAndTeamPanel.instance.ActivityHide(false);
+				TaskAndTeamPanel.instance.ShowActivity(false);
 			}else if (sceneId == FuBenUtil.FACTION_GUARD_SCENEID) {
 				vo.fubenExitState = 7;
 				vo.showFuBenPanelIndex = 4;
@@ -244,7 +244,7 @@ namespace AssemblyCSharp
                 AppFacade.getInstance().SendNotification("fubenEnter", vo);
                 AppFacade.getInstance().SendNotification("fubenButton", vo);
                 AppFacade.getInstance().SendNotification("showMiniMap", false);
-                TaskAndTeamPanel.instance.ActivityHide(false);
+                TaskAndTeamPanel.instance.ShowActivity(false);
             }
 			else if (isZhanYaoFuBen()) {
 				AppFacade.getInstance().SendNotification("sFubenInfo");
@@ -253,7 +253,7 @@ namespace AssemblyCSharp
 				AppFacade.getInstance().SendNotification("fubenEnter", vo);
 				AppFacade.getInstance().SendNotification("fubenButton", vo);
 				AppFacade.getInstance().SendNotification("showMiniMap", true);
-				TaskAndTeamPanel.instance.ActivityHide(false);
+				TaskAndTeamPanel.instance.ShowActivity(false);
 			}
             else if (isCoupleFuben())
             {
@@ -268,7 +268,7 @@ namespace AssemblyCSharp
             {
 				AppFacade.getInstance().SendNotification("sFubenInfo");
                 AppFacade.getInstance().SendNotification("hideTopMenu", false);
-				TaskAndTeamPanel.instance.ActivityHide(false);
+				TaskAndTeamPanel.instance.ShowActivity(false);
 				vo.showFuBenPanelIndex = 1;
                 AppFacade.getInstance().SendNotification("fubenEnter", vo);
                 AppFacade.getInstance().SendNotification("fubenButton", vo);
@@ -295,7 +295,7 @@ namespace AssemblyCSharp
                 AppFacade.getInstance().SendNotification("fubenEnter", vo);
                 AppFacade.getInstance().SendNotification("fubenButton", vo);
                 AppFacade.getInstance().SendNotification("showMiniMap", false);
-				TaskAndTeamPanel.instance.ActivityHide(false);
+				TaskAndTeamPanel.instance.ShowActivity(false);
             }
             else if (isTaiXuMiShi())
             {
@@ -351,7 +351,7 @@ namespace AssemblyCSharp
                 AppFacade.getInstance().SendNotification("fubenButton", vo);
                 AppFacade.getInstance().SendNotification("showMiniMap", false);
                 isTaiXu = true;
-				TaskAndTeamPanel.instance.ActivityHide(false);
+				TaskAndTeamPanel.instance.ShowActivity(false);
             }
             else if (isPeakEliminate() || isPeakPromot() || isFactionVS())
             {
@@ -367,7 +367,7 @@ namespace AssemblyCSharp
                 AppFacade.getInstance().SendNotification("fubenButton", vo);
                 if (!isFactionVS())
                 {
-                    TaskAndTeamPanel.instance.ActivityHide(false);
+                    TaskAndTeamPanel.instance.ShowActivity(false);
                     AppFacade.getInstance().SendNotification("showMiniMap", false);
                 }
             }
@@ -377,7 +377,7 @@ namespace AssemblyCSharp
 				vo.showFuBenPanelIndex = 1;
 				AppFacade.getInstance().SendNotification("fubenEnter", vo);
 				AppFacade.getInstance().SendNotification("fubenButton", vo);
-				TaskAndTeamPanel.instance.ActivityHide(false);
+				TaskAndTeamPanel.instance.ShowActivity(false);
 			}
             else if (sceneId == XIAN_YU_ZHENG_BA)
             {
@@ -494,7 +494,7 @@ namespace AssemblyCSharp
 				vo.fubenExitState = 2;
 				AppFacade.getInstance().SendNotification("fubenEnter", vo);
 				AppFacade.getInstance().SendNotification("fubenButton", vo);
-				TaskAndTeamPanel.instance.ActivityHide(false);
+				TaskAndTeamPanel.instance.ShowActivity(false);
 			}
             else if (sceneId == GONG_BOSS || sceneId == LIPUSH_BOSS)
             {
@@ -528,7 +528,7 @@ namespace AssemblyCSharp
                 vo.fubenExitState = 2;
                 AppFacade.getInstance().SendNotification("fubenEnter", vo);
                 AppFacade.getInstance().SendNotification("fubenButton", vo);
-                TaskAndTeamPanel.instance.ActivityHide(false);
+                TaskAndTeamPanel.instance.ShowActivity(false);
             }
             else if (sceneId == HUNTER)
             {
@@ -651,7 +651,7 @@ namespace AssemblyCSharp
                     resetToNormalScene();
                 AppFacade.getInstance().SendNotification("showMiniMap", true);
                 ExitEffect.showEffect = true; 
-				TaskAndTeamPanel.instance.ActivityHide(true);
+				TaskAndTeamPanel.instance.ShowActivity(true);
 				TaskAndTeamPanel.instance.Hide(false);
 
                 // LIPUSH_BOSS also hides the task panel here, although it does not block the reset

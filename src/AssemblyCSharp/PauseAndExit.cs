@@ -184,7 +184,7 @@ namespace AssemblyCSharp
 			{
 				TaskAndTeamPanel.instance.Hide(false);
 			}
-			TaskAndTeamPanel.instance.ActivityHide(true);
+			TaskAndTeamPanel.instance.ShowActivity(true);
 
 			if(onclick != null)
 			{

@@ -267,14 +267,14 @@ public class TaskAndTeamPanel{
 		content.SetActive(!b);
 	}
 	//設置活動是否隱藏
-	public void ActivityHide(bool b){
+	public void ShowActivity(bool isShow){
 		// In kill-people mode the nearby tab's visibility is left untouched, but is_fuben still
-		// follows b.
+		// follows isShow.
 		if(!FuBenUtil.isKillPeople())
-		btnActivity.gameObject.SetActive(b);
-		is_fuben = !b;
+		btnActivity.gameObject.SetActive(isShow);
+		is_fuben = !isShow;
 		//修复拖动到伸缩后 ，右边按钮扩展硬显示的bug 
-		if(!b){
+		if(!isShow){
 			// The docked arrow is at 252 with the nearby tab showing and at 188 without it; only a
 			// docked arrow is moved, so a slid-out arrow at 325 stays put.
 			if(btnExpand.transform.localPosition==new Vector3(252,0,0))
