@@ -63,37 +63,37 @@ namespace AssemblyCSharp
 			}
         }
 		
-		public void hide(bool b){
+		public void show(bool isShow){
 			// While collapsed, showing restores the collapsed arrow state and leaves the icons
 			// hidden; hiding turns off only the arrows.
 			if(isHide){
-				if(b){
+				if(isShow){
 					refreshCurrentState();
 				}else{
-					rightArrowsIcon.gameObject.SetActive(b);
-					leftArrowsIcon.gameObject.SetActive(b);
+					rightArrowsIcon.gameObject.SetActive(isShow);
+					leftArrowsIcon.gameObject.SetActive(isShow);
 				}
 			}else{
-				// While expanded, the icons follow b; when shown, only the arrow for this side
+				// While expanded, the icons follow isShow; when shown, only the arrow for this side
 				// stays on.
 				CustomInlayButton btn;
 				int i = 0;
 				int iconCount = iconList == null ? 0 : iconList.Count;
 				for(;i<iconCount;i++){
 					btn = iconList[i];
-					btn.gameObject.SetActive(b);
+					btn.gameObject.SetActive(isShow);
 				}
-				if(b){
+				if(isShow){
 					if(_type == RIGHT){
-						rightArrowsIcon.gameObject.SetActive(b);
-						leftArrowsIcon.gameObject.SetActive(!b);
+						rightArrowsIcon.gameObject.SetActive(isShow);
+						leftArrowsIcon.gameObject.SetActive(!isShow);
 					}else{
-						rightArrowsIcon.gameObject.SetActive(!b);
-						leftArrowsIcon.gameObject.SetActive(b);
+						rightArrowsIcon.gameObject.SetActive(!isShow);
+						leftArrowsIcon.gameObject.SetActive(isShow);
 					}
 				}else{
-					rightArrowsIcon.gameObject.SetActive(b);
-					leftArrowsIcon.gameObject.SetActive(b);
+					rightArrowsIcon.gameObject.SetActive(isShow);
+					leftArrowsIcon.gameObject.SetActive(isShow);
 				}
 			}				
 		}
