@@ -151,7 +151,7 @@ public class PropItem : MonoBehaviour {
         btn_change(data.left_times);
         check_buy_type(data.left_times);
         isShow = !(this.GetType());
-        HideSomeThing(isShow);
+        ShowLeftTimes(isShow);
         image.Value = vo;
         image.gameObject.SetActive(true);
     }
@@ -196,7 +196,7 @@ public class PropItem : MonoBehaviour {
         return isUnlimit;
     }
 
-    private void HideSomeThing(bool isShow)
+    private void ShowLeftTimes(bool isShow)
     {
         lbl_lefttimes.gameObject.SetActive(isShow);
 
