@@ -156,7 +156,7 @@ public class PropGiftItem : MonoBehaviour {
         // -1.
         isShow =!(this.GetType());
         ResetButton();
-        HideSomeThing(isShow);
+        ShowLeftTimes(isShow);
         for (int i = 0; i < data.items.Count; i++)
         {
             // MoreUtil returns a vo per prop id; its bind and amount are overwritten with the
@@ -223,7 +223,7 @@ public class PropGiftItem : MonoBehaviour {
         return isUnlimit;
     }
 
-    private void HideSomeThing(bool isShow) { 
+    private void ShowLeftTimes(bool isShow) { 
          lbl_lefttimes.gameObject.SetActive (isShow);
    
     }
