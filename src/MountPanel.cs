@@ -1233,7 +1233,7 @@ public class MountPanel : MonoBehaviour, ITabbed
         if (current_mount_grade >= startgrade && current_mount_grade < startgrade + 3)
         {
             lstPoint = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), currentMountShape + ".mountPoint") as List<object>;
-            HideMountPoint(false);
+            ShowMountPoint(false);
             HideAnimator(false);
             // Shapes 600000004 and 600000005 keep their animators running in the basic band as
             // well, so this second call overrides the HideAnimator(false) just above.
@@ -1245,14 +1245,14 @@ public class MountPanel : MonoBehaviour, ITabbed
         else if (current_mount_grade >= startgrade + 3)
         {
             lstPoint = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), currentMountShape + ".mountPoint7") as List<object>;
-            HideMountPoint(true);
+            ShowMountPoint(true);
             HideAnimator(true);
         }
         else
         {
             lstPoint = null;
 
-            HideMountPoint(false);
+            ShowMountPoint(false);
             HideAnimator(false);
         }
 
@@ -1305,7 +1305,7 @@ public class MountPanel : MonoBehaviour, ITabbed
             effectPoint.gameObject.GetComponent<Animator>().enabled = is_hide;
     }
 
-    void HideMountPoint(bool is_hide)
+    void ShowMountPoint(bool isShow)
     {
         if (JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), currentMountShape + ".point") != null)
         {
@@ -1313,7 +1313,7 @@ public class MountPanel : MonoBehaviour, ITabbed
             for (int i = 0; i < lstPoint.Count; i++)
             {
                 List<object> lstPointPath = lstPoint[i] as List<object>;
-                HidePoint((string)lstPointPath[0], (string)lstPointPath[1],is_hide);
+                HidePoint((string)lstPointPath[0], (string)lstPointPath[1],isShow);
             }
         }
     }
