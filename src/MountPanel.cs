@@ -1313,12 +1313,12 @@ public class MountPanel : MonoBehaviour, ITabbed
             for (int i = 0; i < lstPoint.Count; i++)
             {
                 List<object> lstPointPath = lstPoint[i] as List<object>;
-                HidePoint((string)lstPointPath[0], (string)lstPointPath[1],isShow);
+                ShowPoint((string)lstPointPath[0], (string)lstPointPath[1],isShow);
             }
         }
     }
 
-    void HidePoint(string pos, string name,bool is_hide)
+    void ShowPoint(string pos, string name,bool isShow)
     {
         Transform effectPoint;
         if (pos == "")
@@ -1330,7 +1330,7 @@ public class MountPanel : MonoBehaviour, ITabbed
             effectPoint = mountGo.transform.FindChild(name);
         }
         if (effectPoint != null)
-            effectPoint.gameObject.SetActive(is_hide);
+            effectPoint.gameObject.SetActive(isShow);
     }
     
     public void loadMountEffect(LoadParam param)
