@@ -1234,26 +1234,26 @@ public class MountPanel : MonoBehaviour, ITabbed
         {
             lstPoint = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), currentMountShape + ".mountPoint") as List<object>;
             ShowMountPoint(false);
-            HideAnimator(false);
+            EnableAnimator(false);
             // Shapes 600000004 and 600000005 keep their animators running in the basic band as
-            // well, so this second call overrides the HideAnimator(false) just above.
+            // well, so this second call overrides the EnableAnimator(false) just above.
             if (currentMountShape == 600000004 || currentMountShape==600000005)
-                HideAnimator(true);
+                EnableAnimator(true);
             else
-                HideAnimator(false);
+                EnableAnimator(false);
         }
         else if (current_mount_grade >= startgrade + 3)
         {
             lstPoint = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), currentMountShape + ".mountPoint7") as List<object>;
             ShowMountPoint(true);
-            HideAnimator(true);
+            EnableAnimator(true);
         }
         else
         {
             lstPoint = null;
 
             ShowMountPoint(false);
-            HideAnimator(false);
+            EnableAnimator(false);
         }
 
 
@@ -1277,7 +1277,7 @@ public class MountPanel : MonoBehaviour, ITabbed
         }
     }
 
-    void HideAnimator(bool is_hide)
+    void EnableAnimator(bool isEnabled)
     {
         if (JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), currentMountShape + ".animator") != null)
         {
@@ -1285,7 +1285,7 @@ public class MountPanel : MonoBehaviour, ITabbed
             for (int i = 0; i < lstPoint.Count; i++)
             {
                 List<object> lstPointPath = lstPoint[i] as List<object>;
-                HideAnima((string)lstPointPath[0], (string)lstPointPath[1], is_hide);
+                HideAnima((string)lstPointPath[0], (string)lstPointPath[1], isEnabled);
             }
         }
     }
