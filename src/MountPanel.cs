@@ -1165,11 +1165,11 @@ public class MountPanel : MonoBehaviour, ITabbed
             // model is shown unlocked.
             if (currentMountShape == 600000010)
             {
-                HideAnima("", "zuoqi_100",true);
+                EnableAnima("", "zuoqi_100",true);
             }
             if(currentMountShape == 600001001)
             {
-                HideAnima("", "zuoqi_110",true);
+                EnableAnima("", "zuoqi_110",true);
             }
             phantomTypeBtn.enable = true;
         }
@@ -1285,12 +1285,12 @@ public class MountPanel : MonoBehaviour, ITabbed
             for (int i = 0; i < lstPoint.Count; i++)
             {
                 List<object> lstPointPath = lstPoint[i] as List<object>;
-                HideAnima((string)lstPointPath[0], (string)lstPointPath[1], isEnabled);
+                EnableAnima((string)lstPointPath[0], (string)lstPointPath[1], isEnabled);
             }
         }
     }
 
-    void HideAnima(string point, string name, bool is_hide)
+    void EnableAnima(string point, string name, bool isEnabled)
     {
         Transform effectPoint;
         if (point == "")
@@ -1302,7 +1302,7 @@ public class MountPanel : MonoBehaviour, ITabbed
             effectPoint = mountGo.transform.FindChild(name);
         }
         if (effectPoint != null)
-            effectPoint.gameObject.GetComponent<Animator>().enabled = is_hide;
+            effectPoint.gameObject.GetComponent<Animator>().enabled = isEnabled;
     }
 
     void ShowMountPoint(bool isShow)
