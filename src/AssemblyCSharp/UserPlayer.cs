@@ -1891,15 +1891,15 @@ namespace AssemblyCSharp
 				// and the extra parts and animators are shown.
 				if (lvl >= grade && lvl < grade + 3) {
 					mountPoints = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".mountPoint") as List<object>;
-					HideMountPoint(false);
+					ShowMountPoint(false);
 					HideAnimator(false);
 				} else if (lvl >= grade + 3) {
 					mountPoints = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".mountPoint7") as List<object>;
-					HideMountPoint(true);
+					ShowMountPoint(true);
 					HideAnimator(true);
 				} else {
 					mountPoints = null;
-					HideMountPoint(false);
+					ShowMountPoint(false);
 					HideAnimator(false);
 				}
 				if (MountEvolutionConfig.isIllusionMount(usData.mountsData.srcCid)) {
@@ -1942,7 +1942,7 @@ namespace AssemblyCSharp
 			}
 		}
 
-		private void HideMountPoint(bool is_hide)
+		private void ShowMountPoint(bool isShow)
 		{
 			if(JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".point") != null)
 			{
@@ -1950,7 +1950,7 @@ namespace AssemblyCSharp
 				for (int i = 0; i < points.Count; i++)
 				{
 					List<object> arr = points[i] as List<object>;
-					HidePoint((string)arr[0], (string)arr[1], is_hide);
+					HidePoint((string)arr[0], (string)arr[1], isShow);
 				}
 			}
 		}
