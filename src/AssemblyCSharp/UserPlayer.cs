@@ -1950,12 +1950,12 @@ namespace AssemblyCSharp
 				for (int i = 0; i < points.Count; i++)
 				{
 					List<object> arr = points[i] as List<object>;
-					HidePoint((string)arr[0], (string)arr[1], isShow);
+					ShowPoint((string)arr[0], (string)arr[1], isShow);
 				}
 			}
 		}
 	
-		private void HidePoint(string pos, string name, bool is_hide)
+		private void ShowPoint(string pos, string name, bool isShow)
 		{
 			Transform temp;
 			if (pos == "") {
@@ -1963,7 +1963,7 @@ namespace AssemblyCSharp
 			} else {
 				temp = mount.transform.FindChild(name);
 			}
-			if (temp != null) temp.gameObject.SetActive(is_hide);
+			if (temp != null) temp.gameObject.SetActive(isShow);
 		}
 		
 		private void HideAnimator(bool is_hide)
