@@ -1892,15 +1892,15 @@ namespace AssemblyCSharp
 				if (lvl >= grade && lvl < grade + 3) {
 					mountPoints = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".mountPoint") as List<object>;
 					ShowMountPoint(false);
-					HideAnimator(false);
+					EnableAnimator(false);
 				} else if (lvl >= grade + 3) {
 					mountPoints = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".mountPoint7") as List<object>;
 					ShowMountPoint(true);
-					HideAnimator(true);
+					EnableAnimator(true);
 				} else {
 					mountPoints = null;
 					ShowMountPoint(false);
-					HideAnimator(false);
+					EnableAnimator(false);
 				}
 				if (MountEvolutionConfig.isIllusionMount(usData.mountsData.srcCid)) {
 				    mountPoints = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".mountPoint") as List<object>;
@@ -1966,7 +1966,7 @@ namespace AssemblyCSharp
 			if (temp != null) temp.gameObject.SetActive(isShow);
 		}
 		
-		private void HideAnimator(bool is_hide)
+		private void EnableAnimator(bool isEnabled)
 		{
 			if(JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".animator") != null)
 			{
@@ -1974,7 +1974,7 @@ namespace AssemblyCSharp
 				for (int i = 0; i < points.Count; i++)
 				{
 					List<object> arr = points[i] as List<object>;
-					HideAnima((string)arr[0], (string)arr[1], is_hide);
+					HideAnima((string)arr[0], (string)arr[1], isEnabled);
 				}
 			}
 		}
