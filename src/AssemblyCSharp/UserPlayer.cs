@@ -1974,12 +1974,12 @@ namespace AssemblyCSharp
 				for (int i = 0; i < points.Count; i++)
 				{
 					List<object> arr = points[i] as List<object>;
-					HideAnima((string)arr[0], (string)arr[1], isEnabled);
+					EnableAnima((string)arr[0], (string)arr[1], isEnabled);
 				}
 			}
 		}
 		
-		private void HideAnima(string point,string name,bool is_hide)
+		private void EnableAnima(string point,string name,bool isEnabled)
 		{
 			Transform temp;
 			if (point == "") {
@@ -1987,7 +1987,7 @@ namespace AssemblyCSharp
 			} else {
 				temp = mount.transform.FindChild(name);
 			}
-			if (temp != null) temp.gameObject.GetComponent<Animator>().enabled = is_hide;
+			if (temp != null) temp.gameObject.GetComponent<Animator>().enabled = isEnabled;
 		}
 
 		/// <summary>
@@ -2065,10 +2065,10 @@ namespace AssemblyCSharp
 				myTr = _avatar.transform.Find("root/root_zhixing/name").gameObject.transform;
 			SetLabelPosIsMouter();
 			if (usData.mountsData.srcCid == "600000010") {
-				HideAnima("","zuoqi_100",true);
+				EnableAnima("","zuoqi_100",true);
 			}
 			if (usData.mountsData.srcCid == "600001001") {
-				HideAnima("","zuoqi_110",true);
+				EnableAnima("","zuoqi_110",true);
 			}
 			if (usData.mountsData.srcCid == "600000019" && wingObj != null)
 				wingObj.transform.localPosition = new Vector3(20000f, 0, 0);
