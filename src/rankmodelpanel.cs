@@ -118,14 +118,14 @@ public class RankModelPanel : MonoBehaviour
         //特殊处理
         if (currentModelCid == "600000010") //不死鸟
         {
-            HideAnima("", "zuoqi_100", true);
+            EnableAnima("", "zuoqi_100", true);
             mountOrPetGo.transform.localPosition = new Vector3(255, -556, -500);
             mountOrPetGo.transform.eulerAngles = new Vector3(22, 149, 2.5f);
         }
         //特殊处理
         if (currentModelCid == "600001001") //银狼
         {
-            HideAnima("", "zuoqi_110", true);
+            EnableAnima("", "zuoqi_110", true);
             mountOrPetGo.transform.localPosition = new Vector3(269, -545, -500);
             mountOrPetGo.transform.eulerAngles = new Vector3(0f, 150f, 0f);
         }
@@ -260,7 +260,7 @@ public class RankModelPanel : MonoBehaviour
     /// The point argument does not change the lookup; both branches search for name directly under
     /// the model root.
     /// </summary>
-    private void HideAnima(string point,string name,bool is_hide)
+    private void EnableAnima(string point,string name,bool isEnabled)
     {
         Transform temp;
         if (point == "")
@@ -271,7 +271,7 @@ public class RankModelPanel : MonoBehaviour
             temp = mountOrPetGo.transform.FindChild(name);
         }
         if (temp != null)
-            temp.gameObject.GetComponent<Animator>().enabled = is_hide;
+            temp.gameObject.GetComponent<Animator>().enabled = isEnabled;
     }
 
 
