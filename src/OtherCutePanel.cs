@@ -793,7 +793,7 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 	}
 
 	// 隐藏播放动画
-	private void HideAnima(string point, string name, bool is_hide)
+	private void EnableAnima(string point, string name, bool isEnabled)
 	{
 		Transform objTrans;
 		// With an empty point the child is looked up by name; otherwise it is looked up by point.
@@ -809,7 +809,7 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		
 		if (objTrans != null)
 		{
-			objTrans.gameObject.GetComponent<Animator>().enabled = is_hide;
+			objTrans.gameObject.GetComponent<Animator>().enabled = isEnabled;
 		}
 	}
 
@@ -830,7 +830,7 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		// of a named child.
 		if(mountModelName == "600000010"){//双核死侍（轩辕）
 			mountModel.transform.localPosition = new Vector3(686,-418f,-500);
-			HideAnima("","zuoqi_100",true);
+			EnableAnima("","zuoqi_100",true);
 		}
 		if(mountModelName == "600000013"){//火焰猎豹（龙挽雷车）
 			mountModel.transform.eulerAngles = new Vector3(20,-150f,5);
@@ -843,7 +843,7 @@ public class OtherCutePanel : MonoBehaviour,ITabbed{
 		}
 		if(mountModelName == "600001001"){//飞天仙魄(二郎鹰魄)
 			mountModel.transform.localPosition = new Vector3(712,-450f,-500);
-			HideAnima("","zuoqi_110",true);
+			EnableAnima("","zuoqi_110",true);
 		}
 	}
 
