@@ -611,10 +611,10 @@ public class MainPanel
     {
         taskAndTeamPanel.show(isShow);
     }
-    public void hideHookIcon(int hide)
+    public void hideHookIcon(int iconState)
     {
         // 0 means hide the hook icon, and any other value shows it.
-        topRightPanel.hideHookIcon(hide == 0);
+        topRightPanel.hideHookIcon(iconState == 0);
     }
 
     public void setMapName()
