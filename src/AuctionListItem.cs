@@ -91,7 +91,7 @@ public class AuctionListItem : DragListCell
 		// The ToolVO handed to the buy window is rebuilt here so it carries the listing's count,
 		// currency and the listing itself.
 		this.toolData = MoreUtil.PackVo(auctionData.id);
-		this.toolData.bind = 0;
+		this.toolData.bind = ToolUtil.UN_BIND;
 		this.toolData.counts = this.auctionData.counts;
 		this.toolData.auctionData = this.auctionData;
 		this.toolData.auctionData.moneyType = this.auctionData.moneyType;

@@ -146,7 +146,7 @@ public class BindWindow : Window
         {
             if (PlayerInfoUtil.equipList.ContainsKey(i))
             {
-                if (PlayerInfoUtil.equipList[i].bind == 0)
+                if (PlayerInfoUtil.equipList[i].bind == ToolUtil.UN_BIND)
                     return 0;//背包页
             }
         }

@@ -707,7 +707,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
                 string str = JsonUtil.getString(awards[aid], "id");
                 ToolVO tool = new ToolVO();
                 tool = MoreUtil.PackVo(str);
-                tool.packType = 4;
+                tool.packType = (int)PackIndex.Material;
                 ProtoSuit xilian = new ProtoSuit();
                 xilian.color = tool.color;
                 xilian.count = 1;
@@ -741,7 +741,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
     {
         ToolVO tool = new ToolVO();
         tool = MoreUtil.PackVo("204000001");
-        tool.packType = 4;
+        tool.packType = (int)PackIndex.Material;
         ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, tool);
     }
     public void rBossData(int id)
@@ -831,7 +831,7 @@ public class BossBasePanel : MonoBehaviour,ITabbed
                 string str = JsonUtil.getString(awards[aid], "id");
                 ToolVO tool = new ToolVO();
                 tool = MoreUtil.PackVo(str);
-                tool.packType = 4;
+                tool.packType = (int)PackIndex.Material;
                 ProtoSuit xilian = new ProtoSuit();
                 xilian.color = tool.color;
                 xilian.count = 1;

@@ -459,7 +459,7 @@ public class CompoundWindow : Window
 				if (GodRingUtil.godRingIdList.Contains (clickData.needItem[i].obj_id))
 				{	
 					needVo.counts += 1;
-					needVo.bind = 2;										
+					needVo.bind = ToolUtil.BINDED;										
 				}
 				needNum = needVo.counts;
 				//针对部分物品需要X个成功率攒在一起形成的组合做出的改变

@@ -149,7 +149,7 @@ public class GodRingPanel : MonoBehaviour
 	{
 		ToolVO vo=new ToolVO();
 		vo=MoreUtil.PackVo("201300011");
-		vo.packType=4;
+		vo.packType=(int)PackIndex.Material;
 		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL,vo);
 	}
 	void OnDestroy()

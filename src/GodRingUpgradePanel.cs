@@ -280,7 +280,7 @@ public class GodRingUpgradePanel : MonoBehaviour
 	{
 		ToolVO toolVO = new ToolVO();
 		toolVO = MoreUtil.PackVo("201300011");
-		toolVO.packType = 4;
+		toolVO.packType = (int)PackIndex.Material;
 		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVO);
 	}
 

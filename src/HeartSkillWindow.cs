@@ -130,7 +130,7 @@ public class HeartSkillWindow : Window
 	{
 		ToolVO toolVo = new ToolVO();
 		toolVo = MoreUtil.PackVo("201300015");
-		toolVo.packType = 4;
+		toolVo.packType = (int)PackIndex.Material;
 		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVo);
 	}
 

@@ -215,7 +215,7 @@ public class MECompoundWindow : Window
 		foreach (int index in compoundIndexList)
 		{
 			EquipVO vo = packMountEquip[index] as EquipVO;
-			if (vo.bind == 2) return true;
+			if (vo.bind == ToolUtil.BINDED) return true;
 		}
 		return false;
 	}

@@ -240,7 +240,7 @@ public class PetFuseAddWindow : Window
             object itu = JsonUtil.getMiniObject(MountEvolutionConfig.getPetConfig(), "fuseTool."+i);
             FuseItemVO myMountVO = new FuseItemVO();
             myMountVO.id = JsonUtil.getString(itu, "id");
-            myMountVO.bind = 0;
+            myMountVO.bind = ToolUtil.UN_BIND;
             myMountVO.posID = i;
             myMountVO.petId = petId;
             myMountVO.exp = JsonUtil.getString(itu, "exp");

@@ -184,7 +184,7 @@ public class SoulWeaponPropertyPanel : MonoBehaviour
     {
         ToolVO vo = new ToolVO();
         vo = MoreUtil.PackVo("201300021");
-        vo.packType = 4;
+        vo.packType = (int)PackIndex.Material;
         AssemblyCSharp.ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, vo);
     }
 

@@ -145,7 +145,7 @@ public class SoulWeaponSkillWindow : Window
 	{
 		ToolVO toolVO = new ToolVO();
 		toolVO = MoreUtil.PackVo("201300022");
-		toolVO.packType = 4;
+		toolVO.packType = (int)PackIndex.Material;
 		ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, toolVO);
 	}
 

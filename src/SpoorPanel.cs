@@ -182,7 +182,7 @@ public class SpoorPanel : MonoBehaviour
     {
         ToolVO Vo = new ToolVO();
         Vo = MoreUtil.PackVo("201300017");
-        Vo.packType = 4;
+        Vo.packType = (int)PackIndex.Material;
         ItemDetailUtil.openDetail(WindowManager._WINDOW_ID.PROP_DETAIL, Vo);
     }
 

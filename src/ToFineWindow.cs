@@ -401,14 +401,14 @@ public class ToFineWindow : Window
                     isEnough = false;
 
                 // Bind 2 stays 2 only when enough bound material is owned; bind 0 always gives 0.
-                if (currEquip.bind == 2)
+                if (currEquip.bind == ToolUtil.BINDED)
                 {
                     if(ToolUtil.IsEnoughBindMaterial(materialId, JsonUtil.getInt(materialObj, "1")))
                     resultBind = 2;
                     else
                         resultBind = 0;
                 }
-                else if (currEquip.bind == 0)
+                else if (currEquip.bind == ToolUtil.UN_BIND)
                 {
                     resultBind = 0;
                 }
@@ -417,7 +417,7 @@ public class ToFineWindow : Window
         }
 
         // Bind 4 always carries over, whatever the materials.
-        if (currEquip.bind == 4)
+        if (currEquip.bind == ToolUtil.BINDED_FOREVER)
             resultBind = 4;
 
         // Shows the gold needed to cover the coin shortfall for this cost.
@@ -427,7 +427,7 @@ public class ToFineWindow : Window
     private void onOneBtnClick(GameObject gameObject)
     {
         // 根据精练提示绑定消息来提醒玩家
-        if (currEquip.bind == 2 && resultBind == 0)
+        if (currEquip.bind == ToolUtil.BINDED && resultBind == 0)
         {
             // Confirmation shows only when the current item has bind 2 and the refined one is
             // predicted as bind 0; otherwise the request goes out at once.

@@ -374,13 +374,13 @@ public class ToGoldWindow : Window
 				
 				// A piece with bind 2 keeps it only if bound materials cover the full count;
 				// otherwise it ends up with bind 0.
-				if (currEquip.bind == 2)
+				if (currEquip.bind == ToolUtil.BINDED)
 				{
 					if (ToolUtil.IsEnoughBindMaterial(materialId,
 					                                 JsonUtil.getInt(data, "1"))) resultBind = 2;
 					else resultBind = 0;
 				}
-				else if (currEquip.bind == 0)
+				else if (currEquip.bind == ToolUtil.UN_BIND)
 				{
 					resultBind = 0;
 				}
@@ -388,7 +388,7 @@ public class ToGoldWindow : Window
 			}
 		}
 		// Bind 4 always carries through, whichever row matched.
-		if (currEquip.bind == 4) resultBind = 4;
+		if (currEquip.bind == ToolUtil.BINDED_FOREVER) resultBind = 4;
 		// Shows the gold needed to make up missing copper; it stays visible only while auto-buy is
 		// checked.
 		goldlabel.setText(MoneyConfig.makeMoneyString(PackListUtil.GetLackCopperGold(costMoneyBig), 3, true, "563311"));
@@ -397,7 +397,7 @@ public class ToGoldWindow : Window
 	private void onOneBtnClick(GameObject gameObject)
 	{
 		// A piece with bind 2 that would end up with bind 0 asks for confirmation before sending.
-		if (currEquip.bind == 2 && resultBind == 0)
+		if (currEquip.bind == ToolUtil.BINDED && resultBind == 0)
 		{
 			MyAlert.getInstance().showWindow(LanUtil.getValue("108151"),SendOneMsg);
 		}

@@ -367,14 +367,14 @@ public class ToOrangeWindow : Window
 
                 // A bind-2 item keeps bind 2 only when the bound material on hand covers the cost;
                 // otherwise it becomes bind 0.
-                if (currEquip.bind == 2)
+                if (currEquip.bind == ToolUtil.BINDED)
                 {
                     if (ToolUtil.IsEnoughBindMaterial(materialId, JsonUtil.getInt(item_cost, "1")))
                         resultBind = 2;
                     else
                         resultBind = 0;
                 }
-                else if (currEquip.bind == 0)
+                else if (currEquip.bind == ToolUtil.UN_BIND)
                 {
                     resultBind = 0;
                 }
@@ -383,7 +383,7 @@ public class ToOrangeWindow : Window
         }
 
         // Bind 4 always carries over, whatever the loop decided.
-        if (currEquip.bind == 4)
+        if (currEquip.bind == ToolUtil.BINDED_FOREVER)
             resultBind = 4;
 
         goldlabel.setText(MoneyConfig.makeMoneyString(PackListUtil.GetLackCopperGold(cost_money), 3, true, "563311"));
@@ -392,7 +392,7 @@ public class ToOrangeWindow : Window
     private void onOneBtnClick(GameObject gameObject)
     {
         // A bind-2 item that would end up bind 0 needs confirmation before the request is sent.
-        if (currEquip.bind == 2 && resultBind == 0)
+        if (currEquip.bind == ToolUtil.BINDED && resultBind == 0)
         {
             MyAlert.getInstance().showWindow(LanUtil.getValue("108151"), SendOneMsg, "", null, 0, false, 24, 400, 250, null);
         }

@@ -130,7 +130,7 @@ public class ToolImage : UIAtlasImage, IToolImage
 			countLabel.text = _value != null && _value.counts > 1 ? _value.counts.ToString () : "";
 		countLabel.gameObject.SetActive (_showItemCount && isCountLabelShow && _value != null);
 		gridBg.gameObject.SetActive (_showSingleGrid && isBgImageShow && !_isSpecialGrid);
-		bindSprite.gameObject.SetActive (_showBind && _value != null && _value.bind == 1);
+		bindSprite.gameObject.SetActive (_showBind && _value != null && _value.bind == ToolUtil.USE_BIND);
 		lockSprite.gameObject.SetActive (_isLock);
 	}
 

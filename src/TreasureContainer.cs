@@ -405,7 +405,7 @@ public class TreasureContainer : MonoBehaviour
             if (!item.Value.isEmpty)
             {
                 // Items with bind value 2 are masked and locked. All other items are unlocked.
-                if (item.Value.Value.bind == 2)
+                if (item.Value.Value.bind == ToolUtil.BINDED)
                 {
                     item.Value.initMasktexture();
                     setCellLock(item.Value.index, true);
@@ -879,7 +879,7 @@ public class TreasureContainer : MonoBehaviour
             if (!item.Value.isEmpty)
             {
                 // For auction, items are locked when bind is 2 or the auction flag is 0.
-                if (item.Value.Value.bind == 2 || (item.Value.Value as ToolVO).auction == 0)
+                if (item.Value.Value.bind == ToolUtil.BINDED || (item.Value.Value as ToolVO).auction == 0)
                 {
                     item.Value.initMasktexture();
                     setCellLock(item.Value.index, true);

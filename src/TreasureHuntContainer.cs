@@ -439,7 +439,7 @@ public class TreasureHuntContainer: MonoBehaviour
         {
             if (!kv.Value.isEmpty)
             {
-                if (kv.Value.Value.bind == 2)
+                if (kv.Value.Value.bind == ToolUtil.BINDED)
                 {
 
                     kv.Value.initMasktexture();
@@ -1154,7 +1154,7 @@ public class TreasureHuntContainer: MonoBehaviour
 			{
 				// Items with bind value 2 or an auction flag of 0 are masked and locked in
 				// consignment mode.
-				if (kv.Value.Value.bind == 2 || (kv.Value.Value as ToolVO).auction == 0)
+				if (kv.Value.Value.bind == ToolUtil.BINDED || (kv.Value.Value as ToolVO).auction == 0)
 				{
 					kv.Value.initMasktexture();
 

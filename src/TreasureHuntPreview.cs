@@ -75,7 +75,7 @@ public class TreasureHuntPreview : Window
                         // resolve to a PropsVO or the bind assignment throws.
                         tempPropVO = MoreUtil.getVoById(itemList.Value[j].ToString()) as PropsVO;
                         // Every previewed item is forced to bind 2 before it is shown.
-                        tempPropVO.bind = 2;
+                        tempPropVO.bind = ToolUtil.BINDED;
                         if (!tempList[0].voDic.ContainsKey(0))
                             tempList[0].voDic[0] = new List<ToolVO>();  //种类
                         tempList[0].voDic[0].Add(tempPropVO);
@@ -85,7 +85,7 @@ public class TreasureHuntPreview : Window
                     for (j = 0; j < itemList.Value.Count; j++)
                     {
                         tempPropVO = MoreUtil.getVoById(itemList.Value[j].ToString()) as PropsVO;
-                        tempPropVO.bind = 2;
+                        tempPropVO.bind = ToolUtil.BINDED;
                         if (!tempList[1].voDic.ContainsKey(0))
                             tempList[1].voDic[0] = new List<ToolVO>();
                         tempList[1].voDic[0].Add(tempPropVO);

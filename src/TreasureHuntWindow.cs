@@ -292,7 +292,7 @@ public class TreasureHuntWindow:Window {
 			itemImage.setPackImageDepth( 2 );
 			ToolVO vo = MoreUtil.getVoById( list[i].ToString() );
 			// This sets bind on the VO that getVoById returned before it is shown.
-			vo.bind = 2;
+			vo.bind = ToolUtil.BINDED;
 			itemImage.Value = vo;
 			UIAtlasSimpleBg bg = UICreate.createUIAtlasSimpleBg( itemImage.gameObject , UrlManager.ModuleAtlasPath( "treasure" , "small_grid" , "uiatlas" ) , 0 , 0 , 1 , 1 , 0f );
 			bg.depth = 1;

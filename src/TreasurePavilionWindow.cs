@@ -595,7 +595,7 @@ public class TreasurePavilionWindow : Window
 								// string.
 								ToolVO vo = MoreUtil.getVoById(data154.item_set[j].id.ToString().Substring(1,data154.item_set[j].id.ToString().Length - 1));
 								vo.counts = 0;
-								vo.bind = 2;
+								vo.bind = ToolUtil.BINDED;
 								vo.index = j;
 								treasureItemList[j].SetData(data154.item_set[j].type,data154.item_set[j].price,data154.item_set[j].sale_price, vo, true);
 								if(data154.item_set[j].type >= 1)
@@ -705,7 +705,7 @@ public class TreasurePavilionWindow : Window
 						{		
 										ToolVO vo = MoreUtil.getVoById(data156.item_set[i].id.ToString().Substring(1,data156.item_set[i].id.ToString().Length - 1));
 										vo.counts = 0;
-										vo.bind = 2;
+										vo.bind = ToolUtil.BINDED;
 										vo.index = i;
 										treasureItemList[i].SetData(data156.item_set[i].type,data156.item_set[i].price, data156.item_set[i].sale_price, vo, true);
 										if(data156.item_set[i].type >= 1)

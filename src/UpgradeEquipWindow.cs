@@ -677,7 +677,7 @@ public class UpgradeEquipWindow : Window
         }
         // This runs after the loop and overrides the material-based result. An item whose bind is
         // 4 always keeps 4, even when no cost row matched the current level.
-        if (currEquip.bind == 4) resultBind = 4;
+        if (currEquip.bind == ToolUtil.BINDED_FOREVER) resultBind = 4;
         // When no cost row matched, holdMoney is still 0 here, so the shortfall is computed for
         // zero coins.
         goldlabel.setText(MoneyConfig.makeMoneyString(PackListUtil.GetLackCopperGold(holdMoney), 3));
@@ -691,7 +691,7 @@ public class UpgradeEquipWindow : Window
     {
         // The confirmation only appears when the item is currently bound (2) and the materials
         // would make it unbound (0). Every other combination sends the request straight away.
-        if (currEquip.bind == 2 && resultBind == 0)
+        if (currEquip.bind == ToolUtil.BINDED && resultBind == 0)
         {
             MyAlert.getInstance().showWindow(LanUtil.getValue("108150"), SendOneMsg);
             return;

@@ -736,7 +736,7 @@ public class petsEvolutionWindow : Window {
 	{
 		ToolVO item = new ToolVO();
 		item = MoreUtil.PackVo("201300014");
-		item.packType = 4;
+		item.packType = (int)PackIndex.Material;
 		ItemDetailUtil.openDetail (WindowManager._WINDOW_ID.PROP_DETAIL, item);
 	}
 	// 点击重置按钮

@@ -56,7 +56,7 @@ namespace AssemblyCSharp
 					string temp = PlayerData.getInstance().data.instrumentList[i].type.ToString().Substring(7,1);
 					if(instrumentFlag == temp) {
 						mVO = MoreUtil.PackVo(PlayerData.getInstance().data.instrumentList[i].type.ToString()) as InstrumentVO;
-						mVO.bind = 2;
+						mVO.bind = ToolUtil.BINDED;
 						mVO.additionalList = PlayerData.getInstance().data.instrumentList[i].additionals;
 						break;
 					}
