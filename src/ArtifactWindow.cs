@@ -106,9 +106,7 @@ public class ArtifactWindow : Window
 
     public override void destroy()
     {
-        // Removes the mediator by the name "MECompoundMediator", not by the name ArtifactMediator
-        // is registered under.
-        AppFacade.getInstance().RemoveMediator("MECompoundMediator");
+        AppFacade.getInstance().RemoveMediator(ArtifactMediator.NAME);
 
         foreach (UIAtlasSimpleBg bg in cleanList)
         {

@@ -143,7 +143,7 @@ public class HeartWindow : Window
 		skillList.Clear ();
 		// Each heart atlas widget is cleaned here because this window does not clear them through
 		// its own destroy.
-		AppFacade.getInstance ().RemoveMediator ("MECompoundMediator");
+		AppFacade.getInstance ().RemoveMediator (HeartMediator.NAME);
 		LoadManager.getInstance ().removeResource (UrlManager.ModelPath ("masterpiece", "uiatlas"));
 		LoadManager.getInstance ().removeResource (UrlManager.ModelPath ("heart", "uiatlas"));
 		base.destroy ();
