@@ -46,8 +46,8 @@ namespace AssemblyCSharp
         {
             if (((ByteCode)msg).getErrorCode() == ErrorCode.SUCCESS)
             {
-                // On a successful divorce, the marriage module opens and the local married state
-                // and keepsake id are cleared. After that, the panel builds the unmarried layout.
+                // On a successful divorce, the marriage window closes (ACTION_CLOSE) and the local
+                // married state and keepsake id are cleared.
                 SendNotification("menuOpen", new ModuleParam("marriage", -1, ModuleParam.ACTION_CLOSE, null));
                 MarryUtil.isMarried = false;
                 MarryUtil.keepsakeId = 0;
