@@ -89,6 +89,16 @@ namespace Tests
 			Assert.DoesNotContain ("exception", string.Join ("", shown));
 		}
 
+		// The server slides the role to a point (80400214, pushed with the task list): the role ends
+		// there, the mini map's point with it.
+		[Fact]
+		public void SlidePushMovesTheRoleToItsPoint ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51400325.json", "{ \"reply\": { \"task_list\": [] }, \"pushes\": [ { \"id\": 80400214, \"body\": { \"mover_id\": 1001, \"pixel_x\": 2300, \"pixel_y\": 1300 } } ] }") },
+				"wait 1", "show @mainUI/miniMap/lblPoint");
+			Assert.Contains ("lblPoint  label \"71,40\"", shown [1]);
+		}
+
 		// After Task 19's row walked the role to its NPC (his talk, 11400329), a push walks on its own:
 		// its steps are sent and none of them arrives at the NPC again (no second talk request).
 		[Fact]

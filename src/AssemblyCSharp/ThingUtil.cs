@@ -286,6 +286,7 @@ namespace AssemblyCSharp
 		{
 			DramaExeVO dramaVO = new DramaExeVO();
 			dramaVO.thingId = id;
+			dramaVO.point = new Vector2(px, py);
 			
 			DramaExeSlide action = new DramaExeSlide();
 			action.data = dramaVO;
