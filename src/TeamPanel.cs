@@ -63,7 +63,6 @@ public class TeamPanel
 		{
 			for (int i = 0; i < mems.Count; i++)
 			{
-				// the dungeon team window pads the list with empty places
 				if (mems[i] == null)
 					continue;
 				UILabel label = UICreate.createLabel(content, mems[i].name + "  " + mems[i].lv, -60, -20 - i * 40, 100, 30, 20);

@@ -80,6 +80,25 @@ namespace Tests
 			Assert.Contains ("10100414 {\"script_sort\":22001}", shown [9] + shown [10]);
 		}
 
+		// The team window (the default reply: the role alone, its leader) leaves the team's members
+		// as they are: closed, with the role in team fight mode (pk_state 2), a tap on a player out
+		// of the team attacks him (10400201 with 1003).
+		[Fact]
+		public void TeamDungeonWindowLeavesTheTeamsMembersAsTheyAre ()
+		{
+			string login = System.IO.File.ReadAllText (System.IO.Path.Combine (GameServer.Server.DefaultDataDir, "50100001.json")).Replace ("\"speed\": 250,", "\"speed\": 250, \"pk_state\": 2,");
+			string[] shown = Stage.PlayWith (new[] { ("50100001.json", login), ("51400325.json", "{ \"reply\": { \"task_list\": [] }, \"pushes\": [ { \"id\": 80400102, \"body\": { \"role_id\": 1003, \"name\": \"Guest\", "
+				+ "\"level\": 1, \"sex\": 1, \"career\": 2, \"scene_id\": 10400, \"server_id\": 1, \"pixel_x\": 1800, \"pixel_y\": 1200, \"toward\": 90, \"blood\": 500, \"max_blood\": 500, \"speed\": 250 } } ] }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/duplicate", "wait 2",
+				"click " + List + "content/ButtonList/content/22000", "wait 1",
+				"click " + List + "gameObject/mybutton#1", "wait 2",
+				"click @windowUI/fuBenTeamPanel/frameGo/closeButton", "wait 1",
+				"click @windowUI/fuBenListPanel/frameGo/closeButton", "wait 1",
+				"click Thing/1003", "wait 1");
+			Assert.Contains ("10400201 {\"attack_step\":1,\"pixel_x\":1800,\"pixel_y\":1200,\"skill_id\":101,\"target_list\":[1003]}", shown [12] + shown [13]);
+		}
+
 		// The magic tower shows the level its first floor needs (fuben table) and its challenge
 		// asks the tower's team (10100401, dungeon 28110).
 		[Fact]

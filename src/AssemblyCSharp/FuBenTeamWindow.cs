@@ -718,10 +718,10 @@ namespace AssemblyCSharp
 			btnPrepare.gameObject.SetActive(!PlayerData.getInstance().data.teamVo.isLeager);
 			btnExit.gameObject.SetActive(!PlayerData.getInstance().data.teamVo.isLeager);
 			
-			List<TeamMemVo> list = PlayerData.getInstance().data.teamVo.mems;
+			// A copy of the team's members, padded with nulls to the three cells; the team's own
+			// list stays as the server sent it.
+			List<TeamMemVo> list = new List<TeamMemVo>(PlayerData.getInstance().data.teamVo.mems);
 			
-			// The shared team list is padded with nulls to three entries, so the member list
-			// itself gains null items.
 			canRecruitNum = 3 - list.Count;
 			for(int i= list.Count; i<3; i ++)
 				list.Add(null);
