@@ -71,6 +71,22 @@ class CombineActionEffect
         }
     }
 
+    /// <summary>
+    /// Readies a pooled group for another use: its parts went back to the action effect pool when
+    /// it was disposed, so it takes them anew, of this use's second id and count.
+    /// </summary>
+    public void reuse(string eId2, int add_count, int position)
+    {
+        _add_count = add_count;
+        _position = position;
+        actionEffect1 = EffectManager.getInstance().createActionEffect(eId1);
+        actionEffectList.Clear();
+        for (int i = 0; i < add_count; ++i)
+        {
+            actionEffectList.Add(EffectManager.getInstance().createActionEffect(eId2));
+        }
+    }
+
     public void play(ThingPlayer self, float scale = 1f, System.Object target = null, float add_time = 0f)
     {
         _self = self;

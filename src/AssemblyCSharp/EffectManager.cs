@@ -426,8 +426,8 @@ class EffectManager
 	public CombineActionEffect createCombineActionEffect(string eId1, string eId2, int add_count, int position=0, AttackVO vo=null)
 	{
 		List<CombineActionEffect> eList = new List<CombineActionEffect>();
-		// The pool is keyed on the first id only. A reused object keeps the second id and add
-		// count it was built with, and only its vo is replaced.
+		// The pool is keyed on the first id only, so a reused object takes its parts anew for this
+		// call's second id, add count and position.
 		if (combineActionEffectPool.ContainsKey(eId1))
 		{
 			eList = combineActionEffectPool[eId1];
@@ -437,6 +437,7 @@ class EffectManager
 		{
 			CombineActionEffect e = eList[0];
 			eList.RemoveAt(0);
+			e.reuse(eId2, add_count, position);
 			e._vo = vo;
 			return e;
 		}
