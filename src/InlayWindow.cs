@@ -223,15 +223,15 @@ public class InlayWindow : Window
 			else
 				data.openLvl=JsonUtil.getInt(openList,i+".0");
 			data.tranParent=content.transform;
-			// Gems are taken in order from jewel_list; j advances only for a non-zero id, so a
-			// zero entry is offered again to the next socket.
+			// Gems are taken in order from jewel_list, one entry per open socket; a zero entry
+			// leaves its socket empty.
 			if(data.isOpen && j<vo.jewel_list.Count){
 				if(vo.jewel_list[j].obj_id!=0)
 				{
 					data.toolVo=MoreUtil.getVoById(vo.jewel_list[j].obj_id+"");
 					data.toolVo.bind=vo.jewel_list[j].obj_value;
-					j++;
 				}
+				j++;
 			}else{
 				data.toolVo=null;
 			}
@@ -244,8 +244,8 @@ public class InlayWindow : Window
 					if(vo.specialJewel[k].obj_id!=0){
 						data.toolVo=MoreUtil.getVoById(vo.specialJewel[k].obj_id+"");
 						data.toolVo.bind=vo.specialJewel[k].obj_value;
-						k++;
 					}
+					k++;
 				}else{
 					data.toolVo=null;
 				}

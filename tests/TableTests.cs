@@ -34,6 +34,22 @@ namespace Tests
 			Assert.Contains ("label \"[96613c]Ruby[-]\"", shown [15]);
 		}
 
+		// The Blade pushed with an empty socket before a filled one: the second socket shows the gem.
+		[Fact]
+		public void InlayShowsTheGemAfterAnEmptySocket ()
+		{
+			string[] shown = Stage.PlayWith (new[] { ("51400617.json", "{ \"pushes\": [ { \"id\": 81400101, \"body\": { \"pack_type\": 1, \"pack_item_list\": [ { \"id\": 101000002, \"index\": 1, \"amount\": 1, \"equipment\": { \"base_polish\": { \"cur_polish_info\": {}, \"single_polish_info\": {} }, \"extras_attr\": {}, \"jewel_lists\": [ { \"obj_id\": 0 }, { \"obj_id\": 201101001 } ] } } ] } },"
+				+ " { \"id\": 51400617, \"body\": { \"result\": 0, \"equip_id\": 101000002 } } ] }") },
+				"click @mainUI/mainPanel/playerPanel/headImage", "wait 1",
+				"click @windowUI/ExpPanel/ExpPack", "wait 2", "click @windowUI/packPanel/frameGo/closeButton", "wait 1",
+				"click @windowUI/ExpPanel/ExpEquip", "wait 2",
+				"click @windowUI/equipintensifyPanel/equipintensify/content/ButtonList/content/EquipInlay", "wait 2",
+				"click " + Inlay + "topPanel/inlayCell_0/addBtn",
+				"click " + Inlay + "dragList/content/myDragScrollList/UIGrid/cell000/image", "wait 1",
+				"show " + Inlay + "topPanel/inlayCell_1/nameLabel");
+			Assert.Contains ("label \"[96613c]Ruby[-]\"", shown [13]);
+		}
+
 		// The mount tab shows the mount reply's shape and grade from the mount table; the evolve
 		// button's reply (grade 2) shows the next grade and its cost.
 		[Fact]
