@@ -541,8 +541,7 @@ public class EquipInheritWindow : Window
         {
             bool isTips = true;
             // The popup is shown only when no "InheritEquip" entry exists or it is false. With the
-            // entry true while auto use is off and material is short, nothing is sent and no
-            // message is shown.
+            // entry true (the player chose not to be asked again) the request is sent straight away.
             if (!NoMoreTipsWindow.tipsDic2.TryGetValue("InheritEquip", out isTips) || !isTips)
             {
                 // Set before the popup so that SendInheritMsg, called back on confirm, reports
@@ -551,6 +550,11 @@ public class EquipInheritWindow : Window
                 NoMoreTipsWindow.boxShow = false;
                 NoMoreTipsWindow.showPopup("InheritEquip", string.Format(LanUtil.getValue("100521"), itemCost, MoneyConfig.MONEY_TYPE_ARR[3]), SendInheritMsg, null,
                     LanUtil.getValue("100522"), LanUtil.getValue(105494));
+            }
+            else
+            {
+                ISUseGold = true;
+                SendInheritMsg();
             }
         }
         else
