@@ -245,8 +245,8 @@ public class MoneyCatWindow : Window
 	private void setTweenData(int _tweenNum,int _maxAward){
 		awardFish = _tweenNum;
 		// This is the index of the leftmost reel that is still shown for the largest possible
-		// award. It goes negative if _maxAward has more digits than there are reels.
-		int start = tweenList.Count - _maxAward.ToString().Length;
+		// award. A _maxAward with more digits than there are reels shows all reels, from 0.
+		int start = Math.Max (0, tweenList.Count - _maxAward.ToString().Length);
 		for (int i = tweenList.Count - 1; i >= 0; i --) {
 			if(_tweenNum == -1){
 				tweenList[i].TargetNum = start <= i ? 0 : -1;

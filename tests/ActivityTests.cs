@@ -92,5 +92,21 @@ namespace Tests
 				"click @windowUI/activityPanel/activity/content/mybutton", "wait 3");
 			Assert.Single (System.Text.RegularExpressions.Regex.Matches (shown [4] + shown [5], "10401204 "));
 		}
+
+		// The money cat's tier whose largest award (120000) has more digits than the five reels:
+		// the draw's reply (37) spins the reels, and when they stop the award window shows the 37.
+		[Fact]
+		public void MoneyCatAwardWiderThanTheReelsSpinsToTheAwardWindow ()
+		{
+			string[] shown = Stage.PlayWith (new[] {
+				("51400007.json", "{ \"reply\": { \"act_detail\": { \"act_index\": 1, \"start_tick\": 1797100000, \"stop_tick\": 1797700000, \"times\": 1797175530, \"sub_value\": 500, "
+					+ "\"gold_source_rate\": [1, 10], \"source_gold_rate\": [10, 1], \"money_luck\": [ { \"cost\": 100, \"vip_type\": 1, \"rate_info\": [ { \"end\": 50000 }, { \"end\": 120000 } ] } ] } } }"),
+				("51400017.json", "{ \"reply\": { \"count\": 37, \"left\": 400 } }") },
+				"click " + Fun + "funcIconPanel/moneyCat", "wait 2",
+				"click @windowUI/MoneyCatPanel/MoneyCat/bgImagePanel/bg#2", "wait 10",
+				"show @windowUI/MoneyCatAwardWindowPanel");
+			Assert.Contains ("11400017 {}", shown [2] + shown [3]);
+			Assert.Contains ("cell000/image/count  label \"37\"", shown [4]);
+		}
 	}
 }
