@@ -39,9 +39,10 @@ public class HunterRankWindow : Window {
 
     /// <summary>
     /// Type minus one must equal the selected tab index; otherwise the reply is for a hidden tab.
+    /// A hidden tab's first page still fills its list, because only scrolling asks for a page again.
     /// </summary>
     public void SetData(Proto50403004 data) {
-        if(data.type - 1 != tabbed.selectedIndex) {
+        if(data.type - 1 != tabbed.selectedIndex && data.page > 1) {
             switch(data.type) {
                 case 1:
                     // Rolls back the page counter advanced by callBack so the dropped page can be

@@ -108,5 +108,24 @@ namespace Tests
 			Assert.Contains ("11400017 {}", shown [2] + shown [3]);
 			Assert.Contains ("cell000/image/count  label \"37\"", shown [4]);
 		}
+
+		// The hunter ranking's first page for the item tab (two rows) comes back after the score
+		// tab was chosen: the item tab, chosen again, lists its two rows.
+		[Fact]
+		public void HunterRankFirstPageOfAHiddenTabFillsItsList ()
+		{
+			const string Tabs = "@windowUI/HunterRankPanel/HunterRank/tabbed/";
+			string[] shown = Stage.PlayWith (new[] {
+				("50403004.type=1.json", "{ \"reply\": { \"type\": 1, \"page\": 1, \"page_amount\": 1, \"rank_info\": [7, 8] } }"),
+				("50403004.type=2.json", "{ \"reply\": { \"type\": 2, \"page\": 1, \"page_amount\": 1 } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/100000047", "wait 2",
+				"click @windowUI/HunterPanel/Hunter/content/rank",
+				"click " + Tabs + "tabContent/myTabbutton#2", "wait 1",
+				"click " + Tabs + "tabContent/myTabbutton#1", "wait 1",
+				"show " + Tabs + "contents/RankTool/dragList");
+			Assert.Contains ("10403004 {\"page\":1,\"type\":1}", shown [4]);
+			Assert.Contains ("UIGrid/cell001", shown [9]);
+		}
 	}
 }
