@@ -1558,8 +1558,8 @@ public class TopRightPanel
             case "moneyCat":
                 AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MoneyCat", 0, (int)ShowWinodowType.Adivity, null));
                 break;
-            // Festival icons share one window. Any other unmatched name must be a numeric activity
-            // id, because int.Parse throws on anything else.
+            // Festival icons share one window. Any other unmatched numeric name is an activity id;
+            // a name that is not a number opens nothing.
             default:
                 if (ServingActivityConfig.isFestival(icon.name))
                 {
@@ -1568,7 +1568,9 @@ public class TopRightPanel
                     return;
                 }
                 (icon as CustomInlayButton).playEffects(false);
-                AppFacade.getInstance().SendNotification("sClickActivity", int.Parse(icon.name));
+                int activityId;
+                if (int.TryParse(icon.name, out activityId))
+                    AppFacade.getInstance().SendNotification("sClickActivity", activityId);
                 break;
         }
     }
