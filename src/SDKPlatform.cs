@@ -107,7 +107,8 @@ public class SDKPlatform
                 break;
         }
         ServerConfig.serverURL = "http://" + ServerConfig.center_server + "/hhsy/api/check_session.php?" + postfixes + str;
-        Debug.Log("ServerConfig.serverURL" + ServerConfig.serverURL);
+        // The log leaves out the query, which carries the session id and the device's ids.
+        Debug.Log("ServerConfig.serverURL" + ServerConfig.serverURL.Split('?')[0]);
         SDKInterface.Print(ServerConfig.serverURL);
         return true;
     }

@@ -31,5 +31,17 @@ namespace Tests
 			Assert.Contains ("center GET /hhsy/center/api.php?r=notice", Stage.Output);
 			Assert.Contains ("gameObject/container/content/gameObject  label \"Servers rest at dawn\"", shown [2]);
 		}
+
+		/// <summary>
+		/// The sign-in's session check goes to the center server stand-in with the session id
+		/// (10001) in its query; the client's log of that address leaves the query out.
+		/// </summary>
+		[Fact]
+		public void SessionCheckLogLeavesOutTheSessionId ()
+		{
+			Stage.PlayAtServerList (new (string, string)[0]);
+			Assert.Contains ("center GET /hhsy/api/check_session.php?10001", Stage.Output);
+			Assert.Matches ("(?m)^ServerConfig\\.serverURLhttp://127\\.0\\.0\\.1:\\d+/hhsy/api/check_session\\.php$", Stage.Output);
+		}
 	}
 }
