@@ -92,5 +92,40 @@ namespace Tests
 				"click @windowUI/activityPanel/activity/content/mybutton", "wait 3");
 			Assert.Single (System.Text.RegularExpressions.Regex.Matches (shown [4] + shown [5], "10401204 "));
 		}
+
+		// The money cat's tier whose largest award (120000) has more digits than the five reels:
+		// the draw's reply (37) spins the reels, and when they stop the award window shows the 37.
+		[Fact]
+		public void MoneyCatAwardWiderThanTheReelsSpinsToTheAwardWindow ()
+		{
+			string[] shown = Stage.PlayWith (new[] {
+				("51400007.json", "{ \"reply\": { \"act_detail\": { \"act_index\": 1, \"start_tick\": 1797100000, \"stop_tick\": 1797700000, \"times\": 1797175530, \"sub_value\": 500, "
+					+ "\"gold_source_rate\": [1, 10], \"source_gold_rate\": [10, 1], \"money_luck\": [ { \"cost\": 100, \"vip_type\": 1, \"rate_info\": [ { \"end\": 50000 }, { \"end\": 120000 } ] } ] } } }"),
+				("51400017.json", "{ \"reply\": { \"count\": 37, \"left\": 400 } }") },
+				"click " + Fun + "funcIconPanel/moneyCat", "wait 2",
+				"click @windowUI/MoneyCatPanel/MoneyCat/bgImagePanel/bg#2", "wait 10",
+				"show @windowUI/MoneyCatAwardWindowPanel");
+			Assert.Contains ("11400017 {}", shown [2] + shown [3]);
+			Assert.Contains ("cell000/image/count  label \"37\"", shown [4]);
+		}
+
+		// The hunter ranking's first page for the item tab (two rows) comes back after the score
+		// tab was chosen: the item tab, chosen again, lists its two rows.
+		[Fact]
+		public void HunterRankFirstPageOfAHiddenTabFillsItsList ()
+		{
+			const string Tabs = "@windowUI/HunterRankPanel/HunterRank/tabbed/";
+			string[] shown = Stage.PlayWith (new[] {
+				("50403004.type=1.json", "{ \"reply\": { \"type\": 1, \"page\": 1, \"page_amount\": 1, \"rank_info\": [7, 8] } }"),
+				("50403004.type=2.json", "{ \"reply\": { \"type\": 2, \"page\": 1, \"page_amount\": 1 } }") },
+				"click " + Fun + "funcIconPanel/playFun", "wait 1",
+				"click " + Fun + "PlayFunPanel/100000047", "wait 2",
+				"click @windowUI/HunterPanel/Hunter/content/rank",
+				"click " + Tabs + "tabContent/myTabbutton#2", "wait 1",
+				"click " + Tabs + "tabContent/myTabbutton#1", "wait 1",
+				"show " + Tabs + "contents/RankTool/dragList");
+			Assert.Contains ("10403004 {\"page\":1,\"type\":1}", shown [4]);
+			Assert.Contains ("UIGrid/cell001", shown [9]);
+		}
 	}
 }
