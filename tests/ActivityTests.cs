@@ -110,13 +110,13 @@ namespace Tests
 		}
 
 		// The hunter ranking's first page for the item tab (two rows) comes back after the score
-		// tab was chosen: the item tab, chosen again, lists its two rows.
+		// tab was chosen: the item tab, chosen again, lists its two rows and their names.
 		[Fact]
 		public void HunterRankFirstPageOfAHiddenTabFillsItsList ()
 		{
 			const string Tabs = "@windowUI/HunterRankPanel/HunterRank/tabbed/";
 			string[] shown = Stage.PlayWith (new[] {
-				("50403004.type=1.json", "{ \"reply\": { \"type\": 1, \"page\": 1, \"page_amount\": 1, \"rank_info\": [7, 8] } }"),
+				("50403004.type=1.json", "{ \"reply\": { \"type\": 1, \"page\": 1, \"page_amount\": 1, \"rank_info\": [ { \"rank\": 1, \"name\": \"Ann\" }, { \"rank\": 2, \"name\": \"Bo\" } ] } }"),
 				("50403004.type=2.json", "{ \"reply\": { \"type\": 2, \"page\": 1, \"page_amount\": 1 } }") },
 				"click " + Fun + "funcIconPanel/playFun", "wait 1",
 				"click " + Fun + "PlayFunPanel/100000047", "wait 2",
@@ -126,6 +126,7 @@ namespace Tests
 				"show " + Tabs + "contents/RankTool/dragList");
 			Assert.Contains ("10403004 {\"page\":1,\"type\":1}", shown [4]);
 			Assert.Contains ("UIGrid/cell001", shown [9]);
+			Assert.Contains ("label \"Bo\"", shown [9]);
 		}
 	}
 }

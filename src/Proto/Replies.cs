@@ -927,7 +927,7 @@ namespace Proto
 	{
 		[ProtoMember(1)] public int page;
 		[ProtoMember(2)] public int page_amount;
-		[ProtoMember(3)] public List<int> rank_info = new List<int> ();
+		[ProtoMember(3)] public List<STHistoryRankUnit> rank_info = new List<STHistoryRankUnit> ();
 		[ProtoMember(4)] public int type;
 	}
 
