@@ -302,7 +302,7 @@ public class NewBieWindow : MonoBehaviour
 	
 	public void clickHandler()
 	{
-		GlobalVar.mapClickCollider.enabled = false;
+		if(GlobalVar.mapClickCollider != null) GlobalVar.mapClickCollider.enabled = false;
 		// The map click collider is off for 5 frames so the forwarded tap does not also move the
 		// player.
 		FrameTimerManager.getInstance("default").add(5, 1, resetMapClick, null, -1);
@@ -350,6 +350,6 @@ public class NewBieWindow : MonoBehaviour
 	
 	private void resetMapClick()
 	{
-		GlobalVar.mapClickCollider.enabled = true;
+		if(GlobalVar.mapClickCollider != null) GlobalVar.mapClickCollider.enabled = true;
 	}
 }

@@ -1,4 +1,6 @@
 using System.IO;
+using AssemblyCSharp;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -165,6 +167,45 @@ namespace Tests
 				"wait 8", "show @mainUI/mainPanel/FightingInfoPanel/gameObject");
 			Assert.Contains ("persent1  label \"50%\"", shown [1]);
 			Assert.Contains ("persent2  label \"30%\"", shown [1]);
+		}
+
+		const string Guide = "UI Root (2D)/Camera/Anchor/NewBieWindow/cubParent";
+
+		// A button at (100, 50) of the anchor, under a 2D UI camera (orthographic, its near plane
+		// before the widgets, as NGUI's).
+		static GameObject GuideButton ()
+		{
+			Stage.Reset ();
+			GameObject button = new GameObject ("button");
+			button.transform.parent = Stage.UIRoot ().transform;
+			button.transform.localPosition = new Vector3 (100, 50, 0);
+			button.AddComponent<BoxCollider> ().size = new Vector3 (80, 40, 0);
+			UICamera.mainCamera.orthographic = true;
+			UICamera.mainCamera.nearClipPlane = -10;
+			return button;
+		}
+
+		// A finger's tap on the guide's highlight.
+		static void TapGuide ()
+		{
+			GameObject spot = GameObject.Find (Guide);
+			Input.SetMousePosition (UICamera.mainCamera.WorldToScreenPoint (spot.transform.position));
+			Assert.True (UICamera.Click (spot));
+		}
+
+		// The guide on a button of its own (the main screen's icons): a tap on the highlight clicks
+		// the button and the guide goes.
+		[Fact]
+		public void GuideTapClicksItsButtonAndGoes ()
+		{
+			GameObject button = GuideButton ();
+			int clicks = 0;
+			UIEventListener.Get (button).onClick = go => clicks++;
+			NewBieUtil.ShowGuiding (button, 80, 40);
+			Stage.Frames (3);
+			TapGuide ();
+			Assert.Equal (1, clicks);
+			Assert.False (NewBieWindow.isShow);
 		}
 	}
 }
