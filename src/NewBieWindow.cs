@@ -327,23 +327,20 @@ public class NewBieWindow : MonoBehaviour
 		if(target.collider != null)
 		{
 			UIEventListener eventListener = target.GetComponent<UIEventListener>();
-			if(eventListener != null)
+			if(eventListener != null && (eventListener.onPress != null || eventListener.onClick != null))
 			{
-				if(eventListener.onPress != null || eventListener.onClick != null)
+				// A press is simulated as down then up before the click, for listeners that
+				// act on release.
+				if(eventListener.onPress != null)
 				{
-					// A press is simulated as down then up before the click, for listeners that
-					// act on release.
-					if(eventListener.onPress != null)
-					{
-						eventListener.onPress(target, true);
-						eventListener.onPress(target, false);
-					}
-					if(eventListener.onClick != null) eventListener.onClick(target);
-				}else
-				{
-					target.SendMessage("OnClick", target, SendMessageOptions.DontRequireReceiver);
-					target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					eventListener.onPress(target, true);
+					eventListener.onPress(target, false);
 				}
+				if(eventListener.onClick != null) eventListener.onClick(target);
+			}else
+			{
+				target.SendMessage("OnClick", target, SendMessageOptions.DontRequireReceiver);
+				target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -207,5 +207,18 @@ namespace Tests
 			Assert.Equal (1, clicks);
 			Assert.False (NewBieWindow.isShow);
 		}
+
+		// A plain NGUI button (no event listener) under the guide gets the tap as its OnClick.
+		[Fact]
+		public void GuideTapClicksAPlainButton ()
+		{
+			GameObject button = GuideButton ();
+			int clicks = 0;
+			button.AddComponent<UIButton> ().onClick.Add (new EventDelegate (() => clicks++));
+			NewBieUtil.ShowGuiding (button, 80, 40);
+			Stage.Frames (3);
+			TapGuide ();
+			Assert.Equal (1, clicks);
+		}
 	}
 }
