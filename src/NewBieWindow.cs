@@ -148,9 +148,11 @@ public class NewBieWindow : MonoBehaviour
 	
 	private void OnAllClick(GameObject clickGo)
 	{
-		// Disabled first so the forwarded tap is not caught again by the overlay; overCall runs
-		// last, after hide, so it can show the next step.
+		// The overlay's colliders are disabled first so the forwarded tap is not caught again by
+		// the overlay; overCall runs last, after hide, so it can show the next step.
 		panelCollider.enabled = false;
+		recColider.enabled = false;
+		if(cub != null) cub.collider.enabled = false;
 		clickHandler();
 		hide();
 		if(data.overCall != null) data.overCall();

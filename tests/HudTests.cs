@@ -220,5 +220,25 @@ namespace Tests
 			TapGuide ();
 			Assert.Equal (1, clicks);
 		}
+
+		// A guide step at a place of the screen (no target, as the pet window's tab guide): a tap
+		// on its highlight reaches the button under it, not the guide's own mask.
+		[Fact]
+		public void GuideStepWithoutTargetPassesTheTapToTheButtonUnder ()
+		{
+			GameObject button = GuideButton ();
+			int clicks = 0;
+			UIEventListener.Get (button).onClick = go => clicks++;
+			NewBieVo vo = new NewBieVo ();
+			vo.shapeType = 1;
+			vo.w = 80;
+			vo.h = 40;
+			vo.x = 100;
+			vo.y = 50;
+			NewBieUtil.ShowGuiding (vo);
+			Stage.Frames (3);
+			TapGuide ();
+			Assert.Equal (1, clicks);
+		}
 	}
 }
