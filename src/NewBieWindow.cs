@@ -127,7 +127,7 @@ public class NewBieWindow : MonoBehaviour
 			fingerEffects.SetActive(true);
 			// A zero finger offset falls back to the highlight position, so a finger exactly at 0
 			// cannot be requested.
-			fingerEffects.transform.localPosition = new Vector3(data.fingerX == 0 ? data.x : data.fingerX, data.fingerY == 0 ? data.y : data.fingerY, -100f);
+			fingerEffects.transform.localPosition = new Vector3(data.fingerX == 0 ? (int)cubParent.transform.localPosition.x : data.fingerX, data.fingerY == 0 ? (int)cubParent.transform.localPosition.y : data.fingerY, -100f);
 		}
 		// When a hint text exists the arrow replaces the finger, at the same position.
 		if(fingerEffects != null && data != null && data.desc != null)
@@ -226,12 +226,9 @@ public class NewBieWindow : MonoBehaviour
 		if(targetGo != null)
 		{
 			// The target's world position is converted into this window's space and added to
-			// data.x/y, which are then overwritten; calling again with the same vo and target adds
-			// the offset twice.
+			// data.x/y, which stay the offset, so the same vo can be shown again.
 			pos += this.transform.InverseTransformPoint(targetGo.transform.position);
 			pos.z = z;
-			data.x = (int)pos.x;
-			data.y = (int)pos.y;
 		}
 		cubParent.transform.localPosition = pos;
 	}

@@ -240,5 +240,17 @@ namespace Tests
 			TapGuide ();
 			Assert.Equal (1, clicks);
 		}
+
+		// The same guide step on a button shown again puts the highlight on the button again.
+		[Fact]
+		public void GuideStepShownAgainStaysOnItsButton ()
+		{
+			GameObject button = GuideButton ();
+			NewBieVo vo = NewBieUtil.ShowGuiding (button, 80, 40);
+			Stage.Frames (3);
+			NewBieWindow.getInstance ().show (vo, 0f, button);
+			Stage.Frames (1);
+			Assert.Equal (new Vector3 (100, 50, -1), GameObject.Find (Guide).transform.localPosition);
+		}
 	}
 }
