@@ -824,6 +824,7 @@ public class TaskCell3 : MonoBehaviour
 	{
 		this.data = data;
 		gameObject.SetActive(true);
-		lblTitle.text = data.name;
+		// Before Start the labels do not exist yet; Start sets the title from data.
+		if(lblTitle != null) lblTitle.text = data.name;
 	}
 }

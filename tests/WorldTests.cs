@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -295,6 +296,21 @@ namespace Tests
 				"show @windowUI/NewBieSkillPanel/NewBieSkill/Titlelabel", "show " + Tasks + "100100053");
 			Assert.Contains ("Titlelabel  label \"Skill 2\"", shown [0]);
 			Assert.Contains ("100100053/gameObject  label \"Task 53[ff0000]0/1[-]\"", shown [1]);
+		}
+
+		// The task reward list's optional cell given its task as soon as it is added, before its
+		// Start: once started, its title shows the task's name.
+		[Fact]
+		public void OptionalRewardCellGivenItsTaskBeforeStartShowsItsName ()
+		{
+			Stage.Reset ();
+			Stage.UIRoot ();
+			TaskVO task = new TaskVO ();
+			task.name = "Task 53";
+			TaskCell3 cell = new GameObject ("cell").AddComponent<TaskCell3> ();
+			cell.setValue (task);
+			Stage.Frames (1);
+			Assert.Contains (cell.GetComponentsInChildren<UILabel> (), l => l.text == "Task 53");
 		}
 	}
 }
