@@ -792,9 +792,8 @@ public class TaskCell2 : MonoBehaviour
             CancelInvoke("countDown");
             isCountDown = false;
             setAcceptedDesc();
+            return;
         }
-        // This runs even after the count reaches 0, so the text shows zero time instead of what
-        // setAcceptedDesc just set.
         lblDesc.text = LanUtil.getValue(112523) + TimeTransform.getInstance().transSeconds5((int)TaskUtil.quartetChaseTime);
        
     }

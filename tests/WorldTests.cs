@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using AssemblyCSharp;
 using UnityEngine;
 using Xunit;
 
@@ -311,6 +312,26 @@ namespace Tests
 			cell.setValue (task);
 			Stage.Frames (1);
 			Assert.Contains (cell.GetComponentsInChildren<UILabel> (), l => l.text == "Task 53");
+		}
+
+		// An accepted chase task's cell in the task list counts its time down; at 0 its line is the
+		// task's text again, with its progress.
+		[Fact]
+		public void ChaseTaskCellShowsItsTextWhenTheTimeRunsOut ()
+		{
+			Stage.Reset ();
+			Stage.UIRoot ();
+			TaskVO task = new TaskVO (100100308, TaskState.OnGet);
+			task.subType = 308;
+			task.track_accepted = new TaskTrackVO ("Chase him $");
+			task.childList.Add (new NodeValue (0, 0, 1));
+			TaskUtil.QuartetChaseRouteVo = new AutoRouteVO ();
+			TaskUtil.quartetChaseTime = 2;
+			TaskCell2 cell = new GameObject ("cell").AddComponent<TaskCell2> ();
+			cell.data = task;
+			Stage.Frames (90);
+			TaskUtil.QuartetChaseRouteVo = null;
+			Assert.Contains (cell.GetComponentsInChildren<UILabel> (), l => l.text == "Chase him [ff0000]0/1[-]");
 		}
 	}
 }
