@@ -127,7 +127,7 @@ public class NewBieWindow : MonoBehaviour
 			fingerEffects.SetActive(true);
 			// A zero finger offset falls back to the highlight position, so a finger exactly at 0
 			// cannot be requested.
-			fingerEffects.transform.localPosition = new Vector3(data.fingerX == 0 ? data.x : data.fingerX, data.fingerY == 0 ? data.y : data.fingerY, -100f);
+			fingerEffects.transform.localPosition = new Vector3(data.fingerX == 0 ? (int)cubParent.transform.localPosition.x : data.fingerX, data.fingerY == 0 ? (int)cubParent.transform.localPosition.y : data.fingerY, -100f);
 		}
 		// When a hint text exists the arrow replaces the finger, at the same position.
 		if(fingerEffects != null && data != null && data.desc != null)
@@ -148,9 +148,11 @@ public class NewBieWindow : MonoBehaviour
 	
 	private void OnAllClick(GameObject clickGo)
 	{
-		// Disabled first so the forwarded tap is not caught again by the overlay; overCall runs
-		// last, after hide, so it can show the next step.
+		// The overlay's colliders are disabled first so the forwarded tap is not caught again by
+		// the overlay; overCall runs last, after hide, so it can show the next step.
 		panelCollider.enabled = false;
+		recColider.enabled = false;
+		if(cub != null) cub.collider.enabled = false;
 		clickHandler();
 		hide();
 		if(data.overCall != null) data.overCall();
@@ -224,12 +226,9 @@ public class NewBieWindow : MonoBehaviour
 		if(targetGo != null)
 		{
 			// The target's world position is converted into this window's space and added to
-			// data.x/y, which are then overwritten; calling again with the same vo and target adds
-			// the offset twice.
+			// data.x/y, which stay the offset, so the same vo can be shown again.
 			pos += this.transform.InverseTransformPoint(targetGo.transform.position);
 			pos.z = z;
-			data.x = (int)pos.x;
-			data.y = (int)pos.y;
 		}
 		cubParent.transform.localPosition = pos;
 	}
@@ -302,7 +301,7 @@ public class NewBieWindow : MonoBehaviour
 	
 	public void clickHandler()
 	{
-		GlobalVar.mapClickCollider.enabled = false;
+		if(GlobalVar.mapClickCollider != null) GlobalVar.mapClickCollider.enabled = false;
 		// The map click collider is off for 5 frames so the forwarded tap does not also move the
 		// player.
 		FrameTimerManager.getInstance("default").add(5, 1, resetMapClick, null, -1);
@@ -327,29 +326,26 @@ public class NewBieWindow : MonoBehaviour
 		if(target.collider != null)
 		{
 			UIEventListener eventListener = target.GetComponent<UIEventListener>();
-			if(eventListener != null)
+			if(eventListener != null && (eventListener.onPress != null || eventListener.onClick != null))
 			{
-				if(eventListener.onPress != null || eventListener.onClick != null)
+				// A press is simulated as down then up before the click, for listeners that
+				// act on release.
+				if(eventListener.onPress != null)
 				{
-					// A press is simulated as down then up before the click, for listeners that
-					// act on release.
-					if(eventListener.onPress != null)
-					{
-						eventListener.onPress(target, true);
-						eventListener.onPress(target, false);
-					}
-					if(eventListener.onClick != null) eventListener.onClick(target);
-				}else
-				{
-					target.SendMessage("OnClick", target, SendMessageOptions.DontRequireReceiver);
-					target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					eventListener.onPress(target, true);
+					eventListener.onPress(target, false);
 				}
+				if(eventListener.onClick != null) eventListener.onClick(target);
+			}else
+			{
+				target.SendMessage("OnClick", target, SendMessageOptions.DontRequireReceiver);
+				target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
 	
 	private void resetMapClick()
 	{
-		GlobalVar.mapClickCollider.enabled = true;
+		if(GlobalVar.mapClickCollider != null) GlobalVar.mapClickCollider.enabled = true;
 	}
 }

@@ -792,9 +792,8 @@ public class TaskCell2 : MonoBehaviour
             CancelInvoke("countDown");
             isCountDown = false;
             setAcceptedDesc();
+            return;
         }
-        // This runs even after the count reaches 0, so the text shows zero time instead of what
-        // setAcceptedDesc just set.
         lblDesc.text = LanUtil.getValue(112523) + TimeTransform.getInstance().transSeconds5((int)TaskUtil.quartetChaseTime);
        
     }
@@ -824,6 +823,7 @@ public class TaskCell3 : MonoBehaviour
 	{
 		this.data = data;
 		gameObject.SetActive(true);
-		lblTitle.text = data.name;
+		// Before Start the labels do not exist yet; Start sets the title from data.
+		if(lblTitle != null) lblTitle.text = data.name;
 	}
 }
