@@ -41,14 +41,14 @@ public class MagicCountDownWindow : MonoBehaviour
     void Clean()
     {
         instance = null;
-        GlobalVar.mapClickCollider.enabled=true;
+        if (GlobalVar.mapClickCollider != null) GlobalVar.mapClickCollider.enabled=true;
         GameObject.Destroy(gameObject);
     }
 
     public void InitUI()
     {
         // Map clicks stay blocked until Clean turns them back on.
-        GlobalVar.mapClickCollider.enabled = false;
+        if (GlobalVar.mapClickCollider != null) GlobalVar.mapClickCollider.enabled = false;
         spriteBg = UICreate.createUISprite(gameObject, "defaultBaseboard0", 0, 0);
         spriteBg.SetDimensions(355, 219);
         lblTitle = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 20);
